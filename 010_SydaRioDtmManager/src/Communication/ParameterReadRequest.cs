@@ -1,0 +1,9 @@
+namespace SydaRio.DtmManager.Communication
+{
+    public class ParameterReadRequest : ParameterRequest
+    {
+        public ParameterReadRequest()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SydaRio.DtmManager.Communication
+{
+    public abstract class ParameterRequest
+    {
+        public string ParameterId { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SydaRio.DtmManager.DtmUiMessages
+{
+    using Cynorix.Dtm;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Event raised to the UI when the DTM goes offline; it has no payload.
+    /// </summary>
+    [DataContract]
+    public class DtmGoOfflineEventData : DtmEventMessage
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace SydaRio.DtmManager.Gui
+{
+    /// <summary>
+    /// Ways a user interface applies edits to the device.
+    /// </summary>
+    public enum OperationMode
+    {
+        DirectMode,
+        BlockMode,
+        PageOrientedBlockMode,
+    }
+}

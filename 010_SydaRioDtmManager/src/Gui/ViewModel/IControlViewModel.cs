@@ -1,0 +1,27 @@
+using System.Windows;
+using Fdt;
+using SydaRio.DtmManager.Globalization;
+
+namespace SydaRio.DtmManager.Gui.ViewModel
+{
+    /// <summary>
+    /// Decides when an edited control writes its value back.
+    /// </summary>
+    public enum SynchronizationStrategy
+    {
+        Default,
+        SynchronizeOnEdited,
+        SynchronizeOnEditFinished
+    }
+
+    /// <summary>
+    /// Sync state of a control from first load through edit and write-back.
+    /// </summary>
+    public enum ControlSyncState
+    {
+        Initial,
+        Synchronized,
+        Edited,
+        Synchronizing
+    }
+}

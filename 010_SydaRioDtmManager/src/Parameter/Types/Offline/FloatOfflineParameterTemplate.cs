@@ -1,0 +1,47 @@
+#region Namespace Imports
+
+using SydaRio.DtmManager.Parameter.Model.Core.Common;
+using SydaRio.DtmManager.Parameter.Model.Types.Numeric;
+using SydaRio.DtmManager.Parameter.Types.Core;
+
+#endregion
+
+namespace SydaRio.DtmManager.Parameter.Types.Offline
+{
+   /// <summary>
+   /// Template class to create offline parameters of type <see cref="FloatOfflineParameter"/>.
+   /// </summary>
+   public class FloatOfflineParameterTemplate : OfflineParameterTemplateBase<FloatOfflineParameter>
+   {
+      /// <summary>
+      /// Initializes a new instance of the <see cref="FloatOfflineParameterTemplate"/> class.
+      /// </summary>
+      public FloatOfflineParameterTemplate() : base(FloatOfflineParameter.ParameterTypeId)
+      {
+      }
+
+      /// <summary>
+      /// Registers the stored properties for float parameters. Value, default and both limits use
+      /// the float type.
+      /// </summary>
+      protected override void CreateProperties()
+      {
+         // The base properties are registered first, and the properties added below come after
+         // them.
+         base.CreateProperties();
+
+         AddProperty(OfflineParameterPropertyDefinitionIds.Value, null, StorageClass.Dynamic, new FloatType());
+         AddProperty(OfflineParameterPropertyDefinitionIds.DefaultValue, null, StorageClass.Dynamic, new FloatType());
+
+         // Distinct values hold the optional list of named choices.
+         AddProperty(OfflineParameterPropertyDefinitionIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType());
+
+         AddProperty(OfflineParameterPropertyDefinitionIds.MaximumValue, null, StorageClass.Dynamic, new FloatType());
+         AddProperty(OfflineParameterPropertyDefinitionIds.MinimumValue, null, StorageClass.Dynamic, new FloatType());
+
+         // The display and edit formats are plain strings with no default.
+         AddProperty(OfflineParameterPropertyDefinitionIds.DisplayFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
+         AddProperty(OfflineParameterPropertyDefinitionIds.EditFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
+      }
+   }
+}

@@ -1,0 +1,252 @@
+#region Namespace Imports
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using SydaRio.DtmManager.Globalization;
+using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
+using SydaRio.DtmManager.Parameter.Types.Core;
+
+#endregion
+
+namespace SydaRio.DtmManager.Parameter.Types.Offline
+{
+   /// <summary>
+   /// Represents an offline parameter which of type Long Int64.
+   /// </summary>
+   public class LongOfflineParameter : OfflineValueParameter<Int64>
+   {
+      /// <summary>
+      /// The ParameterTypeId of this parameter class.
+      /// </summary>
+      public static readonly string ParameterTypeId = "LongOfflineType";
+
+      /// <summary>
+      /// Initializes a new instance of the <see cref="LongOfflineParameter"/> class.
+      /// </summary>
+      /// <param name="valueSource">The value source.</param>
+      public LongOfflineParameter(ValueSource valueSource) : base(valueSource)
+      {
+      }
+
+      /// <summary>
+      /// Gets or sets the distinct values, indexed by their value.
+      /// </summary>
+      /// <value>The distinct values by value.</value>
+      public IEnumerable<DistinctValue<long>> DistinctValues
+      {
+         get
+         {
+            return GetInternalValue<ReadOnlyCollection<DistinctValue<long>>>(OfflineParameterPropertyDefinitionIds.DistinctValues);
+         }
+
+         set
+         {
+            // Copies the input into a list before wrapping it, so later changes to the caller's
+            // sequence are not seen. A null value throws here.
+            var propertyValue = new ReadOnlyCollection<DistinctValue<long>>(value.ToList());
+            SetInternalValue(OfflineParameterPropertyDefinitionIds.DistinctValues, propertyValue);
+         }
+      }
+      
+      /// <summary>
+      /// Gets or sets the display format. This is a complex .NET format string, e.g., "{0}{{GiB}}".
+      /// </summary>
+      public string DisplayFormat
+      {
+         get
+         {
+            return GetInternalValue<string>(OfflineParameterPropertyDefinitionIds.DisplayFormat);
+         }
+
+         set
+         {
+            // The true flag marks this as a user change. The read path passes false for the same
+            // property.
+            SetValueByConstant(OfflineParameterPropertyDefinitionIds.DisplayFormat, value, true);
+         }
+      }
+
+      /// <summary>
+      /// Gets or sets the edit format. This is a .NET format string, e.g., "{0:0.00}".
+      /// </summary>
+      public string EditFormat
+      {
+         get
+         {
+            return GetInternalValue<string>(OfflineParameterPropertyDefinitionIds.EditFormat);
+         }
+
+         set
+         {
+            SetValueByConstant(OfflineParameterPropertyDefinitionIds.EditFormat, value, true);
+         }
+      }
+
+      #region Marshalling
+
+      /// <summary>
+      /// Writes the data.
+      /// </summary>
+      /// <param name="binaryWriter">The binary writer.</param>
+      protected override void WriteData(BinaryWriter binaryWriter)
+      {
+         if (binaryWriter == null)
+         {
+            throw new ArgumentNullException("binaryWriter");
+         }
+
+         // first perform the base method tasks
+         base.WriteData(binaryWriter);
+
+         // write extended properties
+         WriteNullable(binaryWriter, DisplayFormat);
+         // The two format strings, the value, the maximum and the minimum must stay in this order,
+         // each number taking 8 bytes. ReadData reads them back in exactly this sequence.
+         WriteNullable(binaryWriter, EditFormat);
+
+         // write the value
+         binaryWriter.Write(Value);
+
+         // write constraints
+         binaryWriter.Write(MaximumValue);
+         // Maximum is written before minimum. The reader depends on this order.
+         binaryWriter.Write(MinimumValue);
+      }
+
+      /// <summary>
+      /// Reads the data.
+      /// </summary>
+      /// <param name="binaryReader">The binary reader.</param>
+      protected override void ReadData(BinaryReader binaryReader)
+      {
+         if (binaryReader == null)
+         {
+            throw new ArgumentNullException("binaryReader");
+         }
+
+         // first perform the base method tasks
+         base.ReadData(binaryReader);
+
+         // read extended properties
+         SetValueByConstant(OfflineParameterPropertyDefinitionIds.DisplayFormat, ReadNullable(binaryReader), false);
+         // Restores the formats with the flag false, unlike the public setters, which pass true.
+         SetValueByConstant(OfflineParameterPropertyDefinitionIds.EditFormat, ReadNullable(binaryReader), false);
+
+         // read the value
+         Value = binaryReader.ReadInt64();
+
+         // read constraints
+         MaximumValue = binaryReader.ReadInt64();
+         // Minimum is read after maximum, matching the write order.
+         MinimumValue = binaryReader.ReadInt64();
+      }
+      #endregion
+
+      /// <summary>
+      /// Returns a clone of the value of this value parameter.
+      /// </summary>
+      /// <returns> Returns a clone of the value of this value parameter as <see cref="Object"/>.</returns>
+      public override object GetValue()
+      {
+         return Value;
+      }
+
+      /// <summary>
+      /// Sets the given value representation object to the data model of this parameter.
+      /// </summary>
+      /// <param name="value">The value representation to set.</param>
+      public override void SetValue(object value)
+      {
+         try
+         {
+            // Convert.ToInt64 parses strings and rounds floating-point values to the nearest even
+            // number at halves. Null becomes 0.
+            Value = Convert.ToInt64(value);
+         }
+         catch (Exception e)
+         {
+            // Conversion failures, including overflow, are rethrown as an argument error with the
+            // cause kept as the inner exception.
+            throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value", e);
+         }
+      }
+
+      /// <summary>
+      /// Gets or sets the maximum value of this long offline parameter.
+      /// </summary>
+      /// <value>The maximum value.</value>
+      public long MaximumValue
+      {
+         get
+         {
+            return GetInternalValue<long>(OfflineParameterPropertyDefinitionIds.MaximumValue);
+         }
+
+         set
+         {
+            SetInternalValue(OfflineParameterPropertyDefinitionIds.MaximumValue, value);
+         }
+      }
+
+      /// <summary>
+      /// Gets or sets the minimum value of this long offline parameter.
+      /// </summary>
+      /// <value>The minimum value.</value>
+      public long MinimumValue
+      {
+         get
+         {
+            return GetInternalValue<long>(OfflineParameterPropertyDefinitionIds.MinimumValue);
+         }
+
+         set
+         {
+            SetInternalValue(OfflineParameterPropertyDefinitionIds.MinimumValue, value);
+         }
+      }
+
+      /// <summary>
+      /// Sets the value range for valid values.
+      /// </summary>
+      /// <param name="minimumValue">The minimum value.</param>
+      /// <param name="maximumValue">The maximum value.</param>
+      public void SetValueRange(long minimumValue, long maximumValue)
+      {
+         // Equal limits are allowed and leave exactly one valid value.
+         if (Comparer<long>.Default.Compare(minimumValue, maximumValue) > 0)
+         {
+            throw new ArgumentException("minimumValue can't be greater than maximumValue.");
+         }
+
+         // Minimum is set before maximum. Neither setter checks the range itself, so only this
+         // method enforces minimum not greater than maximum.
+         MinimumValue = minimumValue;
+         MaximumValue = maximumValue;
+      }
+
+      /// <summary>
+      /// Validates the specified long value.
+      /// </summary>
+      /// <param name="value">The new value of this long offline parameter.</param>
+      protected override void ValidateInternal(long value)
+      {
+         var comparer = Comparer<Int64>.Default;
+
+         // Both bounds are inclusive. With limits 1 to 5, the values 1 and 5 are valid and 6 is
+         // not.
+         if (comparer.Compare(value, MinimumValue) >= 0 && comparer.Compare(value, MaximumValue) <= 0)
+         {
+            SetValid();
+         }
+         else
+         {
+            // The message token carries the current limits for display.
+            SetInvalid(new ResourceToken("dtmMANAGER3_Standard_Library", "Validation_ValueOutOfRange", 
+               MinimumValue, MaximumValue));
+         }
+      }
+   }
+}

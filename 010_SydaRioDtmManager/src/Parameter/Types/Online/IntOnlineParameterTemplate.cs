@@ -1,0 +1,43 @@
+namespace SydaRio.DtmManager.Parameter.Types.Online
+{
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
+    using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+    using SydaRio.DtmManager.Parameter.Model.Types;
+    using SydaRio.DtmManager.Parameter.Model.Types.Numeric;
+    using SydaRio.DtmManager.Parameter.Types.Core;
+
+    /// <summary>
+    /// The template for <see cref="IntOnlineParameter"/>.
+    /// </summary>
+    public class IntOnlineParameterTemplate : OnlineParameterTemplateBase<IntOnlineParameter>
+    {
+        /// <summary>
+        /// Creates an instance of the <see cref="IntOnlineParameterTemplate"/>.
+        /// </summary>
+        public IntOnlineParameterTemplate()
+            : base(IntOnlineParameter.ParameterTypeId)
+        {
+        }
+
+        /// <summary>
+        /// Creates all properties of the type.
+        /// </summary>
+        protected override void CreateProperties()
+        {
+            // The base call runs first so the common online properties exist before the
+            // int-specific ones.
+            base.CreateProperties();
+
+            // create template specific properties
+            this.AddProperty(PropertyId.Value, null, StorageClass.Dynamic, new IntType(), null);
+            // AlternativeValue shares IntType with Value.
+            this.AddProperty(PropertyId.AlternativeValue, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyId.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+            // The limits use IntType, which matches the int properties on IntOnlineParameter.
+            this.AddProperty(PropertyId.MaximumValue, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyId.MinimumValue, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyId.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyId.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
+        }
+    }
+}

@@ -1,0 +1,184 @@
+namespace SydaRio.DtmManager.Parameter.Types.Online
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Linq;
+    using SydaRio.DtmManager.Globalization;
+    using SydaRio.DtmManager.Parameter.Model.Common;
+    using SydaRio.DtmManager.Parameter.Model.Common.Read;
+    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+    using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
+    using SydaRio.DtmManager.Parameter.Model.Types.Common;
+    using SydaRio.DtmManager.Parameter.Model.Types.Numeric;
+    using SydaRio.DtmManager.Parameter.Model.Types;
+    using SydaRio.DtmManager.Parameter.Types.Core;
+    using SydaRio.DtmManager.Resources;
+
+    /// <summary>
+    /// The parameter of a parameter type which manages online values.
+    /// </summary>
+    public class UIntOnlineParameter : OnlineValueParameter<uint>
+    {
+        /// <summary>
+        /// This identifier ties the matching UInt template to this class.
+        /// </summary>
+        public static readonly string ParameterTypeId = "UIntOnlineType";
+
+        /// <summary>
+        /// Creates an instance of the <see cref="UIntOnlineParameter"/>.
+        /// </summary>
+        /// <param name="valueSource">The value source to which the parameter belongs to.</param>
+        public UIntOnlineParameter(ValueSource valueSource)
+            : base(valueSource)
+        {
+        }
+
+        /// <summary>
+        /// Gets all distinct values of the parameter.
+        /// </summary>
+        public IEnumerable<DistinctValue<uint>> DistinctValues
+        {
+            // The stored value is read back as the read-only collection the setter stores.
+            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<uint>>>(PropertyId.DistinctValues); }
+            set
+            {
+                // ToList copies the sequence. A null sequence makes ToList throw.
+                var distinctValues = new ReadOnlyCollection<DistinctValue<uint>>(value.ToList());
+                this.SetInternalValue(PropertyId.DistinctValues, distinctValues);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the display format.
+        /// </summary>
+        public string DisplayFormat
+        {
+            get { return this.GetInternalValue<string>(PropertyId.DisplayFormat); }
+            // Set through SetValueByConstant with the flag true, like the other descriptive
+            // properties.
+            set { this.SetValueByConstant(PropertyId.DisplayFormat, value, true); }
+        }
+
+        /// <summary>
+        /// Gets or sets the edit format.
+        /// </summary>
+        public string EditFormat
+        {
+            get { return this.GetInternalValue<string>(PropertyId.EditFormat); }
+            set { this.SetValueByConstant(PropertyId.EditFormat, value, true); }
+        }
+
+        /// <summary>
+        /// Gets the value of the parameter as an <see cref="Object"/>.
+        /// </summary>
+        /// <returns>Returns the parameter value as <see cref="Object"/>.</returns>
+        /// <remarks>This method is used for generic value access.</remarks>
+        public override object GetValue()
+        {
+            return this.Value;
+        }
+
+        /// <summary>
+        /// Sets the value of the parameter as an <see cref="Object"/>.
+        /// </summary>
+        /// <param name="value">The value to be set.</param>
+        /// <exception cref="System.ArgumentException">
+        /// 	<para>
+        /// The value cannot be converted into the internal representation of the type.
+        /// </para>
+        /// </exception>
+        /// <remarks>
+        /// This method is used for generic value access.
+        /// </remarks>
+        public override void SetValue(object value)
+        {
+            try
+            {
+                // Convert.ToUInt32 accepts any convertible input: "7" gives 7 and null gives 0.
+                // The value -1 or anything above UInt32.MaxValue raises OverflowException.
+                this.Value = Convert.ToUInt32(value);
+            }
+            catch (Exception ex)
+            {
+                // Conversion failures are rethrown as an ArgumentException for "value", with the
+                // cause kept as the inner exception.
+                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value", ex);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the maximum value that the parameter allows to set as parameter value.
+        /// </summary>
+        public uint MaximumValue
+        {
+            get
+            {
+                return this.GetInternalValue<uint>(PropertyId.MaximumValue);
+            }
+
+            set
+            {
+                // The setter does not compare against MinimumValue. SetValueRange does.
+                this.SetInternalValue(PropertyId.MaximumValue, value);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the minimum value that the parameter allows to set as parameter value.
+        /// </summary>
+        public uint MinimumValue
+        {
+            get
+            {
+                return this.GetInternalValue<uint>(PropertyId.MinimumValue);
+            }
+
+            set
+            {
+                this.SetInternalValue(PropertyId.MinimumValue, value);
+            }
+        }
+
+        /// <summary>
+        /// Sets the minimum and maximum allowed value in one single call.
+        /// </summary>
+        /// <param name="minimumValue">The minimum allowed value.</param>
+        /// <param name="maximumValue">The maximum allowed value.</param>
+        /// <exception cref="ArgumentException">If minimumValue is greater than maximumValue.</exception>
+        public void SetValueRange(uint minimumValue, uint maximumValue)
+        {
+            // The check runs before any assignment, so a rejected call changes neither limit.
+            if (Comparer<uint>.Default.Compare(minimumValue, maximumValue) > 0)
+            {
+                throw new ArgumentException("minimumValue can't be greater than maximumValue.");
+            }
+
+            // The minimum is written first, then the maximum.
+            this.MinimumValue = minimumValue;
+            this.MaximumValue = maximumValue;
+        }
+
+        /// <summary>
+        /// Validates the parameter internally.
+        /// </summary>
+        /// <param name="value">The value to validate.</param>
+        protected override void ValidateInternal(uint value)
+        {
+            var comparer = Comparer<uint>.Default;
+            // Both bounds are inclusive. With limits 1 and 100, the value 100 is valid and 0 is
+            // invalid.
+            if (comparer.Compare(value, this.MinimumValue) >= 0 && comparer.Compare(value, this.MaximumValue) <= 0)
+            {
+                this.SetValid();
+            }
+            else
+            {
+                // The current limits are passed to the message token for display.
+                this.SetInvalid(new ResourceToken("dtmMANAGER3_Standard_Library", "Validation_ValueOutOfRange", this.MinimumValue, this.MaximumValue));
+            }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace SydaRio.DtmManager.ParameterExposure
+{
+    #region using
+    using System.Runtime.Serialization;
+    #endregion
+
+    /// <summary>
+    /// Gets the value source to know where teh parameter value have to comes from.
+    /// </summary>
+    [DataContract]
+    public enum DataSource
+    {
+        /// <summary>
+        /// The data source is the dataset of dtm application.
+        /// </summary>
+        [EnumMember]
+        FromDataSet,
+        
+        /// <summary>
+        /// The data source is the dtm device.
+        /// </summary>
+        [EnumMember]
+        FromDevice
+    }
+}

@@ -1,0 +1,12 @@
+using Cynorix.Dtm;
+using SydaRio.DtmManager.DtmUiMessages;
+using System.Runtime.Serialization;
+
+namespace SydaRio.DtmManager.DtmUiMessages
+{
+	[DataContract]
+	public class ApplyChangesResponse : DtmResponseMessage
+	{
+		// ------------------------------------------------------------------------------------
+	}
+}

@@ -1,0 +1,12 @@
+using Cynorix.Dtm;
+
+namespace SydaRio.DtmManager.DtmUiMessages
+{
+    /// <summary>
+    /// Carries no data of its own beyond what the response base class provides.
+    /// </summary>
+    public class RegisterPageResponse
+        : DtmResponseMessage
+    {
+    }
+}

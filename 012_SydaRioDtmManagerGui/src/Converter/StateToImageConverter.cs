@@ -1,0 +1,75 @@
+using SydaRio.DtmManager.Parameter.Types.Core;
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Interop;
+using System.Windows.Media.Imaging;
+using BmpResources = SydaRio.DtmManager.Gui.Resources.StatusImages;
+using System.Windows;
+using System.Windows.Controls;
+using System.Drawing;
+
+namespace SydaRio.DtmManager.Gui.Converter
+{
+    /// <summary>
+    /// Picks the status icon for a ParameterState. States without a case in the switch give null,
+    /// so the image shows nothing.
+    /// </summary>
+    public class StateToImageConverter : IValueConverter
+    {
+        #region IValueConverter Members
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // Values that are not a ParameterState, including null, give null instead of an
+            // exception.
+            if (!(value is ParameterState))
+                return null;
+            ParameterState state = (ParameterState)value;
+
+            BitmapSource bmps = null;
+            Bitmap bmp = null;
+            try
+            {
+                switch (state)
+                {
+                    case ParameterState.HasChangesForWriting:
+                        bmp = BmpResources.ValueIsChangedByUser;
+                        break;
+                    case ParameterState.DeviceIsInDynamicStatus:
+                        bmp = BmpResources.DynamicValue;
+                        break;
+                    case ParameterState.DeviceIsInSecureStatus:
+                        bmp = BmpResources.InsecureValue;
+                        break;
+                    case ParameterState.IsInvalid:
+                        bmp = BmpResources.InvalidValue;
+                        break;
+                }
+
+                // Only a state listed in the switch reaches the conversion to a WPF BitmapSource.
+                if (bmp != null)
+                {
+                    bmps = Imaging.CreateBitmapSourceFromHBitmap(
+                        bmp.GetHbitmap(),
+                        IntPtr.Zero,
+                        Int32Rect.Empty,
+                        BitmapSizeOptions.FromEmptyOptions());
+                }
+                return bmps;
+            }
+            finally
+            {
+                // The Bitmap is disposed on every path, including when the conversion throws.
+                if (bmp != null)
+                    bmp.Dispose();
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // One-way only. A two-way binding would throw here.
+            throw new NotSupportedException();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace Cynorix.ClrExtension.Common.Messages
+{
+	[DataContract]
+	public class ChangeCultureRequest : TransporterRequest
+	{
+		[DataMember]
+		public string CultureName { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace Cynorix.ClrExtension.Common.Messages
+{
+	[DataContract]
+	public class ChangeCultureResponse : TransporterResponse
+	{
+	}
+}

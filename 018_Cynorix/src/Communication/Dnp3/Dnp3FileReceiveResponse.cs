@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Cynorix.Communication.Dnp3
+{
+    /// <summary>
+    /// Attributes specific for a Dnp3FileReceiveResponse message and its description.
+    /// Specific for DNP3 DA Protocol.
+    /// </summary>
+    /// <remarks>
+    /// This Datatype describes a Dnp3FileReceiveResponse.
+    /// </remarks>
+    [DataContract]
+    public class Dnp3FileReceiveResponse : Dnp3TransactionResponse
+    {
+        #region Constructors (1)
+
+        /// <summary>
+        /// Contructor
+        /// </summary>
+        /// <param name="communicationReference">A Guid representing an identifier for the asynchronous transaction.</param>
+        public Dnp3FileReceiveResponse(Guid communicationReference)
+            : base(communicationReference)
+        {
+        }
+
+        #endregion Constructors
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Cynorix.InteractionManagement.Logging.Exceptions
+{
+	/// <summary>
+	/// Exception class for exceptions which may occur while saving a log entry to a repository.
+	/// </summary>
+	[Serializable]
+	public class LogEntrySaveException : Exception
+	{
+				/// <summary>
+		/// Initializes a new instance of the <see cref="LogEntrySaveException"/> class.
+		/// </summary>
+		public LogEntrySaveException()
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="LogEntrySaveException"/> class with a specified
+		/// error message.
+		/// </summary>
+		/// <param name="message">The message that describes the error.</param>
+		public LogEntrySaveException( string message )
+			: base( message )
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="LogEntrySaveException"/> class with a specified
+		/// error message and a reference to the inner exception that is the
+		/// cause of this exception.
+		/// </summary>
+		/// <param name="message">The error message that explains the reason for the exception.</param>
+		/// <param name="innerException">The exception that is the cause of the current exception.
+		///  If the innerException parameter is not a null reference, 
+		/// the current exception is raised in a catch block that handles the inner exception.</param>
+		public LogEntrySaveException( string message, Exception innerException )
+			: base( message, innerException )
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="LogEntrySaveException"/> class.
+		/// </summary>
+		/// <param name="info">The info.</param>
+		/// <param name="context">The context.</param>
+		protected LogEntrySaveException( SerializationInfo info, StreamingContext context )
+			: base( info, context )
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using AppDomainExtension.Marshaller;
+using Fdt.Frame;
+
+namespace AppDomainExtension
+{
+    internal partial class CommunicationChannelProxyMarshaller : MarshallerBase<Fdt.Frame.ICommunicationChannelProxy>, ICommunicationChannelProxyRemoteable
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using AppDomainExtension.Carriers.AsyncCallback;
+using AppDomainExtension.Carriers.CloseMeRequest;
+using AppDomainExtension.Carriers.FdtProgress;
+using AppDomainExtension.Carriers.Frame;
+using AppDomainExtension.Carriers.Parameter;
+using AppDomainExtension.Carriers.AsyncResult;
+using AppDomainExtension.Marshaller;
+using AppDomainExtension.Main;
+
+using AppDomainExtension.Mgmt.Interfaces;
+using Fdt;
+using Cynorix.Dtm;
+using Fdt.Frame;
+using Cynorix.ClrExtension;
+using Cynorix.Dtm.ProcessImage;
+using Cynorix.Dtm.Ui;
+
+using IfdiFrame;
+
+namespace AppDomainExtension
+{
+    /// <summary>
+    /// Takes the non-modal marshaller behavior unchanged and also declares the modal remote
+    /// interface.
+    /// </summary>
+    internal class DtmUiFunctionDualModeMarshaller : DtmUiFunctionNonModalMarshaller, IDtmUiFunctionModalRemoteable
+    {
+        internal DtmUiFunctionDualModeMarshaller(IDtmUiFunctionNonModal realObject)
+            : base(realObject) { }
+    }
+}

@@ -1,0 +1,41 @@
+#pragma warning disable 1591
+using System.Security.Permissions;
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using Cynorix.Datatypes;
+using Fdt;
+using Cynorix.Dtm;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.ProcessImage;
+using Cynorix.Dtm.DataAccess;
+using Cynorix.Dtm.UiTypes;
+using Cynorix.Dtm.Ui;
+using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.Comparison;
+using Cynorix.Dtm.Reporting;
+using Cynorix.Communication;
+using Fdt.Frame;
+using Fdt.Frame.AuditTrail;
+using Fdt.Frame.Privileges;
+using Fdt.Frame.UserManagement;
+using Fdt.Frame.DomainControl;
+using Fdt.Frame.AdditionalInformation;
+using Fdt.Frame.Topology.OnlineTopology;
+using Fdt.Frame.Topology.Types;
+using Fdt.Frame.Topology;
+using Fdt.Frame.ScriptControl;
+using Fdt.Frame.DtmControl;
+using Fdt.Frame.DtmSelection;
+using Fdt.Frame.DtmPublisherPortal;
+using Fdt.Frame.ManagedDeviceTypesPortal;
+using AppDomainExtension.Wrapper;
+using AppDomainExtension.LifetimeWrapper;
+namespace AppDomainExtension.LifetimeWrapper {
+/// <summary>
+/// Adds nothing to the control-function wrapper, because the inherited implementation meets every
+/// member IDtmUiFunctionModal requires. The constructor accepts only a DtmUiFunctionModalProxy.
+/// </summary>
+internal class DtmUiFunctionModalLifetimeWrapper : DtmUiControlFunctionLifetimeWrapper, Cynorix.Dtm.Ui.IDtmUiFunctionModal {
+internal DtmUiFunctionModalLifetimeWrapper(DtmUiFunctionModalProxy proxy) : base(proxy) {}
+}
+}

@@ -1,0 +1,30 @@
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using System;
+using System.Linq;
+using Telsarel.Core.Communications;
+using Telsarel.Core.Implementations;
+using Telsarel.Core.Interfaces;
+using Telsarel.Core.DataAccess.Interfaces;
+using VoltageMonitor.Dtm.DataAccess;
+
+namespace VoltageMonitor.Dtm
+{
+    [DtmDeviceModel()]
+    public class DeviceModel : CoreDeviceModel
+    {
+        public DeviceModel() : base(new VoltageMonitorDataSet(), new VoltageMonitorCommunication())
+        {
+
+            // Must set the value functions for Modbus function.
+            var bitFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)3);
+            // The value starts after the first three response bytes, and its length is taken from
+            // the byte at index 2. The bytes are reversed to flip their order.
+            bitFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2] * 2).Reverse().ToArray(); };
+
+            // Function code 4 gets the same extraction as code 3, so both read paths decode values
+            // alike.
+            var registerFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)4);
+            registerFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2] * 2).Reverse().ToArray(); };
+        }
+    }
+}

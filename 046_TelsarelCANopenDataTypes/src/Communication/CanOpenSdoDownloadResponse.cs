@@ -1,0 +1,33 @@
+using System;
+using Telsarel.CANopen.DataTypes.Communication;
+using System.Runtime.Serialization;
+
+namespace Telsarel.CANopen.DataTypes.Communication
+{
+    /// <summary>
+    /// Represents the <see cref="CanOpenTransactionResponse "/> for the ProtocolId "D1FE5AC4-8DAD-4FA0-A271-002AC91AE893".
+    /// It has been generated at the "XMLGeneratorTool".
+    /// </summary>
+    public class CanOpenSdoDownloadResponse : CanOpenTransactionResponse
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CanOpenSdoDownloadResponse"/> class.
+        ///
+        /// This constructor is called during a deserialization.
+        /// We need this constructor for binary serialization (i. e. during communication between DTM and FDT Frame).
+        ///   To get more Details refer <see cref="ISerializable"/>
+        /// </summary>
+        public CanOpenSdoDownloadResponse()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CanOpenSdoDownloadResponse"/> class.
+        /// </summary>
+        /// <param name="communicationReference">The communicationReference of the Layer</param>
+        public CanOpenSdoDownloadResponse(Guid communicationReference)
+            : base(communicationReference)
+        {
+        }
+    }
+}

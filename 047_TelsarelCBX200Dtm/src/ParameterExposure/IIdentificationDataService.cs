@@ -1,0 +1,20 @@
+namespace Telsarel.CBX200.Dtm.ParameterExposure
+{
+    using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
+    using Telsarel.CBX200.Dtm.Shared;
+
+    /// <summary>
+    /// The interface of the identification data service.
+    /// </summary>
+    public interface IIdentificationDataService
+    {
+        /// <summary>
+        /// Reads the identification data through the parameter access passed in by the caller.
+        /// </summary>
+        IdentificationData GetIdentificationData(IParameterAccess parameterAccess);
+
+        void SetActiveDeviceName(string activeDeviceName);
+
+        string GetActiveDeviceName();
+    }
+}

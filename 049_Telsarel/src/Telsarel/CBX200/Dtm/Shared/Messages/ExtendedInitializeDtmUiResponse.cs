@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+using Cynorix.Dtm.Network;
+using SydaRio.DtmManager.Custom;
+using SydaRio.DtmManager.DtmUiMessages;
+
+namespace Telsarel.CBX200.Dtm.Shared.Messages
+{
+    [DataContract]
+    public class ExtendedInitializeDtmUiResponse : InitializeDtmUiResponse
+    {
+        [DataMember]
+        public IdentificationData IdentificationData { get; set; }
+    }
+}

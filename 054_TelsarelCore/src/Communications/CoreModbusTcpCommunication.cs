@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Threading;
+using Fdt;
+using Cynorix.Communication;
+using Cynorix.Communication.Modbus;
+using Cynorix.Dtm;
+using Cynorix.Dtm.Network.Modbus;
+using Telsarel.Core.DataAccess;
+using Telsarel.Core.DataAccess.DataModel;
+using Telsarel.Core.DataAccess.Interfaces;
+using Telsarel.Core.Shared;
+using Telsarel.Core.Shared.Interfaces;
+
+namespace Telsarel.Core.Communications
+{
+    public class CoreModbusTcpCommunication : CoreDeviceCommunication
+    {
+        #region Fields
+        private static readonly ICoreLogger Logger = LogManager<CoreModbusTcpCommunication>.GetLogger();
+        #endregion Fields
+        #region Methods
+        public override ConnectRequest ConnectRequest {
+            get {
+                // Only the first active protocol and its first device address are used; an empty
+                // list throws.
+                var protocolId = ((List<BusCategory>) CoreDeviceModel.NetworkData.ActiveProtocols)[0].ProtocolId;
+                var addrInfo = this.CoreDeviceModel.NetworkData.GetAddressInfo(protocolId);
+                var deviceAddress = new ModbusDeviceTcpAddress(((List<DeviceAddress>) addrInfo.DeviceAddresses)[0].Address);
+                return new ModbusConnectRequest(this.CoreDeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, protocolId, deviceAddress);
+            }
+        }
+        public override DisconnectRequest DisconnectRequest => new ModbusDisconnectRequest(this.CommunicationReference);
+        public override AbortMessage GetAbortMessage(Guid communicationRef)
+        {
+            return new ModbusAbortMessage(communicationRef, new FdtList<AbortDetails>());
+        }
+        #region Reading from Device
+        public override void ReadDataFromDevice(ICoreParameterDataIdValue parameterData, bool frameInvoked, ProgressCallback progress)
+        {
+            var source = this.CoreDeviceModel.CoreData;
+            var key = new CoreParameterDataIdValue(new Dictionary<string, string>());
+            var progressInfo = new ProgressInfo(0);
+            // Integer division: with 3 properties each step is 33, and with more than 100
+            // properties it is 0. An empty property set throws DivideByZeroException before any
+            // request is built.
+            var num = 100 / source.CoreDataProperties.Count;
+            var transactionRequestList = new FdtList<TransactionRequest>();
+            foreach (var parameter in (IEnumerable<KeyValuePair<string, string>>) parameterData.ParameterDetails) {
+                // First() throws InvalidOperationException if a requested key has no matching data
+                // property.
+                var item = source.CoreDataProperties.Where(p => p.Key == parameter.Key).First();
+                if (item.Value.ProtocolInfo == null || !item.Value.DataItem.IsReadable) {
+                    continue;
+                }
+                var modbusFunction = this.GetModbusFunction(item.Value, FunctionMode.Read);
+                var dictionary = ((IEnumerable<CoreProtocolEntry>) item.Value.ProtocolInfo.CoreProtocolEntries).ToDictionary(k => k.Name, v => v.Value);
+                ModbusTransactionRequest modbusTransactionRequest;
+                // Function 43 is addressed by a hex ReadDeviceId and a decimal ObjectId instead of
+                // a register address and count.
+                if (modbusFunction.FunctionCode == 43) {
+                    modbusTransactionRequest = modbusFunction.CreateModbusRequest(Convert.ToUInt16(dictionary["ReadDeviceId"], 16), Convert.ToUInt16(dictionary["ObjectId"]), null, this.DeviceDataFormat, null);
+                } else {
+                    // RegisterAddress is parsed as hex and RegisterCount as decimal, so "10" means
+                    // address 16 but a count of 10.
+                    modbusTransactionRequest = modbusFunction.CreateModbusRequest(Convert.ToUInt16(dictionary["RegisterAddress"], 16), Convert.ToUInt16(dictionary["RegisterCount"]), null, this.DeviceDataFormat, null);
+                }
+
+                modbusTransactionRequest.Id = parameter.Key;
+                Logger.Info("Request [" + modbusTransactionRequest.Id + "] ");
+                transactionRequestList.Add(modbusTransactionRequest);
+            }
+            var commResults = this.HandleCommunicationRequests(transactionRequestList);
+            if (commResults != null) {
+                var num2 = 0;
+                foreach (var parameter in (IEnumerable<KeyValuePair<string, string>>) parameterData.ParameterDetails) {
+                    var source2 = source.CoreDataProperties.Where(p => p.Key == parameter.Key).First();
+                    if (source2.Value.ProtocolInfo != null && source2.Value.DataItem.IsReadable) {
+                        var modbusFunction2 = this.GetModbusFunction(source2.Value, FunctionMode.Read);
+                        // Responses are matched by position: num2 advances only for parameters
+                        // that passed the same filter used when building requests, so this filter
+                        // must stay identical to the one above or values land on the wrong
+                        // parameter.
+                        var obj = modbusFunction2.GetModbusResponseValue(commResults[num2] as ModbusTransactionResponse, this.DeviceDataFormat, source2.Value.Property.PropertyType);
+                        // A scale of 0 or below leaves the raw value unchanged, which avoids
+                        // dividing by zero.
+                        if (source2.Value.DataItem.Scale > 0) {
+                            obj = Utilities.Divide(obj, source2.Value.DataItem.Scale);
+                        }
+
+                        Logger.Info($"Response: [{commResults[num2].Id}] = ({obj})");
+                        source2.Value.SetInternalValue(obj.ToString());
+                        key.ParameterDetails.Add(parameter.Key, obj.ToString());
+                        num2++;
+                    }
+                }
+
+                // Progress advances by a single step after all responses are handled, not once per
+                // parameter.
+                progressInfo.PercentComplete += num;
+                progress?.Invoke(progressInfo, null);
+                // Read values are copied back only after the loop, so the caller's dictionary is
+                // not modified while it is being enumerated.
+                key.ParameterDetails.ForEach(a => parameterData.ParameterDetails[a.Key] = a.Value);
+                source.AcceptChanges();
+            } else {
+                // A null ParameterDetails tells the caller that the communication returned no
+                // results.
+                parameterData.ParameterDetails = null;
+            }
+
+            // The loop counter steps by 10 while PercentComplete steps by 1, so starting at 0 this
+            // reports about 10 more ticks, not a climb to 100.
+            for (var num3 = progressInfo.PercentComplete; num3 < 100; num3 += 10) {
+                progressInfo.PercentComplete++;
+                progress?.Invoke(progressInfo, null);
+                Thread.Sleep(10);
+            }
+        }
+        #endregion Reading from Device
+        #region Writing to Device
+        public override void WriteDataToDevice(ICoreParameterDataIdValue parameterData, bool frameInvoked, ProgressCallback progress)
+        {
+            var source = this.CoreDeviceModel.CoreData;
+            var requests = new FdtList<TransactionRequest>();
+            var progressInfo = new ProgressInfo(0);
+            // Unlike the read path, RegisterCount is parsed as hex here, so a count of "10"
+            // requests 16 registers.
+            parameterData.ParameterDetails.ForEach(p => requests.AddRange(source.CoreDataProperties.Where(c => c.Key == p.Key && c.Value.ProtocolInfo != null && c.Value.DataItem.IsWritable).Select(cdp => new { cdp, function = this.GetModbusFunction(cdp.Value, FunctionMode.Write) }).Select(a => new { protocolEntries = a.cdp.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value), a }).Select(a => a.a.function.CreateModbusRequest(Convert.ToUInt16(a.protocolEntries["RegisterAddress"], 16), Convert.ToUInt16(a.protocolEntries["RegisterCount"], 16), a.a.cdp.Value.GetRawTypedValue(p.Value), this.DeviceDataFormat, a.a.cdp.Value.Property.PropertyType)).Select(request => request)));
+            progressInfo.PercentComplete += 10;
+            progress?.Invoke(progressInfo, null);
+            var fdtList = this.HandleCommunicationRequests(requests);
+            // A write is committed only when every response is free of Modbus exceptions, so a
+            // single rejected register leaves all changes uncommitted.
+            if (fdtList != null && !fdtList.Any(r => r is ModbusExceptionResponse)) {
+                source.AcceptChanges();
+            } else {
+                parameterData.ParameterDetails = null;
+                Logger.Error("Error writing to device.");
+            }
+
+            // Progress is filled up to 100 one point at a time, with a 10 ms pause per step.
+            for (var i2 = progressInfo.PercentComplete; i2 < 100; i2++) {
+                progressInfo.PercentComplete++;
+                progress?.Invoke(progressInfo, null);
+                Thread.Sleep(10);
+            }
+        }
+        #endregion Writing to Device
+
+        private ModbusCommunicationFunction GetModbusFunction(ICoreDataProperty property, FunctionMode mode)
+        {
+            // A missing ReadFunction or WriteFunction entry is treated as a configuration error,
+            // not a skipped parameter.
+            var coreProtocolEntry = property.ProtocolInfo.CoreProtocolEntries.FirstOrDefault((CoreProtocolEntry e) => e.Name == ((mode == FunctionMode.Read) ? "ReadFunction" : "WriteFunction"));
+            if (coreProtocolEntry == null)
+            {
+                throw new ApplicationException(((mode == FunctionMode.Read) ? "Read" : "Write") + " function not specified in the protocol entries for parameter " + property.DataItem.Name + ". Check your configuration.");
+            }
+            // Only the first byte of the converted entry value is used as the function code.
+            var modbusCommunicationFunction = CoreModbusCommunicationFunctions.GetFunction(Utilities.ConvertToByteArray<byte>(coreProtocolEntry.Value).First());
+            if (modbusCommunicationFunction == null)
+            {
+                throw new ApplicationException($"Modbus function '{coreProtocolEntry}' not supported.");
+            }
+            return modbusCommunicationFunction;
+        }
+        #endregion Methods
+    }
+}

@@ -1,0 +1,8 @@
+using Cynorix.Dtm;
+
+namespace Telsarel.Core.Implementations
+{
+    public partial class CoreHardwareInformation : IHardwareInformation
+    {
+    }
+}

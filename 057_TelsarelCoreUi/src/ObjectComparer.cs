@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Reflection;
+using static Telsarel.Core.Shared.Extensions;
+
+namespace Telsarel.Core.Ui
+{
+	/// <summary>
+	/// Equality by the values of every instance field, public and non-public, found through
+	/// reflection.
+	/// </summary>
+	public class ObjectComparer<T> : IEqualityComparer<T>
+	{
+		/// <summary>
+		/// Compares two instances
+		/// </summary>
+		/// <param name="A">first instance</param>
+		/// <param name="B">second instance</param>
+		/// <returns>True if all fields are the same</returns>
+		public bool Equals(T A, T B)
+		{
+			// The fields come from A's runtime type, and the same FieldInfo is read on B.
+			var fields = A.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach (var fieldInfo in fields)
+			{
+				var vari = new Variance();
+				vari.Prop = fieldInfo.Name;
+				vari.valA = fieldInfo.GetValue(A);
+				vari.valB = fieldInfo.GetValue(B);
+				// Boxed values are compared with object.Equals, so field types need a value-based
+				// Equals.
+				if (!object.Equals(vari.valA, vari.valB))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// This hash is the object's own, not one derived from the compared fields.
+		/// </summary>
+		public int GetHashCode(T obj)
+		{
+			return obj.GetHashCode();
+		}
+	}
+}

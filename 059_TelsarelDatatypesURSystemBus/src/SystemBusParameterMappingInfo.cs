@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Telsarel.Datatypes.URSystemBus
+{
+    /// <summary>
+    /// Describes where one parameter sits inside a cyclic data group: byte position, bit offset and
+    /// bit length, plus its order.
+    /// </summary>
+    [DataContract]
+    public class SystemBusParameterMappingInfo
+    {
+        [DataMember]
+        public string Parameter { get; set; }
+
+        /// <summary>
+        /// A Type member is serialized like any other, so both ends must be able to resolve it.
+        /// </summary>
+        [DataMember]
+        public Type ParameterType { get; set; }
+
+        [DataMember]
+        public string DataGroup { get; set; }
+
+        [DataMember]
+        public int BytePosition { get; set; }
+
+        [DataMember]
+        public byte Offset { get; set; }
+
+        [DataMember]
+        public byte BitLength { get; set; }
+
+        [DataMember]
+        public byte Order { get; set; }
+    }
+}

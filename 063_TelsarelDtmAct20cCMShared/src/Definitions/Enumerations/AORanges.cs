@@ -1,0 +1,56 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics.CodeAnalysis;
+namespace Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations
+{
+    /// <summary>
+    /// Declares the values for the analog output range
+    /// </summary>
+    [GeneratedCode("T4", "x")]
+    public enum AORanges
+    {
+        /// <summary>
+        /// The ao range is in voltage mode from 0 to 10 volt.
+        /// </summary>
+        Voltage_0_10V = 0,
+
+        /// <summary>
+        /// The ao range is in voltage mode from 2 to 10 volt.
+        /// </summary>
+        Voltage_2_10V = 1,
+
+        /// <summary>
+        /// The ao range is in voltage mode from 0 to 5 volt.
+        /// </summary>
+        Voltage_0_5V = 2,
+
+        /// <summary>
+        /// The ao range is in voltage mode from 1 to 5 volt.
+        /// </summary>
+        Voltage_1_5V = 3,
+
+        /// <summary>
+        /// The ao range is in voltage mode from -5 to 5 volt.
+        /// </summary>
+        Voltage_m5_5V = 4,
+
+        /// <summary>
+        /// The ao range is in voltage mode from -10 to 10 volt.
+        /// </summary>
+        Voltage_m10_10V = 5,
+
+        /// <summary>
+        /// The ao range is in current mode from 0 to 20 milli ampere.
+        /// </summary>
+        Current_0_20mA = 6,
+
+        /// <summary>
+        /// The ao range is in current mode from 4 to 20 milli ampere.
+        /// </summary>
+        Current_4_20mA = 7,
+
+        /// <summary>
+        /// The ao range is in current mode from -20 to 20 milli ampere.
+        /// </summary>
+        Current_m20_20mA = 8
+    }
+}

@@ -1,0 +1,113 @@
+using SydaRio.DtmManager.Parameter.Model.Core.Common;
+using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+using SydaRio.DtmManager.Parameter.Model.Types;
+using SydaRio.DtmManager.Parameter.Model.Types.Common;
+using SydaRio.DtmManager.Parameter.Types.Offline;
+using SydaRio.DtmManager.Parameter.Types.Valuation;
+using PlausibilityCheckFactory = Telsarel.Dtm.Common.BusinessLogic.Plausibility.PlausibilityCheckFactory;
+using System;
+using System.IO;
+using Encoding = SydaRio.DtmManager.Parameter.Model.Types.Encoding;
+
+namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline
+{
+    /// <summary>
+    /// Template for BinaryFloatArrayOfflineParameter. Its type description is a copy of the online
+    /// one.
+    /// </summary>
+    public class BinaryFloatArrayOfflineParameterTemplate : OfflineParameterTemplateBase<BinaryFloatArrayOfflineParameter>
+    {
+        #region Constructors
+
+        public BinaryFloatArrayOfflineParameterTemplate() : base(BinaryFloatArrayOfflineParameter.ParameterTypeId)
+        {
+            // Nothing to do
+        }
+
+        #endregion
+
+        #region Overrides of OfflineParameterTemplateBase<BinaryFloatArrayOfflineParameter>
+        
+        protected override void CreateProperties()
+        {
+            base.CreateProperties();
+
+            // Properties that are a must have for uID
+            AddProperty(CommonParameterPropertyIdentifier.Value, null,StorageClass.Immutable, new BinaryFloatArrayType());
+            // Unit uses the same array type as Value.
+            AddProperty(CommonParameterPropertyIdentifier.Unit, null,StorageClass.Immutable, new BinaryFloatArrayType());
+
+            //(optional) Properties that display format information
+            AddProperty(CommonParameterPropertyIdentifier.Format, null, StorageClass.Immutable, new StringType());
+        }
+
+        /// <summary>
+        /// Type description for float arrays. Storage of the values goes through the parameter's
+        /// WriteData and ReadData instead of this type's stream methods.
+        /// </summary>
+        internal class BinaryFloatArrayType : TypeInfoBase
+        {
+            #region Overrides of TypeInfoBase
+
+            public override bool IsMutableType
+            {
+                // Arrays can be modified in place, so the framework must deep-copy values before
+                // sharing them.
+                get { return true; }
+            }
+
+
+            public override object CreateDeepCopy(object value)
+            {
+                return ((float[])value).Clone();
+            }
+
+            public override void WriteValueToStream(object value, Stream outStream)
+            {
+                throw new NotImplementedException();
+            }
+
+            public override object ReadValueFromStream(Stream inStream)
+            {
+                throw new NotImplementedException();
+            }
+
+            public override object GetDefaultValue(object constraints)
+            {
+                // An empty array is returned rather than null, so the length written to storage is
+                // 0 and never fails.
+                return new float[0];
+            }
+
+            /// <summary>
+            /// Two values are equal when both are null, or when they are float arrays with equal
+            /// elements. NaN elements always compare unequal.
+            /// </summary>
+            public override bool AreEquals(object value1, object value2)
+            {
+                if (value1 == null)
+                {
+                    return (value2 == null);
+                }
+                if (value1 == value2) return true;
+                if (value1.GetType() != value2.GetType()) return false;
+
+                var data1 = value1 as float[];
+                var data2 = value2 as float[];
+
+                if (data1 == null || data2 == null) return false;
+                if (data1.Length != data2.Length) return false;
+                for (int i = 0; i < data1.Length; i++)
+                {
+                    if (data1[i] != data2[i]) return false;
+                }
+
+                return true;
+            }
+
+            #endregion
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Telsarel.Dtm.Common.BusinessLogic
+{
+    /// <summary>
+    /// This interface is used to manage the execution of components that trigger cyclic requests.
+    /// </summary>
+    public interface ICyclicUpdatesController
+    {
+        /// <summary>
+        /// Used to suspend the execution of background sync services until registration disposed.
+        /// While registration is active the background execution is disabled, multiple components can register.
+        /// </summary>
+        /// <returns>a disposable registration service, to abort the registration</returns>
+        IDisposable RegisterForUpdates();
+    }
+}

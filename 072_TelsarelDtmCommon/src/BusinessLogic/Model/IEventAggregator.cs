@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using SydaRio.DtmManager.ParameterExposure;
+
+namespace Telsarel.Dtm.Common.BusinessLogic.Model
+{
+    /// <summary>
+    /// This interface exposes all events
+    /// </summary>
+    public interface IEventAggregator
+    {
+        /// <summary>
+        /// Event publishing a connection state changed
+        /// </summary>
+        event EventHandler<EventArgs>? ConnectionStateChanged;
+
+        /// <summary>
+        /// Event publishing a parameter change.
+        /// </summary>
+        event EventHandler<ParameterChangedEventArgs>? ParameterChanged;
+
+        /// <summary>
+        /// Raises the <see cref="ConnectionStateChanged"/> event of thie service. 
+        /// </summary>
+        void OnConnectionStateChanged();
+
+        /// <summary>
+        /// Raises the <see cref="ParameterChanged"/> event of the service.
+        /// </summary>
+        /// <param name="changedParameters">List of changed parameters</param>
+        void OnParameterChanged(IEnumerable<string> changedParameters, DataSource dataSource, bool triggeredBySync = false, bool parameterValueChanged = true, bool triggeredByDeviceDataRefresh = false);
+    }
+}

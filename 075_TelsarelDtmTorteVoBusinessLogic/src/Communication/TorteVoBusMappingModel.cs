@@ -1,0 +1,17 @@
+using Telsarel.Dtm.Common.BusinessLogic.Communication;
+
+namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
+{
+    public class TorteVoBusMappingModel : BusMappingModel
+    {
+
+        public TorteVoBusMappingModel(IBusMappings busMappings) : base(busMappings)
+        {
+            // Mask-write requests are not sent; writes go through register writes instead.
+            MaskWriteNotSupport = true;
+            // A write request carries at most 8 registers; longer blocks are split.
+            SetWriteRegistersMaximumQuantity(8);
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+using System.CodeDom.Compiler;
+
+namespace Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations
+{
+    [GeneratedCode("T4", "x")]
+    public enum AlarmTypes
+    {
+        High = 4,
+        Low = 2,
+        Window = 1,
+    }
+
+    [GeneratedCode("T4", "x")]
+    public static class AlarmTypesValues
+    {
+        public const int High = 4;
+        public const int Low = 2;
+        public const int Window = 1;
+    }
+}

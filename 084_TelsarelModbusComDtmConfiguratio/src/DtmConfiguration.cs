@@ -1,0 +1,44 @@
+namespace Telsarel.ModbusCom.Dtm.Configuration
+{
+    using System;
+    using Fdt;
+    using Cynorix.Datatypes;
+    using Cynorix.Dtm;
+    using Cynorix.Dtm.Modbus;
+    using Fdt.Modbus;
+    using Telsarel.Core.DataAccess.DataModel;
+    using Telsarel.Core.Implementations;
+
+    /// <summary>
+    /// Configuration class
+    /// </summary>
+    public class DtmConfiguration : CoreDtmConfiguration
+    {
+        /// <summary>
+        /// query for the FDT data format to identify supported devices
+        /// </summary>
+        /// <param name="d">internal/parameter data</param>
+        /// <param name="typeConfigName">config name of the DeviceType</param>
+        /// <returns>filled in the DeviceIdentInfo</returns>
+        public override DeviceIdentInfo GetDeviceIdentInfo(CoreDeviceIdentInfo d, string typeConfigName)
+        {
+            DeviceSupportLevel deviceSupportLevel = DeviceSupportLevel.SIMPLE;
+            // The parameters d and typeConfigName are not read here, so every device type reports
+            // the same identity and support level.
+            ModbusDeviceIdentInfo deviceInfo = new ModbusDeviceIdentInfo();
+
+            deviceInfo.ManufacturerId = new DeviceIdentValue<string>("Telsarel");
+            // The software revision is matched as a regular expression, so any revision starting
+            // with "V02" is accepted and other firmware versions are not offered by this driver.
+            deviceInfo.SoftwareRevision = new DeviceIdentValue<string>(new FdtList<RegularExpression>(new RegularExpression("V02.*")));
+            deviceInfo.BusProtocol = new DeviceIdentValue<Guid?>(ModbusTCPInfo.ProtocolId);
+            // The device type code carries the order number as a string, so it must be kept as
+            // text.
+            deviceInfo.DeviceTypeCode = new DeviceIdentValue<string>("1334930000");
+            deviceInfo.ProductName = new DeviceIdentValue<string>("MODBUS-TCP-COM-WI");
+            deviceInfo.ModelName = new DeviceIdentValue<string>("MODBUS-TCP-COM-WI");
+            DeviceIdentInfo<ModbusDeviceIdentInfo> deviceSupportInfo = new DeviceIdentInfo<ModbusDeviceIdentInfo>(deviceSupportLevel, deviceInfo);
+            return deviceSupportInfo;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+using Telsarel.ModbusCouplerGtw.Dtm.DataAccess;
+namespace Telsarel.ModbusCouplerGtw.Dtm
+{
+    public class ModuleDataModbusRegMapping
+    {
+        /// <summary>
+        /// Empty after construction; each string key appears at most once.
+        /// </summary>
+        public Dictionary<string, (ModbusCouplerGtwConstant.CouplerModuleDataTypes, Type, ushort?, byte?, byte?, byte?, byte?, (byte?, byte?))> ModuleDataModbusRegMappingDetails;
+        public ModuleDataModbusRegMapping()
+        {
+            ModuleDataModbusRegMappingDetails = new Dictionary<string, (ModbusCouplerGtwConstant.CouplerModuleDataTypes, Type, ushort?, byte?, byte?, byte?, byte?, (byte?, byte?))>();
+        }
+    }
+}
