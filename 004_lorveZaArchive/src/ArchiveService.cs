@@ -11,7 +11,7 @@ namespace lorveZa.Archive
     /// <summary>
     /// Archive Service
     /// </summary>
-    public class ArchiveService
+    public class ArchiveService : IArchiveService
     {
         /// <summary>
         /// The package folder.

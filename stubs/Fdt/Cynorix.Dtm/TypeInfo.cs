@@ -1,0 +1,8 @@
+// Stands in for the FDT 2 standard's TypeInfo (Cynorix.Dtm): base of the device, module and block type
+// descriptions a DTM supports.
+namespace Cynorix.Dtm
+{
+    public abstract class TypeInfo
+    {
+    }
+}
