@@ -53,10 +53,10 @@ namespace lorveZa.Archive
             CheckArgumentsForArchiveDevicePackage(archiveTargetFile, mainPackageFolder);
             var archiveInfo = new ArchiveInfo { Files = new List<string>(), AdditionalFiles = new List<string>() };
 
-            // Everything up to and including the last backslash is treated as the folder. A path
-            // with no backslash gives an empty subFolder, and Directory.CreateDirectory then
+            // Everything up to and including the last separator is treated as the folder. A path
+            // with no separator gives an empty subFolder, and Directory.CreateDirectory then
             // throws on the empty string.
-            var lastIndex = archiveTargetFile.LastIndexOf("\\", StringComparison.Ordinal) + 1;
+            var lastIndex = archiveTargetFile.LastIndexOf(Path.DirectorySeparatorChar) + 1;
             var subFolder = archiveTargetFile.Substring(0, lastIndex);
 
             if (!Directory.Exists(subFolder))
@@ -239,7 +239,7 @@ namespace lorveZa.Archive
                 var sourceFileName = file.FullName;
                 // Only the file name is kept, so two additional files with the same name from
                 // different folders produce duplicate entries under AdditionalFiles.
-                var entryName = string.Format("{0}\\{1}", AdditionalFilesFolder, file.Name);
+                var entryName = Path.Combine(AdditionalFilesFolder, file.Name);
                 zipArchive.CreateEntryFromFile(sourceFileName, entryName);
                 archiveInfo.AdditionalFiles.Add(entryName);
             }
@@ -266,9 +266,9 @@ namespace lorveZa.Archive
             foreach (string relativeFile in BrowseAllFiles(mainPackageFolder))
             {
                 string sourceFileName = Path.Combine(mainPackageFolder, relativeFile);
-                // Entry names use a backslash separator, for example "PackageFiles\bin\a.dll".
-                // Extraction joins them with Path.Combine, which relies on the Windows separator.
-                string entryName = string.Format("{0}\\{1}", PackageFolder, relativeFile);
+                // Entry names use the platform's separator, for example "PackageFiles\bin\a.dll" on
+                // Windows. Extraction joins them with Path.Combine.
+                string entryName = Path.Combine(PackageFolder, relativeFile);
 
                 // The match is an exact, case-sensitive string comparison with the recombined
                 // path. The setup path must be written with the same folder spelling and
@@ -295,7 +295,7 @@ namespace lorveZa.Archive
         private static IEnumerable<string> BrowseAllFiles(string directory)
         {
             return Directory.GetFiles(directory, "*", SearchOption.AllDirectories)
-                .Select(file => file.Replace(directory + "\\", string.Empty)).ToList();
+                .Select(file => file.Replace(directory + Path.DirectorySeparatorChar, string.Empty)).ToList();
         }
     }
 }
