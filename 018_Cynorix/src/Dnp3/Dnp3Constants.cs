@@ -7,10 +7,7 @@ namespace Cynorix.Dnp3
         public const String ManufacturerIdLabel = "Manufacturer ID";
         public const String DeviceTypeLabel = "Device Type";
         public const String SoftwareRevisionLabel = "Software Revision";
-        /// <summary>
-        /// Holds the same text as SoftwareRevisionLabel.
-        /// </summary>
-        public const String HardwareRevisionLabel = "Software Revision";
+        public const String HardwareRevisionLabel = "Hardware Revision";
         public const String SerialNumberLabel = "Serial Number";
         public const String ProductNameModelLabel = "Product Name & Model";
         public const String LocationNameLabel = "user-assigned location";

@@ -6,7 +6,6 @@ namespace Cynorix.Datatypes.Dnp3
 	using Cynorix.Datatypes;
 
 	using Cynorix.Communication.Dnp3;
-	using Cynorix.Datatypes.Network;
 
 	/// <summary>
 	/// Implementation for the DNP3 Datatypes

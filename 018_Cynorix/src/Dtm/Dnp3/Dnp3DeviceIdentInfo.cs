@@ -57,9 +57,7 @@ namespace Cynorix.Dtm.Dnp3
 
         protected override DeviceIdentValue<String> TransformHardwareRevision()
         {
-            // Uses the label "Software Revision", the same text as the label used for the software
-            // revision above.
-            return TransformSingleValue<String>("Software Revision", this.HardwareRevision);
+            return TransformSingleValue<String>("Hardware Revision", this.HardwareRevision);
         }
 
         protected override DeviceIdentValue<String> TransformProtocolIdentificationProfile()

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using Cynorix.Communication.Dnp3;
 using Cynorix.Datatypes;
 using Cynorix.Dnp3;
-using Cynorix.Dtm.Communication;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Dnp3;
 
@@ -83,13 +82,9 @@ namespace Cynorix.Dtm.Dnp3
             return new DeviceScanValue("Software Revision", this.SoftwareRevision);
         }
 
-        /// <summary>
-        /// Uses the label "Software Revision", the same text as
-        /// Dnp3Constants.HardwareRevisionLabel.
-        /// </summary>
         protected override DeviceScanValue TransformHardwareRevision()
         {
-            return new DeviceScanValue("Software Revision", this.HardwareRevision);
+            return new DeviceScanValue("Hardware Revision", this.HardwareRevision);
         }
 
         /// <summary>

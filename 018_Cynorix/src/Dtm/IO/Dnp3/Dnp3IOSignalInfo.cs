@@ -5,7 +5,6 @@ namespace Cynorix.Dtm.IO.Dnp3
 	using Cynorix.Datatypes;
 	using Cynorix.Dtm;
 	using Fdt;
-	using Cynorix.Datatypes.Network;
 	using Cynorix.Datatypes.Dnp3;
 	using Cynorix.Datatypes;
 	using Cynorix.Datatypes.Dnp3;

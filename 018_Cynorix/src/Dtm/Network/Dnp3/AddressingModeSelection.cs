@@ -4,7 +4,6 @@ namespace Cynorix.Dtm.Network.Dnp3
 
 	using Fdt;
 	using Cynorix.Communication.Dnp3;
-	using Cynorix.Datatypes.Network;
 
 	/// <summary>
 	/// Sample implementation of AddressingModeSelection type for Dnp3

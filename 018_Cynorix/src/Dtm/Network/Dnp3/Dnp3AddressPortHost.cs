@@ -4,7 +4,6 @@ namespace Cynorix.Dtm.Network.Dnp3
 	using Cynorix.Dtm;
 	using Cynorix.Datatypes;
 	using Fdt;
-	using Cynorix.Datatypes.Network;
 
 	/// <summary>
 	/// Support the datatype Dnp3 for a network

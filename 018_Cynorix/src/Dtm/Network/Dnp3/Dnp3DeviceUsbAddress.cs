@@ -2,7 +2,6 @@ namespace Cynorix.Dtm.Network.Dnp3
 {
 	using System.Runtime.Serialization;
 	using Cynorix.Communication;
-	using Cynorix.Datatypes.Network;
 
 	/// <summary>
 	/// Support the specialized USB address selection for a DNP3 device

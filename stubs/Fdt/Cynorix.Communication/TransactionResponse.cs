@@ -1,0 +1,26 @@
+// Stands in for the FDT 2 standard's Cynorix.Communication.TransactionResponse: the base of a
+// protocol's transaction response, tied to its transaction by the communication reference.
+using System;
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Cynorix.Communication
+{
+    [DataContract]
+    public abstract class TransactionResponse
+    {
+        [DataMember(IsRequired = true)]
+        public Guid CommunicationReference { get; set; }
+
+        /// <summary>
+        /// A response that names no transaction fails verification.
+        /// </summary>
+        public virtual void Verify()
+        {
+            if (CommunicationReference == Guid.Empty)
+            {
+                throw new VerifyException(GetType().Name + ": the communication reference is not set.");
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stands in for the FDT 2 standard's Cynorix.Dtm.IO.IECDatatype: the IEC 61131-3 data types an
+// I/O signal maps to (the members the parts use).
+using System.Runtime.Serialization;
+
+namespace Cynorix.Dtm.IO
+{
+    [DataContract]
+    public enum IECDatatype
+    {
+        [EnumMember] INT,
+        [EnumMember] DINT,
+        [EnumMember] UINT,
+        [EnumMember] UDINT,
+        [EnumMember] REAL,
+        [EnumMember] LREAL,
+        [EnumMember] String,
+    }
+}

@@ -1,0 +1,22 @@
+// Stands in for the FDT 2 standard's Cynorix.Dtm.DeviceScanValue: one labelled value a DTM reports
+// for a device found by an online scan.
+using System.Runtime.Serialization;
+
+namespace Cynorix.Dtm
+{
+    [DataContract]
+    public class DeviceScanValue
+    {
+        public DeviceScanValue(string label, string value)
+        {
+            Label = label;
+            Value = value;
+        }
+
+        [DataMember(IsRequired = true)]
+        public string Label { get; private set; }
+
+        [DataMember]
+        public string Value { get; private set; }
+    }
+}
