@@ -1,0 +1,7 @@
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.DataAccess.IDeviceData interface.
+namespace Cynorix.Dtm.DataAccess
+{
+    public interface IDeviceData
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.DataAccess.IInstanceData interface.
+namespace Cynorix.Dtm.DataAccess
+{
+    public interface IInstanceData
+    {
+    }
+}

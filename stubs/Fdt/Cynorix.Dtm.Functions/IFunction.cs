@@ -1,0 +1,7 @@
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.Functions.IFunction interface.
+namespace Cynorix.Dtm.Functions
+{
+    public interface IFunction
+    {
+    }
+}

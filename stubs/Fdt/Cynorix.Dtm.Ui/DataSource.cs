@@ -1,0 +1,9 @@
+// Stand-in for the FDT 2 standard's DataSource: where a user interface takes its values from.
+namespace Cynorix.Dtm.Ui
+{
+    public enum DataSource
+    {
+        Dtm,
+        Device
+    }
+}
