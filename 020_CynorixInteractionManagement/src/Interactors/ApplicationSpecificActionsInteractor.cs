@@ -13,13 +13,13 @@ namespace Cynorix.InteractionManagement.Interactors
 	{
 		#region IApplicationSpecificActions Members
 
-		public CynorixList<ApplicationSpecificActionItem> ApplicationSpecificActionItemSet
+		public FdtList<ApplicationSpecificActionItem> ApplicationSpecificActionItemSet
 		{
 			get
 			{
 				// Read through a property interactor so the access is handled like all other
 				// proxied calls; the name string identifies the property.
-				return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<CynorixList<ApplicationSpecificActionItem>>("ApplicationSpecificActionItemSet", () => WrappedObject.ApplicationSpecificActionItemSet);
+				return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FdtList<ApplicationSpecificActionItem>>("ApplicationSpecificActionItemSet", () => WrappedObject.ApplicationSpecificActionItemSet);
 			}
 		}
 
@@ -49,11 +49,11 @@ namespace Cynorix.InteractionManagement.Interactors
 			WrappedObject.ApplicationSpecificActionItemSetChanged -= new ApplicationSpecificActionHandler(InvokeApplicationSpecificActionItemSetChanged);
 		}
 
-		private void InvokeApplicationSpecificActionItemSetChanged(CynorixList<ApplicationSpecificActionItem> newActionItemSet)
+		private void InvokeApplicationSpecificActionItemSetChanged(FdtList<ApplicationSpecificActionItem> newActionItemSet)
 		{
 			// Forwarded through the event interactor, which hands it to client handlers on a
 			// worker thread.
-			InfrastructureService.CreateEventInteractor(this).EventInvoke<CynorixList<ApplicationSpecificActionItem>>("ApplicationSpecificActionItemSetChanged", ApplicationSpecificActionItemSetChanged, newActionItemSet);
+			InfrastructureService.CreateEventInteractor(this).EventInvoke<FdtList<ApplicationSpecificActionItem>>("ApplicationSpecificActionItemSetChanged", ApplicationSpecificActionItemSetChanged, newActionItemSet);
 		}
 
 		#endregion

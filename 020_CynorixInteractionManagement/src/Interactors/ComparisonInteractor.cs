@@ -1,7 +1,7 @@
 using System;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Comparison;
-using Cynorix.Frame.Storage;
+using Fdt.Frame.Storage;
 using Cynorix.InteractionManagement.Interactors;
 
 namespace Cynorix.InteractionManagement.Interactors

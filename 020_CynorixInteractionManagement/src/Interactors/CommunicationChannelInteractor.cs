@@ -1,0 +1,43 @@
+using System;
+using System.Diagnostics;
+using Cynorix.Communication;
+using Cynorix.Dtm;
+using Cynorix.Dtm.AccessControl;
+using Cynorix.Dtm.Channels;
+using Cynorix.Dtm.Comparison;
+using Cynorix.Dtm.DataAccess;
+using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.IO;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.ProcessImage;
+using Cynorix.Dtm.Reporting;
+using Cynorix.Dtm.Ui;
+using Cynorix.InteractionManagement.Interactors.MethodInteractors;
+using Fdt.Frame;
+using Fdt.Frame.Storage;
+using Fdt.Frame.Ui;
+
+namespace Cynorix.InteractionManagement.Interactors
+{
+    /// <summary>
+    /// Represents the interactor of type ICommunicationChannel.
+    /// </summary>
+    internal class CommunicationChannelInteractor : Interactor<ICommunicationChannel>, ICommunicationChannel
+    {
+#region ICommunicationChannel Members
+
+#endregion
+#region Interactor overrides
+
+        protected override void AddEventHandlers()
+        {
+
+        }
+
+        protected override void RemoveEventHandlers()
+        {
+
+        }
+        #endregion
+    }
+}
