@@ -20,9 +20,9 @@ using Fdt.Frame.Ui;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
-    /// Represents the interactor of type IDtmUiFunctionNonModal (also IDtmUiFunctionModal).
+    /// Represents the interactor of type IDtmUiFunctionNonModal (also IDtmUiFunctionModal, IDtmUiFunctionDualMode).
     /// </summary>
-    internal class DtmUiFunctionDualModeInteractor : RootInteractor<IDtmUiFunctionNonModal>, IDtmUiFunctionNonModal, IDtmUiFunctionModal
+    internal class DtmUiFunctionDualModeInteractor : RootInteractor<IDtmUiFunctionNonModal>, IDtmUiFunctionNonModal, IDtmUiFunctionModal, IDtmUiFunctionDualMode
     {
 #region IDtmUiFunctionNonModal Members
 
@@ -76,17 +76,52 @@ namespace Cynorix.InteractionManagement.Interactors
         {
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.ControlLoaded);
         }
+
+        public event DataSourceChangedHandler DataSourceChanged;
+
+        public event ParametersSummaryStateChangedHandler ParametersSummaryStateChanged;
+
+        public event ServiceModeActiveChangedHandler ServiceModeActiveChanged;
+
+        public UiOperationMode OperationMode
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<UiOperationMode>("OperationMode", () => WrappedObject.OperationMode); }
+        }
+
+        public ParametersSummaryState CurrentParameterSummaryState
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ParametersSummaryState>("CurrentParameterSummaryState", () => WrappedObject.CurrentParameterSummaryState); }
+        }
+
+        public DataSource CurrentDataSource
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<DataSource>("CurrentDataSource", () => WrappedObject.CurrentDataSource); }
+        }
+
+        public IApplicationSpecificActions CustomActions
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IApplicationSpecificActions>("CustomActions", () => WrappedObject.CustomActions); }
+        }
+
+        public IStandardActions StandardActions
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IStandardActions>("StandardActions", () => WrappedObject.StandardActions); }
+        }
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
-
+            WrappedObject.DataSourceChanged += new DataSourceChangedHandler(InvokeDataSourceChanged);
+            WrappedObject.ParametersSummaryStateChanged += new ParametersSummaryStateChangedHandler(InvokeParametersSummaryStateChanged);
+            WrappedObject.ServiceModeActiveChanged += new ServiceModeActiveChangedHandler(InvokeServiceModeActiveChanged);
         }
 
         protected override void RemoveEventHandlers()
         {
-
+            WrappedObject.DataSourceChanged -= new DataSourceChangedHandler(InvokeDataSourceChanged);
+            WrappedObject.ParametersSummaryStateChanged -= new ParametersSummaryStateChangedHandler(InvokeParametersSummaryStateChanged);
+            WrappedObject.ServiceModeActiveChanged -= new ServiceModeActiveChangedHandler(InvokeServiceModeActiveChanged);
         }
 
         /// <summary>
@@ -99,6 +134,23 @@ namespace Cynorix.InteractionManagement.Interactors
             {
                 InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(disposable.Dispose);
             }
+        }
+        #endregion
+        #region event invocation methods
+
+        private void InvokeDataSourceChanged(DataSource newDataSource)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<DataSource>("DataSourceChanged", DataSourceChanged, newDataSource);
+        }
+
+        private void InvokeParametersSummaryStateChanged(ParametersSummaryState newSummaryState)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<ParametersSummaryState>("ParametersSummaryStateChanged", ParametersSummaryStateChanged, newSummaryState);
+        }
+
+        private void InvokeServiceModeActiveChanged(bool serviceModeIsActive, string descriptor)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<bool, string>("ServiceModeActiveChanged", ServiceModeActiveChanged, serviceModeIsActive, descriptor);
         }
         #endregion
     }

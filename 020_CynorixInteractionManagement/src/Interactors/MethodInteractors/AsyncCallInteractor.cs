@@ -715,7 +715,7 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
                     {
                         System.Windows.Forms.Application.DoEvents();
                     }
-                    if (Application.Current != null && Application.Current.Dispatcher != null)
+                    if (IsWpfApplicationRunning())
                     {
                         DoEventsWpf();
                     }
@@ -726,6 +726,13 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
             {
                 AsyncWaitHandle.WaitOne();
             }
+        }
+
+        // Kept out of WaitForSignal so that the WPF assembly is loaded only when this check runs
+        // (on the UI thread), not whenever an End method waits.
+        private static bool IsWpfApplicationRunning()
+        {
+            return Application.Current != null && Application.Current.Dispatcher != null;
         }
 
         [SecurityPermissionAttribute(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
