@@ -111,18 +111,10 @@ namespace Cynorix.ClrExtension.Common.Messages
                     }
 
                 case MessageBoxButtonType:
-                    {
-                        return typeof(MessageBoxButton);
-                    }
-
                 case MessageBoxImageType:
-                    {
-                        return typeof(MessageBoxImage);
-                    }
-
                 case MessageBoxResultType:
                     {
-                        return typeof(MessageBoxResult);
+                        return GetMessageBoxType(type);
                     }
 
                 case UriType:
@@ -153,6 +145,21 @@ namespace Cynorix.ClrExtension.Common.Messages
                         // exception from this method.
                         return null;
                     }
+            }
+        }
+
+        // The WPF message box types are named only here, so the WPF assembly is loaded when one of
+        // them is asked for, not whenever a type name is parsed.
+        private static Type GetMessageBoxType(String typeFullName)
+        {
+            switch (typeFullName)
+            {
+                case MessageBoxButtonType:
+                    return typeof(MessageBoxButton);
+                case MessageBoxImageType:
+                    return typeof(MessageBoxImage);
+                default:
+                    return typeof(MessageBoxResult);
             }
         }
 
