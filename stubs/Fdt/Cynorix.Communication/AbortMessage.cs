@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class AbortMessage
+    public abstract class AbortMessage : FdtDatatype<AbortMessage>
     {
         [DataMember(IsRequired = true)]
         public Guid CommunicationReference { get; set; }

@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionResponse
+    public abstract class TransactionResponse : FdtDatatype<TransactionResponse>
     {
         [DataMember(IsRequired = true)]
         public Guid CommunicationReference { get; set; }
