@@ -100,5 +100,4 @@ namespace SydaRio.FdtContainer.DbAdapter
     Invalid
   }
 
-  internal delegate void ProjectRecord2Disposing(ProjectRecord2 record);
 }

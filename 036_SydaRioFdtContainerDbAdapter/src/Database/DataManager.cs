@@ -99,13 +99,13 @@ namespace SydaRio.FdtContainer.DbAdapter.Database
             string fileMode;
             switch (AccessMode)
             {
-                case DataAccessModeEnum.ReadWrite:
+                case DataAccessModeEnum.DataAccessModeReadWrite:
                     fileMode = "Read Write";
                     break;
-                case DataAccessModeEnum.ReadOnly:
+                case DataAccessModeEnum.DataAccessModeReadOnly:
                     fileMode = "Read Only";
                     break;
-                case DataAccessModeEnum.ReadMultiple:
+                case DataAccessModeEnum.DataAccessModeReadMultiple:
                     fileMode = "Shared Read";
                     break;
                 default:
@@ -117,7 +117,7 @@ namespace SydaRio.FdtContainer.DbAdapter.Database
 
             // Read-only mode also gets a temp directory under the shared user folder;
             // GetAbsolutePath creates it when it is missing.
-            if (AccessMode == DataAccessModeEnum.ReadOnly)
+            if (AccessMode == DataAccessModeEnum.DataAccessModeReadOnly)
                 sb.Append(string.Format(CultureInfo.InvariantCulture, ";Temp File Directory='{0}'", GetAbsolutePath("Fdt2TestFrame", "Temp")));
 
             try
@@ -159,7 +159,7 @@ namespace SydaRio.FdtContainer.DbAdapter.Database
             {
                 // A project is rejected when either its name or its id is already in use.
                 if (_projectDatabase.Projects.Any(p => p.ProjectName == projectIdentity.Name || p.ProjectId == projectIdentity.Id))
-                    throw new ArgumentException(DbAdapterResource.ProjectIdNotExist, "projectIdentity");
+                    throw new ArgumentException(DbAdapterResource.ProjectAlreadyExists, "projectIdentity");
 
                 var proj = new Project
                                {
