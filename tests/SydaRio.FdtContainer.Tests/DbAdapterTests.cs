@@ -1,6 +1,8 @@
 using System;
 using System.Data.SqlServerCe;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using OEMFDTContainer.Runtime;
 using OEMFDTContainer.Runtime.Callbacks;
 using SydaRio.FdtContainer.DbAdapter;
@@ -86,6 +88,33 @@ namespace SydaRio.FdtContainer.Tests
                 adapter.CloseProjectFile();
                 Assert.True(adapter.OpenProjectFile(file, DataAccessModeEnum.DataAccessModeReadWrite));
                 Assert.Empty(adapter.ProjectNames);
+            }
+        }
+
+        [Fact]
+        public void CatalogueIconsAndBitmapsAreWrittenAndReadBack()
+        {
+            var typeInfoId = Guid.NewGuid();
+            var imageId = new FdtImageId(typeInfoId, "front");
+            using (var adapter = NewAdapter())
+            using (IDtmCatalogRecord3 catalog = adapter.GetDtmCatalogRecord())
+            {
+                Assert.Equal(string.Empty, catalog.Load());
+                catalog.Lock();
+                catalog.Save("<catalog/>");
+                catalog.SaveIcons(new[] { new DTMCatalogIcon(typeInfoId, "Default", SystemIcons.Application) }.ToList().AsReadOnly());
+                catalog.SaveBitmaps(new[] { new DtmCatalogBitmap(imageId, new Bitmap(4, 3)) }.ToList().AsReadOnly());
+            }
+            using (var adapter = NewAdapter())
+            using (IDtmCatalogRecord3 catalog = adapter.GetDtmCatalogRecord())
+            {
+                Assert.Equal("<catalog/>", catalog.Load());
+                DTMCatalogIcon icon = Assert.Single(catalog.LoadIcons());
+                Assert.Equal(typeInfoId, icon.TypeInfoId);
+                Assert.Equal("Default", icon.Id);
+                Assert.NotNull(icon.Icon);
+                Assert.Equal(imageId, Assert.Single(catalog.LoadBitmapInfo()));
+                Assert.Equal(3, catalog.LoadBitmap(imageId).Height);
             }
         }
 
