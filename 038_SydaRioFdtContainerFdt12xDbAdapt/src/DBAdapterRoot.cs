@@ -6,7 +6,6 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 	using System.Collections;
 	using System.Resources;
 	using System.Reflection;
-	using OEMFDTContainer.Callbacks;
 	using OEMFDTContainer.Runtime;
 	using System.Threading;
 	using System.Runtime.InteropServices;
@@ -114,7 +113,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             catch {}
 
             // The setting names a directory. For example, C:\Data gives C:\Data\DTMCatalog.xml.
-            m_catalogueLocation = dtmCatalogPath + "\\DTMCatalog.xml";
+            m_catalogueLocation = Path.Combine(dtmCatalogPath, "DTMCatalog.xml");
 
 			string externalModeStr = string.Empty;
 			try
@@ -128,7 +127,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 			m_externalMode = false;
 			if (externalModeStr == "true")
 			{
-				m_externalMode = false;
+				m_externalMode = true;
  			}
 
 			//Get a reference to the resource manager
@@ -150,7 +149,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 			m_passThroughMode = passThroughMode;
 			m_externalMode = externalFiles;
 			// dtmCatalogPath is a directory, and the file name is appended to it.
-			m_catalogueLocation = dtmCatalogPath + "\\DTMCatalog.xml";
+			m_catalogueLocation = Path.Combine(dtmCatalogPath, "DTMCatalog.xml");
 			m_projectRecords = new ArrayList();
 
 			//Get a reference to the resource manager
@@ -256,7 +255,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 				info.Directory.Create();
 
 				// This is a new file, we need read write access
-				newRecord = new ProjectRecordNode(projectName, m_passThroughMode, m_externalMode, this,DataAccessModeEnum.ReadWrite);
+				newRecord = new ProjectRecordNode(projectName, m_passThroughMode, m_externalMode, this,DataAccessModeEnum.DataAccessModeReadWrite);
 
 				m_projectArrayMutex.WaitOne();
 				m_projectRecords.Add(newRecord);

@@ -7,7 +7,6 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 	using System.Xml.Xsl;
 	using System.Xml.Schema;
 	using OEMFDTContainer.Runtime;
-	using OEMFDTContainer.Callbacks;
 	using System.Security.Permissions;
 	using System.Threading;
 	using SydaRio.FdtContainer.Fdt12xDbAdapter.Callbacks;

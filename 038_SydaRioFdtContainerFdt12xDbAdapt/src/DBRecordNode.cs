@@ -856,7 +856,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
                 string data = (string)m_cachedData[fileName];
                 XmlDocument d = new XmlDocument();
                 d.LoadXml(data);
-                res = d.SelectSingleNode("Data").InnerText;
+                res = d.SelectSingleNode("Data").InnerXml;
             }
             else
             {
@@ -864,10 +864,10 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
                 xmlReader.ProhibitDtd = true;
                 xmlReader.XmlResolver = null;
                 // This caches the file on first read, so later reads and FlushData use the same
-                // text. The value returned here is the raw inner markup, while cached reads return
-                // InnerText. These match only for plain text such as hex.
-                xmlReader.ReadStartElement("Data");
-                res = xmlReader.ReadOuterXml();
+                // text. The value returned here is the raw inner markup, as cached reads return
+                // InnerXml.
+                xmlReader.MoveToContent();
+                res = xmlReader.ReadInnerXml();
                 xmlReader.Close();
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<?xml version=\"1.0\"?><Data>")
@@ -932,7 +932,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
                     nodeType = String.Empty;
                     break;
             }
-            String fileName = new StringBuilder(fi.DirectoryName).Append("\\")
+            String fileName = new StringBuilder(fi.DirectoryName).Append(Path.DirectorySeparatorChar)
                 .Append(nodeType).Append(RowName).Append("_")
                 .Append(name).Append(".xml")
                 .ToString();

@@ -1,7 +1,6 @@
 #define CODE_ANALYSIS
 using System;
 using System.Xml;
-using OEMFDTContainer.Runtime.DataTypes;
 
 namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 {

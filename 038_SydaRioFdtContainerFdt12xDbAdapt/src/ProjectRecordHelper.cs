@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using System.Text;
-using OEMFDTContainer.Interface;
 using OEMFDTContainer.Runtime;
 
 namespace SydaRio.FdtContainer.Fdt12xDbAdapter
@@ -52,7 +51,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 
             // Only a read-write open claims the exclusive owner. It replaces any earlier value
             // without checking it. Read-only opens are only counted in the user list.
-            if (m_dataAccessMode == DataAccessModeEnum.OPEN_READWRITE)
+            if (m_dataAccessMode == DataAccessModeEnum.DataAccessModeReadWrite)
             {
                 recordNode.ExclusiveOpenedByUser = userInfo;
             }
@@ -75,7 +74,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 
                 // This mirrors the constructor: only the read-write helper clears the exclusive
                 // owner.
-                if (m_dataAccessMode == DataAccessModeEnum.OPEN_READWRITE)
+                if (m_dataAccessMode == DataAccessModeEnum.DataAccessModeReadWrite)
                 {
                     m_projectRecord.ExclusiveOpenedByUser = null;
                 }

@@ -10,7 +10,6 @@ using System.Resources;
 using System.Globalization;
 using System.Runtime.Serialization;
 using System.Xml;
-using OEMFDTContainer.Interface;
 using OEMFDTContainer.Runtime;
 
 namespace SydaRio.FdtContainer.Fdt12xDbAdapter
@@ -97,15 +96,15 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
                 ds.ReadXmlSchema(new XmlTextReader(new StringReader(strSchema)) { ProhibitDtd = true, XmlResolver = null });
                 if (ds.Tables["DTMTable"] != null)
                 {
-                    this.Tables.Add(new ProjectRecordTable(ds.Tables["DTMTable"], new SaveDelegate(this.SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode));
+                    this.Tables.Add(new ProjectRecordTable(ds.Tables["DTMTable"], new SaveDelegate(this.SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode));
                 }
                 if (ds.Tables["TopologyTable"] != null)
                 {
-                    this.Tables.Add(new ProjectRecordTable(ds.Tables["TopologyTable"], new SaveDelegate(this.SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode));
+                    this.Tables.Add(new ProjectRecordTable(ds.Tables["TopologyTable"], new SaveDelegate(this.SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode));
                 }
                 if (ds.Tables["ProjectRecordData"] != null)
                 {
-                    this.Tables.Add(new ProjectRecordTable(ds.Tables["ProjectRecordData"], new SaveDelegate(this.SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode));
+                    this.Tables.Add(new ProjectRecordTable(ds.Tables["ProjectRecordData"], new SaveDelegate(this.SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode));
                 }
                 this.DataSetName = ds.DataSetName;
                 this.Prefix = ds.Prefix;
@@ -138,7 +137,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
         {
             // Only pass-through read-write nodes write their final state before the stream is
             // closed. Read-only nodes never write.
-            if ((m_passThroughMode) && (m_dataAccessMode != DataAccessModeEnum.OPEN_READ_ONLY))
+            if ((m_passThroughMode) && (m_dataAccessMode != DataAccessModeEnum.DataAccessModeReadOnly))
             {
                 WriteDataToXml();
             }
@@ -493,7 +492,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             try
             {
                 m_projectName = projectName;
-                m_dataAccessMode = DataAccessModeEnum.OPEN_READWRITE;
+                m_dataAccessMode = DataAccessModeEnum.DataAccessModeReadWrite;
 
                 // The new file is opened before the old stream is closed, so a failed open leaves
                 // the old file still held. The save is always read-write, so a read-only project
@@ -554,15 +553,15 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 
             if (ds.Tables["DTMTable"] != null)
             {
-                this.Tables.Add(new ProjectRecordTable(ds.Tables["DTMTable"], new SaveDelegate(this.SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode));
+                this.Tables.Add(new ProjectRecordTable(ds.Tables["DTMTable"], new SaveDelegate(this.SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode));
             }
             if (ds.Tables["TopologyTable"] != null)
             {
-                this.Tables.Add(new ProjectRecordTable(ds.Tables["TopologyTable"], new SaveDelegate(this.SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode));
+                this.Tables.Add(new ProjectRecordTable(ds.Tables["TopologyTable"], new SaveDelegate(this.SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode));
             }
             if (ds.Tables["ProjectRecordData"] != null)
             {
-                this.Tables.Add(new ProjectRecordTable(ds.Tables["ProjectRecordData"], new SaveDelegate(this.SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode));
+                this.Tables.Add(new ProjectRecordTable(ds.Tables["ProjectRecordData"], new SaveDelegate(this.SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode));
             }
             this.DataSetName = ds.DataSetName;
             this.Prefix = ds.Prefix;
@@ -605,7 +604,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             FileAccess fileAccess = FileAccess.ReadWrite;
             FileShare fileShare = FileShare.Read;
 
-            if (m_dataAccessMode == DataAccessModeEnum.OPEN_READ_ONLY)
+            if (m_dataAccessMode == DataAccessModeEnum.DataAccessModeReadOnly)
             {
                 fileAccess = FileAccess.Read;
                 fileShare = FileShare.ReadWrite;
@@ -663,13 +662,13 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             this.CaseSensitive = false;
             this.EnforceConstraints = true;
 
-            this.tableDTMTable = new ProjectRecordTable("DTMTable", new SaveDelegate(SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode);
+            this.tableDTMTable = new ProjectRecordTable("DTMTable", new SaveDelegate(SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode);
             this.Tables.Add(this.tableDTMTable);
 
-            this.tableTopologyTable = new ProjectRecordTable("TopologyTable", new SaveDelegate(SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode);
+            this.tableTopologyTable = new ProjectRecordTable("TopologyTable", new SaveDelegate(SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode);
             this.Tables.Add(this.tableTopologyTable);
 
-            this.tableProjectTable = new ProjectRecordTable("ProjectRecordData", new SaveDelegate(SaveProjectRecord), m_projectID, m_passThroughMode, m_externalMode);
+            this.tableProjectTable = new ProjectRecordTable("ProjectRecordData", new SaveDelegate(SaveProjectRecord), m_projectName, m_passThroughMode, m_externalMode);
             this.Tables.Add(this.tableProjectTable);
 
             this.InitialiseDataFile();

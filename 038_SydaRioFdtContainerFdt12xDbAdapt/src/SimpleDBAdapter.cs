@@ -6,7 +6,6 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 	using System.Resources;
 	using System.Runtime.InteropServices;
 	using OEMFDTContainer.Runtime;
-	using OEMFDTContainer.Callbacks;
 	using SydaRio.FdtContainer.Fdt12xDbAdapter.Callbacks;
 
 	/// <summary>
@@ -69,7 +68,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 		public IProjectRecord GetOpenedProjectRecord(string projectID)
 		{
 			return new ProjectRecordHelper(m_adapterRoot.FindRecordByID(projectID),
-				new UserInformation(),DataAccessModeEnum.ReadOnly);
+				new UserInformation(),DataAccessModeEnum.DataAccessModeReadOnly);
 		}
 
 		#region IDBAdapter Members
@@ -108,7 +107,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 				if (projectRecordNode != null)
 				{
                     // The creator always gets the new record in ReadWrite mode.
-                    return new ProjectRecordHelper(projectRecordNode, userInformation, DataAccessModeEnum.ReadWrite);
+                    return new ProjectRecordHelper(projectRecordNode, userInformation, DataAccessModeEnum.DataAccessModeReadWrite);
                 }
 			}
 			finally
@@ -148,7 +147,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 				ProjectRecordNode projectRecordNode;
 				// In ReadWrite mode any node already in memory under this name means someone else
 				// has it. The request is refused, and that node's user list is returned instead.
-				if (dataAccessMode == DataAccessModeEnum.ReadWrite)
+				if (dataAccessMode == DataAccessModeEnum.DataAccessModeReadWrite)
 				{
 					// try to get it from the record table
 					projectRecordNode = m_adapterRoot.GetProjectRecord(projectName);

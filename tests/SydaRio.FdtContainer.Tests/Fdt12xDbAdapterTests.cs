@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using OEMFDTContainer.Runtime;
+using SydaRio.FdtContainer.Fdt12xDbAdapter;
+using SydaRio.FdtContainer.Fdt12xDbAdapter.Callbacks;
+using Xunit;
+
+namespace SydaRio.FdtContainer.Tests
+{
+    public class Fdt12xDbAdapterTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "fdt12x-" + Guid.NewGuid().ToString("N"));
+        private readonly UserInformation _user = new UserInformation { UserName = "first" };
+
+        public Fdt12xDbAdapterTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ProjectIsSavedAndLoadedAgain(bool externalFiles)
+        {
+            string file = Path.Combine(_dir, "plant.xml");
+            string dtmId = Guid.NewGuid().ToString();
+            string nodeId = Guid.NewGuid().ToString();
+            UserInformation lockedBy;
+
+            using (var root = new DBAdapterRoot(false, externalFiles, _dir))
+            {
+                IDBAdapter adapter = new SimpleDBAdapter(root);
+                IProjectRecord project = adapter.CreateNewProjectRecord(file, _user);
+                Assert.True(project.Lock(_user, out lockedBy));
+                project.SaveEngineeringData(project.ProjectID, new byte[] { 1, 2, 3 });
+                IDTMRecord dtm = project.DTMTable.Add(dtmId);
+                Assert.True(dtm.Lock(_user, out lockedBy));
+                dtm.SaveDTMData(dtmId, new byte[] { 7, 7 });
+                dtm.SaveCustomAttributes(dtmId, "<dtm>x</dtm>");
+                ITopologyRecord node = project.TopologyTable.Add(nodeId);
+                Assert.True(node.Lock(_user, out lockedBy));
+                node.SaveEngineeringData(nodeId, new byte[] { 5 });
+                dtm.Unlock();
+                node.Unlock();
+                project.Unlock();
+                root.SaveProject(project.ProjectID);
+                project.Dispose();
+            }
+
+            using (var root = new DBAdapterRoot(false, externalFiles, _dir))
+            {
+                IDBAdapter adapter = new SimpleDBAdapter(root);
+                UserInformation[] others;
+                IProjectRecord project = adapter.GetProjectRecord(file, _user, DataAccessModeEnum.DataAccessModeReadWrite, out others);
+                Assert.Equal(new byte[] { 1, 2, 3 }, project.LoadEngineeringData(project.ProjectID));
+                Assert.Equal(1, project.DTMTable.Count());
+                Assert.Equal(new byte[] { 7, 7 }, project.DTMTable[dtmId].LoadDTMData(dtmId));
+                Assert.Equal("<dtm>x</dtm>", project.DTMTable[dtmId].LoadCustomAttributes(dtmId));
+                Assert.Equal(new byte[] { 5 }, project.TopologyTable[nodeId].LoadEngineeringData(nodeId));
+                project.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ConfiguredExternalDataFilesGoBesideTheProject()
+        {
+            string dtmId = Guid.NewGuid().ToString();
+            UserInformation lockedBy;
+            using (var root = new DBAdapterRoot())
+            {
+                IProjectRecord project = ((IDBAdapter)new SimpleDBAdapter(root)).CreateNewProjectRecord(Path.Combine(_dir, "plant.xml"), _user);
+                project.Lock(_user, out lockedBy);
+                IDTMRecord dtm = project.DTMTable.Add(dtmId);
+                dtm.Lock(_user, out lockedBy);
+                dtm.SaveDTMData(dtmId, new byte[] { 7 });
+                root.SaveProject(project.ProjectID);
+                project.Dispose();
+            }
+            Assert.True(File.Exists(Path.Combine(_dir, "DTM" + dtmId + "_DTM.xml")));
+        }
+
+        [Fact]
+        public void CatalogueIsSavedAndLoadedAgain()
+        {
+            UserInformation lockedBy;
+            using (var root = new DBAdapterRoot(false, false, _dir))
+            using (IDTMCatalogRecord catalog = ((IDBAdapter)new SimpleDBAdapter(root)).GetDTMCatalogRecord())
+            {
+                Assert.True(catalog.Lock(_user, out lockedBy));
+                catalog.Save("<DtmCatalog>entries</DtmCatalog>");
+                catalog.Unlock();
+            }
+            using (var root = new DBAdapterRoot(false, false, _dir))
+            using (IDTMCatalogRecord catalog = ((IDBAdapter)new SimpleDBAdapter(root)).GetDTMCatalogRecord())
+            {
+                Assert.Equal("<DtmCatalog>entries</DtmCatalog>", catalog.Load());
+            }
+        }
+
+        [Fact]
+        public void LockedRecordRefusesAnotherUser()
+        {
+            var second = new UserInformation { UserName = "second" };
+            UserInformation lockedBy;
+            using (var root = new DBAdapterRoot(false, false, _dir))
+            {
+                IDBAdapter adapter = new SimpleDBAdapter(root);
+                IProjectRecord project = adapter.CreateNewProjectRecord(Path.Combine(_dir, "plant.xml"), _user);
+                Assert.True(project.Lock(_user, out lockedBy));
+                IDTMRecord mine = project.DTMTable.Add("dtm");
+                IDTMRecord theirs = project.DTMTable["dtm"];
+                Assert.True(mine.Lock(_user, out lockedBy));
+                Assert.False(theirs.Lock(second, out lockedBy));
+                Assert.Same(_user, lockedBy);
+                Assert.Throws<SaveEngineeringDataException>(() => theirs.SaveEngineeringData("dtm", new byte[] { 1 }));
+                mine.Unlock();
+                Assert.True(theirs.Lock(second, out lockedBy));
+                theirs.SaveEngineeringData("dtm", new byte[] { 2 });
+                Assert.Equal(new byte[] { 2 }, mine.LoadEngineeringData("dtm"));
+                project.Dispose();
+            }
+        }
+    }
+}
