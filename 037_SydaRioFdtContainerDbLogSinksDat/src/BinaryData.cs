@@ -80,7 +80,7 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
             }
         }
 
-        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Data", CanBeNull = true)]
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Data", DbType = "VarBinary(8000)", CanBeNull = true)]
         public System.Data.Linq.Binary Data
         {
             get

@@ -713,7 +713,7 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
 	/// Stored in LoadDtmLogEntryTable and shaped like LoadDtmInformationLogEntryData, with one
 	/// record per log entry keyed by EntryIndex.
 	/// </summary>
-	[Table(Name="LoadDtmLogEntryTable")]
+	[Table(Name="LoadStaticFunctionLogEntryTable")]
 	public class LoadStaticFunctionLogEntryData : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);

@@ -4,7 +4,6 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Data.Linq;
-    using System.Data.SqlClient;
     using System.Data.SqlServerCe;
     using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
@@ -58,7 +57,7 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
                     this._loggingDataContext.CreateDatabase();
                 }
             }
-            catch (SqlException e)
+            catch (SqlCeException e)
             {
                 throw new OpenDatabaseException(
                     DbLogSinkResource.OpenDatabaseExceptionOpeningAssociatedDatabaseFailed,
@@ -584,6 +583,17 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
                     logEntry = loadDtmInformationLogEntry;
                     break;
 
+                case LogEntryType.LoadStaticFunction:
+                    var loadStaticFunctionLogEntry = new LoadStaticFunctionLogEntry(entryId);
+
+                    SetGeneralInfoForLogEntry(loadStaticFunctionLogEntry, logEntryData);
+
+                    loadStaticFunctionLogEntry.AssemblyName = logEntryData.LoadStaticFunctionLogEntryData.AssemblyName;
+                    loadStaticFunctionLogEntry.ClassName = logEntryData.LoadStaticFunctionLogEntryData.ClassName;
+
+                    logEntry = loadStaticFunctionLogEntry;
+                    break;
+
                 case LogEntryType.LoadDtmUi:
                     var loadDtmUiLogEntry = new LoadDtmUiLogEntry(entryId);
 
@@ -797,7 +807,7 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
             int index = 0;
             foreach (var k in methodInfos)
             {
-                var methodInfo = new MethodInfoData { Info = k };
+                var methodInfo = new MethodInfoData { Index = index, Info = k };
                 result[index++] = methodInfo;
             }
 
