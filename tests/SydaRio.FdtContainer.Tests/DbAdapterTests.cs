@@ -119,6 +119,23 @@ namespace SydaRio.FdtContainer.Tests
         }
 
         [Fact]
+        public void ProjectSavedMeanwhileUnderTheSameNameIsRefused()
+        {
+            string file = Path.Combine(_dir, "plant.sdf");
+            using (var first = NewAdapter())
+            using (var second = NewAdapter())
+            {
+                first.CreateProjectFile(file);
+                Assert.True(second.OpenProjectFile(file, DataAccessModeEnum.DataAccessModeReadWrite));
+                first.CreateProjectRecord("Plant", new UserInformation());
+                first.SaveProjectFile();
+                second.CreateProjectRecord("Plant", new UserInformation());
+                var refused = Assert.Throws<ArgumentException>(() => second.SaveProjectFile());
+                Assert.StartsWith("A project with this name or id already exists.", refused.Message);
+            }
+        }
+
+        [Fact]
         public void ReadOnlyFileRefusesWrites()
         {
             string file = Path.Combine(_dir, "plant.sdf");
