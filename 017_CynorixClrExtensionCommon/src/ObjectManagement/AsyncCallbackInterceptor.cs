@@ -63,7 +63,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
       {
         // The method reference carries no name; the method type alone tells the receiver which
         // callback to run.
-        var method = new MethodReference(MethodType.ProgressCallback, null);
+        var method = new MethodReference(MethodType.AsyncProgress, null);
         // The id is sent as an IAsyncResult reference so the receiver finds its pending operation
         // by it.
         var asyncResultObjectReference = new ObjectReference(_asyncInvokeId, typeof(IAsyncResult).AssemblyQualifiedName);
@@ -75,7 +75,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
 
     void ProgressCallback(ProgressInfo progressInfo, object asyncState)
     {
-      var method = new MethodReference(MethodType.ProgressCallback, null);
+      var method = new MethodReference(MethodType.AsyncProgress, null);
       var asyncResultObjectReference = new ObjectReference(_asyncResultReference, typeof(IAsyncResult).AssemblyQualifiedName);
       
       var progressInfoParameterCarrier = ParameterCarrier.Create(progressInfo);

@@ -10,7 +10,7 @@ using Cynorix.ClrExtension.Common.Transporters;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
-using Cynorix.Deployment;
+using Fdt.Deployment;
 
 namespace Cynorix.ClrExtension.Common.Proxy
 {

@@ -11,7 +11,7 @@ using Cynorix.ClrExtension.Common.ObjectManagement.RemoteProxies;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
-using Cynorix.Deployment;
+using Fdt.Deployment;
 
 namespace Cynorix.ClrExtension.Common.Proxy
 {
