@@ -16,6 +16,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
     using System.Xml;
     using AppDomainExtension;
     using AppDomainExtension.Configuration;
+    using AppDomainExtension.Hosting;
     using Cynorix.ClrExtension.Common.Messages;
     using Cynorix.ClrExtension.Common.ObjectManagement.Interfaces;
     using Fdt.Deployment;
@@ -926,7 +927,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
         {
             var hostWindowInfo = this._hostWindows.FirstOrDefault(it => it.WindowReference.Reference == windowReference.Reference);
 
-            var methodRef = new MethodReference(MethodType.Method);
+            var methodRef = new MethodReference(MethodType.SynchronousMethod);
 
             var parameters = new[] { ParameterCarrier.Create(hostWindowInfo.WindowReference) };
 

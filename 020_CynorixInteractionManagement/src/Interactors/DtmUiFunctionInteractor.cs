@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;

@@ -1,6 +1,5 @@
 // Stand-in for the FDT 2 standard's Cynorix.Dtm.Ui.IDtmUiFunction interface: a DTM user interface function.
 using System;
-using System.Diagnostics;
 using Cynorix.Dtm.Functions;
 using Fdt;
 using Fdt.Frame;

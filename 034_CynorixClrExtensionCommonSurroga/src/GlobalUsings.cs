@@ -1,0 +1,3 @@
+// The sources were written inside the FDT root namespace (Fdt.*); their FDT types (ProgressCallback,
+// FdtList, ...) are in namespace Fdt, so it is imported for the whole assembly.
+global using Fdt;
