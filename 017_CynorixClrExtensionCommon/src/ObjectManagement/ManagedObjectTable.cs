@@ -30,6 +30,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
     readonly Dictionary<Guid, object> _remoteObjects = new Dictionary<Guid, object>();
     readonly Dictionary<Guid, ClientAsyncResult> _pendingCalls = new Dictionary<Guid, ClientAsyncResult>();
     readonly Dictionary<Guid, IAsyncResult> _runningCalls = new Dictionary<Guid, IAsyncResult>();
+    readonly Dictionary<object, int> _eventSubscriptions = new Dictionary<object, int>();
     readonly LocalInvoker _localInvocation;
 
     public ManagedObjectTable(IGenericInvocation remoteInvocation)
@@ -148,6 +149,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
         _remoteObjects.Clear();
         _pendingCalls.Clear();
         _runningCalls.Clear();
+        _eventSubscriptions.Clear();
       }
     }
 
@@ -246,6 +248,11 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
       }
 
       CopyByRefParameters(parameters, args, result.ByRefParameters);
+      if (method.IsSpecialName && args.Length == 1 && args[0] is Delegate)
+      {
+        CountSubscription(method.Name, args[0]);
+      }
+
       return asyncCall ?? Unmarshal(result.ReturnValue, method.ReturnType);
     }
 
@@ -278,6 +285,39 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
       }
 
       return Expression.Lambda(delegateType, call, parameters).Compile();
+    }
+
+    /// <summary>
+    /// A handler registered for remote events stays registered while it is subscribed to any of them;
+    /// after its last remove it is released, so it no longer keeps the table (and the surrogate) alive.
+    /// </summary>
+    void CountSubscription(string accessorName, object handler)
+    {
+      lock (_lock)
+      {
+        int count;
+        _eventSubscriptions.TryGetValue(handler, out count);
+        if (accessorName.StartsWith("add_", StringComparison.Ordinal))
+        {
+          _eventSubscriptions[handler] = count + 1;
+        }
+        else if (accessorName.StartsWith("remove_", StringComparison.Ordinal) && count > 0)
+        {
+          if (count > 1)
+          {
+            _eventSubscriptions[handler] = count - 1;
+            return;
+          }
+
+          _eventSubscriptions.Remove(handler);
+          ObjectReference reference;
+          if (_localReferences.TryGetValue(handler, out reference))
+          {
+            _localReferences.Remove(handler);
+            _localObjects.Remove(reference.Id);
+          }
+        }
+      }
     }
 
     void RemovePendingCall(ClientAsyncResult call)
