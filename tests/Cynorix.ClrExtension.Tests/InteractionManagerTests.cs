@@ -39,10 +39,12 @@ namespace Cynorix.ClrExtension.Tests
                     (info, state) => progressThread = Thread.CurrentThread.Name,
                     ar => { callbackThread = Thread.CurrentThread.Name; callbackDone.Set(); },
                     "state");
+                // End is called after the callback: an End that returns first disposes the call and
+                // drops a callback not yet run.
+                Assert.True(callbackDone.WaitOne(Wait));
                 dtm.EndConfiguration(asyncResult);
                 dtm.Run();
 
-                Assert.True(callbackDone.WaitOne(Wait));
                 Assert.True(eventDone.WaitOne(Wait));
                 Assert.Equal(DispatchThreadName, progressThread);
                 Assert.Equal(DispatchThreadName, callbackThread);
