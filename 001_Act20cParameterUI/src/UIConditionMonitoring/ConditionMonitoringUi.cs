@@ -602,7 +602,7 @@ namespace Act20cParameterUI.UIConditionMonitoring
                 string parameterDescription = this.DtmAccess.DtmParameters.GetParameterDescription(1, viewId, parameterId);
 
                 XmlEntityDeserializer xmlEntityDeserializer = new XmlEntityDeserializer();
-                DtmParameterXml parameterXml = xmlEntityDeserializer.ReadControlDataInfo(parameterDescription);
+                ControlDataInfo parameterXml = xmlEntityDeserializer.ReadControlDataInfo(parameterDescription);
                 if (int.TryParse(parameterXml.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
                 {
                     return ParameterState.Valid;

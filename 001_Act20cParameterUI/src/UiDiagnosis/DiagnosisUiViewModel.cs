@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 using SydaRio.DtmManager.DtmUi.ViewModel;
-using StatusPictureBox;
+using static Act20cParameterUI.UiDiagnosis.StatusPictureBox;
 using Act20cParameterUI.Controls;
 using Act20cParameterUI.DtmIntegration;
 using DeviceStatus = Act20cParameterUI.Controls.TableControl.DeviceStatus;
@@ -191,13 +191,13 @@ namespace Act20cParameterUI.UiDiagnosis
             ushort failureBitPos, checkFuncBitPos, maintReqBitPos, oosBitPos;
             GetBitPosition(diagnosisParameter, out failureBitPos, out checkFuncBitPos, out maintReqBitPos, out oosBitPos);
             if (IsBitSet(failureBitPos, ConfiguredFailure))
-                return IsBitSet(failureBitPos, Failure) ? DeviceStatus.Failure : DeviceStatus.OK;
+                return IsBitSet(failureBitPos, Failure) ? DeviceStatus.Failure : DeviceStatus.Good;
             if (IsBitSet(checkFuncBitPos, ConfiguredCheckFunction))
-                return IsBitSet(checkFuncBitPos, CheckFunction) ? DeviceStatus.FunctionCheck : DeviceStatus.OK;
+                return IsBitSet(checkFuncBitPos, CheckFunction) ? DeviceStatus.CheckFunction : DeviceStatus.Good;
             if (IsBitSet(maintReqBitPos, ConfiguredMaintenanceRequired))
-                return IsBitSet(maintReqBitPos, MaintenanceRequired) ? DeviceStatus.MaintenanceRequired : DeviceStatus.OK;
+                return IsBitSet(maintReqBitPos, MaintenanceRequired) ? DeviceStatus.MaintenanceRequired : DeviceStatus.Good;
             if (IsBitSet(oosBitPos, ConfiguredOutOfSpecification))
-                return IsBitSet(oosBitPos, OutOfSpecification) ? DeviceStatus.OutOfSpecification : DeviceStatus.OK;
+                return IsBitSet(oosBitPos, OutOfSpecification) ? DeviceStatus.OutOfSpecification : DeviceStatus.Good;
 
             // No category is configured for this condition, so the node keeps the neutral icon
             // instead of OK.

@@ -679,10 +679,10 @@ namespace Act20cParameterUI.UiParameterInput
                     // Value holds the decimal code of INPUT_TYPE.Current, not the character
                     // itself. Any other value is written as Voltage.
                     if (viewModel.Value.Equals(Convert.ToString((int)INPUT_TYPE.Current, CultureInfo.InvariantCulture)))
-                        ViewModelManager.InputTypeValue = (uint)INPUT_TYPE.Current;
+                        ViewModelManager.InputTypeValue = (int)INPUT_TYPE.Current;
                     else
                         ViewModelManager.InputTypeValue = 
-                            (uint)INPUT_TYPE.Voltage;
+                            (int)INPUT_TYPE.Voltage;
                     TrySetParameter(UOnline, ACT20CInterfacesLib.EParameterIdentifier.P_INPUT_TYPE,
                         Convert.ToString(ViewModelManager.InputTypeValue, CultureInfo.InvariantCulture));
                     break;

@@ -807,7 +807,7 @@ namespace Act20cParameterUI.UiParameterInput
 
                     // With no display unit, the second unit, the format and the display range have
                     // no meaning, so they are hidden.
-                    bool visible = displayUnit != InputParameterUi.DISPLAY_UNIT.NONE;
+                    bool visible = displayUnit != InputParameterUi.DISPLAY_UNIT.None;
                     this.ViewModels.Display2ndUnitViewModel.Visible = visible;
                     this.ViewModels.DisplayFormatViewModel.Visible = visible;
                     this.ViewModels.DisplayLowerRangeViewModel.Visible = visible;

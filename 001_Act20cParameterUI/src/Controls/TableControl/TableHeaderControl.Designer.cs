@@ -1,7 +1,7 @@
 namespace Act20cParameterUI.Controls.TableControl
 {
     using System.Windows.Forms;
-    using Act20cParameterUI.Resources;
+    using static Act20cParameterUI.Resources;
 
     public partial class TableHeaderControl
     {

@@ -7,7 +7,7 @@ namespace Act20cParameterUI.Controls.TableControl
 
     using SydaRio.DtmManager.DtmUi.WinFormsControls;
 
-    using Act20cParameterUI.Resources;
+    using static Act20cParameterUI.Resources;
 
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class TableHeaderControl : FdtControl, IDtmUiArea<TableHeaderControlViewModel>

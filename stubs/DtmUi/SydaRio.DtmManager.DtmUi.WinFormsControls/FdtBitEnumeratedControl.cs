@@ -1,0 +1,94 @@
+// Stands in for the DTM-UI kit (SydaRio.DtmManager.DtmUi.WinFormsControls): one check box per bit of a BitEnumeratedControlViewModel; ticking
+// a box sets or clears its bit in the value.
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using SydaRio.DtmManager.DtmUi.ViewModel;
+
+namespace SydaRio.DtmManager.DtmUi.WinFormsControls
+{
+    public class FdtBitEnumeratedControl : FdtParameterControl, IDtmUiArea<BitEnumeratedControlViewModel>
+    {
+        private bool _updating;
+
+        public BitEnumeratedControlViewModel ViewModelElement { get; private set; }
+
+        public void AttachViewModelElement(BitEnumeratedControlViewModel viewModelElement)
+        {
+            if (viewModelElement == null) throw new ArgumentNullException("viewModelElement");
+            ReleaseViewModelElement();
+            ViewModelElement = viewModelElement;
+            UpdateProperty(null);
+            ViewModelElement.PropertyChanged += HandlePropertyChanged;
+            StateIconControl.AttachViewModelElement(viewModelElement);
+        }
+
+        public void ReleaseViewModelElement()
+        {
+            if (ViewModelElement == null) return;
+            StateIconControl.ReleaseViewModelElement();
+            ViewModelElement.PropertyChanged -= HandlePropertyChanged;
+            ViewModelElement = null;
+        }
+
+        private CheckBox[] Boxes => Controls.OfType<CheckBox>().ToArray();
+
+        private void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UpdateProperty(e.PropertyName);
+        }
+
+        private void HandleCheckedChanged(object sender, EventArgs e)
+        {
+            if (_updating || ViewModelElement == null) return;
+            var box = (CheckBox)sender;
+            long mask = ((BitEnumeratorViewModel)box.Tag).Value;
+            long value = box.Checked ? ViewModelElement.Value | mask : ViewModelElement.Value & ~mask;
+            ViewModelElement.ApplyValueFromString(value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        private void UpdateProperty(string propertyName)
+        {
+            OnControlPropertyChanged(ViewModelElement, propertyName);
+            OnParameterControlPropertyChanged(ViewModelElement, propertyName);
+            bool all = string.IsNullOrEmpty(propertyName);
+            _updating = true;
+            try
+            {
+                if (all || propertyName == "BitEnumerators")
+                {
+                    foreach (var old in Boxes)
+                    {
+                        Controls.Remove(old);
+                        old.Dispose();
+                    }
+                    int top = 0;
+                    foreach (var bit in ViewModelElement.BitEnumerators)
+                    {
+                        var box = new CheckBox { Text = bit.Label, Tag = bit, Left = StateIconControl.Right + 5, Top = top, AutoSize = true };
+                        box.CheckedChanged += HandleCheckedChanged;
+                        Controls.Add(box);
+                        top += 22;
+                    }
+                    Height = Math.Max(24, top);
+                }
+                if (all || propertyName == "BitEnumerators" || propertyName == "Value")
+                {
+                    foreach (var box in Boxes)
+                        box.Checked = (ViewModelElement.Value & ((BitEnumeratorViewModel)box.Tag).Value) != 0;
+                }
+                if (all || propertyName == "Enabled" || propertyName == "ReadOnly")
+                {
+                    foreach (var box in Boxes)
+                        box.Enabled = ViewModelElement.Enabled && !ViewModelElement.ReadOnly;
+                }
+            }
+            finally
+            {
+                _updating = false;
+            }
+        }
+    }
+}
