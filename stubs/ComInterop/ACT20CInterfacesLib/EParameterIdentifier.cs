@@ -121,5 +121,9 @@ namespace ACT20CInterfacesLib
         eParEx3ValStatus = 116,
         eParModuleStatus = 117,
         eParTiSynthesisStaus = 118,
+        eParNe107Failure = 119,
+        eParNe107CheckFunction = 120,
+        eParNe107MaintenanceRequired = 121,
+        eParNe107OutOfSpecification = 122,
     }
 }

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Security;
+using ACT20CInterfacesLib;
+using Interop.dtmMANAGERSatellite_01;
+using Jigfdt.Fdt100;
+
+namespace Act20cParameterUI.Tests
+{
+    /// <summary>
+    /// A DTM as the frame hands it to a user interface: it keeps parameter values (online and
+    /// offline data set), answers model requests through the registered control's IUpdateUI, and
+    /// records what the user interface asked for.
+    /// </summary>
+    public class DtmStandIn : IDtm, IDTMBaseServices, IParameterAccess
+    {
+        public readonly Dictionary<string, object> Items = new Dictionary<string, object>();
+        public readonly List<ERequestType> Requests = new List<ERequestType>();
+        public readonly List<string> Writes = new List<string>();
+        public readonly List<string> Closed = new List<string>();
+        private readonly Dictionary<Tuple<uint, EParameterIdentifier>, string> Values = new Dictionary<Tuple<uint, EParameterIdentifier>, string>();
+
+        public string State = "Online";
+        public string UserLevel = "Maintenance";
+        public string RequestReply = "Success";
+        public int Published;
+        public IUpdateUI Control;
+
+        public string this[uint online, EParameterIdentifier id]
+        {
+            get { string v; return Values.TryGetValue(Tuple.Create(online, id), out v) ? v : null; }
+            set { Values[Tuple.Create(online, id)] = value; }
+        }
+
+        /// <summary>Sets a value in both data sets.</summary>
+        public void Set(EParameterIdentifier id, object value)
+        {
+            this[0, id] = this[1, id] = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public string GetDTMInfo()
+        {
+            return string.Format("<DtmInfo state=\"{0}\" userLevel=\"{1}\" dtmName=\"ACT20C test\" dataSetState=\"Default\"/>", State, UserLevel);
+        }
+
+        public object GetItem(string key)
+        {
+            object value;
+            return Items.TryGetValue(key, out value) ? value : null;
+        }
+
+        public void SetItem(string key, object value)
+        {
+            Items[key] = value;
+        }
+
+        public bool InvokeFunctionRequest(string invokeId, string functionCall)
+        {
+            return true;
+        }
+
+        public bool RegisterActiveXControl(string progId, string invokeId, object control, bool lockDataSet)
+        {
+            Control = control as IUpdateUI;
+            return true;
+        }
+
+        public void UnregisterActiveXControl(string invokeId, bool unlockDataSet)
+        {
+            Control = null;
+        }
+
+        public void CloseRequest(string invokeId)
+        {
+            Closed.Add(invokeId);
+        }
+
+        public string GetParameterDescription(uint online, EViewId viewId, EParameterIdentifier parameterId)
+        {
+            return string.Format("<ControlData tag=\"{0}\" value=\"{1}\"/>", parameterId, SecurityElement.Escape(this[online, parameterId] ?? string.Empty));
+        }
+
+        public void SetParameterEngineeringValue(uint online, EViewId viewId, EParameterIdentifier parameterId, ref string value)
+        {
+            this[online, parameterId] = value;
+            Writes.Add(string.Format("{0}:{1}={2}", online, parameterId, value));
+        }
+
+        /// <summary>Answers at once, as a DTM whose device replied: reason = request, details = RequestReply.</summary>
+        public void UpdateModelRequest(ERequestType requestType)
+        {
+            Requests.Add(requestType);
+            if (Control != null)
+            {
+                Control.UpdateUI((int)requestType, RequestReply);
+            }
+        }
+
+        public void PublishChangesOfOfflineModelToFrame()
+        {
+            Published++;
+        }
+    }
+}
