@@ -38,9 +38,9 @@ namespace Act20cParameterUI
 
         private void PageStateChanged(object sender, EventArgs e)
         {
-            // OK is enabled only while the current page is Edited; an unchanged or invalid page
+            // OK is enabled only while the current page holds changes by the user; an unchanged or invalid page
             // disables it.
-            var okButtonEnabled = ApplicationAreaModel.CurrentPageState == ParameterState.Edited;
+            var okButtonEnabled = ApplicationAreaModel.CurrentPageState == ParameterState.ValueIsChangedByUser;
 
             if (ViewModel.ActionArea != null)
             {
@@ -68,7 +68,7 @@ namespace Act20cParameterUI
         public void ApplyChanges()
         {
             // Apply only when the page has edits; otherwise this call does nothing.
-            if (ApplicationAreaModel.CurrentPageState == ParameterState.Edited)
+            if (ApplicationAreaModel.CurrentPageState == ParameterState.ValueIsChangedByUser)
             {
                 ApplicationAreaModel.ApplyChangesToCurrentPage();
             }

@@ -30,6 +30,46 @@ namespace Act20cParameterUI.Tests
             return View.Controls.Find(name, true).OfType<T>().First();
         }
 
+        /// <summary>Selects the navigation node with this text, as a click would, and returns the page shown.</summary>
+        public Control Open(string navigationText)
+        {
+            var tree = Find<TreeView>("NavigationTree");
+            tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == navigationText);
+            Application.DoEvents();
+            return Find<SplitContainer>("SplitContainer").Panel2.Controls[0];
+        }
+
+        public static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (var child in Nodes(node.Nodes))
+                    yield return child;
+            }
+        }
+
+        /// <summary>Types into a text box and leaves it, as the user does.</summary>
+        public static void Type(Control parent, string text)
+        {
+            var box = parent as TextBox ?? parent.Controls.OfType<TextBox>().First();
+            box.Text = text;
+            typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(box, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        public static string TextOf(Control parent)
+        {
+            return (parent as TextBox ?? parent.Controls.OfType<TextBox>().First()).Text;
+        }
+
+        public void Press(string button)
+        {
+            Find<Button>(button).PerformClick();
+            Application.DoEvents();
+        }
+
         public void Dispose()
         {
             ((IDtmActiveXControl)View).PrepareToRelease();

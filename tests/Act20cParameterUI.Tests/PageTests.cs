@@ -1,0 +1,62 @@
+using System.Linq;
+using System.Windows.Forms;
+using ACT20CInterfacesLib;
+using Xunit;
+
+namespace Act20cParameterUI.Tests
+{
+    /// <summary>Each page shows the DTM's values and writes an edited value back (online data set).</summary>
+    public class PageTests
+    {
+        private static Frame Open(DtmStandIn dtm, string functionId = "2")
+        {
+            return new Frame(new ParameterView(), dtm, functionId);
+        }
+
+        [Fact]
+        public void IdentificationShowsDeviceDataAndAppliesComment()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.EId_PID_43_DEVICE_SERIAL_NUMBER, "SN-4711");
+            dtm.Set(EParameterIdentifier.EId_PID_44_HARDWARE_REVISION, "1");
+            dtm.Set(EParameterIdentifier.EId_PID_45_SOFTWARE_REVISION_MAIN, "2");
+            dtm.Set(EParameterIdentifier.EId_PID_46_SOFTWARE_REVISION_SUB, "3");
+            dtm.Set(EParameterIdentifier.EId_PID_COMMENT, "OLD");
+            dtm.Set(EParameterIdentifier.EId_PID_LAST_CHANGE_DATE, "0");
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_IDENTIFICATION");
+                Assert.Contains(ERequestType.RT_READ, dtm.Requests);
+                Assert.Equal("SN-4711", Frame.TextOf(page.Controls.Find("fdtSerialNumber", true)[0]));
+                Assert.Equal("1.2.3", Frame.TextOf(page.Controls.Find("fdtSoftwareVersion", true)[0]));
+
+                Frame.Type(page.Controls.Find("fdtComment", true)[0], "NEW");
+                frame.Press("Apply");
+
+                Assert.Equal("NEW", dtm[1, EParameterIdentifier.EId_PID_COMMENT]);
+                Assert.Equal(1, dtm.Published);
+            }
+        }
+
+        [Fact]
+        public void CommunicationShowsAddressAndAppliesEditedAddress()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.P_DEV_CONN_TYPE_SET_BITS, 0);
+            dtm.Set(EParameterIdentifier.P_DEV_CONN_TCPIP_IP, 0x0100A8C0);
+            dtm.Set(EParameterIdentifier.P_DEV_CONN_TCPIP_SM, 0x00FFFFFF);
+            dtm.Set(EParameterIdentifier.P_DEV_CONN_TCPIP_GW, 0xFE00A8C0);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_COMMUNICATION_PARAMS");
+                var ip = page.Controls.Find("ipacIpAddress", true)[0];
+                Assert.Equal("192.168.0.1", Frame.TextOf(ip));
+
+                Frame.Type(ip, "192.168.0.2");
+                frame.Press("Apply");
+
+                Assert.Equal("33597632", dtm[1, EParameterIdentifier.P_DEV_CONN_TCPIP_IP]);
+            }
+        }
+    }
+}
