@@ -26,6 +26,14 @@ namespace Act20cParameterUI.Tests
         public int Published;
         public IUpdateUI Control;
 
+        /// <summary>The DTM's user-interface texts; the range choices of the input page carry numbers.</summary>
+        public readonly Dictionary<string, string> Texts = new Dictionary<string, string>
+        {
+            { "CURRENTRANGE0TO20ACTIVEVALUE", "1" }, { "CURRENTRANGE4TO20ACTIVEVALUE", "2" }, { "CURRENTRANGE0TO20VALUE", "3" },
+            { "CURRENTRANGE4TO20VALUE", "4" }, { "VOLTAGERANGE0TO10VALUE", "5" }, { "VOLTAGERANGE2TO10VALUE", "6" },
+            { "VOLTAGERANGE0TO5VALUE", "7" }, { "VOLTAGERANGE1TO5VALUE", "8" }, { "USERDEFINEDRANGEVALUE", "9" },
+        };
+
         public string this[uint online, EParameterIdentifier id]
         {
             get { string v; return Values.TryGetValue(Tuple.Create(online, id), out v) ? v : null; }
@@ -45,6 +53,14 @@ namespace Act20cParameterUI.Tests
 
         public object GetItem(string key)
         {
+            if (key == "TextResources")
+            {
+                var xml = new System.Text.StringBuilder("<TextResources>");
+                foreach (var text in Texts)
+                    xml.AppendFormat("<Text id=\"{0}\">{1}</Text>", text.Key, SecurityElement.Escape(text.Value));
+                return xml.Append("</TextResources>").ToString();
+            }
+
             object value;
             return Items.TryGetValue(key, out value) ? value : null;
         }

@@ -58,5 +58,36 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal("33597632", dtm[1, EParameterIdentifier.P_DEV_CONN_TCPIP_IP]);
             }
         }
+    
+        [Fact]
+        public void InputShowsLimitsAndWritesOnlyTheEditedLimit()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.P_INPUT_TYPE, 48);
+            dtm.Set(EParameterIdentifier.P_USER_DEFINED_LOW, 4000);
+            dtm.Set(EParameterIdentifier.P_USER_DEFINED_HIGH, 20000);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_UNIT, 0);
+            dtm.Set(EParameterIdentifier.P_LOWLOW, 5000);
+            dtm.Set(EParameterIdentifier.P_LOW, 6000);
+            dtm.Set(EParameterIdentifier.P_HIGH, 18000);
+            dtm.Set(EParameterIdentifier.P_HIGHHIGH, 19000);
+            dtm.Set(EParameterIdentifier.P_LOWLOW_HISTERESIS, 100);
+            dtm.Set(EParameterIdentifier.P_LOW_HISTERESIS, 100);
+            dtm.Set(EParameterIdentifier.P_HIGH_HISTERESIS, 100);
+            dtm.Set(EParameterIdentifier.P_HIGHHIGH_HISTERESIS, 100);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PARAMS_ONLINE_INPUT");
+                Assert.Contains(ERequestType.eRtConfigurationDataUpdate, dtm.Requests);
+                var lowLow = page.Controls.Find("ctcLimitLowLow", true)[0];
+                Assert.Equal(5.0, double.Parse(Frame.TextOf(lowLow)));
+
+                Frame.Type(lowLow, (5.5).ToString());
+                frame.Press("Apply");
+
+                Assert.Equal("5500", dtm[1, EParameterIdentifier.P_LOWLOW]);
+                Assert.Equal(new[] { "1:P_LOWLOW=5500" }, dtm.Writes.ToArray());
+            }
+        }
     }
 }

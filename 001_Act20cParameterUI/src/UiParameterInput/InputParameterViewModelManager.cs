@@ -607,14 +607,14 @@ namespace Act20cParameterUI.UiParameterInput
         }
 
         /// <summary>
-        /// Collects only view models whose State is Invalid.
+        /// Collects only view models whose State is Modified (changed by the user and valid).
         /// </summary>
         internal List<ParameterControlViewModel> GetModifiedViewModels()
         {
             List<ParameterControlViewModel> outViewModels = new List<ParameterControlViewModel>();
             foreach (ParameterControlViewModel viewModel in this.ViewModels)
             {
-                if (viewModel.State == ParameterState.Invalid)
+                if (viewModel.State == ParameterState.Modified)
                 {
                     outViewModels.Add(viewModel);
                 }

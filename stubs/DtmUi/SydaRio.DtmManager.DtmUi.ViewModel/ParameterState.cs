@@ -39,6 +39,8 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         Invalid = InvalidValue,
         Error = InvalidValue,
         DataError = InvalidValue,
-        LoadError = InvalidValue
+
+        /// <summary>A page could not load its data; its controls are not available.</summary>
+        LoadError = 41
     }
 }
