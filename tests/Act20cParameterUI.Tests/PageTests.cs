@@ -89,5 +89,30 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(new[] { "1:P_LOWLOW=5500" }, dtm.Writes.ToArray());
             }
         }
+    
+        [Fact]
+        public void OutputShowsRangeAndWritesInvertedFlag()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_SELECT_TYPE, (int)EAnalogOutputType.AOT_CURRENT);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_LOW_VAL, 4000);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_HIGH_VAL, 20000);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_MODE, (int)EAnalogOutputFailsafeModeType.AOFMT_HOLD_LAST_VALID);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_MA, 0);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_V, 0);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, 0);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PARAMS_ONLINE_OUTPUT");
+                Assert.Contains(ERequestType.REQUEST_UPDATE_INTERNAL_MODEL, dtm.Requests);
+                var range = page.Controls.Find("fdtListboxRange", true)[0].Controls.OfType<ComboBox>().First();
+                Assert.Equal("analogOutputRange_CurrentRange4To20", range.Text);
+
+                page.Controls.Find("checkBoxInverted", true)[0].Controls.OfType<CheckBox>().First().Checked = true;
+                frame.Press("Apply");
+
+                Assert.Equal(new[] { "1:ACT20C_PARAM_ANALOG_OUTPUT_INVERTED=1" }, dtm.Writes.ToArray());
+            }
+        }
     }
 }

@@ -1,5 +1,5 @@
-// Stands in for the DTM-UI kit (SydaRio.DtmManager.DtmUi.WinFormsControls): one check box per bit of a BitEnumeratedControlViewModel; ticking
-// a box sets or clears its bit in the value.
+// Stands in for the DTM-UI kit (SydaRio.DtmManager.DtmUi.WinFormsControls): one check box per bit of a BitEnumeratedControlViewModel. A box shows
+// its bit's BitSet; ticking it sets BitSet and sets or clears the bit's mask in the value.
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -44,9 +44,25 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             if (_updating || ViewModelElement == null) return;
             var box = (CheckBox)sender;
-            long mask = ((BitEnumeratorViewModel)box.Tag).Value;
-            long value = box.Checked ? ViewModelElement.Value | mask : ViewModelElement.Value & ~mask;
+            var bit = (BitEnumeratorViewModel)box.Tag;
+            bit.BitSet = box.Checked;
+            long value = box.Checked ? ViewModelElement.Value | bit.Value : ViewModelElement.Value & ~bit.Value;
             ViewModelElement.ApplyValueFromString(value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        private void HandleBitPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != "BitSet") return;
+            _updating = true;
+            try
+            {
+                foreach (var box in Boxes.Where(b => b.Tag == sender))
+                    box.Checked = ((BitEnumeratorViewModel)sender).BitSet;
+            }
+            finally
+            {
+                _updating = false;
+            }
         }
 
         private void UpdateProperty(string propertyName)
@@ -61,6 +77,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 {
                     foreach (var old in Boxes)
                     {
+                        ((BitEnumeratorViewModel)old.Tag).PropertyChanged -= HandleBitPropertyChanged;
                         Controls.Remove(old);
                         old.Dispose();
                     }
@@ -69,6 +86,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                     {
                         var box = new CheckBox { Text = bit.Label, Tag = bit, Left = StateIconControl.Right + 5, Top = top, AutoSize = true };
                         box.CheckedChanged += HandleCheckedChanged;
+                        bit.PropertyChanged += HandleBitPropertyChanged;
                         Controls.Add(box);
                         top += 22;
                     }
@@ -77,7 +95,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 if (all || propertyName == "BitEnumerators" || propertyName == "Value")
                 {
                     foreach (var box in Boxes)
-                        box.Checked = (ViewModelElement.Value & ((BitEnumeratorViewModel)box.Tag).Value) != 0;
+                        box.Checked = ((BitEnumeratorViewModel)box.Tag).BitSet;
                 }
                 if (all || propertyName == "Enabled" || propertyName == "ReadOnly")
                 {
