@@ -16,7 +16,7 @@ namespace Act20cParameterUI.Tests
     {
         public readonly Dictionary<string, object> Items = new Dictionary<string, object>();
         public readonly List<ERequestType> Requests = new List<ERequestType>();
-        public readonly List<string> Writes = new List<string>();
+        public readonly List<Tuple<uint, EParameterIdentifier, string>> Writes = new List<Tuple<uint, EParameterIdentifier, string>>();
         public readonly List<string> Closed = new List<string>();
         private readonly Dictionary<Tuple<uint, EParameterIdentifier>, string> Values = new Dictionary<Tuple<uint, EParameterIdentifier>, string>();
 
@@ -99,17 +99,23 @@ namespace Act20cParameterUI.Tests
         public void SetParameterEngineeringValue(uint online, EViewId viewId, EParameterIdentifier parameterId, ref string value)
         {
             this[online, parameterId] = value;
-            Writes.Add(string.Format("{0}:{1}={2}", online, parameterId, value));
+            Writes.Add(Tuple.Create(online, parameterId, value));
         }
 
-        /// <summary>Answers at once, as a DTM whose device replied: reason = request, details = RequestReply.</summary>
+        /// <summary>
+        /// Answers as a DTM does once its device replied: later, on the user interface's thread, with
+        /// reason = request and details = RequestReply.
+        /// </summary>
         public void UpdateModelRequest(ERequestType requestType)
         {
             Requests.Add(requestType);
-            if (Control != null)
+            var control = Control;
+            var reply = RequestReply;
+            System.Threading.SynchronizationContext.Current.Post(state =>
             {
-                Control.UpdateUI((int)requestType, RequestReply);
-            }
+                if (control != null)
+                    control.UpdateUI((int)requestType, reply);
+            }, null);
         }
 
         public void PublishChangesOfOfflineModelToFrame()

@@ -20,10 +20,20 @@ namespace Act20cParameterUI.Tests
             string call = "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:func=\"x-schema:DTMFunctionsSchema.xml\">"
                 + "<FDTFunctionCall func:functionId=\"" + functionId + "\"/></FDT>";
             Initialized = ((IDtmActiveXControl)View).Init("invoke-1", call, dtm);
-            Application.DoEvents();
+            Pump();
         }
 
         public bool Initialized { get; private set; }
+
+        /// <summary>Lets the DTM's replies and the controls' messages through.</summary>
+        public static void Pump()
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
 
         public T Find<T>(string name) where T : Control
         {
@@ -35,7 +45,7 @@ namespace Act20cParameterUI.Tests
         {
             var tree = Find<TreeView>("NavigationTree");
             tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == navigationText);
-            Application.DoEvents();
+            Pump();
             return Find<SplitContainer>("SplitContainer").Panel2.Controls[0];
         }
 
@@ -56,7 +66,7 @@ namespace Act20cParameterUI.Tests
             box.Text = text;
             typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(box, new object[] { EventArgs.Empty });
-            Application.DoEvents();
+            Pump();
         }
 
         public static string TextOf(Control parent)
@@ -67,7 +77,7 @@ namespace Act20cParameterUI.Tests
         public void Press(string button)
         {
             Find<Button>(button).PerformClick();
-            Application.DoEvents();
+            Pump();
         }
 
         public void Dispose()

@@ -86,7 +86,7 @@ namespace Act20cParameterUI.Tests
                 frame.Press("Apply");
 
                 Assert.Equal("5500", dtm[1, EParameterIdentifier.P_LOWLOW]);
-                Assert.Equal(new[] { "1:P_LOWLOW=5500" }, dtm.Writes.ToArray());
+                Assert.Equal(new[] { System.Tuple.Create(1u, EParameterIdentifier.P_LOWLOW, "5500") }, dtm.Writes.ToArray());
             }
         }
     
@@ -111,7 +111,36 @@ namespace Act20cParameterUI.Tests
                 page.Controls.Find("checkBoxInverted", true)[0].Controls.OfType<CheckBox>().First().Checked = true;
                 frame.Press("Apply");
 
-                Assert.Equal(new[] { "1:ACT20C_PARAM_ANALOG_OUTPUT_INVERTED=1" }, dtm.Writes.ToArray());
+                Assert.Equal(new[] { System.Tuple.Create(1u, EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, "1") }, dtm.Writes.ToArray());
+            }
+        }
+    
+        [Fact]
+        public void ObservePollsAndShowsProcessValues()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.PI_AI_Signal, 0x30);
+            dtm.Set(EParameterIdentifier.PI_AI_4mA, 4000);
+            dtm.Set(EParameterIdentifier.PI_AI_20mA, 20000);
+            dtm.Set(EParameterIdentifier.PI_Display_Unit, 1);
+            dtm.Set(EParameterIdentifier.PI_2nd_Display_Unit, 0);
+            dtm.Set(EParameterIdentifier.PI_Display_Format, 1);
+            dtm.Set(EParameterIdentifier.PI_Display_LowerLimit, 0);
+            dtm.Set(EParameterIdentifier.PI_Display_UpperLimit, 10000);
+            dtm.Set(EParameterIdentifier.PO_AO_Signal, 0x30);
+            dtm.Set(EParameterIdentifier.PO_AO_4mA, 4000);
+            dtm.Set(EParameterIdentifier.PO_AO_20mA, 20000);
+            dtm.Set(EParameterIdentifier.PAUXOBSERVE_Input, 12000);
+            dtm.Set(EParameterIdentifier.PAUXOBSERVE_Output, 8000);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_OBSERVE");
+                System.Threading.Thread.Sleep(300);
+                Frame.Pump();
+
+                Assert.Equal(12.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogIn", true)[0])));
+                Assert.Equal(8.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogOut", true)[0])));
+                Assert.Equal((5.0).ToString("F1"), page.Controls.Find("MainDisplay", true)[0].Controls.Find("ValueControl", true)[0].Text);
             }
         }
     }

@@ -1,7 +1,8 @@
 // Stands in for the COM type library enum ACT20CInterfacesLib.EParameterIdentifier (parameter identifiers).
 // Members as the user interfaces use them. The input parameters carry the numbers of the input page's control
 // tags (InputParameterViewModelManager.ControlTag, "Id muss mit Tag ... übereinstimmen"): the page casts
-// between the two, and the P_* and short names of one parameter share its number.
+// between the two. The names of one input parameter (P_*, short name, observe view PI_*) share its number; the
+// factory-default check knows only DISPLAY_UNIT, DISPLAY2NDUNIT and DISPLAY_FORMAT and is called with all three names.
 namespace ACT20CInterfacesLib
 {
     public enum EParameterIdentifier
@@ -56,6 +57,14 @@ namespace ACT20CInterfacesLib
         P_HIGHHIGH_OFF_DELAY = 25,
         HIGHHIGH_OFFDELAY = 25,
         RANGE = 26,
+        PI_AI_Signal = 1,
+        PI_AI_4mA = 3,
+        PI_AI_20mA = 4,
+        PI_Display_Unit = 5,
+        PI_2nd_Display_Unit = 6,
+        PI_Display_Format = 7,
+        PI_Display_LowerLimit = 8,
+        PI_Display_UpperLimit = 9,
         ACT20C_PARAM_ANALOG_OUTPUT_DEF_HIGH_VAL = 100,
         ACT20C_PARAM_ANALOG_OUTPUT_DEF_LOW_VAL = 101,
         ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_MODE = 102,
@@ -97,14 +106,6 @@ namespace ACT20CInterfacesLib
         OUTPUT_TYPE = 138,
         PAUXOBSERVE_Input = 139,
         PAUXOBSERVE_Output = 140,
-        PI_2nd_Display_Unit = 141,
-        PI_AI_20mA = 142,
-        PI_AI_4mA = 143,
-        PI_AI_Signal = 144,
-        PI_Display_Format = 145,
-        PI_Display_LowerLimit = 146,
-        PI_Display_Unit = 147,
-        PI_Display_UpperLimit = 148,
         PO_AO_20mA = 149,
         PO_AO_4mA = 150,
         PO_AO_Signal = 151,
