@@ -143,5 +143,35 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal((5.0).ToString("F1"), page.Controls.Find("MainDisplay", true)[0].Controls.Find("ValueControl", true)[0].Text);
             }
         }
+    
+        [Fact]
+        public void DiagnosisDecodesStatusWordsAgainstConfiguredCategories()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.eParCh1PV, (1 << 7) | (1 << 8));       // failure configured: AI cable break, AI short circuit
+            dtm.Set(EParameterIdentifier.eParCh2PV, 0);
+            dtm.Set(EParameterIdentifier.eParDigInputBitFlags, 0);
+            dtm.Set(EParameterIdentifier.eParDigOutputBitFlags, 1 << 9);         // out of specification configured: sensor supply
+            dtm.Set(EParameterIdentifier.eParTiSynthesisStaus, 1 << 7);          // failure raised: AI cable break
+            dtm.Set(EParameterIdentifier.eParModuleStatus, 0);
+            dtm.Set(EParameterIdentifier.eParDrValStatus, 0);
+            dtm.Set(EParameterIdentifier.eParChValStatus, 1 << 9);               // out of specification raised: sensor supply
+            dtm.Set(EParameterIdentifier.eParEx1ValStatus, 0);
+            dtm.Set(EParameterIdentifier.eParEx2ValStatus, 0);
+            dtm.Set(EParameterIdentifier.eParEx3ValStatus, 0);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_DIAGNOSIS");
+                System.Threading.Thread.Sleep(400);
+                Frame.Pump();
+
+                var nodes = Frame.Nodes(((TreeView)page.Controls.Find("TVDiagnosis", true)[0]).Nodes).ToList();
+                System.Func<string, int> state = text => nodes.First(n => n.Text == text).StateImageIndex;
+                Assert.Equal(5, state("parameterCablebreakAtAI"));            // Failure
+                Assert.Equal(1, state("parameterShortCircuitAtAI"));          // Good: configured, not raised
+                Assert.Equal(3, state("parameterSensorSupplyOverloadAtAI"));  // OutOfSpecification
+                Assert.Equal(0, state("parameterOutOfParameterizedRange"));   // None: not configured
+            }
+        }
     }
 }
