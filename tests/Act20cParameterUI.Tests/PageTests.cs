@@ -173,5 +173,39 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(0, state("parameterOutOfParameterizedRange"));   // None: not configured
             }
         }
+    
+        [Fact]
+        public void ConditionMonitoringShowsDeviceValuesAndResetsMinimum()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.INPUT_TYPE, 0x30);
+            dtm.Set(EParameterIdentifier.INPUT_START, 4000);
+            dtm.Set(EParameterIdentifier.INPUT_END, 20000);
+            dtm.Set(EParameterIdentifier.OUTPUT_TYPE, 0x30);
+            dtm.Set(EParameterIdentifier.MINIMUM_RANGE_CURRENT, 4000);
+            dtm.Set(EParameterIdentifier.MAXIMUM_RANGE_CURRENT, 20000);
+            dtm.Set(EParameterIdentifier.TIME_OPERATING, 1234);
+            dtm.Set(EParameterIdentifier.MAX_TEMPERATURE, 455);
+            dtm.Set(EParameterIdentifier.ACTUAL_TEMPERATURE, 300);
+            dtm.Set(EParameterIdentifier.MIN_INPUT_CURRENT, 4100);
+            dtm.Set(EParameterIdentifier.MAX_INPUT_CURRENT, 19000);
+            dtm.Set(EParameterIdentifier.MIN_OUT_CURRENT, 4000);
+            dtm.Set(EParameterIdentifier.MAX_OUT_CURRENT, 20000);
+            dtm.Set(EParameterIdentifier.CURRENT_INPUT, 12000);
+            dtm.Set(EParameterIdentifier.OUTPUT, 8000);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_CONDITION_MONITORING");
+                System.Threading.Thread.Sleep(300);
+                Frame.Pump();
+
+                Assert.Equal("1234", Frame.TextOf(page.Controls.Find("CtcOperatingTime", true)[0]));
+                Assert.Equal(4.1, double.Parse(Frame.TextOf(page.Controls.Find("CtcAnalogInMin", true)[0])));
+
+                ((Button)page.Controls.Find("BAnalogInMinReset", true)[0]).PerformClick();
+
+                Assert.Equal(new[] { System.Tuple.Create(1u, EParameterIdentifier.MIN_INPUT_CURRENT, "0") }, dtm.Writes.ToArray());
+            }
+        }
     }
 }
