@@ -32,6 +32,7 @@ namespace Act20cParameterUI.Tests
             { "CURRENTRANGE0TO20ACTIVEVALUE", "1" }, { "CURRENTRANGE4TO20ACTIVEVALUE", "2" }, { "CURRENTRANGE0TO20VALUE", "3" },
             { "CURRENTRANGE4TO20VALUE", "4" }, { "VOLTAGERANGE0TO10VALUE", "5" }, { "VOLTAGERANGE2TO10VALUE", "6" },
             { "VOLTAGERANGE0TO5VALUE", "7" }, { "VOLTAGERANGE1TO5VALUE", "8" }, { "USERDEFINEDRANGEVALUE", "9" },
+            { "UI_TEXT_HTML_PAGE_INFORMATION_AREA", "Information.html" },
         };
 
         public string this[uint online, EParameterIdentifier id]

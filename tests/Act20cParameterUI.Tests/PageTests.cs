@@ -207,5 +207,41 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(new[] { System.Tuple.Create(1u, EParameterIdentifier.MIN_INPUT_CURRENT, "0") }, dtm.Writes.ToArray());
             }
         }
+    
+        [Fact]
+        public void ProcessAlarmsLightTheLimitsTheValueCrossed()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.EParameterIdentifierLowLowMeasurementLimit, 4000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierLowMeasurementLimit, 6000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierHighMeasurementLimit, 16000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierHighHighMeasurementLimit, 18000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierAiScaledValue, 17000);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PROCESS_ALARMS");
+                System.Threading.Thread.Sleep(300);
+                Frame.Pump();
+
+                System.Func<string, string> light = name => ((Controls.FdtStateControl.FdtStateControl)page.Controls.Find(name, true)[0]).ViewModelElement.Value;
+                Assert.Equal("RedOn", light("highSate"));
+                Assert.Equal("GreenOn", light("highHighSate"));
+                Assert.Equal("GreenOn", light("lowSate"));
+            }
+        }
+
+        [Fact]
+        public void AdditionalFunctionsRequestTheResets()
+        {
+            var dtm = new DtmStandIn();
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_ADDITIONAL_FUNCTIONS");
+                ((Button)page.Controls.Find("btnComm", true)[0]).PerformClick();
+                ((Button)page.Controls.Find("btnAll", true)[0]).PerformClick();
+
+                Assert.Equal(new[] { ERequestType.ResetCommunication, ERequestType.ResetAll }, dtm.Requests.Skip(dtm.Requests.Count - 2).ToArray());
+            }
+        }
     }
 }
