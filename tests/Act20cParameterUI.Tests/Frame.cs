@@ -49,6 +49,16 @@ namespace Act20cParameterUI.Tests
             return Find<SplitContainer>("SplitContainer").Panel2.Controls[0];
         }
 
+        public static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
         public static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
