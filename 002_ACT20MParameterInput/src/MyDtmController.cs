@@ -18,7 +18,7 @@ namespace ACT20MParameterInput
     /// Connects the view model to the DTM. It sends edits and apply/cancel/OK through item keys,
     /// reacts to update reasons, and polls observation and diagnosis views every half second.
     /// </summary>
-    internal class MyDtmController : DtmController
+    internal partial class MyDtmController : DtmController
     {
         private const int UpdateReasonLoadLayout = 130;
         private const int UpdateReasonUpdateViewData = 100;

@@ -8,7 +8,7 @@ using SydaRio.DtmManager.DtmUi.WinFormsControls;
 
 namespace ACT20MParameterInput.PR3114Diagnose
 {
-    public partial class PR3114DiagnoseUi : UserControl, IDtmUiArea<PR3114DiagnoseViewModel>
+    public partial class PR3114DiagnoseUi : UserControl, IDtmUiArea<PR3114DiagnoseViewModel>, IApplicationView
     {
         PR3114DiagnoseViewModel _viewModel;
         private TextControlViewModel mErrorStatus;

@@ -9,7 +9,7 @@ using ACT20MParameterInput.Properties;
 using ACT20MParameterInput.Tools;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using SydaRio.DtmManager.DtmUi.WinFormsControls;
-using Jigfdt.FDT100;
+using Jigfdt.Fdt100;
 
 namespace ACT20MParameterInput.PR3114Observe
 {

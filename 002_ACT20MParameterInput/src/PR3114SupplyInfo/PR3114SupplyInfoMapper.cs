@@ -2,7 +2,6 @@ namespace ACT20MParameterInput.PR3114SupplyInfo
 {
     using ACT20MParameterInput.DtmIntegration.Mapping;
     using ACT20MParameterInput.DtmIntegration.XmlEntities;
-    using ACT20MParameterInput.DtmIntegration.ViewModel;
 
     internal class PR3114SupplyInfoMapper : ApplicationViewDataMapper<PR3114SupplyInfoXmlEntity, PR3114SupplyInfoViewModel>
     {

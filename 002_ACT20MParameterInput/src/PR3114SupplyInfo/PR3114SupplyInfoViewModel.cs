@@ -1,4 +1,3 @@
-using ACT20MParameterInput.Common.EuclidViewModels;
 using ACT20MParameterInput.DtmIntegration.XmlEntities;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using SydaRio.DtmManager.DtmUi.WinFormsControls;

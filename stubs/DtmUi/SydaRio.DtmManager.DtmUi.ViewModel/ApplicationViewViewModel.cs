@@ -20,13 +20,20 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
             }
 
             OnPropertyChanging("Controls");
-            _controls = controls == null ? new List<ControlViewModel>() : controls.ToList();
-            foreach (var control in _controls)
+            var newControls = controls == null ? new List<ControlViewModel>() : controls.ToList();
+            _controls = newControls;
+            foreach (var control in newControls)
             {
                 control.PropertyChanged += HandleControlPropertyChanged;
             }
             OnPropertyChanged("Controls");
             UpdateState();
+
+            // Setting Parent may make a control add more controls to this view (SetControls again).
+            foreach (var control in newControls)
+            {
+                control.Parent = this;
+            }
         }
 
         public override ControlViewModel[] FindControlsByTag(string tag)

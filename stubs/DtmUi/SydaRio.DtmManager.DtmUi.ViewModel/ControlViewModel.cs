@@ -15,6 +15,7 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         private int _labelLines = 1;
         private int _controlWidth;
         private int _controlHeight;
+        private ApplicationViewBaseViewModel _parent;
 
         public string Tag { get => _tag; set => SetProperty(ref _tag, value, "Tag"); }
 
@@ -39,5 +40,8 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         public int ControlWidth { get => _controlWidth; set => SetProperty(ref _controlWidth, value, "ControlWidth"); }
 
         public int ControlHeight { get => _controlHeight; set => SetProperty(ref _controlHeight, value, "ControlHeight"); }
+
+        /// <summary>The view the control was placed on (set by ApplicationViewViewModel.SetControls).</summary>
+        public ApplicationViewBaseViewModel Parent { get => _parent; internal set => SetProperty(ref _parent, value, "Parent"); }
     }
 }

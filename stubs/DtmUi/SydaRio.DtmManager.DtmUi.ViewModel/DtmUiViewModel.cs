@@ -19,7 +19,11 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         public DtmUiViewModel()
         {
             HelpProvider = new HelpProvider();
-            _actionArea.HelpActivated += (s, e) => HelpProvider.RequestHelp();
+            _actionArea.HelpActivated += (s, e) =>
+            {
+                var current = ApplicationArea == null ? null : ApplicationArea.FindCurrentView();
+                HelpProvider.RequestHelp(current == null ? null : current.HelpContextId);
+            };
         }
 
         public event EventHandler<ActionControlClickedEventArgs> ActionControlClicked;
@@ -80,6 +84,7 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         {
             if (area == null) return;
             area.PropertyChanged += HandleAreaPropertyChanged;
+            area.PropertyChanging += HandleAreaPropertyChanging;
             foreach (var view in area.ApplicationViews) HookView(view, true);
         }
 
@@ -87,6 +92,7 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         {
             if (area == null) return;
             area.PropertyChanged -= HandleAreaPropertyChanged;
+            area.PropertyChanging -= HandleAreaPropertyChanging;
             foreach (var view in area.ApplicationViews) HookView(view, false);
         }
 
@@ -117,8 +123,20 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
             ActionControlClicked?.Invoke(this, new ActionControlClickedEventArgs((ButtonControlViewModel)sender));
         }
 
+        private void HandleAreaPropertyChanging(object sender, ViewModelElementPropertyChangingEventArgs e)
+        {
+            if (e.PropertyName == "ApplicationViews")
+            {
+                foreach (var view in ApplicationArea.ApplicationViews) HookView(view, false);
+            }
+        }
+
         private void HandleAreaPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (e.PropertyName == "ApplicationViews")
+            {
+                foreach (var view in ApplicationArea.ApplicationViews) HookView(view, true);
+            }
             UpdateStates();
         }
 

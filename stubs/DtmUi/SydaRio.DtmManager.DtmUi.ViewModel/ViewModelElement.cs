@@ -34,5 +34,11 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>Raises PropertyChanged for a property the derived class changed itself.</summary>
+        protected void InvokePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
     }
 }

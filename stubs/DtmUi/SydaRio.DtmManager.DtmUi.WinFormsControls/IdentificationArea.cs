@@ -19,11 +19,16 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             Controls.Add(_deviceType);
             Controls.Add(_deviceName);
             Controls.Add(_devicePicture);
+            Controls.Add(_companyLogo);
         }
 
         public IdentificationAreaViewModel ViewModelElement { get; private set; }
 
-        public Image CompanyLogo { get; set; }
+        private readonly PictureBox _companyLogo = new PictureBox { Dock = DockStyle.Right, Width = 80, SizeMode = PictureBoxSizeMode.Zoom };
+
+        public Image CompanyLogo { get => _companyLogo.Image; set => _companyLogo.Image = value; }
+
+        public PictureBoxSizeMode CompanyLogoSizeMode { get => _companyLogo.SizeMode; set => _companyLogo.SizeMode = value; }
 
         public Image DevicePicture { get => _devicePicture.Image; set => _devicePicture.Image = value; }
 

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+
+namespace ACT20MParameterInput.DtmIntegration.XmlEntities
+{
+    [ComVisible(false)]
+    public class BitEnumeratorListInfo
+    {
+        [XmlElement(ElementName = "BitEnumerator", Type = typeof(BitEnumeratorInfo))]
+        public BitEnumeratorInfo[] BitEnumerators { get; set; }
+
+    }
+}

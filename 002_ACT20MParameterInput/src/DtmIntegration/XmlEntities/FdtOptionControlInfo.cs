@@ -1,0 +1,15 @@
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+
+namespace ACT20MParameterInput.DtmIntegration.XmlEntities
+{
+    [ComVisible(false)]
+    public class FdtOptionControlInfo : FdtParameterControlInfo
+    {
+        [XmlElement]
+        public OverwriteLabelLinesInfo OverwriteLabelLines { get; set; }
+        [XmlElement]
+        public ChoiceCollectionInfo ChoiceCollection { get; set; }
+
+    }
+}

@@ -1,0 +1,21 @@
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+
+namespace ACT20MParameterInput.DtmIntegration.XmlEntities
+{
+    [ComVisible(false)]
+    public class FdtPackedAsciiControlInfo : FdtParameterControlInfo
+    {
+        [XmlAttribute(AttributeName = "stringLength")]
+        public int StringLength { get; set; }
+        [XmlAttribute(AttributeName = "autoSize")]
+        public bool AutoSize { get; set; }
+        [XmlElement]
+        public OverwriteSizeInfo OverwriteSize { get; set; }
+        [XmlElement]
+        public OverwriteLabelLinesInfo OverwriteLabelLines { get; set; }
+        [XmlElement]
+        public ValidatorInfo Validator { get; set; }
+
+    }
+}

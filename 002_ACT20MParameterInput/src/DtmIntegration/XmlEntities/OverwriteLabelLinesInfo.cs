@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+
+namespace ACT20MParameterInput.DtmIntegration.XmlEntities
+{
+    [ComVisible(false)]
+    public class OverwriteLabelLinesInfo
+    {
+        [XmlAttribute(AttributeName = "labelLines")]
+        public int LabelLines { get; set; }
+
+    }
+}
