@@ -18,6 +18,12 @@ namespace Act20cParameterUI.Tests
         public readonly List<ERequestType> Requests = new List<ERequestType>();
         public readonly List<Tuple<uint, EParameterIdentifier, string>> Writes = new List<Tuple<uint, EParameterIdentifier, string>>();
         public readonly List<string> Closed = new List<string>();
+
+        /// <summary>Values of the layout-driven user interface (002), by control tag, and every SetItem call.</summary>
+        public readonly Dictionary<string, string> TagValues = new Dictionary<string, string>();
+        public readonly List<string> ItemWrites = new List<string>();
+        public readonly List<string> FunctionCalls = new List<string>();
+        private readonly HashSet<string> ModifiedTags = new HashSet<string>();
         private readonly Dictionary<Tuple<uint, EParameterIdentifier>, string> Values = new Dictionary<Tuple<uint, EParameterIdentifier>, string>();
 
         public string State = "Online";
@@ -62,17 +68,43 @@ namespace Act20cParameterUI.Tests
                 return xml.Append("</TextResources>").ToString();
             }
 
+            if (key == "DataSet")
+                return ViewData(TagValues.Keys);
+            if (key.StartsWith("GetValue::"))
+                return ViewData(new[] { key.Substring("GetValue::".Length) });
+
             object value;
             return Items.TryGetValue(key, out value) ? value : null;
         }
 
         public void SetItem(string key, object value)
         {
-            Items[key] = value;
+            ItemWrites.Add(key + "=" + value);
+            if (key.StartsWith("SetValue::"))
+            {
+                TagValues[key.Substring("SetValue::".Length)] = Convert.ToString(value);
+                ModifiedTags.Add(key.Substring("SetValue::".Length));
+            }
+            else
+                Items[key] = value;
+        }
+
+        /// <summary>The control data of these tags as the DTM sends them (reason 100 or item DataSet).</summary>
+        public string ViewData(IEnumerable<string> tags)
+        {
+            var xml = new System.Text.StringBuilder("<ViewData>");
+            foreach (var tag in tags)
+            {
+                string value;
+                if (TagValues.TryGetValue(tag, out value))
+                    xml.AppendFormat("<ControlData tag=\"{0}\" value=\"{1}\" modified=\"{2}\"/>", SecurityElement.Escape(tag), SecurityElement.Escape(value), ModifiedTags.Contains(tag) ? "true" : "false");
+            }
+            return xml.Append("</ViewData>").ToString();
         }
 
         public bool InvokeFunctionRequest(string invokeId, string functionCall)
         {
+            FunctionCalls.Add(functionCall);
             return true;
         }
 

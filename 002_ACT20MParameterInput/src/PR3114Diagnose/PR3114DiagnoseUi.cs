@@ -139,8 +139,8 @@ namespace ACT20MParameterInput.PR3114Diagnose
 
                 string hex = "";
                 hex = mErrorStatus.Value;
-                // Parsed as decimal by Convert.ToInt16, with the same exceptions as measureStatus.
-                int value = Convert.ToInt16(hex);
+                // The DTM gives the error status as a hex string.
+                int value = Convert.ToInt16(hex, 16);
 
                 // Red whenever any bit is set, including bits 6 to 8, which have no row in the
                 // grid.

@@ -315,7 +315,7 @@ namespace ACT20MParameterInput.PR3114Observe
 				// Bit 0x800 of errorStatus set means the device runs on configuration power only:
 				// the green light shows and the process-value panel is disabled. With the bit
 				// clear, the grey light shows and the panel is enabled.
-				bool processing = (Convert.ToInt16(mErrorStatus.Value) & 0x800) == 0;
+				bool processing = (Convert.ToInt16(mErrorStatus.Value, 16) & 0x800) == 0;
 				mPBPowerMode.Image = processing ? (Image)Resources.wi_light_grey_off_22x22 : (Image)Resources.wi_light_green_on_22x22;
                 mPanelProcessvalues.Enabled = processing;
 			}

@@ -19,6 +19,11 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
 
         public void SetRootElements(IEnumerable<NavigationElementViewModel> rootElements)
         {
+            foreach (var root in _rootElements)
+            {
+                root.Activated -= HandleElementActivated;
+            }
+
             OnPropertyChanging("RootElements");
             _rootElements = rootElements == null ? new List<NavigationElementViewModel>() : rootElements.ToList();
             foreach (var root in _rootElements)
