@@ -13,7 +13,15 @@ namespace Act20cParameterUI.Tests
         private const string Layout =
             "<UILayoutDescription><ApplicationArea>" +
             "<GenericView viewId='1' label='Information' layoutManager='Column'><FdtStaticTextControl tag='TAG_Device' label='Device'/></GenericView>" +
-            "<GenericView viewId='2' label='Identification' layoutManager='Column'><FdtTextControl tag='TAG_ChannelTag' label='Tag'/></GenericView>" +
+            "<PR3114Identification viewId='2' label='Identification' layoutManager='Column'>" +
+            "<FdtTextControl tag='TAG_SerialNumber'/><FdtTextControl tag='TAG_VerificationDate'/><FdtTextControl tag='TAG_CalibSwVersion'/>" +
+            "<FdtTextControl tag='TAG_ChannelTag.Online'/><FdtTextControl tag='TAG_LastConfigUser'/><FdtTextControl tag='TAG_LastConfigDate'/>" +
+            "<FdtTextControl tag='TAG_Notes'/></PR3114Identification>" +
+            "<PR3114ParameterOutput viewId='14' label='Output.Online' layoutManager='Column'>" +
+            "<ListBoxControl tag='TAG_VoltageOutputRange.Online'><ChoiceCollection><Choice tag='4' caption='0..10 V'/><Choice tag='5' caption='2..10 V'/></ChoiceCollection></ListBoxControl>" +
+            "<ListBoxControl tag='TAG_CurrentOutputRange.Online'><ChoiceCollection><Choice tag='0' caption='0..20 mA'/><Choice tag='1' caption='4..20 mA'/></ChoiceCollection></ListBoxControl>" +
+            "<ListBoxControl tag='TAG_OutputErrorAction.Online'><ChoiceCollection><Choice tag='0' caption='hold'/><Choice tag='1' caption='low'/><Choice tag='2' caption='high'/></ChoiceCollection></ListBoxControl>" +
+            "<FdtTextControl tag='TAG_LimitOutputToRange.Online'/></PR3114ParameterOutput>" +
             "<PR3114ParameterInput viewId='13' label='Input.Online' layoutManager='Column'>" +
             "<TempSensorTypeControl label='Temperature' subTypeTag='TAG_TempSubType.Online' connTypeTag='TAG_TempConn.Online'>" +
             "<SubTypeChoices><Choice tag='0' caption='Pt100'/><Choice tag='1' caption='Ni100'/></SubTypeChoices>" +
@@ -26,7 +34,7 @@ namespace Act20cParameterUI.Tests
             "<GenericView viewId='18' label='Factory settings' layoutManager='Column'><FdtStaticTextControl tag='TAG_Factory' label='Factory settings'/></GenericView>" +
             "</ApplicationArea><NavigationArea>" +
             "<Entry label='Information' assignedApplicationViewId='1'/><Entry label='Identification' assignedApplicationViewId='2'/>" +
-            "<Entry label='Parameters (Online)' assignedApplicationViewId='10'><Entry label='Input' assignedApplicationViewId='13'/></Entry>" +
+            "<Entry label='Parameters (Online)' assignedApplicationViewId='10'><Entry label='Input' assignedApplicationViewId='13'/><Entry label='Output' assignedApplicationViewId='14'/></Entry>" +
             "<Entry label='Observe' assignedApplicationViewId='15'/><Entry label='Diagnosis' assignedApplicationViewId='16'/>" +
             "<Entry label='Factory settings' assignedApplicationViewId='18'/>" +
             "</NavigationArea></UILayoutDescription>";
@@ -35,7 +43,14 @@ namespace Act20cParameterUI.Tests
         {
             var dtm = new DtmStandIn();
             dtm.Items["Layout"] = Layout;
-            dtm.TagValues["TAG_ChannelTag"] = "TT-101";
+            dtm.TagValues["TAG_SerialNumber"] = "SN-4711";
+            dtm.TagValues["TAG_ChannelTag.Online"] = "TT-101";
+            dtm.TagValues["TAG_Notes"] = string.Empty;
+            dtm.TagValues["TAG_OutputType.Online"] = "1";
+            dtm.TagValues["TAG_VoltageOutputRange.Online"] = "4";
+            dtm.TagValues["TAG_CurrentOutputRange.Online"] = "1";
+            dtm.TagValues["TAG_OutputErrorAction.Online"] = "0";
+            dtm.TagValues["TAG_LimitOutputToRange.Online"] = "1";
             dtm.TagValues["TAG_InputType.Online"] = "0";
             dtm.TagValues["errorStatus"] = "0";
             dtm.TagValues["measureStatus"] = "0";
@@ -86,13 +101,14 @@ namespace Act20cParameterUI.Tests
             using (var frame = new Frame(new AxView(), dtm, "2"))
             {
                 var view = Open(frame, "2");
-                var tag = Frame.All(view).OfType<TextBox>().Single();
-                Assert.Equal("TT-101", tag.Text);
+                Assert.Equal("SN-4711", Frame.TextOf(view.Controls.Find("fdtTextSerialNr", true)[0]));
+                var tag = view.Controls.Find("fdtTextChannelTag", true)[0];
+                Assert.Equal("TT-101", Frame.TextOf(tag));
 
                 Frame.Type(tag, "TT-102");
                 frame.Press("Apply");
 
-                Assert.Equal(new[] { "SetValue::TAG_ChannelTag=TT-102", "Apply=2" }, dtm.ItemWrites.ToArray());
+                Assert.Equal(new[] { "SetValue::TAG_ChannelTag.Online=TT-102", "Apply=2" }, dtm.ItemWrites.ToArray());
             }
         }
 
@@ -102,11 +118,11 @@ namespace Act20cParameterUI.Tests
             var dtm = NewDtm();
             using (var frame = new Frame(new AxView(), dtm, "2"))
             {
-                var tag = Frame.All(Open(frame, "2")).OfType<TextBox>().Single();
-                dtm.TagValues["TAG_ChannelTag"] = "TT-200";
-                dtm.Control.UpdateUI(100, dtm.ViewData(new[] { "TAG_ChannelTag" }));
+                var tag = Open(frame, "2").Controls.Find("fdtTextChannelTag", true)[0];
+                dtm.TagValues["TAG_ChannelTag.Online"] = "TT-200";
+                dtm.Control.UpdateUI(100, dtm.ViewData(new[] { "TAG_ChannelTag.Online" }));
                 Frame.Pump();
-                Assert.Equal("TT-200", tag.Text);
+                Assert.Equal("TT-200", Frame.TextOf(tag));
 
                 dtm.State = "Configured";
                 dtm.Control.UpdateUI(1, dtm.GetDTMInfo());
@@ -127,6 +143,24 @@ namespace Act20cParameterUI.Tests
                 Frame.Pump();
 
                 Assert.Contains("SetValue::TAG_InputType.Online=3", dtm.ItemWrites);
+            }
+        }
+
+        [Fact]
+        public void OutputPageShowsTheOutputTypeAndWritesTheChosenOne()
+        {
+            var dtm = NewDtm();
+            using (var frame = new Frame(new AxView(), dtm, "2"))
+            {
+                var view = Open(frame, "14");
+                var outputType = (ComboBox)view.Controls.Find("cbOutputType", true)[0];
+                Assert.Equal(1, outputType.SelectedIndex);
+                Assert.True(((CheckBox)view.Controls.Find("cbLimitToRange", true)[0]).Checked);
+
+                outputType.SelectedIndex = 0;
+                Frame.Pump();
+
+                Assert.Contains("SetValue::TAG_OutputType.Online=0", dtm.ItemWrites);
             }
         }
 
