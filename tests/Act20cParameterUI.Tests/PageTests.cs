@@ -205,6 +205,12 @@ namespace Act20cParameterUI.Tests
                 ((Button)page.Controls.Find("BAnalogInMinReset", true)[0]).PerformClick();
 
                 Assert.Equal(new[] { System.Tuple.Create(1u, EParameterIdentifier.MIN_INPUT_CURRENT, "0") }, dtm.Writes.ToArray());
+
+                var maxTemperature = page.Controls.Find("CtcMaxDeviceTemp", true)[0];
+                Assert.Equal(45.5, double.Parse(Frame.TextOf(maxTemperature)));
+                ((ToolStripButton)frame.Find<ToolStrip>("_toolStrip").Items["_cmdToggleTemperatureUnit"]).Checked = true;
+                Frame.Pump();
+                Assert.Equal(113.9, double.Parse(Frame.TextOf(maxTemperature)));
             }
         }
     
