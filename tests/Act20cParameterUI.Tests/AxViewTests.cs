@@ -29,7 +29,10 @@ namespace Act20cParameterUI.Tests
             "<TempSensorTypeControl label='Current' connTypeDisabled='true' subTypeTag='TAG_CurrentRange.Online'>" +
             "<SubTypeChoices><Choice tag='0' caption='0..20 mA'/><Choice tag='1' caption='4..20 mA'/></SubTypeChoices></TempSensorTypeControl>" +
             "</PR3114ParameterInput>" +
-            "<GenericView viewId='15' label='Observe' layoutManager='Column'><FdtTextControl tag='TAG_Value' label='Value'/></GenericView>" +
+            "<PR3114Observe viewId='15' label='Observe' layoutManager='Column'>" +
+            "<FdtTextControl tag='errorStatus'/><FdtTextControl tag='relativePV'/><FdtTextControl tag='outF'/><FdtTextControl tag='percentPVInt'/><FdtTextControl tag='displayValue'/><FdtTextControl tag='inputTypeBackup'/><FdtTextControl tag='temperatureUnitBackup'/><FdtTextControl tag='outputTypeBackup'/><FdtTextControl tag='vOutputRangeBackup'/><FdtTextControl tag='iOutputRangeBackup'/><FdtTextControl tag='linResLowBackup'/><" +
+            "FdtTextControl tag='linResHighBackup'/><FdtTextControl tag='temperatureLowBackup'/><FdtTextControl tag='temperatureHighBackup'/><FdtTextControl tag='voltageRangeBackup'/><FdtTextControl tag='currentRangeBackup'/><FdtTextControl tag='displayLowBackup'/><FdtTextControl tag='displayHighBackup'/><FdtTextControl tag='calibRangeLowBackup'/><FdtTextControl tag='calibRangeHighBackup'/><FdtTextControl tag='useCalibBackup'/>" +
+            "</PR3114Observe>" +
             "<PR3114Diagnose viewId='16' label='Diagnosis' layoutManager='Column'><FdtTextControl tag='errorStatus'/><FdtTextControl tag='measureStatus'/></PR3114Diagnose>" +
             "<GenericView viewId='18' label='Factory settings' layoutManager='Column'><FdtStaticTextControl tag='TAG_Factory' label='Factory settings'/></GenericView>" +
             "</ApplicationArea><NavigationArea>" +
@@ -52,7 +55,17 @@ namespace Act20cParameterUI.Tests
             dtm.TagValues["TAG_OutputErrorAction.Online"] = "0";
             dtm.TagValues["TAG_LimitOutputToRange.Online"] = "1";
             dtm.TagValues["TAG_InputType.Online"] = "0";
-            dtm.TagValues["errorStatus"] = "0";
+            foreach (var tag in new[] { "errorStatus", "relativePV", "percentPVInt", "displayValue", "inputTypeBackup", "temperatureUnitBackup",
+                "vOutputRangeBackup", "linResLowBackup", "temperatureLowBackup", "voltageRangeBackup", "displayLowBackup",
+                "calibRangeLowBackup", "calibRangeHighBackup", "useCalibBackup" })
+                dtm.TagValues[tag] = "0";
+            dtm.TagValues["outputTypeBackup"] = "1";
+            dtm.TagValues["iOutputRangeBackup"] = "1";
+            dtm.TagValues["currentRangeBackup"] = "1";
+            dtm.TagValues["linResHighBackup"] = "100";
+            dtm.TagValues["temperatureHighBackup"] = "100";
+            dtm.TagValues["displayHighBackup"] = "1000";
+            dtm.TagValues["outF"] = "12000000";
             dtm.TagValues["measureStatus"] = "0";
             return dtm;
         }
@@ -161,6 +174,22 @@ namespace Act20cParameterUI.Tests
                 Frame.Pump();
 
                 Assert.Contains("SetValue::TAG_OutputType.Online=0", dtm.ItemWrites);
+            }
+        }
+
+        [Fact]
+        public void ObserveShowsTheValuesThePollingBrings()
+        {
+            var dtm = NewDtm();
+            using (var frame = new Frame(new AxView(), dtm, "2"))
+            {
+                var output = Open(frame, "15").Controls.Find("mTBOutputValue", true)[0];
+                Assert.Equal("12.000", output.Text);
+
+                dtm.TagValues["outF"] = "8000000";
+                for (int i = 0; i < 8; i++) { Thread.Sleep(100); Application.DoEvents(); }
+
+                Assert.Equal("8.000", output.Text);
             }
         }
 

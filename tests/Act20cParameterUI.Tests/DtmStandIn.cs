@@ -87,6 +87,14 @@ namespace Act20cParameterUI.Tests
             }
             else
                 Items[key] = value;
+
+            // The observe (301) and diagnosis (300) polls: the DTM reads the device and sends the values.
+            if ((key == "301" || key == "300") && Control != null)
+            {
+                var control = Control;
+                var viewData = ViewData(TagValues.Keys);
+                System.Threading.SynchronizationContext.Current.Post(state => control.UpdateUI(100, viewData), null);
+            }
         }
 
         /// <summary>The control data of these tags as the DTM sends them (reason 100 or item DataSet).</summary>
