@@ -249,5 +249,22 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(new[] { ERequestType.ResetCommunication, ERequestType.ResetAll }, dtm.Requests.Skip(dtm.Requests.Count - 2).ToArray());
             }
         }
+    
+        [Fact]
+        public void InputWhoseDeviceReadFailsIsNotAvailableAndWritesNothing()
+        {
+            var dtm = new DtmStandIn { RequestReply = "Fail" };
+            dtm.Set(EParameterIdentifier.P_LOWLOW, 5000);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PARAMS_ONLINE_INPUT");
+                Assert.Equal(SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.LoadError, ((IParameterView)page).PageState);
+
+                Frame.Type(page.Controls.Find("ctcLimitLowLow", true)[0], "5.5");
+                frame.Press("Apply");
+
+                Assert.Empty(dtm.Writes);
+            }
+        }
     }
 }
