@@ -607,14 +607,14 @@ namespace Act20cParameterUI.UiParameterInput
         }
 
         /// <summary>
-        /// Collects only view models whose State is Invalid.
+        /// Collects only view models whose State is Modified (changed by the user and valid).
         /// </summary>
         internal List<ParameterControlViewModel> GetModifiedViewModels()
         {
             List<ParameterControlViewModel> outViewModels = new List<ParameterControlViewModel>();
             foreach (ParameterControlViewModel viewModel in this.ViewModels)
             {
-                if (viewModel.State == ParameterState.Invalid)
+                if (viewModel.State == ParameterState.Modified)
                 {
                     outViewModels.Add(viewModel);
                 }
@@ -807,7 +807,7 @@ namespace Act20cParameterUI.UiParameterInput
 
                     // With no display unit, the second unit, the format and the display range have
                     // no meaning, so they are hidden.
-                    bool visible = displayUnit != InputParameterUi.DISPLAY_UNIT.NONE;
+                    bool visible = displayUnit != InputParameterUi.DISPLAY_UNIT.None;
                     this.ViewModels.Display2ndUnitViewModel.Visible = visible;
                     this.ViewModels.DisplayFormatViewModel.Visible = visible;
                     this.ViewModels.DisplayLowerRangeViewModel.Visible = visible;
