@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's AbortCallback delegate: a communication channel reports an abort.
+// Stand-in for Cynorix.Communication.AbortCallback, the FDT 2 standard's notice that a connection was aborted.
 namespace Cynorix.Communication
 {
     public delegate void AbortCallback(AbortMessage abortMessage);

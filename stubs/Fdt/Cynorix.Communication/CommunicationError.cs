@@ -1,13 +1,14 @@
-// Stand-in for the FDT 2 standard's CommunicationError: why a connection went offline.
-using System.Runtime.Serialization;
-using Fdt;
-
+// Stand-in for Cynorix.Communication.CommunicationError, the FDT 2 standard's description of a failed transaction.
 namespace Cynorix.Communication
 {
-    [DataContract]
-    public class CommunicationError : FdtDatatype<CommunicationError>
+    public class CommunicationError
     {
-        [DataMember]
-        public string Description { get; set; }
+        public CommunicationErrors Error { get; set; }
+
+        public string ErrorCode { get; set; }
+
+        public string ErrorDescriptor { get; set; }
+
+        public string DtmSystemGuiLabel { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration interface.
+// Stand-in for Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.AccessControl
 {
     public interface IDeviceCustomConfiguration

@@ -1,9 +1,9 @@
-// Stand-in for the FDT 2 standard's ModificationInDevice: whether the device's data was changed.
+// Stand-in for Cynorix.Dtm.DataAccess.ModificationInDevice, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.DataAccess
 {
     public enum ModificationInDevice
     {
-        NotModified,
-        Modified
+        Unchanged,
+        UnknownState
     }
 }

@@ -1,9 +1,9 @@
-// Stand-in for the FDT 2 standard's ModificationInDtm: whether the DTM's data set was changed.
+// Stand-in for Cynorix.Dtm.DataAccess.ModificationInDtm, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.DataAccess
 {
     public enum ModificationInDtm
     {
-        NotModified,
-        Modified
+        ModifiedInDtm,
+        OfflineDataChanged
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's ModifiedInDeviceChangedEventHandler delegate.
+// Stand-in for Cynorix.Dtm.DataAccess.ModifiedInDeviceChangedEventHandler, the FDT 2 standard's notice of a changed modified-in-device state.
 using System;
 
 namespace Cynorix.Dtm.DataAccess

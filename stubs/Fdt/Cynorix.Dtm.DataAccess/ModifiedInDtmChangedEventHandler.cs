@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's ModifiedInDtmChangedEventHandler delegate.
+// Stand-in for Cynorix.Dtm.DataAccess.ModifiedInDtmChangedEventHandler, the FDT 2 standard's notice of a changed modified-in-DTM state.
 using System;
 
 namespace Cynorix.Dtm.DataAccess

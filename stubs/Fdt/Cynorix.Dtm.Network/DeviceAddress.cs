@@ -1,5 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Dtm.Network.DeviceAddress: a device address as the
-// frame holds it, whatever the protocol.
+// Stand-in for Cynorix.Dtm.Network.DeviceAddress, the FDT 2 standard's device address of a DTM on a bus.
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Network
@@ -7,5 +6,7 @@ namespace Cynorix.Dtm.Network
     [DataContract]
     public abstract class DeviceAddress
     {
+        [DataMember]
+        public int Id { get; set; }
     }
 }

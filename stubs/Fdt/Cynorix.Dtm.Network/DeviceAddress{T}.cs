@@ -15,9 +15,9 @@ namespace Cynorix.Dtm.Network
         }
 
         [DataMember]
-        public UInt16 Index { get; private set; }
+        public UInt16 Index { get; set; }
 
         [DataMember(IsRequired = true)]
-        public T ProtocolSpecificDeviceAddress { get; private set; }
+        public T ProtocolSpecificDeviceAddress { get; set; }
     }
 }

@@ -1,5 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Dtm.Network.ProtocolDeviceAddress: the base of a
-// protocol's device address; the protocol gives it as a URI host name.
+// Stand-in for Cynorix.Dtm.Network.ProtocolDeviceAddress, the FDT 2 base of a protocol's device address; ToString gives the protocol's text form (only what the parts call).
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Network
@@ -8,5 +7,10 @@ namespace Cynorix.Dtm.Network
     public abstract class ProtocolDeviceAddress
     {
         protected abstract string TransformDeviceAddress();
+
+        public override string ToString()
+        {
+            return TransformDeviceAddress();
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.ProcessImage.IProcessImage interface.
+// Stand-in for Cynorix.Dtm.ProcessImage.IProcessImage, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.ProcessImage
 {
     public interface IProcessImage

@@ -1,11 +1,13 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.ProcessImage.ProcessImageInfo data type.
+// Stand-in for Cynorix.Dtm.ProcessImage.ProcessImageInfo, the FDT 2 standard's process image of a bus master.
 using System.Runtime.Serialization;
 using Fdt;
 
 namespace Cynorix.Dtm.ProcessImage
 {
     [DataContract]
-    public class ProcessImageInfo : FdtDatatype<ProcessImageInfo>
+    public class ProcessImageInfo
     {
+        [DataMember]
+        public FdtList<ProcessImageItem> ProcessImageItems { get; set; }
     }
 }

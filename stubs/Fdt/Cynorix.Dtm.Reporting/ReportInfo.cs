@@ -1,11 +1,10 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.Reporting.ReportInfo data type.
-using System.Runtime.Serialization;
+// Stand-in for Cynorix.Dtm.Reporting.ReportInfo, a class of the FDT 2 standard (only what the parts call).
 using Fdt;
 
 namespace Cynorix.Dtm.Reporting
 {
-    [DataContract]
-    public class ReportInfo : FdtDatatype<ReportInfo>
+    public class ReportInfo
     {
+        public FdtList<ReportItem> AvailableReports { get; set; }
     }
 }

@@ -1,9 +1,11 @@
-// Stand-in for the FDT 2 standard's ParametersSummaryState: summary of a user interface's parameter states.
+// Stand-in for Cynorix.Dtm.Ui.ParametersSummaryState, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.Ui
 {
     public enum ParametersSummaryState
     {
-        AllValuesValid,
-        ContainsInvalidValue
+        Invalid,
+        Modified,
+        Normal,
+        Unavailable
     }
 }

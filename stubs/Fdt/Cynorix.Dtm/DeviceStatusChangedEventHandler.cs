@@ -1,7 +1,7 @@
-// Stand-in for the FDT 2 standard's DeviceStatusChangedEventHandler delegate.
+// Stand-in for Cynorix.Dtm.DeviceStatusChangedEventHandler, the FDT 2 standard's notice of a changed device status.
 using System;
 
 namespace Cynorix.Dtm
 {
-    public delegate void DeviceStatusChangedEventHandler(Guid dtmSystemTag, DeviceStatus newDeviceStatus);
+    public delegate void DeviceStatusChangedEventHandler(Guid dtmSystemTag, DeviceStatus deviceStatus);
 }

@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.IOnlineOperation interface.
+// Stand-in for Cynorix.Dtm.IOnlineOperation, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm
 {
     public interface IOnlineOperation

@@ -18,5 +18,13 @@ namespace Fdt
         public FdtList(params T[] items) : base(items)
         {
         }
+
+        /// <summary>
+        /// A new list holding the same items.
+        /// </summary>
+        public FdtList<T> Clone()
+        {
+            return new FdtList<T>(this);
+        }
     }
 }

@@ -6,6 +6,15 @@ namespace Fdt
     [DataContract]
     public class ProgressInfo : FdtDatatype<ProgressInfo>
     {
+        public ProgressInfo()
+        {
+        }
+
+        public ProgressInfo(int percentComplete)
+        {
+            PercentComplete = percentComplete;
+        }
+
         [DataMember]
         public string Message { get; set; }
 

@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's ProgressCallback<T> delegate (progress with an intermediate result).
+// Stand-in for the FDT 2 standard's ProgressCallback<T>: receives progress with a partial result.
 namespace Fdt
 {
     public delegate void ProgressCallback<T>(ProgressInfo<T> progressInfo, object asyncState);
