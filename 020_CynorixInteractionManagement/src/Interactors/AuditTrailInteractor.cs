@@ -14,6 +14,7 @@ using Cynorix.Dtm.Reporting;
 using Cynorix.Dtm.Ui;
 using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
+using Fdt.Frame.AuditTrail;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
@@ -26,6 +27,10 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IAuditTrail Members
 
+        public void Notify(FdtList<AuditTrailNotification> notifications, string description, bool isOnline)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Notify, notifications, description, isOnline);
+        }
 #endregion
 #region Interactor overrides
 

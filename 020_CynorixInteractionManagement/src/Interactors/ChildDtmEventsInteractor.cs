@@ -26,6 +26,40 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IChildDtmEvents Members
 
+        public void AddressInfoChanged(Guid childDtmSystemTag, Guid protocolId)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.AddressInfoChanged, childDtmSystemTag, protocolId);
+        }
+
+        public void NetworkDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedNetworkDataItems)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.NetworkDataInfoChanged, childDtmSystemTag, protocolId, changedNetworkDataItems);
+        }
+
+        public void ProcessDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.ProcessDataInfoChanged, childDtmSystemTag, protocolId, changedIOSignalInfos);
+        }
+
+        public void InstanceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessibleData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.InstanceDataInfoChanged, childDtmSystemTag, changedAccessibleData);
+        }
+
+        public void InstanceDataValueChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessibleData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.InstanceDataValueChanged, childDtmSystemTag, changedAccessibleData);
+        }
+
+        public void DeviceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessibleData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.DeviceDataInfoChanged, childDtmSystemTag, changedAccessibleData);
+        }
+
+        public void GeneralChildDataChanged(Guid childDtmSystemTag)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.GeneralChildDataChanged, childDtmSystemTag);
+        }
 #endregion
 #region Interactor overrides
 

@@ -26,6 +26,25 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDataSubsetDictionary Members
 
+        public bool TryGetValue(string key, out IDataSubset dataSubset)
+        {
+            // The out argument cannot pass through a call interactor: the found subset is read
+            // back from the closure and wrapped like any other FDT object handed out.
+            IDataSubset found = null;
+            bool result = InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(k => WrappedObject.TryGetValue(k, out found), key);
+            dataSubset = found == null || found is InteractorBase ? found : (IDataSubset)InteractorFactory.CreateInteractor(found, typeof(IDataSubset), InfrastructureService, this);
+            return result;
+        }
+
+        public void Add(string key, byte[] data)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Add, key, data);
+        }
+
+        public bool Remove(string key)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(WrappedObject.Remove, key);
+        }
 #endregion
 #region Interactor overrides
 

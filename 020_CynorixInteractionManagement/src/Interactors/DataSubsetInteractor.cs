@@ -26,6 +26,15 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDataSubset Members
 
+        public byte[] ReadData()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.ReadData);
+        }
+
+        public void WriteData(byte[] data)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.WriteData, data);
+        }
 #endregion
 #region Interactor overrides
 

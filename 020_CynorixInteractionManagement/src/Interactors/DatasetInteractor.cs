@@ -26,6 +26,40 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDataset Members
 
+        public Guid FormatId
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("FormatId", () => WrappedObject.FormatId);
+            }
+            set
+            {
+                InfrastructureService.CreatePropertyInteractor(this).PropertySet("FormatId", v => WrappedObject.FormatId = v, value);
+            }
+        }
+
+        public IDataSubsetDictionary InstanceData
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("InstanceData", () => WrappedObject.InstanceData);
+            }
+        }
+
+        public LockResult StartTransaction()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.StartTransaction);
+        }
+
+        public void CommitTransaction()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.CommitTransaction);
+        }
+
+        public void CloseTransaction(bool commit)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.CloseTransaction, commit);
+        }
 #endregion
 #region Interactor overrides
 

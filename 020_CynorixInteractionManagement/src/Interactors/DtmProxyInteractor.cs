@@ -26,6 +26,26 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDtmProxy Members
 
+        public INetworkData NetworkData
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("NetworkData", () => WrappedObject.NetworkData);
+            }
+        }
+
+        public IProcessData ProcessData
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("ProcessData", () => WrappedObject.ProcessData);
+            }
+        }
+
+        public void Dispose()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Dispose);
+        }
 #endregion
 #region Interactor overrides
 

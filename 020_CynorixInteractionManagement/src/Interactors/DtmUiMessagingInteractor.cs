@@ -26,17 +26,43 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDtmUiMessaging Members
 
+        public event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
+
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, asyncCallback, asyncState);
+            asyncCallInteractor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>((r, p, c, s) => WrappedObject.BeginSendMessages(r, p, c, s), requests, progress, asyncCallback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelSendMessages(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelSendMessages);
+        }
+
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<DtmResponseMessage> returnValue = callInteractor.EndXyz(WrappedObject.EndSendMessages);
+            callInteractor.Dispose();
+            return returnValue;
+        }
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
-
+            WrappedObject.DtmSpecificEventOccured += new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.DtmSpecificEventOccured -= new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+        }
 
+        private void InvokeDtmSpecificEventOccured(FdtList<DtmEventMessage> eventMessages)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("DtmSpecificEventOccured", DtmSpecificEventOccured, eventMessages);
         }
         #endregion
     }

@@ -26,6 +26,23 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region INetworkData Members
 
+        public FdtList<BusCategory> ActiveProtocols
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("ActiveProtocols", () => WrappedObject.ActiveProtocols);
+            }
+        }
+
+        public AddressInfo GetAddressInfo(Guid protocolId)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, AddressInfo>(WrappedObject.GetAddressInfo, protocolId);
+        }
+
+        public NetworkDataInfo GetNetworkDataInfo(Guid protocolId)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, NetworkDataInfo>(WrappedObject.GetNetworkDataInfo, protocolId);
+        }
 #endregion
 #region Interactor overrides
 

@@ -26,6 +26,10 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IProcessData Members
 
+        public void SetIOSignalInfo(Guid protocolId, string id, string frameApplicationTag, bool isLocked)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.SetIOSignalInfo, protocolId, id, frameApplicationTag, isLocked);
+        }
 #endregion
 #region Interactor overrides
 

@@ -26,6 +26,20 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region ITopology Members
 
+        public IAsyncResult BeginGetDtm(Guid dtmSystemTag, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA(WrappedObject.BeginGetDtm, dtmSystemTag, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public IDtmProxy EndGetDtm(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            IDtmProxy returnValue = callInteractor.EndXyz(WrappedObject.EndGetDtm);
+            callInteractor.Dispose();
+            return returnValue;
+        }
 #endregion
 #region Interactor overrides
 

@@ -12,6 +12,15 @@ namespace Cynorix.Communication
         [DataMember(IsRequired = true)]
         public Guid CommunicationReference { get; set; }
 
+        [DataMember]
+        public string Id { get; set; }
+
+        /// <summary>
+        /// Null when the transaction succeeded.
+        /// </summary>
+        [DataMember]
+        public CommunicationError ErrorInformation { get; set; }
+
         /// <summary>
         /// A response that names no transaction fails verification.
         /// </summary>

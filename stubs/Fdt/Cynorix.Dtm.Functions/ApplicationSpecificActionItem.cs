@@ -1,11 +1,19 @@
 // Stand-in for Cynorix.Dtm.Functions.ApplicationSpecificActionItem, a class of the FDT 2 standard (only what the parts call).
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Dtm.Functions
 {
-    public class ApplicationSpecificActionItem
+    [DataContract]
+    public class ApplicationSpecificActionItem : FdtDatatype<ApplicationSpecificActionItem>
     {
+        [DataMember]
         public int ActionId { get; set; }
+        [DataMember]
         public string Label { get; set; }
+        [DataMember]
         public bool Enabled { get; set; }
+        [DataMember]
         public string Descriptor { get; set; }
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for Cynorix.Dtm.Functions.StandardActionItem, a class of the FDT 2 standard (only what the parts call).
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Dtm.Functions
 {
-    public class StandardActionItem
+    [DataContract]
+    public class StandardActionItem : FdtDatatype<StandardActionItem>
     {
         public StandardActionItem(bool enabled, StandardActionId actionId)
         {
@@ -9,7 +13,9 @@ namespace Cynorix.Dtm.Functions
             ActionId = actionId;
         }
 
+        [DataMember]
         public StandardActionId ActionId { get; private set; }
+        [DataMember]
         public bool Enabled { get; private set; }
     }
 }

@@ -1,10 +1,14 @@
 // Stand-in for Cynorix.Dtm.Modbus.ModbusDeviceScanInfo, the FDT 2 Modbus annex's identification of a scanned Modbus device.
 using System;
+using System.Runtime.Serialization;
+using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
+using Fdt;
 
 namespace Cynorix.Dtm.Modbus
 {
-    public class ModbusDeviceScanInfo
+    [DataContract]
+    public class ModbusDeviceScanInfo : ProtocolDeviceScanInfo
     {
         public ModbusDeviceScanInfo(ModbusDeviceAddress deviceAddress, string vendorName, string productCode, string majorMinorRevision, string vendorUrl, string productName, string modelName, string userApplicationName)
         {
@@ -18,22 +22,92 @@ namespace Cynorix.Dtm.Modbus
             UserApplicationName = userApplicationName;
         }
 
+        [DataMember]
         public ModbusDeviceAddress DeviceAddress { get; private set; }
 
+        [DataMember]
         public string VendorName { get; private set; }
 
+        [DataMember]
         public string ProductCode { get; private set; }
 
+        [DataMember]
         public string MajorMinorRevision { get; private set; }
 
+        [DataMember]
         public string VendorUrl { get; private set; }
 
+        [DataMember]
         public string ProductName { get; private set; }
 
+        [DataMember]
         public string ModelName { get; private set; }
 
+        [DataMember]
         public string UserApplicationName { get; private set; }
 
+        [DataMember]
         public Guid BusProtocolId { get; set; }
+
+        protected internal override DeviceScanValue TransformManufacturerId()
+        {
+            return new DeviceScanValue("VendorName", VendorName);
+        }
+
+        protected internal override DeviceScanValue TransformDeviceTypeId()
+        {
+            return new DeviceScanValue("ProductCode", ProductCode);
+        }
+
+        protected internal override DeviceScanValue TransformSoftwareRevision()
+        {
+            return new DeviceScanValue("MajorMinorRevision", MajorMinorRevision);
+        }
+
+        protected internal override DeviceScanValue TransformHardwareRevision()
+        {
+            return null;
+        }
+
+        protected internal override DeviceScanValue TransformProtocolIdentificationProfile()
+        {
+            return null;
+        }
+
+        protected internal override DeviceScanValue TransformSerialNumber()
+        {
+            return null;
+        }
+
+        protected internal override DeviceScanValue TransformTag()
+        {
+            return null;
+        }
+
+        protected internal override FdtList<DeviceScanValue> TransformProtocolSpecificProperties()
+        {
+            return new FdtList<DeviceScanValue>
+            {
+                new DeviceScanValue("VendorUrl", VendorUrl),
+                new DeviceScanValue("ProductName", ProductName),
+                new DeviceScanValue("ModelName", ModelName),
+                new DeviceScanValue("UserApplicationName", UserApplicationName)
+            };
+        }
+
+        protected internal override Guid GetProtocolId()
+        {
+            return BusProtocolId;
+        }
+
+        protected internal override PhysicalLayer GetPhysicalLayer()
+        {
+            return null;
+        }
+
+        protected internal override DeviceAddress GetAddress()
+        {
+            return DeviceAddress == null ? null : new DeviceAddress<ModbusDeviceAddress>(0, DeviceAddress);
+        }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the FDT 2 standard's Cynorix.Dtm.Ui.StandardActionItemSetChangedHandler type.
+using Cynorix.Dtm.Functions;
 using Fdt;
 
 namespace Cynorix.Dtm.Ui

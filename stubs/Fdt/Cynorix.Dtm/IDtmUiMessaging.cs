@@ -6,7 +6,7 @@ namespace Cynorix.Dtm
 {
     public interface IDtmUiMessaging
     {
-        event Action<FdtList<DtmEventMessage>> DtmSpecificEventOccured;
+        event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
 
         IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null);
 

@@ -7,6 +7,9 @@ namespace Cynorix.Dtm
         Connecting,
         Connected,
         Disconnecting,
-        Disturbed
+        Disturbed,
+        DisconnectionPhase1,
+        Online,
+        Synchronous
     }
 }

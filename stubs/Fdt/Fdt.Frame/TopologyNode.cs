@@ -1,4 +1,5 @@
 // Stand-in for the FDT 2 standard's Fdt.Frame.TopologyNode data type.
+using System;
 using System.Runtime.Serialization;
 using Fdt;
 
@@ -7,5 +8,7 @@ namespace Fdt.Frame
     [DataContract]
     public class TopologyNode : FdtDatatype<TopologyNode>
     {
+        [DataMember]
+        public Guid DtmSystemTag { get; set; }
     }
 }

@@ -17,6 +17,7 @@ using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.ParameterExposure;
+using DataSource = SydaRio.DtmManager.ParameterExposure.DataSource;
 using SydaRio.DtmManager.Resources;
 using System.Windows;
 
