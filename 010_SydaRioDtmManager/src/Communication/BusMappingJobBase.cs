@@ -5,7 +5,6 @@ namespace SydaRio.DtmManager.Communication
 
     using Fdt;
     using Cynorix.Communication;
-    using SydaRio.DtmManager.Communication.Context;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 
     /// <summary>

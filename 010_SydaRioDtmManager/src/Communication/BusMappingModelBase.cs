@@ -2,7 +2,6 @@ namespace SydaRio.DtmManager.Communication
 {
     using System.Collections.ObjectModel;
 
-    using SydaRio.DtmManager.Communication.Context;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 
     // Communication> parameter mapper

@@ -17,7 +17,7 @@ namespace SydaRio.DtmManager.Communication
     /// type check, then hands out connection ids that all share one parent communication reference.
     /// Subclasses build the connect and disconnect requests and perform the type check.
     /// </summary>
-    public abstract class CommunicationProviderBase : ICommunicationProvider
+    public abstract class CommunicationProviderBase : ICommunicationProvider, ICommunicationController
     {
         /// <summary>
         /// Each state sets a fixed combination of the three wait handles in SetState, and waiters

@@ -3,7 +3,6 @@ namespace SydaRio.DtmManager.DtmUiMessages
     using System;
     using System.Runtime.Serialization;
 
-    using SydaRio.DtmManager.Parameter.Model.Constraints;
 
     /// <summary>
     /// One selectable value of a parameter, with a caption and its serialized value.

@@ -13,7 +13,6 @@ using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Exceptions;
-using SydaRio.DtmManager.Parameter.Io.Onlines;
 using SydaRio.DtmManager.Parameter.Model.ParameterGroups;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Types.Core;

@@ -8,7 +8,6 @@ using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.DataAccess;
 using Fdt.Frame.AuditTrail;
-using SydaRio.DtmManager.CommonServices.ContractServices.Component.Contract;
 using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Exceptions;
@@ -18,7 +17,6 @@ using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using SydaRio.DtmManager.ParameterExposure.AuditTrail;
 using SydaRio.DtmManager.Utils;
-using Fdt.Frame.Logger;
 
 
 namespace SydaRio.DtmManager.ParameterExposure

@@ -10,7 +10,6 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Exceptions;
 using SydaRio.DtmManager.Parameter.Exceptions;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.ParameterGroups;

@@ -13,7 +13,6 @@ using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Functions;
-using Fdt.Exceptions;
 using Fdt;
 
 namespace SydaRio.DtmManager.ParameterExposure

@@ -1012,7 +1012,7 @@ namespace SydaRio.DtmManager.Gui.Controls
         {
             switch (TextType)
             {
-                case TextBoxType.NumberInt:
+                case TextBoxType.Integer:
                     int tempInt;
                     if (Int32.TryParse(value, out tempInt))
                     {
@@ -1020,7 +1020,7 @@ namespace SydaRio.DtmManager.Gui.Controls
                     }
                     return false;
 
-                case TextBoxType.NumberDouble:
+                case TextBoxType.Double:
                     double tempDouble;
                     if (Double.TryParse(value, out tempDouble))
                     {
@@ -1028,7 +1028,7 @@ namespace SydaRio.DtmManager.Gui.Controls
                     }
                     return false;
 
-                case TextBoxType.NumberFloat:
+                case TextBoxType.Float:
                     float tempFloat;
                     if (float.TryParse(value, out tempFloat))
                     {
@@ -1036,7 +1036,7 @@ namespace SydaRio.DtmManager.Gui.Controls
                     }
                     return false;
 
-                case TextBoxType.NumberLong:
+                case TextBoxType.Long:
                     long tempLong;
                     if (long.TryParse(value, out tempLong))
                     {
@@ -1044,7 +1044,7 @@ namespace SydaRio.DtmManager.Gui.Controls
                     }
                     return false;
 
-                case TextBoxType.NumberByte:
+                case TextBoxType.Byte:
                     byte tempByte;
                     if (byte.TryParse(value, out tempByte))
                     {
@@ -1052,7 +1052,7 @@ namespace SydaRio.DtmManager.Gui.Controls
                     }
                     return false;
 
-                case TextBoxType.NumberUint:
+                case TextBoxType.UInt32:
                     uint tempUint;
                     if (uint.TryParse(value, out tempUint))
                     {
@@ -1060,7 +1060,7 @@ namespace SydaRio.DtmManager.Gui.Controls
                     }
                     return false;
 
-                case TextBoxType.NumberUlong:
+                case TextBoxType.UInt64:
                     ulong tempUlong;
                     if (ulong.TryParse(value, out tempUlong))
                     {
@@ -1163,11 +1163,11 @@ namespace SydaRio.DtmManager.Gui.Controls
 
             switch (TextType)
             {
-                case TextBoxType.NumberInt:
-                case TextBoxType.NumberLong:
-                case TextBoxType.NumberByte:
-                case TextBoxType.NumberUint:
-                case TextBoxType.NumberUlong:
+                case TextBoxType.Integer:
+                case TextBoxType.Long:
+                case TextBoxType.Byte:
+                case TextBoxType.UInt32:
+                case TextBoxType.UInt64:
                 case TextBoxType.IntDec:
                 case TextBoxType.Hexadecimal:
                     // Leading prompts are dropped and inner gaps become zeros. For example, "_1_2"
@@ -1176,8 +1176,8 @@ namespace SydaRio.DtmManager.Gui.Controls
                     str = str.Replace(_maskedTextProvider.PromptChar, ZeroLetter);
                     break;
 
-                case TextBoxType.NumberDouble:
-                case TextBoxType.NumberFloat:
+                case TextBoxType.Double:
+                case TextBoxType.Float:
                     str = str.Trim(_maskedTextProvider.PromptChar);
                     str = str.Replace(_maskedTextProvider.PromptChar, ZeroLetter);
                     // A dot left trailing when the fraction is empty is removed. For example,
@@ -1225,25 +1225,25 @@ namespace SydaRio.DtmManager.Gui.Controls
                 // Culture.
                 switch (TextType)
                 {
-                    case TextBoxType.NumberInt:
+                    case TextBoxType.Integer:
                         tempValue = Convert.ToInt32(value, Culture).ToString(DisplayFormat, Culture);
                         break;
-                    case TextBoxType.NumberDouble:
+                    case TextBoxType.Double:
                         tempValue = Convert.ToDouble(value, Culture).ToString(DisplayFormat, Culture);
                         break;
-                    case TextBoxType.NumberFloat:
+                    case TextBoxType.Float:
                         tempValue = Convert.ToSingle(value, Culture).ToString(DisplayFormat, Culture);
                         break;
-                    case TextBoxType.NumberLong:
+                    case TextBoxType.Long:
                         tempValue = Convert.ToInt64(value, Culture).ToString(DisplayFormat, Culture);
                         break;
-                    case TextBoxType.NumberByte:
+                    case TextBoxType.Byte:
                         tempValue = Convert.ToByte(value, Culture).ToString(DisplayFormat, Culture);
                         break;
-                    case TextBoxType.NumberUint:
+                    case TextBoxType.UInt32:
                         tempValue = Convert.ToUInt32(value, Culture).ToString(DisplayFormat, Culture);
                         break;
-                    case TextBoxType.NumberUlong:
+                    case TextBoxType.UInt64:
                         tempValue = Convert.ToUInt64(value, Culture).ToString(DisplayFormat, Culture);
                         break;
 

@@ -12,13 +12,11 @@ using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Ui;
-using Fdt.Framework.Log.Contract;
 
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.ParameterExposure;
-using SydaRio.DtmManager.Generic;
 using SydaRio.DtmManager.Resources;
 using System.Windows;
 
@@ -709,7 +707,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 
 		public IResourceTranslator GetDefaultTranslator()
 		{
-			return _resourceTranslators.FirstOrDefault(it => it.ResourceModule == Constants.DefaultModule);
+			return _resourceTranslators.FirstOrDefault(it => it.ResourceModule == ResourceToken.DefaultModule);
 		}
 
 		public IResourceTranslator GetTranslator(string resourceModule)

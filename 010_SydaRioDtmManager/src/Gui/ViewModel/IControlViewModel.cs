@@ -13,15 +13,4 @@ namespace SydaRio.DtmManager.Gui.ViewModel
         SynchronizeOnEdited,
         SynchronizeOnEditFinished
     }
-
-    /// <summary>
-    /// Sync state of a control from first load through edit and write-back.
-    /// </summary>
-    public enum ControlSyncState
-    {
-        Initial,
-        Synchronized,
-        Edited,
-        Synchronizing
-    }
 }

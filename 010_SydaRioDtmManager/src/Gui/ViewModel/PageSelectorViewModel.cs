@@ -63,6 +63,11 @@ namespace SydaRio.DtmManager.Gui.ViewModel
             this.Iterate(this.Nodes, func, state);
         }
 
+        public void Iterate(Action<PageSelectorItemViewModel, object> func)
+        {
+            this.Iterate(func, null);
+        }
+
         /// <summary>
         /// Visits depth first, parent before children, in collection order.
         /// </summary>

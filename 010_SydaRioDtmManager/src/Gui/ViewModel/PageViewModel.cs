@@ -647,8 +647,8 @@ namespace SydaRio.DtmManager.Gui.ViewModel
             };
 
             requests.Add(request);
-            // Off sends a normal request. Any other value registers it so it can be cancelled.
-            if (cancellableUiRequest == CancellableUiRequest.Off)
+            // No sends a normal request. Any other value registers it so it can be cancelled.
+            if (cancellableUiRequest == CancellableUiRequest.No)
             {
                 this.SendRequestMessages(requests, messageHandler);
             }
@@ -758,9 +758,9 @@ namespace SydaRio.DtmManager.Gui.ViewModel
             var viewModel = sender as ParameterControlViewModel;
             if (viewModel == null) { return; }
 
-            // NotSet is treated like SynchronizeOnEditFinished, so controls with no explicit
+            // Default is treated like SynchronizeOnEditFinished, so controls with no explicit
             // strategy are synced when editing ends.
-            if (viewModel.SyncStrategy == SynchronizationStrategy.SynchronizeOnEditFinished || viewModel.SyncStrategy == SynchronizationStrategy.NotSet)
+            if (viewModel.SyncStrategy == SynchronizationStrategy.SynchronizeOnEditFinished || viewModel.SyncStrategy == SynchronizationStrategy.Default)
             {
                 this.SynchronizeControlWithBusinessLogic(viewModel);
             }

@@ -20,5 +20,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
         ByteArray,
         BitArray,
         DateTime,
+        IntDec,
+        Hexadecimal,
     }
 }

@@ -6,7 +6,6 @@ using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProcessor;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProcessor.Common;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProcessor.Operations;
-using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProcessor.Rules;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;

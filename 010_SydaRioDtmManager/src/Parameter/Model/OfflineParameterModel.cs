@@ -4,10 +4,10 @@ namespace SydaRio.DtmManager.Parameter.Model
     using System.Collections;
     using System.Collections.Generic;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Exceptions;
+    using SydaRio.DtmManager.Parameter.Exceptions;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
-    using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterGroup;
+    using SydaRio.DtmManager.Parameter.Model.ParameterGroups;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Types.Core;
     using SydaRio.DtmManager.Parameter.Types.Offline;

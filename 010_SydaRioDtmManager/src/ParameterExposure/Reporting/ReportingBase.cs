@@ -258,7 +258,7 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
         /// <param name="descriptionToken">The token of the description that describes report.</param>
         /// <param name="linkedFunctionId">Id of the function that is linked to the report.</param>
         /// <param name="applicationId">The application Id that is linked to the report.</param>
-        protected void AddExecutableReport(int reportId, IReportDocument reportDocument, ReportGroup parent, ResourceToken labelToken, bool containsOnlineData, ResourceToken descriptionToken, int? linkedFunctionId, ApplicationId? applicationId)
+        protected void AddExecutableReport(int reportId, IReportDocument reportDocument, ReportGroup parent, ResourceToken labelToken, bool containsOnlineData, ResourceToken descriptionToken, int? linkedFunctionId, Fdt.ApplicationId? applicationId)
         {
             // Report ids must be unique within the component, because GenerateReport finds the
             // document by id alone.

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using SydaRio.DtmManager.Gui.Controls;
-using SydaRio.DtmManager.Gui.Support;
 
 namespace SydaRio.DtmManager.Gui.Controls
 {

@@ -131,6 +131,11 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 		public const ushort PrimaryGroup = 23;
 
 		/// <summary>
+		/// Value shown instead of the value (online parameters).
+		/// </summary>
+		public const ushort AlternativeValue = 24;
+
+		/// <summary>
 		/// The private constructor prevents instances; the class is used only for its constants.
 		/// </summary>
 		private PropertyIds()

@@ -1,6 +1,8 @@
 namespace SydaRio.DtmManager.Parameter.Types.Offline
 {
+	using System;
 	using System.Collections;
+	using System.IO;
 	using SydaRio.DtmManager.Parameter.Model.Core.Common;
 	using SydaRio.DtmManager.Parameter.Model.Types.Common;
 	using SydaRio.DtmManager.Parameter.Types.Core;
@@ -59,6 +61,16 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 				// Clone gives an independent BitArray; without it, editing a copy would change the
 				// stored value too.
 				return ((BitArray)value).Clone();
+			}
+
+			public override void WriteValueToStream(object value, Stream outStream)
+			{
+				throw new NotSupportedException();
+			}
+
+			public override object ReadValueFromStream(Stream inStream)
+			{
+				throw new NotSupportedException();
 			}
 
 			/// <summary>

@@ -1,6 +1,7 @@
 #region Namespace Imports
 
 using System;
+using System.IO;
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Types.Common;
 using SydaRio.DtmManager.Parameter.Types.Core;
@@ -31,17 +32,17 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          // them.
          base.CreateProperties();
 
-         AddProperty(OfflineParameterPropertyDefinitionIds.Value, null, StorageClass.Dynamic, new DateTimeType());
-         AddProperty(OfflineParameterPropertyDefinitionIds.DefaultValue, null, StorageClass.Dynamic, new DateTimeType());
+         AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new DateTimeType());
+         AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new DateTimeType());
 
          // Distinct values use their own list type, not the date-time type used for the value.
-         AddProperty(OfflineParameterPropertyDefinitionIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType());
+         AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType());
 
-         AddProperty(OfflineParameterPropertyDefinitionIds.MaximumValue, null, StorageClass.Dynamic, new DateTimeType());
-         AddProperty(OfflineParameterPropertyDefinitionIds.MinimumValue, null, StorageClass.Dynamic, new DateTimeType());
+         AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new DateTimeType());
+         AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new DateTimeType());
 
-         AddProperty(OfflineParameterPropertyDefinitionIds.DisplayFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
-         AddProperty(OfflineParameterPropertyDefinitionIds.EditFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
+         AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
+         AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
       }
 
       /// <summary>
@@ -68,6 +69,16 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          {
           return default(System.DateTime);
          }
+
+        public override void WriteValueToStream(object value, Stream outStream)
+        {
+           throw new NotSupportedException("Writing a DateTime value to a stream is not supported.");
+        }
+
+        public override object ReadValueFromStream(Stream inStream)
+        {
+           throw new NotSupportedException("Reading a DateTime value from a stream is not supported.");
+        }
       }
    }
 }

@@ -40,7 +40,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          // Returns the stored read-only list as it is, with no copy made on read.
          get
          {
-            return GetInternalValue<ReadOnlyCollection<DistinctValue<double>>>(OfflineParameterPropertyDefinitionIds.DistinctValues);
+            return GetInternalValue<ReadOnlyCollection<DistinctValue<double>>>(PropertyIds.DistinctValues);
          }
 
          set
@@ -48,7 +48,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             // Copies the input into a list before wrapping it, so later changes to the caller's
             // sequence are not seen. A null value throws here.
             var propertyValue = new ReadOnlyCollection<DistinctValue<double>>(value.ToList());
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.DistinctValues, propertyValue);
+            SetInternalValue(PropertyIds.DistinctValues, propertyValue);
          }
       }
 
@@ -59,14 +59,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<string>(OfflineParameterPropertyDefinitionIds.DisplayFormat);
+            return GetInternalValue<string>(PropertyIds.DisplayFormat);
          }
 
          set
          {
             // The true flag marks this as a user change. The read path passes false for the same
             // property.
-            SetValueByConstant(OfflineParameterPropertyDefinitionIds.DisplayFormat, value, true);
+            SetValueByConstant(PropertyIds.DisplayFormat, value, true);
          }
       }
 
@@ -77,12 +77,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<string>(OfflineParameterPropertyDefinitionIds.EditFormat);
+            return GetInternalValue<string>(PropertyIds.EditFormat);
          }
 
          set
          {
-            SetValueByConstant(OfflineParameterPropertyDefinitionIds.EditFormat, value, true);
+            SetValueByConstant(PropertyIds.EditFormat, value, true);
          }
       }
 
@@ -132,9 +132,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          base.ReadData(binaryReader);
 
          // read extended properties
-         SetValueByConstant(OfflineParameterPropertyDefinitionIds.DisplayFormat, ReadNullable(binaryReader), false);
+         SetValueByConstant(PropertyIds.DisplayFormat, ReadNullable(binaryReader), false);
          // Restores the formats with the flag false, unlike the public setters, which pass true.
-         SetValueByConstant(OfflineParameterPropertyDefinitionIds.EditFormat, ReadNullable(binaryReader), false);
+         SetValueByConstant(PropertyIds.EditFormat, ReadNullable(binaryReader), false);
 
          // read the value
          Value = binaryReader.ReadDouble();
@@ -179,12 +179,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<double>(OfflineParameterPropertyDefinitionIds.MaximumValue);
+            return GetInternalValue<double>(PropertyIds.MaximumValue);
          }
 
          set
          {
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.MaximumValue, value);
+            SetInternalValue(PropertyIds.MaximumValue, value);
          }
       }
 
@@ -196,12 +196,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<double>(OfflineParameterPropertyDefinitionIds.MinimumValue);
+            return GetInternalValue<double>(PropertyIds.MinimumValue);
          }
 
          set
          {
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.MinimumValue, value);
+            SetInternalValue(PropertyIds.MinimumValue, value);
          }
       }
 

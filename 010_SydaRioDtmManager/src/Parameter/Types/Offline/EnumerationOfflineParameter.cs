@@ -55,14 +55,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<ReadOnlyCollection<EnumerationEntry>>(OfflineParameterPropertyDefinitionIds.Entries);
+            return GetInternalValue<ReadOnlyCollection<EnumerationEntry>>(PropertyIds.Entries);
          }
 
          set
          {
             // Copies the input into a list before wrapping it. A null value throws here.
             var propertyValue = new ReadOnlyCollection<EnumerationEntry>(value.ToList());
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.Entries, propertyValue);
+            SetInternalValue(PropertyIds.Entries, propertyValue);
          }
       }
 

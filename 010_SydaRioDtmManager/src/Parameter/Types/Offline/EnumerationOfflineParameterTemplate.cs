@@ -28,12 +28,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          base.CreateProperties();
 
-         AddProperty(OfflineParameterPropertyDefinitionIds.Value, null, StorageClass.Dynamic, new IntType());
-         AddProperty(OfflineParameterPropertyDefinitionIds.DefaultValue, null, StorageClass.Dynamic, new IntType());
+         AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType());
+         AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new IntType());
 
          // The entries are stored as a list of their own and are not written in binary form by
          // this class.
-         AddProperty(OfflineParameterPropertyDefinitionIds.Entries, null, StorageClass.Dynamic, new EnumerationEntriesType());
+         AddProperty(PropertyIds.Entries, null, StorageClass.Dynamic, new EnumerationEntriesType());
       }
    }
 }

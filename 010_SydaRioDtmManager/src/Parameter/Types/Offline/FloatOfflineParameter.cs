@@ -39,7 +39,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<ReadOnlyCollection<DistinctValue<float>>>(OfflineParameterPropertyDefinitionIds.DistinctValues);
+            return GetInternalValue<ReadOnlyCollection<DistinctValue<float>>>(PropertyIds.DistinctValues);
          }
 
          set
@@ -47,7 +47,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             // Copies the input into a list before wrapping it, so later changes to the caller's
             // sequence are not seen. A null value throws here.
             var propertyValue = new ReadOnlyCollection<DistinctValue<float>>(value.ToList());
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.DistinctValues, propertyValue);
+            SetInternalValue(PropertyIds.DistinctValues, propertyValue);
          }
       }
       
@@ -58,14 +58,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<string>(OfflineParameterPropertyDefinitionIds.DisplayFormat);
+            return GetInternalValue<string>(PropertyIds.DisplayFormat);
          }
 
          set
          {
             // The true flag marks this as a user change. The read path passes false for the same
             // property.
-            SetValueByConstant(OfflineParameterPropertyDefinitionIds.DisplayFormat, value, true);
+            SetValueByConstant(PropertyIds.DisplayFormat, value, true);
          }
       }
 
@@ -76,12 +76,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<string>(OfflineParameterPropertyDefinitionIds.EditFormat);
+            return GetInternalValue<string>(PropertyIds.EditFormat);
          }
 
          set
          {
-            SetValueByConstant(OfflineParameterPropertyDefinitionIds.EditFormat, value, true);
+            SetValueByConstant(PropertyIds.EditFormat, value, true);
          }
       }
 
@@ -131,9 +131,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          base.ReadData(binaryReader);
 
          // read extended properties
-         SetValueByConstant(OfflineParameterPropertyDefinitionIds.DisplayFormat, ReadNullable(binaryReader), false);
+         SetValueByConstant(PropertyIds.DisplayFormat, ReadNullable(binaryReader), false);
          // Restores the formats with the flag false, unlike the public setters, which pass true.
-         SetValueByConstant(OfflineParameterPropertyDefinitionIds.EditFormat, ReadNullable(binaryReader), false);
+         SetValueByConstant(PropertyIds.EditFormat, ReadNullable(binaryReader), false);
 
          // read the value
          Value = binaryReader.ReadSingle();
@@ -177,12 +177,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<float>(OfflineParameterPropertyDefinitionIds.MaximumValue);
+            return GetInternalValue<float>(PropertyIds.MaximumValue);
          }
 
          set
          {
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.MaximumValue, value);
+            SetInternalValue(PropertyIds.MaximumValue, value);
          }
       }
 
@@ -194,12 +194,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
       {
          get
          {
-            return GetInternalValue<float>(OfflineParameterPropertyDefinitionIds.MinimumValue);
+            return GetInternalValue<float>(PropertyIds.MinimumValue);
          }
 
          set
          {
-            SetInternalValue(OfflineParameterPropertyDefinitionIds.MinimumValue, value);
+            SetInternalValue(PropertyIds.MinimumValue, value);
          }
       }
 

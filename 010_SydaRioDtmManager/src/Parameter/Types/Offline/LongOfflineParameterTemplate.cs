@@ -30,18 +30,18 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          // them.
          base.CreateProperties();
 
-         AddProperty(OfflineParameterPropertyDefinitionIds.Value, null, StorageClass.Dynamic, new LongType());
-         AddProperty(OfflineParameterPropertyDefinitionIds.DefaultValue, null, StorageClass.Dynamic, new LongType());
+         AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new LongType());
+         AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new LongType());
 
          // Distinct values hold the optional list of named choices.
-         AddProperty(OfflineParameterPropertyDefinitionIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType());
+         AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType());
 
-         AddProperty(OfflineParameterPropertyDefinitionIds.MaximumValue, null, StorageClass.Dynamic, new LongType());
-         AddProperty(OfflineParameterPropertyDefinitionIds.MinimumValue, null, StorageClass.Dynamic, new LongType());
+         AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new LongType());
+         AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new LongType());
 
          // The display and edit formats are plain strings with no default.
-         AddProperty(OfflineParameterPropertyDefinitionIds.DisplayFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
-         AddProperty(OfflineParameterPropertyDefinitionIds.EditFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
+         AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
+         AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new SydaRio.DtmManager.Parameter.Model.Types.StringType()); 
       }
    }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
-using SydaRio.DtmManager.Parameter.Model.Parameters.TemplateFacade;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.Types;
 using SydaRio.DtmManager.Parameter.Model.Types.Numeric;

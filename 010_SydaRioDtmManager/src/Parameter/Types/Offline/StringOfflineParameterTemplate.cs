@@ -1,6 +1,6 @@
 using System;
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
-using SydaRio.DtmManager.Parameter.Model.Parameters.TemplateFacade;
+using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Types;
 using SydaRio.DtmManager.Parameter.Model.Types.Numeric;
 using SydaRio.DtmManager.Globalization;

@@ -1,5 +1,5 @@
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
-using SydaRio.DtmManager.Parameter.Model.Parameters.TemplateFacade;
+using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Types;
 using SydaRio.DtmManager.Parameter.Model.Types.Common;
 using SydaRio.DtmManager.Parameter.Types.Core;

@@ -29,16 +29,16 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             base.CreateProperties();
 
             // create template specific properties
-            this.AddProperty(PropertyId.Value, null, StorageClass.Dynamic, new FloatType(), null);
+            this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new FloatType(), null);
             // AlternativeValue uses the same FloatType as Value, so both hold values of one kind.
-            this.AddProperty(PropertyId.AlternativeValue, null, StorageClass.Dynamic, new FloatType(), null);
+            this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new FloatType(), null);
             // The allowed-value list uses the shared DistinctValuesType instead of FloatType.
-            this.AddProperty(PropertyId.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+            this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
             // The limits use FloatType, so they are stored as the same kind as Value.
-            this.AddProperty(PropertyId.MaximumValue, null, StorageClass.Dynamic, new FloatType(), null);
-            this.AddProperty(PropertyId.MinimumValue, null, StorageClass.Dynamic, new FloatType(), null);
-            this.AddProperty(PropertyId.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
-            this.AddProperty(PropertyId.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new FloatType(), null);
+            this.AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new FloatType(), null);
+            this.AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
         }
     }
 }

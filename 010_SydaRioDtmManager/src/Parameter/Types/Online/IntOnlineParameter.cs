@@ -6,9 +6,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Parameter.Model.Common;
-    using SydaRio.DtmManager.Parameter.Model.Common.Read;
-    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -43,14 +41,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         public IEnumerable<DistinctValue<int>> DistinctValues
         {
             // The stored value is read back as the read-only collection the setter stores.
-            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<int>>>(PropertyId.DistinctValues); }
+            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<int>>>(PropertyIds.DistinctValues); }
             set
             {
                 // ToList copies the given sequence, so later changes to the caller's source do not
                 // reach the parameter. A null sequence makes ToList throw before anything is
                 // stored.
                 var distinctValues = new ReadOnlyCollection<DistinctValue<int>>(value.ToList());
-                this.SetInternalValue(PropertyId.DistinctValues, distinctValues);
+                this.SetInternalValue(PropertyIds.DistinctValues, distinctValues);
             }
         }
 
@@ -59,10 +57,10 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string DisplayFormat
         {
-            get { return this.GetInternalValue<string>(PropertyId.DisplayFormat); }
+            get { return this.GetInternalValue<string>(PropertyIds.DisplayFormat); }
             // The formats are set through SetValueByConstant with the flag true, the same way as
             // every flag on OnlineParameter.
-            set { this.SetValueByConstant(PropertyId.DisplayFormat, value, true); }
+            set { this.SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
         }
 
         /// <summary>
@@ -70,8 +68,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string EditFormat
         {
-            get { return this.GetInternalValue<string>(PropertyId.EditFormat); }
-            set { this.SetValueByConstant(PropertyId.EditFormat, value, true); }
+            get { return this.GetInternalValue<string>(PropertyIds.EditFormat); }
+            set { this.SetValueByConstant(PropertyIds.EditFormat, value, true); }
         }
 
         /// <summary>
@@ -120,14 +118,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<int>(PropertyId.MaximumValue);
+                return this.GetInternalValue<int>(PropertyIds.MaximumValue);
             }
 
             set
             {
                 // The setter does not compare against MinimumValue. Only SetValueRange enforces
                 // that the minimum is not above the maximum.
-                this.SetInternalValue(PropertyId.MaximumValue, value);
+                this.SetInternalValue(PropertyIds.MaximumValue, value);
             }
         }
 
@@ -138,13 +136,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<int>(PropertyId.MinimumValue);
+                return this.GetInternalValue<int>(PropertyIds.MinimumValue);
             }
 
             set
             {
                 // The setter does not compare against MaximumValue.
-                this.SetInternalValue(PropertyId.MinimumValue, value);
+                this.SetInternalValue(PropertyIds.MinimumValue, value);
             }
         }
 

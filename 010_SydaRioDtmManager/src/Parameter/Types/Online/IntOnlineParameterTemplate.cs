@@ -29,15 +29,15 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             base.CreateProperties();
 
             // create template specific properties
-            this.AddProperty(PropertyId.Value, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType(), null);
             // AlternativeValue shares IntType with Value.
-            this.AddProperty(PropertyId.AlternativeValue, null, StorageClass.Dynamic, new IntType(), null);
-            this.AddProperty(PropertyId.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+            this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
             // The limits use IntType, which matches the int properties on IntOnlineParameter.
-            this.AddProperty(PropertyId.MaximumValue, null, StorageClass.Dynamic, new IntType(), null);
-            this.AddProperty(PropertyId.MinimumValue, null, StorageClass.Dynamic, new IntType(), null);
-            this.AddProperty(PropertyId.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
-            this.AddProperty(PropertyId.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
         }
     }
 }

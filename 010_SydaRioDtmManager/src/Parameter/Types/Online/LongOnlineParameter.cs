@@ -6,9 +6,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Parameter.Model.Common;
-    using SydaRio.DtmManager.Parameter.Model.Common.Read;
-    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -43,13 +41,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         public IEnumerable<DistinctValue<long>> DistinctValues
         {
             // The stored value is read back as the read-only collection the setter stores.
-            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<long>>>(PropertyId.DistinctValues); }
+            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<long>>>(PropertyIds.DistinctValues); }
             set
             {
                 // ToList takes a copy of the sequence. A null sequence makes ToList throw, and
                 // nothing is stored.
                 var distinctValues = new ReadOnlyCollection<DistinctValue<long>>(value.ToList());
-                this.SetInternalValue(PropertyId.DistinctValues, distinctValues);
+                this.SetInternalValue(PropertyIds.DistinctValues, distinctValues);
             }
         }
 
@@ -58,10 +56,10 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string DisplayFormat
         {
-            get { return this.GetInternalValue<string>(PropertyId.DisplayFormat); }
+            get { return this.GetInternalValue<string>(PropertyIds.DisplayFormat); }
             // Set through SetValueByConstant with the flag true, like the other descriptive
             // properties.
-            set { this.SetValueByConstant(PropertyId.DisplayFormat, value, true); }
+            set { this.SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
         }
 
         /// <summary>
@@ -69,8 +67,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string EditFormat
         {
-            get { return this.GetInternalValue<string>(PropertyId.EditFormat); }
-            set { this.SetValueByConstant(PropertyId.EditFormat, value, true); }
+            get { return this.GetInternalValue<string>(PropertyIds.EditFormat); }
+            set { this.SetValueByConstant(PropertyIds.EditFormat, value, true); }
         }
 
         /// <summary>
@@ -119,13 +117,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<long>(PropertyId.MaximumValue);
+                return this.GetInternalValue<long>(PropertyIds.MaximumValue);
             }
 
             set
             {
                 // The setter does not check this value against MinimumValue. SetValueRange does.
-                this.SetInternalValue(PropertyId.MaximumValue, value);
+                this.SetInternalValue(PropertyIds.MaximumValue, value);
             }
         }
 
@@ -136,13 +134,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<long>(PropertyId.MinimumValue);
+                return this.GetInternalValue<long>(PropertyIds.MinimumValue);
             }
 
             set
             {
                 // The setter does not check this value against MaximumValue.
-                this.SetInternalValue(PropertyId.MinimumValue, value);
+                this.SetInternalValue(PropertyIds.MinimumValue, value);
             }
         }
 

@@ -28,15 +28,15 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             base.CreateProperties();
 
             // create template specific properties
-            this.AddProperty(PropertyId.Value, null, StorageClass.Dynamic, new LongType(), null);
+            this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new LongType(), null);
             // AlternativeValue shares LongType with Value.
-            this.AddProperty(PropertyId.AlternativeValue, null, StorageClass.Dynamic, new LongType(), null);
-            this.AddProperty(PropertyId.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+            this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new LongType(), null);
+            this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
             // The limits use LongType, which matches the long properties on LongOnlineParameter.
-            this.AddProperty(PropertyId.MaximumValue, null, StorageClass.Dynamic, new LongType(), null);
-            this.AddProperty(PropertyId.MinimumValue, null, StorageClass.Dynamic, new LongType(), null);
-            this.AddProperty(PropertyId.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
-            this.AddProperty(PropertyId.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new LongType(), null);
+            this.AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new LongType(), null);
+            this.AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
         }
     }
 }

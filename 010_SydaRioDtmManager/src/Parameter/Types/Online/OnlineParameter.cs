@@ -2,9 +2,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 {
     using System.Diagnostics.CodeAnalysis;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Parameter.Model.Common;
-    using SydaRio.DtmManager.Parameter.Model.Common.Read;
-    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -32,8 +30,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             // Every flag here is written through SetValueByConstant with the flag true and read
             // back through GetInternalValue under the same PropertyId.
-            get { return this.GetInternalValue<bool>(PropertyId.IsEditable); }
-            set { this.SetValueByConstant(PropertyId.IsEditable, value, true); }
+            get { return this.GetInternalValue<bool>(PropertyIds.IsEditable); }
+            set { this.SetValueByConstant(PropertyIds.IsEditable, value, true); }
         }
 
         /// <summary>
@@ -41,8 +39,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public bool IsReadable
         {
-            get { return this.GetInternalValue<bool>(PropertyId.IsReadable); }
-            set { this.SetValueByConstant(PropertyId.IsReadable, value, true); }
+            get { return this.GetInternalValue<bool>(PropertyIds.IsReadable); }
+            set { this.SetValueByConstant(PropertyIds.IsReadable, value, true); }
         }
 
         /// <summary>
@@ -50,9 +48,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public bool IsWriteable
         {
-            // This property is named IsWriteable, but it is stored under PropertyId.IsWritable.
-            get { return this.GetInternalValue<bool>(PropertyId.IsWritable); }
-            set { this.SetValueByConstant(PropertyId.IsWritable, value, true); }
+            // Stored under PropertyIds.IsWriteable.
+            get { return this.GetInternalValue<bool>(PropertyIds.IsWriteable); }
+            set { this.SetValueByConstant(PropertyIds.IsWriteable, value, true); }
         }
 
         /// <summary>
@@ -60,8 +58,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public bool IsInsecure
         {
-            get { return this.GetInternalValue<bool>(PropertyId.IsInsecure); }
-            set { this.SetValueByConstant(PropertyId.IsInsecure, value, true); }
+            get { return this.GetInternalValue<bool>(PropertyIds.IsInsecure); }
+            set { this.SetValueByConstant(PropertyIds.IsInsecure, value, true); }
         }
 
         /// <summary>
@@ -69,8 +67,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public bool IsDynamic
         {
-            get { return this.GetInternalValue<bool>(PropertyId.IsDynamic); }
-            set { this.SetValueByConstant(PropertyId.IsDynamic, value, true); }
+            get { return this.GetInternalValue<bool>(PropertyIds.IsDynamic); }
+            set { this.SetValueByConstant(PropertyIds.IsDynamic, value, true); }
         }
 
         /// <summary>
@@ -78,8 +76,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public bool IsValid
         {
-            get { return this.GetInternalValue<bool>(PropertyId.IsValid); }
-            set { this.SetValueByConstant(PropertyId.IsValid, value, true); }
+            get { return this.GetInternalValue<bool>(PropertyIds.IsValid); }
+            set { this.SetValueByConstant(PropertyIds.IsValid, value, true); }
         }
 
         /// <summary>
@@ -87,8 +85,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public ResourceToken Label
         {
-            get { return this.GetInternalValue<ResourceToken>(PropertyId.Label); }
-            set { this.SetValueByConstant(PropertyId.Label, value, true); }
+            get { return this.GetInternalValue<ResourceToken>(PropertyIds.Label); }
+            set { this.SetValueByConstant(PropertyIds.Label, value, true); }
         }
 
         /// <summary>
@@ -96,8 +94,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public ResourceToken Description
         {
-            get { return this.GetInternalValue<ResourceToken>(PropertyId.Description); }
-            set { this.SetValueByConstant(PropertyId.Description, value, true); }
+            get { return this.GetInternalValue<ResourceToken>(PropertyIds.Description); }
+            set { this.SetValueByConstant(PropertyIds.Description, value, true); }
         }
 
         /// <summary>
@@ -105,8 +103,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public ResourceToken Unit
         {
-            get { return this.GetInternalValue<ResourceToken>(PropertyId.Unit); }
-            set { this.SetValueByConstant(PropertyId.Unit, value, true); }
+            get { return this.GetInternalValue<ResourceToken>(PropertyIds.Unit); }
+            set { this.SetValueByConstant(PropertyIds.Unit, value, true); }
         }
 
         /// <summary>
@@ -153,8 +151,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string ErrorInfo
         {
-            get { return this.GetInternalValue<string>(PropertyId.ErrorInfo); }
-            set { this.SetValueByConstant(PropertyId.ErrorInfo, value, true); }
+            get { return this.GetInternalValue<string>(PropertyIds.ErrorInfo); }
+            set { this.SetValueByConstant(PropertyIds.ErrorInfo, value, true); }
         }
 
         /// <summary>
@@ -162,8 +160,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public ResourceToken ValidationError
         {
-            get { return this.GetInternalValue<ResourceToken>(PropertyId.ValidationError); }
-            set { this.SetValueByConstant(PropertyId.ValidationError, value, true); }
+            get { return this.GetInternalValue<ResourceToken>(PropertyIds.ValidationError); }
+            set { this.SetValueByConstant(PropertyIds.ValidationError, value, true); }
         }
 
         /// <summary>
@@ -171,8 +169,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public bool Visible
         {
-            get { return this.GetInternalValue<bool>(PropertyId.Visible); }
-            set { this.SetValueByConstant(PropertyId.Visible, value, true); }
+            get { return this.GetInternalValue<bool>(PropertyIds.Visible); }
+            set { this.SetValueByConstant(PropertyIds.Visible, value, true); }
         }
     }
 }

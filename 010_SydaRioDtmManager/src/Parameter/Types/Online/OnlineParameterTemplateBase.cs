@@ -35,20 +35,20 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             var boolType = new BoolType();
 
             // create template specific properties
-            this.AddProperty(PropertyId.IsReadable, null, StorageClass.Dynamic, boolType, null);
-            this.AddProperty(PropertyId.IsWritable, null, StorageClass.Dynamic, boolType, null);
-            this.AddProperty(PropertyId.IsEditable, null, StorageClass.Dynamic, boolType, null);
-            this.AddProperty(PropertyId.Visible, null, StorageClass.Dynamic, boolType, null);
-            this.AddProperty(PropertyId.Label, null, StorageClass.Dynamic, stringType, null);
-            this.AddProperty(PropertyId.Unit, null, StorageClass.Dynamic, stringType, null);
-            this.AddProperty(PropertyId.Description, null, StorageClass.Dynamic, stringType, null);
-            this.AddProperty(PropertyId.IsInsecure, null, StorageClass.Dynamic, boolType, null);
-            this.AddProperty(PropertyId.IsDynamic, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.IsReadable, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.IsWriteable, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.IsEditable, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.Visible, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.Label, null, StorageClass.Dynamic, stringType, null);
+            this.AddProperty(PropertyIds.Unit, null, StorageClass.Dynamic, stringType, null);
+            this.AddProperty(PropertyIds.Description, null, StorageClass.Dynamic, stringType, null);
+            this.AddProperty(PropertyIds.IsInsecure, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.IsDynamic, null, StorageClass.Dynamic, boolType, null);
             // The IsValid property is registered here for every online type, and
             // OnlineParameter.GetState reads it.
-            this.AddProperty(PropertyId.IsValid, null, StorageClass.Dynamic, boolType, null);
-            this.AddProperty(PropertyId.ErrorInfo, null, StorageClass.Dynamic, stringType, null);
-            this.AddProperty(PropertyId.ValidationError, null, StorageClass.Dynamic, stringType, null);
+            this.AddProperty(PropertyIds.IsValid, null, StorageClass.Dynamic, boolType, null);
+            this.AddProperty(PropertyIds.ErrorInfo, null, StorageClass.Dynamic, stringType, null);
+            this.AddProperty(PropertyIds.ValidationError, null, StorageClass.Dynamic, stringType, null);
         }
     }
 }

@@ -1,7 +1,7 @@
 namespace SydaRio.DtmManager.Parameter.Types.Online
 {
 	using SydaRio.DtmManager.Globalization;
-	using SydaRio.DtmManager.Parameter.Model.Core.Model;
+	using SydaRio.DtmManager.Parameter.Model.Core.Common;
 	using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 	using SydaRio.DtmManager.Parameter.Types.Core;
 

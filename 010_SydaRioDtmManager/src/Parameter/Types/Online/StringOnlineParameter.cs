@@ -6,9 +6,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Parameter.Model.Common;
-    using SydaRio.DtmManager.Parameter.Model.Common.Read;
-    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -40,8 +38,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         public uint MaximumLength
         {
             // The length limits are unsigned, so a negative length cannot be stored.
-            get { return this.GetInternalValue<uint>(PropertyId.MaximumLength); }
-            set { this.SetInternalValue(PropertyId.MaximumLength, value); }
+            get { return this.GetInternalValue<uint>(PropertyIds.MaximumLength); }
+            set { this.SetInternalValue(PropertyIds.MaximumLength, value); }
         }
 
         /// <summary>
@@ -49,8 +47,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public uint MinimumLength
         {
-            get { return this.GetInternalValue<uint>(PropertyId.MinimumLength); }
-            set { this.SetInternalValue(PropertyId.MinimumLength, value); }
+            get { return this.GetInternalValue<uint>(PropertyIds.MinimumLength); }
+            set { this.SetInternalValue(PropertyIds.MinimumLength, value); }
         }
 
         /// <summary>
@@ -59,12 +57,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         public IEnumerable<DistinctValue<string>> DistinctValues
         {
             // The stored value is read back as the read-only collection the setter stores.
-            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<string>>>(PropertyId.DistinctValues); }
+            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<string>>>(PropertyIds.DistinctValues); }
             set
             {
                 // ToList copies the given sequence. A null sequence makes ToList throw.
                 var distinctValues = new ReadOnlyCollection<DistinctValue<string>>(value.ToList());
-                this.SetInternalValue(PropertyId.DistinctValues, distinctValues);
+                this.SetInternalValue(PropertyIds.DistinctValues, distinctValues);
             }
         }
 

@@ -28,13 +28,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             base.CreateProperties();
 
             // create template specific properties
-            this.AddProperty(PropertyId.Value, null, StorageClass.Dynamic, new StringType(), null);
-            this.AddProperty(PropertyId.AlternativeValue, null, StorageClass.Dynamic, new StringType(), null);
-            this.AddProperty(PropertyId.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+            this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
             // The length properties use UIntType, which matches the uint properties on
             // StringOnlineParameter.
-            this.AddProperty(PropertyId.MinimumLength, null, StorageClass.Dynamic, new UIntType(), null);
-            this.AddProperty(PropertyId.MaximumLength, null, StorageClass.Dynamic, new UIntType(), null);
+            this.AddProperty(PropertyIds.MinimumLength, null, StorageClass.Dynamic, new UIntType(), null);
+            this.AddProperty(PropertyIds.MaximumLength, null, StorageClass.Dynamic, new UIntType(), null);
         }
     }
 }

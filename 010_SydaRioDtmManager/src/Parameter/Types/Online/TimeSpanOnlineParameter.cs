@@ -6,9 +6,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Parameter.Model.Common;
-    using SydaRio.DtmManager.Parameter.Model.Common.Read;
-    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -43,12 +41,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         public IEnumerable<DistinctValue<TimeSpan>> DistinctValues
         {
             // The stored value is read back as the read-only collection the setter stores.
-            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<TimeSpan>>>(PropertyId.DistinctValues); }
+            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<TimeSpan>>>(PropertyIds.DistinctValues); }
             set
             {
                 // ToList copies the given sequence. A null sequence makes ToList throw.
                 var distinctValues = new ReadOnlyCollection<DistinctValue<TimeSpan>>(value.ToList());
-                this.SetInternalValue(PropertyId.DistinctValues, distinctValues);
+                this.SetInternalValue(PropertyIds.DistinctValues, distinctValues);
             }
         }
 
@@ -93,13 +91,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<TimeSpan>(PropertyId.MaximumValue);
+                return this.GetInternalValue<TimeSpan>(PropertyIds.MaximumValue);
             }
 
             set
             {
                 // The setter does not compare against MinimumValue. Only SetValueRange does.
-                this.SetInternalValue(PropertyId.MaximumValue, value);
+                this.SetInternalValue(PropertyIds.MaximumValue, value);
             }
         }
 
@@ -110,12 +108,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<TimeSpan>(PropertyId.MinimumValue);
+                return this.GetInternalValue<TimeSpan>(PropertyIds.MinimumValue);
             }
 
             set
             {
-                this.SetInternalValue(PropertyId.MinimumValue, value);
+                this.SetInternalValue(PropertyIds.MinimumValue, value);
             }
         }
 

@@ -30,12 +30,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             base.CreateProperties();
 
             // create template specific properties
-            this.AddProperty(PropertyId.Value, null, StorageClass.Dynamic, new TimeSpanType(), null);
-            this.AddProperty(PropertyId.AlternativeValue, null, StorageClass.Dynamic, new TimeSpanType(), null);
+            this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new TimeSpanType(), null);
+            this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new TimeSpanType(), null);
             // Unlike the numeric templates, this one registers no DisplayFormat or EditFormat.
-            this.AddProperty(PropertyId.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
-            this.AddProperty(PropertyId.MaximumValue, null, StorageClass.Dynamic, new TimeSpanType(), null);
-            this.AddProperty(PropertyId.MinimumValue, null, StorageClass.Dynamic, new TimeSpanType(), null);
+            this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+            this.AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new TimeSpanType(), null);
+            this.AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new TimeSpanType(), null);
         }
 
         /// <summary>

@@ -6,9 +6,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using SydaRio.DtmManager.Globalization;
-    using SydaRio.DtmManager.Parameter.Model.Common;
-    using SydaRio.DtmManager.Parameter.Model.Common.Read;
-    using SydaRio.DtmManager.Parameter.Model.Common.Write;
+    using SydaRio.DtmManager.Parameter.Model.Core.Common;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
     using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -42,12 +40,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         public IEnumerable<DistinctValue<uint>> DistinctValues
         {
             // The stored value is read back as the read-only collection the setter stores.
-            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<uint>>>(PropertyId.DistinctValues); }
+            get { return this.GetInternalValue<ReadOnlyCollection<DistinctValue<uint>>>(PropertyIds.DistinctValues); }
             set
             {
                 // ToList copies the sequence. A null sequence makes ToList throw.
                 var distinctValues = new ReadOnlyCollection<DistinctValue<uint>>(value.ToList());
-                this.SetInternalValue(PropertyId.DistinctValues, distinctValues);
+                this.SetInternalValue(PropertyIds.DistinctValues, distinctValues);
             }
         }
 
@@ -56,10 +54,10 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string DisplayFormat
         {
-            get { return this.GetInternalValue<string>(PropertyId.DisplayFormat); }
+            get { return this.GetInternalValue<string>(PropertyIds.DisplayFormat); }
             // Set through SetValueByConstant with the flag true, like the other descriptive
             // properties.
-            set { this.SetValueByConstant(PropertyId.DisplayFormat, value, true); }
+            set { this.SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
         }
 
         /// <summary>
@@ -67,8 +65,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         /// </summary>
         public string EditFormat
         {
-            get { return this.GetInternalValue<string>(PropertyId.EditFormat); }
-            set { this.SetValueByConstant(PropertyId.EditFormat, value, true); }
+            get { return this.GetInternalValue<string>(PropertyIds.EditFormat); }
+            set { this.SetValueByConstant(PropertyIds.EditFormat, value, true); }
         }
 
         /// <summary>
@@ -116,13 +114,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<uint>(PropertyId.MaximumValue);
+                return this.GetInternalValue<uint>(PropertyIds.MaximumValue);
             }
 
             set
             {
                 // The setter does not compare against MinimumValue. SetValueRange does.
-                this.SetInternalValue(PropertyId.MaximumValue, value);
+                this.SetInternalValue(PropertyIds.MaximumValue, value);
             }
         }
 
@@ -133,12 +131,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
         {
             get
             {
-                return this.GetInternalValue<uint>(PropertyId.MinimumValue);
+                return this.GetInternalValue<uint>(PropertyIds.MinimumValue);
             }
 
             set
             {
-                this.SetInternalValue(PropertyId.MinimumValue, value);
+                this.SetInternalValue(PropertyIds.MinimumValue, value);
             }
         }
 

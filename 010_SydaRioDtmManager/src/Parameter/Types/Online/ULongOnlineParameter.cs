@@ -7,7 +7,6 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 	using SydaRio.DtmManager.Globalization;
 	using SydaRio.DtmManager.Parameter.Model.Core.Common;
 	using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
-	using SydaRio.DtmManager.Parameter.Model.Types.Core;
 	using SydaRio.DtmManager.Parameter.Model.Types.Numeric;
 	using SydaRio.DtmManager.Parameter.Types.Core;
 	using SydaRio.DtmManager.Resources;

@@ -20,6 +20,6 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Common
         /// <summary>
         /// Overload that also records where the value came from.
         /// </summary>
-        void SetValue(ElementPath path, object value, WorkingCopy.ValueSource source);
+        void SetValue(ElementPath path, object value, Parameters.WorkingCopy.ValueSource source);
     }
 }

@@ -221,6 +221,14 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.Parameter
             _properties[id] = new Property(id, tag, storageClass, typeInfo, constraints);
         }
 
+        /// <summary>
+        /// Adds a property without constraints.
+        /// </summary>
+        protected void AddProperty(ushort id, object tag, StorageClass storageClass, ITypeInfo typeInfo)
+        {
+            AddProperty(id, tag, storageClass, typeInfo, null);
+        }
+
         #endregion
 
         #region Nested Types

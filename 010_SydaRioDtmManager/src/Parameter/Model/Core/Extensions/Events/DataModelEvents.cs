@@ -154,10 +154,10 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Events {
 				
 				StructureChangeType changeType;
 				
-				// The element type picks the change type for subscribers. Type None should not
+				// The element type picks the change type for subscribers. Type Nothing should not
 				// occur after IsValidPath, but it is still rejected.
 				switch (_dataModel.ReadAccess.GetElementType(path)) {
-						case ElementType.None:
+						case ElementType.Nothing:
 							throw new ArgumentException("The Path points to a non existing Element.");
 						case ElementType.Node:
 							changeType = StructureChangeType.RemoveNode;

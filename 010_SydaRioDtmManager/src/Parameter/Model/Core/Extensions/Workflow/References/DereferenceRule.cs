@@ -148,7 +148,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.References
             // Climbs to the nearest existing ancestor. Example: for /a/b/c where only /a exists,
             // parent becomes /a and searchIds becomes [b, c], which are appended after the
             // reference is resolved.
-            while (searchType == ElementType.None)
+            while (searchType == ElementType.Nothing)
             {
                 searchIds.Insert(0, parent.Id);
                 parent = parent.Parent;

@@ -1,0 +1,18 @@
+// Stand-in for Cynorix.Dtm.CommonComponent.Contract.UserInterface.IUserInterfaceFunctionController, an interface of the DTM component runtime (only what the parts call).
+using System;
+using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.Ui;
+using Fdt;
+
+namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
+{
+    public interface IUserInterfaceFunctionController
+    {
+        Guid InvokeId { get; }
+        void SendCloseRequest();
+        void SetCustomActions(FdtList<ApplicationSpecificActionItem> actionItems);
+        void SetStandardActions(FdtList<StandardActionItem> actionItems);
+        void SetModalResult(FunctionResult functionResult);
+        void SetParametersSummaryState(ParametersSummaryState parametersSummaryState);
+    }
+}

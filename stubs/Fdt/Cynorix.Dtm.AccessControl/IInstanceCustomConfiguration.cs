@@ -1,0 +1,7 @@
+// Stand-in for Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration, an interface of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm.AccessControl
+{
+    public interface IInstanceCustomConfiguration
+    {
+    }
+}

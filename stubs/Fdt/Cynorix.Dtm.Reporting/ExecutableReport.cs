@@ -1,0 +1,13 @@
+// Stand-in for Cynorix.Dtm.Reporting.ExecutableReport, a class of the FDT 2 standard (only what the parts call).
+using Fdt;
+
+namespace Cynorix.Dtm.Reporting
+{
+    public class ExecutableReport : ReportItem
+    {
+        public int ReportId { get; set; }
+        public bool ContainsOnlineData { get; set; }
+        public int? LinkedFunctionId { get; set; }
+        public Fdt.ApplicationId? ApplicationId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Cynorix.Dtm.Reporting.ReportItem, a class of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm.Reporting
+{
+    public abstract class ReportItem
+    {
+        public string Label { get; set; }
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Fdt.Frame.IFrameApplication, an interface of the FDT 2 standard (only what the parts call).
+namespace Fdt.Frame
+{
+    public interface IFrameApplication
+    {
+        IAuditTrail AuditTrail { get; }
+        ITopology Topology { get; }
+    }
+}
