@@ -323,7 +323,7 @@ namespace SydaRio.DtmManager.Communication.Modbus
         {
             FdtList<TransactionRequest> transactionRequests = new FdtList<TransactionRequest>();
 
-            IEnumerable<ModbusParameterMappingBase> prereadParameterMappings = GetCorrespondingParameterMappings(prereadParameters);
+            ReadOnlyCollection<ModbusParameterMappingBase> prereadParameterMappings = GetCorrespondingParameterMappings(prereadParameters);
             transactionRequests.AddRange(transactionCreator.CreateReadHoldingRegistersRequests(prereadParameterMappings));
 
             return transactionRequests;

@@ -4,7 +4,7 @@ using Cynorix.Communication;
 
 namespace Cynorix.Communication.Modbus
 {
-    public class ModbusReadDeviceIdentificationRequest : TransactionRequest
+    public class ModbusReadDeviceIdentificationRequest : ModbusTransactionRequest
     {
         public ModbusReadDeviceIdentificationRequest(byte readDeviceIdCode, byte objectId)
         {

@@ -5,7 +5,7 @@ using Fdt;
 
 namespace Cynorix.Communication.Modbus
 {
-    public class ModbusReadDeviceIdentificationResponse : TransactionResponse
+    public class ModbusReadDeviceIdentificationResponse : ModbusTransactionResponse
     {
         public byte ReadDeviceIdCode { get; set; }
 

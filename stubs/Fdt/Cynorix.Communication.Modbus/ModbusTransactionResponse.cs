@@ -1,0 +1,9 @@
+// Stand-in for Cynorix.Communication.Modbus.ModbusTransactionResponse, a class of the FDT 2 standard (only what the parts call).
+using Cynorix.Communication;
+
+namespace Cynorix.Communication.Modbus
+{
+    public abstract class ModbusTransactionResponse : TransactionResponse
+    {
+    }
+}
