@@ -32,16 +32,16 @@ namespace SydaRio.DtmManager.Gui.Converter
             {
                 switch (state)
                 {
-                    case ParameterState.HasChangesForWriting:
+                    case ParameterState.Modified:
                         bmp = BmpResources.ValueIsChangedByUser;
                         break;
-                    case ParameterState.DeviceIsInDynamicStatus:
+                    case ParameterState.Refreshing:
                         bmp = BmpResources.DynamicValue;
                         break;
-                    case ParameterState.DeviceIsInSecureStatus:
+                    case ParameterState.Unavailable:
                         bmp = BmpResources.InsecureValue;
                         break;
-                    case ParameterState.IsInvalid:
+                    case ParameterState.Invalid:
                         bmp = BmpResources.InvalidValue;
                         break;
                 }
