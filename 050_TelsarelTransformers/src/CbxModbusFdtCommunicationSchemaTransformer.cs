@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -11,7 +12,6 @@ using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm.Network.Modbus;
 using Fdt.Frame;
-using Fdt.Interfaces;
 using Fdt.Modbus;
 using Fdt.Transformers;
 

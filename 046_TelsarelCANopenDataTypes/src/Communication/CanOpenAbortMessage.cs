@@ -1,3 +1,4 @@
+using Fdt;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;

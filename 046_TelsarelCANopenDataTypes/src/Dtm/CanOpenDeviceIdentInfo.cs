@@ -1,3 +1,4 @@
+using Fdt;
 using System;
 using System.Runtime.Serialization;
 using Cynorix.Dtm;

@@ -1,3 +1,4 @@
+using Fdt;
 using System;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Network;

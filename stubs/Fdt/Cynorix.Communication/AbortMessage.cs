@@ -1,0 +1,13 @@
+// Stand-in for Cynorix.Communication.AbortMessage, the FDT 2 message telling that a connection was aborted (only what the parts call).
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Cynorix.Communication
+{
+    [DataContract]
+    public class AbortMessage : CommunicationMessage
+    {
+        [DataMember]
+        public FdtList<AbortDetails> Details { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Cynorix.Communication.TransactionResponse, an FDT 2 communication message (only what the parts call).
+using System.Runtime.Serialization;
+
+namespace Cynorix.Communication
+{
+    [DataContract]
+    public class TransactionResponse : CommunicationMessage
+    {
+    }
+}
