@@ -17,5 +17,14 @@ namespace Cynorix.Dtm.Network.Modbus
 
         [DataMember]
         public AddressingModeSelection AddressingMode { get; set; }
+
+        /// <summary>Throws when the address is incomplete for its addressing mode.</summary>
+        public void Verify()
+        {
+            if (string.IsNullOrEmpty(TransformDeviceAddress()))
+            {
+                throw new System.InvalidOperationException("The Modbus device address is incomplete.");
+            }
+        }
     }
 }

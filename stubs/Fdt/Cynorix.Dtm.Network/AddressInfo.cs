@@ -1,0 +1,36 @@
+// Stand-in for Cynorix.Dtm.Network.AddressInfo, the FDT 2 bus addresses of a device for one protocol (only what the parts call).
+using System;
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Cynorix.Dtm.Network
+{
+    [DataContract]
+    public class AddressInfo
+    {
+        public AddressInfo(Guid protocolId)
+        {
+            ProtocolId = protocolId;
+        }
+
+        [DataMember]
+        public Guid ProtocolId { get; private set; }
+
+        [DataMember]
+        public FdtList<DeviceAddress> DeviceAddresses { get; set; }
+
+        /// <summary>Throws when the info names no protocol or holds a missing address.</summary>
+        public void Verify()
+        {
+            if (ProtocolId == Guid.Empty)
+            {
+                throw new InvalidOperationException("The address info names no protocol.");
+            }
+
+            if (DeviceAddresses != null && DeviceAddresses.Contains(null))
+            {
+                throw new InvalidOperationException("The address info holds a missing address.");
+            }
+        }
+    }
+}
