@@ -9,5 +9,8 @@ namespace Cynorix.Communication
     {
         [DataMember]
         public FdtList<AbortDetails> Details { get; set; }
+
+        [DataMember]
+        public string Message { get; set; }
     }
 }

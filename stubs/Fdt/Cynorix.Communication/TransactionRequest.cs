@@ -6,5 +6,8 @@ namespace Cynorix.Communication
     [DataContract]
     public class TransactionRequest : CommunicationMessage
     {
+        /// <summary>Gets or sets the transaction id that pairs a response with its request.</summary>
+        [DataMember]
+        public string Id { get; set; }
     }
 }

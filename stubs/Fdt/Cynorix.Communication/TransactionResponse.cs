@@ -6,5 +6,11 @@ namespace Cynorix.Communication
     [DataContract]
     public class TransactionResponse : CommunicationMessage
     {
+        /// <summary>Gets or sets the transaction id that pairs a response with its request.</summary>
+        [DataMember]
+        public string Id { get; set; }
+
+        [DataMember]
+        public CommunicationError ErrorInformation { get; set; }
     }
 }

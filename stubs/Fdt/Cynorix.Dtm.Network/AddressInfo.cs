@@ -8,16 +8,30 @@ namespace Cynorix.Dtm.Network
     [DataContract]
     public class AddressInfo
     {
+        public AddressInfo()
+        {
+        }
+
         public AddressInfo(Guid protocolId)
         {
             ProtocolId = protocolId;
         }
 
         [DataMember]
-        public Guid ProtocolId { get; private set; }
+        public Guid ProtocolId { get; set; }
 
         [DataMember]
         public FdtList<DeviceAddress> DeviceAddresses { get; set; }
+
+        /// <summary>
+        /// A copy with its own address list (the addresses themselves are shared).
+        /// </summary>
+        public AddressInfo Clone()
+        {
+            var clone = (AddressInfo)MemberwiseClone();
+            clone.DeviceAddresses = DeviceAddresses == null ? null : DeviceAddresses.Clone();
+            return clone;
+        }
 
         /// <summary>Throws when the info names no protocol or holds a missing address.</summary>
         public void Verify()

@@ -7,6 +7,11 @@ namespace Cynorix.Dtm.Network
     public class DeviceAddress<T> : DeviceAddress
         where T : ProtocolDeviceAddress
     {
+        public DeviceAddress(T protocolSpecificDeviceAddress)
+            : this(0, protocolSpecificDeviceAddress)
+        {
+        }
+
         public DeviceAddress(int busCategoryIndex, T protocolSpecificDeviceAddress)
             : base(busCategoryIndex)
         {

@@ -1,6 +1,7 @@
-// Stand-in for Cynorix.Dtm.Network.NetworkDataInfo, the FDT 2 network data of a device (per protocol) (only what the parts call).
+// Stand-in for Cynorix.Dtm.Network.NetworkDataInfo, the FDT 2 standard's network data of a DTM for one protocol.
 using System;
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Dtm.Network
 {
@@ -9,5 +10,21 @@ namespace Cynorix.Dtm.Network
     {
         [DataMember]
         public Guid ProtocolId { get; set; }
+
+        [DataMember]
+        public string Label { get; set; }
+
+        [DataMember]
+        public FdtList<NetworkDataItem> NetworkDataItems { get; set; }
+
+        /// <summary>
+        /// A copy with its own item list (the items themselves are shared).
+        /// </summary>
+        public NetworkDataInfo Clone()
+        {
+            var clone = (NetworkDataInfo)MemberwiseClone();
+            clone.NetworkDataItems = NetworkDataItems == null ? null : NetworkDataItems.Clone();
+            return clone;
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Fdt.FdtList<T>, the FDT 2 standard's list type (only what the parts call).
+// Stand-in for the FDT 2 standard's FdtList<T>: the list type of its interfaces.
 using System.Collections.Generic;
 
 namespace Fdt
@@ -9,14 +9,22 @@ namespace Fdt
         {
         }
 
-        public FdtList(IEnumerable<T> items)
-            : base(items)
+        public FdtList(IEnumerable<T> collection)
+            : base(collection)
         {
         }
 
         public FdtList(params T[] items)
             : base(items)
         {
+        }
+
+        /// <summary>
+        /// A new list holding the same items.
+        /// </summary>
+        public FdtList<T> Clone()
+        {
+            return new FdtList<T>(this);
         }
     }
 }

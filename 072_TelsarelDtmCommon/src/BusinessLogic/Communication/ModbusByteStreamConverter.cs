@@ -3,6 +3,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
     using Cynorix.Communication.Modbus;
     using System;
     using NModbus;
+    using Modbus.Message;
     using System.Linq;
 
     /// <summary>
@@ -227,13 +228,13 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         private byte[] ConvertToBytes(ModbusWriteSingleRegisterRequest request)
         {
             // The request and its echoed reply share one message type.
-            var writeSingleRegisterRequestResponse = new NModbus.WriteSingleRegisterRequestResponse(SlaveAddress, request.OutputAddress, request.SingleRegister);
+            var writeSingleRegisterRequestResponse = new WriteSingleRegisterRequestResponse(SlaveAddress, request.OutputAddress, request.SingleRegister);
             return _modbusRtuTransport.BuildMessageFrame(writeSingleRegisterRequestResponse);
         }
 
         private byte[] ConvertToBytes(ModbusWriteMultipleRegistersRequest request)
         {
-            var writeMultipleRegistersRequest = new NModbus.WriteMultipleRegistersRequest(SlaveAddress, request.OutputAddress, new Modbus.Data.RegisterCollection(request.RegisterValues));
+            var writeMultipleRegistersRequest = new WriteMultipleRegistersRequest(SlaveAddress, request.OutputAddress, new Modbus.Data.RegisterCollection(request.RegisterValues));
             return _modbusRtuTransport.BuildMessageFrame(writeMultipleRegistersRequest);
         }
 

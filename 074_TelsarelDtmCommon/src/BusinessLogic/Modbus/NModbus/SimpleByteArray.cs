@@ -1,6 +1,6 @@
 using Modbus.Data;
 
-namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus
+namespace Telsarel.Dtm.Common.BusinessLogic.Communication.NModbus
 {
 	/// <summary>
 	/// The size is given as a byte, so it never holds more than 255 bytes.

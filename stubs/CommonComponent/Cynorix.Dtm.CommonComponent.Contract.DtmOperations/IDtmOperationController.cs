@@ -1,0 +1,16 @@
+// Stand-in for the DTM component runtime's IDtmOperationController: starts a DTM's operations.
+using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+
+namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
+{
+    public interface IDtmOperationController
+    {
+        void Start(DtmOperation operation, DtmOperationExecutionType executionType);
+
+        void Start(DtmOperation operation, DtmOperationExecutionType executionType, DtmOperationThreadType threadType);
+
+        void Start(string groupName, DtmOperation operation, DtmOperationExecutionType executionType);
+
+        void Start(string groupName, DtmOperation operation, DtmOperationExecutionType executionType, DtmOperationThreadType threadType);
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Cynorix.Communication.SetDeviceAddressMethod, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Communication
+{
+    public enum SetDeviceAddressMethod
+    {
+
+    }
+}

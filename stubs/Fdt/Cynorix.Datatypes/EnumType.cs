@@ -1,0 +1,9 @@
+// Stand-in for Cynorix.Datatypes.EnumType, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Datatypes
+{
+    public enum EnumType
+    {
+        UnsignedIntType,
+        EnumArray
+    }
+}

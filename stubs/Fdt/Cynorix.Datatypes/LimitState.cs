@@ -1,0 +1,9 @@
+// Stand-in for Cynorix.Datatypes.LimitState, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Datatypes
+{
+    public enum LimitState
+    {
+        NoLimit,
+        NotLimited
+    }
+}

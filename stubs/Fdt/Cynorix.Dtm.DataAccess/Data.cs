@@ -1,0 +1,42 @@
+// Stand-in for Cynorix.Dtm.DataAccess.Data, a class of the FDT 2 standard (only what the parts call).
+using System;
+using System.Collections.Generic;
+using Cynorix.Communication;
+using Cynorix.Communication.Modbus;
+using Cynorix.Datatypes;
+using Cynorix.Dtm;
+using Cynorix.Dtm.AccessControl;
+using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.IO;
+using Cynorix.Dtm.Modbus;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.Network.Modbus;
+using Cynorix.Dtm.ProcessImage;
+using Cynorix.Dtm.Reporting;
+using Cynorix.Dtm.Ui;
+using Fdt;
+using Fdt.Frame;
+using Fdt.Frame.AuditTrail;
+using Fdt.Frame.Storage;
+
+namespace Cynorix.Dtm.DataAccess
+{
+    public class Data : DataItem
+    {
+        public Data(string id, string dataId, string name, bool readable, bool writable, DatatypeInfo datatypeInfo)
+            : base(id, name)
+        {
+            DataId = dataId;
+            Readable = readable;
+            Writable = writable;
+            DatatypeInfo = datatypeInfo;
+        }
+
+        public DatatypeInfo DatatypeInfo { get; private set; }
+        public bool Writable { get; private set; }
+        public bool Readable { get; private set; }
+        public string DataId { get; private set; }
+        public string DisplayFormat { get; set; }
+        public bool IsChangeEnabled { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Cynorix.Dtm.DataAccess.ModificationInDtm, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm.DataAccess
+{
+    public enum ModificationInDtm
+    {
+        ModifiedInDtm,
+        OfflineDataChanged
+    }
+}

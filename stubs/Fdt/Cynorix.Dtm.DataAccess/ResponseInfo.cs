@@ -1,0 +1,39 @@
+// Stand-in for Cynorix.Dtm.DataAccess.ResponseInfo, a class of the FDT 2 standard (only what the parts call).
+using System;
+using System.Collections.Generic;
+using Cynorix.Communication;
+using Cynorix.Communication.Modbus;
+using Cynorix.Datatypes;
+using Cynorix.Dtm;
+using Cynorix.Dtm.AccessControl;
+using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.IO;
+using Cynorix.Dtm.Modbus;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.Network.Modbus;
+using Cynorix.Dtm.ProcessImage;
+using Cynorix.Dtm.Reporting;
+using Cynorix.Dtm.Ui;
+using Fdt;
+using Fdt.Frame;
+using Fdt.Frame.AuditTrail;
+using Fdt.Frame.Storage;
+
+namespace Cynorix.Dtm.DataAccess
+{
+    public class ResponseInfo
+    {
+        public ResponseInfo(string dataId, DateTime timeStamp, QualityInfo quality)
+        {
+            DataId = dataId;
+            TimeStamp = timeStamp;
+            Quality = quality;
+        }
+
+        public QualityInfo Quality { get; private set; }
+        public DateTime TimeStamp { get; private set; }
+        public string DataId { get; private set; }
+        public DataValue DataValue { get; set; }
+        public DataAccessErrorInfo ErrorInfo { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Cynorix.Dtm.Functions.StandardActionId, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm.Functions
+{
+    public enum StandardActionId
+    {
+        Apply,
+        Close,
+        Help
+    }
+}

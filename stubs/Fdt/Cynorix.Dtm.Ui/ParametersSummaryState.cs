@@ -1,0 +1,11 @@
+// Stand-in for Cynorix.Dtm.Ui.ParametersSummaryState, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm.Ui
+{
+    public enum ParametersSummaryState
+    {
+        Invalid,
+        Modified,
+        Normal,
+        Unavailable
+    }
+}

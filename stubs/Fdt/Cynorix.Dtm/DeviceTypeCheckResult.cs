@@ -1,0 +1,10 @@
+// Stand-in for Cynorix.Dtm.DeviceTypeCheckResult, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm
+{
+    public enum DeviceTypeCheckResult
+    {
+        CheckError,
+        CouldNotBeChecked,
+        Identical
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Cynorix.Dtm.OnlineState, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm
+{
+    public enum OnlineState
+    {
+        Connected,
+        DisconnectionPhase1,
+        Online,
+        Synchronous
+    }
+}

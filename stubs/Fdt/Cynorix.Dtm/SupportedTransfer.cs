@@ -1,0 +1,8 @@
+// Stand-in for Cynorix.Dtm.SupportedTransfer, a enum of the FDT 2 standard (only what the parts call).
+namespace Cynorix.Dtm
+{
+    public enum SupportedTransfer
+    {
+
+    }
+}

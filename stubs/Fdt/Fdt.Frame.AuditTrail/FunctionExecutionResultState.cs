@@ -1,0 +1,13 @@
+// Stand-in for Fdt.Frame.AuditTrail.FunctionExecutionResultState, a enum of the FDT 2 standard (only what the parts call).
+namespace Fdt.Frame.AuditTrail
+{
+    public enum FunctionExecutionResultState
+    {
+        Canceled,
+        Cancelled,
+        Completed,
+        Error,
+        Failure,
+        Success
+    }
+}
