@@ -1,6 +1,4 @@
 // Stand-in for Cynorix.Dtm.CommonComponent.Contract.Topology.CommunicationChannelConfiguration, a class of the DTM component runtime (only what the parts call).
-using System;
-
 namespace Cynorix.Dtm.CommonComponent.Contract.Topology
 {
     public class CommunicationChannelConfiguration

@@ -1,6 +1,4 @@
-// Stand-in for Cynorix.Dtm.CommonComponent.Contract.Topology.IDtmMessageConnector, a interface of the DTM component runtime (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.CommonComponent.Contract.Topology.IDtmMessageConnector, an interface of the DTM component runtime (only what the parts call).
 namespace Cynorix.Dtm.CommonComponent.Contract.Topology
 {
     public interface IDtmMessageConnector

@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.CommonComponent.Contract.DatasetState, a enum of the DTM component runtime (only what the parts call).
+// Stand-in for Cynorix.Dtm.CommonComponent.Contract.DatasetState, an enum of the DTM component runtime (only what the parts call).
 namespace Cynorix.Dtm.CommonComponent.Contract
 {
     public enum DatasetState

@@ -1,6 +1,4 @@
-// Stand-in for Cynorix.Dtm.CommonComponent.Contract.IDeviceModelRoleAccess, a interface of the DTM component runtime (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.CommonComponent.Contract.IDeviceModelRoleAccess, an interface of the DTM component runtime (only what the parts call).
 namespace Cynorix.Dtm.CommonComponent.Contract
 {
     public interface IDeviceModelRoleAccess

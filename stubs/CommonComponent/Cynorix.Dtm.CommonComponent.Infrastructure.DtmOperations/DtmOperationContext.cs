@@ -1,7 +1,5 @@
 // Stand-in for the DTM component runtime's DtmOperationContext: what the work of a running
 // operation sees of it.
-using System;
-
 namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 {
     public abstract class DtmOperationContext

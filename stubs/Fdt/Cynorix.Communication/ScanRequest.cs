@@ -1,6 +1,4 @@
 // Stand-in for Cynorix.Communication.ScanRequest, a class of the FDT 2 standard (only what the parts call).
-using System;
-
 namespace Cynorix.Communication
 {
     public class ScanRequest

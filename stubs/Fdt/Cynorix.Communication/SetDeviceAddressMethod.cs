@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Communication.SetDeviceAddressMethod, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Communication.SetDeviceAddressMethod, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Communication
 {
     public enum SetDeviceAddressMethod

@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Datatypes.Datatype, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Datatypes.Datatype, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Datatypes
 {
     public enum Datatype

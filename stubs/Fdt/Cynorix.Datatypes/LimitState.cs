@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Datatypes.LimitState, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Datatypes.LimitState, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Datatypes
 {
     public enum LimitState

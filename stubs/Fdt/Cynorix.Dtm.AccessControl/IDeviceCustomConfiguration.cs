@@ -1,9 +1,7 @@
-// Stand-in for Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration, a interface of the FDT 2 standard (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration, the FDT 2 standard's custom configuration of the device data (only what the parts call).
 namespace Cynorix.Dtm.AccessControl
 {
-    public interface IDeviceCustomConfiguration
+    public interface IDeviceCustomConfiguration : ICustomConfiguration
     {
     }
 }

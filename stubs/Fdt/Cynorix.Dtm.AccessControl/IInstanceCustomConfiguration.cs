@@ -1,9 +1,7 @@
-// Stand-in for Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration, a interface of the FDT 2 standard (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration, the FDT 2 standard's custom configuration of the instance data (only what the parts call).
 namespace Cynorix.Dtm.AccessControl
 {
-    public interface IInstanceCustomConfiguration
+    public interface IInstanceCustomConfiguration : ICustomConfiguration
     {
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for Cynorix.Dtm.Functions.ICommandFunction, a interface of the FDT 2 standard (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.Functions.ICommandFunction, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.Functions
 {
     public interface ICommandFunction

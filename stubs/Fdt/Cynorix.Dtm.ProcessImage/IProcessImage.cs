@@ -1,6 +1,4 @@
-// Stand-in for Cynorix.Dtm.ProcessImage.IProcessImage, a interface of the FDT 2 standard (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.ProcessImage.IProcessImage, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.ProcessImage
 {
     public interface IProcessImage

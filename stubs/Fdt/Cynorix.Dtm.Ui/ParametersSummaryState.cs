@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.Ui.ParametersSummaryState, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Dtm.Ui.ParametersSummaryState, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm.Ui
 {
     public enum ParametersSummaryState

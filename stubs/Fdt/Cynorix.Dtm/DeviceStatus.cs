@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.DeviceStatus, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Dtm.DeviceStatus, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm
 {
     public enum DeviceStatus

@@ -1,6 +1,4 @@
-// Stand-in for Cynorix.Dtm.IComparison, a interface of the FDT 2 standard (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.IComparison, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm
 {
     public interface IComparison

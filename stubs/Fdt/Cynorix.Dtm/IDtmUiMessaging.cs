@@ -6,7 +6,15 @@ namespace Cynorix.Dtm
 {
     public interface IDtmUiMessaging
     {
-        event Action<FdtList<DtmEventMessage>> DtmSpecificEventOccured;
+        event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
+
+        event TransactionClosedEventHandler TransactionClosed;
+
+        event TransactionCommittedEventHandler TransactionCommitted;
+
+        event TransactionStartedEventHandler TransactionStarted;
+
+        DtmMessageTypes UiMessageTypes { get; }
 
         IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null);
 

@@ -1,6 +1,4 @@
-// Stand-in for Cynorix.Dtm.IReporting, a interface of the FDT 2 standard (only what the parts call).
-using System;
-
+// Stand-in for Cynorix.Dtm.IReporting, an interface of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm
 {
     public interface IReporting

@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.OnlineState, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Dtm.OnlineState, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm
 {
     public enum OnlineState

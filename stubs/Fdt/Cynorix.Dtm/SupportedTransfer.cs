@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.SupportedTransfer, a enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Dtm.SupportedTransfer, an enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Dtm
 {
     public enum SupportedTransfer

@@ -1,4 +1,4 @@
-// Stand-in for Fdt.Frame.TopologyNode, the FDT 2 standard's node of the frame's topology.
+// Stand-in for Fdt.Frame.TopologyNode, one DTM in the FDT 2 topology (only what the parts call).
 using System;
 
 namespace Fdt.Frame
@@ -6,5 +6,7 @@ namespace Fdt.Frame
     public class TopologyNode
     {
         public Guid DtmSystemTag { get; set; }
+
+        public string ChannelId { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using Fdt;
 using Cynorix.Communication;
 using Cynorix.Dtm;
-using Fdt.Exceptions;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 

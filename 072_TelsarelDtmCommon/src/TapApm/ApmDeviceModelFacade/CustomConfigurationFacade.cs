@@ -1,6 +1,5 @@
 using Cynorix.Dtm.AccessControl;
 using Cynorix.Dtm.DataAccess;
-using Fdt.Exceptions;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 
 namespace Telsarel.Dtm.Common.TapApm.ApmDeviceModelFacade

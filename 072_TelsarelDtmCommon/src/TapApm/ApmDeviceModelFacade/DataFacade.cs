@@ -1,7 +1,6 @@
 using System;
 using Fdt;
 using Cynorix.Dtm.DataAccess;
-using Fdt.Exceptions;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 
 namespace Telsarel.Dtm.Common.TapApm.ApmDeviceModelFacade

@@ -2,7 +2,6 @@ using System;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 using Fdt;
 using Cynorix.Dtm.ProcessImage;
-using Fdt.Exceptions;
 
 namespace Telsarel.Dtm.Common.TapApm.ApmDeviceModelFacade
 {

@@ -15,7 +15,6 @@ using Cynorix.Dtm.Network;
 using Cynorix.Dtm.IO;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Reporting;
-using Fdt.Exceptions;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 
 namespace Telsarel.Dtm.Common.TapApm.TapDeviceModel
