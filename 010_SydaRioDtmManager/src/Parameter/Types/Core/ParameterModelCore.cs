@@ -24,6 +24,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 		private readonly PostValidationRule _postValidationRule;
 		private readonly RulesCollection _rules;
 		private readonly ReferenceRule _referenceRule;
+		private readonly List<FilterRuleInfo> _filterRuleInfos = new List<FilterRuleInfo>();
+		private readonly FilterRule _filterRule;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ParameterModelCore"/> class.
@@ -39,13 +41,15 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 			// in that order.
 			this._internalValidationRule = new ValidateInternalRule(typeContext, 300, false);
 			this._postValidationRule = new PostValidationRule(typeContext, 400, false);
-			// All three rules share this one collection, which data models, working copies and
+			this._filterRule = new FilterRule(typeContext, this._filterRuleInfos, 500, false);
+			// All rules share this one collection, which data models, working copies and
 			// groups receive below.
 			this._rules = new RulesCollection
 			{
 				this._referenceRule,
 				this._internalValidationRule,
-				this._postValidationRule
+				this._postValidationRule,
+				this._filterRule
 			};
 
 			// The default group is created after _rules, because CreateParameterGroup passes
@@ -201,6 +205,17 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 			var postValidationInfo = new PostValidationInfo(source.BasePath, sourcePropertyId, target.BasePath, action, actionState);
 			this._postValidationRule.AddPostValidationInfo(postValidationInfo);
 		}
+		/// <summary>
+		/// Registers a filter that changes the value read from a parameter property (property id 0:
+		/// every property).
+		/// </summary>
+		protected void AddFilter(string parameterId, ushort propertyId, FilterAction action, Object actionState)
+		{
+			var parameter = this.ParameterAccess.GetParameter(parameterId) as ParameterCore;
+			if (parameter == null) { throw new ArgumentException("Invalid parameter id", "parameterId"); }
+
+			this._filterRuleInfos.Add(new FilterRuleInfo(parameter.BasePath, propertyId, action, actionState));
+		}
 		#endregion
 
 		#region Helper methods to create resource tokens with current name spaces
@@ -261,6 +276,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 			this._internalValidationRule.Enable(enable);
 			this._postValidationRule.Enable(enable);
 			this._referenceRule.Enable(enable);
+			this._filterRule.Enable(enable);
 		}
 	}
 }

@@ -1,0 +1,145 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using SydaRio.DtmManager.Globalization;
+using SydaRio.DtmManager.Parameter.Dependencies;
+using SydaRio.DtmManager.Parameter.Model;
+using SydaRio.DtmManager.Parameter.Model.Core.Common;
+using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization;
+using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Transaction;
+using SydaRio.DtmManager.Parameter.Model.Types;
+using SydaRio.DtmManager.Parameter.Types.Core;
+using SydaRio.DtmManager.Parameter.Types.Offline;
+using Xunit;
+
+namespace SydaRio.DtmManager.Tests
+{
+    public class ParameterModelTests
+    {
+        /// <summary>A DTM's offline dataset: "Limit" drives the maximum of "Speed".</summary>
+        private class Dataset : OfflineParameterModel
+        {
+            public Dataset(ReferenceAction limitToSpeed, PostValidateAction checkSpeed = null, FilterAction filterSpeed = null)
+            {
+                var speed = AddIntParameter("Speed", new ResourceToken("Speed"), 5, null, true);
+                speed.MaximumValue = 100;
+                speed.MinimumValue = 0;
+                AddIntParameter("Limit", new ResourceToken("Limit"), 100, null, true);
+                ApplyDefaultValues();
+                if (limitToSpeed != null)
+                {
+                    AddReferenceRule("Limit", PropertyIds.Value, "Speed", PropertyIds.MaximumValue, limitToSpeed, null);
+                }
+                if (checkSpeed != null)
+                {
+                    AddPostValidation("Limit", PropertyIds.Value, "Speed", checkSpeed, null);
+                }
+                if (filterSpeed != null)
+                {
+                    AddFilter("Speed", PropertyIds.Value, filterSpeed, null);
+                }
+                EnableRules(EnableRulesFlags.Enable);
+            }
+        }
+
+        private static IntOfflineParameter Get(Parameter.Model.Parameters.Common.IParameterModel model, string id)
+        {
+            return (IntOfflineParameter)model.ParameterAccess.GetParameter(id);
+        }
+
+        [Fact]
+        public void WorkingCopyCommitsItsValuesToTheModel()
+        {
+            var dataset = new Dataset(null);
+            var workingCopy = dataset.CreateWorkingCopy();
+
+            Get(workingCopy, "Speed").Value = 42;
+
+            Assert.True(workingCopy.IsDirty);
+            Assert.Equal(5, Get(dataset, "Speed").Value);
+            workingCopy.CommitChanges();
+            Assert.Equal(42, Get(dataset, "Speed").Value);
+        }
+
+        [Fact]
+        public void TypedTemplateValidatesTheRange()
+        {
+            var workingCopy = new Dataset(null).CreateWorkingCopy();
+
+            Get(workingCopy, "Speed").Value = 101;
+
+            Assert.False(workingCopy.AllParametersValid());
+        }
+
+        [Fact]
+        public void ReferenceRuleWritesTheTargetProperty()
+        {
+            var dataset = new Dataset((info, sources, target, propertyId, state) =>
+                target.SetProperty(propertyId, ((IntOfflineParameter)info.Parameter).Value));
+            var workingCopy = dataset.CreateWorkingCopy();
+
+            Get(workingCopy, "Limit").Value = 10;
+
+            Assert.Equal(10, Get(workingCopy, "Speed").MaximumValue);
+        }
+
+        [Fact]
+        public void RestrictedAccessRejectsWritesToOtherProperties()
+        {
+            var dataset = new Dataset((info, sources, target, propertyId, state) =>
+                ((IntOfflineParameter)target).Value = 1);
+            var workingCopy = dataset.CreateWorkingCopy();
+
+            Assert.Throws<InvalidWriteOperationException>(() => Get(workingCopy, "Limit").Value = 10);
+        }
+
+        [Fact]
+        public void PostValidationMarksTheTargetInvalid()
+        {
+            var dataset = new Dataset(null, (info, sources, target, state) =>
+                target.SetProperty(PropertyIds.IsValid, ((IntOfflineParameter)target).Value <= ((IntOfflineParameter)info.Parameter).Value));
+            var workingCopy = dataset.CreateWorkingCopy();
+
+            Get(workingCopy, "Limit").Value = 1;
+
+            Assert.False(Get(workingCopy, "Speed").IsValid);
+        }
+
+        [Fact]
+        public void FilterChangesTheValueRead()
+        {
+            var dataset = new Dataset(null, null, (target, propertyId, value, state) => (int)value * 10);
+
+            Assert.Equal(50, Get(dataset.CreateWorkingCopy(), "Speed").Value);
+        }
+
+        [Fact]
+        public void TransactionRollbackRestoresTheValue()
+        {
+            var model = new TransactionalDataModel<string>(new DataModel());
+            var path = model.WriteAccess.CreateValue(PathFactory.EmptyPath(), "a", StorageClass.Dynamic, new StringType(), null);
+            model.WriteAccess.SetValue(path, "before");
+
+            model.BeginTransaction();
+            model.WriteAccess.SetValue(path, "after");
+            Assert.Equal("after", model.ReadAccess.GetValue(path));
+            model.Rollback();
+
+            Assert.Equal("before", model.ReadAccess.GetValue(path));
+        }
+
+        [Fact]
+        public void SynchronizerReadWaitsForTheWriteLock()
+        {
+            var model = new DataModelSynchronizer(new DataModel());
+            var path = model.WriteAccess.CreateValue(PathFactory.EmptyPath(), "a", StorageClass.Dynamic, new StringType(), null);
+            model.Lock.ObtainWriteLock(1000);
+
+            var read = Task.Run(() => model.ReadAccess.GetValue(path));
+
+            Assert.False(read.Wait(200));
+            model.Lock.ReleaseWriteLock();
+            Assert.True(read.Wait(2000));
+        }
+    }
+}
