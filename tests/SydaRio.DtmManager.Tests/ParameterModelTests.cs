@@ -21,10 +21,10 @@ namespace SydaRio.DtmManager.Tests
         {
             public Dataset(ReferenceAction limitToSpeed, PostValidateAction checkSpeed = null, FilterAction filterSpeed = null)
             {
-                var speed = AddIntParameter("Speed", new ResourceToken("Speed"), 5, null, true);
+                var speed = AddIntParameter("Speed", new ResourceToken("Speed"), 5, new ResourceToken("rpm"), true);
                 speed.MaximumValue = 100;
                 speed.MinimumValue = 0;
-                AddIntParameter("Limit", new ResourceToken("Limit"), 100, null, true);
+                AddIntParameter("Limit", new ResourceToken("Limit"), 100, new ResourceToken("rpm"), true);
                 ApplyDefaultValues();
                 if (limitToSpeed != null)
                 {
