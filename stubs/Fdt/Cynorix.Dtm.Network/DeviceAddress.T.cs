@@ -12,8 +12,8 @@ namespace Cynorix.Dtm.Network
         {
         }
 
-        public DeviceAddress(int busCategoryIndex, T protocolSpecificDeviceAddress)
-            : base(busCategoryIndex)
+        public DeviceAddress(int id, T protocolSpecificDeviceAddress)
+            : base(id)
         {
             ProtocolSpecificDeviceAddress = protocolSpecificDeviceAddress;
         }

@@ -6,12 +6,16 @@ namespace Cynorix.Dtm.Network
     [DataContract]
     public abstract class DeviceAddress
     {
-        protected DeviceAddress(int busCategoryIndex)
+        protected DeviceAddress()
         {
-            BusCategoryIndex = busCategoryIndex;
+        }
+
+        protected DeviceAddress(int id)
+        {
+            Id = id;
         }
 
         [DataMember]
-        public int BusCategoryIndex { get; private set; }
+        public int Id { get; set; }
     }
 }
