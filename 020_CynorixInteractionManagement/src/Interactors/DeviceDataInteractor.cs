@@ -26,17 +26,100 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDeviceData Members
 
+        public event DataInfoChangedEventHandler DataInfoChanged;
+
+        public IAsyncResult BeginGetDataInfo(ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            asyncCallInteractor.BeginXyzPa(WrappedObject.BeginGetDataInfo, progress, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelGetDataInfo(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelGetDataInfo);
+        }
+
+        public DataInfo EndGetDataInfo(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            DataInfo returnValue = callInteractor.EndXyz(WrappedObject.EndGetDataInfo);
+            callInteractor.Dispose();
+            return returnValue;
+        }
+
+        public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            asyncCallInteractor.BeginXyzPga<FdtList<ReadRequest>, FdtList<ResponseInfo>>(WrappedObject.BeginRead, readRequests, progress, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelRead(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelRead);
+        }
+
+        public FdtList<ResponseInfo> EndRead(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<ResponseInfo> returnValue = callInteractor.EndXyz(WrappedObject.EndRead);
+            callInteractor.Dispose();
+            return returnValue;
+        }
+
+        public IAsyncResult BeginWrite(FdtList<WriteRequest> writeRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            asyncCallInteractor.BeginXyzPga<FdtList<WriteRequest>, FdtList<ResponseInfo>>(WrappedObject.BeginWrite, writeRequests, progress, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelWrite(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelWrite);
+        }
+
+        public FdtList<ResponseInfo> EndWrite(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<ResponseInfo> returnValue = callInteractor.EndXyz(WrappedObject.EndWrite);
+            callInteractor.Dispose();
+            return returnValue;
+        }
+
+        public event ModifiedInDeviceChangedEventHandler ModifiedInDeviceChanged;
+
+        public ModificationInDevice ModifiedInDevice
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("ModifiedInDevice", () => WrappedObject.ModifiedInDevice);
+            }
+        }
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
-
+            WrappedObject.DataInfoChanged += new DataInfoChangedEventHandler(InvokeDataInfoChanged);
+            WrappedObject.ModifiedInDeviceChanged += new ModifiedInDeviceChangedEventHandler(InvokeModifiedInDeviceChanged);
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.DataInfoChanged -= new DataInfoChangedEventHandler(InvokeDataInfoChanged);
+            WrappedObject.ModifiedInDeviceChanged -= new ModifiedInDeviceChangedEventHandler(InvokeModifiedInDeviceChanged);
+        }
 
+        private void InvokeDataInfoChanged(Guid dtmSystemTag, FdtList<IdReference> changedData)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("DataInfoChanged", DataInfoChanged, dtmSystemTag, changedData);
+        }
+
+        private void InvokeModifiedInDeviceChanged(Guid dtmSystemTag, bool modifiedInDevice)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("ModifiedInDeviceChanged", ModifiedInDeviceChanged, dtmSystemTag, modifiedInDevice);
         }
         #endregion
     }

@@ -28,6 +28,20 @@ namespace Cynorix.InteractionManagement.Interactors
 
         public event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
 
+        public event TransactionClosedEventHandler TransactionClosed;
+
+        public event TransactionCommittedEventHandler TransactionCommitted;
+
+        public event TransactionStartedEventHandler TransactionStarted;
+
+        public DtmMessageTypes UiMessageTypes
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("UiMessageTypes", () => WrappedObject.UiMessageTypes);
+            }
+        }
+
         public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null)
         {
             IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, asyncCallback, asyncState);
@@ -53,16 +67,37 @@ namespace Cynorix.InteractionManagement.Interactors
         protected override void AddEventHandlers()
         {
             WrappedObject.DtmSpecificEventOccured += new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+            WrappedObject.TransactionClosed += new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted += new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted += new TransactionStartedEventHandler(InvokeTransactionStarted);
         }
 
         protected override void RemoveEventHandlers()
         {
             WrappedObject.DtmSpecificEventOccured -= new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+            WrappedObject.TransactionClosed -= new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted -= new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted -= new TransactionStartedEventHandler(InvokeTransactionStarted);
         }
 
         private void InvokeDtmSpecificEventOccured(FdtList<DtmEventMessage> eventMessages)
         {
             InfrastructureService.CreateEventInteractor(this).EventInvoke("DtmSpecificEventOccured", DtmSpecificEventOccured, eventMessages);
+        }
+
+        private void InvokeTransactionClosed(Guid dtmSystemTag)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionClosed", TransactionClosed, dtmSystemTag);
+        }
+
+        private void InvokeTransactionCommitted(Guid dtmSystemTag)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionCommitted", TransactionCommitted, dtmSystemTag);
+        }
+
+        private void InvokeTransactionStarted(Guid dtmSystemTag)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionStarted", TransactionStarted, dtmSystemTag);
         }
         #endregion
     }

@@ -1,8 +1,18 @@
-// Stand-in for Cynorix.Communication.Modbus.ModbusMaskWriteRegisterRequest, the FDT 2 Modbus annex's Mask Write Register request (function 22).
+// Stand-in for Cynorix.Communication.Modbus.ModbusMaskWriteRegisterRequest, a Modbus transaction request of the FDT 2 Modbus annex (only what the parts call).
+using System;
+using System.Collections;
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Communication.Modbus
 {
+    [DataContract]
     public class ModbusMaskWriteRegisterRequest : ModbusTransactionRequest
     {
+        public ModbusMaskWriteRegisterRequest()
+        {
+        }
+
         public ModbusMaskWriteRegisterRequest(ushort referenceAddress, ushort andMask, ushort orMask)
         {
             ReferenceAddress = referenceAddress;
@@ -10,10 +20,13 @@ namespace Cynorix.Communication.Modbus
             OrMask = orMask;
         }
 
-        public ushort ReferenceAddress { get; private set; }
+        [DataMember]
+        public ushort ReferenceAddress { get; set; }
 
-        public ushort AndMask { get; private set; }
+        [DataMember]
+        public ushort AndMask { get; set; }
 
-        public ushort OrMask { get; private set; }
+        [DataMember]
+        public ushort OrMask { get; set; }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for Cynorix.Communication.Modbus.ModbusTransactionRequest, a class of the FDT 2 standard (only what the parts call).
-using Cynorix.Communication;
+// Stand-in for Cynorix.Communication.Modbus.ModbusTransactionRequest, the FDT 2 Modbus annex's base of a Modbus transaction request (only what the parts call).
+using System.Runtime.Serialization;
 
 namespace Cynorix.Communication.Modbus
 {
+    [DataContract]
     public abstract class ModbusTransactionRequest : TransactionRequest
     {
     }

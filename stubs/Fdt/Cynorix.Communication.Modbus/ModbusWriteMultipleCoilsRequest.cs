@@ -1,18 +1,28 @@
-// Stand-in for Cynorix.Communication.Modbus.ModbusWriteMultipleCoilsRequest, the FDT 2 Modbus annex's Write Multiple Coils request (function 15).
+// Stand-in for Cynorix.Communication.Modbus.ModbusWriteMultipleCoilsRequest, a Modbus transaction request of the FDT 2 Modbus annex (only what the parts call).
+using System;
 using System.Collections;
+using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Communication.Modbus
 {
+    [DataContract]
     public class ModbusWriteMultipleCoilsRequest : ModbusTransactionRequest
     {
+        public ModbusWriteMultipleCoilsRequest()
+        {
+        }
+
         public ModbusWriteMultipleCoilsRequest(ushort outputAddress, BitArray multipleCoilValues)
         {
             OutputAddress = outputAddress;
             MultipleCoilValues = multipleCoilValues;
         }
 
-        public ushort OutputAddress { get; private set; }
+        [DataMember]
+        public ushort OutputAddress { get; set; }
 
-        public BitArray MultipleCoilValues { get; private set; }
+        [DataMember]
+        public BitArray MultipleCoilValues { get; set; }
     }
 }

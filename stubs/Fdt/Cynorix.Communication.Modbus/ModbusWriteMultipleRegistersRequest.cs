@@ -1,16 +1,28 @@
-// Stand-in for Cynorix.Communication.Modbus.ModbusWriteMultipleRegistersRequest, the FDT 2 Modbus annex's Write Multiple Registers request (function 16).
+// Stand-in for Cynorix.Communication.Modbus.ModbusWriteMultipleRegistersRequest, a Modbus transaction request of the FDT 2 Modbus annex (only what the parts call).
+using System;
+using System.Collections;
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Communication.Modbus
 {
+    [DataContract]
     public class ModbusWriteMultipleRegistersRequest : ModbusTransactionRequest
     {
+        public ModbusWriteMultipleRegistersRequest()
+        {
+        }
+
         public ModbusWriteMultipleRegistersRequest(ushort outputAddress, ushort[] registerValues)
         {
             OutputAddress = outputAddress;
             RegisterValues = registerValues;
         }
 
-        public ushort OutputAddress { get; private set; }
+        [DataMember]
+        public ushort OutputAddress { get; set; }
 
-        public ushort[] RegisterValues { get; private set; }
+        [DataMember]
+        public ushort[] RegisterValues { get; set; }
     }
 }

@@ -1,16 +1,28 @@
-// Stand-in for Cynorix.Communication.Modbus.ModbusWriteSingleRegisterRequest, the FDT 2 Modbus annex's Write Single Register request (function 6).
+// Stand-in for Cynorix.Communication.Modbus.ModbusWriteSingleRegisterRequest, a Modbus transaction request of the FDT 2 Modbus annex (only what the parts call).
+using System;
+using System.Collections;
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Communication.Modbus
 {
+    [DataContract]
     public class ModbusWriteSingleRegisterRequest : ModbusTransactionRequest
     {
-        public ModbusWriteSingleRegisterRequest(ushort outputAddress, ushort registerValue)
+        public ModbusWriteSingleRegisterRequest()
         {
-            OutputAddress = outputAddress;
-            RegisterValue = registerValue;
         }
 
-        public ushort OutputAddress { get; private set; }
+        public ModbusWriteSingleRegisterRequest(ushort outputAddress, ushort singleRegister)
+        {
+            OutputAddress = outputAddress;
+            SingleRegister = singleRegister;
+        }
 
-        public ushort RegisterValue { get; private set; }
+        [DataMember]
+        public ushort OutputAddress { get; set; }
+
+        [DataMember]
+        public ushort SingleRegister { get; set; }
     }
 }

@@ -7,13 +7,13 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class AbortMessage : FdtDatatype<AbortMessage>
+    public abstract class AbortMessage : CommunicationMessage
     {
-        [DataMember(IsRequired = true)]
-        public Guid CommunicationReference { get; set; }
-
         [DataMember]
         public FdtList<AbortDetails> Details { get; set; }
+
+        [DataMember]
+        public string Message { get; set; }
 
         /// <summary>
         /// A message that names no connection fails verification.

@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Communication.CommunicationErrors, an enum of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Communication.CommunicationErrors, a enum of the FDT 2 standard (only what the parts call).
 namespace Cynorix.Communication
 {
     public enum CommunicationErrors
@@ -12,6 +12,8 @@ namespace Cynorix.Communication
         NoParallelServices,
         NoPendingRequests,
         Other,
-        Timeout
+        Timeout,
+        IllegalRequest,
+        UnknownError
     }
 }

@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectRequest
+    public abstract class ConnectRequest : CommunicationMessage
     {
         /// <summary>
         /// The device this DTM is associated with on a dynamic protocol system.

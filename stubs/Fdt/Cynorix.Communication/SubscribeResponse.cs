@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class SubscribeResponse
+    public abstract class SubscribeResponse : CommunicationMessage
     {
         /// <summary>
         /// Declares no members of its own, so there is nothing here to check.

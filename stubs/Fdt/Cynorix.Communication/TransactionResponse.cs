@@ -7,11 +7,9 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionResponse : FdtDatatype<TransactionResponse>
+    public abstract class TransactionResponse : CommunicationMessage
     {
-        [DataMember(IsRequired = true)]
-        public Guid CommunicationReference { get; set; }
-
+        /// <summary>Pairs a response with its request.</summary>
         [DataMember]
         public string Id { get; set; }
 

@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.IO.ProcessDataGroup, the FDT 2 standard's group of process data entries.
+// Stand-in for Cynorix.Dtm.IO.ProcessDataGroup, an FDT 2 group of process data items (only what the parts call).
 using System.Runtime.Serialization;
 using Fdt;
 

@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.IO.ProcessDataInfo, the FDT 2 standard's process data of a DTM for one protocol.
+// Stand-in for Cynorix.Dtm.IO.ProcessDataInfo, the FDT 2 process data (IO signals) a DTM exposes (only what the parts call).
 using System.Runtime.Serialization;
 using Fdt;
 

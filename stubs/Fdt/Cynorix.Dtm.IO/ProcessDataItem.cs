@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.IO.ProcessDataItem, the FDT 2 standard's base of a process data entry.
+// Stand-in for Cynorix.Dtm.IO.ProcessDataItem, the FDT 2 base of the items of a DTM's process data (signals and groups) (only what the parts call).
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.IO

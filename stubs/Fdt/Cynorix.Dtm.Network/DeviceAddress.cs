@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.Network.DeviceAddress, the FDT 2 standard's device address of a DTM on a bus.
+// Stand-in for Cynorix.Dtm.Network.DeviceAddress, the FDT 2 address of a device on a bus (only what the parts call).
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Network
@@ -6,6 +6,15 @@ namespace Cynorix.Dtm.Network
     [DataContract]
     public abstract class DeviceAddress
     {
+        protected DeviceAddress()
+        {
+        }
+
+        protected DeviceAddress(int id)
+        {
+            Id = id;
+        }
+
         [DataMember]
         public int Id { get; set; }
     }

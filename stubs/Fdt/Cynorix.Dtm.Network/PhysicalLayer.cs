@@ -1,5 +1,6 @@
 // Stands in for the FDT 2 standard's Cynorix.Dtm.Network.PhysicalLayer: the physical layer a
 // scanned device was found on.
+using System;
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Network
@@ -7,5 +8,16 @@ namespace Cynorix.Dtm.Network
     [DataContract]
     public class PhysicalLayer
     {
+        public PhysicalLayer(Guid id, string name)
+        {
+            Id = id;
+            Name = name;
+        }
+
+        [DataMember]
+        public Guid Id { get; private set; }
+
+        [DataMember]
+        public string Name { get; private set; }
     }
 }

@@ -15,5 +15,6 @@ namespace Cynorix.Dtm.Network
         public virtual void Verify()
         {
         }
+        public bool IsWritable => GetIsWritable();
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for the FDT 2 standard's Cynorix.Dtm.DeviceScanValue: one labelled value a DTM reports
-// for a device found by an online scan.
+// for a device found by an online scan (the label is the value's semantic id or its shown name).
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm
@@ -7,6 +7,10 @@ namespace Cynorix.Dtm
     [DataContract]
     public class DeviceScanValue
     {
+        public DeviceScanValue()
+        {
+        }
+
         public DeviceScanValue(string label, string value)
         {
             Label = label;
@@ -14,9 +18,9 @@ namespace Cynorix.Dtm
         }
 
         [DataMember(IsRequired = true)]
-        public string Label { get; private set; }
+        public string Label { get; set; }
 
         [DataMember]
-        public string Value { get; private set; }
+        public string Value { get; set; }
     }
 }

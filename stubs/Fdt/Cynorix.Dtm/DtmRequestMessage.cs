@@ -1,7 +1,10 @@
-// Stand-in for Cynorix.Dtm.DtmRequestMessage, a class of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Dtm.DtmRequestMessage, the FDT 2 base of a request a DTM UI sends to its DTM (only what the parts call).
+using System.Runtime.Serialization;
+
 namespace Cynorix.Dtm
 {
-    public class DtmRequestMessage
+    [DataContract]
+    public abstract class DtmRequestMessage
     {
     }
 }

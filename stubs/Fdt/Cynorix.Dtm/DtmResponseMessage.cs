@@ -1,7 +1,10 @@
-// Stand-in for Cynorix.Dtm.DtmResponseMessage, a class of the FDT 2 standard (only what the parts call).
+// Stand-in for Cynorix.Dtm.DtmResponseMessage, the FDT 2 base of a DTM's answer to a DtmRequestMessage (only what the parts call).
+using System.Runtime.Serialization;
+
 namespace Cynorix.Dtm
 {
-    public class DtmResponseMessage
+    [DataContract]
+    public abstract class DtmResponseMessage
     {
     }
 }

@@ -13,5 +13,13 @@ namespace Cynorix.Dtm
         void CancelSendMessages(IAsyncResult asyncResult);
 
         FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult);
+
+        event TransactionClosedEventHandler TransactionClosed;
+
+        event TransactionCommittedEventHandler TransactionCommitted;
+
+        event TransactionStartedEventHandler TransactionStarted;
+
+        DtmMessageTypes UiMessageTypes { get; }
     }
 }

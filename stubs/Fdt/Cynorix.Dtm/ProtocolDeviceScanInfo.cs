@@ -31,5 +31,26 @@ namespace Cynorix.Dtm
         protected internal abstract PhysicalLayer GetPhysicalLayer();
 
         protected internal abstract DeviceAddress GetAddress();
+        public Guid ProtocolId => GetProtocolId();
+
+        public PhysicalLayer PhysicalLayer => GetPhysicalLayer();
+
+        public DeviceAddress Address => GetAddress();
+
+        public DeviceScanValue ManufacturerId => TransformManufacturerId();
+
+        public DeviceScanValue DeviceTypeId => TransformDeviceTypeId();
+
+        public DeviceScanValue SoftwareRevision => TransformSoftwareRevision();
+
+        public DeviceScanValue HardwareRevision => TransformHardwareRevision();
+
+        public DeviceScanValue SerialNumber => TransformSerialNumber();
+
+        public DeviceScanValue Tag => TransformTag();
+
+        public DeviceScanValue ProtocolIdentificationProfile => TransformProtocolIdentificationProfile();
+
+        public FdtList<DeviceScanValue> ProtocolSpecificProperties => TransformProtocolSpecificProperties();
     }
 }
