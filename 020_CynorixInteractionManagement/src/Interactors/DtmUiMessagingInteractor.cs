@@ -25,17 +25,78 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDtmUiMessaging Members
 
+        public event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
+
+        public event TransactionClosedEventHandler TransactionClosed;
+
+        public event TransactionCommittedEventHandler TransactionCommitted;
+
+        public event TransactionStartedEventHandler TransactionStarted;
+
+        public DtmMessageTypes UiMessageTypes
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("UiMessageTypes", () => WrappedObject.UiMessageTypes);
+            }
+        }
+
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, asyncCallback, asyncState);
+            asyncCallInteractor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>((r, p, c, s) => WrappedObject.BeginSendMessages(r, p, c, s), requests, progress, asyncCallback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelSendMessages(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelSendMessages);
+        }
+
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<DtmResponseMessage> returnValue = callInteractor.EndXyz(WrappedObject.EndSendMessages);
+            callInteractor.Dispose();
+            return returnValue;
+        }
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
-
+            WrappedObject.DtmSpecificEventOccured += new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+            WrappedObject.TransactionClosed += new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted += new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted += new TransactionStartedEventHandler(InvokeTransactionStarted);
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.DtmSpecificEventOccured -= new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+            WrappedObject.TransactionClosed -= new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted -= new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted -= new TransactionStartedEventHandler(InvokeTransactionStarted);
+        }
 
+        private void InvokeDtmSpecificEventOccured(FdtList<DtmEventMessage> eventMessages)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("DtmSpecificEventOccured", DtmSpecificEventOccured, eventMessages);
+        }
+
+        private void InvokeTransactionClosed(Guid dtmSystemTag)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionClosed", TransactionClosed, dtmSystemTag);
+        }
+
+        private void InvokeTransactionCommitted(Guid dtmSystemTag)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionCommitted", TransactionCommitted, dtmSystemTag);
+        }
+
+        private void InvokeTransactionStarted(Guid dtmSystemTag)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionStarted", TransactionStarted, dtmSystemTag);
         }
         #endregion
     }

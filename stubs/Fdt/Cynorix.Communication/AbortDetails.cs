@@ -7,5 +7,20 @@ namespace Cynorix.Communication
     [DataContract]
     public class AbortDetails
     {
+        public AbortDetails()
+        {
+        }
+
+        public AbortDetails(string description, string source)
+        {
+            Description = description;
+            Source = source;
+        }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public string Source { get; set; }
     }
 }

@@ -1,13 +1,31 @@
-// Stand-in for the FDT 2 standard's CommunicationError: why a connection went offline.
+// Stand-in for Cynorix.Communication.CommunicationError, the FDT 2 description of a failed communication (only what the parts call).
 using System.Runtime.Serialization;
-using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class CommunicationError : FdtDatatype<CommunicationError>
+    public class CommunicationError
     {
+        public CommunicationError()
+        {
+        }
+
+        public CommunicationError(CommunicationErrors error, string dtmSystemGuiLabel)
+        {
+            Error = error;
+            DtmSystemGuiLabel = dtmSystemGuiLabel;
+        }
+
         [DataMember]
-        public string Description { get; set; }
+        public CommunicationErrors Error { get; set; }
+
+        [DataMember]
+        public string DtmSystemGuiLabel { get; set; }
+
+        [DataMember]
+        public string ErrorCode { get; set; }
+
+        [DataMember]
+        public string ErrorDescriptor { get; set; }
     }
 }

@@ -6,10 +6,8 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectResponse
+    public abstract class ConnectResponse : CommunicationMessage
     {
-        [DataMember(IsRequired = true)]
-        public Guid CommunicationReference { get; set; }
 
         /// <summary>
         /// A response that names no connection fails verification.

@@ -7,10 +7,8 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class DisconnectRequest
+    public abstract class DisconnectRequest : CommunicationMessage
     {
-        [DataMember(IsRequired = true)]
-        public Guid CommunicationReference { get; set; }
 
         /// <summary>
         /// True asks that the connection's pending transactions be aborted.

@@ -6,10 +6,8 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class DisconnectResponse
+    public abstract class DisconnectResponse : CommunicationMessage
     {
-        [DataMember(IsRequired = true)]
-        public Guid CommunicationReference { get; set; }
 
         /// <summary>
         /// A response that names no connection fails verification.

@@ -7,10 +7,17 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionResponse : FdtDatatype<TransactionResponse>
+    public abstract class TransactionResponse : CommunicationMessage
     {
-        [DataMember(IsRequired = true)]
-        public Guid CommunicationReference { get; set; }
+        /// <summary>Pairs a response with its request.</summary>
+        [DataMember]
+        public string Id { get; set; }
+
+        /// <summary>
+        /// Null when the transaction succeeded.
+        /// </summary>
+        [DataMember]
+        public CommunicationError ErrorInformation { get; set; }
 
         /// <summary>
         /// A response that names no transaction fails verification.

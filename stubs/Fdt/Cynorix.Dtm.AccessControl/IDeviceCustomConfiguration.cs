@@ -1,7 +1,7 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration interface.
+// Stand-in for Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration, the FDT 2 standard's custom configuration of the device data (only what the parts call).
 namespace Cynorix.Dtm.AccessControl
 {
-    public interface IDeviceCustomConfiguration
+    public interface IDeviceCustomConfiguration : ICustomConfiguration
     {
     }
 }

@@ -1,7 +1,7 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration interface.
+// Stand-in for Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration, the FDT 2 standard's custom configuration of the instance data (only what the parts call).
 namespace Cynorix.Dtm.AccessControl
 {
-    public interface IInstanceCustomConfiguration
+    public interface IInstanceCustomConfiguration : ICustomConfiguration
     {
     }
 }

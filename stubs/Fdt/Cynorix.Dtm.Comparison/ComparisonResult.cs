@@ -7,5 +7,19 @@ namespace Cynorix.Dtm.Comparison
     [DataContract]
     public class ComparisonResult : FdtDatatype<ComparisonResult>
     {
+        public ComparisonResult()
+        {
+        }
+
+        public ComparisonResult(bool isDifferent)
+        {
+            IsDifferent = isDifferent;
+        }
+
+        [DataMember]
+        public bool IsDifferent { get; set; }
+
+        [DataMember]
+        public FdtList<ComparisonDetails> Details { get; set; }
     }
 }

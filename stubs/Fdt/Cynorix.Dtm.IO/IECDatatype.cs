@@ -14,5 +14,20 @@ namespace Cynorix.Dtm.IO
         [EnumMember] REAL,
         [EnumMember] LREAL,
         [EnumMember] String,
+        [EnumMember] BOOL,
+        [EnumMember] BYTE,
+        [EnumMember] WORD,
+        [EnumMember] DWORD,
+        [EnumMember] LWORD,
+        [EnumMember] SINT,
+        [EnumMember] LINT,
+        [EnumMember] USINT,
+        [EnumMember] ULINT,
+        [EnumMember] TIME,
+        [EnumMember] DATE,
+        [EnumMember] TimeOfDay,
+        [EnumMember] DateAndTime,
+        [EnumMember] STRING,
+        [EnumMember] WSTRING
     }
 }

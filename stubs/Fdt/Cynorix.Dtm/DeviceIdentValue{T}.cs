@@ -1,5 +1,5 @@
 // Stands in for the FDT 2 standard's Cynorix.Dtm.DeviceIdentValue<T>: one value of a device's
-// identity as a DTM declares it, with the label it is shown under.
+// identity as a DTM declares it, with the semantic id it is known by.
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm
@@ -7,13 +7,23 @@ namespace Cynorix.Dtm
     [DataContract]
     public class DeviceIdentValue<T>
     {
+        public DeviceIdentValue()
+        {
+        }
+
         public DeviceIdentValue(T value)
         {
             Value = value;
         }
 
+        public DeviceIdentValue(string semanticId, T value)
+        {
+            SemanticId = semanticId;
+            Value = value;
+        }
+
         [DataMember]
-        public string Label { get; set; }
+        public string SemanticId { get; set; }
 
         [DataMember]
         public T Value { get; set; }

@@ -33,7 +33,26 @@ namespace Cynorix.Dtm
                 return null;
             }
 
-            return new DeviceIdentValue<T>(value.Value) { Label = label };
+            return new DeviceIdentValue<T>(label, value.Value);
+        }
+        public Guid ProtocolId => GetProtocolId();
+
+        public DeviceIdentValue<string> ManufacturerId => TransformManufacturerId();
+
+        public DeviceIdentValue<string> DeviceTypeId => TransformDeviceTypeId();
+
+        public DeviceIdentValue<string> SoftwareRevision => TransformSoftwareRevision();
+
+        public DeviceIdentValue<string> HardwareRevision => TransformHardwareRevision();
+
+        public DeviceIdentValue<string> ProtocolIdentificationProfile => TransformProtocolIdentificationProfile();
+
+        public FdtList<DeviceIdentValue<string>> ProtocolSpecificProperties => TransformProtocolSpecificProperties();
+
+        /// <summary>Gives the value under the given semantic id (null stays null).</summary>
+        protected static DeviceIdentValue<string> TransformSingleValue(string semanticId, DeviceIdentValue<string> value)
+        {
+            return value == null ? null : new DeviceIdentValue<string>(semanticId, value.Value);
         }
     }
 }
