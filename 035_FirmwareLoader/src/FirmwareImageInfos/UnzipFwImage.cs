@@ -110,7 +110,7 @@ internal class UnzipFwImage
     {
       // The folder is placed under the root of the current drive's temp directory. For example,
       // C:\temp\Firmware_ACT20C.
-      return Directory.GetDirectoryRoot(Directory.GetCurrentDirectory()) + @"\temp\Firmware_ACT20C";
+      return Path.Combine(Directory.GetDirectoryRoot(Directory.GetCurrentDirectory()), "temp", "Firmware_ACT20C");
     }
     catch (Exception e)
     {
@@ -176,7 +176,7 @@ internal class UnzipFwImage
     {
       // The file name is taken as relative to the temp folder. On failure an empty string is
       // returned.
-      var fInfo = new FileInfo(path + @"\" + filename);
+      var fInfo = new FileInfo(Path.Combine(path, filename));
       fileSize = Convert.ToString(fInfo.Length);
     }
     catch (Exception e)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
+using System.Threading;
 
 namespace Firmware_Loader.SerialPortDetection
 {
@@ -37,7 +38,10 @@ namespace Firmware_Loader.SerialPortDetection
                 MySerialPort.DataBits = 8;
                 MySerialPort.StopBits = StopBits.One;
                 MySerialPort.Parity = Parity.None;
-                MySerialPort.DiscardNull = true;
+                // Mono's SerialPort does not implement DiscardNull (setting it throws); the device
+                // sends no null bytes in its replies.
+                if(Type.GetType("Mono.Runtime") == null)
+                    MySerialPort.DiscardNull = true;
                 MySerialPort.RtsEnable = true;
                 MySerialPort.WriteTimeout = 2000;
                 MySerialPort.ReadTimeout = 2000;
@@ -81,6 +85,10 @@ namespace Firmware_Loader.SerialPortDetection
             {
                 this.IntState = State.Binary;
                 this.MySerialPort.DataReceived += DataReceivedHandler;
+                // Mono's SerialPort never raises DataReceived; there a reader thread calls the
+                // handler in its place while the port stays in binary mode.
+                if(Type.GetType("Mono.Runtime") != null)
+                    new Thread(PollDataReceived) { IsBackground = true }.Start();
             }
             else
             {
@@ -117,6 +125,17 @@ namespace Firmware_Loader.SerialPortDetection
             if(indata.Contains("C"))
                 this.OnChanged(this, EventArgs.Empty);
         }
+        private void PollDataReceived()
+        {
+            while(IntState == State.Binary && MySerialPort.IsOpen)
+            {
+                if(MySerialPort.BytesToRead > 0)
+                    DataReceivedHandler(MySerialPort, null);
+                else
+                    Thread.Sleep(20);
+            }
+        }
+
         private IEnumerable<string> GetReducedPortList(string[] ports)
         {
             // Ports whose name lacks "USB" become empty strings rather than being dropped, so

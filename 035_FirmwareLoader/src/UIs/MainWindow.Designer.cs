@@ -281,6 +281,7 @@ namespace Firmware_Loader.UIs
             this.MinimumSize = new System.Drawing.Size(430, 385);
             this.Name = "MainWindow";
             this.Text = "ACT20C Firmware-Loader";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Main_FormClosing);
             this.groupBox1.ResumeLayout(false);
             this.StatusMenu.ResumeLayout(false);
             this.StatusMenu.PerformLayout();

@@ -306,7 +306,7 @@ namespace Firmware_Loader.UIs
         /// <summary>
         /// Sends every block of every entry in _cmds, in dictionary order. The index restarts at 0
         /// for each entry, so progress counts per entry. EOT and the verify/restart sequence follow
-        /// only after the last block.
+        /// only after the last block; a block that is never acknowledged ends the upload.
         /// </summary>
         private void SendPackage()
         {
@@ -315,7 +315,8 @@ namespace Firmware_Loader.UIs
                 for(var i = 0; i < cmds.Value.Count; i++)
                 {
                     var cmd = cmds.Value[i];
-                    SendXModem1KPackage(cmd, i);                  
+                    if(!SendXModem1KPackage(cmd, i))
+                        return;
                 }                   
             }
             SendEoT();
@@ -325,8 +326,9 @@ namespace Firmware_Loader.UIs
         /// <summary>
         /// Writes one block and resends it up to MaxRetrans times until the device answers 0x06
         /// (XModem ACK). Any other byte causes a resend. An exception stops the retries at once.
+        /// Returns false when no ACK came, and the upload stops there.
         /// </summary>
-        private void SendXModem1KPackage(byte[] cmd, int i)
+        private bool SendXModem1KPackage(byte[] cmd, int i)
         {
             var proto = new XModem1K();
             for(var retrans = 0; retrans < proto.MaxRetrans; retrans++)
@@ -343,7 +345,7 @@ namespace Firmware_Loader.UIs
                         Text2ListProgress(1);
                     
                     if (response == 0x06)
-                        return;
+                        return true;
                 }
                 catch(Exception ex)
                 {
@@ -355,6 +357,7 @@ namespace Firmware_Loader.UIs
             // Reached only when no ACK was received: either the retries ran out or an exception
             // ended them.
             MessageBox.Show("XModem1K Error");
+            return false;
         }
 
         /// <summary>
@@ -635,7 +638,7 @@ namespace Firmware_Loader.UIs
         private void startToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var currentDir = Environment.CurrentDirectory;
-            System.Diagnostics.Process.Start(currentDir + "\\Firmware-Response.exe");
+            System.Diagnostics.Process.Start(System.IO.Path.Combine(currentDir, "Firmware-Response.exe"));
         }
         #endregion
     }
