@@ -168,7 +168,8 @@ namespace Firmware_Loader
                             string[] subKeys = key.GetSubKeyNames();
 
                             // This key has children so we'll recurse them
-                            if (subKeys.Contains("Device Parameters") && startKeyPath != @"SYSTEM\CurrentControlSet\Enum")
+                            // Key names are case-insensitive (Mono's registry hands them back in lower case).
+                            if (subKeys.Contains("Device Parameters", StringComparer.OrdinalIgnoreCase) && startKeyPath != @"SYSTEM\CurrentControlSet\Enum")
                             {
                                 // A key counts as a device only when it has a "Device Parameters"
                                 // child; the root path itself is excluded so the walk always

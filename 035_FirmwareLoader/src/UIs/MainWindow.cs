@@ -281,7 +281,9 @@ namespace Firmware_Loader.UIs
                 var speedChangeCmd = new List<byte> {0x01, 0x06, 0x06, 0xA4, 0x52, 0x42, 0x75, 0xF0};
 
                 _serialPort.MySerialPort.Write(speedChangeCmd.ToArray(), 0, speedChangeCmd.Count);
-                _serialPort.MySerialPort.ReadExisting();
+                // DiscardInBuffer, not ReadExisting: Mono's ReadExisting waits for data and throws
+                // TimeoutException when nothing has arrived.
+                _serialPort.MySerialPort.DiscardInBuffer();
             }
 
             else
@@ -482,7 +484,7 @@ namespace Firmware_Loader.UIs
             if(_protocol.ResponseState == MyResponse.ReadyForUpload)
             {
                 _serialPort.RemoveHandler();
-                _serialPort.MySerialPort.ReadExisting();
+                _serialPort.MySerialPort.DiscardInBuffer();
 
                 _protocol.ResponseState = MyResponse.Xmodem1K;
                 SendPackage();

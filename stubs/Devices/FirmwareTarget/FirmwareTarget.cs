@@ -160,7 +160,7 @@ namespace Devices.FirmwareTarget
         }
 
         /// <summary>
-        /// XModem-1K receiver with CRC: asks with 'C' each second until the first block comes, then takes
+        /// XModem-1K receiver with CRC: asks with 'C' every 3 s (as XModem receivers do) until the first block comes, then takes
         /// blocks STX, n, 0xFF-n, 1024 data bytes, CRC-16 (poly 0x1021, start 0) low byte then high byte.
         /// ACK for a good block (and for a repeat of the last one), NAK otherwise; EOT ends the transfer.
         /// </summary>
@@ -171,7 +171,7 @@ namespace Devices.FirmwareTarget
             var lastAsk = DateTime.MinValue;
             while(!_stop)
             {
-                if(!started && DateTime.Now - lastAsk > TimeSpan.FromSeconds(1))
+                if(!started && DateTime.Now - lastAsk > TimeSpan.FromSeconds(3))
                 {
                     _line.Write((byte)'C');
                     lastAsk = DateTime.Now;

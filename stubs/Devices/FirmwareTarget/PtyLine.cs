@@ -27,6 +27,7 @@ namespace Devices.FirmwareTarget
         [DllImport("libc", SetLastError = true)] private static extern int poll(ref PollFd fds, IntPtr nfds, int timeout);
         [DllImport("libc", SetLastError = true)] private static extern int symlink(string target, string link);
         [DllImport("libc", SetLastError = true)] private static extern int unlink(string path);
+        [DllImport("libc", SetLastError = true)] private static extern IntPtr readlink(string path, byte[] buf, IntPtr len);
 
         [StructLayout(LayoutKind.Sequential)]
         private struct PollFd { public int fd; public short events; public short revents; }
@@ -52,6 +53,15 @@ namespace Devices.FirmwareTarget
             tcgetattr(_slave, termios);
             cfmakeraw(termios);
             tcsetattr(_slave, TCSANOW, termios);
+
+            // Links left by killed runs may point at this pty's number, now reused: they are gone too.
+            foreach(var stale in Directory.GetFiles("/dev", "ttyUSB*"))
+            {
+                var target = new byte[128];
+                var length = (int)readlink(stale, target, (IntPtr)target.Length);
+                if(length > 0 && Encoding.ASCII.GetString(target, 0, length) == SlaveName)
+                    unlink(stale);
+            }
 
             for(var n = 0; PortName == null; n++)
             {
