@@ -105,6 +105,24 @@ namespace Firmware_Loader.Tests
         }
 
         [Fact]
+        public void UploadStopsWhenABlockIsNeverAcknowledged()
+        {
+            var log = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            using(var loader = new Loader(device => { device.RefusedBlock = 2; device.Log += log.Enqueue; }))
+            {
+                Assert.True(loader.Load(Wfi.Make("swi-0003536-g.bin", Image(4000))));
+                loader.Call("ButtonStart_Click", null, null);
+                Assert.True(loader.Pump(loader.CloseMessageBox, 40000)); // "XModem1K Error"
+                loader.Pump(() => false, 1500);
+
+                Assert.Equal(25, log.Count(line => line == "NAK block 2"));
+                Assert.DoesNotContain(log, line => line.Contains("block 3"));
+                Assert.False(loader.Device.TransferComplete);
+                Assert.DoesNotContain("VNF", loader.Device.Commands);
+            }
+        }
+
+        [Fact]
         public void DeviceInErrorIsRestartedAndNotErased()
         {
             using(var loader = new Loader(device => device.ErrorReplies = int.MaxValue))

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -64,6 +65,14 @@ namespace Firmware_Loader.Tests
                 Thread.Sleep(10);
             }
             return until();
+        }
+
+        /// <summary>Closes an open message box (shown by the loader from any thread), if there is one.</summary>
+        internal bool CloseMessageBox()
+        {
+            var box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form != Window);
+            box?.BeginInvoke((Action)box.Close);
+            return box != null;
         }
 
         public void Dispose()
