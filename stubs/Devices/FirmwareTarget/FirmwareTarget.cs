@@ -31,6 +31,7 @@ namespace Devices.FirmwareTarget
         public FirmwareTarget(bool inBootloader = true)
         {
             _bootloader = inBootloader;
+            FtdiPortEntry.RemoveUnplugged();
             _line = new PtyLine();
             _entry = new FtdiPortEntry(_line.PortName);
             _thread = new Thread(Run) { IsBackground = true, Name = "FirmwareTarget" };
