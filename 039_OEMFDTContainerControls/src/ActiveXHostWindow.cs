@@ -11,7 +11,7 @@ using OEMFDTContainer.Runtime.ActiveX;
 using OEMFDTContainer.Runtime.Callbacks;
 using OEMFDTContainer.Runtime.Diagnostics;
 
-using DR = Jigfdt.fdt100.DR;
+using DR = Jigfdt.Fdt100.DR;
 
 
 namespace OEMFDTContainer.Controls

@@ -9,9 +9,8 @@ using System.Resources;
 using System.Reflection;
 using System.Text;
 using Cynorix.Dtm;
-using Fdt.DeviceCommunication;
-using Fdt.DeviceCommunication.Communication;
 using OEMFDTContainer.Runtime;
+using DTMCatalogData = OEMFDTContainer.Runtime.DTMCatalogData;
 
 namespace OEMFDTContainer.Controls
 {

@@ -250,8 +250,8 @@ namespace OEMFDTContainer.Controls
                 // warning, and null is returned.
                 NetworkViewControl.DisplayMessage(
                     this._envGui,
-                    DTMDialog.MessageButtonsEnum.MB_Ok,
-                    DTMDialog.MessageTypeEnum.MT_Warning,
+                    DTMDialog.MessageButtonsEnum.msgButtonsOK,
+                    DTMDialog.MessageTypeEnum.msgExclamation,
                     "ChannelDisplayDialog_NoMenu");
                 // This puts focus back on the dialog after the warning.
                 this.Focus();

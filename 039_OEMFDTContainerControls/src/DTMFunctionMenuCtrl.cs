@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Fdt;
 using Cynorix.Dtm.Functions;
+using ApplicationId = Cynorix.Dtm.Functions.ApplicationId;
 using OEMFDTContainer.Runtime;
 
 namespace OEMFDTContainer.Controls

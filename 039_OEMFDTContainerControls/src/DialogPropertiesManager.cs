@@ -746,7 +746,7 @@ namespace OEMFDTContainer.Controls
             bool enabled = true;
             // The dialog is read-only when the caller asks for it or when the project itself is
             // read-only. Disabling OK means the OK button cannot confirm an edit.
-            if (readOnly || frameProject.DataAccessMode == Runtime.DataAccessModeEnum.ReadOnly)
+            if (readOnly || frameProject.DataAccessMode == Runtime.DataAccessModeEnum.dataModeReadOnly)
                 enabled = false;
 
             btnOK.Enabled = enabled;

@@ -15,6 +15,8 @@ using System.Xml;
 using OEMFDTContainer.Runtime;
 using OEMFDTContainer.Runtime.Callbacks;
 using OEMFDTContainer.Runtime.Exceptions;
+using DTMCatalogData = OEMFDTContainer.Runtime.DTMCatalogData;
+using Cynorix.Communication;
 using Fdt.Frame.ImportExport;
 using Cynorix.Dtm;
 using ContextMenu = System.Windows.Forms.ContextMenu;
@@ -1995,7 +1997,7 @@ namespace OEMFDTContainer.Controls
     /// </summary>
     protected virtual void StopWaitOperation()
     {
-      Application.DoEvents();
+      System.Windows.Forms.Application.DoEvents();
       ParentForm.Cursor = _cursorBeforeStartWaitOperation;
     }
 

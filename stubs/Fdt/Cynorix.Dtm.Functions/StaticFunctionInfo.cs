@@ -7,5 +7,7 @@ namespace Cynorix.Dtm.Functions
     [DataContract]
     public class StaticFunctionInfo : FdtDatatype<StaticFunctionInfo>
     {
+        [DataMember]
+        public FdtList<StaticFunctionDescription> StaticFunctionItems { get; set; }
     }
 }

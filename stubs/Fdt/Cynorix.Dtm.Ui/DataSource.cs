@@ -4,6 +4,11 @@ namespace Cynorix.Dtm.Ui
     public enum DataSource
     {
         Dtm,
-        Device
+        Device,
+        DataSet,
+        DataSetLocked,
+        DeviceLocked,
+        DeviceAndDataSet,
+        DeviceAndDataSetLocked
     }
 }

@@ -4,6 +4,8 @@ namespace Cynorix.Dtm.Ui
     public enum ParametersSummaryState
     {
         AllValuesValid,
-        ContainsInvalidValue
+        ContainsInvalidValue,
+        ContainsInsecureValue,
+        ContainsValueChangedByUser
     }
 }

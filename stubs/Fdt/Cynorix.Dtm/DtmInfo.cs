@@ -10,5 +10,7 @@ namespace Cynorix.Dtm
         public string Name { get; set; }
 
         public Version Version { get; set; }
+
+        public string Vendor { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Cynorix.Dtm
 {
     public interface IDtmInformation
     {
+        DtmInfo GetDtmInfo();
     }
 }

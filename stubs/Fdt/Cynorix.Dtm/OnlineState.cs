@@ -7,6 +7,8 @@ namespace Cynorix.Dtm
         Connecting,
         Connected,
         Disconnecting,
-        Disturbed
+        Disturbed,
+        StandBy,
+        ConnectedCheckingDevice
     }
 }

@@ -4,5 +4,6 @@ namespace Cynorix.Dtm
 {
     public abstract class TypeInfo
     {
+        public string Descriptor { get; set; }
     }
 }

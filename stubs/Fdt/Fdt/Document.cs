@@ -7,5 +7,7 @@ namespace Fdt
     [DataContract]
     public class Document
     {
+        [DataMember]
+        public System.Uri PathOrUrl { get; set; }
     }
 }
