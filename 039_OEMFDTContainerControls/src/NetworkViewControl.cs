@@ -72,8 +72,55 @@ namespace OEMFDTContainer.Controls
     /// Windows shell comparison that orders digit runs by numeric value; returns negative, zero or
     /// positive like string.Compare.
     /// </summary>
-    [DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, SetLastError = false)]
-    public static extern int StrCmpLogicalW(string x, string y);
+    public static int StrCmpLogicalW(string x, string y)
+    {
+      if (!_shellCompareMissing)
+      {
+        try
+        {
+          return ShellStrCmpLogicalW(x, y);
+        }
+        catch (DllNotFoundException)
+        {
+          _shellCompareMissing = true;
+        }
+      }
+      return LogicalCompare(x, y);
+    }
+
+    [DllImport("shlwapi.dll", EntryPoint = "StrCmpLogicalW", CharSet = CharSet.Unicode, ExactSpelling = true, SetLastError = false)]
+    private static extern int ShellStrCmpLogicalW(string x, string y);
+
+    private static bool _shellCompareMissing;
+
+    /// <summary>
+    /// The same order where the Windows shell is not there (Mono on Linux): digit runs by value,
+    /// other text case-insensitively.
+    /// </summary>
+    private static int LogicalCompare(string x, string y)
+    {
+      int i = 0, j = 0;
+      while (i < x.Length && j < y.Length)
+      {
+        if (char.IsDigit(x[i]) && char.IsDigit(y[j]))
+        {
+          int si = i, sj = j;
+          while (i < x.Length && char.IsDigit(x[i])) i++;
+          while (j < y.Length && char.IsDigit(y[j])) j++;
+          string a = x.Substring(si, i - si).TrimStart('0'), b = y.Substring(sj, j - sj).TrimStart('0');
+          int byValue = a.Length != b.Length ? a.Length - b.Length : string.CompareOrdinal(a, b);
+          if (byValue != 0) return Math.Sign(byValue);
+        }
+        else
+        {
+          int byText = string.Compare(x[i].ToString(), y[j].ToString(), StringComparison.CurrentCultureIgnoreCase);
+          if (byText != 0) return Math.Sign(byText);
+          i++;
+          j++;
+        }
+      }
+      return Math.Sign((x.Length - i) - (y.Length - j));
+    }
 
     /// <summary>
     /// Tree node for one DTM placed in the topology. Apart from the root and environment nodes,
@@ -2760,8 +2807,8 @@ namespace OEMFDTContainer.Controls
 
     /// <summary>
     /// Builds a fresh menu from the standard node menu and puts the device's function items in
-    /// front of the Channels entry. Each pass takes item 0 of deviceMenu, because adding a MenuItem
-    /// to another menu removes it from its old one. count is read before the loop.
+    /// front of the Channels entry. Each pass moves item 0 of deviceMenu: it is taken out of
+    /// deviceMenu before it is added (Mono's Add does not do that itself). count is read before the loop.
     /// </summary>
     private ContextMenu InsertDeviceMenuToStandardMenu(ContextMenu deviceMenu)
     {
@@ -2773,6 +2820,7 @@ namespace OEMFDTContainer.Controls
       for (int i = 0; i < count; i++)
       {
         MenuItem item = deviceMenu.MenuItems[0];
+        deviceMenu.MenuItems.RemoveAt(0);
         menuItemCollection.Add(index, item);
         index++;
       }
@@ -3505,7 +3553,7 @@ namespace OEMFDTContainer.Controls
                           {
                             DtmNode = dtmNode
                           };
-      Clipboard.SetDataObject(dtmNodeData);
+      Clipboard.SetDataObject(new DataObject(dtmNodeData));
     }
     
     /// <summary>
