@@ -26,6 +26,10 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IDtmInformation Members
 
+        public DtmInfo GetDtmInfo()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.GetDtmInfo);
+        }
 #endregion
 #region Interactor overrides
 

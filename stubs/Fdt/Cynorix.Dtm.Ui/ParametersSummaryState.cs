@@ -6,6 +6,10 @@ namespace Cynorix.Dtm.Ui
         Invalid,
         Modified,
         Normal,
-        Unavailable
+        Unavailable,
+        AllValuesValid,
+        ContainsInvalidValue,
+        ContainsInsecureValue,
+        ContainsValueChangedByUser
     }
 }

@@ -10,6 +10,8 @@ namespace Cynorix.Dtm
         Disturbed,
         DisconnectionPhase1,
         Online,
-        Synchronous
+        Synchronous,
+        StandBy,
+        ConnectedCheckingDevice
     }
 }
