@@ -4,6 +4,10 @@ namespace OEMFDTContainer.Runtime
     public enum DataAccessModeEnum
     {
         dataModeReadOnly,
-        dataModeReadWrite
+        dataModeReadWrite,
+        DataAccessModeNoAccess,
+        DataAccessModeReadOnly,
+        DataAccessModeReadWrite,
+        DataAccessModeReadMultiple
     }
 }
