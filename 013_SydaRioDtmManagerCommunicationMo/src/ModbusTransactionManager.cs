@@ -53,11 +53,15 @@ namespace SydaRio.DtmManager.Communication.Modbus
 
             var modbusResponseMessages = new List<ModbusServiceResponse>();
 
-            // The foreach cast throws InvalidCastException if any response is not a
-            // ModbusTransactionResponse.
-            foreach (ModbusTransactionResponse response in responses)
+            // Responses that are not Modbus responses have no Modbus service response; they are
+            // left out.
+            foreach (var response in responses)
             {
-                modbusResponseMessages.Add(new ModbusServiceResponse(response));
+                var modbusResponse = response as ModbusTransactionResponse;
+                if (modbusResponse != null)
+                {
+                    modbusResponseMessages.Add(new ModbusServiceResponse(modbusResponse));
+                }
             }
 
             return modbusResponseMessages;
