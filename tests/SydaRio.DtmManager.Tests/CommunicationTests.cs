@@ -1,0 +1,47 @@
+using System.Linq;
+using Cynorix.Datatypes;
+using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
+using Cynorix.Dtm.DataAccess;
+using Fdt;
+using SydaRio.DtmManager.Communication;
+using SydaRio.DtmManager.Parameter.Types.Online;
+using Xunit;
+
+namespace SydaRio.DtmManager.Tests
+{
+    public class CommunicationTests
+    {
+        [Fact]
+        public void CommunicationJobReadsAndWritesThroughTheBusMapping()
+        {
+            var slave = new ModbusSlave();
+            slave.Registers[10] = 215;
+            var deviceModel = ModbusDeviceModel.Online(slave);
+            var workingCopy = deviceModel.OnlineDataset.CreateWorkingCopy();
+            ((UIntOnlineParameter)workingCopy.ParameterAccess.GetParameter("Setpoint")).Value = 300;
+
+            var job = new CommunicationJob(deviceModel, workingCopy, DtmOperationExecutionType.Synchronous);
+            job.AddReadRequest(new ParameterReadRequest { ParameterId = "Temperature" });
+            job.AddWriteRequest(new ParameterWriteRequest { ParameterId = "Setpoint" });
+            job.EndExecute(job.BeginExecute(null, null, null));
+
+            Assert.Equal(215u, ((UIntOnlineParameter)workingCopy.ParameterAccess.GetParameter("Temperature")).Value);
+            Assert.Equal(300, slave.Registers[11]);
+        }
+
+        [Fact]
+        public void DeviceDataReadsAndWritesTheDevice()
+        {
+            var slave = new ModbusSlave();
+            slave.Registers[10] = 42;
+            var deviceData = (TestDeviceData)ModbusDeviceModel.Online(slave).DeviceData;
+
+            var read = deviceData.EndRead(deviceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Temperature")), null, null, null));
+            var written = deviceData.EndWrite(deviceData.BeginWrite(new FdtList<WriteRequest>(new WriteRequest("Setpoint", new UIntValue(77))), null, null, null));
+
+            Assert.Equal(42u, read.Single().DataValue.Value);
+            Assert.Null(written.Single().ErrorInfo);
+            Assert.Equal(77, slave.Registers[11]);
+        }
+    }
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Threading.Tasks;
+using Cynorix.Communication;
+using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
+using Cynorix.Dtm.CommonComponent.Contract.Topology;
+using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Fdt;
+using SydaRio.DtmManager.Communication;
+using SydaRio.DtmManager.Communication.Modbus;
+using SydaRio.DtmManager.FdtIntegration;
+using SydaRio.DtmManager.Globalization;
+using SydaRio.DtmManager.Parameter.Model;
+using SydaRio.DtmManager.ParameterExposure;
+
+namespace SydaRio.DtmManager.Tests
+{
+    /// <summary>The parent channel of a DTM, reaching a <see cref="ModbusSlave"/> directly.</summary>
+    internal class ParentChannel : IParentCommunicationChannel, IParentCommunication
+    {
+        private readonly ModbusSlave _slave;
+
+        public ParentChannel(ModbusSlave slave)
+        {
+            _slave = slave;
+        }
+
+        public IParentCommunication Communication
+        {
+            get { return this; }
+        }
+
+        private static IAsyncResult Done<T>(T result, AsyncCallback callback)
+        {
+            var task = Task.FromResult(result);
+            if (callback != null)
+            {
+                callback(task);
+            }
+            return task;
+        }
+
+        public IAsyncResult BeginConnect(ConnectRequest request, AbortCallback abortCallback, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            return Done(new ConnectResponse { CommunicationReference = Guid.NewGuid() }, callback);
+        }
+
+        public void CancelConnect(IAsyncResult asyncResult) { }
+
+        public ConnectResponse EndConnect(IAsyncResult asyncResult) { return ((Task<ConnectResponse>)asyncResult).Result; }
+
+        public IAsyncResult BeginCommunicationRequest(FdtList<TransactionRequest> request, Guid communicationReference, ProgressCallback<FdtList<TransactionResponse>> progress, AsyncCallback callback, object asyncState)
+        {
+            return Done(_slave.Answer(request), callback);
+        }
+
+        public void CancelCommunicationRequest(IAsyncResult asyncResult) { }
+
+        public FdtList<TransactionResponse> EndCommunicationRequest(IAsyncResult asyncResult) { return ((Task<FdtList<TransactionResponse>>)asyncResult).Result; }
+
+        public IAsyncResult BeginDisconnect(DisconnectRequest request, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            return Done(new DisconnectResponse(), callback);
+        }
+
+        public DisconnectResponse EndDisconnect(IAsyncResult asyncResult) { return ((Task<DisconnectResponse>)asyncResult).Result; }
+
+        public void SetDeviceTypeCheckResult(DeviceTypeCheckResult result) { }
+    }
+
+    internal class TestCommunicationProvider : CommunicationProviderBase
+    {
+        public TestCommunicationProvider(DeviceModelBase deviceModel) : base(deviceModel) { }
+
+        protected override ConnectRequest CreateConnectRequest() { return new ConnectRequest(); }
+
+        protected override DisconnectRequest CreateDisconnectRequest(Guid communicationReference) { return new DisconnectRequest(); }
+
+        protected override void CheckDeviceType(ManualDtmOperation<DeviceTypeCheckResult> operation, Guid communicationReference)
+        {
+            operation.SetResult(DeviceTypeCheckResult.Identical);
+        }
+    }
+
+    internal class TestOnlineDataset : OnlineParameterModel
+    {
+        public TestOnlineDataset()
+        {
+            AddUIntParameter("Temperature", new ResourceToken("Temperature"), 0, new ResourceToken("C"), false, true, false, false, true);
+            AddUIntParameter("Setpoint", new ResourceToken("Setpoint"), 0, new ResourceToken("C"), true, true, true, false, false);
+        }
+    }
+
+    internal class TestRegisterMapping : ModbusBusMappingModel
+    {
+        public override void SetupBusMapping()
+        {
+            foreach (var register in new[] { "Temperature", "Setpoint" })
+            {
+                Mappings.Add(CreateHoldingRegisterParameterMapping<uint>(register, (ushort)(register == "Temperature" ? 10 : 11), 0, 16,
+                    (raw, position, length) => ModbusMappingConverters.ConvertToUInt16(raw, position, length),
+                    (value, position, length) => ModbusMappingConverters.ConvertFromUInt16((ushort)value, position, length)));
+            }
+        }
+    }
+
+    internal class TestDeviceData : DeviceDataBase
+    {
+        public TestDeviceData(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
+    }
+
+    /// <summary>A device model whose online dataset is read and written by Modbus through the parent channel.</summary>
+    internal class ModbusDeviceModel : TestDeviceModel
+    {
+        protected override void CreateOnlineDataset()
+        {
+            base.CreateOnlineDataset();
+            SetOnlineDataset(new TestOnlineDataset());
+        }
+
+        protected override void CreateCommunicationObjects()
+        {
+            base.CreateCommunicationObjects();
+            var mapping = new TestRegisterMapping();
+            mapping.SetupBusMapping();
+            SetBusMappingModel(mapping);
+            var provider = new TestCommunicationProvider(this);
+            SetCommunicationProvider(provider);
+            SetCommunicationController(provider);
+        }
+
+        protected override void CreateParameterExposureObjects()
+        {
+            base.CreateParameterExposureObjects();
+            SetDeviceData(new TestDeviceData(this));
+        }
+
+        public static ModbusDeviceModel Online(ModbusSlave slave)
+        {
+            var deviceModel = new ModbusDeviceModel();
+            deviceModel.Initialize(CreateComponent(new ParentChannel(slave)), Cynorix.Dtm.CommonComponent.Contract.DatasetState.NewInstance, null, null);
+            deviceModel.CommunicationController.StartCommunication(ConnectMode.Normal);
+            return deviceModel;
+        }
+    }
+}
