@@ -30,19 +30,21 @@ namespace SydaRio.DtmManager.Tests
             get { return this; }
         }
 
-        private static IAsyncResult Done<T>(T result, AsyncCallback callback)
+        /// <summary>Completes at once; the callback runs afterwards on another thread, as a channel's would.</summary>
+        private static IAsyncResult Done<T>(T result, AsyncCallback callback, object asyncState)
         {
-            var task = Task.FromResult(result);
+            var completion = new TaskCompletionSource<T>(asyncState);
+            completion.SetResult(result);
             if (callback != null)
             {
-                callback(task);
+                Task.Run(() => callback(completion.Task));
             }
-            return task;
+            return completion.Task;
         }
 
         public IAsyncResult BeginConnect(ConnectRequest request, AbortCallback abortCallback, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            return Done(new ConnectResponse { CommunicationReference = Guid.NewGuid() }, callback);
+            return Done(new ConnectResponse { CommunicationReference = Guid.NewGuid() }, callback, asyncState);
         }
 
         public void CancelConnect(IAsyncResult asyncResult) { }
@@ -51,7 +53,7 @@ namespace SydaRio.DtmManager.Tests
 
         public IAsyncResult BeginCommunicationRequest(FdtList<TransactionRequest> request, Guid communicationReference, ProgressCallback<FdtList<TransactionResponse>> progress, AsyncCallback callback, object asyncState)
         {
-            return Done(_slave.Answer(request), callback);
+            return Done(_slave.Answer(request), callback, asyncState);
         }
 
         public void CancelCommunicationRequest(IAsyncResult asyncResult) { }
@@ -60,7 +62,7 @@ namespace SydaRio.DtmManager.Tests
 
         public IAsyncResult BeginDisconnect(DisconnectRequest request, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            return Done(new DisconnectResponse(), callback);
+            return Done(new DisconnectResponse(), callback, asyncState);
         }
 
         public DisconnectResponse EndDisconnect(IAsyncResult asyncResult) { return ((Task<DisconnectResponse>)asyncResult).Result; }

@@ -13,14 +13,14 @@ namespace SydaRio.DtmManager.Tests
     {
         public readonly ushort[] Registers = new ushort[300];
         public readonly BitArray Coils = new BitArray(300);
-        public int RequestCount;
+        public readonly System.Collections.Generic.List<string> RequestIds = new System.Collections.Generic.List<string>();
 
         public FdtList<TransactionResponse> Answer(FdtList<TransactionRequest> requests)
         {
             var responses = new FdtList<TransactionResponse>();
             foreach (var request in requests)
             {
-                RequestCount++;
+                RequestIds.Add(request.Id);
                 responses.Add(Answer(request));
             }
             return responses;
