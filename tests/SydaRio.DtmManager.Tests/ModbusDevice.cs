@@ -111,9 +111,26 @@ namespace SydaRio.DtmManager.Tests
         public TestDeviceData(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
     }
 
+    /// <summary>Function 1 opens an offline page, function 2 an online page.</summary>
+    internal class TestUiConnector : UserInterfaceConnectorBase
+    {
+        public TestUiConnector(DeviceModelBase deviceModel) : base(deviceModel) { }
+
+        protected override UiMessageHandlerBase CreateMessageHandler(int functionId)
+        {
+            return functionId == 1 ? (UiMessageHandlerBase)new OfflineUiMessageHandlerBase(DeviceModel) : new OnlineUiMessageHandlerBase(DeviceModel);
+        }
+    }
+
     /// <summary>A device model whose online dataset is read and written by Modbus through the parent channel.</summary>
     internal class ModbusDeviceModel : TestDeviceModel
     {
+        protected override void CreateUiAdapter()
+        {
+            base.CreateUiAdapter();
+            SetUserInterfaceAdapter(new TestUiConnector(this));
+        }
+
         protected override void CreateOnlineDataset()
         {
             base.CreateOnlineDataset();
