@@ -5,6 +5,9 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.Network.Modbus;
+using System.Collections.Generic;
 using Fdt;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Communication.Modbus;
@@ -106,6 +109,28 @@ namespace SydaRio.DtmManager.Tests
         }
     }
 
+    internal class TestNetworkData : NetworkDataBase
+    {
+        public static readonly Guid ModbusTcp = new Guid("0e1d7f1e-8a4c-4a4c-9c35-5f3c35b4c1a1");
+
+        public TestNetworkData(DeviceModelBase deviceModel) : base(deviceModel) { }
+
+        protected override Dictionary<Guid, AddressInfo> InitializeAddressInfo()
+        {
+            var address = new DeviceAddress<ModbusDeviceTcpAddress>(new ModbusDeviceTcpAddress());
+            return new Dictionary<Guid, AddressInfo> { { ModbusTcp, new AddressInfo { ProtocolId = ModbusTcp, DeviceAddresses = new FdtList<DeviceAddress>(address) } } };
+        }
+
+        protected override Dictionary<Guid, NetworkDataInfo> InitializeNetworkDataInfo() { return new Dictionary<Guid, NetworkDataInfo>(); }
+
+        protected override Guid GetNetworkDataProtocolId(NetworkData networkData) { return ModbusTcp; }
+    }
+
+    internal class TestHardwareInformation : ModbusHardwareInformation
+    {
+        public TestHardwareInformation(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
+    }
+
     internal class TestDeviceData : DeviceDataBase
     {
         public TestDeviceData(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
@@ -146,6 +171,8 @@ namespace SydaRio.DtmManager.Tests
             var provider = new TestCommunicationProvider(this);
             SetCommunicationProvider(provider);
             SetCommunicationController(provider);
+            SetNetworkData(new TestNetworkData(this));
+            SetHardwareInformation(new TestHardwareInformation(this));
         }
 
         protected override void CreateParameterExposureObjects()

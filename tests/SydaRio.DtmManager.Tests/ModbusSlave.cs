@@ -13,6 +13,7 @@ namespace SydaRio.DtmManager.Tests
     {
         public readonly ushort[] Registers = new ushort[300];
         public readonly BitArray Coils = new BitArray(300);
+        public readonly string[] Identification = { "Vendor", "P-100", "1.2", "http://vendor", "Product", "Model", "Application" };
         public readonly System.Collections.Generic.List<string> RequestIds = new System.Collections.Generic.List<string>();
 
         public FdtList<TransactionResponse> Answer(FdtList<TransactionRequest> requests)
@@ -46,6 +47,17 @@ namespace SydaRio.DtmManager.Tests
             {
                 writeRegisters.RegisterValues.CopyTo(Registers, writeRegisters.OutputAddress);
                 return new ModbusWriteMultipleRegistersResponse { Id = request.Id };
+            }
+            var identification = request as ModbusReadDeviceIdentificationRequest;
+            if (identification != null)
+            {
+                var objects = new FdtList<ModbusIdentificationObject>();
+                int first = identification.ReadDeviceIdCode == 1 ? 0 : 3, last = identification.ReadDeviceIdCode == 1 ? 2 : 6;
+                for (int id = first; id <= last; id++)
+                {
+                    objects.Add(new ModbusIdentificationObject { ObjectId = (byte)id, ObjectValue = System.Text.Encoding.ASCII.GetBytes(Identification[id]) });
+                }
+                return new ModbusReadDeviceIdentificationResponse { Id = request.Id, ReadDeviceIdCode = identification.ReadDeviceIdCode, ModbusIdentificationObjects = objects };
             }
             return new ModbusExceptionResponse { Id = request.Id, ModbusService = ServiceOf(request) };
         }

@@ -70,8 +70,8 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
         {
             string columnHtml = ConvertPropertiesToHtmlColumn();
             string rowHtml = ConvertParametersToHtmlRow();
-            // {0} holds the language name and is used for xml:lang, lang and the page title. The
-            // report title appears only in the first table.
+            // {0} holds the language name for xml:lang and lang; {1} the report title for the page
+            // title and the first table.
             return String.Format(HtmlFormat, HtmlEncode(_mapper.GetCurrentCultureName()), HtmlEncode(_mapper.TranslateToken(_titleToken)), columnHtml, rowHtml);
         }
 
@@ -175,7 +175,7 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
                 <html xmlns='http://www.w3.org/1999/xhtml' xml:lang=""{0}"" lang=""{0}"">
                     <head>
                         <meta http-equiv='content-type' content='text/html; charset=utf-8' />
-                        <title>{0}</title>
+                        <title>{1}</title>
                     </head>
                     <body>
                             <table>
