@@ -72,6 +72,16 @@ namespace SydaRio.DtmManager.Tests
         }
 
         [Fact]
+        public void InvalidValueTypeNamesTheExpectedType()
+        {
+            var speed = Get(new Dataset(null).CreateWorkingCopy(), "Speed");
+
+            var exception = Assert.Throws<ArgumentException>(() => speed.SetValue("fast"));
+
+            Assert.Contains("Expected type:  System.Int32", exception.Message);
+        }
+
+        [Fact]
         public void ReferenceRuleWritesTheTargetProperty()
         {
             var dataset = new Dataset((info, sources, target, propertyId, state) =>

@@ -92,7 +92,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 		{
 			if (!(value is BitArray))
 			{
-				throw new System.ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.Collections.BitArray)), "value");
 			}
 			this.Value = (BitArray)value;
 		}

@@ -97,7 +97,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 		{
 			if (!(value is byte[]))
 			{
-				throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(byte[])), "value");
 			}
 			// The array is stored as given, not copied, so the caller keeps a reference to the
 			// stored value.

@@ -96,7 +96,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 		{
 			if (!(value is bool))
 			{
-				throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(bool)), "value");
 			}
 			// Only a real bool is accepted; values like 1 or "true" are rejected instead of
 			// converted.

@@ -136,7 +136,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 		{
 			if (!(value is DateTime))
 			{
-				throw new System.ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.DateTime)), "value");
 			}
 			// Only a real DateTime is accepted; strings are rejected rather than parsed, so
 			// culture never affects the value.

@@ -165,7 +165,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          // throws here.
          if (!(value is Double))
          {
-            throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+            throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.Double)), "value");
          }
 
          Value = (Double)value;

@@ -136,7 +136,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          {
             // Wraps conversion failures, including overflow, as an argument error and keeps the
             // cause as the inner exception.
-            throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value", e);
+            throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.Int32)), "value", e);
          }
       }
    }

@@ -163,7 +163,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          // Only a boxed float is accepted, with no numeric conversion. A boxed double throws here.
          if (!(value is Single))
          {
-            throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+            throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.Single)), "value");
          }
 
          Value = (Single)value;

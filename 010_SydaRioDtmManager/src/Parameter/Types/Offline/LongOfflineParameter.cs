@@ -170,7 +170,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
          {
             // Conversion failures, including overflow, are rethrown as an argument error with the
             // cause kept as the inner exception.
-            throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value", e);
+            throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.Int64)), "value", e);
          }
       }
 

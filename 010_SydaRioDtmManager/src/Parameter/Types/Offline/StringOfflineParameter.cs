@@ -142,7 +142,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             // even though Value itself accepts null.
             if (!(value is string))
             {
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(string)), "value");
             }
             var str = (string)value;
             Value = str;

@@ -102,7 +102,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
         {
             if (!(value is TimeSpan))
             {
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.TimeSpan)), "value");
             }
             Value = (TimeSpan) value;
         }

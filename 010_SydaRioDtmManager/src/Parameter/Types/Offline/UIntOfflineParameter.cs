@@ -91,7 +91,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
                 Value = Convert.ToUInt32(value);
             } catch (Exception exception)
             {
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value", exception);
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(uint)), "value", exception);
             }
         }
 

@@ -150,7 +150,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 			{
 				// Every conversion failure, including overflow and format errors, is rethrown as
 				// one ArgumentException that keeps the original as its inner exception.
-				throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value", e);
+				throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(ulong)), "value", e);
 			}
 		}
 

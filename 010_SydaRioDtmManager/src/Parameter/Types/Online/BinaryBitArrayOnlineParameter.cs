@@ -42,7 +42,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			// Only a BitArray is accepted; null fails this check as well.
 			if (!(value is BitArray))
 			{
-				throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.Collections.BitArray)), "value");
 			}
 
 			// The same instance is stored, so later changes to it by the caller change this value

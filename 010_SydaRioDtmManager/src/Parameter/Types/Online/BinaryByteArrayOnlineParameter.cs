@@ -37,7 +37,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			// Only a byte[] is accepted; null fails this check as well.
 			if (!(value is byte[]))
 			{
-				throw new System.ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(byte[])), "value");
 			}
 
 			// The array is stored by reference, not copied.

@@ -35,7 +35,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			// Only a boxed bool is accepted; there is no conversion from other types.
 			if (!(value is bool))
 			{
-				throw new System.ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(bool)), "value");
 			}
 
 			Value = (bool)value;

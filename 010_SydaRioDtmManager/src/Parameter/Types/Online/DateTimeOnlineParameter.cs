@@ -48,7 +48,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			// Only a boxed DateTime is accepted; strings are not parsed.
 			if (!(value is DateTime))
 			{
-				throw new ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.DateTime)), "value");
 			}
 
 			Value = (DateTime)value;

@@ -54,7 +54,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			}
 			catch (System.Exception ex)
 			{
-				throw new System.ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value", ex);
+				throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(int)), "value", ex);
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			// first.
 			if (!(value is float))
 			{
-				throw new System.ArgumentException(Resources.ExceptionTexts.SetValue_Value_InvalidType, "value");
+				throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ExceptionTexts.SetValue_Value_InvalidType, value, typeof(float)), "value");
 			}
 
 			Value = (float)value;

@@ -107,7 +107,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             {
                 // Every conversion failure reaches the caller as an ArgumentException for "value",
                 // with the original exception kept as the inner exception.
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value", ex);
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(int)), "value", ex);
             }
         }
 

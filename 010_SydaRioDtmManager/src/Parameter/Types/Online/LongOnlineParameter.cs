@@ -106,7 +106,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             {
                 // Conversion failures are rethrown as an ArgumentException for "value", with the
                 // cause kept as the inner exception.
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value", ex);
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(long)), "value", ex);
             }
         }
 

@@ -147,7 +147,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             // is rejected here.
             if (!(value is string))
             {
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(string)), "value");
             }
 
             var stringValue = (string)value;

@@ -78,7 +78,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
             // long, or a string, is rejected.
             if (!(value is TimeSpan))
             {
-                throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value");
+                throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(System.TimeSpan)), "value");
             }
 
             this.Value = (TimeSpan)value;

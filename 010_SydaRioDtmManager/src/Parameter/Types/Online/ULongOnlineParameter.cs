@@ -105,7 +105,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			}
 			catch (Exception ex)
 			{
-				throw new ArgumentException(ExceptionTexts.SetValue_Value_InvalidType, "value", ex);
+				throw new ArgumentException(string.Format(System.Globalization.CultureInfo.CurrentCulture, ExceptionTexts.SetValue_Value_InvalidType, value, typeof(ulong)), "value", ex);
 			}
 		}
 
