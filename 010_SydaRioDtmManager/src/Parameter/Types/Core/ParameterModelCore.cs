@@ -205,6 +205,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 			var postValidationInfo = new PostValidationInfo(source.BasePath, sourcePropertyId, target.BasePath, action, actionState);
 			this._postValidationRule.AddPostValidationInfo(postValidationInfo);
 		}
+
 		/// <summary>
 		/// Registers a filter that changes the value read from a parameter property (property id 0:
 		/// every property).
