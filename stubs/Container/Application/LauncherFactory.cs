@@ -1,12 +1,13 @@
 // Stand-in for the container's launcher: the host's part of the start without its WPF shell.
+// It loads the OEM resources and OEM logic assemblies named by the application, composes the
+// logic's MEF exports and hands on the culture provider and the catalogue filter.
+using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Reflection;
 using OEMFDTContainer.Application.OEMLogicInterfaces;
 
-// It loads the OEM resources and OEM logic assemblies named by the application, composes the
-// logic's MEF exports and hands on the culture provider and the catalogue filter.
 namespace OEMFDTContainer.Application.BootstrapperInterfaces
 {
     public static class LauncherFactory
