@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectRequest : CommunicationMessage
+    public class ConnectRequest : CommunicationMessage
     {
         /// <summary>
         /// The device this DTM is associated with on a dynamic protocol system.
@@ -18,7 +18,7 @@ namespace Cynorix.Communication
         /// <summary>
         /// The protocol the connection is made with.
         /// </summary>
-        public abstract Guid ProtocolId { get; }
+        public virtual Guid ProtocolId => Guid.Empty;
 
         /// <summary>
         /// A request that names no protocol fails verification.

@@ -6,7 +6,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectResponse : CommunicationMessage
+    public class ConnectResponse : CommunicationMessage
     {
 
         /// <summary>

@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class DisconnectRequest : CommunicationMessage
+    public class DisconnectRequest : CommunicationMessage
     {
 
         /// <summary>

@@ -6,7 +6,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class DisconnectResponse : CommunicationMessage
+    public class DisconnectResponse : CommunicationMessage
     {
 
         /// <summary>
