@@ -63,6 +63,10 @@ namespace Cynorix.ClrExtension.Tests
 
     public class SampleDtmInformation : IDtmInformation
     {
+        public DtmInfo GetDtmInfo()
+        {
+            throw new NotSupportedException();
+        }
     }
 
     /// <summary>A class in the DTM assembly that is no DTM.</summary>

@@ -1,8 +1,10 @@
-// Stand-in for the container's data access mode: how a project file or record is opened.
+// Stands in for the container's DataAccessModeEnum: whether a project or catalogue is opened for reading only.
 namespace OEMFDTContainer.Runtime
 {
     public enum DataAccessModeEnum
     {
+        dataModeReadOnly,
+        dataModeReadWrite,
         DataAccessModeNoAccess,
         DataAccessModeReadOnly,
         DataAccessModeReadWrite,

@@ -4,13 +4,17 @@ using System.Runtime.Serialization;
 
 namespace Fdt
 {
+    [Serializable]
     [DataContract]
     public class BusCategory
     {
         public enum CategoryType
         {
             PRIMITIVE,
-            COMPOSITE
+            COMPOSITE,
+            Unknown,
+            Required,
+            Supported
         }
 
         [DataMember]
@@ -18,5 +22,14 @@ namespace Fdt
 
         [DataMember]
         public CategoryType CommunicationType { get; set; }
+
+        public BusCategory(Guid protocolId, string protocolName, CategoryType communicationType)
+        {
+            ProtocolId = protocolId;
+            ProtocolName = protocolName;
+            CommunicationType = communicationType;
+        }
+
+        public string ProtocolName { get; set; }
     }
 }
