@@ -3,14 +3,12 @@ using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Marshaller;
-using AppDomainExtension.Main;
 
 using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Ui;
 using Cynorix.Dtm.Functions;
 
-using IfdiFrame; 
 
 namespace AppDomainExtension
 {

@@ -7,13 +7,11 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.Ui; 
 using Cynorix.Dtm.Functions; 
 
-using AppDomainExtension.Use;
 using AppDomainExtension.Proxy;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.FdtProgress;
-using AppDomainExtension.Main;
 using AppDomainExtension.Marshaller;
 
 namespace AppDomainExtension

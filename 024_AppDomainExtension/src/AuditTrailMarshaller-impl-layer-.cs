@@ -1,7 +1,6 @@
 using AppDomainExtension.Carriers.Parameter;
 using Fdt;
 using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
 
 namespace AppDomainExtension
 {

@@ -2,35 +2,14 @@ using System.IO;
 using System.Runtime.Remoting.Messaging;
 
 using Fdt;
-using Cynorix.Datatypes;
-using Cynorix.Datatypes.Collections;
-using Fdt.UtilityClasses;
 using Fdt.Frame.Storage;
 using Cynorix.Dtm;
-using Fdt.DeviceCommunication;
-using Fdt.ModelExtension;
-using Fdt.ModelExtension.Unit;
-using Fdt.InformationExchange;
-using Cynorix.Datatypes.Unit;
-using Fdt.Parameter;
-using Fdt.Diagnosis;
-using Fdt.InformationExchange.Dataset;
 using Cynorix.Communication;
-using Fdt.Dim;
-using Fdt.LogicalOperator;
 using Fdt.Frame;
-using Fdt.Expressions.List.DataList;
-using Fdt.Expressions.StringExpressionCollection;
 using AppDomainExtension;
-using AppDomainExtension.Carriers.Void;
-using AppDomainExtension.Carriers.Primitives;
-using AppDomainExtension.UtilityClasses;
 using AppDomainExtension.Proxy;
 using AppDomainExtension.Marshaller;
-using AppDomainExtension.Manager;
-using AppDomainExtension.Carriers.Array;
 using AppDomainExtension.Carriers;
-using AppDomainExtension.Carriers.Interface;
 using AppDomainExtension.Carriers.Parameter;
 
 namespace AppDomainExtension

@@ -1,27 +1,11 @@
 using System;
 
-using Fdt.Interfaces.Frame.Storage;
 using Fdt.Frame.Storage;
 using Cynorix.Communication;
 using Cynorix.Dtm;
-using Fdt.DeviceCommunication;
-using Cynorix.Datatypes;
 using Fdt;
-using Fdt.Slotting;
-using Fdt.ModelExtension;
-using Fdt.ModelExtension.Unit;
-using Fdt.Parameter;
-using Fdt.Diagnosis;
-using Fdt.InformationExchange;
-using Cynorix.Datatypes.Unit;
-using Fdt.Dim;
-using Fdt.LogicalOperator;
-using AppDomainExtension.Carriers.Void;
-using AppDomainExtension.Carriers.Primitives;
-using AppDomainExtension.UtilityClasses;
 using AppDomainExtension;
 using AppDomainExtension.Carriers.Parameter;
-using Cynorix.Datatypes.Collections;
 
 namespace AppDomainExtension
 {

@@ -12,7 +12,6 @@ using Cynorix.Dtm.IO;
 using Cynorix.Dtm.ProcessImage;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
-using Fdt.Technician;
 
 using AppDomainExtension.Carriers;
 using AppDomainExtension.Carriers.Parameter;
@@ -20,7 +19,6 @@ using AppDomainExtension.Marshaller;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.AsyncResult;
-using AppDomainExtension.Carriers.Collections;
 using AppDomainExtension.Proxy;
 
 namespace AppDomainExtension

@@ -13,7 +13,6 @@ using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.AsyncResult;
-using AppDomainExtension.Carriers.Collections;
 using AppDomainExtension.Proxy;
 
 namespace AppDomainExtension

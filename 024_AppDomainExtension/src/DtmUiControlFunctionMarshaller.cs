@@ -1,20 +1,16 @@
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.CloseMeRequest;
 using AppDomainExtension.Carriers.FdtProgress;
-using AppDomainExtension.Carriers.Frame;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Marshaller;
-using AppDomainExtension.Main;
 
-using AppDomainExtension.Mgmt.Interfaces;
 using Fdt;
 using Cynorix.Dtm;
 using Fdt.Frame;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui;
 
-using IfdiFrame;
 
 namespace AppDomainExtension
 {

@@ -1,13 +1,10 @@
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.CloseMeRequest;
 using AppDomainExtension.Carriers.FdtProgress;
-using AppDomainExtension.Carriers.Frame;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Marshaller;
-using AppDomainExtension.Main;
 
-using AppDomainExtension.Mgmt.Interfaces;
 using Fdt;
 using Cynorix.Dtm;
 using Fdt.Frame;
@@ -15,7 +12,6 @@ using Cynorix.ClrExtension;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui;
 
-using IfdiFrame;
 
 namespace AppDomainExtension
 {

@@ -1,24 +1,19 @@
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.CloseMeRequest;
 using AppDomainExtension.Carriers.FdtProgress;
-using AppDomainExtension.Carriers.Frame;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.AsyncResult;
 using System;
 using System.Diagnostics;
 using AppDomainExtension.Marshaller;
-using AppDomainExtension.Main;
 
-using AppDomainExtension.Mgmt.Interfaces;
 using Fdt;
 using Cynorix.Dtm;
 using Fdt.Frame;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui;
 using Cynorix.Dtm.Functions;
-using Cynorix.Dtm.Network.Topology;
 
-using IfdiFrame;
 
 namespace AppDomainExtension
 {

@@ -7,7 +7,6 @@ using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.AsyncResult;
-using AppDomainExtension.Carriers.Collections;
 
 
 namespace AppDomainExtension

@@ -3,7 +3,7 @@ namespace AppDomainExtension
 	using AppDomainExtension.Proxy;
 	using AppDomainExtension.Marshaller;
 	using AppDomainExtension.Carriers.AsyncResult;
-	using AppDomainExtension.Carriers.CynorixProgress;
+	using AppDomainExtension.Carriers.FdtProgress;
 	using AppDomainExtension.Carriers.Parameter;
 	using AppDomainExtension.Carriers.AsyncCallback;
 	using System;

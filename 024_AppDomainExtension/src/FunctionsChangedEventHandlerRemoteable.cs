@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Remoting.Lifetime;
 using AppDomainExtension.Carriers.Parameter;
-using Cynorix.Dtm.Event;
 
 namespace  AppDomainExtension
 {

@@ -2,14 +2,9 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
-using AppDomainExtension.Carriers.EventHandler;
-using AppDomainExtension.Carriers.FdtDataset;
 using AppDomainExtension.Carriers.Parameter;
-using AppDomainExtension.Carriers.EventArgs;
-using AppDomainExtension.Carriers.Stream;
 using AppDomainExtension.Carriers.FdtProgress;
 using Fdt;
-using Cynorix.Datatypes;
 
 namespace  AppDomainExtension
 {

@@ -2,18 +2,12 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
-using AppDomainExtension.Carriers.EventHandler;
-using AppDomainExtension.Carriers.FdtDataset;
 using AppDomainExtension.Carriers.Parameter;
-using AppDomainExtension.Carriers.EventArgs;
-using AppDomainExtension.Carriers.Stream;
 using AppDomainExtension.Carriers.FdtProgress;
 using Fdt;
-using Cynorix.Datatypes;
 
 namespace  AppDomainExtension
 {
-    using Fdt.Frame.AuditTrail;
 
     /// <summary>
     /// The cross-domain form of audit trail notification. Every argument is wrapped in a carrier,

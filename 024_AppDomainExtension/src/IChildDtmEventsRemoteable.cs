@@ -4,13 +4,8 @@ using System.Runtime.Remoting.Lifetime;
 using Fdt;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
-using AppDomainExtension.Carriers.EventHandler;
-using AppDomainExtension.Carriers.FdtDataset;
 using AppDomainExtension.Carriers.Parameter;
-using AppDomainExtension.Carriers.EventArgs;
-using AppDomainExtension.Carriers.Stream;
 using AppDomainExtension.Carriers.FdtProgress;
-using Cynorix.Datatypes;
 
 namespace  AppDomainExtension
 {

@@ -5,14 +5,12 @@ using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Marshaller;
-using AppDomainExtension.Main;
 
 using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui;
 
-using IfdiFrame; 
 
 namespace AppDomainExtension
 {

@@ -5,15 +5,12 @@ using Cynorix.Dtm;
 using Fdt.Frame; 
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui; 
-using Cynorix.Dtm.Network.Topology;
 
-using AppDomainExtension.Use;
 using AppDomainExtension.Proxy;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.FdtProgress;
-using AppDomainExtension.Main;
 using AppDomainExtension.Marshaller;
 
 namespace AppDomainExtension

@@ -8,13 +8,11 @@ using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui; 
 using Cynorix.Dtm.Reporting; 
 
-using AppDomainExtension.Use;
 using AppDomainExtension.Proxy;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.FdtProgress;
-using AppDomainExtension.Main;
 using AppDomainExtension.Marshaller;
 
 namespace AppDomainExtension

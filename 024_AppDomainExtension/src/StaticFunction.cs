@@ -5,14 +5,14 @@ namespace AppDomainExtension
 	using Cynorix;
 
 
-	using Cynorix.Frame;
-	using Cynorix.Frame.Storage;
+	using Fdt.Frame;
+	using Fdt.Frame.Storage;
 
 	using Cynorix.Dtm;
 	using AppDomainExtension.Marshaller;
 	using AppDomainExtension.Proxy;
 	using AppDomainExtension.Carriers.AsyncResult;
-	using AppDomainExtension.Carriers.CynorixProgress;
+	using AppDomainExtension.Carriers.FdtProgress;
 	using AppDomainExtension.Carriers.Parameter;
 	using Cynorix.Dtm.Functions;
 	using AppDomainExtension.Carriers.AsyncCallback;

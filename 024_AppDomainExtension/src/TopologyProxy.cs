@@ -4,24 +4,15 @@ using AppDomainExtension.Carriers.AsyncResult;
 using AppDomainExtension.Carriers.CancelEvent;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Carriers.Parameter;
-using AppDomainExtension.Carriers.Property;
 using AppDomainExtension.Marshaller;
 using AppDomainExtension.Proxy;
 using Fdt;
 using Cynorix.Dtm;
-using Cynorix.Dtm.ComParameter;
-using Cynorix.Dtm.Device;
 using Cynorix.Dtm.Functions;
 using Fdt.Frame;
-using Fdt.Com.Dispatch;
-using Fdt.Em.Dispatch;
-using Fdt.Ex.Dispatch;
 using Fdt.Frame.Ui;
 using Fdt.Frame.Storage;
 using Cynorix.Communication;
-using Fdt.Hom;
-using Fdt.Em;
-using Fdt.Ex;
 
 namespace AppDomainExtension
 {

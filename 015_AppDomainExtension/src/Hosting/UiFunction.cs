@@ -8,7 +8,6 @@ namespace AppDomainExtension.Hosting
    using System.Windows.Interop;
    using Utility;
    using System.Runtime.InteropServices;
-   using Lib.Mfp;
    using AppDomainExtension.Proxy;
    using AppDomainExtension.LifetimeWrapper;
 

@@ -8,7 +8,7 @@ using System.Windows.Interop;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Hosting;
 using AppDomainExtension.Utility;
-using Cynorix.Deployment;
+using Fdt.Deployment;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Ui;
 using Cynorix.InteractionManagement;

@@ -1,6 +1,4 @@
 using Fdt;
-using Fdt.Concept;
-using Cynorix.Datatypes;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using AppDomainExtension.Proxy;

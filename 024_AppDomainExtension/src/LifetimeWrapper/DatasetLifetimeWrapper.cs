@@ -1,7 +1,5 @@
 using System;
 using Fdt;
-using Fdt.Concept;
-using Cynorix.Datatypes;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using AppDomainExtension.Proxy;

@@ -1,21 +1,18 @@
 using System;
 using Fdt;
 using Cynorix.Communication;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.IO;
 using Cynorix.Dtm.Network;
 using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 using AppDomainExtension.Proxy;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui;
 using Cynorix.ClrExtension;
-using FdtDataStreamExtension;
 
 namespace AppDomainExtension.LifetimeWrapper
 {

@@ -1,7 +1,6 @@
 using System;
 using Fdt;
 using Cynorix.Communication;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;

@@ -1,22 +1,16 @@
 using System;
 using Fdt;
 using Cynorix.Communication;
-using Fdt.Concept;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Network;
 using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-using Fdt.NcfExtension;
 using AppDomainExtension.Proxy;
 using Cynorix.Dtm.ProcessImage;
 using Cynorix.Dtm.Ui;
 using Cynorix.ClrExtension;
-using FdtDataStreamExtension;
-using Cynorix.Datatypes.Reporting;
 
 namespace AppDomainExtension.LifetimeWrapper
 {

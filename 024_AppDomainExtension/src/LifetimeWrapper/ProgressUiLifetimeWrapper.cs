@@ -1,5 +1,4 @@
 using Fdt;
-using Cynorix.Datatypes;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;

@@ -1,7 +1,6 @@
 using System;
 using Fdt;
 using Cynorix.Communication;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Fdt.Frame;
 using AppDomainExtension.Proxy;

@@ -1,10 +1,8 @@
 using System;
 using Fdt;
-using Cynorix.Datatypes;
 using Fdt.Frame;
 using AppDomainExtension.Proxy;
 using System.Runtime.Serialization;
-using FdtDataStreamExtension;
 
 namespace AppDomainExtension.LifetimeWrapper
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using AppDomainExtension.Carriers.Parameter;
 using Fdt;
 using Cynorix.Communication;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Ui;
 using Fdt.Frame;
