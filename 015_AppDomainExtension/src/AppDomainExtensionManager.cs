@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Configuration;
 using AppDomainExtension.Hosting;
@@ -19,6 +21,7 @@ using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
 using Cynorix.FrameComponent.Utilities;
 using Cynorix.InteractionManagement.Configuration;
+using UiFunction = AppDomainExtension.Hosting.UiFunction;
 
 namespace AppDomainExtension
 {
@@ -84,7 +87,7 @@ public sealed partial class AppDomainExtensionManager :
                 // disposal reaches it twice, once here and once through the list.
                 return _sharedAppDomainObjectLoader ?? (_sharedAppDomainObjectLoader = CreateNewAppDomainAndLoader());
 
-            case AppDomainCreationMode.OneAppDomainPerCynorixObject:
+            case AppDomainCreationMode.OneAppDomainPerFdtObject:
                 // Each call makes a new app domain, so two proxies created from the same root path
                 // never share loaded assemblies or static state.
                 return CreateNewAppDomainAndLoader();
@@ -421,6 +424,15 @@ public sealed partial class AppDomainExtensionManager :
         if (uiFunction == null) throw new ArgumentException("hostWindowReference");
 
         uiFunction.Window.RequestFocus();
+        }
+
+    /// <summary>
+    /// Calls into the app domains run on the calling thread, so the DTMs and their user interfaces
+    /// see the UI culture of that thread.
+    /// </summary>
+    public void ChangeCulture(CultureInfo culture)
+        {
+        Thread.CurrentThread.CurrentUICulture = culture;
         }
     #endregion
 

@@ -8,5 +8,5 @@ namespace  AppDomainExtension
     /// <summary>
     /// Carries the whole replacement set of action items, not just the differences.
     /// </summary>
-    internal delegate void ApplicationSpecificActionHandlerRemoteable(ParameterCarrier<Fdt.FdtList<Cynorix.Dtm.Functions.ApplicationSpecificActionItem>> newActionItemSet);
+    internal delegate void ApplicationSpecificActionHandlerRemoteable(ParameterCarrier<Fdt.FdtList<Cynorix.Dtm.Ui.ApplicationSpecificActionItem>> newActionItemSet);
 }

@@ -1,5 +1,6 @@
 using AppDomainExtension.Carriers.Parameter;
 using Fdt;
+using Fdt.Frame.AuditTrail;
 using Fdt.Frame;
 
 namespace AppDomainExtension

@@ -2,7 +2,7 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
 	using Fdt.Frame;
@@ -37,7 +37,7 @@ namespace AppDomainExtension
 		/// Progress and completion callbacks arrive as holders for the caller's delegates, so they
 		/// can be invoked back across the boundary.
 		/// </summary>
-		public CalleAsyncResultCarrier BeginExecute(ParameterCarrier<int> functionId, ParameterCarrier<CynorixList<FunctionArgument>> parameters, CallerCynorixProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
+		public CalleAsyncResultCarrier BeginExecute(ParameterCarrier<int> functionId, ParameterCarrier<FdtList<FunctionArgument>> parameters, CallerFdtProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
 		{
 			return InvokeBegin(RealObject.BeginExecute, functionId, parameters, progress, callback, asyncState);
 		}
@@ -67,7 +67,7 @@ namespace AppDomainExtension
 		{
 		}
 
-		public IAsyncResult BeginExecute(int functionId, CynorixList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
+		public IAsyncResult BeginExecute(int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
 		{
 			return InvokeBegin(Marshaller.BeginExecute, functionId, parameters, progress, callback, asyncState);
 		}

@@ -268,13 +268,13 @@ namespace AppDomainExtension
 
 	internal interface IStandardActionsRemoteable
 	{
-		Carriers.Parameter.ParameterCarrier<Fdt.FdtList<Cynorix.Dtm.Functions.StandardActionItem>> ActionItemSet {get;}
+		Carriers.Parameter.ParameterCarrier<Fdt.FdtList<Cynorix.Dtm.Ui.StandardActionItem>> ActionItemSet {get;}
 		event StandardActionItemSetChangedHandlerRemoteable StandardActionItemSetChanged;
 		/// <summary>
 		/// Synchronous and returns nothing; the action is picked by id from the set exposed in
 		/// ActionItemSet.
 		/// </summary>
-		void InvokeStandardAction(Carriers.Parameter.ParameterCarrier<Cynorix.Dtm.Functions.StandardActionId> action);
+		void InvokeStandardAction(Carriers.Parameter.ParameterCarrier<Cynorix.Dtm.Ui.StandardActionId> action);
 	}
 
 	/// <summary>

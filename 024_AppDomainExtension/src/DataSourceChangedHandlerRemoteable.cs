@@ -1,6 +1,5 @@
 using System.Runtime.Remoting.Lifetime;
 using AppDomainExtension.Carriers.Parameter;
-using Datatypes = Cynorix.Datatypes;
 using Dtm = Cynorix.Dtm;
 using DtmUi = Cynorix.Dtm.Ui;
 using Frame = Fdt.Frame;

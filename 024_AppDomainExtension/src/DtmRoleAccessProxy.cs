@@ -6,6 +6,8 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.IO;
+using Cynorix.Dtm.Network;
 
 using AppDomainExtension.Carriers;
 using AppDomainExtension.Marshaller;

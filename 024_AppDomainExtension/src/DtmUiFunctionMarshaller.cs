@@ -73,7 +73,7 @@ namespace AppDomainExtension
 		{
             // The type arguments must match BeginInit's parameter order on the real object, or the
             // wrong value lands in each slot.
-            return InvokeBegin<string, int, string, TypeInfo, IDtmUiMessaging, UserInfo, IFrame, CloseMeRequestHandler, Guid, bool>(RealObject.BeginInit, dtmRootPath, functionId, initData, dtmTypeInfo, dtmUiMessaging, userInfo, frame, closeMeRequestCallback, invokeId, showIdentificationArea, progress, callback, asyncState);
+            return InvokeBegin(RealObject.BeginInit, dtmRootPath, functionId, initData, dtmTypeInfo, dtmUiMessaging, userInfo, frame, closeMeRequestCallback, invokeId, showIdentificationArea, progress, callback, asyncState);
 		}
 		public void EndInit(CalleAsyncResultCarrier asyncResult)
 		{

@@ -52,19 +52,19 @@ namespace AppDomainExtension
             }
             // Callbacks and the frame are turned into holder or remoteable types. The type list
             // must match the marshaller's BeginInit signature in order.
-            return this.InvokeBegin<string, int, string, TypeInfo, IDtmUiMessagingRemoteable, UserInfo, IFrameRemoteable, CallerCloseMeRequestCallbackHolder, Guid, bool, CallerFdtProgressCallbackHolder, CallerAsyncCallbackHolder, object, CalleAsyncResultCarrier>
+            return this.InvokeBegin
                 (this.Marshaller.BeginInit, dtmRootPath, functionId, initData, dtmTypeInfo, dtmUiMessaging, userInfo, frame, closeMeRequestCallback, invokeId, showIdentificationArea, progress, callback, asyncState);
         }
 
         public void EndInit(IAsyncResult asyncResult)
         {
             // The IAsyncResult must be the one returned by BeginInit.
-            this.InvokeEndVoid<CalleAsyncResultCarrier>(this.Marshaller.EndInit, asyncResult);
+            this.InvokeEndVoid(this.Marshaller.EndInit, asyncResult);
         }
 
         public IAsyncResult BeginClose(ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            return this.InvokeBegin<CallerFdtProgressCallbackHolder, CallerAsyncCallbackHolder, object, CalleAsyncResultCarrier>(this.Marshaller.BeginClose, progress, callback, asyncState);
+            return this.InvokeBegin(this.Marshaller.BeginClose, progress, callback, asyncState);
         }
 
         public FunctionResult EndClose(IAsyncResult asyncResult)

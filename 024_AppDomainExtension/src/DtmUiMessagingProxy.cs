@@ -7,7 +7,7 @@ namespace AppDomainExtension
 	using AppDomainExtension.Carriers.Parameter;
 	using AppDomainExtension.Carriers.AsyncCallback;
 	using System;
-	using Cynorix;
+	using Fdt;
 	using Cynorix.Dtm;
 
 	/// <summary>
@@ -123,7 +123,7 @@ namespace AppDomainExtension
 			get { return SafeGet(Marshaller.UiMessageTypes); }
 		}
 
-		public IAsyncResult BeginSendMessages(CynorixList<DtmRequestMessage> requests, ProgressCallback<CynorixList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
+		public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
 		{
 			return InvokeBegin(Marshaller.BeginSendMessages, requests, progress, callback, asyncState);
 		}
@@ -133,7 +133,7 @@ namespace AppDomainExtension
 			InvokeCancel(Marshaller.CancelSendMessages, asyncResult );
 		}
 
-		public CynorixList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+		public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
 		{
 			return InvokeEnd(Marshaller.EndSendMessages, asyncResult);
 		}
@@ -154,7 +154,7 @@ namespace AppDomainExtension
 		/// The carrier is unpacked with SafeGet before local handlers see it, so they receive the
 		/// plain list and not the carrier.
 		/// </summary>
-		void RaiseTransactionCommitted(ParameterCarrier<CynorixList<Cynorix.Frame.Storage.DataSubsetInfo>> subsetsChanged)
+		void RaiseTransactionCommitted(ParameterCarrier<FdtList<Fdt.Frame.Storage.DataSubsetInfo>> subsetsChanged)
 		{
 			if (_transactionCommittedEventHandler != null)
 			{
@@ -170,7 +170,7 @@ namespace AppDomainExtension
 			}
 		}
 
-		void RaiseDtmSpecificEventOccured(ParameterCarrier<CynorixList<DtmEventMessage>> eventMessages)
+		void RaiseDtmSpecificEventOccured(ParameterCarrier<FdtList<DtmEventMessage>> eventMessages)
 		{
 			if (_dtmUiEventOccuredEventHandler != null)
 			{

@@ -2,7 +2,7 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
 	using Fdt.Frame;

@@ -2,7 +2,7 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
 	using Fdt.Frame;
@@ -36,7 +36,7 @@ namespace AppDomainExtension
 		/// Progress and completion reach the caller through the holders, not through direct
 		/// delegates.
 		/// </summary>
-		public CalleAsyncResultCarrier BeginHardwareScan(ParameterCarrier<Guid> protocolId, CallerCynorixProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
+		public CalleAsyncResultCarrier BeginHardwareScan(ParameterCarrier<Guid> protocolId, CallerFdtProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
 		{
 			return InvokeBegin(RealObject.BeginHardwareScan, protocolId, progress, callback, asyncState);
 		}

@@ -9,6 +9,7 @@ using Fdt;
 namespace  AppDomainExtension
 {
     using Cynorix.Dtm.Functions;
+    using Cynorix.Dtm.Ui;
 
     /// <summary>
     /// The cross-domain form of application-specific actions. The item set and its values travel in

@@ -5,6 +5,7 @@ using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.FdtProgress;
 using Fdt;
+using Fdt.Frame.AuditTrail;
 
 namespace  AppDomainExtension
 {

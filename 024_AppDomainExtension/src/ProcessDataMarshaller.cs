@@ -2,7 +2,7 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
 	using Fdt.Frame;
@@ -62,7 +62,7 @@ namespace AppDomainExtension
 		/// All three values, including the changed signal list, are wrapped in separate carriers,
 		/// matching the remoteable delegate's parameters.
 		/// </summary>
-		void RaiseProcessDataChanged(Guid dtmSystemTag, Guid protocolId, CynorixList<IdReference> changedIOSignalInfos)
+		void RaiseProcessDataChanged(Guid dtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
 		{
 			if(_processDataChangedEventHandlerRemoteable != null)
 			{

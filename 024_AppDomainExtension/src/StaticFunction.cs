@@ -2,7 +2,7 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
 	using Fdt.Frame;
@@ -52,7 +52,7 @@ namespace AppDomainExtension
 			InvokeSynchronousVoid(RealObject.Init, staticFunctionTag, dtmRootPath, trace, traceLevel);
 		}
 
-		public CalleAsyncResultCarrier BeginExecute(ParameterCarrier<int> functionId, ParameterCarrier<CynorixList<FunctionArgument>> parameters, CallerCynorixProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
+		public CalleAsyncResultCarrier BeginExecute(ParameterCarrier<int> functionId, ParameterCarrier<FdtList<FunctionArgument>> parameters, CallerFdtProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
 		{
 			return InvokeBegin(RealObject.BeginExecute, functionId, parameters, progress, callback, asyncState);
 		}
@@ -70,7 +70,7 @@ namespace AppDomainExtension
 		/// <summary>
 		/// Release has no cancel counterpart, unlike Execute.
 		/// </summary>
-		public CalleAsyncResultCarrier BeginRelease(CallerCynorixProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
+		public CalleAsyncResultCarrier BeginRelease(CallerFdtProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
 		{
 			return InvokeBegin(RealObject.BeginRelease, progress, callback, asyncState);
 		}
@@ -109,7 +109,7 @@ namespace AppDomainExtension
 			InvokeSynchronousVoid (Marshaller.Init, staticFunctionTag, dtmRootPath, trace, traceLevel);
 		}
 
-		public IAsyncResult BeginExecute(int functionId, CynorixList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
+		public IAsyncResult BeginExecute(int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
 		{
 			return InvokeBegin(Marshaller.BeginExecute, functionId, parameters, progress, callback, asyncState);
 		}

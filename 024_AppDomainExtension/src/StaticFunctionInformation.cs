@@ -1,6 +1,6 @@
 namespace AppDomainExtension
 {
-	using Cynorix;
+	using Fdt;
 
 
 	using Fdt.Frame;

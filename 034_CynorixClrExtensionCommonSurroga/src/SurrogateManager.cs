@@ -121,7 +121,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
             // method that checks AppDomainCreationMode then uses the in-process path.
             if (string.IsNullOrEmpty(appDomainExtensionConfiguration))
             {
-                this._appDomainConfiguration = new AppDomainExtensionConfiguration() { AppDomainCreationMode = AppDomainCreationMode.None };
+                this._appDomainConfiguration = new AppDomainExtensionConfiguration() { AppDomainCreationMode = AppDomainCreationMode.Off };
             }
             else
             {
@@ -277,7 +277,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
             // application domain manager and the window is not recorded in _hostWindows.
             // ShowHostWindow must take the same branch for the same mode, because the local list
             // would not contain the reference.
-            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.None)
+            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
             {
                 return this._appDomainLoader.CreateHostWindow(hostWindowConfiguration, HandleUiCloseRequest, dtmUiFunction, remoteStatus);
             }
@@ -316,7 +316,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
 
         public IntPtr ShowHostWindow(HostWindowReference hostWindowReference)
         {
-            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.None)
+            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
             {
                 return this._appDomainLoader.ShowHostWindowEx(hostWindowReference);
             }
@@ -389,7 +389,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
 
         private IntPtr CreateClientWindow(IDtmUiControlFunction dtmUiControlFunction)
         {
-            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.None)
+            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
             {
                 return this._appDomainLoader.CreateClientWindow(dtmUiControlFunction);
             }
@@ -701,7 +701,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
                 // In isolation mode the proxy creation may adjust the root path through ref. That
                 // changed value is used only for the load inside this method and is not passed
                 // back to LoadDtmUi's caller.
-                if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.None)
+                if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
                 {
                     dtmUiFunction = this._appDomainLoader.CreateDtmUiFunctionProxy(ref dtmRootPath, assemblyInfo,
                         uiFunctionInfo);

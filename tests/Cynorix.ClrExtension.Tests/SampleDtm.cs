@@ -3,6 +3,8 @@ using System.Threading;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Fdt;
+using Fdt.Frame;
+using Fdt.Frame.Storage;
 
 namespace Cynorix.ClrExtension.Tests
 {
@@ -16,7 +18,7 @@ namespace Cynorix.ClrExtension.Tests
 
         public Guid DtmSystemTag { get; } = Guid.NewGuid();
 
-        public string DtmSystemGuiLabel => "Sample";
+        public string DtmSystemGuiLabel { get; set; } = "Sample";
 
         public IDtmInformation DtmInformation { get; } = new SampleDtmInformation();
 
@@ -59,10 +61,49 @@ namespace Cynorix.ClrExtension.Tests
         public void EndRelease(IAsyncResult asyncResult)
         {
         }
+
+        // The facets and operations below are not offered by this DTM: null facets, unsupported calls.
+        public event ActiveTypeChangedEventHandler ActiveTypeChanged;
+        public event DeviceTypeCheckFinishedEventHandler DeviceTypeCheckFinished;
+        public TypeInfo ActiveType => null;
+        public TraceEventType TraceLevel { get; set; }
+        public IDtmUiMessaging DtmUiMessaging => null;
+        public IHardwareInformation HardwareInformation => null;
+        public IOnlineOperation OnlineOperations => null;
+        public Cynorix.Dtm.Channels.IChannels Channels => null;
+        public Cynorix.Dtm.DataAccess.IDeviceData DeviceData => null;
+        public Cynorix.Dtm.DataAccess.IInstanceData InstanceData => null;
+        public Cynorix.Dtm.Functions.IFunction Functions => null;
+        public Cynorix.Dtm.Functions.ICommandFunction CommandFunction => null;
+        public Cynorix.Dtm.Network.INetworkData NetworkData => null;
+        public Cynorix.Dtm.IO.IProcessData ProcessData => null;
+        public Cynorix.Dtm.ProcessImage.IProcessImage ProcessImage => null;
+        public IChildDtmEvents ChildDtmEvents => null;
+        public IComparison Comparison => null;
+        public IReporting Reporting => null;
+        public INetworkInfoValidation NetworkInfoValidation => null;
+        public Cynorix.Dtm.Network.IPorts Ports => null;
+        public IDtmMessaging DtmMessaging => null;
+        public Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration InstanceCustomConfiguration => null;
+        public Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration DeviceCustomConfiguration => null;
+        public IDtmRoleAccess GetDtmRoleAccess(Guid roleId) => null;
+        public void Init(string dtmRootPath, string dtmInitData, Guid dtmSystemTag, UserInfo userInfo, IFrame frame) => throw new NotSupportedException();
+        public void InitData(Guid typeId, IDataset dataset) => throw new NotSupportedException();
+        public void LoadData(IDataset dataset, bool isCloned, FdtList<ChangedTopologyNodes> newChildTopology) => throw new NotSupportedException();
+        public void LoadData(Guid newTypeId, IDataset dataset) => throw new NotSupportedException();
+        public void EnableCommunication(ICommunicationChannelProxy parentCommunicationChannel, ConnectMode onlineConnectMode) => throw new NotSupportedException();
+        public IAsyncResult BeginStopCommunication(ProgressCallback progress, AsyncCallback callback, object asyncState) => throw new NotSupportedException();
+        public void EndStopCommunication(IAsyncResult asyncResult) => throw new NotSupportedException();
     }
 
     public class SampleDtmInformation : IDtmInformation
     {
+        public IAsyncResult BeginGetSupportedTypes(ProgressCallback progress, AsyncCallback callback, object asyncState) => throw new NotSupportedException();
+        public FdtList<TypeInfo> EndGetSupportedTypes(IAsyncResult asyncResult) => throw new NotSupportedException();
+        public FdtList<DeviceIdentInfo> GetDeviceIdentInfo(Guid typeId, BusCategory busCategory) => throw new NotSupportedException();
+        public DtmInfo GetDtmInfo() => throw new NotSupportedException();
+        public System.Drawing.Bitmap GetFdtBitmap(string id) => throw new NotSupportedException();
+        public System.Drawing.Icon GetFdtIcon(string id) => throw new NotSupportedException();
     }
 
     /// <summary>A class in the DTM assembly that is no DTM.</summary>

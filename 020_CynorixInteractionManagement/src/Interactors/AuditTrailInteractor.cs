@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,11 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class AuditTrailInteractor : Interactor<IAuditTrail>, IAuditTrail
     {
 #region IAuditTrail Members
+        public void Notify(Fdt.FdtList<Fdt.Frame.AuditTrail.AuditTrailNotification> auditTrailNotifications, string description, bool isOnlineNotification)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Fdt.FdtList<Fdt.Frame.AuditTrail.AuditTrailNotification>, string, bool>(WrappedObject.Notify, auditTrailNotifications, description, isOnlineNotification);
+        }
+
 
 #endregion
 #region Interactor overrides

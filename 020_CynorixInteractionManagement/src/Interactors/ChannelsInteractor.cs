@@ -16,6 +16,11 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
+using System.Collections.Generic;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,19 +29,41 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ChannelsInteractor : Interactor<IChannels>, IChannels
     {
 #region IChannels Members
+        public event ChannelsChangedEventHandler ChannelsChanged;
+
+        public CommunicationChannelInfo CommunicationChannelInfos
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<CommunicationChannelInfo>("CommunicationChannelInfos", () => WrappedObject.CommunicationChannelInfos); }
+        }
+
+        public IEnumerable<KeyValuePair<string, Cynorix.Communication.ICommunicationChannel>> CommunicationChannels
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IEnumerable<KeyValuePair<string, Cynorix.Communication.ICommunicationChannel>>>("CommunicationChannels", () => WrappedObject.CommunicationChannels); }
+        }
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.ChannelsChanged += new ChannelsChangedEventHandler(InvokeChannelsChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.ChannelsChanged -= new ChannelsChangedEventHandler(InvokeChannelsChanged);
 
         }
+        #endregion
+            #region IChannels event invocation
+
+        private void InvokeChannelsChanged(Guid dtmSystemTag, CommunicationChannelInfo communicationChannelInfo)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, CommunicationChannelInfo>("ChannelsChanged", ChannelsChanged, dtmSystemTag, communicationChannelInfo);
+        }
+
         #endregion
     }
 }

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,41 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ChildDtmEventsInteractor : Interactor<IChildDtmEvents>, IChildDtmEvents
     {
 #region IChildDtmEvents Members
+        public void AddressInfoChanged(Guid childDtmSystemTag, Guid protocolId)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid>(WrappedObject.AddressInfoChanged, childDtmSystemTag, protocolId);
+        }
+
+        public void DeviceDataInfoChanged(Guid childDtmSystemTag, Fdt.FdtList<Fdt.IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.DeviceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
+        }
+
+        public void GeneralChildDataChanged(Guid childDtmSystemTag)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid>(WrappedObject.GeneralChildDataChanged, childDtmSystemTag);
+        }
+
+        public void InstanceDataInfoChanged(Guid childDtmSystemTag, Fdt.FdtList<Fdt.IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.InstanceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
+        }
+
+        public void InstanceDataValueChanged(Guid childDtmSystemTag, Fdt.FdtList<Fdt.IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.InstanceDataValueChanged, childDtmSystemTag, changedAccessbileData);
+        }
+
+        public void NetworkDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, Fdt.FdtList<Fdt.IdReference> changedNetworkDataItems)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.NetworkDataInfoChanged, childDtmSystemTag, protocolId, changedNetworkDataItems);
+        }
+
+        public void ProcessDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, Fdt.FdtList<Fdt.IdReference> changedIOSignalInfos)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.ProcessDataInfoChanged, childDtmSystemTag, protocolId, changedIOSignalInfos);
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,31 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class CommunicationChannelInteractor : Interactor<ICommunicationChannel>, ICommunicationChannel
     {
 #region ICommunicationChannel Members
+        public ICommunication Communication
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ICommunication>("Communication", () => WrappedObject.Communication); }
+        }
+
+        public IScanning Scanning
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IScanning>("Scanning", () => WrappedObject.Scanning); }
+        }
+
+        public ISubTopology SubTopology
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ISubTopology>("SubTopology", () => WrappedObject.SubTopology); }
+        }
+
+        public ISubscription Subscription
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ISubscription>("Subscription", () => WrappedObject.Subscription); }
+        }
+
+        public FdtList<BusCategory> SupportedProtocols
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FdtList<BusCategory>>("SupportedProtocols", () => WrappedObject.SupportedProtocols); }
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,26 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class CommunicationChannelProxyInteractor : Interactor<ICommunicationChannelProxy>, ICommunicationChannelProxy
     {
 #region ICommunicationChannelProxy Members
+        public Cynorix.Communication.ICommunication Communication
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Communication.ICommunication>("Communication", () => WrappedObject.Communication); }
+        }
+
+        public Cynorix.Communication.IScanning Scanning
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Communication.IScanning>("Scanning", () => WrappedObject.Scanning); }
+        }
+
+        public Cynorix.Communication.ISubscription Subscription
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Communication.ISubscription>("Subscription", () => WrappedObject.Subscription); }
+        }
+
+        public Fdt.FdtList<Fdt.BusCategory> SupportedProtocols
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Fdt.FdtList<Fdt.BusCategory>>("SupportedProtocols", () => WrappedObject.SupportedProtocols); }
+        }
+
 
 #endregion
 #region Interactor overrides

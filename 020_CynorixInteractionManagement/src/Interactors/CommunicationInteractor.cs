@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,61 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class CommunicationInteractor : Interactor<ICommunication>, ICommunication
     {
 #region ICommunication Members
+        public IAsyncResult BeginCommunicationRequest(FdtList<TransactionRequest> request, Guid communicationReference, ProgressCallback<FdtList<TransactionResponse>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzPga<FdtList<TransactionRequest>, Guid, FdtList<TransactionResponse>>(WrappedObject.BeginCommunicationRequest, request, communicationReference, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginConnect(ConnectRequest request, AbortCallback abortCallback, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzApa<ConnectRequest>(WrappedObject.BeginConnect, request, abortCallback, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginDisconnect(DisconnectRequest request, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<DisconnectRequest>(WrappedObject.BeginDisconnect, request, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelCommunicationRequest(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelCommunicationRequest);
+        }
+
+        public void CancelConnect(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelConnect);
+        }
+
+        public FdtList<TransactionResponse> EndCommunicationRequest(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FdtList<TransactionResponse> result = interactor.EndXyz<FdtList<TransactionResponse>>(WrappedObject.EndCommunicationRequest);
+            interactor.Dispose();
+            return result;
+        }
+
+        public ConnectResponse EndConnect(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            ConnectResponse result = interactor.EndXyz<ConnectResponse>(WrappedObject.EndConnect);
+            interactor.Dispose();
+            return result;
+        }
+
+        public DisconnectResponse EndDisconnect(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            DisconnectResponse result = interactor.EndXyz<DisconnectResponse>(WrappedObject.EndDisconnect);
+            interactor.Dispose();
+            return result;
+        }
+
 
 #endregion
 #region Interactor overrides

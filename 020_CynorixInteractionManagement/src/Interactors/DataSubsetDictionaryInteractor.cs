@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;
@@ -16,6 +18,9 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +29,54 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DataSubsetDictionaryInteractor : Interactor<IDataSubsetDictionary>, IDataSubsetDictionary
     {
 #region IDataSubsetDictionary Members
+        public IDataSubset this[string key]
+        {
+            get { return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, IDataSubset>(k => WrappedObject[k], key); }
+        }
+
+        public IDataSubset Add(string key, byte[] data)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, byte[], IDataSubset>(WrappedObject.Add, key, data);
+        }
+
+        public IDataSubset Add(string key, byte[] data, string descriptor)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, byte[], string, IDataSubset>(WrappedObject.Add, key, data, descriptor);
+        }
+
+        public void Clear()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Clear);
+        }
+
+        public bool ContainsKey(string key)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(WrappedObject.ContainsKey, key);
+        }
+
+        public bool Remove(string key)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(WrappedObject.Remove, key);
+        }
+
+        public bool TryGetValue(string key, out IDataSubset dataSubset)
+        {
+            IDataSubset dataSubsetResult = default(IDataSubset);
+            bool result = InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>((keyArg) => WrappedObject.TryGetValue(keyArg, out dataSubsetResult), key);
+            dataSubset = dataSubsetResult;
+            return result;
+        }
+
+
+        public IEnumerator<KeyValuePair<string, IDataSubset>> GetEnumerator()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<IEnumerator<KeyValuePair<string, IDataSubset>>>(WrappedObject.GetEnumerator);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
 
 #endregion
 #region Interactor overrides

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,27 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DataSubsetInteractor : Interactor<IDataSubset>, IDataSubset
     {
 #region IDataSubset Members
+        public string Descriptor
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<string>("Descriptor", () => WrappedObject.Descriptor); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<string>("Descriptor", v => WrappedObject.Descriptor = v, value); }
+        }
+
+        public string Key
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<string>("Key", () => WrappedObject.Key); }
+        }
+
+        public byte[] ReadData()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<byte[]>(WrappedObject.ReadData);
+        }
+
+        public void WriteData(byte[] data)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<byte[]>(WrappedObject.WriteData, data);
+        }
+
 
 #endregion
 #region Interactor overrides

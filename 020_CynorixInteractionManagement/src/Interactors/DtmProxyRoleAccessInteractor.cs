@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,41 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmProxyRoleAccessInteractor : Interactor<IDtmProxyRoleAccess>, IDtmProxyRoleAccess
     {
 #region IDtmProxyRoleAccess Members
+        public IComparison Comparison
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IComparison>("Comparison", () => WrappedObject.Comparison); }
+        }
+
+        public IDeviceData DeviceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
+        }
+
+        public IInstanceData InstanceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
+        }
+
+        public INetworkData NetworkData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
+        }
+
+        public IProcessData ProcessData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
+        }
+
+        public IReporting Reporting
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IReporting>("Reporting", () => WrappedObject.Reporting); }
+        }
+
+        void IDisposable.Dispose()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Dispose);
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,51 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmRoleAccessInteractor : Interactor<IDtmRoleAccess>, IDtmRoleAccess
     {
 #region IDtmRoleAccess Members
+        public Cynorix.Dtm.Functions.ICommandFunction CommandFunction
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.ICommandFunction>("CommandFunction", () => WrappedObject.CommandFunction); }
+        }
+
+        public Cynorix.Dtm.IComparison Comparison
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IComparison>("Comparison", () => WrappedObject.Comparison); }
+        }
+
+        public Cynorix.Dtm.DataAccess.IDeviceData DeviceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
+        }
+
+        public Cynorix.Dtm.Functions.IFunction Functions
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.IFunction>("Functions", () => WrappedObject.Functions); }
+        }
+
+        public Cynorix.Dtm.DataAccess.IInstanceData InstanceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
+        }
+
+        public Cynorix.Dtm.Network.INetworkData NetworkData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Network.INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
+        }
+
+        public Cynorix.Dtm.IO.IProcessData ProcessData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IO.IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
+        }
+
+        public Cynorix.Dtm.IReporting Reporting
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IReporting>("Reporting", () => WrappedObject.Reporting); }
+        }
+
+        void IDisposable.Dispose()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Dispose);
+        }
+
 
 #endregion
 #region Interactor overrides

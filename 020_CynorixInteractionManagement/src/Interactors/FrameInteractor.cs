@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,41 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class FrameInteractor : Interactor<IFrame>, IFrame
     {
 #region IFrame Members
+        public IAuditTrail AuditTrail
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IAuditTrail>("AuditTrail", () => WrappedObject.AuditTrail); }
+        }
+
+        public Version FdtVersion
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Version>("FdtVersion", () => WrappedObject.FdtVersion); }
+        }
+
+        public IFrameUi FrameUi
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IFrameUi>("FrameUi", () => WrappedObject.FrameUi); }
+        }
+
+        public IPhysicalTopology PhysicalTopology
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IPhysicalTopology>("PhysicalTopology", () => WrappedObject.PhysicalTopology); }
+        }
+
+        public IProcessImageValidation ProcessImageValidation
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessImageValidation>("ProcessImageValidation", () => WrappedObject.ProcessImageValidation); }
+        }
+
+        public ITopology Topology
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ITopology>("Topology", () => WrappedObject.Topology); }
+        }
+
+        public ITrace Trace
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ITrace>("Trace", () => WrappedObject.Trace); }
+        }
+
 
 #endregion
 #region Interactor overrides

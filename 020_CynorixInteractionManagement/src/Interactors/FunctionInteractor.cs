@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,19 +28,36 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class FunctionInteractor : Interactor<IFunction>, IFunction
     {
 #region IFunction Members
+        public Cynorix.Dtm.Functions.FunctionInfo FunctionInfo
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.FunctionInfo>("FunctionInfo", () => WrappedObject.FunctionInfo); }
+        }
+
+        public event Cynorix.Dtm.Functions.FunctionsChangedEventHandler FunctionsChanged;
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.FunctionsChanged += new Cynorix.Dtm.Functions.FunctionsChangedEventHandler(InvokeFunctionsChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.FunctionsChanged -= new Cynorix.Dtm.Functions.FunctionsChangedEventHandler(InvokeFunctionsChanged);
 
         }
+        #endregion
+            #region IFunction event invocation
+
+        private void InvokeFunctionsChanged(Guid dtmSystemTag, FunctionInfo functions)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, FunctionInfo>("FunctionsChanged", FunctionsChanged, dtmSystemTag, functions);
+        }
+
         #endregion
     }
 }

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,26 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class HardwareInformationInteractor : Interactor<IHardwareInformation>, IHardwareInformation
     {
 #region IHardwareInformation Members
+        public IAsyncResult BeginHardwareScan(Guid protocolId, Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<Guid>(WrappedObject.BeginHardwareScan, protocolId, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelHardwareScan(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelHardwareScan);
+        }
+
+        public Cynorix.Dtm.DeviceScanInfo EndHardwareScan(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            Cynorix.Dtm.DeviceScanInfo result = interactor.EndXyz<Cynorix.Dtm.DeviceScanInfo>(WrappedObject.EndHardwareScan);
+            interactor.Dispose();
+            return result;
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -23,6 +27,35 @@ namespace Cynorix.InteractionManagement.Interactors
     /// </summary>
     internal class InstanceCustomConfigurationInteractor : Interactor<IInstanceCustomConfiguration>, IInstanceCustomConfiguration
     {
+        public IAsyncResult BeginEnableParameters(FdtList<IdReference> accessibleDataItemIds, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzA<FdtList<IdReference>>(WrappedObject.BeginEnableParameters, accessibleDataItemIds, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginGetAllDataInfo(AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzA(WrappedObject.BeginGetAllDataInfo, callback, asyncState);
+            return interactor;
+        }
+
+        public void EndEnableParameters(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            interactor.EndXyz(WrappedObject.EndEnableParameters);
+            interactor.Dispose();
+        }
+
+        public DataInfo EndGetAllDataInfo(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            DataInfo result = interactor.EndXyz<DataInfo>(WrappedObject.EndGetAllDataInfo);
+            interactor.Dispose();
+            return result;
+        }
+
 #region IInstanceCustomConfiguration Members
 
 #endregion

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -23,20 +27,118 @@ namespace Cynorix.InteractionManagement.Interactors
     /// </summary>
     internal class InstanceDataInteractor : Interactor<IInstanceData>, IInstanceData
     {
+        public IAsyncResult BeginGetDataInfo(ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa(WrappedObject.BeginGetDataInfo, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzPga<FdtList<ReadRequest>, FdtList<ResponseInfo>>(WrappedObject.BeginRead, readRequests, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginWrite(FdtList<WriteRequest> writeRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzPga<FdtList<WriteRequest>, FdtList<ResponseInfo>>(WrappedObject.BeginWrite, writeRequests, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelGetDataInfo(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelGetDataInfo);
+        }
+
+        public void CancelRead(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelRead);
+        }
+
+        public void CancelWrite(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelWrite);
+        }
+
+        public event DataInfoChangedEventHandler DataInfoChanged;
+
+        public DataInfo EndGetDataInfo(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            DataInfo result = interactor.EndXyz<DataInfo>(WrappedObject.EndGetDataInfo);
+            interactor.Dispose();
+            return result;
+        }
+
+        public FdtList<ResponseInfo> EndRead(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FdtList<ResponseInfo> result = interactor.EndXyz<FdtList<ResponseInfo>>(WrappedObject.EndRead);
+            interactor.Dispose();
+            return result;
+        }
+
+        public FdtList<ResponseInfo> EndWrite(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FdtList<ResponseInfo> result = interactor.EndXyz<FdtList<ResponseInfo>>(WrappedObject.EndWrite);
+            interactor.Dispose();
+            return result;
+        }
+
 #region IInstanceData Members
+        public event DataInfoChangedEventHandler DataValueChanged;
+
+        public ModificationInDtm ModifiedInDtm
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ModificationInDtm>("ModifiedInDtm", () => WrappedObject.ModifiedInDtm); }
+        }
+
+        public event ModifiedInDtmChangedEventHandler ModifiedInDtmChanged;
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.DataValueChanged += new DataInfoChangedEventHandler(InvokeDataValueChanged);
+            WrappedObject.ModifiedInDtmChanged += new ModifiedInDtmChangedEventHandler(InvokeModifiedInDtmChanged);
+            WrappedObject.DataInfoChanged += new DataInfoChangedEventHandler(InvokeDataInfoChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.DataValueChanged -= new DataInfoChangedEventHandler(InvokeDataValueChanged);
+            WrappedObject.ModifiedInDtmChanged -= new ModifiedInDtmChangedEventHandler(InvokeModifiedInDtmChanged);
+            WrappedObject.DataInfoChanged -= new DataInfoChangedEventHandler(InvokeDataInfoChanged);
 
         }
+        #endregion
+            #region IData event invocation
+
+        private void InvokeDataInfoChanged(Guid dtmSystemTag, FdtList<IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, FdtList<IdReference>>("DataInfoChanged", DataInfoChanged, dtmSystemTag, changedAccessbileData);
+        }
+
+        #endregion
+            #region IInstanceData event invocation
+
+        private void InvokeDataValueChanged(Guid dtmSystemTag, FdtList<IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, FdtList<IdReference>>("DataValueChanged", DataValueChanged, dtmSystemTag, changedAccessbileData);
+        }
+
+        private void InvokeModifiedInDtmChanged(Guid dtmSystemTag, bool modifiedInDtm)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, bool>("ModifiedInDtmChanged", ModifiedInDtmChanged, dtmSystemTag, modifiedInDtm);
+        }
+
         #endregion
     }
 }

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,19 +28,89 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class OnlineOperationInteractor : Interactor<IOnlineOperation>, IOnlineOperation
     {
 #region IOnlineOperation Members
+        public System.IAsyncResult BeginReadDataFromDevice(Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa(WrappedObject.BeginReadDataFromDevice, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public System.IAsyncResult BeginReadDeviceStatus(Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa(WrappedObject.BeginReadDeviceStatus, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public System.IAsyncResult BeginWriteDataToDevice(Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa(WrappedObject.BeginWriteDataToDevice, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelReadDataFromDevice(System.IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelReadDataFromDevice);
+        }
+
+        public void CancelWriteDataToDevice(System.IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelWriteDataToDevice);
+        }
+
+        public event Cynorix.Dtm.DeviceStatusChangedEventHandler DeviceStatusChanged;
+
+        public void EndReadDataFromDevice(System.IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            interactor.EndXyz(WrappedObject.EndReadDataFromDevice);
+            interactor.Dispose();
+        }
+
+        public Cynorix.Dtm.DeviceStatus EndReadDeviceStatus(System.IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            Cynorix.Dtm.DeviceStatus result = interactor.EndXyz<Cynorix.Dtm.DeviceStatus>(WrappedObject.EndReadDeviceStatus);
+            interactor.Dispose();
+            return result;
+        }
+
+        public void EndWriteDataToDevice(System.IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            interactor.EndXyz(WrappedObject.EndWriteDataToDevice);
+            interactor.Dispose();
+        }
+
+        public Cynorix.Dtm.SupportedTransfer SupportedTransfers
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.SupportedTransfer>("SupportedTransfers", () => WrappedObject.SupportedTransfers); }
+        }
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.DeviceStatusChanged += new Cynorix.Dtm.DeviceStatusChangedEventHandler(InvokeDeviceStatusChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.DeviceStatusChanged -= new Cynorix.Dtm.DeviceStatusChangedEventHandler(InvokeDeviceStatusChanged);
 
         }
+        #endregion
+            #region IOnlineOperation event invocation
+
+        private void InvokeDeviceStatusChanged(Guid dtmSystemTag, DeviceStatus newDeviceStatus)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, DeviceStatus>("DeviceStatusChanged", DeviceStatusChanged, dtmSystemTag, newDeviceStatus);
+        }
+
         #endregion
     }
 }

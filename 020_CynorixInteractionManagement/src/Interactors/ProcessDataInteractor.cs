@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,19 +28,51 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ProcessDataInteractor : Interactor<IProcessData>, IProcessData
     {
 #region IProcessData Members
+        public IAsyncResult BeginGetProcessData(Guid protocolId, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzA<Guid>(WrappedObject.BeginGetProcessData, protocolId, callback, asyncState);
+            return interactor;
+        }
+
+        public Cynorix.Dtm.IO.ProcessDataInfo EndGetProcessData(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            Cynorix.Dtm.IO.ProcessDataInfo result = interactor.EndXyz<Cynorix.Dtm.IO.ProcessDataInfo>(WrappedObject.EndGetProcessData);
+            interactor.Dispose();
+            return result;
+        }
+
+        public event Cynorix.Dtm.IO.ProcessDataChangedEventHandler ProcessDataChanged;
+
+        public void SetIOSignalInfo(Guid protocolId, string id, string frameApplicationTag, bool isLocked)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, string, string, bool>(WrappedObject.SetIOSignalInfo, protocolId, id, frameApplicationTag, isLocked);
+        }
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.ProcessDataChanged += new Cynorix.Dtm.IO.ProcessDataChangedEventHandler(InvokeProcessDataChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.ProcessDataChanged -= new Cynorix.Dtm.IO.ProcessDataChangedEventHandler(InvokeProcessDataChanged);
 
         }
+        #endregion
+            #region IProcessData event invocation
+
+        private void InvokeProcessDataChanged(Guid dtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, Guid, FdtList<IdReference>>("ProcessDataChanged", ProcessDataChanged, dtmSystemTag, protocolId, changedIOSignalInfos);
+        }
+
         #endregion
     }
 }

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,19 +28,76 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ProcessImageInteractor : Interactor<IProcessImage>, IProcessImage
     {
 #region IProcessImage Members
+        public System.IAsyncResult BeginGetProcessImageInfo(string masterId, Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<string>(WrappedObject.BeginGetProcessImageInfo, masterId, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public System.IAsyncResult BeginSetProcessImageInfo(string masterId, Cynorix.Dtm.ProcessImage.ProcessImageInfo processImageDescription, Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<string, Cynorix.Dtm.ProcessImage.ProcessImageInfo>(WrappedObject.BeginSetProcessImageInfo, masterId, processImageDescription, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public Fdt.FdtList<Cynorix.Dtm.ProcessImage.BusMasterInfo> BusMasterInfo
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Fdt.FdtList<Cynorix.Dtm.ProcessImage.BusMasterInfo>>("BusMasterInfo", () => WrappedObject.BusMasterInfo); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<Fdt.FdtList<Cynorix.Dtm.ProcessImage.BusMasterInfo>>("BusMasterInfo", v => WrappedObject.BusMasterInfo = v, value); }
+        }
+
+        public void CancelGetProcessImageInfo(System.IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelGetProcessImageInfo);
+        }
+
+        public Cynorix.Dtm.ProcessImage.ProcessImageInfo EndGetProcessImageInfo(System.IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            Cynorix.Dtm.ProcessImage.ProcessImageInfo result = interactor.EndXyz<Cynorix.Dtm.ProcessImage.ProcessImageInfo>(WrappedObject.EndGetProcessImageInfo);
+            interactor.Dispose();
+            return result;
+        }
+
+        public void EndSetProcessImageInfo(System.IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            interactor.EndXyz(WrappedObject.EndSetProcessImageInfo);
+            interactor.Dispose();
+        }
+
+        public event Cynorix.Dtm.ProcessImage.ProcessImageChangedEventHandler ProcessImageChanged;
+
+        public void SetIOSignalInfo(string id, string frameApplicationTag, bool isLocked)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, string, bool>(WrappedObject.SetIOSignalInfo, id, frameApplicationTag, isLocked);
+        }
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.ProcessImageChanged += new Cynorix.Dtm.ProcessImage.ProcessImageChangedEventHandler(InvokeProcessImageChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.ProcessImageChanged -= new Cynorix.Dtm.ProcessImage.ProcessImageChangedEventHandler(InvokeProcessImageChanged);
 
         }
+        #endregion
+            #region IProcessImage event invocation
+
+        private void InvokeProcessImageChanged(Guid dtmSystemTag, string masterId, FdtList<IdReference> changedProcessImageItems)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, string, FdtList<IdReference>>("ProcessImageChanged", ProcessImageChanged, dtmSystemTag, masterId, changedProcessImageItems);
+        }
+
         #endregion
     }
 }

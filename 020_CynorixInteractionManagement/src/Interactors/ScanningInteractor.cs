@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,26 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ScanningInteractor : Interactor<IScanning>, IScanning
     {
 #region IScanning Members
+        public IAsyncResult BeginScanRequest(ScanRequest request, ProgressCallback<FdtList<DeviceScanInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzPga<ScanRequest, FdtList<DeviceScanInfo>>(WrappedObject.BeginScanRequest, request, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelScanRequest(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelScanRequest);
+        }
+
+        public FdtList<DeviceScanInfo> EndScanRequest(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FdtList<DeviceScanInfo> result = interactor.EndXyz<FdtList<DeviceScanInfo>>(WrappedObject.EndScanRequest);
+            interactor.Dispose();
+            return result;
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,45 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class StaticFunctionInteractor : RootInteractor<IStaticFunction>, IStaticFunction
     {
 #region IStaticFunction Members
+        public IAsyncResult BeginExecute(int functionId, Fdt.FdtList<Cynorix.Dtm.Functions.FunctionArgument> parameters, Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<int, Fdt.FdtList<Cynorix.Dtm.Functions.FunctionArgument>>(WrappedObject.BeginExecute, functionId, parameters, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginRelease(Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa(WrappedObject.BeginRelease, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelExecute(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelExecute);
+        }
+
+        public Cynorix.Dtm.Functions.FunctionResult EndExecute(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            Cynorix.Dtm.Functions.FunctionResult result = interactor.EndXyz<Cynorix.Dtm.Functions.FunctionResult>(WrappedObject.EndExecute);
+            interactor.Dispose();
+            return result;
+        }
+
+        public void EndRelease(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            interactor.EndXyz(WrappedObject.EndRelease);
+            interactor.Dispose();
+        }
+
+        public void Init(Guid staticFunctionTag, string dtmRootPath, Fdt.Frame.ITrace trace, Fdt.Frame.TraceEventType traceLevel)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, string, Fdt.Frame.ITrace, Fdt.Frame.TraceEventType>(WrappedObject.Init, staticFunctionTag, dtmRootPath, trace, traceLevel);
+        }
+
 
 #endregion
 #region Interactor overrides

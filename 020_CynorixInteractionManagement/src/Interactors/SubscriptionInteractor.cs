@@ -16,6 +16,10 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +28,36 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class SubscriptionInteractor : Interactor<ISubscription>, ISubscription
     {
 #region ISubscription Members
+        public IAsyncResult BeginSubscriptionInitialization(SubscribeRequest request, ProgressCallback progress, SubscriptionCallback subscriptionCallback, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPsa<SubscribeRequest>(WrappedObject.BeginSubscriptionInitialization, request, progress, subscriptionCallback, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginSubscriptionTermination(UnsubscribeRequest request, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<UnsubscribeRequest>(WrappedObject.BeginSubscriptionTermination, request, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public SubscribeResponse EndSubscriptionInitialization(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            SubscribeResponse result = interactor.EndXyz<SubscribeResponse>(WrappedObject.EndSubscriptionInitialization);
+            interactor.Dispose();
+            return result;
+        }
+
+        public UnsubscribeResponse EndSubscriptionTermination(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            UnsubscribeResponse result = interactor.EndXyz<UnsubscribeResponse>(WrappedObject.EndSubscriptionTermination);
+            interactor.Dispose();
+            return result;
+        }
+
 
 #endregion
 #region Interactor overrides

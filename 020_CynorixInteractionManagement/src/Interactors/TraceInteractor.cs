@@ -16,6 +16,11 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
+using System.Collections.Generic;
+using Fdt;
+using Fdt.Deployment;
+using Fdt.Frame.AuditTrail;
+using System.Runtime.Serialization;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -24,6 +29,16 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class TraceInteractor : Interactor<ITrace>, ITrace
     {
 #region ITrace Members
+        public void TraceEvent(TraceEventType eventType, String classification, String message, ISerializable[] data)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<TraceEventType, String, String, ISerializable[]>(WrappedObject.TraceEvent, eventType, classification, message, data);
+        }
+
+        public void TraceEvent(TraceEventType eventType, String classification, String message)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<TraceEventType, String, String>(WrappedObject.TraceEvent, eventType, classification, message);
+        }
+
 
 #endregion
 #region Interactor overrides

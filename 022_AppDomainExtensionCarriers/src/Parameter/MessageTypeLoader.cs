@@ -44,6 +44,12 @@ namespace AppDomainExtension.Carriers.Parameter
                 case LoadingCategory.PrivateMessageSender:
                     AddReferencedAssemblies(dtmMessageTypes.ResponseMessageTypes, referencedAssemblies);
                     break;
+                case LoadingCategory.Common:
+                case LoadingCategory.CrossAppDomainProxy:
+                    AddReferencedAssemblies(dtmMessageTypes.RequestMessageTypes, referencedAssemblies);
+                    AddReferencedAssemblies(dtmMessageTypes.EventMessageTypes, referencedAssemblies);
+                    AddReferencedAssemblies(dtmMessageTypes.ResponseMessageTypes, referencedAssemblies);
+                    break;
             }
 
 
@@ -153,6 +159,16 @@ namespace AppDomainExtension.Carriers.Parameter
             /// フレーム-プライベートメッセージ
             /// </summary>
             PrivateMessageSender,
+
+            /// <summary>
+            /// Proxy side of a messaging interface handed out by a DTM: every message kind may cross.
+            /// </summary>
+            Common,
+
+            /// <summary>
+            /// UI messaging handed across the domain boundary to a UI function: every message kind may cross.
+            /// </summary>
+            CrossAppDomainProxy,
         }
     }
 }

@@ -21,7 +21,7 @@ namespace AppDomainExtension.LifetimeWrapper {
 /// </summary>
 internal class ApplicationSpecificActionsLifetimeWrapper : AppDomainExtension.LifetimeWrapper.LifetimeWrapperBase<ApplicationSpecificActionsProxy>, Cynorix.Dtm.Ui.IApplicationSpecificActions {
 internal ApplicationSpecificActionsLifetimeWrapper(ApplicationSpecificActionsProxy proxy) : base(proxy) {}
-public Fdt.FdtList<Cynorix.Dtm.Functions.ApplicationSpecificActionItem> ApplicationSpecificActionItemSet { get { return Proxy.ApplicationSpecificActionItemSet; }}
+public Fdt.FdtList<Cynorix.Dtm.Ui.ApplicationSpecificActionItem> ApplicationSpecificActionItemSet { get { return Proxy.ApplicationSpecificActionItemSet; }}
 /// <summary>
 /// Subscribing attaches RaiseApplicationSpecificActionItemSetChanged to the proxy only when the
 /// local chain was empty. Removing the last local handler detaches it.
@@ -38,7 +38,7 @@ private Cynorix.Dtm.Ui.ApplicationSpecificActionHandler  _applicationSpecificAct
 /// <summary>
 /// The new item set is passed on as received. Nothing is relayed once the chain is null.
 /// </summary>
-private void RaiseApplicationSpecificActionItemSetChanged(Fdt.FdtList<Cynorix.Dtm.Functions.ApplicationSpecificActionItem>  newActionItemSet) {
+private void RaiseApplicationSpecificActionItemSetChanged(Fdt.FdtList<Cynorix.Dtm.Ui.ApplicationSpecificActionItem>  newActionItemSet) {
 if (_applicationSpecificActionHandler != null) {
 _applicationSpecificActionHandler(newActionItemSet);}}
 public void InvokeApplicationSpecificAction(int  actionId) {

@@ -21,7 +21,7 @@ namespace AppDomainExtension.LifetimeWrapper {
 /// </summary>
 internal class StandardActionsLifetimeWrapper : AppDomainExtension.LifetimeWrapper.LifetimeWrapperBase<StandardActionsProxy>, Cynorix.Dtm.Ui.IStandardActions {
 internal StandardActionsLifetimeWrapper(StandardActionsProxy proxy) : base(proxy) {}
-public Fdt.FdtList<Cynorix.Dtm.Functions.StandardActionItem> ActionItemSet { get { return Proxy.ActionItemSet; }}
+public Fdt.FdtList<Cynorix.Dtm.Ui.StandardActionItem> ActionItemSet { get { return Proxy.ActionItemSet; }}
 /// <summary>
 /// There is one relay on the proxy while the local chain is non-empty. The first add attaches it,
 /// and the remove that empties the chain detaches it.
@@ -38,13 +38,13 @@ private Cynorix.Dtm.Ui.StandardActionItemSetChangedHandler  _standardActionItemS
 /// <summary>
 /// Dropped when no local handler remains.
 /// </summary>
-private void RaiseStandardActionItemSetChanged(Fdt.FdtList<Cynorix.Dtm.Functions.StandardActionItem>  newActionItemSet) {
+private void RaiseStandardActionItemSetChanged(Fdt.FdtList<Cynorix.Dtm.Ui.StandardActionItem>  newActionItemSet) {
 if (_standardActionItemSetChangedHandler != null) {
 _standardActionItemSetChangedHandler(newActionItemSet);}}
 /// <summary>
 /// The action id is forwarded unchanged.
 /// </summary>
-public void InvokeStandardAction(Cynorix.Dtm.Functions.StandardActionId  action) {
+public void InvokeStandardAction(Cynorix.Dtm.Ui.StandardActionId  action) {
 Proxy.InvokeStandardAction(action);}
 }
 }

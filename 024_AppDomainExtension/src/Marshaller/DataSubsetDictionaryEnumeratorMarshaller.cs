@@ -8,9 +8,9 @@ namespace AppDomainExtension.Marshaller
     /// </summary>
     internal class DataSubsetDictionaryEnumeratorMarshaller : MarshallerBase, IEnumerator<KeyValuePair<string, IDataSubsetRemoteable>>
     {
-        private readonly IEnumerator<KeyValuePair<string, Cynorix.Frame.Storage.IDataSubset>> _realEnumerator;
+        private readonly IEnumerator<KeyValuePair<string, Fdt.Frame.Storage.IDataSubset>> _realEnumerator;
 
-        public DataSubsetDictionaryEnumeratorMarshaller(IEnumerator<KeyValuePair<string, Cynorix.Frame.Storage.IDataSubset>> realEnumerator)
+        public DataSubsetDictionaryEnumeratorMarshaller(IEnumerator<KeyValuePair<string, Fdt.Frame.Storage.IDataSubset>> realEnumerator)
         {
              _realEnumerator = realEnumerator;
         }

@@ -1,0 +1,9 @@
+namespace AppDomainExtension
+{
+    /// <summary>
+    /// Custom configuration of the device data; all members come from ICustomConfigurationRemoteable.
+    /// </summary>
+    internal interface IDeviceCustomConfigurationRemoteable : ICustomConfigurationRemoteable
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using AppDomainExtension.Carriers.Parameter;
+
+namespace AppDomainExtension
+{
+    /// <summary>
+    /// Every argument crosses the domain inside a ParameterCarrier.
+    /// </summary>
+    internal delegate void ModifiedInDeviceChangedEventHandlerRemoteable(ParameterCarrier<Guid> dtmSystemTag, ParameterCarrier<bool> modifiedOnline);
+}

@@ -1,0 +1,10 @@
+using System;
+using AppDomainExtension.Carriers.Parameter;
+
+namespace AppDomainExtension
+{
+    /// <summary>
+    /// Every argument crosses the domain inside a ParameterCarrier.
+    /// </summary>
+    internal delegate void TransactionCommittedEventHandlerRemoteable(ParameterCarrier<Fdt.FdtList<Fdt.Frame.Storage.DataSubsetInfo>> subsetsChanged);
+}

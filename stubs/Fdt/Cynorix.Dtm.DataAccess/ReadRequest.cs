@@ -1,0 +1,11 @@
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.DataAccess.ReadRequest data type.
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Cynorix.Dtm.DataAccess
+{
+    [DataContract]
+    public class ReadRequest : FdtDatatype<ReadRequest>
+    {
+    }
+}

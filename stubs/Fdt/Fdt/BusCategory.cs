@@ -1,0 +1,11 @@
+// Stand-in for the FDT 2 standard's Fdt.BusCategory data type.
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Fdt
+{
+    [DataContract]
+    public class BusCategory : FdtDatatype<BusCategory>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the FDT 2 standard's Fdt.InvokeId data type.
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Fdt
+{
+    [DataContract]
+    public class InvokeId : FdtDatatype<InvokeId>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in for the FDT 2 standard's TransactionStartedEventHandler delegate.
+
+namespace Fdt
+{
+    public delegate void TransactionStartedEventHandler();
+}
