@@ -128,6 +128,18 @@ internal sealed class AppDomainObjectLoader :
             }
 
         _interactionManager.Initialize(true);
+        }
+
+    /// <summary>
+    /// Called before the first UI function is loaded, not in Initialize: DTMs, info builders and
+    /// static functions need no WPF, so they also load where WPF is missing (Mono).
+    /// </summary>
+    private static void CreateWpfApplication()
+        {
+        if (Application.Current != null)
+            {
+            return;
+            }
 
         // Creating an Application makes one exist for WPF content in this domain;
         // OnExplicitShutdown keeps it alive when windows close, since nothing here ever shows a
@@ -148,6 +160,8 @@ internal sealed class AppDomainObjectLoader :
             {
             throw new ArgumentException("UiFunctionInfo cannot be null", "uiFunctionInfoCarrier");
             }
+
+        CreateWpfApplication();
 
         var assemblyInfo = assemblyInfoCarrier.Get();
         var uiFunctionInfo = uiFunctionInfoCarrier.Get();
@@ -296,7 +310,8 @@ internal sealed class AppDomainObjectLoader :
 
     #region private types
 
-    private readonly Dictionary<IDtmUiFunctionRemoteable, WpfHost> _hosts = new Dictionary<IDtmUiFunctionRemoteable, WpfHost>();
+    // The values are WpfHost instances, held as IDisposable so that this type loads where WPF is missing (Mono).
+    private readonly Dictionary<IDtmUiFunctionRemoteable, IDisposable> _hosts = new Dictionary<IDtmUiFunctionRemoteable, IDisposable>();
 
     #endregion
 

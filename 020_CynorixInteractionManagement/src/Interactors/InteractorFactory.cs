@@ -190,9 +190,7 @@ namespace Cynorix.InteractionManagement.Interactors
             }
             if (fdtInterface == typeof(IFrameUi)) 
             {
-                FrameUiInteractor interactor = new FrameUiInteractor();
-                interactor.Initialize((IFrameUi) actualObject, infrastructureService, parent);
-                return interactor;
+                return CreateFrameUiInteractor(actualObject, infrastructureService, parent);
             }
             if (fdtInterface == typeof(IFunction)) 
             {
@@ -329,6 +327,17 @@ namespace Cynorix.InteractionManagement.Interactors
             // Reached for any interface without a branch above, including a null fdtInterface. The
             // parameter name given to the exception must match the real parameter name.
             throw new ArgumentException (InteractionManagerResource.ArgumentExceptionInteractorForRequestedInterfaceNotAvailable, "fdtInterface");
+        }
+
+        /// <summary>
+        /// IFrameUi's message boxes use WPF types; a method of its own keeps them out of
+        /// CreateInteractor, so the other interactors are created where WPF is missing (Mono).
+        /// </summary>
+        private static InteractorBase CreateFrameUiInteractor(object actualObject, IInfrastructureService infrastructureService, InteractorBase parent)
+        {
+            FrameUiInteractor interactor = new FrameUiInteractor();
+            interactor.Initialize((IFrameUi) actualObject, infrastructureService, parent);
+            return interactor;
         }
     }
 }
