@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Threading;
 using Cynorix.Communication;
 using Cynorix.Dtm;
@@ -45,7 +47,7 @@ namespace AppDomainExtension.Tests
 
         public void Run() => OnlineStateChanged?.Invoke(DtmSystemTag, OnlineState.Connected, null);
 
-        public IChannels Channels => null;
+        public IChannels Channels { get; } = new DtmChannels();
 
         // Not offered by this DTM.
         public Version FdtVersion => new Version(2, 0);
@@ -96,5 +98,55 @@ namespace AppDomainExtension.Tests
         public WaitHandle AsyncWaitHandle => Done;
         public bool CompletedSynchronously => false;
         public bool IsCompleted => Done.WaitOne(0);
+    }
+
+    /// <summary>One communication channel; connecting aborts at once through the abort callback.</summary>
+    public class DtmChannels : IChannels, ICommunicationChannel, ICommunication
+    {
+        public IEnumerable<KeyValuePair<string, ICommunicationChannel>> CommunicationChannels =>
+            new[] { new KeyValuePair<string, ICommunicationChannel>("channel", this) };
+
+        public ICommunication Communication => this;
+
+        public IAsyncResult BeginConnect(ConnectRequest request, AbortCallback abortCallback, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            var result = new DoneAsyncResult(asyncState);
+            new Thread(() =>
+            {
+                abortCallback(new TestAbortMessage { CommunicationReference = request.DtmSystemTag, Domain = AppDomain.CurrentDomain.Id });
+                result.Done.Set();
+                callback?.Invoke(result);
+            }).Start();
+            return result;
+        }
+
+        public ConnectResponse EndConnect(IAsyncResult asyncResult) => null;
+
+        // Not offered by this channel.
+        public event ChannelsChangedEventHandler ChannelsChanged;
+        public CommunicationChannelInfo CommunicationChannelInfos => null;
+        public IScanning Scanning => null;
+        public ISubTopology SubTopology => null;
+        public ISubscription Subscription => null;
+        public FdtList<BusCategory> SupportedProtocols => null;
+        public IAsyncResult BeginCommunicationRequest(FdtList<TransactionRequest> request, Guid communicationReference, ProgressCallback<FdtList<TransactionResponse>> progress, AsyncCallback callback, object asyncState) => throw new NotSupportedException();
+        public IAsyncResult BeginDisconnect(DisconnectRequest request, ProgressCallback progress, AsyncCallback callback, object asyncState) => throw new NotSupportedException();
+        public void CancelCommunicationRequest(IAsyncResult asyncResult) { }
+        public void CancelConnect(IAsyncResult asyncResult) { }
+        public FdtList<TransactionResponse> EndCommunicationRequest(IAsyncResult asyncResult) => null;
+        public DisconnectResponse EndDisconnect(IAsyncResult asyncResult) => null;
+    }
+
+    [DataContract]
+    public class TestConnectRequest : ConnectRequest
+    {
+        public override Guid ProtocolId => Guid.Empty;
+    }
+
+    [DataContract]
+    public class TestAbortMessage : AbortMessage
+    {
+        [DataMember]
+        public int Domain { get; set; }
     }
 }
