@@ -15,11 +15,9 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
 using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,9 +26,9 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class AuditTrailInteractor : Interactor<IAuditTrail>, IAuditTrail
     {
 #region IAuditTrail Members
-        public void Notify(Fdt.FdtList<Fdt.Frame.AuditTrail.AuditTrailNotification> auditTrailNotifications, string description, bool isOnlineNotification)
+        public void Notify(FdtList<AuditTrailNotification> auditTrailNotifications, string description, bool isOnlineNotification)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Fdt.FdtList<Fdt.Frame.AuditTrail.AuditTrailNotification>, string, bool>(WrappedObject.Notify, auditTrailNotifications, description, isOnlineNotification);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<FdtList<AuditTrailNotification>, string, bool>(WrappedObject.Notify, auditTrailNotifications, description, isOnlineNotification);
         }
 
 

@@ -15,12 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using System.Collections.Generic;
 
-using System.Collections.Generic;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
-using System.Collections.Generic;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -36,9 +32,9 @@ namespace Cynorix.InteractionManagement.Interactors
             get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<CommunicationChannelInfo>("CommunicationChannelInfos", () => WrappedObject.CommunicationChannelInfos); }
         }
 
-        public IEnumerable<KeyValuePair<string, Cynorix.Communication.ICommunicationChannel>> CommunicationChannels
+        public IEnumerable<KeyValuePair<string, ICommunicationChannel>> CommunicationChannels
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IEnumerable<KeyValuePair<string, Cynorix.Communication.ICommunicationChannel>>>("CommunicationChannels", () => WrappedObject.CommunicationChannels); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IEnumerable<KeyValuePair<string, ICommunicationChannel>>>("CommunicationChannels", () => WrappedObject.CommunicationChannels); }
         }
 
 
@@ -57,7 +53,7 @@ namespace Cynorix.InteractionManagement.Interactors
 
         }
         #endregion
-            #region IChannels event invocation
+        #region IChannels event invocation
 
         private void InvokeChannelsChanged(Guid dtmSystemTag, CommunicationChannelInfo communicationChannelInfo)
         {

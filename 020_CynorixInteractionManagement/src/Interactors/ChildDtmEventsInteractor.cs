@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -33,9 +30,9 @@ namespace Cynorix.InteractionManagement.Interactors
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid>(WrappedObject.AddressInfoChanged, childDtmSystemTag, protocolId);
         }
 
-        public void DeviceDataInfoChanged(Guid childDtmSystemTag, Fdt.FdtList<Fdt.IdReference> changedAccessbileData)
+        public void DeviceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.DeviceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, FdtList<IdReference>>(WrappedObject.DeviceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
         }
 
         public void GeneralChildDataChanged(Guid childDtmSystemTag)
@@ -43,24 +40,24 @@ namespace Cynorix.InteractionManagement.Interactors
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid>(WrappedObject.GeneralChildDataChanged, childDtmSystemTag);
         }
 
-        public void InstanceDataInfoChanged(Guid childDtmSystemTag, Fdt.FdtList<Fdt.IdReference> changedAccessbileData)
+        public void InstanceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.InstanceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, FdtList<IdReference>>(WrappedObject.InstanceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
         }
 
-        public void InstanceDataValueChanged(Guid childDtmSystemTag, Fdt.FdtList<Fdt.IdReference> changedAccessbileData)
+        public void InstanceDataValueChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.InstanceDataValueChanged, childDtmSystemTag, changedAccessbileData);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, FdtList<IdReference>>(WrappedObject.InstanceDataValueChanged, childDtmSystemTag, changedAccessbileData);
         }
 
-        public void NetworkDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, Fdt.FdtList<Fdt.IdReference> changedNetworkDataItems)
+        public void NetworkDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedNetworkDataItems)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.NetworkDataInfoChanged, childDtmSystemTag, protocolId, changedNetworkDataItems);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, FdtList<IdReference>>(WrappedObject.NetworkDataInfoChanged, childDtmSystemTag, protocolId, changedNetworkDataItems);
         }
 
-        public void ProcessDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, Fdt.FdtList<Fdt.IdReference> changedIOSignalInfos)
+        public void ProcessDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, Fdt.FdtList<Fdt.IdReference>>(WrappedObject.ProcessDataInfoChanged, childDtmSystemTag, protocolId, changedIOSignalInfos);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, FdtList<IdReference>>(WrappedObject.ProcessDataInfoChanged, childDtmSystemTag, protocolId, changedIOSignalInfos);
         }
 
 

@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,24 +25,24 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class CommunicationChannelProxyInteractor : Interactor<ICommunicationChannelProxy>, ICommunicationChannelProxy
     {
 #region ICommunicationChannelProxy Members
-        public Cynorix.Communication.ICommunication Communication
+        public ICommunication Communication
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Communication.ICommunication>("Communication", () => WrappedObject.Communication); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ICommunication>("Communication", () => WrappedObject.Communication); }
         }
 
-        public Cynorix.Communication.IScanning Scanning
+        public IScanning Scanning
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Communication.IScanning>("Scanning", () => WrappedObject.Scanning); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IScanning>("Scanning", () => WrappedObject.Scanning); }
         }
 
-        public Cynorix.Communication.ISubscription Subscription
+        public ISubscription Subscription
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Communication.ISubscription>("Subscription", () => WrappedObject.Subscription); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ISubscription>("Subscription", () => WrappedObject.Subscription); }
         }
 
-        public Fdt.FdtList<Fdt.BusCategory> SupportedProtocols
+        public FdtList<BusCategory> SupportedProtocols
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Fdt.FdtList<Fdt.BusCategory>>("SupportedProtocols", () => WrappedObject.SupportedProtocols); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FdtList<BusCategory>>("SupportedProtocols", () => WrappedObject.SupportedProtocols); }
         }
 
 

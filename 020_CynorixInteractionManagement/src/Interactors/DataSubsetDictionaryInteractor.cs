@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;
@@ -17,10 +15,9 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using System.Collections;
+using System.Collections.Generic;
 
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>

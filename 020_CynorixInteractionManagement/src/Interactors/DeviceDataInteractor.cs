@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -115,7 +112,7 @@ namespace Cynorix.InteractionManagement.Interactors
 
         }
         #endregion
-            #region IData event invocation
+        #region IData event invocation
 
         private void InvokeDataInfoChanged(Guid dtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {
@@ -123,7 +120,7 @@ namespace Cynorix.InteractionManagement.Interactors
         }
 
         #endregion
-            #region IDeviceData event invocation
+        #region IDeviceData event invocation
 
         private void InvokeModifiedInDeviceChanged(Guid dtmSystemTag, bool modifiedInDevice)
         {

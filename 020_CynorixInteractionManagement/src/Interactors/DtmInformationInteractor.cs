@@ -15,12 +15,9 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
 using System.Drawing;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>

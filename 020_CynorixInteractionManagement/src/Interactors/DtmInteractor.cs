@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,65 +25,65 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmInteractor : RootInteractor<IDtm>, IDtm
     {
 #region IDtm Members
-        public Cynorix.Dtm.TypeInfo ActiveType
+        public TypeInfo ActiveType
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.TypeInfo>("ActiveType", () => WrappedObject.ActiveType); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<TypeInfo>("ActiveType", () => WrappedObject.ActiveType); }
         }
 
-        public event Cynorix.Dtm.ActiveTypeChangedEventHandler ActiveTypeChanged;
+        public event ActiveTypeChangedEventHandler ActiveTypeChanged;
 
-        public IAsyncResult BeginStopCommunication(Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        public IAsyncResult BeginStopCommunication(ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa(WrappedObject.BeginStopCommunication, progress, callback, asyncState);
             return interactor;
         }
 
-        public Cynorix.Dtm.Channels.IChannels Channels
+        public IChannels Channels
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Channels.IChannels>("Channels", () => WrappedObject.Channels); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IChannels>("Channels", () => WrappedObject.Channels); }
         }
 
-        public Cynorix.Dtm.IChildDtmEvents ChildDtmEvents
+        public IChildDtmEvents ChildDtmEvents
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IChildDtmEvents>("ChildDtmEvents", () => WrappedObject.ChildDtmEvents); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IChildDtmEvents>("ChildDtmEvents", () => WrappedObject.ChildDtmEvents); }
         }
 
-        public Cynorix.Dtm.Functions.ICommandFunction CommandFunction
+        public ICommandFunction CommandFunction
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.ICommandFunction>("CommandFunction", () => WrappedObject.CommandFunction); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ICommandFunction>("CommandFunction", () => WrappedObject.CommandFunction); }
         }
 
-        public Cynorix.Dtm.IComparison Comparison
+        public IComparison Comparison
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IComparison>("Comparison", () => WrappedObject.Comparison); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IComparison>("Comparison", () => WrappedObject.Comparison); }
         }
 
-        public Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration DeviceCustomConfiguration
+        public IDeviceCustomConfiguration DeviceCustomConfiguration
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration>("DeviceCustomConfiguration", () => WrappedObject.DeviceCustomConfiguration); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDeviceCustomConfiguration>("DeviceCustomConfiguration", () => WrappedObject.DeviceCustomConfiguration); }
         }
 
-        public Cynorix.Dtm.DataAccess.IDeviceData DeviceData
+        public IDeviceData DeviceData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
         }
 
-        public event Cynorix.Dtm.DeviceTypeCheckFinishedEventHandler DeviceTypeCheckFinished;
+        public event DeviceTypeCheckFinishedEventHandler DeviceTypeCheckFinished;
 
-        public Cynorix.Dtm.IDtmMessaging DtmMessaging
+        public IDtmMessaging DtmMessaging
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IDtmMessaging>("DtmMessaging", () => WrappedObject.DtmMessaging); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDtmMessaging>("DtmMessaging", () => WrappedObject.DtmMessaging); }
         }
 
-        public Cynorix.Dtm.IDtmUiMessaging DtmUiMessaging
+        public IDtmUiMessaging DtmUiMessaging
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IDtmUiMessaging>("DtmUiMessaging", () => WrappedObject.DtmUiMessaging); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDtmUiMessaging>("DtmUiMessaging", () => WrappedObject.DtmUiMessaging); }
         }
 
-        public void EnableCommunication(Fdt.Frame.ICommunicationChannelProxy parentCommunicationChannel, Cynorix.Dtm.ConnectMode onlineConnectMode)
+        public void EnableCommunication(ICommunicationChannelProxy parentCommunicationChannel, ConnectMode onlineConnectMode)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Fdt.Frame.ICommunicationChannelProxy, Cynorix.Dtm.ConnectMode>(WrappedObject.EnableCommunication, parentCommunicationChannel, onlineConnectMode);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<ICommunicationChannelProxy, ConnectMode>(WrappedObject.EnableCommunication, parentCommunicationChannel, onlineConnectMode);
         }
 
         public void EndStopCommunication(IAsyncResult asyncResult)
@@ -96,90 +93,90 @@ namespace Cynorix.InteractionManagement.Interactors
             interactor.Dispose();
         }
 
-        public Cynorix.Dtm.Functions.IFunction Functions
+        public IFunction Functions
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.IFunction>("Functions", () => WrappedObject.Functions); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IFunction>("Functions", () => WrappedObject.Functions); }
         }
 
-        public Cynorix.Dtm.IDtmRoleAccess GetDtmRoleAccess(Guid roleId)
+        public IDtmRoleAccess GetDtmRoleAccess(Guid roleId)
         {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Cynorix.Dtm.IDtmRoleAccess>(WrappedObject.GetDtmRoleAccess, roleId);
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, IDtmRoleAccess>(WrappedObject.GetDtmRoleAccess, roleId);
         }
 
-        public Cynorix.Dtm.IHardwareInformation HardwareInformation
+        public IHardwareInformation HardwareInformation
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IHardwareInformation>("HardwareInformation", () => WrappedObject.HardwareInformation); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IHardwareInformation>("HardwareInformation", () => WrappedObject.HardwareInformation); }
         }
 
-        public void Init(string dtmRootPath, string dtmInitData, Guid dtmSystemTag, Fdt.UserInfo userInfo, Fdt.Frame.IFrame frame)
+        public void Init(string dtmRootPath, string dtmInitData, Guid dtmSystemTag, UserInfo userInfo, IFrame frame)
         {
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(() => WrappedObject.Init(dtmRootPath, dtmInitData, dtmSystemTag, userInfo, frame));
         }
 
-        public void InitData(Guid typeId, Fdt.Frame.Storage.IDataset dataset)
+        public void InitData(Guid typeId, IDataset dataset)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.Frame.Storage.IDataset>(WrappedObject.InitData, typeId, dataset);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, IDataset>(WrappedObject.InitData, typeId, dataset);
         }
 
-        public Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration InstanceCustomConfiguration
+        public IInstanceCustomConfiguration InstanceCustomConfiguration
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration>("InstanceCustomConfiguration", () => WrappedObject.InstanceCustomConfiguration); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IInstanceCustomConfiguration>("InstanceCustomConfiguration", () => WrappedObject.InstanceCustomConfiguration); }
         }
 
-        public Cynorix.Dtm.DataAccess.IInstanceData InstanceData
+        public IInstanceData InstanceData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
         }
 
-        public void LoadData(Fdt.Frame.Storage.IDataset dataset, bool isCloned, Fdt.FdtList<Fdt.Frame.ChangedTopologyNodes> newChildTopology)
+        public void LoadData(IDataset dataset, bool isCloned, FdtList<ChangedTopologyNodes> newChildTopology)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Fdt.Frame.Storage.IDataset, bool, Fdt.FdtList<Fdt.Frame.ChangedTopologyNodes>>(WrappedObject.LoadData, dataset, isCloned, newChildTopology);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<IDataset, bool, FdtList<ChangedTopologyNodes>>(WrappedObject.LoadData, dataset, isCloned, newChildTopology);
         }
 
-        public void LoadData(Guid newTypeId, Fdt.Frame.Storage.IDataset dataset)
+        public void LoadData(Guid newTypeId, IDataset dataset)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Fdt.Frame.Storage.IDataset>(WrappedObject.LoadData, newTypeId, dataset);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, IDataset>(WrappedObject.LoadData, newTypeId, dataset);
         }
 
-        public Cynorix.Dtm.Network.INetworkData NetworkData
+        public INetworkData NetworkData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Network.INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
         }
 
-        public Cynorix.Dtm.INetworkInfoValidation NetworkInfoValidation
+        public INetworkInfoValidation NetworkInfoValidation
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.INetworkInfoValidation>("NetworkInfoValidation", () => WrappedObject.NetworkInfoValidation); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<INetworkInfoValidation>("NetworkInfoValidation", () => WrappedObject.NetworkInfoValidation); }
         }
 
-        public Cynorix.Dtm.IOnlineOperation OnlineOperations
+        public IOnlineOperation OnlineOperations
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IOnlineOperation>("OnlineOperations", () => WrappedObject.OnlineOperations); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IOnlineOperation>("OnlineOperations", () => WrappedObject.OnlineOperations); }
         }
 
-        public Cynorix.Dtm.Network.IPorts Ports
+        public IPorts Ports
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Network.IPorts>("Ports", () => WrappedObject.Ports); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IPorts>("Ports", () => WrappedObject.Ports); }
         }
 
-        public Cynorix.Dtm.IO.IProcessData ProcessData
+        public IProcessData ProcessData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IO.IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
         }
 
-        public Cynorix.Dtm.ProcessImage.IProcessImage ProcessImage
+        public IProcessImage ProcessImage
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.ProcessImage.IProcessImage>("ProcessImage", () => WrappedObject.ProcessImage); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessImage>("ProcessImage", () => WrappedObject.ProcessImage); }
         }
 
-        public Cynorix.Dtm.IReporting Reporting
+        public IReporting Reporting
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IReporting>("Reporting", () => WrappedObject.Reporting); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IReporting>("Reporting", () => WrappedObject.Reporting); }
         }
 
-        public Fdt.Frame.TraceEventType TraceLevel
+        public TraceEventType TraceLevel
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Fdt.Frame.TraceEventType>("TraceLevel", () => WrappedObject.TraceLevel); }
-            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<Fdt.Frame.TraceEventType>("TraceLevel", v => WrappedObject.TraceLevel = v, value); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<TraceEventType>("TraceLevel", () => WrappedObject.TraceLevel); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<TraceEventType>("TraceLevel", v => WrappedObject.TraceLevel = v, value); }
         }
 
 
@@ -250,16 +247,16 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.ActiveTypeChanged += new Cynorix.Dtm.ActiveTypeChangedEventHandler(InvokeActiveTypeChanged);
-            WrappedObject.DeviceTypeCheckFinished += new Cynorix.Dtm.DeviceTypeCheckFinishedEventHandler(InvokeDeviceTypeCheckFinished);
+            WrappedObject.ActiveTypeChanged += new ActiveTypeChangedEventHandler(InvokeActiveTypeChanged);
+            WrappedObject.DeviceTypeCheckFinished += new DeviceTypeCheckFinishedEventHandler(InvokeDeviceTypeCheckFinished);
             WrappedObject.OnlineStateChanged += new OnlineStateChangedEventHandler(InvokeOnlineStateChanged);
             WrappedObject.CommunicationInProgressChanged += new CommunicationInProgressChangedEventHandler(InvokeCommunicationInProgressChanged);
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.ActiveTypeChanged -= new Cynorix.Dtm.ActiveTypeChangedEventHandler(InvokeActiveTypeChanged);
-            WrappedObject.DeviceTypeCheckFinished -= new Cynorix.Dtm.DeviceTypeCheckFinishedEventHandler(InvokeDeviceTypeCheckFinished);
+            WrappedObject.ActiveTypeChanged -= new ActiveTypeChangedEventHandler(InvokeActiveTypeChanged);
+            WrappedObject.DeviceTypeCheckFinished -= new DeviceTypeCheckFinishedEventHandler(InvokeDeviceTypeCheckFinished);
             WrappedObject.OnlineStateChanged -= new OnlineStateChangedEventHandler(InvokeOnlineStateChanged);
             WrappedObject.CommunicationInProgressChanged -= new CommunicationInProgressChangedEventHandler(InvokeCommunicationInProgressChanged);
         }
@@ -288,7 +285,7 @@ namespace Cynorix.InteractionManagement.Interactors
             InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, bool>("CommunicationInProgressChanged", CommunicationInProgressChanged, dtmSystemTag, isCommunicating);
         }
         #endregion
-            #region IDtm event invocation
+        #region IDtm event invocation
 
         private void InvokeActiveTypeChanged(Guid dtmSystemTag, TypeInfo newType)
         {

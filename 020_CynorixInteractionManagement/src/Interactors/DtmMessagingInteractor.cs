@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,10 +25,10 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmMessagingInteractor : Interactor<IDtmMessaging>, IDtmMessaging
     {
 #region IDtmMessaging Members
-        public IAsyncResult BeginSendMessages(Fdt.FdtList<Cynorix.Dtm.DtmRequestMessage> requests, Fdt.ProgressCallback<Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
-            interactor.BeginXyzPga<Fdt.FdtList<Cynorix.Dtm.DtmRequestMessage>, Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>>(WrappedObject.BeginSendMessages, requests, progress, callback, asyncState);
+            interactor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>(WrappedObject.BeginSendMessages, requests, progress, callback, asyncState);
             return interactor;
         }
 
@@ -40,17 +37,17 @@ namespace Cynorix.InteractionManagement.Interactors
             CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelSendMessages);
         }
 
-        public Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage> result = interactor.EndXyz<Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>>(WrappedObject.EndSendMessages);
+            FdtList<DtmResponseMessage> result = interactor.EndXyz<FdtList<DtmResponseMessage>>(WrappedObject.EndSendMessages);
             interactor.Dispose();
             return result;
         }
 
-        public Cynorix.Dtm.DtmMessageTypes PrivateMessageTypes
+        public DtmMessageTypes PrivateMessageTypes
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DtmMessageTypes>("PrivateMessageTypes", () => WrappedObject.PrivateMessageTypes); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<DtmMessageTypes>("PrivateMessageTypes", () => WrappedObject.PrivateMessageTypes); }
         }
 
 

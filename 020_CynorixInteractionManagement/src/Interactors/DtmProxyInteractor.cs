@@ -16,10 +16,6 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
-using System.Collections.Generic;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,19 +24,19 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmProxyInteractor : Interactor<IDtmProxy>, IDtmProxy
     {
 #region IDtmProxy Members
-        public Cynorix.Dtm.IComparison Comparison
+        public IComparison Comparison
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IComparison>("Comparison", () => WrappedObject.Comparison); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IComparison>("Comparison", () => WrappedObject.Comparison); }
         }
 
-        public Cynorix.Dtm.DataAccess.IDeviceData DeviceData
+        public IDeviceData DeviceData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
         }
 
-        public Cynorix.Dtm.IDtmMessaging DtmMessaging
+        public IDtmMessaging DtmMessaging
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IDtmMessaging>("DtmMessaging", () => WrappedObject.DtmMessaging); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDtmMessaging>("DtmMessaging", () => WrappedObject.DtmMessaging); }
         }
 
         public string DtmSystemGuiLabel
@@ -53,44 +49,44 @@ namespace Cynorix.InteractionManagement.Interactors
             get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<System.Guid>("DtmSystemTag", () => WrappedObject.DtmSystemTag); }
         }
 
-        public Cynorix.Dtm.TypeInfo DtmType
+        public TypeInfo DtmType
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.TypeInfo>("DtmType", () => WrappedObject.DtmType); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<TypeInfo>("DtmType", () => WrappedObject.DtmType); }
         }
 
-        public Fdt.Frame.IDtmProxyRoleAccess GetDtmProxyRoleAccess(System.Guid roleId)
+        public IDtmProxyRoleAccess GetDtmProxyRoleAccess(System.Guid roleId)
         {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<System.Guid, Fdt.Frame.IDtmProxyRoleAccess>(WrappedObject.GetDtmProxyRoleAccess, roleId);
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<System.Guid, IDtmProxyRoleAccess>(WrappedObject.GetDtmProxyRoleAccess, roleId);
         }
 
-        public Cynorix.Dtm.IHardwareInformation HardwareInformation
+        public IHardwareInformation HardwareInformation
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IHardwareInformation>("HardwareInformation", () => WrappedObject.HardwareInformation); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IHardwareInformation>("HardwareInformation", () => WrappedObject.HardwareInformation); }
         }
 
-        public Cynorix.Dtm.DataAccess.IInstanceData InstanceData
+        public IInstanceData InstanceData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
         }
 
-        public Cynorix.Dtm.Network.INetworkData NetworkData
+        public INetworkData NetworkData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Network.INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
         }
 
-        public Cynorix.Dtm.Network.IPorts Ports
+        public IPorts Ports
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Network.IPorts>("Ports", () => WrappedObject.Ports); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IPorts>("Ports", () => WrappedObject.Ports); }
         }
 
-        public Cynorix.Dtm.IO.IProcessData ProcessData
+        public IProcessData ProcessData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IO.IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
         }
 
-        public Cynorix.Dtm.IReporting Reporting
+        public IReporting Reporting
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IReporting>("Reporting", () => WrappedObject.Reporting); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IReporting>("Reporting", () => WrappedObject.Reporting); }
         }
 
         void IDisposable.Dispose()

@@ -16,10 +16,6 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
-using System.Collections.Generic;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>

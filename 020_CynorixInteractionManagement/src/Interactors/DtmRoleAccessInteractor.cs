@@ -16,10 +16,6 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
-using System.Collections.Generic;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,44 +24,44 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmRoleAccessInteractor : Interactor<IDtmRoleAccess>, IDtmRoleAccess
     {
 #region IDtmRoleAccess Members
-        public Cynorix.Dtm.Functions.ICommandFunction CommandFunction
+        public ICommandFunction CommandFunction
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.ICommandFunction>("CommandFunction", () => WrappedObject.CommandFunction); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ICommandFunction>("CommandFunction", () => WrappedObject.CommandFunction); }
         }
 
-        public Cynorix.Dtm.IComparison Comparison
+        public IComparison Comparison
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IComparison>("Comparison", () => WrappedObject.Comparison); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IComparison>("Comparison", () => WrappedObject.Comparison); }
         }
 
-        public Cynorix.Dtm.DataAccess.IDeviceData DeviceData
+        public IDeviceData DeviceData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
         }
 
-        public Cynorix.Dtm.Functions.IFunction Functions
+        public IFunction Functions
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.IFunction>("Functions", () => WrappedObject.Functions); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IFunction>("Functions", () => WrappedObject.Functions); }
         }
 
-        public Cynorix.Dtm.DataAccess.IInstanceData InstanceData
+        public IInstanceData InstanceData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DataAccess.IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
         }
 
-        public Cynorix.Dtm.Network.INetworkData NetworkData
+        public INetworkData NetworkData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Network.INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
         }
 
-        public Cynorix.Dtm.IO.IProcessData ProcessData
+        public IProcessData ProcessData
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IO.IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
         }
 
-        public Cynorix.Dtm.IReporting Reporting
+        public IReporting Reporting
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.IReporting>("Reporting", () => WrappedObject.Reporting); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IReporting>("Reporting", () => WrappedObject.Reporting); }
         }
 
         void IDisposable.Dispose()

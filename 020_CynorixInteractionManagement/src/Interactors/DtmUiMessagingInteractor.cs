@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,10 +25,10 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmUiMessagingInteractor : Interactor<IDtmUiMessaging>, IDtmUiMessaging
     {
 #region IDtmUiMessaging Members
-        public IAsyncResult BeginSendMessages(Fdt.FdtList<Cynorix.Dtm.DtmRequestMessage> requests, Fdt.ProgressCallback<Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
-            interactor.BeginXyzPga<Fdt.FdtList<Cynorix.Dtm.DtmRequestMessage>, Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>>(WrappedObject.BeginSendMessages, requests, progress, callback, asyncState);
+            interactor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>(WrappedObject.BeginSendMessages, requests, progress, callback, asyncState);
             return interactor;
         }
 
@@ -40,25 +37,25 @@ namespace Cynorix.InteractionManagement.Interactors
             CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelSendMessages);
         }
 
-        public event Cynorix.Dtm.DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
+        public event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
 
-        public Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage> result = interactor.EndXyz<Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>>(WrappedObject.EndSendMessages);
+            FdtList<DtmResponseMessage> result = interactor.EndXyz<FdtList<DtmResponseMessage>>(WrappedObject.EndSendMessages);
             interactor.Dispose();
             return result;
         }
 
-        public event Fdt.TransactionClosedEventHandler TransactionClosed;
+        public event TransactionClosedEventHandler TransactionClosed;
 
-        public event Fdt.TransactionCommittedEventHandler TransactionCommitted;
+        public event TransactionCommittedEventHandler TransactionCommitted;
 
-        public event Fdt.TransactionStartedEventHandler TransactionStarted;
+        public event TransactionStartedEventHandler TransactionStarted;
 
-        public Cynorix.Dtm.DtmMessageTypes UiMessageTypes
+        public DtmMessageTypes UiMessageTypes
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.DtmMessageTypes>("UiMessageTypes", () => WrappedObject.UiMessageTypes); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<DtmMessageTypes>("UiMessageTypes", () => WrappedObject.UiMessageTypes); }
         }
 
 
@@ -67,23 +64,23 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.DtmSpecificEventOccured += new Cynorix.Dtm.DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
-            WrappedObject.TransactionClosed += new Fdt.TransactionClosedEventHandler(InvokeTransactionClosed);
-            WrappedObject.TransactionCommitted += new Fdt.TransactionCommittedEventHandler(InvokeTransactionCommitted);
-            WrappedObject.TransactionStarted += new Fdt.TransactionStartedEventHandler(InvokeTransactionStarted);
+            WrappedObject.DtmSpecificEventOccured += new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+            WrappedObject.TransactionClosed += new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted += new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted += new TransactionStartedEventHandler(InvokeTransactionStarted);
 
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.DtmSpecificEventOccured -= new Cynorix.Dtm.DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
-            WrappedObject.TransactionClosed -= new Fdt.TransactionClosedEventHandler(InvokeTransactionClosed);
-            WrappedObject.TransactionCommitted -= new Fdt.TransactionCommittedEventHandler(InvokeTransactionCommitted);
-            WrappedObject.TransactionStarted -= new Fdt.TransactionStartedEventHandler(InvokeTransactionStarted);
+            WrappedObject.DtmSpecificEventOccured -= new DtmUiEventOccuredEventHandler(InvokeDtmSpecificEventOccured);
+            WrappedObject.TransactionClosed -= new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted -= new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted -= new TransactionStartedEventHandler(InvokeTransactionStarted);
 
         }
         #endregion
-            #region IDtmUiMessaging event invocation
+        #region IDtmUiMessaging event invocation
 
         private void InvokeDtmSpecificEventOccured(FdtList<DtmEventMessage> eventMessages)
         {

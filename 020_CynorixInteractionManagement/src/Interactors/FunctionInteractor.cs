@@ -16,10 +16,6 @@ using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
 
-using System.Collections.Generic;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,12 +24,12 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class FunctionInteractor : Interactor<IFunction>, IFunction
     {
 #region IFunction Members
-        public Cynorix.Dtm.Functions.FunctionInfo FunctionInfo
+        public FunctionInfo FunctionInfo
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.Functions.FunctionInfo>("FunctionInfo", () => WrappedObject.FunctionInfo); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FunctionInfo>("FunctionInfo", () => WrappedObject.FunctionInfo); }
         }
 
-        public event Cynorix.Dtm.Functions.FunctionsChangedEventHandler FunctionsChanged;
+        public event FunctionsChangedEventHandler FunctionsChanged;
 
 
 #endregion
@@ -41,17 +37,17 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.FunctionsChanged += new Cynorix.Dtm.Functions.FunctionsChangedEventHandler(InvokeFunctionsChanged);
+            WrappedObject.FunctionsChanged += new FunctionsChangedEventHandler(InvokeFunctionsChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.FunctionsChanged -= new Cynorix.Dtm.Functions.FunctionsChangedEventHandler(InvokeFunctionsChanged);
+            WrappedObject.FunctionsChanged -= new FunctionsChangedEventHandler(InvokeFunctionsChanged);
 
         }
         #endregion
-            #region IFunction event invocation
+        #region IFunction event invocation
 
         private void InvokeFunctionsChanged(Guid dtmSystemTag, FunctionInfo functions)
         {

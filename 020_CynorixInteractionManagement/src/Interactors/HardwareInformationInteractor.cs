@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,7 +25,7 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class HardwareInformationInteractor : Interactor<IHardwareInformation>, IHardwareInformation
     {
 #region IHardwareInformation Members
-        public IAsyncResult BeginHardwareScan(Guid protocolId, Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        public IAsyncResult BeginHardwareScan(Guid protocolId, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa<Guid>(WrappedObject.BeginHardwareScan, protocolId, progress, callback, asyncState);
@@ -40,10 +37,10 @@ namespace Cynorix.InteractionManagement.Interactors
             CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelHardwareScan);
         }
 
-        public Cynorix.Dtm.DeviceScanInfo EndHardwareScan(IAsyncResult asyncResult)
+        public DeviceScanInfo EndHardwareScan(IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Cynorix.Dtm.DeviceScanInfo result = interactor.EndXyz<Cynorix.Dtm.DeviceScanInfo>(WrappedObject.EndHardwareScan);
+            DeviceScanInfo result = interactor.EndXyz<DeviceScanInfo>(WrappedObject.EndHardwareScan);
             interactor.Dispose();
             return result;
         }

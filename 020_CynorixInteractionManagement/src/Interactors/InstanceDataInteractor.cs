@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -119,7 +116,7 @@ namespace Cynorix.InteractionManagement.Interactors
 
         }
         #endregion
-            #region IData event invocation
+        #region IData event invocation
 
         private void InvokeDataInfoChanged(Guid dtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {
@@ -127,7 +124,7 @@ namespace Cynorix.InteractionManagement.Interactors
         }
 
         #endregion
-            #region IInstanceData event invocation
+        #region IInstanceData event invocation
 
         private void InvokeDataValueChanged(Guid dtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {

@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,34 +25,34 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class NetworkDataInteractor : Interactor<INetworkData>, INetworkData
     {
 #region INetworkData Members
-        public Fdt.FdtList<Fdt.BusCategory> ActiveProtocols
+        public FdtList<BusCategory> ActiveProtocols
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Fdt.FdtList<Fdt.BusCategory>>("ActiveProtocols", () => WrappedObject.ActiveProtocols); }
-            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<Fdt.FdtList<Fdt.BusCategory>>("ActiveProtocols", v => WrappedObject.ActiveProtocols = v, value); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FdtList<BusCategory>>("ActiveProtocols", () => WrappedObject.ActiveProtocols); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<FdtList<BusCategory>>("ActiveProtocols", v => WrappedObject.ActiveProtocols = v, value); }
         }
 
-        public event Cynorix.Dtm.Network.AddressInfoChangedEventHandler AddressInfoChanged;
+        public event AddressInfoChangedEventHandler AddressInfoChanged;
 
-        public Cynorix.Dtm.Network.AddressInfo GetAddressInfo(System.Guid protocolId)
+        public AddressInfo GetAddressInfo(System.Guid protocolId)
         {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<System.Guid, Cynorix.Dtm.Network.AddressInfo>(WrappedObject.GetAddressInfo, protocolId);
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<System.Guid, AddressInfo>(WrappedObject.GetAddressInfo, protocolId);
         }
 
-        public Cynorix.Dtm.Network.NetworkDataInfo GetNetworkDataInfo(System.Guid protocolId)
+        public NetworkDataInfo GetNetworkDataInfo(System.Guid protocolId)
         {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<System.Guid, Cynorix.Dtm.Network.NetworkDataInfo>(WrappedObject.GetNetworkDataInfo, protocolId);
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<System.Guid, NetworkDataInfo>(WrappedObject.GetNetworkDataInfo, protocolId);
         }
 
-        public event Cynorix.Dtm.Network.NetworkDataInfoChangedEventHandler NetworkDataInfoChanged;
+        public event NetworkDataInfoChangedEventHandler NetworkDataInfoChanged;
 
-        public void SetAddressInfo(Cynorix.Dtm.Network.AddressInfo deviceAddresses)
+        public void SetAddressInfo(AddressInfo deviceAddresses)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Cynorix.Dtm.Network.AddressInfo>(WrappedObject.SetAddressInfo, deviceAddresses);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<AddressInfo>(WrappedObject.SetAddressInfo, deviceAddresses);
         }
 
-        public void SetNetworkData(Cynorix.Dtm.Network.NetworkData networkData)
+        public void SetNetworkData(NetworkData networkData)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Cynorix.Dtm.Network.NetworkData>(WrappedObject.SetNetworkData, networkData);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<NetworkData>(WrappedObject.SetNetworkData, networkData);
         }
 
 
@@ -64,19 +61,19 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.AddressInfoChanged += new Cynorix.Dtm.Network.AddressInfoChangedEventHandler(InvokeAddressInfoChanged);
-            WrappedObject.NetworkDataInfoChanged += new Cynorix.Dtm.Network.NetworkDataInfoChangedEventHandler(InvokeNetworkDataInfoChanged);
+            WrappedObject.AddressInfoChanged += new AddressInfoChangedEventHandler(InvokeAddressInfoChanged);
+            WrappedObject.NetworkDataInfoChanged += new NetworkDataInfoChangedEventHandler(InvokeNetworkDataInfoChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.AddressInfoChanged -= new Cynorix.Dtm.Network.AddressInfoChangedEventHandler(InvokeAddressInfoChanged);
-            WrappedObject.NetworkDataInfoChanged -= new Cynorix.Dtm.Network.NetworkDataInfoChangedEventHandler(InvokeNetworkDataInfoChanged);
+            WrappedObject.AddressInfoChanged -= new AddressInfoChangedEventHandler(InvokeAddressInfoChanged);
+            WrappedObject.NetworkDataInfoChanged -= new NetworkDataInfoChangedEventHandler(InvokeNetworkDataInfoChanged);
 
         }
         #endregion
-            #region INetworkData event invocation
+        #region INetworkData event invocation
 
         private void InvokeAddressInfoChanged(Guid dtmSystemTag, Guid protocolId, FdtList<IdReference> changedDeviceAddresses)
         {

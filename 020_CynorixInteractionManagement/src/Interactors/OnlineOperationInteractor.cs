@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,21 +25,21 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class OnlineOperationInteractor : Interactor<IOnlineOperation>, IOnlineOperation
     {
 #region IOnlineOperation Members
-        public System.IAsyncResult BeginReadDataFromDevice(Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        public System.IAsyncResult BeginReadDataFromDevice(ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa(WrappedObject.BeginReadDataFromDevice, progress, callback, asyncState);
             return interactor;
         }
 
-        public System.IAsyncResult BeginReadDeviceStatus(Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        public System.IAsyncResult BeginReadDeviceStatus(ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa(WrappedObject.BeginReadDeviceStatus, progress, callback, asyncState);
             return interactor;
         }
 
-        public System.IAsyncResult BeginWriteDataToDevice(Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        public System.IAsyncResult BeginWriteDataToDevice(ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa(WrappedObject.BeginWriteDataToDevice, progress, callback, asyncState);
@@ -59,7 +56,7 @@ namespace Cynorix.InteractionManagement.Interactors
             CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelWriteDataToDevice);
         }
 
-        public event Cynorix.Dtm.DeviceStatusChangedEventHandler DeviceStatusChanged;
+        public event DeviceStatusChangedEventHandler DeviceStatusChanged;
 
         public void EndReadDataFromDevice(System.IAsyncResult asyncResult)
         {
@@ -68,10 +65,10 @@ namespace Cynorix.InteractionManagement.Interactors
             interactor.Dispose();
         }
 
-        public Cynorix.Dtm.DeviceStatus EndReadDeviceStatus(System.IAsyncResult asyncResult)
+        public DeviceStatus EndReadDeviceStatus(System.IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Cynorix.Dtm.DeviceStatus result = interactor.EndXyz<Cynorix.Dtm.DeviceStatus>(WrappedObject.EndReadDeviceStatus);
+            DeviceStatus result = interactor.EndXyz<DeviceStatus>(WrappedObject.EndReadDeviceStatus);
             interactor.Dispose();
             return result;
         }
@@ -83,9 +80,9 @@ namespace Cynorix.InteractionManagement.Interactors
             interactor.Dispose();
         }
 
-        public Cynorix.Dtm.SupportedTransfer SupportedTransfers
+        public SupportedTransfer SupportedTransfers
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Cynorix.Dtm.SupportedTransfer>("SupportedTransfers", () => WrappedObject.SupportedTransfers); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<SupportedTransfer>("SupportedTransfers", () => WrappedObject.SupportedTransfers); }
         }
 
 
@@ -94,17 +91,17 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.DeviceStatusChanged += new Cynorix.Dtm.DeviceStatusChangedEventHandler(InvokeDeviceStatusChanged);
+            WrappedObject.DeviceStatusChanged += new DeviceStatusChangedEventHandler(InvokeDeviceStatusChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.DeviceStatusChanged -= new Cynorix.Dtm.DeviceStatusChangedEventHandler(InvokeDeviceStatusChanged);
+            WrappedObject.DeviceStatusChanged -= new DeviceStatusChangedEventHandler(InvokeDeviceStatusChanged);
 
         }
         #endregion
-            #region IOnlineOperation event invocation
+        #region IOnlineOperation event invocation
 
         private void InvokeDeviceStatusChanged(Guid dtmSystemTag, DeviceStatus newDeviceStatus)
         {

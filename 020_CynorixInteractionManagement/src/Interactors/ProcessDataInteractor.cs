@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -35,15 +32,15 @@ namespace Cynorix.InteractionManagement.Interactors
             return interactor;
         }
 
-        public Cynorix.Dtm.IO.ProcessDataInfo EndGetProcessData(IAsyncResult asyncResult)
+        public ProcessDataInfo EndGetProcessData(IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Cynorix.Dtm.IO.ProcessDataInfo result = interactor.EndXyz<Cynorix.Dtm.IO.ProcessDataInfo>(WrappedObject.EndGetProcessData);
+            ProcessDataInfo result = interactor.EndXyz<ProcessDataInfo>(WrappedObject.EndGetProcessData);
             interactor.Dispose();
             return result;
         }
 
-        public event Cynorix.Dtm.IO.ProcessDataChangedEventHandler ProcessDataChanged;
+        public event ProcessDataChangedEventHandler ProcessDataChanged;
 
         public void SetIOSignalInfo(Guid protocolId, string id, string frameApplicationTag, bool isLocked)
         {
@@ -56,17 +53,17 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.ProcessDataChanged += new Cynorix.Dtm.IO.ProcessDataChangedEventHandler(InvokeProcessDataChanged);
+            WrappedObject.ProcessDataChanged += new ProcessDataChangedEventHandler(InvokeProcessDataChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.ProcessDataChanged -= new Cynorix.Dtm.IO.ProcessDataChangedEventHandler(InvokeProcessDataChanged);
+            WrappedObject.ProcessDataChanged -= new ProcessDataChangedEventHandler(InvokeProcessDataChanged);
 
         }
         #endregion
-            #region IProcessData event invocation
+        #region IProcessData event invocation
 
         private void InvokeProcessDataChanged(Guid dtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
         {

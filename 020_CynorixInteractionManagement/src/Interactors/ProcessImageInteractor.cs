@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,24 +25,24 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ProcessImageInteractor : Interactor<IProcessImage>, IProcessImage
     {
 #region IProcessImage Members
-        public System.IAsyncResult BeginGetProcessImageInfo(string masterId, Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        public System.IAsyncResult BeginGetProcessImageInfo(string masterId, ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa<string>(WrappedObject.BeginGetProcessImageInfo, masterId, progress, callback, asyncState);
             return interactor;
         }
 
-        public System.IAsyncResult BeginSetProcessImageInfo(string masterId, Cynorix.Dtm.ProcessImage.ProcessImageInfo processImageDescription, Fdt.ProgressCallback progress, System.AsyncCallback callback, object asyncState)
+        public System.IAsyncResult BeginSetProcessImageInfo(string masterId, ProcessImageInfo processImageDescription, ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
-            interactor.BeginXyzPa<string, Cynorix.Dtm.ProcessImage.ProcessImageInfo>(WrappedObject.BeginSetProcessImageInfo, masterId, processImageDescription, progress, callback, asyncState);
+            interactor.BeginXyzPa<string, ProcessImageInfo>(WrappedObject.BeginSetProcessImageInfo, masterId, processImageDescription, progress, callback, asyncState);
             return interactor;
         }
 
-        public Fdt.FdtList<Cynorix.Dtm.ProcessImage.BusMasterInfo> BusMasterInfo
+        public FdtList<BusMasterInfo> BusMasterInfo
         {
-            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Fdt.FdtList<Cynorix.Dtm.ProcessImage.BusMasterInfo>>("BusMasterInfo", () => WrappedObject.BusMasterInfo); }
-            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<Fdt.FdtList<Cynorix.Dtm.ProcessImage.BusMasterInfo>>("BusMasterInfo", v => WrappedObject.BusMasterInfo = v, value); }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FdtList<BusMasterInfo>>("BusMasterInfo", () => WrappedObject.BusMasterInfo); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<FdtList<BusMasterInfo>>("BusMasterInfo", v => WrappedObject.BusMasterInfo = v, value); }
         }
 
         public void CancelGetProcessImageInfo(System.IAsyncResult asyncResult)
@@ -53,10 +50,10 @@ namespace Cynorix.InteractionManagement.Interactors
             CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelGetProcessImageInfo);
         }
 
-        public Cynorix.Dtm.ProcessImage.ProcessImageInfo EndGetProcessImageInfo(System.IAsyncResult asyncResult)
+        public ProcessImageInfo EndGetProcessImageInfo(System.IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Cynorix.Dtm.ProcessImage.ProcessImageInfo result = interactor.EndXyz<Cynorix.Dtm.ProcessImage.ProcessImageInfo>(WrappedObject.EndGetProcessImageInfo);
+            ProcessImageInfo result = interactor.EndXyz<ProcessImageInfo>(WrappedObject.EndGetProcessImageInfo);
             interactor.Dispose();
             return result;
         }
@@ -68,7 +65,7 @@ namespace Cynorix.InteractionManagement.Interactors
             interactor.Dispose();
         }
 
-        public event Cynorix.Dtm.ProcessImage.ProcessImageChangedEventHandler ProcessImageChanged;
+        public event ProcessImageChangedEventHandler ProcessImageChanged;
 
         public void SetIOSignalInfo(string id, string frameApplicationTag, bool isLocked)
         {
@@ -81,17 +78,17 @@ namespace Cynorix.InteractionManagement.Interactors
 
         protected override void AddEventHandlers()
         {
-            WrappedObject.ProcessImageChanged += new Cynorix.Dtm.ProcessImage.ProcessImageChangedEventHandler(InvokeProcessImageChanged);
+            WrappedObject.ProcessImageChanged += new ProcessImageChangedEventHandler(InvokeProcessImageChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
-            WrappedObject.ProcessImageChanged -= new Cynorix.Dtm.ProcessImage.ProcessImageChangedEventHandler(InvokeProcessImageChanged);
+            WrappedObject.ProcessImageChanged -= new ProcessImageChangedEventHandler(InvokeProcessImageChanged);
 
         }
         #endregion
-            #region IProcessImage event invocation
+        #region IProcessImage event invocation
 
         private void InvokeProcessImageChanged(Guid dtmSystemTag, string masterId, FdtList<IdReference> changedProcessImageItems)
         {

@@ -15,11 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
-
-using System.Collections.Generic;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame.AuditTrail;
+
 namespace Cynorix.InteractionManagement.Interactors
 {
     /// <summary>
@@ -28,14 +25,14 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class StaticFunctionInteractor : RootInteractor<IStaticFunction>, IStaticFunction
     {
 #region IStaticFunction Members
-        public IAsyncResult BeginExecute(int functionId, Fdt.FdtList<Cynorix.Dtm.Functions.FunctionArgument> parameters, Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        public IAsyncResult BeginExecute(int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
-            interactor.BeginXyzPa<int, Fdt.FdtList<Cynorix.Dtm.Functions.FunctionArgument>>(WrappedObject.BeginExecute, functionId, parameters, progress, callback, asyncState);
+            interactor.BeginXyzPa<int, FdtList<FunctionArgument>>(WrappedObject.BeginExecute, functionId, parameters, progress, callback, asyncState);
             return interactor;
         }
 
-        public IAsyncResult BeginRelease(Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
+        public IAsyncResult BeginRelease(ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
             IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
             interactor.BeginXyzPa(WrappedObject.BeginRelease, progress, callback, asyncState);
@@ -47,10 +44,10 @@ namespace Cynorix.InteractionManagement.Interactors
             CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelExecute);
         }
 
-        public Cynorix.Dtm.Functions.FunctionResult EndExecute(IAsyncResult asyncResult)
+        public FunctionResult EndExecute(IAsyncResult asyncResult)
         {
             IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
-            Cynorix.Dtm.Functions.FunctionResult result = interactor.EndXyz<Cynorix.Dtm.Functions.FunctionResult>(WrappedObject.EndExecute);
+            FunctionResult result = interactor.EndXyz<FunctionResult>(WrappedObject.EndExecute);
             interactor.Dispose();
             return result;
         }
@@ -62,9 +59,9 @@ namespace Cynorix.InteractionManagement.Interactors
             interactor.Dispose();
         }
 
-        public void Init(Guid staticFunctionTag, string dtmRootPath, Fdt.Frame.ITrace trace, Fdt.Frame.TraceEventType traceLevel)
+        public void Init(Guid staticFunctionTag, string dtmRootPath, ITrace trace, TraceEventType traceLevel)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, string, Fdt.Frame.ITrace, Fdt.Frame.TraceEventType>(WrappedObject.Init, staticFunctionTag, dtmRootPath, trace, traceLevel);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, string, ITrace, TraceEventType>(WrappedObject.Init, staticFunctionTag, dtmRootPath, trace, traceLevel);
         }
 
 

@@ -1,28 +1,9 @@
 // Stand-in for the FDT 2 standard's Cynorix.Dtm.Functions.IFunction interface.
-using System;
-using Cynorix.Communication;
-using Cynorix.Dtm;
-using Cynorix.Dtm.AccessControl;
-using Cynorix.Dtm.Channels;
-using Cynorix.Dtm.Comparison;
-using Cynorix.Dtm.DataAccess;
-using Cynorix.Dtm.Functions;
-using Cynorix.Dtm.IO;
-using Cynorix.Dtm.Network;
-using Cynorix.Dtm.ProcessImage;
-using Cynorix.Dtm.Reporting;
-using Cynorix.Dtm.Ui;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
-using Fdt.Frame.Storage;
-using Fdt.Frame.Ui;
 namespace Cynorix.Dtm.Functions
 {
     public interface IFunction
     {
-        Cynorix.Dtm.Functions.FunctionInfo FunctionInfo { get; }
-        event Cynorix.Dtm.Functions.FunctionsChangedEventHandler FunctionsChanged;
+        FunctionInfo FunctionInfo { get; }
+        event FunctionsChangedEventHandler FunctionsChanged;
     }
 }

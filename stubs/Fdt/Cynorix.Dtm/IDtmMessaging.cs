@@ -1,30 +1,14 @@
 // Stand-in for the FDT 2 standard's Cynorix.Dtm.IDtmMessaging interface.
 using System;
-using Cynorix.Communication;
-using Cynorix.Dtm;
-using Cynorix.Dtm.AccessControl;
-using Cynorix.Dtm.Channels;
-using Cynorix.Dtm.Comparison;
-using Cynorix.Dtm.DataAccess;
-using Cynorix.Dtm.Functions;
-using Cynorix.Dtm.IO;
-using Cynorix.Dtm.Network;
-using Cynorix.Dtm.ProcessImage;
-using Cynorix.Dtm.Reporting;
-using Cynorix.Dtm.Ui;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
-using Fdt.Frame.Storage;
-using Fdt.Frame.Ui;
+
 namespace Cynorix.Dtm
 {
     public interface IDtmMessaging
     {
-        IAsyncResult BeginSendMessages(Fdt.FdtList<Cynorix.Dtm.DtmRequestMessage> requests, Fdt.ProgressCallback<Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage>> progress, AsyncCallback callback, object asyncState);
+        IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState);
         void CancelSendMessages(IAsyncResult asyncResult);
-        Fdt.FdtList<Cynorix.Dtm.DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult);
-        Cynorix.Dtm.DtmMessageTypes PrivateMessageTypes { get; }
+        FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult);
+        DtmMessageTypes PrivateMessageTypes { get; }
     }
 }

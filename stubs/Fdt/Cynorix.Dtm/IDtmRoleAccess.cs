@@ -1,34 +1,21 @@
 // Stand-in for the FDT 2 standard's Cynorix.Dtm.IDtmRoleAccess interface.
 using System;
-using Cynorix.Communication;
-using Cynorix.Dtm;
-using Cynorix.Dtm.AccessControl;
-using Cynorix.Dtm.Channels;
-using Cynorix.Dtm.Comparison;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.IO;
 using Cynorix.Dtm.Network;
-using Cynorix.Dtm.ProcessImage;
-using Cynorix.Dtm.Reporting;
-using Cynorix.Dtm.Ui;
-using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
-using Fdt.Frame.Storage;
-using Fdt.Frame.Ui;
+
 namespace Cynorix.Dtm
 {
     public interface IDtmRoleAccess : IDisposable
     {
-        Cynorix.Dtm.Functions.ICommandFunction CommandFunction { get; }
-        Cynorix.Dtm.IComparison Comparison { get; }
-        Cynorix.Dtm.DataAccess.IDeviceData DeviceData { get; }
-        Cynorix.Dtm.Functions.IFunction Functions { get; }
-        Cynorix.Dtm.DataAccess.IInstanceData InstanceData { get; }
-        Cynorix.Dtm.Network.INetworkData NetworkData { get; }
-        Cynorix.Dtm.IO.IProcessData ProcessData { get; }
-        Cynorix.Dtm.IReporting Reporting { get; }
+        ICommandFunction CommandFunction { get; }
+        IComparison Comparison { get; }
+        IDeviceData DeviceData { get; }
+        IFunction Functions { get; }
+        IInstanceData InstanceData { get; }
+        INetworkData NetworkData { get; }
+        IProcessData ProcessData { get; }
+        IReporting Reporting { get; }
     }
 }

@@ -1,29 +1,13 @@
 // Stand-in for the FDT 2 standard's Cynorix.Dtm.IHardwareInformation interface.
 using System;
-using Cynorix.Communication;
-using Cynorix.Dtm;
-using Cynorix.Dtm.AccessControl;
-using Cynorix.Dtm.Channels;
-using Cynorix.Dtm.Comparison;
-using Cynorix.Dtm.DataAccess;
-using Cynorix.Dtm.Functions;
-using Cynorix.Dtm.IO;
-using Cynorix.Dtm.Network;
-using Cynorix.Dtm.ProcessImage;
-using Cynorix.Dtm.Reporting;
-using Cynorix.Dtm.Ui;
 using Fdt;
-using Fdt.Deployment;
-using Fdt.Frame;
-using Fdt.Frame.AuditTrail;
-using Fdt.Frame.Storage;
-using Fdt.Frame.Ui;
+
 namespace Cynorix.Dtm
 {
     public interface IHardwareInformation
     {
-        IAsyncResult BeginHardwareScan(Guid protocolId, Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState);
+        IAsyncResult BeginHardwareScan(Guid protocolId, ProgressCallback progress, AsyncCallback callback, object asyncState);
         void CancelHardwareScan(IAsyncResult asyncResult);
-        Cynorix.Dtm.DeviceScanInfo EndHardwareScan(IAsyncResult asyncResult);
+        DeviceScanInfo EndHardwareScan(IAsyncResult asyncResult);
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the FDT 2 standard's Fdt.IdReference data type.
 using System.Runtime.Serialization;
-using Fdt;
 
 namespace Fdt
 {
