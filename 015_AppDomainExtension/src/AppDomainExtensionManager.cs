@@ -14,7 +14,6 @@ using AppDomainExtension.ObjectLoader;
 using AppDomainExtension.Proxy;
 using AppDomainExtension.Utility;
 using Cynorix.ClrExtension;
-using Cynorix.ClrExtension;
 using Fdt.Deployment;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
