@@ -2,17 +2,17 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
-	using Cynorix.Frame;
-	using Cynorix.Frame.Storage;
+	using Fdt.Frame;
+	using Fdt.Frame.Storage;
 
 	using Cynorix.Dtm;
 	using AppDomainExtension.Marshaller;
 	using AppDomainExtension.Proxy;
 	using AppDomainExtension.Carriers.AsyncResult;
-	using AppDomainExtension.Carriers.CynorixProgress;
+	using AppDomainExtension.Carriers.FdtProgress;
 	using AppDomainExtension.Carriers.Parameter;
 	using AppDomainExtension.Carriers.AsyncCallback;
 
@@ -36,7 +36,7 @@ namespace AppDomainExtension
 		/// Progress and completion reach the caller through the holders, not through direct
 		/// delegates.
 		/// </summary>
-		public CalleAsyncResultCarrier BeginHardwareScan(ParameterCarrier<Guid> protocolId, CallerCynorixProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
+		public CalleAsyncResultCarrier BeginHardwareScan(ParameterCarrier<Guid> protocolId, CallerFdtProgressCallbackHolder progress, CallerAsyncCallbackHolder callback, ParameterCarrier<object> asyncState)
 		{
 			return InvokeBegin(RealObject.BeginHardwareScan, protocolId, progress, callback, asyncState);
 		}

@@ -16,6 +16,8 @@ using Fdt.Frame;
 using Fdt.Frame.AuditTrail;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
+using Fdt.Frame.AuditTrail;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -25,11 +27,12 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class AuditTrailInteractor : Interactor<IAuditTrail>, IAuditTrail
     {
 #region IAuditTrail Members
-
-        public void Notify(FdtList<AuditTrailNotification> notifications, string description, bool isOnline)
+        public void Notify(FdtList<AuditTrailNotification> auditTrailNotifications, string description, bool isOnlineNotification)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Notify, notifications, description, isOnline);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<FdtList<AuditTrailNotification>, string, bool>(WrappedObject.Notify, auditTrailNotifications, description, isOnlineNotification);
         }
+
+
 #endregion
 #region Interactor overrides
 

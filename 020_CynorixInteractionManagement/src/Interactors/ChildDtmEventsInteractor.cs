@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,41 +25,42 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ChildDtmEventsInteractor : Interactor<IChildDtmEvents>, IChildDtmEvents
     {
 #region IChildDtmEvents Members
-
         public void AddressInfoChanged(Guid childDtmSystemTag, Guid protocolId)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.AddressInfoChanged, childDtmSystemTag, protocolId);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid>(WrappedObject.AddressInfoChanged, childDtmSystemTag, protocolId);
         }
 
-        public void NetworkDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedNetworkDataItems)
+        public void DeviceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessbileData)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.NetworkDataInfoChanged, childDtmSystemTag, protocolId, changedNetworkDataItems);
-        }
-
-        public void ProcessDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
-        {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.ProcessDataInfoChanged, childDtmSystemTag, protocolId, changedIOSignalInfos);
-        }
-
-        public void InstanceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessibleData)
-        {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.InstanceDataInfoChanged, childDtmSystemTag, changedAccessibleData);
-        }
-
-        public void InstanceDataValueChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessibleData)
-        {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.InstanceDataValueChanged, childDtmSystemTag, changedAccessibleData);
-        }
-
-        public void DeviceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessibleData)
-        {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.DeviceDataInfoChanged, childDtmSystemTag, changedAccessibleData);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, FdtList<IdReference>>(WrappedObject.DeviceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
         }
 
         public void GeneralChildDataChanged(Guid childDtmSystemTag)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.GeneralChildDataChanged, childDtmSystemTag);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid>(WrappedObject.GeneralChildDataChanged, childDtmSystemTag);
         }
+
+        public void InstanceDataInfoChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, FdtList<IdReference>>(WrappedObject.InstanceDataInfoChanged, childDtmSystemTag, changedAccessbileData);
+        }
+
+        public void InstanceDataValueChanged(Guid childDtmSystemTag, FdtList<IdReference> changedAccessbileData)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, FdtList<IdReference>>(WrappedObject.InstanceDataValueChanged, childDtmSystemTag, changedAccessbileData);
+        }
+
+        public void NetworkDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedNetworkDataItems)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, FdtList<IdReference>>(WrappedObject.NetworkDataInfoChanged, childDtmSystemTag, protocolId, changedNetworkDataItems);
+        }
+
+        public void ProcessDataInfoChanged(Guid childDtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, Guid, FdtList<IdReference>>(WrappedObject.ProcessDataInfoChanged, childDtmSystemTag, protocolId, changedIOSignalInfos);
+        }
+
+
 #endregion
 #region Interactor overrides
 

@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +25,26 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class CommunicationChannelProxyInteractor : Interactor<ICommunicationChannelProxy>, ICommunicationChannelProxy
     {
 #region ICommunicationChannelProxy Members
+        public ICommunication Communication
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ICommunication>("Communication", () => WrappedObject.Communication); }
+        }
+
+        public IScanning Scanning
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IScanning>("Scanning", () => WrappedObject.Scanning); }
+        }
+
+        public ISubscription Subscription
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ISubscription>("Subscription", () => WrappedObject.Subscription); }
+        }
+
+        public FdtList<BusCategory> SupportedProtocols
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FdtList<BusCategory>>("SupportedProtocols", () => WrappedObject.SupportedProtocols); }
+        }
+
 
 #endregion
 #region Interactor overrides

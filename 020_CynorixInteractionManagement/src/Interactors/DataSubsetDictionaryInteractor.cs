@@ -15,6 +15,8 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using System.Collections;
+using System.Collections.Generic;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +26,46 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DataSubsetDictionaryInteractor : Interactor<IDataSubsetDictionary>, IDataSubsetDictionary
     {
 #region IDataSubsetDictionary Members
+        public IDataSubset this[string key]
+        {
+            get { return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, IDataSubset>(k => WrappedObject[k], key); }
+        }
+
+        public IDataSubset Add(string key, byte[] data)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, byte[], IDataSubset>(WrappedObject.Add, key, data);
+        }
+
+        public IDataSubset Add(string key, byte[] data, string descriptor)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, byte[], string, IDataSubset>(WrappedObject.Add, key, data, descriptor);
+        }
+
+        public void Clear()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Clear);
+        }
+
+        public bool ContainsKey(string key)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(WrappedObject.ContainsKey, key);
+        }
+
+        public bool Remove(string key)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(WrappedObject.Remove, key);
+        }
+
+
+        public IEnumerator<KeyValuePair<string, IDataSubset>> GetEnumerator()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<IEnumerator<KeyValuePair<string, IDataSubset>>>(WrappedObject.GetEnumerator);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
 
         public bool TryGetValue(string key, out IDataSubset dataSubset)
         {
@@ -35,15 +77,6 @@ namespace Cynorix.InteractionManagement.Interactors
             return result;
         }
 
-        public void Add(string key, byte[] data)
-        {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Add, key, data);
-        }
-
-        public bool Remove(string key)
-        {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, bool>(WrappedObject.Remove, key);
-        }
 #endregion
 #region Interactor overrides
 

@@ -24,16 +24,28 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DataSubsetInteractor : Interactor<IDataSubset>, IDataSubset
     {
 #region IDataSubset Members
+        public string Descriptor
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<string>("Descriptor", () => WrappedObject.Descriptor); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<string>("Descriptor", v => WrappedObject.Descriptor = v, value); }
+        }
+
+        public string Key
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<string>("Key", () => WrappedObject.Key); }
+        }
 
         public byte[] ReadData()
         {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.ReadData);
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<byte[]>(WrappedObject.ReadData);
         }
 
         public void WriteData(byte[] data)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.WriteData, data);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<byte[]>(WrappedObject.WriteData, data);
         }
+
+
 #endregion
 #region Interactor overrides
 

@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +25,26 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class HardwareInformationInteractor : Interactor<IHardwareInformation>, IHardwareInformation
     {
 #region IHardwareInformation Members
+        public IAsyncResult BeginHardwareScan(Guid protocolId, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<Guid>(WrappedObject.BeginHardwareScan, protocolId, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelHardwareScan(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelHardwareScan);
+        }
+
+        public DeviceScanInfo EndHardwareScan(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            DeviceScanInfo result = interactor.EndXyz<DeviceScanInfo>(WrappedObject.EndHardwareScan);
+            interactor.Dispose();
+            return result;
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +25,45 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class StaticFunctionInteractor : RootInteractor<IStaticFunction>, IStaticFunction
     {
 #region IStaticFunction Members
+        public IAsyncResult BeginExecute(int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa<int, FdtList<FunctionArgument>>(WrappedObject.BeginExecute, functionId, parameters, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public IAsyncResult BeginRelease(ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            interactor.BeginXyzPa(WrappedObject.BeginRelease, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelExecute(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelExecute);
+        }
+
+        public FunctionResult EndExecute(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FunctionResult result = interactor.EndXyz<FunctionResult>(WrappedObject.EndExecute);
+            interactor.Dispose();
+            return result;
+        }
+
+        public void EndRelease(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            interactor.EndXyz(WrappedObject.EndRelease);
+            interactor.Dispose();
+        }
+
+        public void Init(Guid staticFunctionTag, string dtmRootPath, ITrace trace, TraceEventType traceLevel)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, string, ITrace, TraceEventType>(WrappedObject.Init, staticFunctionTag, dtmRootPath, trace, traceLevel);
+        }
+
 
 #endregion
 #region Interactor overrides

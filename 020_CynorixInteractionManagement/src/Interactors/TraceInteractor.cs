@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using System.Runtime.Serialization;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +25,16 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class TraceInteractor : Interactor<ITrace>, ITrace
     {
 #region ITrace Members
+        public void TraceEvent(TraceEventType eventType, String classification, String message, ISerializable[] data)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<TraceEventType, String, String, ISerializable[]>(WrappedObject.TraceEvent, eventType, classification, message, data);
+        }
+
+        public void TraceEvent(TraceEventType eventType, String classification, String message)
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<TraceEventType, String, String>(WrappedObject.TraceEvent, eventType, classification, message);
+        }
+
 
 #endregion
 #region Interactor overrides

@@ -1,7 +1,11 @@
-// Stand-in for Cynorix.Communication.DeviceAddressInfo, a class of the FDT 2 standard (only what the parts call).
+// Stand-in for the FDT 2 standard's Cynorix.Communication.DeviceAddressInfo data type.
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Communication
 {
-    public class DeviceAddressInfo
+    [DataContract]
+    public class DeviceAddressInfo : FdtDatatype<DeviceAddressInfo>
     {
     }
 }

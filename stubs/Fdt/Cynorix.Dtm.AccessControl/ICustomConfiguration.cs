@@ -1,7 +1,16 @@
-// Stand-in for Cynorix.Dtm.AccessControl.ICustomConfiguration, the FDT 2 base of a DTM's custom (access-control) configuration (only what the parts call).
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.AccessControl.ICustomConfiguration interface: the custom
+// configuration shared by device and instance custom configuration.
+using System;
+using Cynorix.Dtm.DataAccess;
+using Fdt;
+
 namespace Cynorix.Dtm.AccessControl
 {
     public interface ICustomConfiguration
     {
+        IAsyncResult BeginEnableParameters(FdtList<IdReference> accessibleDataItemIds, AsyncCallback callback, object asyncState);
+        IAsyncResult BeginGetAllDataInfo(AsyncCallback callback, object asyncState);
+        void EndEnableParameters(IAsyncResult asyncResult);
+        DataInfo EndGetAllDataInfo(IAsyncResult asyncResult);
     }
 }

@@ -5,7 +5,7 @@ using Fdt;
 namespace Cynorix.Dtm.Channels
 {
     [DataContract]
-    public class CommunicationChannelInfo
+    public class CommunicationChannelInfo : FdtDatatype<CommunicationChannelInfo>
     {
         [DataMember]
         public FdtList<ChannelItem> ChannelItems { get; set; }

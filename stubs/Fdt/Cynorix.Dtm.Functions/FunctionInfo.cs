@@ -5,8 +5,9 @@ using System.Runtime.Serialization;
 namespace Cynorix.Dtm.Functions
 {
     [DataContract]
-    public class FunctionInfo
+    public class FunctionInfo : FdtDatatype<FunctionInfo>
     {
+        [DataMember]
         public FdtList<FunctionItem> FunctionItems { get; set; }
         [DataMember]
         public int? DefaultFunctionId { get; set; }

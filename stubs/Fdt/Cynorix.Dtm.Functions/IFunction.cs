@@ -3,5 +3,7 @@ namespace Cynorix.Dtm.Functions
 {
     public interface IFunction
     {
+        FunctionInfo FunctionInfo { get; }
+        event FunctionsChangedEventHandler FunctionsChanged;
     }
 }

@@ -5,7 +5,7 @@ using Fdt;
 namespace Cynorix.Dtm.IO
 {
     [DataContract]
-    public class ProcessDataInfo
+    public class ProcessDataInfo : FdtDatatype<ProcessDataInfo>
     {
         [DataMember]
         public FdtList<ProcessDataItem> ProcessDataItems { get; set; }

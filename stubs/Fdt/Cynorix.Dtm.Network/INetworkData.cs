@@ -1,4 +1,4 @@
-// Stand-in for Cynorix.Dtm.Network.INetworkData, an interface of the FDT 2 standard (only what the parts call).
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.Network.INetworkData interface.
 using System;
 using Fdt;
 
@@ -6,8 +6,12 @@ namespace Cynorix.Dtm.Network
 {
     public interface INetworkData
     {
-        FdtList<BusCategory> ActiveProtocols { get; }
-        AddressInfo GetAddressInfo(Guid protocolId);
-        NetworkDataInfo GetNetworkDataInfo(Guid protocolId);
+        FdtList<BusCategory> ActiveProtocols { get; set; }
+        event AddressInfoChangedEventHandler AddressInfoChanged;
+        AddressInfo GetAddressInfo(System.Guid protocolId);
+        NetworkDataInfo GetNetworkDataInfo(System.Guid protocolId);
+        event NetworkDataInfoChangedEventHandler NetworkDataInfoChanged;
+        void SetAddressInfo(AddressInfo deviceAddresses);
+        void SetNetworkData(NetworkData networkData);
     }
 }

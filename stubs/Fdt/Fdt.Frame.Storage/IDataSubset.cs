@@ -1,8 +1,10 @@
-// Stand-in for Fdt.Frame.Storage.IDataSubset, an interface of the FDT 2 standard (only what the parts call).
+// Stand-in for the FDT 2 standard's Fdt.Frame.Storage.IDataSubset interface.
 namespace Fdt.Frame.Storage
 {
     public interface IDataSubset
     {
+        string Descriptor { get; set; }
+        string Key { get; }
         byte[] ReadData();
         void WriteData(byte[] data);
     }

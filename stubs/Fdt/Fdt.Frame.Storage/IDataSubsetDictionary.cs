@@ -1,10 +1,16 @@
-// Stand-in for Fdt.Frame.Storage.IDataSubsetDictionary, an interface of the FDT 2 standard (only what the parts call).
+// Stand-in for the FDT 2 standard's Fdt.Frame.Storage.IDataSubsetDictionary interface.
+using System.Collections.Generic;
+
 namespace Fdt.Frame.Storage
 {
-    public interface IDataSubsetDictionary
+    public interface IDataSubsetDictionary : IEnumerable<KeyValuePair<string, IDataSubset>>
     {
-        bool TryGetValue(string key, out IDataSubset dataSubset);
-        void Add(string key, byte[] data);
+        IDataSubset this[string key] { get; }
+        IDataSubset Add(string key, byte[] data);
+        IDataSubset Add(string key, byte[] data, string descriptor);
+        void Clear();
+        bool ContainsKey(string key);
         bool Remove(string key);
+        bool TryGetValue(string key, out IDataSubset dataSubset);
     }
 }

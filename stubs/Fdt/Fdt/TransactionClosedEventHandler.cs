@@ -1,7 +1,5 @@
-// Stand-in for Fdt.TransactionClosedEventHandler, the FDT 2 handler told when a dataset transaction is closed (only what the parts call).
-using System;
-
+// Stand-in for the FDT 2 standard's TransactionClosedEventHandler delegate.
 namespace Fdt
 {
-    public delegate void TransactionClosedEventHandler(Guid dtmSystemTag);
+    public delegate void TransactionClosedEventHandler();
 }

@@ -1,7 +1,7 @@
-// Stand-in for Fdt.TransactionCommittedEventHandler, the FDT 2 handler told when a dataset transaction is committed (only what the parts call).
-using System;
+// Stand-in for the FDT 2 standard's TransactionCommittedEventHandler delegate.
+using Fdt.Frame.Storage;
 
 namespace Fdt
 {
-    public delegate void TransactionCommittedEventHandler(Guid dtmSystemTag);
+    public delegate void TransactionCommittedEventHandler(FdtList<DataSubsetInfo> subsetsChanged);
 }

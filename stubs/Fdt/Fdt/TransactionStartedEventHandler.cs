@@ -1,7 +1,5 @@
-// Stand-in for Fdt.TransactionStartedEventHandler, the FDT 2 handler told when a dataset transaction is started (only what the parts call).
-using System;
-
+// Stand-in for the FDT 2 standard's TransactionStartedEventHandler delegate.
 namespace Fdt
 {
-    public delegate void TransactionStartedEventHandler(Guid dtmSystemTag);
+    public delegate void TransactionStartedEventHandler();
 }
