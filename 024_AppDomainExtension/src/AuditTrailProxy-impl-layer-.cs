@@ -1,7 +1,7 @@
 using AppDomainExtension.Carriers.Parameter;
 using Fdt;
-using Fdt.Frame;
 using Fdt.Frame.AuditTrail;
+using Fdt.Frame;
 
 namespace AppDomainExtension
 {

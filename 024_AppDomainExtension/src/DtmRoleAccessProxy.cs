@@ -6,6 +6,8 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Functions;
+using Cynorix.Dtm.IO;
+using Cynorix.Dtm.Network;
 
 using AppDomainExtension.Carriers;
 using AppDomainExtension.Marshaller;
@@ -13,7 +15,6 @@ using AppDomainExtension.Carriers.Parameter;
 using AppDomainExtension.Carriers.FdtProgress;
 using AppDomainExtension.Carriers.AsyncCallback;
 using AppDomainExtension.Carriers.AsyncResult;
-using AppDomainExtension.Carriers.Collections;
 using AppDomainExtension.Proxy;
 
 namespace AppDomainExtension

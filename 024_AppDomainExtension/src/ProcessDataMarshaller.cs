@@ -2,17 +2,17 @@ namespace AppDomainExtension
 {
 	using System;
 
-	using Cynorix;
+	using Fdt;
 
 
-	using Cynorix.Frame;
-	using Cynorix.Frame.Storage;
+	using Fdt.Frame;
+	using Fdt.Frame.Storage;
 
 	using Cynorix.Dtm;
 	using AppDomainExtension.Marshaller;
 	using AppDomainExtension.Proxy;
 	using AppDomainExtension.Carriers.AsyncResult;
-	using AppDomainExtension.Carriers.CynorixProgress;
+	using AppDomainExtension.Carriers.FdtProgress;
 	using AppDomainExtension.Carriers.Parameter;
 	using Cynorix.Dtm.IO;
 	using AppDomainExtension.Carriers.AsyncCallback;
@@ -62,7 +62,7 @@ namespace AppDomainExtension
 		/// All three values, including the changed signal list, are wrapped in separate carriers,
 		/// matching the remoteable delegate's parameters.
 		/// </summary>
-		void RaiseProcessDataChanged(Guid dtmSystemTag, Guid protocolId, CynorixList<IdReference> changedIOSignalInfos)
+		void RaiseProcessDataChanged(Guid dtmSystemTag, Guid protocolId, FdtList<IdReference> changedIOSignalInfos)
 		{
 			if(_processDataChangedEventHandlerRemoteable != null)
 			{

@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,30 +25,14 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DatasetInteractor : Interactor<IDataset>, IDataset
     {
 #region IDataset Members
-
-        public Guid FormatId
+        public IDataSubsetDictionary BulkData
         {
-            get
-            {
-                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("FormatId", () => WrappedObject.FormatId);
-            }
-            set
-            {
-                InfrastructureService.CreatePropertyInteractor(this).PropertySet("FormatId", v => WrappedObject.FormatId = v, value);
-            }
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDataSubsetDictionary>("BulkData", () => WrappedObject.BulkData); }
         }
 
-        public IDataSubsetDictionary InstanceData
+        public void CloseTransaction(bool commitData)
         {
-            get
-            {
-                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("InstanceData", () => WrappedObject.InstanceData);
-            }
-        }
-
-        public LockResult StartTransaction()
-        {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.StartTransaction);
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<bool>(WrappedObject.CloseTransaction, commitData);
         }
 
         public void CommitTransaction()
@@ -55,22 +40,65 @@ namespace Cynorix.InteractionManagement.Interactors
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.CommitTransaction);
         }
 
-        public void CloseTransaction(bool commit)
+        public Guid FormatId
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.CloseTransaction, commit);
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<Guid>("FormatId", () => WrappedObject.FormatId); }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<Guid>("FormatId", v => WrappedObject.FormatId = v, value); }
         }
+
+        public IDataSubsetDictionary InstanceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDataSubsetDictionary>("InstanceData", () => WrappedObject.InstanceData); }
+        }
+
+        public LockResult StartTransaction()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<LockResult>(WrappedObject.StartTransaction);
+        }
+
+        public event TransactionClosedEventHandler TransactionClosed;
+
+        public event TransactionCommittedEventHandler TransactionCommitted;
+
+        public event TransactionStartedEventHandler TransactionStarted;
+
+
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.TransactionClosed += new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted += new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted += new TransactionStartedEventHandler(InvokeTransactionStarted);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.TransactionClosed -= new TransactionClosedEventHandler(InvokeTransactionClosed);
+            WrappedObject.TransactionCommitted -= new TransactionCommittedEventHandler(InvokeTransactionCommitted);
+            WrappedObject.TransactionStarted -= new TransactionStartedEventHandler(InvokeTransactionStarted);
 
         }
+        #endregion
+        #region IDataset event invocation
+
+        private void InvokeTransactionClosed()
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionClosed", TransactionClosed);
+        }
+
+        private void InvokeTransactionCommitted(FdtList<DataSubsetInfo> subsetsChanged)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<FdtList<DataSubsetInfo>>("TransactionCommitted", TransactionCommitted, subsetsChanged);
+        }
+
+        private void InvokeTransactionStarted()
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionStarted", TransactionStarted);
+        }
+
         #endregion
     }
 }

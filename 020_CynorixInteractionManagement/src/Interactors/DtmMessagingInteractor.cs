@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +25,31 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmMessagingInteractor : Interactor<IDtmMessaging>, IDtmMessaging
     {
 #region IDtmMessaging Members
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>(WrappedObject.BeginSendMessages, requests, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelSendMessages(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelSendMessages);
+        }
+
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FdtList<DtmResponseMessage> result = interactor.EndXyz<FdtList<DtmResponseMessage>>(WrappedObject.EndSendMessages);
+            interactor.Dispose();
+            return result;
+        }
+
+        public DtmMessageTypes PrivateMessageTypes
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<DtmMessageTypes>("PrivateMessageTypes", () => WrappedObject.PrivateMessageTypes); }
+        }
+
 
 #endregion
 #region Interactor overrides

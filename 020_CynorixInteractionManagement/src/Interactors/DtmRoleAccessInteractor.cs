@@ -24,6 +24,51 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class DtmRoleAccessInteractor : Interactor<IDtmRoleAccess>, IDtmRoleAccess
     {
 #region IDtmRoleAccess Members
+        public ICommandFunction CommandFunction
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<ICommandFunction>("CommandFunction", () => WrappedObject.CommandFunction); }
+        }
+
+        public IComparison Comparison
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IComparison>("Comparison", () => WrappedObject.Comparison); }
+        }
+
+        public IDeviceData DeviceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IDeviceData>("DeviceData", () => WrappedObject.DeviceData); }
+        }
+
+        public IFunction Functions
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IFunction>("Functions", () => WrappedObject.Functions); }
+        }
+
+        public IInstanceData InstanceData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IInstanceData>("InstanceData", () => WrappedObject.InstanceData); }
+        }
+
+        public INetworkData NetworkData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<INetworkData>("NetworkData", () => WrappedObject.NetworkData); }
+        }
+
+        public IProcessData ProcessData
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IProcessData>("ProcessData", () => WrappedObject.ProcessData); }
+        }
+
+        public IReporting Reporting
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<IReporting>("Reporting", () => WrappedObject.Reporting); }
+        }
+
+        void IDisposable.Dispose()
+        {
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Dispose);
+        }
+
 
 #endregion
 #region Interactor overrides

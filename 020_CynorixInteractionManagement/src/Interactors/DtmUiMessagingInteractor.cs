@@ -84,19 +84,19 @@ namespace Cynorix.InteractionManagement.Interactors
             InfrastructureService.CreateEventInteractor(this).EventInvoke("DtmSpecificEventOccured", DtmSpecificEventOccured, eventMessages);
         }
 
-        private void InvokeTransactionClosed(Guid dtmSystemTag)
+        private void InvokeTransactionClosed()
         {
-            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionClosed", TransactionClosed, dtmSystemTag);
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionClosed", TransactionClosed);
         }
 
-        private void InvokeTransactionCommitted(Guid dtmSystemTag)
+        private void InvokeTransactionCommitted(FdtList<DataSubsetInfo> subsetsChanged)
         {
-            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionCommitted", TransactionCommitted, dtmSystemTag);
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionCommitted", TransactionCommitted, subsetsChanged);
         }
 
-        private void InvokeTransactionStarted(Guid dtmSystemTag)
+        private void InvokeTransactionStarted()
         {
-            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionStarted", TransactionStarted, dtmSystemTag);
+            InfrastructureService.CreateEventInteractor(this).EventInvoke("TransactionStarted", TransactionStarted);
         }
         #endregion
     }

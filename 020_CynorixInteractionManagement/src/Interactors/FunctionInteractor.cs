@@ -24,19 +24,36 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class FunctionInteractor : Interactor<IFunction>, IFunction
     {
 #region IFunction Members
+        public FunctionInfo FunctionInfo
+        {
+            get { return InfrastructureService.CreatePropertyInteractor(this).PropertyGet<FunctionInfo>("FunctionInfo", () => WrappedObject.FunctionInfo); }
+        }
+
+        public event FunctionsChangedEventHandler FunctionsChanged;
+
 
 #endregion
 #region Interactor overrides
 
         protected override void AddEventHandlers()
         {
+            WrappedObject.FunctionsChanged += new FunctionsChangedEventHandler(InvokeFunctionsChanged);
 
         }
 
         protected override void RemoveEventHandlers()
         {
+            WrappedObject.FunctionsChanged -= new FunctionsChangedEventHandler(InvokeFunctionsChanged);
 
         }
+        #endregion
+        #region IFunction event invocation
+
+        private void InvokeFunctionsChanged(Guid dtmSystemTag, FunctionInfo functions)
+        {
+            InfrastructureService.CreateEventInteractor(this).EventInvoke<Guid, FunctionInfo>("FunctionsChanged", FunctionsChanged, dtmSystemTag, functions);
+        }
+
         #endregion
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors 
 {
@@ -9,6 +10,7 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ProgressUiInteractor : Interactor<IProgressUi>, IProgressUi, IDisposable
 
     {
+
 # region IProgressUi Members
 
         public void UpdateProgress (ProgressInfo progressInfo) 

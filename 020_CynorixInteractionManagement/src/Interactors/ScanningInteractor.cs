@@ -15,6 +15,7 @@ using Cynorix.InteractionManagement.Interactors.MethodInteractors;
 using Fdt.Frame;
 using Fdt.Frame.Storage;
 using Fdt.Frame.Ui;
+using Fdt;
 
 namespace Cynorix.InteractionManagement.Interactors
 {
@@ -24,6 +25,26 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ScanningInteractor : Interactor<IScanning>, IScanning
     {
 #region IScanning Members
+        public IAsyncResult BeginScanRequest(ScanRequest request, ProgressCallback<FdtList<DeviceScanInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor interactor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            interactor.BeginXyzPga<ScanRequest, FdtList<DeviceScanInfo>>(WrappedObject.BeginScanRequest, request, progress, callback, asyncState);
+            return interactor;
+        }
+
+        public void CancelScanRequest(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelScanRequest);
+        }
+
+        public FdtList<DeviceScanInfo> EndScanRequest(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor interactor = CheckAsyncResult(asyncResult);
+            FdtList<DeviceScanInfo> result = interactor.EndXyz<FdtList<DeviceScanInfo>>(WrappedObject.EndScanRequest);
+            interactor.Dispose();
+            return result;
+        }
+
 
 #endregion
 #region Interactor overrides

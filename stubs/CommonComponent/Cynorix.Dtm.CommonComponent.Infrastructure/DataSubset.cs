@@ -7,10 +7,15 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
     {
         private byte[] _data;
 
-        public DataSubset(byte[] data)
+        public DataSubset(string key, byte[] data)
         {
+            Key = key;
             _data = data;
         }
+
+        public string Key { get; private set; }
+
+        public string Descriptor { get; set; }
 
         public byte[] ReadData()
         {

@@ -1,4 +1,5 @@
 // Stand-in for the DTM component runtime's instance data: data subsets by key.
+using System.Collections;
 using System.Collections.Generic;
 using Fdt.Frame.Storage;
 
@@ -16,9 +17,44 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             return found;
         }
 
-        public void Add(string key, byte[] data)
+        public IDataSubset this[string key]
         {
-            _subsets.Add(key, new DataSubset(data));
+            get { return _subsets[key]; }
+        }
+
+        public IDataSubset Add(string key, byte[] data)
+        {
+            return Add(key, data, null);
+        }
+
+        public IDataSubset Add(string key, byte[] data, string descriptor)
+        {
+            var subset = new DataSubset(key, data) { Descriptor = descriptor };
+            _subsets.Add(key, subset);
+            return subset;
+        }
+
+        public void Clear()
+        {
+            _subsets.Clear();
+        }
+
+        public bool ContainsKey(string key)
+        {
+            return _subsets.ContainsKey(key);
+        }
+
+        public IEnumerator<KeyValuePair<string, IDataSubset>> GetEnumerator()
+        {
+            foreach (var subset in _subsets)
+            {
+                yield return new KeyValuePair<string, IDataSubset>(subset.Key, subset.Value);
+            }
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
 
         public bool Remove(string key)
@@ -41,7 +77,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             _subsets.Clear();
             foreach (var subset in data)
             {
-                _subsets.Add(subset.Key, new DataSubset(subset.Value));
+                _subsets.Add(subset.Key, new DataSubset(subset.Key, subset.Value));
             }
         }
     }

@@ -3,6 +3,8 @@
 // it was when the transaction started.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Fdt;
 using Fdt.Frame.Storage;
 
 namespace Cynorix.Dtm.CommonComponent.Infrastructure
@@ -10,6 +12,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
     public class DtmDataset : IDataset
     {
         private readonly DataSubsetDictionary _instanceData = new DataSubsetDictionary();
+        private readonly DataSubsetDictionary _bulkData = new DataSubsetDictionary();
         private readonly object _lock = new object();
         private Dictionary<string, byte[]> _snapshot;
 
@@ -20,6 +23,17 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             get { return _instanceData; }
         }
 
+        public IDataSubsetDictionary BulkData
+        {
+            get { return _bulkData; }
+        }
+
+        public event TransactionStartedEventHandler TransactionStarted;
+
+        public event TransactionCommittedEventHandler TransactionCommitted;
+
+        public event TransactionClosedEventHandler TransactionClosed;
+
         public LockResult StartTransaction()
         {
             lock (_lock)
@@ -29,19 +43,34 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
                     return new LockResult(false) { Message = "The dataset is locked by another transaction." };
                 }
                 _snapshot = _instanceData.Copy();
-                return new LockResult(true);
             }
+            TransactionStarted?.Invoke();
+            return new LockResult(true);
         }
 
         public void CommitTransaction()
         {
+            var changed = new FdtList<DataSubsetInfo>();
             lock (_lock)
             {
-                if (_snapshot != null)
+                if (_snapshot == null)
                 {
-                    _snapshot = _instanceData.Copy();
+                    return;
                 }
+                var current = _instanceData.Copy();
+                foreach (var subset in current)
+                {
+                    byte[] before;
+                    bool same = _snapshot.TryGetValue(subset.Key, out before)
+                                && (before == subset.Value || (before != null && subset.Value != null && before.SequenceEqual(subset.Value)));
+                    if (!same)
+                    {
+                        changed.Add(new DataSubsetInfo());
+                    }
+                }
+                _snapshot = current;
             }
+            TransactionCommitted?.Invoke(changed);
         }
 
         public void CloseTransaction(bool commit)
@@ -52,8 +81,13 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
                 {
                     _instanceData.Restore(_snapshot);
                 }
+                if (_snapshot == null)
+                {
+                    return;
+                }
                 _snapshot = null;
             }
+            TransactionClosed?.Invoke();
         }
     }
 }

@@ -1,9 +1,12 @@
 // Stand-in for Cynorix.Dtm.DataAccess.WriteRequest, a class of the FDT 2 standard (only what the parts call).
 using Cynorix.Datatypes;
+using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Dtm.DataAccess
 {
-    public class WriteRequest
+    [DataContract]
+    public class WriteRequest : FdtDatatype<WriteRequest>
     {
         public WriteRequest(string dataId, DataValue dataValue)
         {
@@ -11,7 +14,9 @@ namespace Cynorix.Dtm.DataAccess
             DataValue = dataValue;
         }
 
+        [DataMember]
         public DataValue DataValue { get; private set; }
+        [DataMember]
         public string DataId { get; private set; }
     }
 }

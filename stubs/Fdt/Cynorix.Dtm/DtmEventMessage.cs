@@ -1,7 +1,11 @@
-// Stand-in for Cynorix.Dtm.DtmEventMessage, a class of the FDT 2 standard (only what the parts call).
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.DtmEventMessage data type.
+using System.Runtime.Serialization;
+using Fdt;
+
 namespace Cynorix.Dtm
 {
-    public class DtmEventMessage
+    [DataContract]
+    public class DtmEventMessage : FdtDatatype<DtmEventMessage>
     {
     }
 }

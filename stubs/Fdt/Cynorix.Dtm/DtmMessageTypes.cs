@@ -1,13 +1,20 @@
-// Stand-in for Cynorix.Dtm.DtmMessageTypes, the FDT 2 list of the message types a DTM UI channel understands (only what the parts call).
-using System;
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.DtmMessageTypes data type: the request, response and event
+// message types a DTM exchanges.
+using System.Runtime.Serialization;
 using Fdt;
 
 namespace Cynorix.Dtm
 {
-    public class DtmMessageTypes
+    [DataContract]
+    public class DtmMessageTypes : FdtDatatype<DtmMessageTypes>
     {
-        public FdtList<Type> RequestTypes { get; set; } = new FdtList<Type>();
+        [DataMember]
+        public FdtList<MessageType> RequestMessageTypes { get; set; }
 
-        public FdtList<Type> EventTypes { get; set; } = new FdtList<Type>();
+        [DataMember]
+        public FdtList<MessageType> ResponseMessageTypes { get; set; }
+
+        [DataMember]
+        public FdtList<MessageType> EventMessageTypes { get; set; }
     }
 }

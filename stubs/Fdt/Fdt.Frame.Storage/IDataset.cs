@@ -1,14 +1,19 @@
-// Stand-in for Fdt.Frame.Storage.IDataset, an interface of the FDT 2 standard (only what the parts call).
+// Stand-in for the FDT 2 standard's Fdt.Frame.Storage.IDataset interface.
 using System;
+using Fdt;
 
 namespace Fdt.Frame.Storage
 {
     public interface IDataset
     {
+        IDataSubsetDictionary BulkData { get; }
+        void CloseTransaction(bool commitData);
+        void CommitTransaction();
         Guid FormatId { get; set; }
         IDataSubsetDictionary InstanceData { get; }
         LockResult StartTransaction();
-        void CommitTransaction();
-        void CloseTransaction(bool commit);
+        event TransactionClosedEventHandler TransactionClosed;
+        event TransactionCommittedEventHandler TransactionCommitted;
+        event TransactionStartedEventHandler TransactionStarted;
     }
 }

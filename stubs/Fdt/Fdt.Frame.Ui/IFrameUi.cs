@@ -1,7 +1,24 @@
 // Stand-in for the FDT 2 standard's Fdt.Frame.Ui.IFrameUi interface.
+using System;
+using System.Windows;
+using Cynorix.Dtm.Functions;
+using Fdt;
+
 namespace Fdt.Frame.Ui
 {
     public interface IFrameUi
     {
+        IAsyncResult BeginCloseDtmUi(InvokeId invokeId, AsyncCallback callback, Object asyncState);
+        IAsyncResult BeginOpenDtmUi(UiFunction function, AsyncCallback callback, Object asyncState);
+        IAsyncResult BeginOpenDtmUiModal(UiFunction function, AsyncCallback callback, Object asyncState);
+        void EndCloseDtmUi(IAsyncResult asyncResult);
+        void EndOpenDtmUi(IAsyncResult asyncResult);
+        FunctionResult EndOpenDtmUiModal(IAsyncResult asyncResult);
+        MessageBoxResult ShowMessageBox(string messageBoxText);
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption);
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button);
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon);
+        MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult);
+        IProgressUi ShowProgress(string message, CancelEventHandler cancelCallback);
     }
 }

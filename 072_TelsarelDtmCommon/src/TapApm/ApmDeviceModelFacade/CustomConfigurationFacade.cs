@@ -1,5 +1,8 @@
+using System;
+using System.Threading.Tasks;
 using Cynorix.Dtm.AccessControl;
 using Cynorix.Dtm.DataAccess;
+using Fdt;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 
 namespace Telsarel.Dtm.Common.TapApm.ApmDeviceModelFacade
@@ -14,6 +17,55 @@ namespace Telsarel.Dtm.Common.TapApm.ApmDeviceModelFacade
         protected CustomConfigurationFacade(TCore core) : base(core)
         {
 
+        }
+
+        // TaskToApm is not compiled yet (it needs SimpleProgress); the core's tasks are handed out as
+        // the async results here, completed with the caller's state.
+        public IAsyncResult BeginEnableParameters(FdtList<IdReference> accessibleDataItemIds, AsyncCallback callback, object asyncState)
+        {
+            Task<bool> enabled = Core.EnableParametersAsync(accessibleDataItemIds).ContinueWith(task =>
+            {
+                task.GetAwaiter().GetResult();
+                return true;
+            }, TaskScheduler.Default);
+            return ToAsyncResult(enabled, callback, asyncState);
+        }
+
+        public void EndEnableParameters(IAsyncResult asyncResult)
+        {
+            ((Task<bool>)asyncResult).GetAwaiter().GetResult();
+        }
+
+        public IAsyncResult BeginGetAllDataInfo(AsyncCallback callback, object asyncState)
+        {
+            return ToAsyncResult(Core.GetAllDataInfoAsync(), callback, asyncState);
+        }
+
+        public DataInfo EndGetAllDataInfo(IAsyncResult asyncResult)
+        {
+            return ((Task<DataInfo>)asyncResult).GetAwaiter().GetResult();
+        }
+
+        private static IAsyncResult ToAsyncResult<TResult>(Task<TResult> task, AsyncCallback callback, object asyncState)
+        {
+            var completion = new TaskCompletionSource<TResult>(asyncState);
+            task.ContinueWith(finished =>
+            {
+                if (finished.IsFaulted)
+                {
+                    completion.TrySetException(finished.Exception.InnerExceptions);
+                }
+                else if (finished.IsCanceled)
+                {
+                    completion.TrySetCanceled();
+                }
+                else
+                {
+                    completion.TrySetResult(finished.Result);
+                }
+                callback?.Invoke(completion.Task);
+            }, TaskScheduler.Default);
+            return completion.Task;
         }
     }
 

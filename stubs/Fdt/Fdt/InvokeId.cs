@@ -1,11 +1,11 @@
-// Stand-in for Fdt.Frame.Ui.InvokeId, the FDT 2 id of an opened DTM UI (only what the parts call).
+// Stand-in for the FDT 2 standard's Fdt.InvokeId data type: the id of an opened DTM UI.
 using System;
 using System.Runtime.Serialization;
 
-namespace Fdt.Frame.Ui
+namespace Fdt
 {
     [DataContract]
-    public class InvokeId
+    public class InvokeId : FdtDatatype<InvokeId>
     {
         public InvokeId()
             : this(Guid.NewGuid())
