@@ -14,6 +14,7 @@ using Cynorix.Dtm.Network.Modbus;
 using Fdt.Frame;
 using Fdt.Modbus;
 using Fdt.Transformers;
+using TraceEventType = System.Diagnostics.TraceEventType;
 
 
 namespace Telsarel.Transformers
