@@ -20,6 +20,15 @@ namespace SydaRio.DtmManager.ParameterExposure
         /// The data source is the dtm device.
         /// </summary>
         [EnumMember]
-        FromDevice
+        FromDevice,
+
+        [EnumMember]
+        Offline,
+
+        [EnumMember]
+        Online,
+
+        [EnumMember]
+        WorkingCopy
     }
 }

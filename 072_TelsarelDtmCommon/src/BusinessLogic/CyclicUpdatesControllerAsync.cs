@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using System.Threading;
 
-using SydaRio.DtmManager.Communication.Model.Nodes;
 
 namespace Telsarel.Dtm.Common.BusinessLogic
 {

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Fdt;
+using ApplicationId = Fdt.ApplicationId;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Functions;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 
@@ -30,6 +31,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             _openUiCheck = openUiCheck;
             _deviceModelDefinition = deviceModelDefinition;
             _communicationStateGetter = communicationStateGetter;
+            _userLevel = userLevel;
             // Every connection state change rebuilds the list, so enabled flags and the default
             // function follow online and offline transitions.
             eventAggregator.ConnectionStateChanged += HandleConnectionStateChanged;
@@ -52,7 +54,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             var communicationState = _communicationStateGetter();
             // Disturbed counts as online, so online-only functions stay enabled while
             // communication is degraded.
-            var dtmIsOnline = communicationState == CommunicationState.Online || communicationState == CommunicationState.Disturbed;
+            var dtmIsOnline = communicationState == CommunicationState.Running || communicationState == CommunicationState.Disturbed;
             foreach (var functionItemInfo in _deviceModelDefinition.Functions)
             {
                 var enabled = false;

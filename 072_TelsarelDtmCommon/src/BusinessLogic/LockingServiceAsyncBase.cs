@@ -173,7 +173,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
 
         private async Task ConnectionStateChangeHandlingAsync()
         {
-            var online = _communicationStateGetter() == CommunicationState.Online;
+            var online = _communicationStateGetter() == CommunicationState.Running;
             // After reconnecting the lock is re-asserted at once, since the device may have
             // dropped or reassigned it while offline.
             if (online && _locks.Any())

@@ -4,5 +4,11 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Topology
     public interface IParentCommunicationChannel
     {
         IParentCommunication Communication { get; }
+
+        Cynorix.Communication.IScanning Scanning { get; }
+
+        System.Collections.Generic.IEnumerable<Fdt.BusCategory> SupportedProtocols { get; }
+
+        bool UseSequentialCommunication { get; set; }
     }
 }

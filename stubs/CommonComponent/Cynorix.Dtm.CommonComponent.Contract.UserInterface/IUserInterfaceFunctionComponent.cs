@@ -12,5 +12,13 @@ namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
         IDtmUiMessaging DtmUiMessaging { get; }
         IUserInterfaceFunctionController Function { get; }
         IDtmLogger Logger { get; }
+
+        Fdt.Frame.Ui.IFrameUi FrameUi { get; }
+
+        string DtmRootPath { get; }
+
+        Cynorix.Dtm.TypeInfo GetDtmTypeInfo();
+
+        Fdt.UserInfo GetUserInfo();
     }
 }

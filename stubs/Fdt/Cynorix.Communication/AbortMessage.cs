@@ -1,12 +1,16 @@
 // Stand-in for Cynorix.Communication.AbortMessage, the FDT 2 message telling that a connection was aborted (only what the parts call).
+using System;
 using System.Runtime.Serialization;
 using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class AbortMessage : CommunicationMessage
+    public class AbortMessage : FdtDatatype<AbortMessage>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
         [DataMember]
         public FdtList<AbortDetails> Details { get; set; }
 

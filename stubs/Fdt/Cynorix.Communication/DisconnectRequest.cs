@@ -1,11 +1,16 @@
 // Stand-in for Cynorix.Communication.DisconnectRequest, the FDT 2 message that closes a connection (only what the parts call).
+using System;
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class DisconnectRequest : CommunicationMessage
+    public class DisconnectRequest : FdtDatatype<DisconnectRequest>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
         [DataMember]
         public bool AbortPendingTransactions { get; set; }
     }

@@ -1,10 +1,14 @@
 // Stand-in for Cynorix.Communication.SubscribeRequest, an FDT 2 communication message (only what the parts call).
+using System;
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class SubscribeRequest : CommunicationMessage
+    public class SubscribeRequest : FdtDatatype<SubscribeRequest>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Cynorix.Dtm.Functions
     public class FunctionInfo
     {
         public FdtList<FunctionItem> FunctionItems { get; set; }
+
+        public int? DefaultFunctionId { get; set; }
     }
 }

@@ -5,30 +5,18 @@ using Fdt;
 namespace Cynorix.Dtm.Functions
 {
     [DataContract]
-    public class UiFunction : FdtDatatype<UiFunction>
+    public class UiFunction : FunctionItem
     {
         public UiFunction()
         {
         }
 
         public UiFunction(int functionId, string label, bool enabled, bool hidden)
+            : base(functionId, label, enabled, hidden)
         {
-            FunctionId = functionId;
-            Label = label;
-            Enabled = enabled;
-            Hidden = hidden;
         }
 
         [DataMember]
-        public int FunctionId { get; set; }
-
-        [DataMember]
-        public string Label { get; set; }
-
-        [DataMember]
-        public bool Enabled { get; set; }
-
-        [DataMember]
-        public bool Hidden { get; set; }
+        public ApplicationId? ApplicationId { get; set; }
     }
 }

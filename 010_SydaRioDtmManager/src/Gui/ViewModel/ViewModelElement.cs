@@ -131,7 +131,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
         /// <param name="backingField">The corresponding backing field</param>
         /// <param name="newValue">The new value to set the property to</param>
         /// <param name="propertyName">The name of the property being set</param>
-        protected void SetProperty<TPropertyType>(ref TPropertyType backingField, TPropertyType newValue, string propertyName)
+        protected void SetProperty<TPropertyType>(ref TPropertyType backingField, TPropertyType newValue, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             if (AreEqual(backingField, newValue))
             {

@@ -23,6 +23,12 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         }
 
         /// <inheritdoc />
+        /// <inheritdoc />
+        public IBusMappings BusMappings => null;
+
+        /// <inheritdoc />
+        public bool NullCommunicationLogging { get; set; }
+
         public Task<IEnumerable<TResponse>> CommunicationRequestAsync(IEnumerable<TRequest> request,
             CancellationToken cancellationToken)
         {

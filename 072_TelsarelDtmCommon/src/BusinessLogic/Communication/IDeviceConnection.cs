@@ -1,4 +1,3 @@
-using SydaRio.DtmManager.Device.Workflow.Base;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Communication
 {

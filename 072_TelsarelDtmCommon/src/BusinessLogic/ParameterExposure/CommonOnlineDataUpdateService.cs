@@ -137,7 +137,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
 
             try
             {
-                if (_communication.CommunicationState == CommunicationState.Ok)
+                if (_communication.CommunicationState == CommunicationState.Running)
                 {
                     await UpdateDataAsync().ConfigureAwait(false);
                 }
@@ -177,7 +177,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             // No event is raised when nothing changed.
             if (itemsList != null && itemsList.Any())
             {
-                _eventAggregator.OnParameterChanged(itemsList, DataSource.OnlineData, false, true, true);
+                _eventAggregator.OnParameterChanged(itemsList, DataSource.Online, false, true, true);
             }
         }
 

@@ -29,7 +29,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         where TResponse : TransactionResponse
     {
         private readonly Guid _invokeId;
-        private readonly IFunctionController _functionController;
+        private readonly Cynorix.Dtm.CommonComponent.Contract.IFunctionController _functionController;
         private readonly IEventAggregator _eventAggregator;
         private readonly DtmManagerOnlineUiMessageHandler _dtmManagerOnlineUiMessageHandler;
         private readonly IIdentificationDataService _identificationDataService;
@@ -46,7 +46,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         private readonly AsyncManualResetEvent _connectedEvent = new AsyncManualResetEvent();
         private readonly IDisposable _updateRegistrationHandle;
 
-        public CommonOnlineUiMessageHandler(Guid invokeId, IFunctionController functionController, IEventAggregator eventAggregator, IIdentificationDataService identificationDataService,
+        public CommonOnlineUiMessageHandler(Guid invokeId, Cynorix.Dtm.CommonComponent.Contract.IFunctionController functionController, IEventAggregator eventAggregator, IIdentificationDataService identificationDataService,
             IWorkingCopy workingCopy, IDtmLogger logger, IResourceProvider resourceProvider, IInternalCommunicationAsync<TRequest, TResponse> internalCommunication,
             IDeviceCommunicationAsync deviceCommunication, Func<CommunicationState> communicationStateGetter, IFrameUiAsync frameUi, ILockingService<TRequest,TResponse> lockingService,
             ICyclicUpdatesController cyclicUpdatesController, Func<IResourceProvider, CultureInfo, UiMapper> uiMapperFactory = null)
@@ -158,7 +158,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                 // communication and lock state.
                 var updatedParameters = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(_connectionHandle, initOnlineUiRequest.RequiredParameters)
                     .ConfigureAwait(false);
-                _eventAggregator.OnParameterChanged(updatedParameters, DataSource.OnlineData, false, true, true);
+                _eventAggregator.OnParameterChanged(updatedParameters, DataSource.Online, false, true, true);
             }
             catch
             {
@@ -184,7 +184,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         private async Task WriteParametersToDeviceAsync(IEnumerable<string> arg)
         {
             var alteredItems = await _deviceCommunication.WriteParametersToDeviceAsync(_connectionHandle, arg).ConfigureAwait(false);
-            _eventAggregator.OnParameterChanged(alteredItems, DataSource.OnlineData, false, true, false);
+            _eventAggregator.OnParameterChanged(alteredItems, DataSource.Online, false, true, false);
         }
 
         private Task StopCommunicationCallback()

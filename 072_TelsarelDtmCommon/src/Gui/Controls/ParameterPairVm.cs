@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Gui.ViewModel;
-using SydaRio.DtmManager.Parameter.ViewModel;
 
 namespace Telsarel.Dtm.Common.Gui.Controls
 {

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Fdt;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.Gui;
-using Telsarel.Dtm.Common.Gui.Resources;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 using SydaRio.DtmManager.Gui;
 using SydaRio.DtmManager.Gui.ViewModel;

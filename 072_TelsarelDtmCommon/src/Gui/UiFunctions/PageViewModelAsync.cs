@@ -14,7 +14,7 @@ using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using Nito.AsyncEx;
 using System;
 using System.Collections.Generic;

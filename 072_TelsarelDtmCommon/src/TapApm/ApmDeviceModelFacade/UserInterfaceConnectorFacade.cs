@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
-using Cynorix.Dtm.Exceptions;
 using Cynorix.Dtm.Reporting;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 

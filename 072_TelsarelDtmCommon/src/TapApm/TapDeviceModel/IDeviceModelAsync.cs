@@ -6,7 +6,6 @@ using Fdt;
 using Fdt.Frame;
 using Fdt.Frame.Ui;
 using Fdt.Frame.Storage;
-using Fdt.Frame.Controller;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.DataAccess;

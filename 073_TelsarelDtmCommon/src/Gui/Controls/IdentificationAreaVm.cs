@@ -32,7 +32,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
             // it is then. Later path changes never replace it. DeviceImage must not be read before
             // UpdateData has set the path, because BitmapImage rejects a null Uri.
             _deviceImage =
-                new Lazy<ImageSource>(() => new BitmapImage(DeviceImagePath));
+                new Lazy<ImageSource>(() => new BitmapImage(new Uri(DeviceImagePath)));
         }
 
         #region INotifyPropertyChanged
@@ -160,7 +160,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
         /// <summary>
         /// Set only by UpdateData, and it raises no PropertyChanged.
         /// </summary>
-        public Uri DeviceImagePath { get; private set; }
+        public string DeviceImagePath { get; private set; }
         #endregion
 
         /// <summary>

@@ -1,5 +1,4 @@
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
-using SydaRio.General.Utilities;
 using Telsarel.Dtm.Common.BusinessLogic.CanOpen.ParameterMapping;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.CanOpen.TransactionMapping

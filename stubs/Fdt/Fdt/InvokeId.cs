@@ -1,8 +1,8 @@
-// Stand-in for Fdt.Frame.Ui.InvokeId, the FDT 2 id of an opened DTM UI (only what the parts call).
+// Stand-in for Fdt.InvokeId, the FDT 2 id of an opened DTM UI (only what the parts call).
 using System;
 using System.Runtime.Serialization;
 
-namespace Fdt.Frame.Ui
+namespace Fdt
 {
     [DataContract]
     public class InvokeId

@@ -1,0 +1,14 @@
+// Stand-in for Cynorix.Dtm.Functions.CommandFunction, an FDT 2 function item the frame runs as a command (only what the parts call).
+using System.Runtime.Serialization;
+
+namespace Cynorix.Dtm.Functions
+{
+    [DataContract]
+    public class CommandFunction : FunctionItem
+    {
+        public CommandFunction(int functionId, string label, bool enabled, bool hidden)
+            : base(functionId, label, enabled, hidden)
+        {
+        }
+    }
+}
