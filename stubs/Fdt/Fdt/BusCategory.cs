@@ -10,7 +10,8 @@ namespace Fdt
         public enum CategoryType
         {
             PRIMITIVE,
-            COMPOSITE
+            COMPOSITE,
+            Active
         }
 
         [DataMember]
