@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Fdt;
+using ApplicationId = Fdt.ApplicationId;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Reporting;
