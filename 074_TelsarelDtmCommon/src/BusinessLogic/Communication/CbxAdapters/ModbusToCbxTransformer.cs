@@ -4,10 +4,10 @@ using Fdt;
 using Cynorix.Communication;
 using Fdt.Modbus;
 using Telsarel.Datatypes.Cbx.Communication;
-using Telsarel.Dtm.Common.BusinessLogic.Modbus;
 using ModbusConnectRequest = Cynorix.Communication.Modbus.ModbusConnectRequest;
 using ModbusConnectResponse = Cynorix.Communication.Modbus.ModbusConnectResponse;
 using ModbusDisconnectRequest = Cynorix.Communication.Modbus.ModbusDisconnectRequest;
+using ModbusDisconnectResponse = Cynorix.Communication.Modbus.ModbusDisconnectResponse;
 using ModbusExceptionResponse = Cynorix.Communication.Modbus.ModbusExceptionResponse;
 using ModbusTransactionRequest = Cynorix.Communication.Modbus.ModbusTransactionRequest;
 using ModbusTransactionResponse = Cynorix.Communication.Modbus.ModbusTransactionResponse;
@@ -101,6 +101,11 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication.CbxAdapters
             return new CbxDisconnectRequest(modbusRequest.CommunicationReference, modbusRequest.AbortPendingTransactions);
         }
 
+        public DisconnectResponse TransformDisconnectResponse(DisconnectResponse response)
+        {
+            return new ModbusDisconnectResponse(response.CommunicationReference);
+        }
+
         private static string ConvertToHexString(byte[] data)
         {
             // Encodes bytes as a hex string, two characters per byte; Parse below is its inverse.
@@ -122,7 +127,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication.CbxAdapters
             var responseLength = (uint?)null;
             //default timeout of Modbus transactions is 1 second
             var timeout = 1000u;
-            var byteStream = _modbusByteStreamConverter.ConvertToByteStream(modbusTransactionRequest, out responseLength, out timeout);
+            var byteStream = _modbusByteStreamConverter.ConvertToByteStream(modbusTransactionRequest, out responseLength);
 
             return new CbxTransactionRequest
             {
