@@ -109,6 +109,16 @@ namespace Telsarel.Dtm.Common.Tests
         }
     }
 
+    /// <summary>A DTM's online dataset with the device's lock register, "Lock".</summary>
+    internal class LockOnlineDataset : OnlineParameterModel
+    {
+        public LockOnlineDataset()
+        {
+            AddUIntParameter("Lock", new ResourceToken("Lock"), 0, new ResourceToken(string.Empty), false, true, true, false, false);
+            ApplyDefaultValues();
+        }
+    }
+
     internal static class Wait
     {
         /// <summary>Waits (at most 5 s) until the condition holds; the code under test runs on.</summary>
