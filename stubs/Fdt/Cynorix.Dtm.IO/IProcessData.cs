@@ -5,6 +5,10 @@ namespace Cynorix.Dtm.IO
 {
     public interface IProcessData
     {
+        IAsyncResult BeginGetProcessData(Guid protocolId, AsyncCallback callback, object asyncState);
+
+        ProcessDataInfo EndGetProcessData(IAsyncResult asyncResult);
+
         void SetIOSignalInfo(Guid protocolId, string id, string frameApplicationTag, bool isLocked);
     }
 }
