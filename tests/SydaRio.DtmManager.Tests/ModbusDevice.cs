@@ -33,6 +33,12 @@ namespace SydaRio.DtmManager.Tests
             get { return this; }
         }
 
+        public Cynorix.Communication.IScanning Scanning => null;
+
+        public System.Collections.Generic.IEnumerable<Fdt.BusCategory> SupportedProtocols => new Fdt.BusCategory[0];
+
+        public bool UseSequentialCommunication { get; set; }
+
         /// <summary>Completes at once; the callback runs afterwards on another thread, as a channel's would.</summary>
         private static IAsyncResult Done<T>(T result, AsyncCallback callback, object asyncState)
         {

@@ -39,7 +39,7 @@ namespace SydaRio.DtmManager.Tests
             var writeRegister = request as ModbusWriteSingleRegisterRequest;
             if (writeRegister != null && writeRegister.OutputAddress < Registers.Length)
             {
-                Registers[writeRegister.OutputAddress] = writeRegister.RegisterValue;
+                Registers[writeRegister.OutputAddress] = writeRegister.SingleRegister;
                 return new ModbusWriteSingleRegisterResponse { Id = request.Id };
             }
             var writeRegisters = request as ModbusWriteMultipleRegistersRequest;

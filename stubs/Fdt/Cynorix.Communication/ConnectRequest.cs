@@ -6,7 +6,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectRequest : FdtDatatype<ConnectRequest>
+    public class ConnectRequest : FdtDatatype<ConnectRequest>
     {
         [DataMember]
         public Guid CommunicationReference { get; set; }
@@ -14,6 +14,7 @@ namespace Cynorix.Communication
         [DataMember]
         public Guid DtmSystemTag { get; set; }
 
-        public abstract Guid ProtocolId { get; }
+        /// <summary>Gets the protocol of the connection; each protocol's request names its own.</summary>
+        public virtual Guid ProtocolId => Guid.Empty;
     }
 }
