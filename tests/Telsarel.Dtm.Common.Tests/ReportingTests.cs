@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.CommonComponent.Infrastructure;
+using Cynorix.Dtm.Reporting;
+using Fdt;
+using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
+using Xunit;
+
+namespace Telsarel.Dtm.Common.Tests
+{
+    public class ReportingTests
+    {
+        /// <summary>A device model on the framework with the "Speed" offline and "Lock" online datasets.</summary>
+        private class ReportDeviceModel : SydaRio.DtmManager.FdtIntegration.DeviceModelBase
+        {
+            protected override void CreatePorts() { }
+
+            protected override void CreateUiAdapter() { }
+
+            protected override void CreateOfflineDataset() { SetOfflineDataset(new SpeedOfflineDataset()); }
+
+            protected override void CreateOnlineDataset() { SetOnlineDataset(new LockOnlineDataset()); }
+
+            protected override void CreateParameterExposureObjects() { }
+
+            protected override void CreateCommunicationObjects() { }
+
+            protected override void CreateCommandFunctions() { }
+        }
+
+        [Fact]
+        public void OfflineParameterReportListsTheParametersWithTheirValues()
+        {
+            var deviceModel = new ReportDeviceModel();
+            var deviceType = new TypeConfiguration(new TypeIdentity { Name = "Device", Vendor = "Vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
+            deviceModel.Initialize(new DtmComponent(new DtmRuntimeInformation(Guid.NewGuid(), "Device", deviceType), null, null), DatasetState.NewInstance, null, null);
+            var reporting = new Reporting(deviceModel);
+            var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(directory);
+            try
+            {
+                var labels = reporting.Reports.AvailableReports.Select(item => item.Label).ToList();
+                var fileName = reporting.EndGenerateReport(reporting.BeginGenerateReport(5, new Uri(directory + Path.DirectorySeparatorChar), (info, state) => { }, null, null));
+                var content = File.ReadAllText(Path.Combine(directory, fileName));
+
+                Assert.Equal(new[] { "Offline Parameters", "Online Parameters" }, labels);
+                Assert.Equal("OfflineParameters.html", fileName);
+                Assert.Contains("Speed", content);
+                Assert.Contains("5", content);
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
+        }
+    }
+}
