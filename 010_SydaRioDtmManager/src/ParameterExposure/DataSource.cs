@@ -29,6 +29,12 @@ namespace SydaRio.DtmManager.ParameterExposure
         Online,
 
         [EnumMember]
-        WorkingCopy
+        WorkingCopy,
+
+        [EnumMember]
+        Device,
+
+        [EnumMember]
+        DeviceDataInterface
     }
 }

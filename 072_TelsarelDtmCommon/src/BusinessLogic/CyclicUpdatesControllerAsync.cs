@@ -32,6 +32,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             Register = 0,
 
             Unregister = 1,
+
+            Pause = 2,
+
+            Resume = 3,
         }
 
         /// <summary>
@@ -47,6 +51,22 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// Registers for cyclic online data updates.
         /// </summary>
         /// <returns>Unregistration handle that is used to terminate cyclic updates.</returns>
+        /// <summary>
+        /// Stops the cyclic updates while registrations stay open (for example during a sync).
+        /// </summary>
+        public void PauseUpdates()
+        {
+            this.StartSignal(RegistrationSignals.Pause);
+        }
+
+        /// <summary>
+        /// Restarts the cyclic updates stopped by <see cref="PauseUpdates"/> if registrations are open.
+        /// </summary>
+        public void ResumeUpdates()
+        {
+            this.StartSignal(RegistrationSignals.Resume);
+        }
+
         public IDisposable RegisterForUpdates()
         {
             // Each register sends one Unregister when its handle is disposed; the reference count
@@ -104,6 +124,17 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// <param name="signal">The signal that need to be handled</param>
         private async Task ProcessSignalAsync(RegistrationSignals signal)
         {
+            // Pause and resume stop and restart running updates without changing the registrations.
+            if (signal == RegistrationSignals.Pause || signal == RegistrationSignals.Resume)
+            {
+                if (this._updateCounter > 0)
+                {
+                    await (signal == RegistrationSignals.Pause ? this._onlineDataUpdateService.StopAsync() : this._onlineDataUpdateService.StartAsync()).ConfigureAwait(false);
+                }
+
+                return;
+            }
+
             if (signal == RegistrationSignals.Register)
             {
                 // Only the change from 0 to 1 starts the service; further registrations only raise

@@ -13,5 +13,11 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// </summary>
         /// <returns>a disposable registration service, to abort the registration</returns>
         IDisposable RegisterForUpdates();
+
+        /// <summary>Stops the cyclic updates for a while.</summary>
+        void PauseUpdates();
+
+        /// <summary>Restarts the cyclic updates after <see cref="PauseUpdates"/>.</summary>
+        void ResumeUpdates();
     }
 }

@@ -14,6 +14,13 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         public event EventHandler<EventArgs> ConnectionStateChanged;
         public event EventHandler<ParameterChangedEventArgs> ParameterChanged;
 
+        public event EventHandler<EventArgs> DatasetsSynced;
+
+        public void OnDatasetsSynced()
+        {
+            DatasetsSynced?.Invoke(this, EventArgs.Empty);
+        }
+
         public void OnConnectionStateChanged()
         {
             if (this.ConnectionStateChanged != null)

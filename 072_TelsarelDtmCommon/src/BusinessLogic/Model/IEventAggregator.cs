@@ -24,6 +24,12 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         /// </summary>
         void OnConnectionStateChanged();
 
+        /// <summary>Raised when the offline and online datasets were synchronized.</summary>
+        event EventHandler<EventArgs>? DatasetsSynced;
+
+        /// <summary>Raises <see cref="DatasetsSynced"/>.</summary>
+        void OnDatasetsSynced();
+
         /// <summary>
         /// Raises the <see cref="ParameterChanged"/> event of the service.
         /// </summary>
