@@ -190,9 +190,7 @@ namespace Cynorix.InteractionManagement.Interactors
             }
             if (fdtInterface == typeof(IFrameUi)) 
             {
-                FrameUiInteractor interactor = new FrameUiInteractor();
-                interactor.Initialize((IFrameUi) actualObject, infrastructureService, parent);
-                return interactor;
+                return CreateFrameUiInteractor(actualObject, infrastructureService, parent);
             }
             if (fdtInterface == typeof(IFunction)) 
             {
@@ -329,6 +327,18 @@ namespace Cynorix.InteractionManagement.Interactors
             // Reached for any interface without a branch above, including a null fdtInterface. The
             // parameter name given to the exception must match the real parameter name.
             throw new ArgumentException (InteractionManagerResource.ArgumentExceptionInteractorForRequestedInterfaceNotAvailable, "fdtInterface");
+        }
+
+        /// <summary>
+        /// IFrameUi's message boxes are WPF types: the interactor is created in a method of its own, so
+        /// creating the other interactors does not load WPF where it does not run (Mono).
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static InteractorBase CreateFrameUiInteractor(object actualObject, IInfrastructureService infrastructureService, InteractorBase parent)
+        {
+            FrameUiInteractor interactor = new FrameUiInteractor();
+            interactor.Initialize((IFrameUi) actualObject, infrastructureService, parent);
+            return interactor;
         }
     }
 }

@@ -29,6 +29,20 @@ namespace Cynorix.InteractionManagement.Interactors
         {
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.SetIOSignalInfo, protocolId, id, frameApplicationTag, isLocked);
         }
+        public IAsyncResult BeginGetProcessData(Guid protocolId, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA<Guid>(WrappedObject.BeginGetProcessData, protocolId, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public ProcessDataInfo EndGetProcessData(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            ProcessDataInfo returnValue = callInteractor.EndXyz<ProcessDataInfo>(WrappedObject.EndGetProcessData);
+            callInteractor.Dispose();
+            return returnValue;
+        }
 #endregion
 #region Interactor overrides
 

@@ -25,6 +25,25 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IScanning Members
 
+        public IAsyncResult BeginScanRequest(ScanRequest request, ProgressCallback<FdtList<DeviceScanInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            asyncCallInteractor.BeginXyzPga<ScanRequest, FdtList<DeviceScanInfo>>(WrappedObject.BeginScanRequest, request, progress, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelScanRequest(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelScanRequest);
+        }
+
+        public FdtList<DeviceScanInfo> EndScanRequest(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<DeviceScanInfo> returnValue = callInteractor.EndXyz<FdtList<DeviceScanInfo>>(WrappedObject.EndScanRequest);
+            callInteractor.Dispose();
+            return returnValue;
+        }
 #endregion
 #region Interactor overrides
 

@@ -39,6 +39,102 @@ namespace Cynorix.InteractionManagement.Interactors
             callInteractor.Dispose();
             return returnValue;
         }
+        public IAsyncResult BeginAddChild(TypeInfo dtmTypeInfo, ChannelReference destinationChannel, Guid dtmSystemTagOfNewPredecessor, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA<TypeInfo, ChannelReference, Guid>(WrappedObject.BeginAddChild, dtmTypeInfo, destinationChannel, dtmSystemTagOfNewPredecessor, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public Guid EndAddChild(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            Guid returnValue = callInteractor.EndXyz<Guid>(WrappedObject.EndAddChild);
+            callInteractor.Dispose();
+            return returnValue;
+        }
+
+        public IAsyncResult BeginGetSupportedTypes(DtmInfo dtmInfo, ProgressCallback progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            asyncCallInteractor.BeginXyzPa<DtmInfo>(WrappedObject.BeginGetSupportedTypes, dtmInfo, progress, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public FdtList<TypeInfo> EndGetSupportedTypes(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<TypeInfo> returnValue = callInteractor.EndXyz<FdtList<TypeInfo>>(WrappedObject.EndGetSupportedTypes);
+            callInteractor.Dispose();
+            return returnValue;
+        }
+
+        public IAsyncResult BeginMoveChild(Guid dtmSystemTag, ChannelReference sourceChannel, ChannelReference destinationChannel, Guid dtmSystemTagOfNewPredecessor, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA<Guid, ChannelReference, ChannelReference, Guid>(WrappedObject.BeginMoveChild, dtmSystemTag, sourceChannel, destinationChannel, dtmSystemTagOfNewPredecessor, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void EndMoveChild(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            callInteractor.EndXyz(WrappedObject.EndMoveChild);
+            callInteractor.Dispose();
+        }
+
+        public IAsyncResult BeginRemoveChild(Guid dtmSystemTag, ChannelReference sourceChannel, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA<Guid, ChannelReference>(WrappedObject.BeginRemoveChild, dtmSystemTag, sourceChannel, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void EndRemoveChild(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            callInteractor.EndXyz(WrappedObject.EndRemoveChild);
+            callInteractor.Dispose();
+        }
+
+        public IAsyncResult BeginRepositionChild(Guid dtmSystemTagOfChildToReposition, Guid dtmSystemTagOfNewPredecessor, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA<Guid, Guid>(WrappedObject.BeginRepositionChild, dtmSystemTagOfChildToReposition, dtmSystemTagOfNewPredecessor, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void EndRepositionChild(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            callInteractor.EndXyz(WrappedObject.EndRepositionChild);
+            callInteractor.Dispose();
+        }
+
+        public ChildTopologyNodes GetChildNodes(ChannelReference channelReference)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<ChannelReference, ChildTopologyNodes>(WrappedObject.GetChildNodes, channelReference);
+        }
+
+        public FdtList<DeviceIdentInfo> GetDeviceIdentInfo(Guid typeId, BusCategory busCategory)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<Guid, BusCategory, FdtList<DeviceIdentInfo>>(WrappedObject.GetDeviceIdentInfo, typeId, busCategory);
+        }
+
+        public FdtList<DtmInfo> GetDtmInfoList()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<FdtList<DtmInfo>>(WrappedObject.GetDtmInfoList);
+        }
+
+        public ParentTopologyNodes GetParentNodes()
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<ParentTopologyNodes>(WrappedObject.GetParentNodes);
+        }
+
+        public SiblingTopologyNodes GetSiblingNodes(SiblingFilter filter)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<SiblingFilter, SiblingTopologyNodes>(WrappedObject.GetSiblingNodes, filter);
+        }
 #endregion
 #region Interactor overrides
 

@@ -80,8 +80,8 @@ namespace OEMFDTContainer.Runtime
                 bool online = _item.DTMState == DTMStateEnum.csOnline || _item.DTMState == DTMStateEnum.csOnlineExtended;
                 var items = new FdtList<FunctionItem>
                                 {
-                                    new ExecutableFunction { FunctionId = ParameterizeFunctionId, Label = "Parameter", ApplicationId = Cynorix.Dtm.Functions.ApplicationId.fdtParameterize, Enabled = true },
-                                    new ExecutableFunction { FunctionId = ObserveFunctionId, Label = "Observe", ApplicationId = Cynorix.Dtm.Functions.ApplicationId.fdtObserve, Enabled = online }
+                                    new ExecutableFunction { FunctionId = ParameterizeFunctionId, Label = "Parameter", ApplicationId = Fdt.ApplicationId.fdtParameterize, Enabled = true },
+                                    new ExecutableFunction { FunctionId = ObserveFunctionId, Label = "Observe", ApplicationId = Fdt.ApplicationId.fdtObserve, Enabled = online }
                                 };
                 return new FunctionInfo { DefaultFunctionId = ParameterizeFunctionId, FunctionItems = items };
             }

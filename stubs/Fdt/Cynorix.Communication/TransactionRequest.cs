@@ -1,14 +1,18 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.TransactionRequest: the base of a
-// protocol's transaction request, named by the id of its asynchronous transaction.
+// Stand-in for Cynorix.Communication.TransactionRequest, an FDT 2 communication message (only what the parts call).
+using System;
 using System.Runtime.Serialization;
 using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionRequest : CommunicationMessage
+    public class TransactionRequest : FdtDatatype<TransactionRequest>
     {
-        [DataMember(IsRequired = true)]
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
+        /// <summary>Gets or sets the transaction id that pairs a response with its request.</summary>
+        [DataMember]
         public string Id { get; set; }
 
         /// <summary>

@@ -1,11 +1,15 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.UnsubscribeResponse: the base of a protocol's answer to an unsubscribe request.
+// Stand-in for Cynorix.Communication.UnsubscribeResponse, an FDT 2 communication message (only what the parts call).
+using System;
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class UnsubscribeResponse : CommunicationMessage
+    public class UnsubscribeResponse : FdtDatatype<UnsubscribeResponse>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
         /// <summary>
         /// Declares no members of its own, so there is nothing here to check.
         /// </summary>

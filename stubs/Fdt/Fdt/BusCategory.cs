@@ -14,7 +14,8 @@ namespace Fdt
             COMPOSITE,
             Unknown,
             Required,
-            Supported
+            Supported,
+            Active
         }
 
         [DataMember]

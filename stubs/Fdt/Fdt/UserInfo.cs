@@ -8,5 +8,29 @@ namespace Fdt
     {
         [DataMember]
         public string UserName { get; set; }
+        public enum UserLevel
+        {
+            NA,
+            Observer,
+            Guest,
+            Low,
+            Operator,
+            Maintenance,
+            MaintenanceLevel,
+            AdvancedUser,
+            Engineer,
+            ParameterizationAndConfiguration,
+            Expert,
+            Write,
+            Full,
+            SysDesigner,
+            Administrator,
+        }
+
+        [DataMember]
+        public UserLevel Level { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
     }
 }
