@@ -154,20 +154,16 @@ namespace OEMFDTContainer.Controls
         DTMCatalogCtrlSetTreeDataEventHandler del = new DTMCatalogCtrlSetTreeDataEventHandler(SetRowDataInTree);
         if (del != null)
         {
-          IAsyncResult ret = null;
           try
           {
-            ret = m_treeSelection.BeginInvoke(del, new object[] { this, newIndex });
+            // Invoke runs SetRowDataInTree at once on this UI thread (a BeginInvoke waited on with
+            // EndInvoke from the UI thread never completes on Mono), so the tree is fully built
+            // before the finally block below selects a node and calls EndUpdate.
+            m_treeSelection.Invoke(del, new object[] { this, newIndex });
           }
           catch (System.Exception caught)
           {
             DisplayError(caught);
-          }
-          finally
-          {
-            // EndInvoke waits for the posted SetRowDataInTree call to finish, so the tree is fully
-            // built before the finally block below selects a node and calls EndUpdate.
-            m_treeSelection.EndInvoke(ret);
           }
         }
       }
@@ -255,20 +251,11 @@ namespace OEMFDTContainer.Controls
           m_listViewDeviceType.BeginUpdate();
           m_listViewDeviceType.Items.Clear();
 
-          IAsyncResult ret = null;
-          try
-          {
-            // The arguments are wrapped in an object array, so deviceTypes reaches
-            // SetValidListData as one object[] argument. It is null when the tag type is not
-            // handled in GetDeviceTypeList.
-            ret = m_listViewDeviceType.BeginInvoke(del, new object[] { this, deviceTypes });
-          }
-          finally
-          {
-            // EndInvoke waits for SetValidListData to finish, so the rows exist before EndUpdate
-            // runs.
-            m_listViewDeviceType.EndInvoke(ret);
-          }
+          // The arguments are wrapped in an object array, so deviceTypes reaches
+          // SetValidListData as one object[] argument. It is null when the tag type is not
+          // handled in GetDeviceTypeList. Invoke runs it at once, so the rows exist before
+          // EndUpdate runs.
+          m_listViewDeviceType.Invoke(del, new object[] { this, deviceTypes });
         }
         finally
         {
@@ -616,15 +603,11 @@ namespace OEMFDTContainer.Controls
       {
         // Two Lists must be merged here!!!
         DTMCatalogData.ProtocolEntry protocolData = (DTMCatalogData.ProtocolEntry)filterInfo;
-        int lenOne = protocolData.DevicesRequiringProtocol.Length;
-        int lenTwo = protocolData.DevicesSupportingProtocol.Length;
-        // The two lists are concatenated, not merged by identity. For example, 2 requiring and 3
-        // supporting entries give 5 rows: requiring at 0–1 and supporting at 2–4. A device in both
-        // lists appears twice.
-        deviceTypes = new DTMCatalogData.DeviceTypeInfoEntry[lenOne + lenTwo];
-
-        Array.Copy(protocolData.DevicesRequiringProtocol, 0, deviceTypes, 0, lenOne);
-        Array.Copy(protocolData.DevicesSupportingProtocol, 0, deviceTypes, lenOne, lenTwo);
+        // Requiring entries come first, then supporting ones. A device in both lists is listed once:
+        // rows are keyed by their displayed values, as in QueryTreeCatalogueCtrl.
+        deviceTypes = protocolData.DevicesRequiringProtocol.Concat(protocolData.DevicesSupportingProtocol)
+          .GroupBy(d => string.Concat(d.Name, d.Version, d.Date, d.Vendor.Name, d.FdtVersion))
+          .Select(g => g.First()).ToArray();
       }
       // Dtm
       else if (foundType == typeof(DTMCatalogData.DtmInfoEntry))

@@ -47,6 +47,7 @@ namespace OEMFDTContainer.Controls.Tests
             var thread = new Thread(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                var ticks = new Dictionary<Form, int>();
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
@@ -59,6 +60,12 @@ namespace OEMFDTContainer.Controls.Tests
                         else if (answer != null)
                         {
                             answer(form);
+                        }
+                        ticks[form] = ticks.TryGetValue(form, out int n) ? n + 1 : 1;
+                        if (ticks[form] > 100 && form.Visible)
+                        {
+                            failure = failure ?? new Exception("unanswered dialog: " + form.Text);
+                            form.Close();
                         }
                     }
                 };
