@@ -24,7 +24,7 @@ namespace OEMFDTContainer.Controls
 		private CultureInfo _cultureInfo = null;
         private ResourceManager _resourceManager = null;
         private IRuntimeFrame _runtimeFrame = null;
-        private DataAccessModeEnum _accessMode = DataAccessModeEnum.READONLY;
+        private DataAccessModeEnum _accessMode = DataAccessModeEnum.dataModeReadOnly;
         private ILogEventListener _logEventListener = null;
         /// <summary>
         /// Derived from the access mode in LoadCatalog; every place that re-enables the Update
@@ -400,11 +400,11 @@ namespace OEMFDTContainer.Controls
             // Only READONLY blocks updates; READWRITE and any other mode allow them.
             switch (this._accessMode)
             {
-                case DataAccessModeEnum.READONLY:
+                case DataAccessModeEnum.dataModeReadOnly:
                     _updateAllowed = false;
                     break;
 
-                case DataAccessModeEnum.READWRITE:
+                case DataAccessModeEnum.dataModeReadWrite:
                 default:
                     _updateAllowed = true;
                     break;

@@ -33,6 +33,8 @@ namespace OEMFDTContainer.Runtime.DTMCatalogData
 
         public DtmInfoEntry DTM { get; set; }
 
+        public ICustomAttributes CustomAttributes { get; } = new CustomAttributes();
+
         /// <summary>The type's description as the DTM gives it: FDT 1.2 DtmDeviceType XML or an FDT 2 TypeInfo data contract.</summary>
         public string FDTXml { get; set; }
 

@@ -89,6 +89,41 @@ namespace OEMFDTContainer.Runtime
             return _deviceTypes.Where(d => d.RequiredProtocols.Any(p => string.Equals(p.ProtocolID, id, StringComparison.OrdinalIgnoreCase))).ToArray();
         }
 
+        public DTMCatalogEvents Events { get; } = new DTMCatalogEvents();
+
+        /// <summary>
+        /// Goes through the installed device types (this stand-in's list), reporting each as progress,
+        /// and reports the count found; StopUpdate ends it early.
+        /// </summary>
+        public void Update()
+        {
+            _stopRequested = false;
+            int found = 0;
+            foreach (DeviceTypeInfoEntry deviceType in _deviceTypes.ToList())
+            {
+                if (_stopRequested)
+                {
+                    break;
+                }
+                found++;
+                Events.OnProgress(this, new ProgressEventArgs(found * 100 / _deviceTypes.Count, true, deviceType.Name));
+            }
+            Events.OnChanged(this);
+            Events.OnUpdated(this, found + " device types");
+        }
+
+        public void StopUpdate()
+        {
+            _stopRequested = true;
+        }
+
+        /// <summary>The catalogue lives in memory only; its entries (with their attributes) stay as they are.</summary>
+        public void Save()
+        {
+        }
+
+        private bool _stopRequested;
+
         public void Dispose()
         {
         }

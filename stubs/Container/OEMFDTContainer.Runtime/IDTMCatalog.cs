@@ -24,5 +24,14 @@ namespace OEMFDTContainer.Runtime
         DeviceTypeInfoEntry[] DeviceTypeQuery(string filter, string sort);
 
         DeviceTypeInfoEntry[] DeviceTypeByProtocolQuery(BusCategory protocol);
+
+        DTMCatalogEvents Events { get; }
+
+        /// <summary>Looks for installed DTMs again, reporting progress, then Updated.</summary>
+        void Update();
+
+        void StopUpdate();
+
+        void Save();
     }
 }

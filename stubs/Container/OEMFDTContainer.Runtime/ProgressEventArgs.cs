@@ -6,10 +6,18 @@ namespace OEMFDTContainer.Runtime
     public class ProgressEventArgs : EventArgs
     {
         public ProgressEventArgs(int progress, bool show)
+            : this(progress, show, null)
+        {
+        }
+
+        public ProgressEventArgs(int progress, bool show, string message)
         {
             Progress = progress;
             Show = show;
+            Message = message;
         }
+
+        public string Message { get; private set; }
 
         public int Progress { get; private set; }
 

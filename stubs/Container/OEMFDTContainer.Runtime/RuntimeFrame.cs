@@ -12,9 +12,10 @@ namespace OEMFDTContainer.Runtime
 
         public DTMCatalog Catalog { get; private set; }
 
+        /// <summary>Each call hands out a new catalogue object over the same installed device types.</summary>
         public IDTMCatalog GetDTMCatalog(DataAccessModeEnum accessMode, ILogEventListener logEventListener)
         {
-            return Catalog;
+            return new DTMCatalog(Catalog.DeviceTypes);
         }
     }
 }
