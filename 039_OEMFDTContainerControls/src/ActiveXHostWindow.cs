@@ -9,7 +9,7 @@ using System.Globalization;
 using OEMFDTContainer.Runtime;
 using OEMFDTContainer.Runtime.ActiveX;
 using OEMFDTContainer.Runtime.Callbacks;
-using OEMFDTContainer.Runtime.Diagnostics;
+
 
 using DR = Jigfdt.Fdt100.DR;
 

@@ -7,5 +7,24 @@ namespace Cynorix.Dtm.Ui
     [DataContract]
     public class ApplicationSpecificActionItem : FdtDatatype<ApplicationSpecificActionItem>
     {
+        public ApplicationSpecificActionItem(bool enabled, int actionId, string label, string descriptor)
+        {
+            Enabled = enabled;
+            ActionId = actionId;
+            Label = label;
+            Descriptor = descriptor;
+        }
+
+        [DataMember]
+        public bool Enabled { get; set; }
+
+        [DataMember]
+        public int ActionId { get; set; }
+
+        [DataMember]
+        public string Label { get; set; }
+
+        [DataMember]
+        public string Descriptor { get; set; }
     }
 }

@@ -7,5 +7,16 @@ namespace Cynorix.Dtm.Ui
     [DataContract]
     public class StandardActionItem : FdtDatatype<StandardActionItem>
     {
+        public StandardActionItem(bool enabled, StandardActionId actionId)
+        {
+            Enabled = enabled;
+            ActionId = actionId;
+        }
+
+        [DataMember]
+        public bool Enabled { get; set; }
+
+        [DataMember]
+        public StandardActionId ActionId { get; set; }
     }
 }
