@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.ComponentModel;
 using OEMFDTContainer.Controls.Resources;
-using OEMFDTContainer.Common.Resources;
+
 using OEMFDTContainer.Controls.Project_View;
 using System.Globalization;
 using OEMFDTContainer.Runtime;
@@ -75,7 +75,7 @@ namespace OEMFDTContainer.Controls
 			{
 				this.Cursor = Cursors.WaitCursor;
 
-				DataAccessMode accessMode = FrameProject.DataAccessMode;
+				DataAccessModeEnum accessMode = FrameProject.DataAccessMode;
 
 				this.Close();
 			}
@@ -339,72 +339,72 @@ namespace OEMFDTContainer.Controls
 
             switch (icon)
             {
-                case MessageTypeEnum.Error:
+                case MessageTypeEnum.msgError:
                     msgIcon = MessageBoxIcon.Error;
                     break;
-                case MessageTypeEnum.Information:
+                case MessageTypeEnum.msgInformation:
                     msgIcon = MessageBoxIcon.Information;
                     break;
-                case MessageTypeEnum.Question:
+                case MessageTypeEnum.msgQuestion:
                     msgIcon = MessageBoxIcon.Question;
                     break;
-                case MessageTypeEnum.Warning:
+                case MessageTypeEnum.msgExclamation:
                     msgIcon = MessageBoxIcon.Warning;
                     break;
             }
             switch (buttons)
             {
-                case MessageButtonsEnum.AbortRetryIgnore:
+                case MessageButtonsEnum.msgButtonsAbortRetryIgnore:
                     msgButtons = MessageBoxButtons.AbortRetryIgnore;
                     break;
-                case MessageButtonsEnum.Ok:
+                case MessageButtonsEnum.msgButtonsOK:
                     msgButtons = MessageBoxButtons.OK;
                     break;
-                case MessageButtonsEnum.OkCancel:
+                case MessageButtonsEnum.msgButtonsOKCancel:
                     msgButtons = MessageBoxButtons.OKCancel;
                     break;
-                case MessageButtonsEnum.RetryCancel:
+                case MessageButtonsEnum.msgButtonsRetryCancel:
                     msgButtons = MessageBoxButtons.RetryCancel;
                     break;
-                case MessageButtonsEnum.YesNo:
+                case MessageButtonsEnum.msgButtonsYesNo:
                     msgButtons = MessageBoxButtons.YesNo;
                     break;
-                case MessageButtonsEnum.YesNoCancel:
+                case MessageButtonsEnum.msgButtonsYesNoCancel:
                     msgButtons = MessageBoxButtons.YesNoCancel;
                     break;
             }
             switch (defaultButton)
             {
-                case DefaultMessageButtonsEnum.Button1:
+                case DefaultMessageButtonsEnum.msgDefaultButtons1:
                     msgDefaultButton = MessageBoxDefaultButton.Button1;
                     break;
-                case DefaultMessageButtonsEnum.Button2:
+                case DefaultMessageButtonsEnum.msgDefaultButtons2:
                     // Button2 is honoured only for OkCancel, RetryCancel and YesNoCancel; every
                     // other button set keeps Button1.
                     switch (buttons)
                     {
-                        case MessageButtonsEnum.OkCancel:
-                        case MessageButtonsEnum.RetryCancel:
+                        case MessageButtonsEnum.msgButtonsOKCancel:
+                        case MessageButtonsEnum.msgButtonsRetryCancel:
                             msgDefaultButton = MessageBoxDefaultButton.Button2;
                             break;
-                        case MessageButtonsEnum.YesNoCancel:
+                        case MessageButtonsEnum.msgButtonsYesNoCancel:
                             msgDefaultButton = MessageBoxDefaultButton.Button3;
                             break;
                     }
                     break;
-                case DefaultMessageButtonsEnum.Button3:
+                case DefaultMessageButtonsEnum.msgDefaultButtons3:
                     msgDefaultButton = MessageBoxDefaultButton.Button3;
                     break;
-                case DefaultMessageButtonsEnum.Cancel:
+                case DefaultMessageButtonsEnum.msgDefaultButtonsCancel:
                     msgDefaultButton = MessageBoxDefaultButton.Button2;
                     break;
-                case DefaultMessageButtonsEnum.Ignore:
+                case DefaultMessageButtonsEnum.msgDefaultButtonsIgnore:
                     msgDefaultButton = MessageBoxDefaultButton.Button1;
                     break;
-                case DefaultMessageButtonsEnum.No:
+                case DefaultMessageButtonsEnum.msgDefaultButtonsNo:
                     // RetryCancel has no No button, so its first button stays the default. Every
                     // other set uses the second position.
-                    if (buttons == MessageButtonsEnum.RetryCancel)
+                    if (buttons == MessageButtonsEnum.msgButtonsRetryCancel)
                     {
                         msgDefaultButton = MessageBoxDefaultButton.Button1;
                     }
@@ -413,7 +413,7 @@ namespace OEMFDTContainer.Controls
                         msgDefaultButton = MessageBoxDefaultButton.Button2;
                     }
                     break;
-                case DefaultMessageButtonsEnum.Ok:
+                case DefaultMessageButtonsEnum.msgDefaultButtonsOK1:
                     msgDefaultButton = MessageBoxDefaultButton.Button1;
                     break;
             }
@@ -424,30 +424,30 @@ namespace OEMFDTContainer.Controls
             switch (result)
             {
                 case DialogResult.Abort:
-                    msgResult = ResultMessageEnum.Abort;
+                    msgResult = ResultMessageEnum.msgResultAbort;
                     break;
                 case DialogResult.Cancel:
-                    msgResult = ResultMessageEnum.Cancel;
+                    msgResult = ResultMessageEnum.msgResultCancel;
                     break;
                 case DialogResult.Ignore:
-                    msgResult = ResultMessageEnum.Ignore;
+                    msgResult = ResultMessageEnum.msgResultIgnore;
                     break;
                 case DialogResult.No:
-                    msgResult = ResultMessageEnum.No;
+                    msgResult = ResultMessageEnum.msgResultNo;
                     break;
                 case DialogResult.OK:
-                    msgResult = ResultMessageEnum.Ok;
+                    msgResult = ResultMessageEnum.msgResultOk;
                     break;
                 case DialogResult.Retry:
-                    msgResult = ResultMessageEnum.Retry;
+                    msgResult = ResultMessageEnum.msgResultRetry;
                     break;
                 case DialogResult.Yes:
-                    msgResult = ResultMessageEnum.Yes;
+                    msgResult = ResultMessageEnum.msgResultYes;
                     break;
                 // Any result without a counterpart, such as DialogResult.None, is reported as
                 // None.
                 default:
-                    msgResult = ResultMessageEnum.None;
+                    msgResult = ResultMessageEnum.msgResultNone;
                     break;
             }
 
@@ -516,7 +516,7 @@ namespace OEMFDTContainer.Controls
                 this.RegisterForProjectEvents();
 				m_accessModeLabel.Text = FrameProject.DataAccessMode.ToString();
 				// Save stays disabled for READ_ONLY access and is enabled for every other mode.
-				m_btnSave.Enabled = (FrameProject.DataAccessMode != DataAccessMode.READ_ONLY);
+				m_btnSave.Enabled = (FrameProject.DataAccessMode != DataAccessModeEnum.dataModeReadOnly);
 				// There is no catch here: failures propagate to the caller, and only the cursor is
 				// restored.
 				this.m_networkViewControl.OpenProject(this, frameProject, container, xmlFunctionTemplate);

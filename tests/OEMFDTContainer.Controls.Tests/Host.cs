@@ -107,5 +107,17 @@ namespace OEMFDTContainer.Controls.Tests
             Messages.Add(text);
             return buttons == DTMDialog.MessageButtonsEnum.msgButtonsYesNo ? DTMDialog.ResultMessageEnum.msgResultYes : DTMDialog.ResultMessageEnum.msgResultOk;
         }
+
+        public IEnvironmentWindow OpenWindow(string dtmID, string caption, string functionID, bool isDefaultOfflineWindow,
+            bool isDefaultOnlineWindow, bool captionIsApplicationID, bool sizable, IEnvironmentWindowCallback callback) => throw new NotSupportedException();
+
+        public IEnvironmentDialog OpenDialog(string dtmID, string caption, bool captionIsApplicationID, bool sizable,
+            IEnvironmentWindowCallback callback) => throw new NotSupportedException();
+
+        public Fdt.Frame.Ui.IProgressUi ShowProgress(string dtmId, string caption, Fdt.Frame.Ui.CancelEventHandler cancelCallback) => throw new NotSupportedException();
+
+        public string GetWindowCaption(string dtmID, string defaultCaption, bool defaultCaptionIsApplicationID) => defaultCaption;
+
+        public bool NotifyUiFunctionFailedToClose(string dtmId, Cynorix.Dtm.Functions.UiFunction uiFunction, string dtmTag, bool unexpectedError) => false;
     }
 }

@@ -27,7 +27,10 @@ namespace OEMFDTContainer.Runtime.Callbacks
             msgDefaultButtons1,
             msgDefaultButtons2,
             msgDefaultButtons3,
-            msgDefaultButtonsOK1
+            msgDefaultButtonsOK1,
+            msgDefaultButtonsCancel,
+            msgDefaultButtonsIgnore,
+            msgDefaultButtonsNo
         }
 
         public enum ResultMessageEnum

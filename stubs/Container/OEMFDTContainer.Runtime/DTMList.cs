@@ -18,7 +18,7 @@ namespace OEMFDTContainer.Runtime
         public DTMList(DTMCatalog catalog)
         {
             _catalog = catalog;
-            Events = new DTMListEvents();
+            Events = new DTMProxyEvents();
         }
 
         public DTMListEvents Events { get; private set; }

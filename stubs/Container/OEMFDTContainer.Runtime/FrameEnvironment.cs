@@ -12,5 +12,11 @@ namespace OEMFDTContainer.Runtime
         public IEnvironmentGui EnvironmentGui { get; private set; }
 
         public IEnvironmentCommChannels EnvironmentCommChannels { get; private set; }
+
+        /// <summary>This stand-in keeps projects in files (FrameProject), not in a database.</summary>
+        public IDBAdapter2 Database
+        {
+            get { return null; }
+        }
     }
 }

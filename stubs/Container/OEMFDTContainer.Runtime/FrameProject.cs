@@ -49,6 +49,8 @@ namespace OEMFDTContainer.Runtime
 
         public DataAccessModeEnum DataAccessMode { get; private set; }
 
+        public FrameProjectEvents Events { get; } = new FrameProjectEvents();
+
         public static FrameProject Open(DTMCatalog catalog, string path)
         {
             var project = new FrameProject(catalog, path);

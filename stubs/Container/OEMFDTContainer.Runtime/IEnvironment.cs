@@ -6,5 +6,7 @@ namespace OEMFDTContainer.Runtime
         IEnvironmentGui EnvironmentGui { get; }
 
         IEnvironmentCommChannels EnvironmentCommChannels { get; }
+
+        IDBAdapter2 Database { get; }
     }
 }

@@ -11,6 +11,8 @@ namespace OEMFDTContainer.Runtime
 
         DataAccessModeEnum DataAccessMode { get; }
 
+        FrameProjectEvents Events { get; }
+
         void SaveProject(bool saveAll);
 
         void DisposeRequest(bool force);
