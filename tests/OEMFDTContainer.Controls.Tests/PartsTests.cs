@@ -133,6 +133,32 @@ namespace OEMFDTContainer.Controls.Tests
             });
         }
 
+        [Fact]
+        public void ActionAreaOffersTheStandardActions()
+        {
+            Host.Run(() =>
+            {
+                var actions = new FakeActions();
+                var area = new ActionArea { Width = 400, Height = 34 };
+                var form = new Form();
+                form.Controls.Add(area);
+                form.Show();
+                area.Initialize(actions, null);
+                Assert.Equal(new[] { "Close", "Apply" }, area.Controls.OfType<Button>().OrderBy(b => b.Left).Select(b => b.Text));
+                area.Controls.OfType<Button>().Single(b => b.Text == "Apply").PerformClick();
+                Assert.Equal(StandardActionId.Apply, actions.Invoked);
+            });
+        }
+
+        private class FakeActions : IStandardActions
+        {
+            public StandardActionId? Invoked;
+            public event StandardActionItemSetChangedHandler StandardActionItemSetChanged { add { } remove { } }
+            public FdtList<StandardActionItem> ActionItemSet { get; } =
+                new FdtList<StandardActionItem>(new StandardActionItem(true, StandardActionId.Close), new StandardActionItem(true, StandardActionId.Apply));
+            public void InvokeStandardAction(StandardActionId action) => Invoked = action;
+        }
+
         private class FakeStatus : IUiStatusFacade
         {
             public event OnlineStateChangedEventHandler OnlineStateChanged;
