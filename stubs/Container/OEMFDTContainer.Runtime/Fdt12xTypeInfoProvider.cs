@@ -1,11 +1,9 @@
 // Stands in for the container's Fdt12xTypeInfoProvider: an FDT 1.2 DTM type, named by its ProgId.
-using System;
 using System.Linq;
 using OEMFDTContainer.Runtime.DTMCatalogData;
 
 namespace OEMFDTContainer.Runtime
 {
-    [Serializable]
     public class Fdt12xTypeInfoProvider : TypeInfoProvider
     {
         public Fdt12xTypeInfoProvider(DeviceTypeInfoEntry entry) : base(entry)

@@ -1,11 +1,9 @@
 // Stands in for the container's Fdt2TypeInfoProvider: an FDT 2 DTM type with the TypeInfo its DTM reported.
-using System;
 using Cynorix.Dtm;
 using OEMFDTContainer.Runtime.DTMCatalogData;
 
 namespace OEMFDTContainer.Runtime
 {
-    [Serializable]
     public class Fdt2TypeInfoProvider : TypeInfoProvider
     {
         public Fdt2TypeInfoProvider(DeviceTypeInfoEntry entry) : base(entry)

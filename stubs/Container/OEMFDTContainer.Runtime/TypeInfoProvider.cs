@@ -8,7 +8,6 @@ using OEMFDTContainer.Runtime.DTMCatalogData;
 
 namespace OEMFDTContainer.Runtime
 {
-    [Serializable]
     public abstract class TypeInfoProvider
     {
         protected TypeInfoProvider(DeviceTypeInfoEntry entry)
