@@ -47,6 +47,7 @@ namespace OEMFDTContainer.Controls.Tests
             var thread = new Thread(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                var ticks = new Dictionary<Form, int>();
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
@@ -59,6 +60,12 @@ namespace OEMFDTContainer.Controls.Tests
                         else if (answer != null)
                         {
                             answer(form);
+                        }
+                        ticks[form] = ticks.TryGetValue(form, out int n) ? n + 1 : 1;
+                        if (ticks[form] > 100 && form.Visible)
+                        {
+                            failure = failure ?? new Exception("unanswered dialog: " + form.Text);
+                            form.Close();
                         }
                     }
                 };
@@ -100,5 +107,17 @@ namespace OEMFDTContainer.Controls.Tests
             Messages.Add(text);
             return buttons == DTMDialog.MessageButtonsEnum.msgButtonsYesNo ? DTMDialog.ResultMessageEnum.msgResultYes : DTMDialog.ResultMessageEnum.msgResultOk;
         }
+
+        public IEnvironmentWindow OpenWindow(string dtmID, string caption, string functionID, bool isDefaultOfflineWindow,
+            bool isDefaultOnlineWindow, bool captionIsApplicationID, bool sizable, IEnvironmentWindowCallback callback) => throw new NotSupportedException();
+
+        public IEnvironmentDialog OpenDialog(string dtmID, string caption, bool captionIsApplicationID, bool sizable,
+            IEnvironmentWindowCallback callback) => throw new NotSupportedException();
+
+        public Fdt.Frame.Ui.IProgressUi ShowProgress(string dtmId, string caption, Fdt.Frame.Ui.CancelEventHandler cancelCallback) => throw new NotSupportedException();
+
+        public string GetWindowCaption(string dtmID, string defaultCaption, bool defaultCaptionIsApplicationID) => defaultCaption;
+
+        public bool NotifyUiFunctionFailedToClose(string dtmId, Cynorix.Dtm.Functions.UiFunction uiFunction, string dtmTag, bool unexpectedError) => false;
     }
 }
