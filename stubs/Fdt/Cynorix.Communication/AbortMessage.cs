@@ -1,5 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.AbortMessage: the base of a protocol's
-// message that aborts a connection, with the details of why.
+// Stand-in for Cynorix.Communication.AbortMessage, the FDT 2 message telling that a connection was aborted (only what the parts call).
 using System;
 using System.Runtime.Serialization;
 using Fdt;
@@ -7,8 +6,11 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class AbortMessage : CommunicationMessage
+    public class AbortMessage : FdtDatatype<AbortMessage>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
         [DataMember]
         public FdtList<AbortDetails> Details { get; set; }
 

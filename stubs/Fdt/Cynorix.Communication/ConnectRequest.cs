@@ -1,5 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.ConnectRequest: the base of a
-// protocol's request to connect to a device.
+// Stand-in for Cynorix.Communication.ConnectRequest, the FDT 2 message that opens a connection to a device (only what the parts call).
 using System;
 using System.Runtime.Serialization;
 using Fdt;
@@ -7,17 +6,15 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class ConnectRequest : CommunicationMessage
+    public class ConnectRequest : FdtDatatype<ConnectRequest>
     {
-        /// <summary>
-        /// The device this DTM is associated with on a dynamic protocol system.
-        /// </summary>
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
         [DataMember]
         public Guid DtmSystemTag { get; set; }
 
-        /// <summary>
-        /// The protocol the connection is made with.
-        /// </summary>
+        /// <summary>Gets the protocol of the connection; each protocol's request names its own.</summary>
         public virtual Guid ProtocolId => Guid.Empty;
 
         /// <summary>

@@ -1,5 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.DisconnectRequest: the base of a
-// protocol's request to close a connection.
+// Stand-in for Cynorix.Communication.DisconnectRequest, the FDT 2 message that closes a connection (only what the parts call).
 using System;
 using System.Runtime.Serialization;
 using Fdt;
@@ -7,12 +6,11 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class DisconnectRequest : CommunicationMessage
+    public class DisconnectRequest : FdtDatatype<DisconnectRequest>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
 
-        /// <summary>
-        /// True asks that the connection's pending transactions be aborted.
-        /// </summary>
         [DataMember]
         public bool AbortPendingTransactions { get; set; }
 

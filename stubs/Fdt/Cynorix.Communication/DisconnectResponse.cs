@@ -1,4 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.DisconnectResponse: a protocol's answer to a disconnect request.
+// Stand-in for Cynorix.Communication.DisconnectResponse, an FDT 2 communication message (only what the parts call).
 using System;
 using System.Runtime.Serialization;
 using Fdt;
@@ -6,8 +6,10 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public class DisconnectResponse : CommunicationMessage
+    public class DisconnectResponse : FdtDatatype<DisconnectResponse>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
 
         /// <summary>
         /// A response that names no connection fails verification.

@@ -1,11 +1,15 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.SubscribeRequest: the base of a protocol's request to subscribe to device data.
+// Stand-in for Cynorix.Communication.SubscribeRequest, an FDT 2 communication message (only what the parts call).
+using System;
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class SubscribeRequest : CommunicationMessage
+    public class SubscribeRequest : FdtDatatype<SubscribeRequest>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
         /// <summary>
         /// Declares no members of its own, so there is nothing here to check.
         /// </summary>

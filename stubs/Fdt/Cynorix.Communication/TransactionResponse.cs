@@ -1,5 +1,4 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.TransactionResponse: the base of a
-// protocol's transaction response, tied to its transaction by the communication reference.
+// Stand-in for Cynorix.Communication.TransactionResponse, an FDT 2 communication message (only what the parts call).
 using System;
 using System.Runtime.Serialization;
 using Fdt;
@@ -7,15 +6,15 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionResponse : CommunicationMessage
+    public class TransactionResponse : FdtDatatype<TransactionResponse>
     {
-        /// <summary>Pairs a response with its request.</summary>
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
+        /// <summary>Gets or sets the transaction id that pairs a response with its request.</summary>
         [DataMember]
         public string Id { get; set; }
 
-        /// <summary>
-        /// Null when the transaction succeeded.
-        /// </summary>
         [DataMember]
         public CommunicationError ErrorInformation { get; set; }
 

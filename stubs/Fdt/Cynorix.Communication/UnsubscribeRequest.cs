@@ -1,11 +1,15 @@
-// Stands in for the FDT 2 standard's Cynorix.Communication.UnsubscribeRequest: the base of a protocol's request to end a subscription.
+// Stand-in for Cynorix.Communication.UnsubscribeRequest, an FDT 2 communication message (only what the parts call).
+using System;
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class UnsubscribeRequest : CommunicationMessage
+    public class UnsubscribeRequest : FdtDatatype<UnsubscribeRequest>
     {
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
         /// <summary>
         /// Declares no members of its own, so there is nothing here to check.
         /// </summary>

@@ -17,5 +17,19 @@ namespace Cynorix.Dtm.Functions
 
         [DataMember]
         public bool Hidden { get; set; }
+        protected FunctionItem()
+        {
+        }
+
+        protected FunctionItem(int functionId, string label, bool enabled, bool hidden)
+        {
+            FunctionId = functionId;
+            Label = label;
+            Enabled = enabled;
+            Hidden = hidden;
+        }
+
+        [DataMember]
+        public int FunctionId { get; set; }
     }
 }

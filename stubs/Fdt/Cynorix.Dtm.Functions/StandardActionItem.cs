@@ -14,8 +14,8 @@ namespace Cynorix.Dtm.Functions
         }
 
         [DataMember]
-        public StandardActionId ActionId { get; private set; }
+        public StandardActionId ActionId { get; set; }
         [DataMember]
-        public bool Enabled { get; private set; }
+        public bool Enabled { get; set; }
     }
 }
