@@ -37,7 +37,7 @@ namespace Telsarel.Dtm.Common.Tests
             var deviceModel = new ReportDeviceModel();
             var deviceType = new TypeConfiguration(new TypeIdentity { Name = "Device", Vendor = "Vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
             deviceModel.Initialize(new DtmComponent(new DtmRuntimeInformation(Guid.NewGuid(), "Device", deviceType), null, null), DatasetState.NewInstance, null, null);
-            var reporting = new Reporting(deviceModel);
+            var reporting = new BusinessLogic.ParameterExposure.Reporting(deviceModel);
             var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(directory);
             try

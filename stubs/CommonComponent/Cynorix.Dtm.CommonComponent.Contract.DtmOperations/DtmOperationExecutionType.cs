@@ -12,6 +12,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Asynchronously,
         AsynchronousIndependent,
         ManualOperation,
-        SequentialWriteReadOperations
+        SequentialWriteReadOperations,
+        ModeDependent
     }
 }

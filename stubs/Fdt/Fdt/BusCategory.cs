@@ -11,11 +11,32 @@ namespace Fdt
         {
             PRIMITIVE,
             COMPOSITE,
-            Active
+            Active,
+            Communication,
+            Unknown
+        }
+
+        public BusCategory()
+        {
+        }
+
+        public BusCategory(Guid protocolId, string name)
+            : this(protocolId, name, CategoryType.Unknown)
+        {
+        }
+
+        public BusCategory(Guid protocolId, string name, CategoryType communicationType)
+        {
+            ProtocolId = protocolId;
+            Name = name;
+            CommunicationType = communicationType;
         }
 
         [DataMember]
         public Guid ProtocolId { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
 
         [DataMember]
         public CategoryType CommunicationType { get; set; }

@@ -4,7 +4,7 @@ using Fdt;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Fdt.Modbus;
-using Telsarel.Dtm.Common.BusinessLogic.Modbus;
+using Telsarel.Dtm.Common.BusinessLogic.Communication;
 
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Communication.CbxAdapters
