@@ -8,5 +8,6 @@ namespace SydaRio.DtmManager.Gui
         DirectMode,
         BlockMode,
         PageOrientedBlockMode,
+        Compare,
     }
 }
