@@ -15,22 +15,40 @@ namespace Fdt
             Unknown,
             Required,
             Supported,
-            Active
+            Active,
+            Communication
+        }
+
+        public BusCategory()
+        {
+        }
+
+        public BusCategory(Guid protocolId, string name)
+            : this(protocolId, name, CategoryType.Unknown)
+        {
+        }
+
+        public BusCategory(Guid protocolId, string name, CategoryType communicationType)
+        {
+            ProtocolId = protocolId;
+            Name = name;
+            CommunicationType = communicationType;
         }
 
         [DataMember]
         public Guid ProtocolId { get; set; }
 
         [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
         public CategoryType CommunicationType { get; set; }
 
-        public BusCategory(Guid protocolId, string protocolName, CategoryType communicationType)
+        /// <summary>The protocol's name; the same value as <see cref="Name"/>.</summary>
+        public string ProtocolName
         {
-            ProtocolId = protocolId;
-            ProtocolName = protocolName;
-            CommunicationType = communicationType;
+            get { return Name; }
+            set { Name = value; }
         }
-
-        public string ProtocolName { get; set; }
     }
 }
