@@ -5,7 +5,6 @@ using SydaRio.DtmManager.Custom;
 using Fdt;
 using Fdt.Frame;
 using Cynorix.Dtm;
-using Fdt.Exceptions;
 using SydaRio.DtmManager.ParameterExposure;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Globalization;
@@ -15,16 +14,12 @@ using Cynorix.Communication;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
-using Cynorix.Dtm.CommonComponent.Contract.IoConfig;
-using Cynorix.Dtm.CommonComponent.Contract.Monitoring;
-using Cynorix.Dtm.CommonComponent.Contract.Projects;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
-using Fdt.Timer;
 using Telsarel.CBX200.Dtm.ParameterExposure;
-using Cynorix.Dtm.CommonComponent.Extensions.Communication;
 using System.Windows;
 using Telsarel.CBX200.Dtm.Communication;
-using SydaRio.DtmManager.Communication.MasterR2.Contract;
+using ApplicationId = Cynorix.Dtm.Functions.ApplicationId;
+using UiFunction = Cynorix.Dtm.Functions.UiFunction;
 
 namespace Telsarel.CBX200.Dtm
 {
@@ -154,7 +149,7 @@ namespace Telsarel.CBX200.Dtm
             // Identification XML is loaded from the DTM root path into the shared static list,
             // appending again on each initialization.
             DeviceDetail.LoadDeviceIdentificationInformation(DtmComponent.RuntimeInformation.DtmRootPath+"\\CbxDtmIdentification.xml");
-            this.SetSupportedAuditTrail(SupportedAuditTrail.None);
+            this.SetSupportedAuditTrail(SupportedAuditTrail.NotSupported);
         }
 
         protected override void CreateCommandFunctions()

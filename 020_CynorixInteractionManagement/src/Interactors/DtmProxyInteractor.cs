@@ -41,6 +41,14 @@ namespace Cynorix.InteractionManagement.Interactors
             }
         }
 
+        public TypeInfo DtmType
+        {
+            get
+            {
+                return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("DtmType", () => WrappedObject.DtmType);
+            }
+        }
+
         public void Dispose()
         {
             InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(WrappedObject.Dispose);

@@ -25,6 +25,11 @@ namespace Cynorix.InteractionManagement.Interactors
     {
 #region IFrameUi Members
 
+        public System.Windows.MessageBoxResult ShowMessageBox(string messageBoxText, string caption, System.Windows.MessageBoxButton button, System.Windows.MessageBoxImage icon)
+        {
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, string, System.Windows.MessageBoxButton, System.Windows.MessageBoxImage, System.Windows.MessageBoxResult>(WrappedObject.ShowMessageBox, messageBoxText, caption, button, icon);
+        }
+
 #endregion
 #region Interactor overrides
 

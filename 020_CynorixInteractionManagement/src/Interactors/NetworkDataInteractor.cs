@@ -31,6 +31,7 @@ namespace Cynorix.InteractionManagement.Interactors
             {
                 return InfrastructureService.CreatePropertyInteractor(this).PropertyGet("ActiveProtocols", () => WrappedObject.ActiveProtocols);
             }
+            set { InfrastructureService.CreatePropertyInteractor(this).PropertySet<FdtList<BusCategory>>("ActiveProtocols", v => WrappedObject.ActiveProtocols = v, value); }
         }
 
         public AddressInfo GetAddressInfo(Guid protocolId)

@@ -39,6 +39,20 @@ namespace Cynorix.InteractionManagement.Interactors
             callInteractor.Dispose();
             return returnValue;
         }
+
+        public IAsyncResult BeginRepositionChild(Guid dtmSystemTagOfChildToReposition, Guid dtmSystemTagOfNewPredecessor, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, (ProgressCallback)null, callback, asyncState);
+            asyncCallInteractor.BeginXyzA(WrappedObject.BeginRepositionChild, dtmSystemTagOfChildToReposition, dtmSystemTagOfNewPredecessor, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void EndRepositionChild(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            callInteractor.EndXyz(WrappedObject.EndRepositionChild);
+            callInteractor.Dispose();
+        }
 #endregion
 #region Interactor overrides
 

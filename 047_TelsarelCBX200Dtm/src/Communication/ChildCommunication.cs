@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using dtmMANAGER3Library.Core;
 using Fdt;
 using Cynorix.Communication;
 using Cynorix.Dtm.CommonComponent.Contract;
@@ -35,7 +34,7 @@ namespace Telsarel.CBX200.Dtm.Communication
         private readonly SerialPortAccess _serialPortAccessor;
 
         public ChildCommunication(DeviceModel deviceModel)
-            : base(deviceModel.DtmComponent.DtmOperation)
+            : base(deviceModel.DtmComponent.DtmOperation, DtmOperationExecutionType.Default)
         {
             _deviceModel = deviceModel;
             _dtmComponent = _deviceModel.DtmComponent;

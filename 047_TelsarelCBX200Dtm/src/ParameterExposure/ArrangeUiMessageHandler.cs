@@ -14,6 +14,7 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
     using Shared;
     using Shared.Messages;
     using Telsarel.Dtm.TorteVo.Shared;
+    using IdentificationData = Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.IdentificationData;
 
     /// <summary>
     /// Provides handling of offline ui messages for arrange DTM user guide and

@@ -10,6 +10,7 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
     using System;
     using System.IO;
     using System.Linq;
+    using ApplicationId = Fdt.ApplicationId;
 
     /// <summary>
     /// Implements reporting for this DTM.

@@ -13,6 +13,7 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
     using Telsarel.CBX200.Dtm.Shared;
     using Shared.Messages;
     using Telsarel.Dtm.TorteVo.Shared;
+    using IdentificationData = Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.IdentificationData;
 
     /// <summary>
     /// Provides handling of offline ui messages for com port configuration DTM user guide.

@@ -2,6 +2,7 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
 {
     using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
     using Telsarel.CBX200.Dtm.Shared;
+    using IdentificationData = Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.IdentificationData;
 
     /// <summary>
     /// The interface of the identification data service.

@@ -12,6 +12,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Asynchronously,
         AsynchronousIndependent,
         ManualOperation,
-        SequentialWriteReadOperations
+        SequentialWriteReadOperations,
+        Manual,
+        Modal,
+        FdtApplicationChannel
     }
 }

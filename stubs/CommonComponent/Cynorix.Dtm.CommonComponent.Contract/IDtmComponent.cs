@@ -9,6 +9,8 @@ namespace Cynorix.Dtm.CommonComponent.Contract
 {
     public interface IDtmComponent
     {
+        Cynorix.Dtm.CommonComponent.Contract.Topology.IChannelController Channels { get; }
+
         IDataset Dataset { get; }
         IDtmOperationController DtmOperation { get; }
         IFrameApplication FrameApplication { get; }

@@ -7,5 +7,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract
     {
         void LogError(object source, string message);
         void LogError(object source, Exception exception, string message);
+
+        void LogInfo(object source, string format, params object[] args);
+
+        void LogVerbose(object source, string format, params object[] args);
     }
 }

@@ -10,6 +10,8 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         Guid DtmSystemTag { get; }
         OnlineState DtmOnlineState { get; }
         string ActiveDeviceType { get; }
+        string DtmSystemGuiLabel { get; }
+        string DtmRootPath { get; }
         ITypeConfiguration GetDeviceType(string deviceType);
     }
 }

@@ -3,9 +3,19 @@ using System;
 
 namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 {
-    public abstract class DtmOperation<TResult> : DtmOperation
+    public class DtmOperation<TResult> : DtmOperation
     {
+        private readonly Func<DtmOperationContext, DtmOperationCancellationToken, TResult> _function;
         private TResult _result;
+
+        /// <summary>
+        /// The operation completes with the function's result (or the exception it throws).
+        /// </summary>
+        public DtmOperation(string name, Func<DtmOperationContext, DtmOperationCancellationToken, TResult> function, AsyncCallback callback, object asyncState)
+            : base(name, callback, asyncState)
+        {
+            _function = function;
+        }
 
         protected DtmOperation(string name, AsyncCallback callback, object asyncState)
             : base(name, callback, asyncState)
@@ -19,6 +29,19 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
             Wait();
             return _result;
+        }
+
+        /// <summary>
+        /// Ends a begin/end pair: waits for the operation and gives its result.
+        /// </summary>
+        public static new TResult End(IAsyncResult asyncResult)
+        {
+            return ((DtmOperation<TResult>)asyncResult).GetResult();
+        }
+
+        protected override void Execute()
+        {
+            CompleteWithResult(_function(this, CancellationToken));
         }
 
         protected void CompleteWithResult(TResult result)

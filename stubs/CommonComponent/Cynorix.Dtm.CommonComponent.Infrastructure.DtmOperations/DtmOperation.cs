@@ -77,6 +77,22 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         }
 
         /// <summary>
+        /// Cancels the operation a begin method handed out.
+        /// </summary>
+        public static void Cancel(IAsyncResult asyncResult)
+        {
+            ((DtmOperation)asyncResult).Cancel();
+        }
+
+        /// <summary>
+        /// Ends a begin/end pair: waits for the operation and throws the exception it ended with.
+        /// </summary>
+        public static void End(IAsyncResult asyncResult)
+        {
+            ((DtmOperation)asyncResult).Wait();
+        }
+
+        /// <summary>
         /// Waits for the end of the operation and throws the exception it ended with.
         /// </summary>
         public void Wait()

@@ -23,6 +23,9 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             Logger = new DtmLogger();
         }
 
+        /// <summary>Gets or sets the runtime's controller of the DTM's channels (none unless the host sets one).</summary>
+        public Cynorix.Dtm.CommonComponent.Contract.Topology.IChannelController Channels { get; set; }
+
         public IDataset Dataset { get; private set; }
 
         public IDtmOperationController DtmOperation { get; private set; }

@@ -16,5 +16,15 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         {
             Trace.TraceError("{0}: {1} ({2})", source, message, exception);
         }
+
+        public void LogInfo(object source, string format, params object[] args)
+        {
+            Trace.TraceInformation("{0}: {1}", source, args.Length == 0 ? format : string.Format(format, args));
+        }
+
+        public void LogVerbose(object source, string format, params object[] args)
+        {
+            Trace.WriteLine(string.Format("{0}: {1}", source, args.Length == 0 ? format : string.Format(format, args)));
+        }
     }
 }

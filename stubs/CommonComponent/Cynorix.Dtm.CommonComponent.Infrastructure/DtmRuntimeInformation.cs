@@ -24,6 +24,12 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         public string ActiveDeviceType { get; private set; }
 
+        /// <summary>Gets or sets the label the frame shows for this DTM instance.</summary>
+        public string DtmSystemGuiLabel { get; set; }
+
+        /// <summary>Gets or sets the folder the DTM's files (e.g. its data files) are installed in.</summary>
+        public string DtmRootPath { get; set; }
+
         public ITypeConfiguration GetDeviceType(string deviceType)
         {
             return _deviceTypes[deviceType];

@@ -12,13 +12,17 @@ namespace Cynorix.Communication.Modbus
         {
         }
 
-        public ModbusConnectResponse(Guid communicationReference, FdtList<ModbusIdentificationObject> identificationObjects)
+        public ModbusConnectResponse(Guid communicationReference, Cynorix.Dtm.Network.Modbus.ModbusDeviceAddress address)
         {
             CommunicationReference = communicationReference;
-            IdentificationObjects = identificationObjects;
+            Address = address;
         }
 
         [DataMember]
         public FdtList<ModbusIdentificationObject> IdentificationObjects { get; set; }
+
+        /// <summary>Gets or sets the address of the device the connection reaches.</summary>
+        [DataMember]
+        public Cynorix.Dtm.Network.Modbus.ModbusDeviceAddress Address { get; set; }
     }
 }

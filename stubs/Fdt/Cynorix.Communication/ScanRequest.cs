@@ -3,5 +3,7 @@ namespace Cynorix.Communication
 {
     public class ScanRequest
     {
+        /// <summary>Gets or sets the protocol the frame asks to scan with.</summary>
+        public System.Guid ProtocolId { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace Cynorix.Dtm.DataAccess
         NotModified,
         Modified,
         ModifiedInDtm,
-        OfflineDataChanged
+        OfflineDataChanged,
+        ModificationInDtmSupported
     }
 }

@@ -11,6 +11,7 @@ namespace Cynorix.Dtm.Functions
         fdtOnlineCompare = 405,
         fdtAuditTrail = 406,
         fdtPrint = 407,
-        fdtOnlineParameterize = 408
+        fdtOnlineParameterize = 408,
+        Engineering
     }
 }

@@ -4,8 +4,22 @@ using System.Runtime.Serialization;
 namespace Cynorix.Dtm.Functions
 {
     [DataContract]
+    [KnownType(typeof(UiFunction))]
     public class ExecutableFunction : FunctionItem
     {
+        public ExecutableFunction()
+        {
+        }
+
+        protected ExecutableFunction(int functionId, string label, bool enabled, bool hidden)
+        {
+            FunctionId = functionId;
+            Label = label;
+            Enabled = enabled;
+            Hidden = hidden;
+        }
+
+        [DataMember]
         public int FunctionId { get; set; }
 
         [DataMember]

@@ -10,6 +10,10 @@ namespace Cynorix.Dtm.Modbus
     [DataContract]
     public class ModbusDeviceScanInfo : ProtocolDeviceScanInfo
     {
+        public ModbusDeviceScanInfo()
+        {
+        }
+
         public ModbusDeviceScanInfo(ModbusDeviceAddress deviceAddress, string vendorName, string productCode, string majorMinorRevision, string vendorUrl, string productName, string modelName, string userApplicationName)
         {
             DeviceAddress = deviceAddress;
@@ -26,28 +30,35 @@ namespace Cynorix.Dtm.Modbus
         public ModbusDeviceAddress DeviceAddress { get; private set; }
 
         [DataMember]
-        public string VendorName { get; private set; }
+        public string VendorName { get; set; }
 
         [DataMember]
-        public string ProductCode { get; private set; }
+        public string ProductCode { get; set; }
 
         [DataMember]
-        public string MajorMinorRevision { get; private set; }
+        public string MajorMinorRevision { get; set; }
 
         [DataMember]
-        public string VendorUrl { get; private set; }
+        public string VendorUrl { get; set; }
 
         [DataMember]
-        public string ProductName { get; private set; }
+        public string ProductName { get; set; }
 
         [DataMember]
-        public string ModelName { get; private set; }
+        public string ModelName { get; set; }
 
         [DataMember]
         public string UserApplicationName { get; private set; }
 
         [DataMember]
         public Guid BusProtocolId { get; set; }
+
+        /// <summary>Gets or sets the device's Modbus address (the scan result's address).</summary>
+        public new ModbusDeviceAddress Address
+        {
+            get { return DeviceAddress; }
+            set { DeviceAddress = value; }
+        }
 
         protected internal override DeviceScanValue TransformManufacturerId()
         {

@@ -6,7 +6,7 @@ namespace Cynorix.Dtm.Network
 {
     public interface INetworkData
     {
-        FdtList<BusCategory> ActiveProtocols { get; }
+        FdtList<BusCategory> ActiveProtocols { get; set; }
         AddressInfo GetAddressInfo(Guid protocolId);
         NetworkDataInfo GetNetworkDataInfo(Guid protocolId);
     }

@@ -7,5 +7,17 @@ namespace Cynorix.Dtm.Network
     [DataContract]
     public class PortInfo : FdtDatatype<PortInfo>
     {
+        public PortInfo()
+        {
+        }
+
+        public PortInfo(FdtList<Port> ports)
+        {
+            Ports = ports;
+        }
+
+        /// <summary>Gets the device's ports.</summary>
+        [DataMember]
+        public FdtList<Port> Ports { get; private set; }
     }
 }

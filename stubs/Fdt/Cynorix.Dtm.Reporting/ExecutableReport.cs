@@ -5,6 +5,17 @@ namespace Cynorix.Dtm.Reporting
 {
     public class ExecutableReport : ReportItem
     {
+        public ExecutableReport()
+        {
+        }
+
+        public ExecutableReport(string label, bool containsOnlineData, int reportId)
+        {
+            Label = label;
+            ContainsOnlineData = containsOnlineData;
+            ReportId = reportId;
+        }
+
         public int ReportId { get; set; }
         public bool ContainsOnlineData { get; set; }
         public int? LinkedFunctionId { get; set; }

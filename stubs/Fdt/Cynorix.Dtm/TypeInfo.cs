@@ -5,5 +5,10 @@ namespace Cynorix.Dtm
     public abstract class TypeInfo
     {
         public string Descriptor { get; set; }
+
+        /// <summary>Gets or sets the bus protocols the type speaks.</summary>
+        public Fdt.FdtList<Fdt.BusCategory> BusCategories { get; set; }
+
+        public string ProductName { get; set; }
     }
 }

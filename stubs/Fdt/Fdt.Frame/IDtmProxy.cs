@@ -9,5 +9,8 @@ namespace Fdt.Frame
     {
         INetworkData NetworkData { get; }
         IProcessData ProcessData { get; }
+
+        /// <summary>Gets the catalogue type of the DTM instance.</summary>
+        Cynorix.Dtm.TypeInfo DtmType { get; }
     }
 }

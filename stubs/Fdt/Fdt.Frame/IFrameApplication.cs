@@ -5,5 +5,7 @@ namespace Fdt.Frame
     {
         IAuditTrail AuditTrail { get; }
         ITopology Topology { get; }
+
+        Fdt.Frame.Ui.IFrameUi FrameUi { get; }
     }
 }

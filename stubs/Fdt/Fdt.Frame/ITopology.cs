@@ -7,5 +7,9 @@ namespace Fdt.Frame
     {
         IAsyncResult BeginGetDtm(Guid dtmSystemTag, AsyncCallback callback, object asyncState);
         IDtmProxy EndGetDtm(IAsyncResult asyncResult);
+
+        /// <summary>Moves a child DTM behind another one (an empty tag: to the front) in its parent's channel.</summary>
+        IAsyncResult BeginRepositionChild(Guid dtmSystemTagOfChildToReposition, Guid dtmSystemTagOfNewPredecessor, AsyncCallback callback, object asyncState);
+        void EndRepositionChild(IAsyncResult asyncResult);
     }
 }

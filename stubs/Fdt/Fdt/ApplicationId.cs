@@ -3,5 +3,29 @@ namespace Fdt
 {
     public enum ApplicationId
     {
+        Standard,
+        Parameterization,
+        OfflineParameterization,
+        OnlineParameterization,
+        Diagnosis,
+        Diagnostics,
+        Monitor,
+        MonitoringFunction,
+        Simulation,
+        SimulationFunction,
+        CalibrationFunction,
+        ConfigurationFunction,
+        OnlineConfigurationFunction,
+        OnlineComparisonFunction,
+        DeviceConfiguration,
+        ConfigurationReport,
+        OfflineParameterReport,
+        OnlineParameterReport,
+        FdtReportingXhtml1,
+        FdtReportingTableXhtml,
+        Engineering,
+        Inspector,
+        Operator,
+        HW_CUSTOM,
     }
 }

@@ -14,7 +14,9 @@ namespace Fdt
             COMPOSITE,
             Unknown,
             Required,
-            Supported
+            Supported,
+            Active,
+            Master
         }
 
         [DataMember]
@@ -31,5 +33,10 @@ namespace Fdt
         }
 
         public string ProtocolName { get; set; }
+
+        public BusCategory Clone()
+        {
+            return (BusCategory)MemberwiseClone();
+        }
     }
 }

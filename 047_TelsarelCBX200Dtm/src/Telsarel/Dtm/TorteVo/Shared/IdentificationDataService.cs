@@ -6,6 +6,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.CBX200.Dtm.Shared;
 using Telsarel.CBX200.Dtm.ParameterExposure;
+using IdentificationData = Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.IdentificationData;
 
 namespace Telsarel.Dtm.TorteVo.Shared
 {
@@ -45,7 +46,7 @@ namespace Telsarel.Dtm.TorteVo.Shared
         public IdentificationData GetIdentificationData(IParameterAccess parameterAccess)
         {
             _deviceIdentificationData.DeviceDescription = CBX200TextResources.DeviceDescription;
-            _deviceIdentificationData.DeviceImagePath = new Uri("pack://application:,,,/Telsarel.CBX200.Dtm.Gui;component/Resources/device.png");
+            _deviceIdentificationData.DeviceImagePath = new Uri("pack://application:,,,/Telsarel.CBX200.Dtm.Gui;component/Resources/device.png").ToString();
             return _deviceIdentificationData;
         }
 
