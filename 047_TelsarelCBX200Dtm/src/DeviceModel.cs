@@ -148,7 +148,7 @@ namespace Telsarel.CBX200.Dtm
             var DeviceDetail = new DeviceIdentificationInformationDetails();
             // Identification XML is loaded from the DTM root path into the shared static list,
             // appending again on each initialization.
-            DeviceDetail.LoadDeviceIdentificationInformation(DtmComponent.RuntimeInformation.DtmRootPath+"\\CbxDtmIdentification.xml");
+            DeviceDetail.LoadDeviceIdentificationInformation(System.IO.Path.Combine(DtmComponent.RuntimeInformation.DtmRootPath, "CbxDtmIdentification.xml"));
             this.SetSupportedAuditTrail(SupportedAuditTrail.NotSupported);
         }
 

@@ -38,8 +38,15 @@ namespace Telsarel.CBX200.Dtm
             _serialPort = new SerialPort();
             // Both WMI watchers must exist before subscribing, or the Start calls below are
             // skipped.
-            AddInsetUSBHandler();
-            AddRemoveUSBHandler();
+            try
+            {
+                AddInsetUSBHandler();
+                AddRemoveUSBHandler();
+            }
+            catch (NotImplementedException)
+            {
+                // No WMI here (Mono): the watchers stay null, so no USB plug notifications arrive.
+            }
             _doNotSubscribeToSerialPortEvents = false;
             // USB and pin-change notifications are active from construction.
             SubScribeToSerialPortEvents();

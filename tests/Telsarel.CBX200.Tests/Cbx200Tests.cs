@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using Cynorix.Communication;
+using Cynorix.Communication.Modbus;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.CommonComponent.Contract.Topology;
+using Cynorix.Dtm.CommonComponent.Infrastructure;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.Network.Modbus;
+using Devices.CbxAdapter;
+using Fdt;
+using FieldDevices;
+using SydaRio.DtmManager.Custom;
+using SydaRio.DtmManager.Parameter.Types.Offline;
+using Telsarel.CBX200.Dtm;
+using Telsarel.CBX200.Dtm.Shared;
+using Telsarel.Datatypes.Cbx.Communication;
+using Telsarel.Datatypes.Cbx.Network;
+using Xunit;
+
+namespace Telsarel.CBX200.Tests
+{
+    public class Cbx200Tests
+    {
+        [Fact]
+        public void CatalogueEntryIsTheDeviceModelOfferingTheCbxChannel()
+        {
+            var model = typeof(DeviceModel).Assembly.GetTypes().Single(t => t.IsDefined(typeof(DtmDeviceModelAttribute), false));
+            var dtm = Host.CreateDtm();
+
+            var channel = ((ChannelController)dtm.DtmComponent.Channels).CommunicationChannels[Constants.CbxChannelId];
+            Assert.Equal(typeof(DeviceModel), model);
+            Assert.Equal(new[] { Constants.CbxProtocolId, Constants.CbxModbusProtocolId }, channel.BusCategories.Select(b => b.ProtocolId));
+        }
+
+        [Fact]
+        public void InitialiseSetsUpPortConfigurationAndIdentificationList()
+        {
+            var dtm = Host.CreateDtm();
+
+            Assert.Equal("COM5", ComPort(dtm).GetValue());
+            Assert.Equal(8, ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)dtm.DtmComponent.Functions).Functions.DefaultFunctionId);
+            Assert.NotNull(new DeviceIdentificationInformationDetails().GetDeviceIdentificationInformationForDevice("MODBUS-RTU-DEVICE"));
+        }
+
+        [Fact]
+        public void ConnectOpensTheStoredPortAndDisconnectClosesIt()
+        {
+            using (var adapter = new CbxAdapter(new ModbusRegisterDevice(1)))
+            {
+                var dtm = CreateDtmWithChild(adapter, new CbxDeviceAddress(), out var child);
+
+                var reference = Connect(dtm, new CbxConnectRequest(child, "cbx"));
+                Assert.True(dtm.SerialPortAccessor.IsComPortOpen());
+                Assert.Equal(1, dtm.ConnectionCount);
+
+                var channel = dtm.ChildCommunicationChannel.Communication;
+                channel.EndDisconnect(channel.BeginDisconnect(Constants.CbxChannelId, new CbxDisconnectRequest(reference, false), null, null, null));
+                Assert.False(dtm.SerialPortAccessor.IsComPortOpen());
+            }
+        }
+
+        [Fact]
+        public void CbxTransactionCarriesRawBytesToTheDeviceAndBack()
+        {
+            var device = new ModbusRegisterDevice(1);
+            device.HoldingRegisters[5] = 0x1234;
+            device.HoldingRegisters[1] = 0x0042;
+            using (var adapter = new CbxAdapter(device))
+            {
+                var dtm = CreateDtmWithChild(adapter, new CbxDeviceAddress(), out var child);
+                var reference = Connect(dtm, new CbxConnectRequest(child, "cbx"));
+
+                // Read holding register 5 of unit 1 (RTU frame with its CRC); the answer is 7 bytes.
+                var request = new CbxTransactionRequest { Id = "1", Data = "010300050001940B", ResponseLength = 7, Timeout = 1000 };
+                var response = (CbxTransactionResponse)Transact(dtm, reference, request);
+
+                Assert.Null(response.ErrorInformation);
+                Assert.StartsWith("0103021234", response.Data);
+                // The first transaction checked the device's identity and kept its serial number.
+                Assert.StartsWith("01030400420000", dtm.ChildList.GetChildDtmInfo(child).SerialNumber);
+            }
+        }
+
+        [Fact]
+        public void ModbusTransactionsGoThroughTheRtuMaster()
+        {
+            var device = new ModbusRegisterDevice(1);
+            device.HoldingRegisters[5] = 0x1234;
+            using (var adapter = new CbxAdapter(device))
+            {
+                var dtm = CreateDtmWithChild(adapter, new ModbusDeviceSerialAddress(1), out var child);
+                var reference = Connect(dtm, new ModbusConnectRequest(child, Constants.CbxModbusProtocolId, new ModbusDeviceSerialAddress(1)));
+
+                var read = (ModbusReadHoldingRegistersResponse)Transact(dtm, reference, new ModbusReadHoldingRegistersRequest(5, 1) { Id = "1" });
+                Transact(dtm, reference, new ModbusWriteSingleRegisterRequest(6, 0x0777) { Id = "2" });
+
+                Assert.Equal(new ushort[] { 0x1234 }, read.RegisterValues);
+                Assert.Equal(0x0777, device.HoldingRegisters[6]);
+            }
+        }
+
+        private static OfflineValueParameter ComPort(DeviceModel dtm) =>
+            (OfflineValueParameter)dtm.OfflineDataset.ParameterAccess.GetParameter("COMPortNumber");
+
+        private static DeviceModel CreateDtmWithChild(CbxAdapter adapter, ProtocolDeviceAddress address, out Guid child)
+        {
+            var dtm = Host.CreateDtm();
+            ComPort(dtm).SetValue(adapter.PortName);
+            child = Guid.NewGuid();
+            dtm.ChildList.Add(new CustomChildDtmInfo<ProtocolDeviceAddress>(child, Constants.CbxChannelId, address, "MODBUS-RTU-DEVICE"));
+            return dtm;
+        }
+
+        private static Guid Connect(DeviceModel dtm, ConnectRequest request)
+        {
+            var channel = dtm.ChildCommunicationChannel.Communication;
+            return channel.EndConnect(channel.BeginConnect(Constants.CbxChannelId, request, null, null, null, null)).CommunicationReference;
+        }
+
+        private static TransactionResponse Transact(DeviceModel dtm, Guid reference, TransactionRequest request)
+        {
+            var channel = dtm.ChildCommunicationChannel.Communication;
+            return channel.EndCommunicationRequest(channel.BeginCommunicationRequest(Constants.CbxChannelId, new FdtList<TransactionRequest>(request), reference, null, null, null)).Single();
+        }
+    }
+}
