@@ -4,6 +4,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Telsarel.CBX200.Dtm.Shared.Messages;
+using Telsarel.Dtm.Common.Gui;
 using Cynorix.Dtm.Network;
 
 namespace Telsarel.CBX200.Dtm.Gui.Sorting
