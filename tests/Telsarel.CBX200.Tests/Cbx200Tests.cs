@@ -14,6 +14,7 @@ using SydaRio.DtmManager.Custom;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using Telsarel.CBX200.Dtm;
 using Telsarel.CBX200.Dtm.Shared;
+using Telsarel.CBX200.Dtm.Shared.Messages;
 using Telsarel.Datatypes.Cbx.Communication;
 using Telsarel.Datatypes.Cbx.Network;
 using Xunit;
@@ -98,6 +99,39 @@ namespace Telsarel.CBX200.Tests
                 Assert.Equal(new ushort[] { 0x1234 }, read.RegisterValues);
                 Assert.Equal(0x0777, device.HoldingRegisters[6]);
             }
+        }
+
+        [Fact]
+        public void ScanFindsTheModbusDeviceBehindTheCable()
+        {
+            using (var adapter = new CbxAdapter(new ModbusRegisterDevice(1)))
+            {
+                var dtm = Host.CreateDtm();
+                ComPort(dtm).SetValue(adapter.PortName);
+                var scanning = dtm.ChildCommunicationChannel.Scanning;
+
+                var found = scanning.EndScanRequest(scanning.BeginScanRequest(Constants.CbxChannelId,
+                    new ScanRequest { ProtocolId = Constants.CbxModbusProtocolId }, (p, s) => { }, null, null));
+
+                var device = ((Cynorix.Dtm.DeviceScanInfo<Cynorix.Dtm.Modbus.ModbusDeviceScanInfo>)found.Single()).ProtocolSpecificInfo;
+                Assert.Equal("MODBUS-RTU-DEVICE", device.ProductName);
+                Assert.False(dtm.SerialPortAccessor.IsComPortOpen());
+            }
+        }
+
+        [Fact]
+        public void PortAvailabilityGoesToTheUiAndAnUnlistedStoredPortIsReplaced()
+        {
+            var dtm = Host.CreateDtm();
+            // What the WMI plug watcher (Windows only) raises when the adapter list changes.
+            var changed = (MulticastDelegate)typeof(SerialPortAccess).GetField("CbxComPortAvailabilityChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dtm.SerialPortAccessor);
+
+            changed.DynamicInvoke(new System.Collections.Generic.List<string> { "/dev/ttyUSB3", "/dev/ttyUSB4" });
+
+            var events = ((FunctionController)dtm.DtmComponent.Functions).SentEvents;
+            Assert.Equal(new[] { "/dev/ttyUSB3", "/dev/ttyUSB4" }, events.OfType<CbxComPortAvailabilityChanged>().Single().ComPorts);
+            Assert.Equal("/dev/ttyUSB3", events.OfType<SelectedComPortChanged>().Single().SelectedPort);
+            Assert.Equal("/dev/ttyUSB3", ComPort(dtm).GetValue());
         }
 
         private static OfflineValueParameter ComPort(DeviceModel dtm) =>
