@@ -134,6 +134,39 @@ namespace Telsarel.CBX200.Tests
             Assert.Equal("/dev/ttyUSB3", ComPort(dtm).GetValue());
         }
 
+        [Fact]
+        public void ReportNamesTheOpenPortAndTheChildren()
+        {
+            using (var adapter = new CbxAdapter(new ModbusRegisterDevice(1)))
+            {
+                var dtm = CreateDtmWithChild(adapter, new CbxDeviceAddress(), out var child);
+                Connect(dtm, new CbxConnectRequest(child, "cbx"));
+                var folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+                var reporting = dtm.Reporting;
+
+                var file = reporting.EndGenerateReport(reporting.BeginGenerateReport(3, new Uri(folder.FullName), null, null, null));
+
+                var report = System.IO.File.ReadAllText(System.IO.Path.Combine(folder.FullName, file));
+                Assert.Contains("<p>" + adapter.PortName + "</p>", report);
+                Assert.Contains("<p>MODBUS-RTU-DEVICE</p>", report);
+                folder.Delete(true);
+            }
+        }
+
+        [Fact]
+        public void ChildListIsSavedWithTheDatasetAndLoadedBack()
+        {
+            var dtm = Host.CreateDtm();
+            var child = Guid.NewGuid();
+            dtm.ChildList.Add(new CustomChildDtmInfo<ProtocolDeviceAddress>(child, Constants.CbxChannelId, new ModbusDeviceSerialAddress(1), "MODBUS-RTU-DEVICE"));
+            dtm.ChildList.SaveWithTransaction();
+
+            var loaded = new DeviceModel();
+            loaded.Initialize(dtm.DtmComponent, Cynorix.Dtm.CommonComponent.Contract.DatasetState.Loaded, null, null);
+
+            Assert.Equal("MODBUS-RTU-DEVICE", loaded.ChildList.GetChildDtmInfo(child).ProductName);
+        }
+
         private static OfflineValueParameter ComPort(DeviceModel dtm) =>
             (OfflineValueParameter)dtm.OfflineDataset.ParameterAccess.GetParameter("COMPortNumber");
 
