@@ -13,6 +13,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         AsynchronousIndependent,
         ManualOperation,
         SequentialWriteReadOperations,
-        ModeDependent
+        ModeDependent,
+        Manual,
+        Modal,
+        FdtApplicationChannel
     }
 }

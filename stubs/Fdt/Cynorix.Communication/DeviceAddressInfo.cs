@@ -1,4 +1,6 @@
-// Stand-in for the FDT 2 standard's Cynorix.Communication.DeviceAddressInfo data type.
+// Stand-in for the FDT 2 standard's Cynorix.Communication.DeviceAddressInfo data type: a child's address and the
+// result of setting it (only what the parts call).
+using System;
 using System.Runtime.Serialization;
 using Fdt;
 
@@ -7,5 +9,10 @@ namespace Cynorix.Communication
     [DataContract]
     public class DeviceAddressInfo : FdtDatatype<DeviceAddressInfo>
     {
+        [DataMember]
+        public Guid DtmSystemTag { get; set; }
+
+        [DataMember]
+        public DeviceAddressSettingResult SettingResultInformation { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace Cynorix.Communication
     [DataContract]
     public class ScanRequest : FdtDatatype<ScanRequest>
     {
+        /// <summary>Gets or sets the protocol the frame asks to scan with.</summary>
+        public System.Guid ProtocolId { get; set; }
     }
 }

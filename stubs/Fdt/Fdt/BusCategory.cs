@@ -16,7 +16,8 @@ namespace Fdt
             Required,
             Supported,
             Active,
-            Communication
+            Communication,
+            Master
         }
 
         public BusCategory()
@@ -49,6 +50,11 @@ namespace Fdt
         {
             get { return Name; }
             set { Name = value; }
+        }
+
+        public BusCategory Clone()
+        {
+            return (BusCategory)MemberwiseClone();
         }
     }
 }
