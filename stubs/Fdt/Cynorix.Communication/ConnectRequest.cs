@@ -7,11 +7,14 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectRequest : CommunicationMessage
+    public abstract class ConnectRequest : FdtDatatype<ConnectRequest>
     {
         /// <summary>
         /// The device this DTM is associated with on a dynamic protocol system.
         /// </summary>
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
+
         [DataMember]
         public Guid DtmSystemTag { get; set; }
 

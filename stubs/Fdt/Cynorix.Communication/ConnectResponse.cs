@@ -6,7 +6,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class ConnectResponse : CommunicationMessage
+    public abstract class ConnectResponse : CommunicationMessage<ConnectResponse>
     {
 
         /// <summary>

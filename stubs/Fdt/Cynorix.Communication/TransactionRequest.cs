@@ -6,7 +6,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionRequest : CommunicationMessage
+    public abstract class TransactionRequest : CommunicationMessage<TransactionRequest>
     {
         [DataMember(IsRequired = true)]
         public string Id { get; set; }
