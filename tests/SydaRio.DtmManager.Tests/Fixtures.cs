@@ -34,7 +34,7 @@ namespace SydaRio.DtmManager.Tests
 
         public static DtmComponent CreateComponent(IParentCommunicationChannel parentChannel = null)
         {
-            var deviceType = new TypeConfiguration(new TypeIdentity { Name = "Test device", Vendor = "Test vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
+            var deviceType = new Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration(new TypeIdentity { Name = "Test device", Vendor = "Test vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
             return new DtmComponent(new DtmRuntimeInformation(Guid.NewGuid(), "TestDevice", deviceType), parentChannel, null);
         }
 

@@ -11,8 +11,25 @@ namespace Fdt
         {
             PRIMITIVE,
             COMPOSITE,
-            Active
+            Active,
+            Standard,
+            DataExchange,
+            StandardProtocol,
         }
+
+        public BusCategory()
+        {
+        }
+
+        public BusCategory(Guid protocolId, string name, CategoryType communicationType)
+        {
+            ProtocolId = protocolId;
+            Name = name;
+            CommunicationType = communicationType;
+        }
+
+        [DataMember]
+        public string Name { get; set; }
 
         [DataMember]
         public Guid ProtocolId { get; set; }

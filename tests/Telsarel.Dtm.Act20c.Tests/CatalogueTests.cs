@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using Cynorix.Dtm;
+using Cynorix.Dtm.Modbus;
+using Telsarel.CANopen.DataTypes.Dtm;
+using Telsarel.Datatypes.Cbx.Dtm;
+using Xunit;
+using CmConfiguration = Telsarel.Dtm.Act20cCM.Configuration.DtmConfiguration;
+using CmConstants = Telsarel.Dtm.Act20cCM.Configuration.Constants;
+using GwtConfiguration = Telsarel.Dtm.Act20cGwt1.Configuration.DtmConfiguration;
+
+namespace Telsarel.Dtm.Act20c.Tests
+{
+    public class CatalogueTests
+    {
+        [Fact]
+        public void CmOffersThreeModulesIdentifiedByCanOpenName()
+        {
+            var configuration = new CmConfiguration();
+            configuration.Initialize(null, null, null);
+
+            var types = configuration.GetDeviceTypes(null).ToList();
+            Assert.Equal(3, types.Count);
+            var cml = configuration.GetDeviceType(CmConstants.Cml10DeviceTypeId);
+            var ident = (DeviceIdentInfo<CanOpenDeviceIdentInfo>)cml.DeviceIdentInfos.Single().Value;
+            var name = ident.ProtocolSpecificDeviceIdentInfo.DeviceName.RegularExpressions.Single();
+            Assert.True(name.IsMatch("ACT20C-CML-10-AO-RC-S"));
+            Assert.False(name.IsMatch("ACT20C-CML-10-AO-RC"));
+            Assert.Null(configuration.GetDeviceType(Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void GatewayIsFoundOnModbusTcpAndCbx()
+        {
+            var configuration = new GwtConfiguration();
+            configuration.Initialize(null, null, null);
+
+            var type = configuration.GetDeviceTypes(null).Single();
+            Assert.Contains(type.BusCategories, c => c.ProtocolId == Fdt.Modbus.ModbusTCPInfo.ProtocolId);
+            Assert.Contains(type.BusCategories, c => c.ProtocolId == Telsarel.Datatypes.Cbx.CbxInfo.ProtocolId);
+            var modbus = type.DeviceIdentInfos.Select(i => i.Value).OfType<DeviceIdentInfo<ModbusDeviceIdentInfo>>().Single().ProtocolSpecificDeviceIdentInfo;
+            Assert.True(modbus.ProductCode.RegularExpressions.Single().IsMatch("1510370000"));
+            Assert.True(modbus.MajorMinorRevision.RegularExpressions.Single().IsMatch("1.0.3"));
+            var cbx = type.DeviceIdentInfos.Select(i => i.Value).OfType<DeviceIdentInfo<CbxDeviceIdentInfo>>().Single().ProtocolSpecificDeviceIdentInfo;
+            Assert.Equal(GwtConfiguration.DeviceTypeName, cbx.DeviceTypeId.Value);
+            Assert.Same(type, configuration.GetDeviceType(type.Identity.Id));
+        }
+    }
+}
