@@ -1,7 +1,7 @@
 using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using SydaRio.DtmManager;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.ParameterExposure;

@@ -4,7 +4,7 @@ using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Network;
 using Fdt.Exceptions;
 using Fdt.Frame;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using System;
 using System.Threading.Tasks;
 using Telsarel.Dtm.Act20cCM.BusinessLogic.Communication;

@@ -5,7 +5,7 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Device.Hardware;
 using Cynorix.Dtm.Network;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Parameter.Model;
 using Telsarel.CANopen.DataTypes.Dtm.Network;

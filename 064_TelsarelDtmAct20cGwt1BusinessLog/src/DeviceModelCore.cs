@@ -5,7 +5,7 @@ using Fdt;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model;

@@ -23,7 +23,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
     /// Guid; the parent link is opened for the first user and closed after the last one
     /// disconnects.
     /// </summary>
-    internal class GwtInternalCommunication2 : IInternalModbusCommunication
+    internal partial class GwtInternalCommunication2 : IInternalModbusCommunication
     {
         private readonly IEventAggregator _eventAggregator;
 

@@ -14,7 +14,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
     using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
     using Act20cGwt1.BusinessLogic.ParameterExposure;
     using Fdt.Common;
-    using Fdt.UserInfo;
+    using static Fdt.UserInfo;
 
     /// <summary>
     /// Maps a screen function id to the handler that serves it; ids without a case of their own

@@ -119,13 +119,13 @@ namespace Telsarel.Dtm.Act20cGwt1.Configuration
             var exprDomID= "1";
 
 
-            // The profile value "1" is passed twice, in the first and fourth positions.
+            // Software and hardware revision take the version pattern, as for Modbus TCP.
             var cbxDeviceIdentInfo = new CbxDeviceIdentInfo(
                 new DeviceIdentValue<string>(exprProfID) ,
                 new DeviceIdentValue<string>(VendorName) ,
                 new DeviceIdentValue<string>(exprDevName) ,
-                new DeviceIdentValue<string>(exprProfID) ,
-                new DeviceIdentValue<string>(exprDomID) ); 
+                new DeviceIdentValue<string>( new Fdt.FdtList<RegularExpression>(new RegularExpression( exprVersionIOS))) ,
+                new DeviceIdentValue<string>( new Fdt.FdtList<RegularExpression>(new RegularExpression( exprVersionIOS))) ); 
 
             act20cGwt10Preconfiguration.AddDeviceIdentInfo(
                 cbxbcategory,

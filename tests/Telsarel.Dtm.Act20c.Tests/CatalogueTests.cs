@@ -43,6 +43,8 @@ namespace Telsarel.Dtm.Act20c.Tests
             Assert.True(modbus.MajorMinorRevision.RegularExpressions.Single().IsMatch("1.0.3"));
             var cbx = type.DeviceIdentInfos.Select(i => i.Value).OfType<DeviceIdentInfo<CbxDeviceIdentInfo>>().Single().ProtocolSpecificDeviceIdentInfo;
             Assert.Equal(GwtConfiguration.DeviceTypeName, cbx.DeviceTypeId.Value);
+            Assert.True(cbx.SoftwareRevision.RegularExpressions.Single().IsMatch("1.0.3"));
+            Assert.True(cbx.HardwareRevision.RegularExpressions.Single().IsMatch("1.0.0"));
             Assert.Same(type, configuration.GetDeviceType(type.Identity.Id));
         }
     }

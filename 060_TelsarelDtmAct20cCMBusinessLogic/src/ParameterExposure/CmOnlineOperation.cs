@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Fdt;
 using Cynorix.Dtm;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using SydaRio.DtmManager.Parameter.Model;
 using SydaRio.DtmManager.ParameterExposure;
 using Telsarel.CANopen.DataTypes.Communication;

@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using FDT.Datatypes.Modbus;
 using Fdt;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using SydaRio.DtmManager.Parameter.Dependencies;
 using Telsarel.Dtm.Act20cGwt1.Shared.Definitions;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;

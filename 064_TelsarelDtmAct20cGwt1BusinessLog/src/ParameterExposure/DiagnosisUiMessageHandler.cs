@@ -8,7 +8,7 @@ using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using Microsoft.Practices.ObjectBuilder2;
 using SydaRio.DtmManager.Parameter.Model;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Common;

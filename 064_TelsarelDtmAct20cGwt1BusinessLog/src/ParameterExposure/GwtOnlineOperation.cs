@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Fdt;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;

@@ -1,4 +1,4 @@
-using StringValueAttribute = SydaRio.DtmManager.Communication.StringValueAttribute;
+using StringValueAttribute = Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Protocol.StringValueAttribute;
 
 namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Protocol
 {
