@@ -1,4 +1,5 @@
 using System;
+using Fdt;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.AccessControl;
@@ -24,6 +25,25 @@ namespace Cynorix.InteractionManagement.Interactors
     internal class ScanningInteractor : Interactor<IScanning>, IScanning
     {
 #region IScanning Members
+        public IAsyncResult BeginScanRequest(ScanRequest request, ProgressCallback<FdtList<DeviceScanInfo>> progress, AsyncCallback callback, object asyncState)
+        {
+            IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, callback, asyncState);
+            asyncCallInteractor.BeginXyzPga<ScanRequest, FdtList<DeviceScanInfo>>(WrappedObject.BeginScanRequest, request, progress, callback, asyncState);
+            return asyncCallInteractor;
+        }
+
+        public void CancelScanRequest(IAsyncResult asyncResult)
+        {
+            CheckAsyncResult(asyncResult).CancelXyz(WrappedObject.CancelScanRequest);
+        }
+
+        public FdtList<DeviceScanInfo> EndScanRequest(IAsyncResult asyncResult)
+        {
+            IAsyncCallInteractor callInteractor = CheckAsyncResult(asyncResult);
+            FdtList<DeviceScanInfo> returnValue = callInteractor.EndXyz(WrappedObject.EndScanRequest);
+            callInteractor.Dispose();
+            return returnValue;
+        }
 
 #endregion
 #region Interactor overrides
