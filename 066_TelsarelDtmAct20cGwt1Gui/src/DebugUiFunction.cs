@@ -14,6 +14,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
     /// <summary>
     /// Online-only window that passes debug event messages from the DTM to its view model.
     /// </summary>
+    [DtmUserInterfaceFunction(106)]
     public class DebugUiFunction : UserInterfaceFunctionBase
     {
         private DebugVm _viewModel;

@@ -47,5 +47,19 @@ namespace Telsarel.Dtm.Act20c.Tests
             Assert.True(cbx.HardwareRevision.RegularExpressions.Single().IsMatch("1.0.0"));
             Assert.Same(type, configuration.GetDeviceType(type.Identity.Id));
         }
+
+        [Fact]
+        public void EveryGatewayUiFunctionIsFoundByTheHost()
+        {
+            System.Type[] types;
+            try { types = typeof(Telsarel.Dtm.Act20cGwt1.Gui.DebugUiFunction).Assembly.GetTypes(); }
+            catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; } // WPF views do not load on Mono
+            var functions = types.Where(t => t != null).Where(t => !t.IsAbstract && typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase).IsAssignableFrom(t)).ToList();
+            var ids = functions.Select(t => t.GetCustomAttributes(typeof(Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute), false)
+                .Cast<Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute>().SingleOrDefault()).ToList();
+            Assert.Contains(functions, t => t.Name == "DebugUiFunction");
+            Assert.DoesNotContain(null, ids);
+            Assert.Equal(ids.Count, ids.Select(a => a.FunctionId).Distinct().Count());
+        }
     }
 }

@@ -14,7 +14,7 @@ using Telsarel.Dtm.Common.Gui.UiFunctions;
 using Telsarel.Dtm.Common.Gui.UiFunctions.DiagnosisUi;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 
-namespace Telsarel.Dtm.Act20cCm.Gui.ViewModels
+namespace Telsarel.Dtm.Act20cCM.Gui.ViewModels
 {
     /// <summary>
     /// View model for the device diagnosis screen. DiagnosisList stays null until Update has run,

@@ -4,6 +4,8 @@ namespace Cynorix.Dtm.Ui
     public enum UiOperationMode
     {
         Modal,
-        NonModal
+        NonModal,
+        Online,
+        Offline,
     }
 }
