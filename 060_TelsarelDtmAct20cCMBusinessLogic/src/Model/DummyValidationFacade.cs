@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using System;
-using Telsarel.UFL20;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 {

@@ -4,7 +4,6 @@ using SydaRio.DtmManager.Globalization;
 
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
-using Telsarel.Dtm.Act20cCM.Configuration.Model;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model

@@ -7,7 +7,6 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
     using Telsarel.Dtm.Act20cCM.BusinessLogic.Common;
     using Telsarel.Dtm.Act20cCM.Configuration;
-    using Telsarel.Dtm.Act20cCM.Configuration.Contract;
 
     /// <summary>
     /// Keeps raw and scaled forms of dependent values in step. Most members come in Raw and Scaled

@@ -8,7 +8,6 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
     using Telsarel.Dtm.Act20cCM.BusinessLogic.Common;
     using Telsarel.Dtm.Act20cCM.Configuration;
-    using Telsarel.Dtm.Act20cCM.Configuration.Contract;
 
     /// <summary>
     /// These are the callback forms of the checks. Unlike the update members, they take no target

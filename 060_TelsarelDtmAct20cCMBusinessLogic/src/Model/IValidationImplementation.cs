@@ -4,7 +4,6 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
     using System.Collections.Generic;
     using Telsarel.Dtm.Act20cCM.BusinessLogic.Common;
     using Configuration;
-    using Configuration.Contract;
     using SydaRio.DtmManager.Parameter.Model.Parameters;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter.Validation;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;

@@ -7,7 +7,6 @@ using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
-using Telsarel.Dtm.Common.Global;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 {

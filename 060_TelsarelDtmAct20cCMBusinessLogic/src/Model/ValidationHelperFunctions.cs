@@ -1,7 +1,6 @@
  using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
-using Telsarel.Dtm.Common.Global;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 {

@@ -5,7 +5,6 @@ using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
-using Telsarel.Dtm.Common.Global;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 {

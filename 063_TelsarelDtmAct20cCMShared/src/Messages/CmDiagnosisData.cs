@@ -1,13 +1,8 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using SydaRio.DtmManager.Parameter.Definition.Definitions;
-using SydaRio.DtmManager.Parameter.Path;
-using SydaRio.DtmManager.Parameter.Sets;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
-using Telsarel.Dtm.Common.BusinessLogic.Definitions.Enumerations;
-using Telsarel.Dtm.Common.BusinessLogic.Definitions.Messages;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 
 namespace Telsarel.Dtm.Act20cCM.Shared.Messages

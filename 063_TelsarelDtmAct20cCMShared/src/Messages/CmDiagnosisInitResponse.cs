@@ -1,6 +1,6 @@
 using Cynorix.Dtm;
 using System.Runtime.Serialization;
-using Telsarel.Dtm.Common.BusinessLogic.Definitions.Messages;
+using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 
 namespace Telsarel.Dtm.Act20cCM.Shared.Messages

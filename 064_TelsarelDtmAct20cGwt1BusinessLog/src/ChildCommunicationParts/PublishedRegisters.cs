@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Telsarel.CANopen.DataTypes.MemoryView;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 
 namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ChildCommunicationParts

@@ -10,9 +10,6 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
     using System.Linq;
     using System.Threading.Tasks;
     using Telsarel.Dtm.Common.BusinessLogic.Communication;
-    using Telsarel.Dtm.Common.Tap;
-    using Telsarel.Act20c.DataTypes.SystemParameters;
-    using Telsarel.Dtm.Common.TapApm.FdtEnvironment;
     using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
     using Cynorix.Dtm.Communication.Domain.Modbus;
     using Telsarel.Dtm.Common.BusinessLogic.BusMapping;
