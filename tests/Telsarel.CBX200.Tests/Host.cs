@@ -14,6 +14,7 @@ using Fdt.Frame;
 using Fdt.Frame.Ui;
 using Telsarel.CBX200.Dtm;
 using Telsarel.CBX200.Dtm.Shared;
+using TypeConfiguration = Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration;
 
 namespace Telsarel.CBX200.Tests
 {

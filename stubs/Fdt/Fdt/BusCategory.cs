@@ -17,7 +17,10 @@ namespace Fdt
             Supported,
             Active,
             Communication,
-            Master
+            Master,
+            Standard,
+            DataExchange,
+            StandardProtocol
         }
 
         public BusCategory()
