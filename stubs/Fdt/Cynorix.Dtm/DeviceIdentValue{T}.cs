@@ -1,6 +1,7 @@
 // Stands in for the FDT 2 standard's Cynorix.Dtm.DeviceIdentValue<T>: one value of a device's
 // identity as a DTM declares it, with the semantic id it is known by.
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Dtm
 {
@@ -21,6 +22,15 @@ namespace Cynorix.Dtm
             SemanticId = semanticId;
             Value = value;
         }
+
+        public DeviceIdentValue(FdtList<RegularExpression> regularExpressions)
+        {
+            RegularExpressions = regularExpressions;
+        }
+
+        /// <summary>Patterns a device's value must match, where the DTM gives no single value.</summary>
+        [DataMember]
+        public FdtList<RegularExpression> RegularExpressions { get; set; }
 
         [DataMember]
         public string SemanticId { get; set; }

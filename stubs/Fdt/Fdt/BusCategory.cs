@@ -13,6 +13,19 @@ namespace Fdt
             COMPOSITE
         }
 
+        public BusCategory()
+        {
+        }
+
+        public BusCategory(Guid protocolId, string protocolName)
+        {
+            ProtocolId = protocolId;
+            ProtocolName = protocolName;
+        }
+
+        [DataMember]
+        public string ProtocolName { get; set; }
+
         [DataMember]
         public Guid ProtocolId { get; set; }
 

@@ -1,0 +1,15 @@
+// Stand-in for the DTM component runtime's DatasetFormatId: the format of a device type's data set.
+using System;
+
+namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
+{
+    public class DatasetFormatId
+    {
+        public DatasetFormatId(string id)
+        {
+            Value = new Guid(id);
+        }
+
+        public Guid Value { get; }
+    }
+}

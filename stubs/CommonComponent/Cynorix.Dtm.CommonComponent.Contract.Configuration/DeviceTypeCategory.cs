@@ -1,0 +1,9 @@
+// Stand-in for the DTM component runtime's DeviceTypeCategory: what a device type is in the network.
+namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
+{
+    public enum DeviceTypeCategory
+    {
+        Device,
+        Configuration
+    }
+}
