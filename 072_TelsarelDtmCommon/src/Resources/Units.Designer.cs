@@ -100,5 +100,50 @@ namespace Telsarel.Dtm.Common.Resources {
                 return ResourceManager.GetString("Volt", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to °F.
+        /// </summary>
+        public static string DegreeFarenheit {
+            get {
+                return ResourceManager.GetString("DegreeFarenheit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to kΩ.
+        /// </summary>
+        public static string KiloOhm {
+            get {
+                return ResourceManager.GetString("KiloOhm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to %.
+        /// </summary>
+        public static string Percentage {
+            get {
+                return ResourceManager.GetString("Percentage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to mV AC.
+        /// </summary>
+        public static string MilliVoltAc {
+            get {
+                return ResourceManager.GetString("MilliVoltAc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to V AC.
+        /// </summary>
+        public static string VoltAc {
+            get {
+                return ResourceManager.GetString("VoltAc", resourceCulture);
+            }
+        }
     }
 }

@@ -208,5 +208,41 @@ namespace Telsarel.Dtm.Common.Resources {
                 return ResourceManager.GetString("Reporting_OnlineParameters_ReportLabel", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to On.
+        /// </summary>
+        public static string OnLabel {
+            get {
+                return ResourceManager.GetString("OnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Off.
+        /// </summary>
+        public static string OffLabel {
+            get {
+                return ResourceManager.GetString("OffLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Yes.
+        /// </summary>
+        public static string ScreenText_YesLabel {
+            get {
+                return ResourceManager.GetString("ScreenText_YesLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No.
+        /// </summary>
+        public static string ScreenText_NoLabel {
+            get {
+                return ResourceManager.GetString("ScreenText_NoLabel", resourceCulture);
+            }
+        }
     }
 }

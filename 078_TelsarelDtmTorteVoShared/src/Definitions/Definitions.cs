@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Fdt.Utilities.UnitConversion.Converters;
 using Telsarel.Dtm.Common.Resources;
-using Telsarel.Dtm.Common.Utils;
 using Telsarel.Dtm.TorteVo.Shared.Resources;
 
 namespace Telsarel.Dtm.TorteVo.Shared.Definitions
