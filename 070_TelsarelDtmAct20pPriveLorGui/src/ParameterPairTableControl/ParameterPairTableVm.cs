@@ -137,9 +137,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
                             return;
                         }
                         row = reader.ReadRow();
-                        // At most 102 data rows are read; reading stops at end of file or at that
-                        // count, whichever comes first.
-                        while (row != null && i < 102)
+                        // At most 101 data rows are read (the transfer-function arrays hold 101);
+                        // reading stops at end of file or at that count, whichever comes first.
+                        while (row != null && i < 101)
                         {
                             i++;
                             // A row with other than two cells, or a cell that does not parse,

@@ -249,7 +249,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
                 { 66, new SensorTypeMapping(Units.DegreeCelsius, -200F, 850F,OutputLowMaximum, 1F, 1050F, "F1", 1) }, //JPT 100(DIN 43760)
                 { 67, new SensorTypeMapping(Units.DegreeCelsius, -80F,  320F,  15F, 1F, 400F,  "F1", 1) }, //Ni 100 (DIN 43760)
                 { 68, new SensorTypeMapping(Units.DegreeCelsius, -100F, 260F, OutputLowMaximum, 1F, 360F,  "F1", 1) }, //Ni 1000
-                { 81, new SensorTypeMapping(Units.KiloOhm, 0F, 12F, 0.5F,OuptutMinSpan, 12F, "F3", 3,1e3f) },//Resistance 0 to 12 kOhm (Kilo factor)
+                { 81, new SensorTypeMapping(Units.KiloOhm, 0F, 12F, 0.5F,OuptutMinSpan, 12F, "F3", 3,1000) },//Resistance 0 to 12 kOhm (Kilo factor)
                 { 84, new SensorTypeMapping(Units.Ohm, 0F, 1500F, 100F, 0.1f, 1500F, "F1", 1) },
                 { 85, new SensorTypeMapping(Units.Ohm, 0F, 750F, 50F, 0.1f, 750F, "F1", 1) },
                 { 96, new SensorTypeMapping(Units.Percentage, 0F, 100F, 1F, 0.1f, 100F, "F1", 1) },
