@@ -1,5 +1,6 @@
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using SydaRio.DtmManager.Communication;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
