@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
-using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Definitions;
+using static Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Definitions;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Resources;
 using Fdt;
 using Cynorix.Dtm;

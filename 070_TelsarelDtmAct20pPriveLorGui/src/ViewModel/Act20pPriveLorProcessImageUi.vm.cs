@@ -9,7 +9,7 @@ using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Act20pPriveLor.Gui.Calibration;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
-using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Definitions;
+using static Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Definitions;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Messages;
 using Telsarel.Dtm.Common.Gui;
 using SydaRio.DtmManager.Parameter.Types.Bit;

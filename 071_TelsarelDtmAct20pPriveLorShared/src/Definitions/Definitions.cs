@@ -306,7 +306,15 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
             OutputDownFine = 0x03,
             OutputHighCheckCalibration = 0x04,
             OutputLowCheckCalibration = 0x05,
-            OutputReturnToNormalMode = 0x06
+            OutputReturnToNormalMode = 0x06,
+            // The steps the calibration UI names by command parameter: output end points and the
+            // end of the output calibration.
+            HighCurrentOutput = 0x07,
+            LowCurrentOutput = 0x08,
+            HighVoltageOutput = 0x09,
+            LowVoltageOutput = 0x0A,
+            RTDOutput = 0x0B,
+            OutputEndCalibration = 0x0C
         }
 
         //Sub Functions FC70
