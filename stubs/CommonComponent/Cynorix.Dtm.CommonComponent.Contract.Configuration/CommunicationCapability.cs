@@ -1,9 +1,10 @@
-// Stand-in for the DTM component runtime's CommunicationCapability: whether and how a device type talks to children.
+// Stand-in for the DTM component runtime's CommunicationCapability: how a device type's DTM reaches its device.
 namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
 {
     public enum CommunicationCapability
     {
         None,
-        Acyclic
+        DeviceToComDtm,
+        Acyclic,
     }
 }

@@ -5,9 +5,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
 {
     public class DatasetFormatId
     {
-        public DatasetFormatId(string id)
+        public DatasetFormatId(string value)
         {
-            Value = new Guid(id);
+            Value = new Guid(value);
         }
 
         public Guid Value { get; }

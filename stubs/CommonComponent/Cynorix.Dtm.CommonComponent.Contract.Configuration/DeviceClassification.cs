@@ -5,14 +5,18 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
     {
         public enum ClassificationDomainId
         {
+            Proprietary,
+            CommunicationDevice,
             Controller,
-            Communication
+            Communication,
         }
 
         public enum ClassificationId
         {
+            InputOutputModule,
+            Router,
             CBX_Node,
-            Adapter
+            Adapter,
         }
 
         public ClassificationDomainId DomainId { get; set; }

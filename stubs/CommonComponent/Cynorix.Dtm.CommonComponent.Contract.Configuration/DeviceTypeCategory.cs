@@ -3,7 +3,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
 {
     public enum DeviceTypeCategory
     {
+        Main,
+        Module,
         Device,
-        Configuration
+        Configuration,
     }
 }

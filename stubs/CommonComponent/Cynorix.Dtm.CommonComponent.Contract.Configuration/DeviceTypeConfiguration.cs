@@ -1,5 +1,4 @@
-// Stand-in for the DTM component runtime's DeviceTypeConfiguration: a device type of a device DTM, with its
-// category, communication capability and classification.
+// Stand-in for the DTM component runtime's DeviceTypeConfiguration: a device type of a device DTM, with its category, communication capability and classification.
 using Fdt;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.Configuration

@@ -1,5 +1,4 @@
-// Stand-in for the DTM component runtime's DtmConfigurationAttribute: marks a DTM's catalogue class; the path names
-// the DTM's folder below the DTM root, the settings file is optional.
+// Stand-in for the DTM component runtime's DtmConfigurationAttribute: marks a DTM's catalogue class; the path names the DTM's folder below the DTM root, the settings file is optional.
 using System;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.Configuration

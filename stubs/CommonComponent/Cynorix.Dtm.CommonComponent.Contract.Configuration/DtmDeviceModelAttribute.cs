@@ -1,5 +1,4 @@
-// Stand-in for the DTM component runtime's DtmDeviceModelAttribute: marks the class the runtime creates as a DTM's
-// device model (business logic).
+// Stand-in for the DTM component runtime's DtmDeviceModelAttribute: marks the class the runtime creates as a DTM's device model.
 using System;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.Configuration

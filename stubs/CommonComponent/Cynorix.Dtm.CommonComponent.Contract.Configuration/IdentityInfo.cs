@@ -1,4 +1,4 @@
-// Stand-in for the DTM component runtime's IdentityInfo: who a DTM or device type is (id, name, vendor, version).
+// Stand-in for the DTM component runtime's IdentityInfo: who a DTM or device type is: id, name, vendor, version.
 using System;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.Configuration

@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class AbortMessage : CommunicationMessage
+    public abstract class AbortMessage : CommunicationMessage<AbortMessage>
     {
         [DataMember]
         public FdtList<AbortDetails> Details { get; set; }

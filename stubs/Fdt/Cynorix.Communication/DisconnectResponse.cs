@@ -6,7 +6,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class DisconnectResponse : CommunicationMessage
+    public abstract class DisconnectResponse : CommunicationMessage<DisconnectResponse>
     {
 
         /// <summary>

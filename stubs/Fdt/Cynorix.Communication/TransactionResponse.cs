@@ -7,7 +7,7 @@ using Fdt;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class TransactionResponse : CommunicationMessage
+    public abstract class TransactionResponse : CommunicationMessage<TransactionResponse>
     {
         /// <summary>Pairs a response with its request.</summary>
         [DataMember]

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Cynorix.Communication
 {
     [DataContract]
-    public abstract class UnsubscribeRequest : CommunicationMessage
+    public abstract class UnsubscribeRequest : CommunicationMessage<UnsubscribeRequest>
     {
         /// <summary>
         /// Declares no members of its own, so there is nothing here to check.

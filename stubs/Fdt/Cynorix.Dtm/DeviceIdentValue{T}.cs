@@ -23,12 +23,12 @@ namespace Cynorix.Dtm
             Value = value;
         }
 
+        /// <summary>A value given as patterns: an identity value matches when it matches one of them.</summary>
         public DeviceIdentValue(FdtList<RegularExpression> regularExpressions)
         {
             RegularExpressions = regularExpressions;
         }
 
-        /// <summary>Patterns a device's value must match, where the DTM gives no single value.</summary>
         [DataMember]
         public FdtList<RegularExpression> RegularExpressions { get; set; }
 

@@ -1,5 +1,6 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.RegularExpression: a pattern an identification value must match.
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.RegularExpression: a pattern a device identity value must match.
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 namespace Cynorix.Dtm
 {
@@ -13,5 +14,11 @@ namespace Cynorix.Dtm
 
         [DataMember]
         public string Pattern { get; set; }
+
+        /// <summary>True when the value matches the pattern.</summary>
+        public bool IsMatch(string value)
+        {
+            return value != null && Regex.IsMatch(value, Pattern);
+        }
     }
 }

@@ -10,21 +10,26 @@ namespace Fdt
         public enum CategoryType
         {
             PRIMITIVE,
-            COMPOSITE
+            COMPOSITE,
+            Active,
+            Standard,
+            DataExchange,
+            StandardProtocol,
         }
 
         public BusCategory()
         {
         }
 
-        public BusCategory(Guid protocolId, string protocolName)
+        public BusCategory(Guid protocolId, string name, CategoryType communicationType = CategoryType.PRIMITIVE)
         {
             ProtocolId = protocolId;
-            ProtocolName = protocolName;
+            Name = name;
+            CommunicationType = communicationType;
         }
 
         [DataMember]
-        public string ProtocolName { get; set; }
+        public string Name { get; set; }
 
         [DataMember]
         public Guid ProtocolId { get; set; }

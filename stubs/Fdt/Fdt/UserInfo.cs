@@ -1,4 +1,4 @@
-// Stand-in for the FDT 2 standard's Fdt.UserInfo data type: the user working with a DTM.
+// Stand-in for Fdt.UserInfo, the FDT 2 standard's information on the logged-in user; its nested UserLevel lists the access levels (those the parts name) (only what the parts call).
 using System.Runtime.Serialization;
 
 namespace Fdt
@@ -6,6 +6,31 @@ namespace Fdt
     [DataContract]
     public class UserInfo : FdtDatatype<UserInfo>
     {
+        public enum UserLevel
+        {
+            NA,
+            Observer,
+            Guest,
+            Low,
+            Operator,
+            Maintenance,
+            MaintenanceLevel,
+            AdvancedUser,
+            Engineer,
+            ParameterizationAndConfiguration,
+            Expert,
+            Write,
+            Full,
+            SysDesigner,
+            Administrator,
+        }
+
+        [DataMember]
+        public UserLevel Level { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
+
         [DataMember]
         public string UserName { get; set; }
     }

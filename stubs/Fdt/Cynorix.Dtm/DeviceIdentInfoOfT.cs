@@ -1,5 +1,4 @@
-// Stand-in for the FDT 2 standard's Cynorix.Dtm.DeviceIdentInfo<T>: a supported device with its protocol's
-// identification and how far the DTM supports it.
+// Stand-in for the FDT 2 standard's Cynorix.Dtm.DeviceIdentInfo<T>: the protocol-specific identity of a supported device type, with its support level.
 using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm
@@ -14,9 +13,9 @@ namespace Cynorix.Dtm
         }
 
         [DataMember]
-        public DeviceSupportLevel SupportLevel { get; set; }
+        public DeviceSupportLevel SupportLevel { get; private set; }
 
         [DataMember]
-        public T ProtocolSpecificDeviceIdentInfo { get; set; }
+        public T ProtocolSpecificDeviceIdentInfo { get; private set; }
     }
 }
