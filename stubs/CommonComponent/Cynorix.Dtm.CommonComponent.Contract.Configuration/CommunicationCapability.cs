@@ -5,5 +5,6 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
     {
         None,
         DeviceToComDtm,
+        Acyclic,
     }
 }

@@ -7,12 +7,16 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
         {
             Proprietary,
             CommunicationDevice,
+            Controller,
+            Communication,
         }
 
         public enum ClassificationId
         {
             InputOutputModule,
             Router,
+            CBX_Node,
+            Adapter,
         }
 
         public ClassificationDomainId DomainId { get; set; }

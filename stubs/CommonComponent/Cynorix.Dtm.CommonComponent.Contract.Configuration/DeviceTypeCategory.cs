@@ -5,5 +5,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
     {
         Main,
         Module,
+        Device,
+        Configuration,
     }
 }

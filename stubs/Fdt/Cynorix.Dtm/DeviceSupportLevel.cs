@@ -9,5 +9,7 @@ namespace Cynorix.Dtm
         BlockSpecificProfileSupport,
         DeviceSpecific,
         PlugAndPlay,
+        Native,
+        Full,
     }
 }
