@@ -8,6 +8,7 @@ using Cynorix.Dtm.Reporting;
 using Fdt;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Xunit;
+using TypeConfiguration = Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration;
 
 namespace Telsarel.Dtm.Common.Tests
 {

@@ -13,6 +13,7 @@ using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Xunit;
+using TypeConfiguration = Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration;
 
 namespace Telsarel.Dtm.Common.Tests
 {

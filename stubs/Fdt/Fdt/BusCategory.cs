@@ -16,7 +16,11 @@ namespace Fdt
             Required,
             Supported,
             Active,
-            Communication
+            Communication,
+            Master,
+            Standard,
+            DataExchange,
+            StandardProtocol
         }
 
         public BusCategory()
@@ -49,6 +53,11 @@ namespace Fdt
         {
             get { return Name; }
             set { Name = value; }
+        }
+
+        public BusCategory Clone()
+        {
+            return (BusCategory)MemberwiseClone();
         }
     }
 }
