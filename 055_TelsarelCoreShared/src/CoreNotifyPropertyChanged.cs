@@ -8,7 +8,7 @@ namespace Telsarel.Core.Shared
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-       [Properties.NotifyPropertyChangedInvocator]
+       [JetBrains.Annotations.NotifyPropertyChangedInvocator]
         protected void OnPropertyChanged<T>(ref T value, T newValue, [CallerMemberName] string propertyName = null)
         {
             if (value == null && newValue == null)
@@ -23,7 +23,7 @@ namespace Telsarel.Core.Shared
             OnPropertyChanged(propertyName);
         }
 
-        [Properties.NotifyPropertyChangedInvocator]
+        [JetBrains.Annotations.NotifyPropertyChangedInvocator]
         protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

@@ -1,7 +1,6 @@
 using System;
 using Fdt;
 using Cynorix.Dtm;
-using Fdt.Serialization;
 using System.Runtime.Serialization;
 
 namespace Telsarel.Datatypes.URSystemBus.Dtm

@@ -1,7 +1,6 @@
 using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Network;
-using Fdt.Serialization;
 using System;
 using System.Runtime.Serialization;
 using Telsarel.Datatypes.URSystemBus.Network;

@@ -1,5 +1,4 @@
 using Cynorix.Dtm.Network;
-using Fdt.Serialization;
 using System.Globalization;
 using System.Runtime.Serialization;
 

@@ -1,0 +1,16 @@
+namespace Telsarel.Core.Shared
+{
+    /// <summary>
+    /// Byte order of device data. Byte (0) and Word (1) are the values a device reports in its
+    /// DataFormat parameter; Word data is converted little-endian.
+    /// </summary>
+    public enum DataFormat
+    {
+        Normal = 0,
+        BigEndian = 0,
+        Byte = 0,
+        LittleEndian = 1,
+        LittleEndianness = 1,
+        Word = 1
+    }
+}

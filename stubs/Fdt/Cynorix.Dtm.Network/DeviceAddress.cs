@@ -1,0 +1,16 @@
+// Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
+using System.Runtime.Serialization;
+
+namespace Cynorix.Dtm.Network
+{
+    /// <summary>A device address in a network: its position (index) and, in the generic form, the protocol's address.</summary>
+    [DataContract]
+    public abstract class DeviceAddress
+    {
+        [DataMember]
+        public int Index { get; set; }
+
+        /// <summary>The protocol-specific address as an untyped object.</summary>
+        public abstract ProtocolDeviceAddress Address { get; }
+    }
+}
