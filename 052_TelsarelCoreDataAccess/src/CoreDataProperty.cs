@@ -95,6 +95,18 @@ namespace Telsarel.Core.DataAccess
         /// </summary>
         internal string OldValue { get; set; }
 
+        /// <inheritdoc />
+        public bool AvailableInOfflineData { get; set; }
+
+        /// <inheritdoc />
+        public bool AvailableInOnlineData { get; set; }
+
+        /// <summary>The position of the property on its diagnosis parameter panel.</summary>
+        public int DiagnosisParameterOrder { get; set; }
+
+        /// <summary>The diagnosis parameter panel that shows the property.</summary>
+        public string DiagnosisParameterPanelName { get; set; }
+
         #region Methods
 
         /// <summary>
@@ -415,7 +427,7 @@ namespace Telsarel.Core.DataAccess
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns></returns>
-        private object GetRawTypedValue(string value)
+        public object GetRawTypedValue(string value)
         {
 
             // Property must be set. Validate treats a null result as text that does not convert.

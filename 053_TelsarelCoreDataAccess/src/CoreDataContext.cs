@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Fdt;
 using Cynorix.Dtm;
-using FDT.Datatypes.Modbus;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
@@ -78,7 +77,7 @@ namespace Telsarel.Core.DataAccess
                 // FirstOrDefault null, the Payload access throws and the catch returns null.
                 return DtmOperation<FdtList<DtmResponseMessage>>.End(_userInterfaceFunctionComponent.DtmOperation
                     .Execute(
-                        (DtmOperationContext ctx, DtmOperationCancellationToken cancel) => new CoreRequestMessage(topic, coreParameterIdValues).GetFdtRequestMessage().Execute(_userInterfaceFunctionComponent.Function, cancel), null, null,
+                        (DtmOperationContext ctx, DtmOperationCancellationToken cancel) => _userInterfaceFunctionComponent.DtmUiMessaging.SendTopics(new FdtList<DtmRequestMessage> { new CoreRequestMessage(topic, _userInterfaceFunctionComponent) { Payload = coreParameterIdValues } }).Result, null, null,
                         DtmOperationExecutionType.Shared, DtmOperationThreadType.WaitingThread,
                         "ReadData", "ReadData"))
                     .Cast<CoreResponseMessage>().FirstOrDefault().Payload;
@@ -121,7 +120,7 @@ namespace Telsarel.Core.DataAccess
                 }
 
                 return DtmOperation<FdtList<DtmResponseMessage>>.End(_userInterfaceFunctionComponent.DtmOperation.Execute(
-                        (DtmOperationContext ctx, DtmOperationCancellationToken cancel) => new CoreRequestMessage(topic, coreParameterIdValues).GetFdtRequestMessage().Execute(_userInterfaceFunctionComponent.Function, cancel), null, null,
+                        (DtmOperationContext ctx, DtmOperationCancellationToken cancel) => _userInterfaceFunctionComponent.DtmUiMessaging.SendTopics(new FdtList<DtmRequestMessage> { new CoreRequestMessage(topic, _userInterfaceFunctionComponent) { Payload = coreParameterIdValues } }).Result, null, null,
                         DtmOperationExecutionType.Shared, DtmOperationThreadType.WaitingThread,
                         "WriteData", "WriteData"))
                     .Cast<CoreResponseMessage>()

@@ -10,7 +10,7 @@ namespace Cynorix.Dtm.Network
         [DataMember]
         public int Index { get; set; }
 
-        /// <summary>The protocol-specific address as an untyped object.</summary>
-        public abstract ProtocolDeviceAddress Address { get; }
+        /// <summary>The protocol-specific address as the protocol writes it.</summary>
+        public abstract string Address { get; }
     }
 }

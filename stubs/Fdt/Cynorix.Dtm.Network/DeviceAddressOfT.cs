@@ -18,6 +18,6 @@ namespace Cynorix.Dtm.Network
         [DataMember]
         public T ProtocolSpecificDeviceAddress { get; set; }
 
-        public override ProtocolDeviceAddress Address => ProtocolSpecificDeviceAddress;
+        public override string Address => ProtocolSpecificDeviceAddress?.ToString();
     }
 }

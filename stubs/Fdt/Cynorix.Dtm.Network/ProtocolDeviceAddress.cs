@@ -3,13 +3,10 @@ using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Network
 {
-    /// <summary>Base of a protocol's device address; the protocol renders it as text.</summary>
+    /// <summary>Base of a protocol's device address; the protocol renders it as text (ToString).</summary>
     [DataContract]
     public abstract class ProtocolDeviceAddress
     {
-        /// <summary>The address as the protocol writes it.</summary>
-        public string Address => TransformDeviceAddress();
-
         protected abstract string TransformDeviceAddress();
 
         public override string ToString() => TransformDeviceAddress();
