@@ -122,13 +122,13 @@ namespace Telsarel.Core.Shared
         #region Scaling and units
 
         /// <summary>The number divided by the scale (250 / 10 gives 25).</summary>
-        public static object Divide(object value, float scale)
+        public static object Divide(this object value, float scale)
         {
             return (double)(System.Convert.ToDecimal(value, CultureInfo.CurrentCulture) / (decimal)scale);
         }
 
         /// <summary>The number multiplied by the scale (25 * 10 gives 250).</summary>
-        public static object Multiply(object value, float scale)
+        public static object Multiply(this object value, float scale)
         {
             return (double)(System.Convert.ToDecimal(value, CultureInfo.CurrentCulture) * (decimal)scale);
         }

@@ -12,9 +12,7 @@ using Cynorix.Communication;
 using Cynorix.Dtm;
 using Fdt.Exceptions;
 using Fdt;
-using Telsarel.Core.Shared.Exceptions;
 using System.Threading;
-using Cynorix.Dtm.CommonComponent.Contract.FdtCommunication;
 
 namespace Telsarel.Core.Communications
 {
@@ -156,7 +154,7 @@ namespace Telsarel.Core.Communications
             }
         };
 
-        private static readonly ICoreLogger Logger = LogManager<CoreCbxCommunication>.GetLogger();
+        protected static readonly ICoreLogger Logger = LogManager<CoreCbxCommunication>.GetLogger();
 
         /// <summary>
         /// The supported Modbus functions

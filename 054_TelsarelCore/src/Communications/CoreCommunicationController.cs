@@ -7,7 +7,6 @@ using Fdt;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
-using Cynorix.Dtm.CommonComponent.Contract.DataAccess.DataTypes;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;

@@ -1,6 +1,5 @@
 using Fdt;
 using Cynorix.Communication;
-using Cynorix.Communication.Hart;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
@@ -8,7 +7,7 @@ using Cynorix.Dtm.Network.Hart;
 using System;
 using System.Linq;
 using Telsarel.Datatypes.URSystemBus.Communication;
-using Telsarel.Core.Extension.Data.Extensions;
+using Telsarel.Core.Interfaces;
 using Telsarel.Core.Shared;
 using Telsarel.Core.Shared.Interfaces;
 

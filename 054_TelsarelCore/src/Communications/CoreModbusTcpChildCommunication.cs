@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cynorix.Communication;
+using Fdt;
 using Cynorix.Communication.Modbus;
+using Cynorix.Communication;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Cynorix.Dtm.Network.Modbus;
 using Fdt.Exceptions;
+using Cynorix.Dtm.Network.Modbus;
 using Telsarel.Core.Implementations;
 using Telsarel.Core.Interfaces;
 using Telsarel.Core.Shared;
-using Telsarel.Core.Shared.Enums;
 using Telsarel.Core.Shared.Interfaces;
 using Cynorix.Dtm.CommonComponent.Contract;
-using Cynorix.Datatypes.Extensions;
 using System.Net.Sockets;
 
 namespace Telsarel.Core.Communications

@@ -168,5 +168,11 @@ namespace Telsarel.Core.Communications
             return modbusCommunicationFunction;
         }
         #endregion Methods
+
+        /// <summary>The device reports no status of its own; a connected device counts as ready.</summary>
+        public override Cynorix.Dtm.DeviceStatus ReadDeviceStatus()
+        {
+            return new Cynorix.Dtm.DeviceStatus(Cynorix.Dtm.StatusFlag.READY | Cynorix.Dtm.StatusFlag.OK);
+        }
     }
 }

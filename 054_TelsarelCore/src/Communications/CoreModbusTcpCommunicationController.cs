@@ -10,8 +10,6 @@ using System.Net.Sockets;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
-using Telsarel.Core.Shared.Enums;
-using Fdt.DataAccess;
 
 
 namespace Telsarel.Core.Communications

@@ -1,6 +1,5 @@
 using Fdt;
 using Cynorix.Communication;
-using Fdt.FdtErrorManagement;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,11 +9,8 @@ using Telsarel.Core.Shared;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Telsarel.Datatypes.URSystemBus.Network;
 using Telsarel.Datatypes.URSystemBus.Communication;
-using Telsarel.Core.DataAccess.Extensions;
 using System.Threading;
 using Telsarel.Core.DataAccess.DataModel;
-using Cynorix.Dtm.CommonComponent.Contract.DtmEvents;
-using Telsarel.Core.Extension.Data.Extensions;
 using Telsarel.Core.Interfaces;
 using Telsarel.Core.DataAccess.Interfaces;
 
@@ -143,6 +139,12 @@ namespace Telsarel.Core.Communications
                 progress?.Invoke(progressInfo, null);
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>The device reports no status of its own; a connected device counts as ready.</summary>
+        public override Cynorix.Dtm.DeviceStatus ReadDeviceStatus()
+        {
+            return new Cynorix.Dtm.DeviceStatus(Cynorix.Dtm.StatusFlag.READY | Cynorix.Dtm.StatusFlag.OK);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Fdt;
-using Cynorix.Datatypes;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.DataAccess;

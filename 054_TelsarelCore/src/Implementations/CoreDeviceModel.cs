@@ -86,7 +86,7 @@ namespace Telsarel.Core.Implementations
         /// reads CoreData, DtmComponent and InstanceDataSource, and the function menu is built last
         /// so it sees the dataset state.
         /// </summary>
-        public void Initialize(IDtmComponent dtmComponent, DatasetState datasetState, FdtList<Frame.ChangedTopologyNodes> newChildTopology,
+        public void Initialize(IDtmComponent dtmComponent, DatasetState datasetState, FdtList<Fdt.Frame.ChangedTopologyNodes> newChildTopology,
             ProgressCallback progressCallback)
         {
             DtmComponent = dtmComponent;
@@ -311,7 +311,7 @@ namespace Telsarel.Core.Implementations
 
         #region Private methods
 
-        private void ConfigureDataset(FdtList<Frame.ChangedTopologyNodes> newChildTopology)
+        private void ConfigureDataset(FdtList<Fdt.Frame.ChangedTopologyNodes> newChildTopology)
         {
             // The active device type is set before either branch, so new and existing datasets
             // both see it.

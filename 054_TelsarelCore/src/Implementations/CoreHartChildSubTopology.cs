@@ -8,9 +8,7 @@ using Cynorix.Dtm;
 using Telsarel.Core.Properties;
 using Cynorix.Dtm.Functions;
 using Fdt.Frame;
-using Fdt.Frame.Topology;
 using Cynorix.Dtm.Network.Hart;
-using Fdt.Frame.Network;
 
 namespace Telsarel.Core.Implementations
 {

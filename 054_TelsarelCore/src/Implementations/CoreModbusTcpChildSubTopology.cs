@@ -6,10 +6,9 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
-using Fdt.Modbus;
 using Telsarel.Core.Interfaces;
-using Telsarel.Core.Properties;
 
+using Telsarel.Core.Properties;
 namespace Telsarel.Core.Implementations
 {
     /// <summary>

@@ -9,16 +9,13 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Reporting;
-using Cynorix.Dtm.UserInterface;
-using Cynorix.Dtm.UserInterface.Catalog;
-using Cynorix.Dtm.UserInterface.Functions;
 using Telsarel.Core.DataAccess.DataModel;
 using Telsarel.Core.DataAccess.Interfaces;
 using Telsarel.Core.Interfaces;
-using Telsarel.Core.Properties;
 using Telsarel.Core.Shared;
 using Telsarel.Core.Shared.Interfaces;
 using Telsarel.Datatypes.Cbx;
+using Telsarel.Core.Properties;
 
 namespace Telsarel.Core.Implementations
 {

@@ -10,5 +10,9 @@ namespace Cynorix.Communication
         /// <summary>The communication (connection) this message belongs to.</summary>
         [DataMember]
         public Guid CommunicationReference { get; set; }
+
+        /// <summary>Pairs a response with its request.</summary>
+        [DataMember]
+        public string Id { get; set; }
     }
 }

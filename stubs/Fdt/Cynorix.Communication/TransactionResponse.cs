@@ -10,5 +10,13 @@ namespace Cynorix.Communication
         /// <summary>The communication (connection) this message belongs to.</summary>
         [DataMember]
         public Guid CommunicationReference { get; set; }
+
+        /// <summary>Pairs a response with its request.</summary>
+        [DataMember]
+        public string Id { get; set; }
+
+        /// <summary>Why the transaction failed; null when it succeeded.</summary>
+        [DataMember]
+        public CommunicationError ErrorInformation { get; set; }
     }
 }

@@ -1,0 +1,41 @@
+namespace Telsarel.Core.Properties
+{
+    /// <summary>The strings of this assembly, read from Resources.resx beside this file.</summary>
+    public static class Resources
+    {
+        private static global::System.Resources.ResourceManager _resourceManager;
+
+        public static global::System.Resources.ResourceManager ResourceManager =>
+            _resourceManager ?? (_resourceManager = new global::System.Resources.ResourceManager("Telsarel.Core.Properties.Resources", typeof(Resources).Assembly));
+
+        public static global::System.Globalization.CultureInfo Culture { get; set; }
+
+        public static string ReportTemplate => ResourceManager.GetString("ReportTemplate", Culture);
+
+        public static string ReportLabel_OfflineParameters => ResourceManager.GetString("ReportLabel_OfflineParameters", Culture);
+
+        public static string ReportLabel_OnlineParameters => ResourceManager.GetString("ReportLabel_OnlineParameters", Culture);
+
+        public static string Reporting_NotConnectedMessage => ResourceManager.GetString("Reporting_NotConnectedMessage", Culture);
+
+        public static string SetDeviceAddresLabel => ResourceManager.GetString("SetDeviceAddresLabel", Culture);
+
+        public static string SetDeviceAddressDescriptor => ResourceManager.GetString("SetDeviceAddressDescriptor", Culture);
+
+        public static string SetHartDeviceShortAddressLabel => ResourceManager.GetString("SetHartDeviceShortAddressLabel", Culture);
+
+        public static string SetHartDeviceShortAddressDescriptor => ResourceManager.GetString("SetHartDeviceShortAddressDescriptor", Culture);
+
+        public static string SetIPAddressLabel => ResourceManager.GetString("SetIPAddressLabel", Culture);
+
+        public static string SetIPAddressDescriptor => ResourceManager.GetString("SetIPAddressDescriptor", Culture);
+
+        public static string SetModuleSlotNumberLabel => ResourceManager.GetString("SetModuleSlotNumberLabel", Culture);
+
+        public static string SetSlotNumberDescriptor => ResourceManager.GetString("SetSlotNumberDescriptor", Culture);
+
+        public static string SetOnlineParameterReadProgressMessage => ResourceManager.GetString("SetOnlineParameterReadProgressMessage", Culture);
+
+        public static string SetOnlineParameterSaveProgressMessage => ResourceManager.GetString("SetOnlineParameterSaveProgressMessage", Culture);
+    }
+}

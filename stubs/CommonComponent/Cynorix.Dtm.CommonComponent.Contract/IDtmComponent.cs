@@ -1,0 +1,19 @@
+// Stand-in for the DTM component runtime type of this name (no registry serves it): only what the parts call.
+using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
+using Fdt.Frame.Storage;
+
+namespace Cynorix.Dtm.CommonComponent.Contract
+{
+
+    /// <summary>What the runtime gives a DTM's business logic: its run-time information, data set and operations.</summary>
+    public interface IDtmComponent
+    {
+        IDtmRuntimeInformation RuntimeInformation { get; }
+
+        IDataset Dataset { get; }
+
+        IDtmOperationController DtmOperation { get; }
+
+        IDtmFunctions Functions { get; }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
+using System;
+using System.Runtime.Serialization;
+using Fdt;
+
+namespace Cynorix.Dtm.Network
+{
+
+    /// <summary>A DTM's addresses in one protocol.</summary>
+    [DataContract]
+    public class AddressInfo
+    {
+        public AddressInfo(Guid protocolId)
+        {
+            ProtocolId = protocolId;
+            DeviceAddresses = new FdtList<DeviceAddress>();
+        }
+
+        [DataMember]
+        public Guid ProtocolId { get; set; }
+
+        [DataMember]
+        public FdtList<DeviceAddress> DeviceAddresses { get; set; }
+    }
+}

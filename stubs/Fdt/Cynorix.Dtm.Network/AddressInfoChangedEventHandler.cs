@@ -1,0 +1,10 @@
+// Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
+using System;
+using Fdt;
+
+namespace Cynorix.Dtm.Network
+{
+
+    /// <summary>Raised when a DTM's address in a protocol changed.</summary>
+    public delegate void AddressInfoChangedEventHandler(Guid dtmSystemTag, Guid protocolId, FdtList<IdReference> changedDeviceAddresses);
+}
