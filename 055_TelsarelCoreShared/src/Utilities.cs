@@ -95,7 +95,7 @@ namespace Telsarel.Core.Shared
         /// The Modbus RTU CRC-16 (polynomial 0xA001, start 0xFFFF) of the data, low byte first as it is
         /// appended to a frame.
         /// </summary>
-        public static byte[] ComputeCrc(IEnumerable<byte> data)
+        public static byte[] ComputeCrc(this IEnumerable<byte> data)
         {
             ushort crc = 0xFFFF;
             foreach (var b in data)

@@ -63,7 +63,7 @@ namespace Telsarel.Core.DataAccess.Interfaces
         /// Get the State Type and State Value for the passed readType
         /// Raise Exception in case of failure or some invalid operation,based on state
         /// </summary>
-        ICoreParameterDataIdValue GetParameterDataIdAndValues(Filter readType);
+        ICoreParameterDataIdValue GetParameterDataIdAndValues(Filter readType = Filter.None);
 
         /// <summary>
         ///     Scale up passed payload to device scaling.

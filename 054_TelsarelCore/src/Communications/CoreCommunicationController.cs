@@ -152,7 +152,7 @@ namespace Telsarel.Core.Communications
             // value is always forced to Readout, whatever is passed.
             protected set
             {
-                if (CoreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level != UserInfo.UserLevel.Expert)
+                if (CoreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level != Fdt.UserInfo.UserLevel.Expert)
                 {
                     _supportedTransfer = SupportedTransfer.Readout;
                 }

@@ -463,7 +463,7 @@ namespace Telsarel.Core.Communications
             {
                 // Any user level other than maintenance gets no transfers, whatever value is
                 // assigned.
-                if (CoreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level == UserInfo.UserLevel.Maintenance)
+                if (CoreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level == Fdt.UserInfo.UserLevel.Maintenance)
                     _supportedTransfer = value;
                 else
                     _supportedTransfer = 0;

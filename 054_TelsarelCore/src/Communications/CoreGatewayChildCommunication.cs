@@ -24,7 +24,7 @@ namespace Telsarel.Core.Communications
         /// <summary>
         /// Collection of all open channel connections. Communication reference is stored as key. Channel id and connection are stored as value tuple.
         /// </summary>
-        public Dictionary<Guid, (string, CoreChildConnection)> OpenChildConnections { get; set; }
+        public Dictionary<Guid, (string ChannelId, CoreChildConnection ConnectionDetails)> OpenChildConnections { get; set; }
 
         protected ICoreDeviceModel CoreDeviceModel { get; set; }
         protected IDtmOperationController DtmOperationController => CoreDeviceModel.DtmComponent.DtmOperation;
@@ -33,7 +33,7 @@ namespace Telsarel.Core.Communications
         protected CoreGatewayChildCommunication(ICoreDeviceModel coreDeviceModel)
         {
             CoreDeviceModel = coreDeviceModel;
-            OpenChildConnections = new Dictionary<Guid, (string, CoreChildConnection)>();
+            OpenChildConnections = new Dictionary<Guid, (string ChannelId, CoreChildConnection ConnectionDetails)>();
         }
         /// <summary>
         /// Called only after the connect signal arrived and no connection exists under the

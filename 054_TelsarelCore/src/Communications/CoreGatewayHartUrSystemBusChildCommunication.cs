@@ -1,5 +1,6 @@
 using Fdt;
 using Cynorix.Communication;
+using Cynorix.Communication.Hart;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
@@ -39,7 +40,7 @@ namespace Telsarel.Core.Communications
         {
             var connectRequest = (HartConnectRequest) request;
            
-            var newConnection = new Interfaces.CoreChildConnection(connectRequest.Address, abortCallback);
+            var newConnection = new Interfaces.CoreChildConnection(connectRequest.Address, abortCallback, connectRequest.DtmSystemTag);
 
             // Keyed by the DTM system tag, which later transactions and disconnects look up as the
             // communication reference.

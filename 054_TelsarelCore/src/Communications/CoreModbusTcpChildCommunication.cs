@@ -66,7 +66,7 @@ namespace Telsarel.Core.Communications
         {
             FdtList<TransactionResponse> transactionResponses = new  FdtList<TransactionResponse>();
 
-            CoreModbusTcpChildConnection childConnection = OpenChildConnections[communicationReference].CoreChildConnection as CoreModbusTcpChildConnection;
+            CoreModbusTcpChildConnection childConnection = OpenChildConnections[communicationReference].ConnectionDetails as CoreModbusTcpChildConnection;
 
             //check childConnection status
             if(childConnection != null && !childConnection.TcpClientInstance.Connected)
@@ -124,7 +124,7 @@ namespace Telsarel.Core.Communications
         {
             ModbusDisconnectRequest modbusRequest = (ModbusDisconnectRequest)request;
 
-            ((CoreModbusTcpCommunicationController)this.CoreDeviceCommunication).TcpDisConnect(((CoreModbusTcpChildConnection)OpenChildConnections[((DisconnectRequest)modbusRequest).CommunicationReference].CoreChildConnection).TcpClientInstance);
+            ((CoreModbusTcpCommunicationController)this.CoreDeviceCommunication).TcpDisConnect(((CoreModbusTcpChildConnection)OpenChildConnections[((DisconnectRequest)modbusRequest).CommunicationReference].ConnectionDetails).TcpClientInstance);
 
             // The entry is removed only after its TCP client has been closed with the lookup
             // above.

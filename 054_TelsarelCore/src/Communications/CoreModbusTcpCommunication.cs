@@ -1,3 +1,4 @@
+using Cynorix.Dtm.Network;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace Telsarel.Core.Communications
 {
-    public class CoreModbusTcpCommunicationController : CoreCommunicationController  
+    public partial class CoreModbusTcpCommunicationController : CoreCommunicationController
     {
         private static readonly ICoreLogger Logger = LogManager<CoreModbusTcpCommunicationController>.GetLogger();
 

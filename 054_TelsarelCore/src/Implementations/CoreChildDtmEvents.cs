@@ -5,6 +5,8 @@ using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Hart;
 using Cynorix.Dtm.Network.Modbus;
+using Fdt.Hart;
+using Fdt.Modbus;
 
 using System;
 using Telsarel.Core.Interfaces;

@@ -206,8 +206,8 @@ namespace Telsarel.Core.Implementations
                 }, callback, asyncState,
                 DtmOperationExecutionType.Synchronous,
                 DtmOperationThreadType.AdapterMain,
-                componentName: "ChildSubTopology",
-                operationName: "BeginValidateAddChild");
+                groupName: "ChildSubTopology",
+                callerName: "BeginValidateAddChild");
         }
 
         /// <summary>
@@ -259,8 +259,8 @@ namespace Telsarel.Core.Implementations
                  asyncState,
                 DtmOperationExecutionType.Synchronous,
                 DtmOperationThreadType.AdapterMain,
-                componentName: "ChildSubTopology",
-                operationName: "BeginChildAdded");
+                groupName: "ChildSubTopology",
+                callerName: "BeginChildAdded");
         }
 
         /// <summary>
@@ -301,8 +301,8 @@ namespace Telsarel.Core.Implementations
                 }, callback, asyncState,
                 DtmOperationExecutionType.Synchronous,
                 DtmOperationThreadType.AdapterMain,
-                componentName: "ChildSubTopology",
-                operationName: "BeginValidateRemoveChild");
+                groupName: "ChildSubTopology",
+                callerName: "BeginValidateRemoveChild");
         }
 
         /// <summary>
@@ -350,8 +350,8 @@ namespace Telsarel.Core.Implementations
                 asyncState,
                DtmOperationExecutionType.Synchronous,
                DtmOperationThreadType.AdapterMain,
-               componentName: "ChildSubTopology",
-               operationName: "BeginChildRemoved");
+               groupName: "ChildSubTopology",
+               callerName: "BeginChildRemoved");
         }
 
         /// <summary>
@@ -395,8 +395,8 @@ namespace Telsarel.Core.Implementations
                 callback, asyncState,
                 DtmOperationExecutionType.Synchronous,
                 DtmOperationThreadType.AdapterMain,
-                componentName: "ChildSubTopology",
-                operationName: "BeginValidateRepositionChild");
+                groupName: "ChildSubTopology",
+                callerName: "BeginValidateRepositionChild");
         }
 
         /// <summary>
@@ -442,8 +442,8 @@ namespace Telsarel.Core.Implementations
                  }, callback, asyncState,
                 DtmOperationExecutionType.Synchronous,
                 DtmOperationThreadType.AdapterMain,
-                componentName: "ChildSubTopology",
-                operationName: "BeginChildRepositioned");
+                groupName: "ChildSubTopology",
+                callerName: "BeginChildRepositioned");
         }
 
         /// <summary>
@@ -498,8 +498,8 @@ namespace Telsarel.Core.Implementations
                 asyncState,
                DtmOperationExecutionType.Synchronous,
                DtmOperationThreadType.AdapterMain,
-               componentName: "ChildSubTopology",
-               operationName: "BeginSetChildrenAddresses");
+               groupName: "ChildSubTopology",
+               callerName: "BeginSetChildrenAddresses");
         }
 
         /// <summary>

@@ -88,8 +88,8 @@ namespace Telsarel.Core.Implementations
                     }, callback, asyncState,
                     DtmOperationExecutionType.Synchronous,
                     DtmOperationThreadType.AdapterMain,
-                    componentName: "CommandFunction",
-                    operationName: "BeginExecute");
+                    groupName: "CommandFunction",
+                    callerName: "BeginExecute");
         }
 
         /// <summary>Cancels the execute.</summary>

@@ -1,3 +1,4 @@
+using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,8 +57,8 @@ namespace Telsarel.Core.Implementations
                 }, callback, asyncState,
                 DtmOperationExecutionType.Asynchronous,
                   DtmOperationThreadType.AdapterMain,
-                  componentName: "BeginDeviceDataCompare",
-                  operationName: "BeginDeviceDataCompare");
+                  groupName: "BeginDeviceDataCompare",
+                  callerName: "BeginDeviceDataCompare");
         }
 
         public void CancelDeviceDataCompare(IAsyncResult asyncResult)

@@ -413,11 +413,11 @@ namespace Telsarel.Core.Implementations
                         FunctionId = function.FunctionId,
                         ApplicationId =
                             !string.IsNullOrEmpty(function.ApplicationId)
-                                ? function.ApplicationId.ToEnum<ApplicationId>()
-                                : (ApplicationId?) null,
+                                ? function.ApplicationId.ToEnum<Cynorix.Dtm.Functions.ApplicationId>()
+                                : (Cynorix.Dtm.Functions.ApplicationId?) null,
                         Enabled = function.FunctionId != functionId || enabled,
                         Hidden = Constant.UserAccountUserLevelMapping[function.UserAccount] > currentUserLevel ||
-                                 function.FunctionId == Constant.OnlineFunctionId,
+                                 function.FunctionId == Constant.OnlinePageFunctionId,
                         Label = function.Label,
                         Descriptor = function.Descriptor
                     };
@@ -429,8 +429,8 @@ namespace Telsarel.Core.Implementations
                         FunctionId = function.FunctionId,
                         ApplicationId =
                             !string.IsNullOrEmpty(function.ApplicationId)
-                                ? function.ApplicationId.ToEnum<ApplicationId>()
-                                : (ApplicationId?) null,
+                                ? function.ApplicationId.ToEnum<Cynorix.Dtm.Functions.ApplicationId>()
+                                : (Cynorix.Dtm.Functions.ApplicationId?) null,
                         Enabled = function.FunctionId != functionId || enabled,
                         Hidden = Constant.UserAccountUserLevelMapping[function.UserAccount] > currentUserLevel,
                         Label = function.Label,

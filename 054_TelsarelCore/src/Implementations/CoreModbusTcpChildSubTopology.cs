@@ -6,6 +6,7 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
+using Fdt.Modbus;
 using Telsarel.Core.Interfaces;
 
 using Telsarel.Core.Properties;

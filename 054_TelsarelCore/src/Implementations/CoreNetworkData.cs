@@ -5,6 +5,7 @@ using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
+using Fdt.Modbus;
 using Telsarel.Core.Implementations;
 using Telsarel.Core.Interfaces;
 using Telsarel.Core.Shared;

@@ -1,3 +1,4 @@
+using Telsarel.Core.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,7 +49,7 @@ namespace Telsarel.Core.Implementations
             {
                 Reports.AvailableReports.Add(new ExecutableReport(Resources.ReportLabel_OfflineParameters, false, (int)TelsarelFunction.OfflineParameters)
                 {
-                    ApplicationId = ApplicationId.OfflineParameterReport,
+                    ApplicationId = Cynorix.Dtm.Functions.ApplicationId.OfflineParameterReport,
                     LinkedFunctionId = (int)TelsarelFunction.OfflineParameters
                 });
             }
@@ -57,7 +58,7 @@ namespace Telsarel.Core.Implementations
             {
                 Reports.AvailableReports.Add(new ExecutableReport(Resources.ReportLabel_OnlineParameters, true, (int)TelsarelFunction.OnlineParameters)
                 {
-                    ApplicationId = ApplicationId.OnlineParameterReport,
+                    ApplicationId = Cynorix.Dtm.Functions.ApplicationId.OnlineParameterReport,
                     LinkedFunctionId = (int)TelsarelFunction.OnlineParameters
                 });
             }
@@ -68,7 +69,7 @@ namespace Telsarel.Core.Implementations
                 // entry with its own id.
                 Reports.AvailableReports.Add(new ExecutableReport(Resources.ReportLabel_OfflineParameters, false, (int)TelsarelFunction.Configuration)
                 {
-                    ApplicationId = ApplicationId.ConfigurationReport,
+                    ApplicationId = Cynorix.Dtm.Functions.ApplicationId.ConfigurationReport,
                     LinkedFunctionId = (int)TelsarelFunction.Configuration
                 });
             }

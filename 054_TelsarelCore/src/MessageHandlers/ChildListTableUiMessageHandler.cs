@@ -38,7 +38,7 @@ namespace Telsarel.Core.MessageHandlers
 
       // One flag covers every row. Editing is blocked while online or for users at Observer level
       // or below.
-      var isDisabled = _coreDeviceModel.IsOnline || _coreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level <= Fdt.UserLevel.Observer;
+      var isDisabled = _coreDeviceModel.IsOnline || _coreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level <= Fdt.UserInfo.UserLevel.Observer;
       info.ForEach(cl =>
       {
         var data = new CoreChildDtmData(cl.ChannelId, cl.DtmInstanceName, cl.SystemTag, cl.DeviceAddress, isDisabled);

@@ -67,7 +67,7 @@ namespace Telsarel.Core.MessageHandlers
                             deviceData.DeviceAddressDetails.Add(new DeviceAddressDetail
                             {
                                 Label = Resources.SetHartDeviceShortAddressLabel,
-                                AddressTypeInfo = AddressDataTypeInfo.Integer,
+                                AddressTypeInfo = AddressDataTypeInfo.Number,
                                 Descriptor = Resources.SetHartDeviceShortAddressDescriptor,
                                 Error = "",
                                 Value = !string.IsNullOrEmpty(hartDeviceAddress.ShortAddress.ToString()) && notUsedAddresses.Contains(hartDeviceAddress.ShortAddress.ToString())?
@@ -103,7 +103,7 @@ namespace Telsarel.Core.MessageHandlers
                             deviceData.DeviceAddressDetails.Add(new DeviceAddressDetail
                             {
                                 Label = Resources.SetModuleSlotNumberLabel,
-                                AddressTypeInfo = AddressDataTypeInfo.Integer,
+                                AddressTypeInfo = AddressDataTypeInfo.Number,
                                 Descriptor = Resources.SetSlotNumberDescriptor,
                                 Error = "",
                                 Value = (!string.IsNullOrEmpty(systemBusDeviceAddress.Address.ToString()) && notUsedAddresses.Contains(systemBusDeviceAddress.Address.ToString())) ?
@@ -121,7 +121,7 @@ namespace Telsarel.Core.MessageHandlers
                         deviceData.DeviceAddressDetails.Add(new DeviceAddressDetail
                         {
                             Label = Resources.SetIPAddressLabel,
-                            AddressTypeInfo = AddressDataTypeInfo.Ipv4,
+                            AddressTypeInfo = AddressDataTypeInfo.IpAddress,
                             Descriptor = Resources.SetIPAddressDescriptor,
                             Error = "",
                             Value = tcpAddress.TcpAddress,
@@ -132,7 +132,7 @@ namespace Telsarel.Core.MessageHandlers
                         deviceData.DeviceAddressDetails.Add(new DeviceAddressDetail
                         {
                             Label = Resources.SetDeviceAddresLabel,
-                            AddressTypeInfo = AddressDataTypeInfo.Unset,
+                            AddressTypeInfo = AddressDataTypeInfo.String,
                             Descriptor = Resources.SetDeviceAddressDescriptor,
                             Error = "",
                             Value = "0",

@@ -1,10 +1,11 @@
 // Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
 using System.Runtime.Serialization;
+using Fdt;
 
 namespace Cynorix.Dtm.Comparison
 {
 
-    /// <summary>The result of a data set comparison.</summary>
+    /// <summary>The result of a data set comparison, with the parameters that differ.</summary>
     [DataContract]
     public class ComparisonResult
     {
@@ -15,5 +16,8 @@ namespace Cynorix.Dtm.Comparison
 
         [DataMember]
         public bool IsDifferent { get; set; }
+
+        [DataMember]
+        public FdtList<ComparisonDetails> Details { get; set; }
     }
 }

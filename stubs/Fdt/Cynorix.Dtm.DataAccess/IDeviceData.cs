@@ -2,7 +2,10 @@
 namespace Cynorix.Dtm.DataAccess
 {
     /// <summary>A DTM's data as read from and written to the device.</summary>
-    public interface IDeviceData
+    public interface IDeviceData : IData
     {
+        ModificationInDevice ModifiedInDevice { get; }
+
+        event ModifiedInDeviceChangedEventHandler ModifiedInDeviceChanged;
     }
 }

@@ -2,7 +2,12 @@
 namespace Cynorix.Dtm.DataAccess
 {
     /// <summary>A DTM's data as kept in its instance data set.</summary>
-    public interface IInstanceData
+    public interface IInstanceData : IData
     {
+        ModificationInDtm ModifiedInDtm { get; }
+
+        event ModifiedInDtmChangedEventHandler ModifiedInDtmChanged;
+
+        event DataInfoChangedEventHandler DataValueChanged;
     }
 }

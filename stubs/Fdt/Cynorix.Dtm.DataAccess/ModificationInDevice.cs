@@ -7,6 +7,8 @@ namespace Cynorix.Dtm.DataAccess
         NotModified,
         Modified,
         ConfigurationInDevice,
-        UnknownConfiguration
+        UnknownConfiguration,
+    Datasetequal,
+    DataSetModified
     }
 }

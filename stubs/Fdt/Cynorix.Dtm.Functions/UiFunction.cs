@@ -8,5 +8,16 @@ namespace Cynorix.Dtm.Functions
     [DataContract]
     public class UiFunction : ExecutableFunction
     {
+        public UiFunction()
+        {
+        }
+
+        public UiFunction(int functionId, string label, bool enabled, bool hidden)
+        {
+            FunctionId = functionId;
+            Label = label;
+            Enabled = enabled;
+            Hidden = hidden;
+        }
     }
 }

@@ -4,13 +4,13 @@ using System.Runtime.Serialization;
 namespace Cynorix.Dtm.Network.Hart
 {
 
-    /// <summary>A HART device address (polling address 0..63).</summary>
+    /// <summary>A HART device address: the short (polling) address 0..63.</summary>
     [DataContract]
     public class HartDeviceAddress : ProtocolDeviceAddress
     {
         [DataMember]
-        public byte PollingAddress { get; set; }
+        public int ShortAddress { get; set; }
 
-        protected override string TransformDeviceAddress() => PollingAddress.ToString();
+        protected override string TransformDeviceAddress() => ShortAddress.ToString();
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
 using System;
+using System.Linq;
 using System.Runtime.Serialization;
 using Fdt;
 
@@ -21,5 +22,8 @@ namespace Cynorix.Dtm.Network
 
         [DataMember]
         public FdtList<DeviceAddress> DeviceAddresses { get; set; }
+
+        /// <summary>A copy whose addresses can be changed without touching this one.</summary>
+        public AddressInfo Clone() => new AddressInfo(ProtocolId) { DeviceAddresses = new FdtList<DeviceAddress>(DeviceAddresses.Select(a => a.Clone())) };
     }
 }

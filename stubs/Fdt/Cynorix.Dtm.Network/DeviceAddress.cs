@@ -10,7 +10,12 @@ namespace Cynorix.Dtm.Network
         [DataMember]
         public int Index { get; set; }
 
+        /// <summary>The id of the address as a data item of the network data.</summary>
+        public int Id => Index;
+
         /// <summary>The protocol-specific address as the protocol writes it.</summary>
         public abstract string Address { get; }
+
+        public abstract DeviceAddress Clone();
     }
 }

@@ -19,5 +19,7 @@ namespace Cynorix.Dtm.Network
         public T ProtocolSpecificDeviceAddress { get; set; }
 
         public override string Address => ProtocolSpecificDeviceAddress?.ToString();
+
+        public override DeviceAddress Clone() => new DeviceAddress<T>(Index, (T)ProtocolSpecificDeviceAddress?.Clone());
     }
 }

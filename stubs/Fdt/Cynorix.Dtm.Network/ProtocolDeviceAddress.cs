@@ -10,5 +10,7 @@ namespace Cynorix.Dtm.Network
         protected abstract string TransformDeviceAddress();
 
         public override string ToString() => TransformDeviceAddress();
+
+        public ProtocolDeviceAddress Clone() => (ProtocolDeviceAddress)MemberwiseClone();
     }
 }

@@ -5,24 +5,23 @@ using System.Runtime.Serialization;
 namespace Fdt
 {
 
-    /// <summary>A fieldbus protocol (category) a DTM supports, with its kind of communication.</summary>
+    /// <summary>A fieldbus protocol (category) a DTM supports, and its role in it.</summary>
     [DataContract]
     public class BusCategory
     {
-        /// <summary>How the DTM takes part in the protocol.</summary>
+        /// <summary>The DTM's role: master (offers the protocol to children), slave (is reached through it), none.</summary>
         public enum CategoryType
         {
-            Required,
-            Provided,
-            Supported,
-            Both
+            None,
+            Master,
+            Slave
         }
 
-        public BusCategory(Guid protocolId, string name, CategoryType type = CategoryType.Required)
+        public BusCategory(Guid protocolId, string protocolName, CategoryType communicationType = CategoryType.None)
         {
             ProtocolId = protocolId;
-            Name = name;
-            Type = type;
+            ProtocolName = protocolName;
+            CommunicationType = communicationType;
         }
 
         [DataMember]
@@ -31,9 +30,13 @@ namespace Fdt
         public Guid Id => ProtocolId;
 
         [DataMember]
-        public string Name { get; set; }
+        public string ProtocolName { get; set; }
+
+        public string Name => ProtocolName;
 
         [DataMember]
-        public CategoryType Type { get; set; }
+        public CategoryType CommunicationType { get; set; }
+
+        public BusCategory Clone() => new BusCategory(ProtocolId, ProtocolName, CommunicationType);
     }
 }

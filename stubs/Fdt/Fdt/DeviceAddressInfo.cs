@@ -6,13 +6,14 @@ using Cynorix.Dtm.Network;
 namespace Fdt
 {
 
-    /// <summary>The address a parent gives a child DTM.</summary>
+    /// <summary>The address a parent gives a child DTM in one protocol, and how setting it went.</summary>
     [DataContract]
     public class DeviceAddressInfo
     {
-        public DeviceAddressInfo(Guid dtmSystemTag, DeviceAddress address)
+        public DeviceAddressInfo(Guid dtmSystemTag, Guid protocolId, DeviceAddress address)
         {
             DtmSystemTag = dtmSystemTag;
+            ProtocolId = protocolId;
             Address = address;
         }
 
@@ -20,6 +21,15 @@ namespace Fdt
         public Guid DtmSystemTag { get; set; }
 
         [DataMember]
+        public Guid ProtocolId { get; set; }
+
+        [DataMember]
         public DeviceAddress Address { get; set; }
+
+        [DataMember]
+        public DeviceAddressSettingResult SettingResultInformation { get; set; }
+
+        public DeviceAddressInfo Clone() =>
+            new DeviceAddressInfo(DtmSystemTag, ProtocolId, Address) { SettingResultInformation = SettingResultInformation };
     }
 }

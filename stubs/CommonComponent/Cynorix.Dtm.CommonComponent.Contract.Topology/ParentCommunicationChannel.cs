@@ -1,0 +1,14 @@
+// Stand-in for the DTM component runtime type of this name (no registry serves it): only what the parts call.
+namespace Cynorix.Dtm.CommonComponent.Contract.Topology
+{
+    /// <summary>The channel of the parent DTM that this DTM communicates through.</summary>
+    public class ParentCommunicationChannel
+    {
+        public ParentCommunicationChannel(IParentCommunication communication)
+        {
+            Communication = communication;
+        }
+
+        public IParentCommunication Communication { get; }
+    }
+}
