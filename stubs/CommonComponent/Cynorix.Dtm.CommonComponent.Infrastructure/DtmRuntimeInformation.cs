@@ -1,0 +1,48 @@
+// Stand-in for the DTM component runtime type of this name (no registry serves it): only what the parts call.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Fdt.UserInfo;
+
+namespace Cynorix.Dtm.CommonComponent.Infrastructure
+{
+
+    /// <summary>
+    /// The runtime's record of a DTM instance: identity, device types (from the DTM's configuration),
+    /// the active one, and the states the runtime moves it through.
+    /// </summary>
+    public class DtmRuntimeInformation : IDtmRuntimeInformation
+    {
+        private readonly IEnumerable<ITypeConfiguration> _deviceTypes;
+
+        public DtmRuntimeInformation(IdentityInfo dtmIdentity, IEnumerable<ITypeConfiguration> deviceTypes, Guid activeDeviceType, UserInfo userInfo)
+        {
+            DtmIdentity = dtmIdentity;
+            _deviceTypes = deviceTypes;
+            ActiveDeviceType = activeDeviceType;
+            UserInfo = userInfo;
+            DtmSystemTag = Guid.NewGuid();
+            DtmSystemGuiLabel = dtmIdentity?.Name;
+        }
+
+        public Guid ActiveDeviceType { get; }
+
+        public ITypeConfiguration GetDeviceType(Guid deviceTypeId) => _deviceTypes.FirstOrDefault(t => t.Identity.Id == deviceTypeId);
+
+        public Guid DtmSystemTag { get; set; }
+
+        public string DtmSystemGuiLabel { get; set; }
+
+        public IdentityInfo DtmIdentity { get; }
+
+        public OnlineState DtmOnlineState { get; set; } = OnlineState.NotConnectedStandby;
+
+        public DtmState DtmState { get; set; } = DtmState.Created;
+
+        public UserInfo UserInfo { get; set; }
+
+        public string DtmRootPath { get; set; }
+    }
+}
