@@ -5,7 +5,7 @@ namespace Telsarel.Core.Shared
     /// <summary>
     /// Selects which parameters a read or write covers. The values up to Simulation are the selections
     /// of CoreParameterData.GetParameterDataIdAndValues; the flag values from DActive on are combined by
-    /// the views (device/instance data set active).
+    /// the views (device/instance data set active). DeviceTypeCheckableOnly is another name of ProtocolInfoTC.
     /// </summary>
     [Flags]
     public enum Filter
@@ -31,7 +31,7 @@ namespace Telsarel.Core.Shared
         ReadableOnly = 18,
         WritableOnly = 19,
         WriteableOnly = WritableOnly,
-        DeviceTypeCheckableOnly = 20,
+        DeviceTypeCheckableOnly = ProtocolInfoTC,
         DeviceFilter = 21,
         OnlineData = 22,
         OfflineData = 23,

@@ -1,4 +1,12 @@
 using System.IO;
+using System.Linq;
+using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.Topology;
+using Cynorix.Dtm.CommonComponent.Infrastructure;
+using Fdt;
+using Fdt.Frame;
+using Fdt.UserInfo;
+using FieldDevices;
 using Cynorix.Dtm;
 using Telsarel.Core.Communications;
 using Telsarel.Core.DataAccess;
@@ -15,6 +23,7 @@ namespace Telsarel.Core.Tests
     {
         private ushort _mode;
         private ushort _setpoint;
+        private ushort _typeCode;
 
         public TestData() : base(ReadDataModel())
         {
@@ -34,6 +43,13 @@ namespace Telsarel.Core.Tests
             set => OnPropertyChanged(ref _mode, value);
         }
 
+        [DataItem("di_typecode")]
+        public ushort TypeCode
+        {
+            get => _typeCode;
+            set => OnPropertyChanged(ref _typeCode, value);
+        }
+
         [DataItem("di_setpoint")]
         public ushort Setpoint
         {
@@ -46,6 +62,43 @@ namespace Telsarel.Core.Tests
     {
         public TestDeviceModel(ICoreDeviceCommunication communication) : base(new TestData(), communication)
         {
+        }
+    }
+
+    /// <summary>
+    /// Runs the test DTM the way the runtime does: catalogue from its configuration, a component with
+    /// an in-memory data set, the device model initialised for a new data set, and (with a device)
+    /// the parent channel to a CBX adapter in front of a Modbus RTU device.
+    /// </summary>
+    public class TestDtmHost
+    {
+        public TestDtmHost(ModbusRegisterDevice device = null, UserLevel userLevel = UserLevel.Maintenance)
+        {
+            var configuration = new TestDtmConfiguration();
+            configuration.Initialize(null, null, null);
+            var deviceType = configuration.GetDeviceTypes(null).First();
+            RuntimeInformation = new DtmRuntimeInformation(configuration.DtmIdentity, configuration.GetDeviceTypes(null),
+                deviceType.Identity.Id, new UserInfo("tester", userLevel));
+            Component = new DtmComponent(RuntimeInformation, new InstanceDataset());
+            Communication = new CoreCbxCommunication();
+            Model = new TestDeviceModel(Communication);
+            Model.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
+
+            if (device != null)
+                Component.ParentCommunicationChannel = new ParentCommunicationChannel(
+                    new RuntimeParentCommunication(RuntimeInformation, new CbxModbusAdapter(device), "CBX"));
+        }
+
+        public DtmRuntimeInformation RuntimeInformation { get; }
+        public DtmComponent Component { get; }
+        public CoreCbxCommunication Communication { get; }
+        public TestDeviceModel Model { get; }
+
+        /// <summary>Goes online as the frame asks it to; true when the device was connected and checked.</summary>
+        public bool GoOnline()
+        {
+            ((ICommunicationController)Communication).StartCommunication(ConnectMode.Normal);
+            return Communication.WaitForConnectSignal(10000);
         }
     }
 

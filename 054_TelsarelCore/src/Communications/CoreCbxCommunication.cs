@@ -246,6 +246,9 @@ namespace Telsarel.Core.Communications
                         }
                         //Get the resonse payload
                         var value = modbusFunction.GetValue(protocolEntries, response.Data.ToByteArray());
+                        // Modbus sends the most significant byte first; ConvertToType reads the least significant first.
+                        if (cdp.Value.Property.PropertyType != typeof(string))
+                            value = value.Reverse().ToArray();
 
                         object convertedValue;
                         // The converter is chosen by payload size: 2 bytes means Int16, 4 bytes

@@ -14,13 +14,14 @@ namespace Telsarel.Core.Communications
         public virtual Task<ConnectResponse> Connect(ConnectMode onlineConnectMode)
         {
             Logger.Info($"Connect ({onlineConnectMode})", nameof(Connect));
+            var parent = ParentCommunication;
             return Task.Factory.FromAsync(
-                    ParentCommunication.BeginConnect(ConnectRequest, null, ConnectionDisturbed, null, null),
-                    ParentCommunication.EndConnect)
-                .ContinueWith(t =>
+                parent.BeginConnect(ConnectRequest, null, ConnectionDisturbed, null, null),
+                asyncResult =>
                 {
-                    CommunicationReference = t.Result.CommunicationReference;
-                    return t.Result;
+                    var response = parent.EndConnect(asyncResult);
+                    CommunicationReference = response.CommunicationReference;
+                    return response;
                 });
         }
 

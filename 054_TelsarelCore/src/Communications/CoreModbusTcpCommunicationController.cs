@@ -130,7 +130,7 @@ namespace Telsarel.Core.Communications
                 MBAPHeader.AddRange(ProtocolId);
 
                 //Add length based on the frame bytes + slave id
-                MBAPHeader.AddRange(Shared.Utilities.ConvertTypeToByteArray((UInt16)(modbusRequestFrame.Count + 1), typeof(UInt16)));
+                MBAPHeader.AddRange(Shared.Utilities.ConvertTypeToByteArray((UInt16)IPAddress.HostToNetworkOrder((short)(modbusRequestFrame.Count + 1)), typeof(UInt16)));
 
                 //Add slave id
                 MBAPHeader.Add((byte)(slaveAddress ?? 0));
