@@ -90,9 +90,7 @@ namespace Telsarel.Core.Tests
             device.HoldingRegisters[0x0001] = 100;            // type code checked when going online
             device.HoldingRegisters[0x0010] = 7;              // setpoint
             device.InputRegisters[0x0020] = 1;                // mode
-            var host = new TestDtmHost(device);
-            host.Communication.CommunicationRequestTimeOut = 1;
-            host.Communication.CommunicationRetryCount = 1;
+            var host = new TestDtmHost(new CbxModbusAdapter(device));
 
             Assert.True(host.GoOnline());
             Assert.Equal(OnlineState.ConnectedOnline, host.RuntimeInformation.DtmOnlineState);
@@ -108,8 +106,7 @@ namespace Telsarel.Core.Tests
 
             // A download writes the data set to the device.
             host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "9" } })).Wait();
-            var online = host.Model.OnlineOperations;
-            online.EndWriteDataToDevice(online.BeginWriteDataToDevice(null, null, null));
+            host.Download();
             Assert.Equal(9, device.HoldingRegisters[0x0010]);   // function 6
             Assert.Equal(0, device.HoldingRegisters[0x0020]);   // function 16
         }

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure;
 using Fdt;
@@ -72,34 +73,41 @@ namespace Telsarel.Core.Tests
     /// </summary>
     public class TestDtmHost
     {
-        public TestDtmHost(ModbusRegisterDevice device = null, UserLevel userLevel = UserLevel.Maintenance)
+        public TestDtmHost(IChildCommunication parent = null, UserLevel userLevel = UserLevel.Maintenance,
+            CoreDeviceCommunication communication = null, ITypeConfiguration deviceType = null)
         {
             var configuration = new TestDtmConfiguration();
             configuration.Initialize(null, null, null);
-            var deviceType = configuration.GetDeviceTypes(null).First();
-            RuntimeInformation = new DtmRuntimeInformation(configuration.DtmIdentity, configuration.GetDeviceTypes(null),
-                deviceType.Identity.Id, new UserInfo("tester", userLevel));
+            var deviceTypes = deviceType != null ? new[] { deviceType } : configuration.GetDeviceTypes(null).Cast<ITypeConfiguration>().ToArray();
+            RuntimeInformation = new DtmRuntimeInformation(configuration.DtmIdentity, deviceTypes,
+                deviceTypes[0].Identity.Id, new UserInfo("tester", userLevel));
             Component = new DtmComponent(RuntimeInformation, new InstanceDataset());
-            Communication = new CoreCbxCommunication();
+            Communication = communication ?? new CoreCbxCommunication();
             Model = new TestDeviceModel(Communication);
             Model.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
 
-            if (device != null)
+            if (parent != null)
                 Component.ParentCommunicationChannel = new ParentCommunicationChannel(
-                    new RuntimeParentCommunication(RuntimeInformation, new CbxModbusAdapter(device), "CBX"));
+                    new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"));
         }
 
         public DtmRuntimeInformation RuntimeInformation { get; }
         public DtmComponent Component { get; }
-        public CoreCbxCommunication Communication { get; }
+        public CoreDeviceCommunication Communication { get; }
         public TestDeviceModel Model { get; }
 
         /// <summary>Goes online as the frame asks it to; true when the device was connected and checked.</summary>
         public bool GoOnline()
         {
+            Communication.CommunicationRequestTimeOut = 1;
+            Communication.CommunicationRetryCount = 1;
             ((ICommunicationController)Communication).StartCommunication(ConnectMode.Normal);
             return Communication.WaitForConnectSignal(10000);
         }
+
+        public void Upload() => Model.OnlineOperations.EndReadDataFromDevice(Model.OnlineOperations.BeginReadDataFromDevice(null, null, null));
+
+        public void Download() => Model.OnlineOperations.EndWriteDataToDevice(Model.OnlineOperations.BeginWriteDataToDevice(null, null, null));
     }
 
     public class TestDtmConfiguration : CoreDtmConfiguration

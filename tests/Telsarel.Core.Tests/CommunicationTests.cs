@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using Cynorix.Communication;
+using Cynorix.Communication.Modbus;
+using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.Network;
+using Cynorix.Dtm.Network.Modbus;
+using Fdt;
+using FieldDevices;
+using Telsarel.Core.Communications;
+using Telsarel.Core.DataAccess;
+using Telsarel.Datatypes.Cbx.Communication;
+using Telsarel.Datatypes.URSystemBus;
+using Telsarel.Datatypes.URSystemBus.Communication;
+using Telsarel.Datatypes.URSystemBus.Network;
+using Xunit;
+
+namespace Telsarel.Core.Tests
+{
+    public class CommunicationTests
+    {
+        [Fact]
+        public void ModbusTcpControllerTalksToTheSlaveOverItsOwnTcpClient()
+        {
+            var device = new ModbusRegisterDevice(1);
+            device.HoldingRegisters[0x0100] = 0x1234;
+            device.IdentificationObjects[0x01] = "UR20-FBC";
+            using (var slave = new ModbusTcpSlave(device))
+            {
+                var controller = new CoreModbusTcpCommunicationController { CommunicationRequestTimeOut = 2, CommunicationRetryCount = 1 };
+                var client = controller.TcpConnect(new ModbusDeviceTcpAddress("127.0.0.1") { TcpPort = slave.Port });
+                Assert.NotNull(client);
+                ushort transactionId = 0;
+
+                var read = (ModbusReadHoldingRegistersResponse)controller.HandleCommunicationRequests(
+                    new ModbusReadHoldingRegistersRequest { StartAddress = 0x0100, Quantity = 1 }, client, 1, ref transactionId);
+                Assert.Equal(new ushort[] { 0x1234 }, read.RegisterValues);
+
+                controller.HandleCommunicationRequests(
+                    new ModbusWriteMultipleRegistersRequest { OutputAddress = 0x0200, RegisterValues = new ushort[] { 7, 8 } }, client, 1, ref transactionId);
+                Assert.Equal(8, device.HoldingRegisters[0x0201]);
+
+                var identification = (ModbusReadDeviceIdentificationResponse)controller.HandleCommunicationRequests(
+                    new ModbusReadDeviceIdentificationRequest { ReadDeviceIdCode = 1, ObjectId = 1 }, client, 1, ref transactionId);
+                Assert.Equal("UR20-FBC", System.Text.Encoding.ASCII.GetString(identification.ModbusIdentificationObjects.Single().ObjectValue));
+                Assert.Equal(3, transactionId);
+                controller.TcpDisConnect(client);
+            }
+        }
+
+        [Fact]
+        public void SystemBusCommunicationUploadsAndDownloadsModuleParameters()
+        {
+            var station = new SystemBusStation { Slot = 3 };
+            station.ModuleData["TypeCode"] = "100";
+            station.ModuleData["Setpoint"] = "6";
+            station.ModuleData["Mode"] = "1";
+            var systemBus = new BusCategory(SystemBusInfo.ProtocolId, SystemBusInfo.ProtocolName, BusCategory.CategoryType.Slave);
+            var moduleType = new DeviceTypeConfiguration(DeviceTypeCategory.Module,
+                new IdentityInfo(Guid.NewGuid().ToString(), "UR20 module", "Telsarel", "1.0"), new DatasetFormatId(Guid.NewGuid()),
+                systemBus, CommunicationCapability.Online, new DeviceClassification(DeviceClassification.ClassificationId.Measurement));
+            var host = new TestDtmHost(station, communication: new CoreURSystemBusCommunication(), deviceType: moduleType);
+            host.Model.NetworkData.ActiveProtocols = new FdtList<BusCategory>(systemBus);
+            var address = new AddressInfo(SystemBusInfo.ProtocolId);
+            address.DeviceAddresses.Add(new DeviceAddress<SystemBusDeviceAddress>(0, new SystemBusDeviceAddress(3)));
+            host.Model.NetworkData.SetAddressInfo(address);
+
+            Assert.True(host.GoOnline());
+            host.Upload();
+            var stored = host.Model.InstanceDataSource.ReadData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", null } })).Result;
+            Assert.Equal("6", stored["Setpoint"]);
+
+            host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
+            host.Download();
+            Assert.Equal("11", station.ModuleData["Setpoint"]);
+        }
+
+        [Fact]
+        public void CbxAndSystemBusMessagesRoundTripThroughTheDataContractSerializer()
+        {
+            var reference = Guid.NewGuid();
+            var cbx = RoundTrip(new CbxModbusTransactionRequest { Id = "Setpoint", CommunicationReference = reference, Data = new byte[] { 1, 3, 0, 16, 0, 1 }, Timeout = 500 });
+            Assert.Equal(new byte[] { 1, 3, 0, 16, 0, 1 }, cbx.Data);
+            Assert.Equal(reference, cbx.CommunicationReference);
+            Assert.Equal(500u, cbx.Timeout);
+
+            var text = RoundTrip(new CbxTransactionResponse(reference) { Id = "Mode", Data = "010302000185B8" });
+            Assert.Equal("010302000185B8", text.Data);
+
+            var read = RoundTrip(new SystemBusCyclicModuleDataReadResponse { Group = "ModuleParameter", parameterIdValues = new Dictionary<string, string> { { "Setpoint", "6" } } });
+            Assert.Equal("6", read.parameterIdValues["Setpoint"]);
+
+            var write = RoundTrip(new SystemBusIoLinkCallAcyclicWriteRequest { Port = 2, DevIndex = 3, SubIndex = 4, Data = new byte[] { 9 } });
+            Assert.Equal((byte)4, write.SubIndex);
+            Assert.Equal("03", RoundTrip(new SystemBusDeviceAddress(3)).ToString());
+        }
+
+        private static T RoundTrip<T>(T value)
+        {
+            var serializer = new DataContractSerializer(typeof(T));
+            using (var stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, value);
+                stream.Position = 0;
+                return (T)serializer.ReadObject(stream);
+            }
+        }
+    }
+}
