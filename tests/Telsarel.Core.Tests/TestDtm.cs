@@ -8,7 +8,9 @@ using Fdt;
 using Fdt.Frame;
 using Fdt.UserInfo;
 using FieldDevices;
+using Cynorix.Communication;
 using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Telsarel.Core.Communications;
 using Telsarel.Core.DataAccess;
 using Telsarel.Core.DataAccess.Attributes;
@@ -61,9 +63,35 @@ namespace Telsarel.Core.Tests
 
     public class TestDeviceModel : CoreDeviceModel
     {
-        public TestDeviceModel(ICoreDeviceCommunication communication) : base(new TestData(), communication)
+        private readonly bool _isGateway;
+
+        public TestDeviceModel(ICoreDeviceCommunication communication, bool isGateway = false) : base(new TestData(), communication)
+        {
+            _isGateway = isGateway;
+        }
+
+        /// <summary>A gateway offers its children a system-bus channel with sub-topology and scanning.</summary>
+        protected override void Initialize(ICoreDeviceModel coreDeviceModel)
+        {
+            if (!_isGateway)
+                return;
+            CoreChildSubTopology = new CoreSystemBusChildSubTopology(this);
+            CoreChildScanning = new TestScanning(this);
+            ChildCommunicationChannel = new ChildCommunicationChannel(null, CoreChildSubTopology, CoreChildScanning);
+        }
+    }
+
+    /// <summary>The DTM's own scan: it reports the modules it was told are on the bus.</summary>
+    public class TestScanning : CoreChildScanning
+    {
+        public TestScanning(ICoreDeviceModel coreDeviceModel) : base(coreDeviceModel)
         {
         }
+
+        public FdtList<DeviceScanInfo> Found { get; } = new FdtList<DeviceScanInfo>();
+
+        protected override FdtList<DeviceScanInfo> Scan(string channelId, ScanRequest request, ProgressCallback<FdtList<DeviceScanInfo>> progress,
+            DtmOperationCancellationToken cancellationToken) => Found;
     }
 
     /// <summary>
@@ -74,16 +102,17 @@ namespace Telsarel.Core.Tests
     public class TestDtmHost
     {
         public TestDtmHost(IChildCommunication parent = null, UserLevel userLevel = UserLevel.Maintenance,
-            CoreDeviceCommunication communication = null, ITypeConfiguration deviceType = null)
+            CoreDeviceCommunication communication = null, ITypeConfiguration deviceType = null,
+            bool isGateway = false, IFrameApplication frame = null)
         {
             var configuration = new TestDtmConfiguration();
             configuration.Initialize(null, null, null);
             var deviceTypes = deviceType != null ? new[] { deviceType } : configuration.GetDeviceTypes(null).Cast<ITypeConfiguration>().ToArray();
             RuntimeInformation = new DtmRuntimeInformation(configuration.DtmIdentity, deviceTypes,
                 deviceTypes[0].Identity.Id, new UserInfo("tester", userLevel));
-            Component = new DtmComponent(RuntimeInformation, new InstanceDataset());
+            Component = new DtmComponent(RuntimeInformation, new InstanceDataset(), frame);
             Communication = communication ?? new CoreCbxCommunication();
-            Model = new TestDeviceModel(Communication);
+            Model = new TestDeviceModel(Communication, isGateway);
             Model.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
 
             if (parent != null)
