@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Telsarel.Core.Shared.Extensions;
+using static Telsarel.Core.Shared.Extensions;
 
 namespace Telsarel.Core.Ui
 {

@@ -1,5 +1,5 @@
 using System;
-using Telsarel.Core.Shared.Extensions;
+using static Telsarel.Core.Shared.Extensions;
 
 namespace Telsarel.Core.Ui
 {

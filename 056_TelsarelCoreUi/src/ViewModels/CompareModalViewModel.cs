@@ -1,3 +1,5 @@
+using Cynorix.Dtm.Ui;
+using Fdt;
 using System;
 using System.ComponentModel;
 using System.Linq;

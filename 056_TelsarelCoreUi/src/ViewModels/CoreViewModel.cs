@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Fdt;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
@@ -50,7 +49,7 @@ namespace Telsarel.Core.Ui.ViewModels
         /// Called when plugin data need to be saved and send do the device or file.
         /// See description in the FDT-specifiation Part I v3.0.3, chapter 4.5.4.4 PluginInterface, Subchapter "WriteData()"  <see cref="WriteData"/> .
         /// </summary>
-        public abstract bool WriteData();
+        public virtual bool WriteData() => true;
 
         /// <summary>
         /// Function is called to read the data from the device or the DTM etc.
@@ -83,7 +82,7 @@ namespace Telsarel.Core.Ui.ViewModels
             // implement ICoreParameterData, so the null-conditional only covers a null Data.
             CustomActionButtons = new List<CustomActionButton>
             {
-                new CustomActionButton(() => !IsPageFault && !IsEditInvoked && UserInterfaceFunctionComponent.GetUserInfo().Level == UserInfo.UserLevel.Expert && ((ICoreParameterData)Data)?.HasUncertains != true , () => true, 10, Resources.EditButtonLabel, "")
+                new CustomActionButton(() => !IsPageFault && !IsEditInvoked && UserInterfaceFunctionComponent.GetUserInfo().Level == Fdt.UserInfo.UserLevel.Expert && ((ICoreParameterData)Data)?.HasUncertains != true , () => true, 10, Resources.EditButtonLabel, "")
             };
 
             _pageBusyMessage = Resources.PageBusyMessage;

@@ -1,3 +1,5 @@
+using Fdt;
+using Cynorix.Dtm.Ui;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;

@@ -1,3 +1,4 @@
+using Cynorix.Dtm.Ui;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -86,6 +86,22 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
             _done.WaitOne();
         }
 
+        /// <summary>
+        /// Runs the action once this operation has completed (successfully or not), as a new
+        /// operation on a worker thread; the action gets the new operation and this one.
+        /// </summary>
+        public DtmOperation ContinueWith(Action<DtmOperation, DtmOperation> action, DtmOperationThreadType threadType)
+        {
+            DtmOperation continuation = null;
+            continuation = new DtmOperation(Name + ".ContinueWith", (context, token) => action(continuation, this)) { ExecutionGroupName = ExecutionGroupName };
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                Wait();
+                continuation.Run();
+            });
+            return continuation;
+        }
+
         public static void End(IAsyncResult asyncResult)
         {
             var operation = (DtmOperation)asyncResult;

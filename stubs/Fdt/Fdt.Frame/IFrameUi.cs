@@ -1,5 +1,6 @@
 // Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
 using System;
+using System.Windows;
 using Cynorix.Dtm.Functions;
 
 namespace Fdt.Frame
@@ -12,5 +13,8 @@ namespace Fdt.Frame
         IAsyncResult BeginOpenDtmUiModal(UiFunction function, AsyncCallback callback, object asyncState);
 
         FunctionResult EndOpenDtmUiModal(IAsyncResult asyncResult);
+
+        /// <summary>Asks the user; the default result is returned where the frame cannot ask.</summary>
+        MessageBoxResult ShowMessageBox(string text, string caption, MessageBoxButton buttons, MessageBoxImage image, MessageBoxResult defaultResult);
     }
 }
