@@ -311,7 +311,7 @@ namespace Telsarel.Core.Ui.Functions
         /// </summary>
         /// <param name="contentView">core view shown inside the container</param>
         /// <returns>container view holding the content view</returns>
-        private System.Windows.Controls.UserControl GetContainerView(ICoreView contentView)
+        protected virtual System.Windows.Controls.UserControl GetContainerView(ICoreView contentView)
         {
             // The modal container also receives this function and the component, while the page
             // container gets only the view.

@@ -78,7 +78,7 @@ namespace Telsarel.Core.Ui.ViewModels
         /// </summary>
         public override void ReadData()
         {
-            var data = _dataContext.ReadData(DataSource.Comparison, Data) as ComparisonData;
+            var data = _dataContext.ReadData(Filter.FunctionComparison, Data) as ComparisonData;
             var comparisonData = Data as ComparisonData;
             if (comparisonData.ComparisonDetails != null)
             {

@@ -97,7 +97,7 @@ namespace Telsarel.Core.Ui.ViewModels
                 ShowPageBusyMessage = true;
             }
 
-            bool success = _dataContext.WriteData(_source, Data);
+            bool success = _dataContext.WriteData(_source == DataSource.LastParametersOnDevice ? Filter.None : Filter.Special, Data);
 
             if (_source == DataSource.LastParametersOnDevice)
             {
@@ -112,7 +112,7 @@ namespace Telsarel.Core.Ui.ViewModels
         {
             // A null result or missing details marks every parameter uncertain instead of clearing
             // values. For example, a failed device read keeps the old values but flags them all.
-            var dataFromContext = _dataContext.ReadData(_source, Data) as ICoreParameterDataIdValue;
+            var dataFromContext = _dataContext.ReadData(_source == DataSource.LastParametersOnDevice ? Filter.None : Filter.Special, Data) as ICoreParameterDataIdValue;
             var parameterData = Data as ICoreParameterData;
 
             UserInterfaceFunctionComponent.DtmOperation.Execute((context, token) =>

@@ -167,7 +167,7 @@ namespace Telsarel.Core.Ui.ViewModels
 
 	    public override void ReadData()
 	    {
-            var parameters = _dataContext.ReadData(DataSource.Device, Data) as ICoreParameterDataIdValue;
+            var parameters = _dataContext.ReadData(Filter.Device, Data) as ICoreParameterDataIdValue;
             var parameterData = Data as ICoreParameterData;
 		    // Runs as a DTM operation and blocks until it completes.
 		    UserInterfaceFunctionComponent.DtmOperation.Execute((context, token) =>

@@ -328,7 +328,7 @@ namespace Telsarel.Core.Ui.ViewModels
             {
                 // Finds the first sample lying no more than 1 ms before the visible right edge;
                 // later samples match too. Returns -1 when none matches.
-                int IndexofLastValue = ProcessDataCollection.FindIndex(t => ((DateTime)Chart.AxisX.ActualVisualRange.ActualMaxValue).Subtract(t.DateTime).TotalMilliseconds < 1);
+                int IndexofLastValue = ProcessDataCollection.ToList().FindIndex(t => ((DateTime)Chart.AxisX.ActualVisualRange.ActualMaxValue).Subtract(t.DateTime).TotalMilliseconds < 1);
 
                 // When the right edge sits within the last two samples, the view follows the new
                 // sample. Example: with 100 samples, an edge at index 98 gives 2 and follows,
