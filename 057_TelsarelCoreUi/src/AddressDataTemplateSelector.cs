@@ -28,12 +28,12 @@ namespace Telsarel.Core.Ui
 			{
 				switch (dataItem.AddressTypeInfo)
 				{
-					case AddressDataTypeInfo.IntNo:
-					case AddressDataTypeInfo.Nominal:
+					case AddressDataTypeInfo.Number:
+					case AddressDataTypeInfo.String:
 						return TextTemplate;
-					case AddressDataTypeInfo.ScannerType:
+					case AddressDataTypeInfo.List:
 						return ListTemplate;
-					case AddressDataTypeInfo.Ip4Address:
+					case AddressDataTypeInfo.IpAddress:
 						return IpAddressTemplate;
 					// Unlisted address types fall back to the plain text editor.
 					default:

@@ -297,6 +297,15 @@ namespace Telsarel.Core.Ui.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        public static string OkayButtonLabel {
+            get {
+                return ResourceManager.GetString("OkayButtonLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The device reports busy.
         ///Try again later.
         /// </summary>

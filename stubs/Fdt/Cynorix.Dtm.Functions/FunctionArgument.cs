@@ -3,19 +3,18 @@ using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Functions
 {
-
-    /// <summary>A named value passed to or returned by a function.</summary>
+    /// <summary>A value passed to or returned by a function, by its position (id).</summary>
     [DataContract]
     public class FunctionArgument
     {
-        public FunctionArgument(string name, string value)
+        public FunctionArgument(int id, string value)
         {
-            Name = name;
+            Id = id;
             Value = value;
         }
 
         [DataMember]
-        public string Name { get; set; }
+        public int Id { get; set; }
 
         [DataMember]
         public string Value { get; set; }

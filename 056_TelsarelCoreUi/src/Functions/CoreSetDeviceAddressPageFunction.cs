@@ -1,0 +1,25 @@
+using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
+using Cynorix.Dtm.Ui;
+using Telsarel.Core.DataAccess.Interfaces;
+using Telsarel.Core.Ui.Interfaces;
+using Telsarel.Core.Ui.ViewModels;
+using Telsarel.Core.Ui.Views;
+
+namespace Telsarel.Core.Ui.Functions
+{
+    /// <summary>
+    /// The dialog that sets the address of a child DTM below this one. A DTM's page function names its data; it may give its own view model or view.
+    /// </summary>
+    public abstract class CoreSetDeviceAddressPageFunction<T> : CoreUserInterfaceFunction<T> where T : IUserInterfaceFunction
+    {
+        /// <summary>The DTM's parameter data the page works on (a new instance per call).</summary>
+        protected abstract ICoreParameterData Data { get; }
+
+        protected virtual CoreViewModel ViewModel => new SetDeviceAddressModalViewModel(Data);
+
+        protected override ICoreView GetView()
+        {
+            return new SetDeviceAddressModalView(ViewModel);
+        }
+    }
+}
