@@ -469,6 +469,19 @@ namespace Telsarel.Core.Ui.ViewModels
         { }
         
         /// <summary>
+        /// Asks the DTM for the active device type (ReadActiveDeviceTypeTopic) and takes it into the
+        /// page's data; nothing changes when the DTM gives none.
+        /// </summary>
+        public void ReadActiveDeviceType()
+        {
+            var deviceType = DataAccess.Extensions.SendTopics(UserInterfaceFunctionComponent.DtmUiMessaging,
+                    new FdtList<DtmRequestMessage> { new DataAccess.Messages.CoreRequestMessage(Topics.ReadActiveDeviceTypeTopic, UserInterfaceFunctionComponent) })
+                .Result.OfType<DataAccess.Messages.CoreResponseMessage>().FirstOrDefault()?.Payload as string;
+            if (deviceType != null && Data is ICoreParameterData parameterData)
+                parameterData.CoreDataProperties[nameof(parameterData.ActiveDeviceType)].SetInternalValue(deviceType);
+        }
+
+        /// <summary>
         /// Refreshes the page by reading and updating the UI with the latest and greatest data.
         /// </summary>
         public virtual void RefreshPage()

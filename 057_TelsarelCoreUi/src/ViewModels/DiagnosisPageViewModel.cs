@@ -116,7 +116,7 @@ namespace Telsarel.Core.Ui.ViewModels
             UserInterfaceFunctionComponent.DtmOperation.Execute((context, token) =>
             {
                 ReadData();
-            }, caller: "Diagnosis", action: "RefreshPage").ContinueWith((operation, previousOperation) =>
+            }, groupName: "Diagnosis", callerName: "RefreshPage").ContinueWith((operation, previousOperation) =>
             {
                 RefreshActionButtonDisplay();
             }, DtmOperationThreadType.DtmThread);
@@ -172,7 +172,7 @@ namespace Telsarel.Core.Ui.ViewModels
                 CoreDataPropertyListViewSource.View.Refresh();
             }
             , executionType: DtmOperationExecutionType.Immediate, threadType: DtmOperationThreadType.DtmThread,
-            caller: "Diagnosis", action: "ReadData").Wait();
+            groupName: "Diagnosis", callerName: "ReadData").Wait();
 
         }
 

@@ -129,8 +129,8 @@ namespace Telsarel.Core.Ui.ViewModels
 
                     return responses;
                 }, executionType: DtmOperationExecutionType.Immediate,
-                caller: "ReadData",
-                action: "ReadData");
+                groupName: "ReadData",
+                callerName: "ReadData");
 
             // End blocks until the read operation returns. The result is null when there is no
             // response or the first payload is not station data.
@@ -156,7 +156,7 @@ namespace Telsarel.Core.Ui.ViewModels
 
                 StationDataListViewSource.View.Refresh();
             }, executionType: DtmOperationExecutionType.Immediate, threadType: DtmOperationThreadType.DtmThread,
-            caller: "ReadData", action: "ReadData").Wait();
+            groupName: "ReadData", callerName: "ReadData").Wait();
 
         }
 
@@ -170,7 +170,7 @@ namespace Telsarel.Core.Ui.ViewModels
 
                 ReadData();
 
-            }, caller: "DeviceDataMonitor", action: "RefreshPage").ContinueWith((operation, previousOperation) =>
+            }, groupName: "DeviceDataMonitor", callerName: "RefreshPage").ContinueWith((operation, previousOperation) =>
                 {
                     // The button display is skipped once closing has begun.
                     if (!IsClosing)
