@@ -110,5 +110,18 @@ namespace Telsarel.Core.Tests
             Assert.Equal(9, device.HoldingRegisters[0x0010]);   // function 6
             Assert.Equal(0, device.HoldingRegisters[0x0020]);   // function 16
         }
+
+        [Fact]
+        public void AnUnexpectedDeviceKeepsTheDtmOffline()
+        {
+            var device = new ModbusRegisterDevice(1);
+            device.HoldingRegisters[0x0001] = 200;            // not the type code 100 the data model expects
+            var host = new TestDtmHost(new CbxModbusAdapter(device));
+
+            // The check fails, the connection counts as disturbed and is retried; it never goes online.
+            Assert.False(host.GoOnline(2000));
+            Assert.NotEqual(OnlineState.ConnectedOnline, host.RuntimeInformation.DtmOnlineState);
+            Assert.False(host.Model.IsOnline);
+        }
     }
 }

@@ -126,12 +126,12 @@ namespace Telsarel.Core.Tests
         public TestDeviceModel Model { get; }
 
         /// <summary>Goes online as the frame asks it to; true when the device was connected and checked.</summary>
-        public bool GoOnline()
+        public bool GoOnline(int timeout = 10000)
         {
             Communication.CommunicationRequestTimeOut = 1;
             Communication.CommunicationRetryCount = 1;
             ((ICommunicationController)Communication).StartCommunication(ConnectMode.Normal);
-            return Communication.WaitForConnectSignal(10000);
+            return Communication.WaitForConnectSignal(timeout);
         }
 
         public void Upload() => Model.OnlineOperations.EndReadDataFromDevice(Model.OnlineOperations.BeginReadDataFromDevice(null, null, null));
