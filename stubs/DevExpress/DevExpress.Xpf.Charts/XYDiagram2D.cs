@@ -1,9 +1,16 @@
-// Stand-in for DevExpress.Xpf.Charts.XYDiagram2D (WPF charts, compile only): a 2D diagram with its
-// x axis.
+// Stand-in for DevExpress.Xpf.Charts.XYDiagram2D (WPF charts, compile only): a 2D diagram with x and y axes and its series.
+using System.Collections.ObjectModel;
+using System.Windows.Markup;
+
 namespace DevExpress.Xpf.Charts
 {
-    public class XYDiagram2D : System.Windows.FrameworkElement
+    [ContentProperty(nameof(Series))]
+    public class XYDiagram2D : Diagram
     {
         public AxisX2D AxisX { get; set; } = new AxisX2D();
+
+        public AxisY2D AxisY { get; set; } = new AxisY2D();
+
+        public ObservableCollection<Series> Series { get; } = new ObservableCollection<Series>();
     }
 }
