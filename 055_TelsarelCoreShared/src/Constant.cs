@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 
 namespace Telsarel.Core.Shared
 {

@@ -34,8 +34,8 @@ namespace SydaRio.DtmManager.Tests
 
         public static DtmComponent CreateComponent(IParentCommunicationChannel parentChannel = null)
         {
-            var deviceType = new TypeConfiguration(new TypeIdentity { Name = "Test device", Vendor = "Test vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
-            return new DtmComponent(new DtmRuntimeInformation(Guid.NewGuid(), "TestDevice", deviceType), parentChannel, null);
+            var deviceType = new TypeConfiguration(new IdentityInfo(Guid.NewGuid().ToString(), "Test device", "Test vendor", "1.0"), new DatasetFormatId(Guid.NewGuid()), new FdtList<BusCategory>());
+            return new DtmComponent(new DtmRuntimeInformation(null, new[] { deviceType }, deviceType.Identity.Id, null), parentChannel, null);
         }
 
         protected override void CreateUiAdapter() { Steps.Add("UiAdapter"); }

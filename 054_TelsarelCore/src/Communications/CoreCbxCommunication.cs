@@ -12,9 +12,7 @@ using Cynorix.Communication;
 using Cynorix.Dtm;
 using Fdt.Exceptions;
 using Fdt;
-using Telsarel.Core.Shared.Exceptions;
 using System.Threading;
-using Cynorix.Dtm.CommonComponent.Contract.FdtCommunication;
 
 namespace Telsarel.Core.Communications
 {
@@ -156,7 +154,7 @@ namespace Telsarel.Core.Communications
             }
         };
 
-        private static readonly ICoreLogger Logger = LogManager<CoreCbxCommunication>.GetLogger();
+        protected static readonly ICoreLogger Logger = LogManager<CoreCbxCommunication>.GetLogger();
 
         /// <summary>
         /// The supported Modbus functions
@@ -248,6 +246,9 @@ namespace Telsarel.Core.Communications
                         }
                         //Get the resonse payload
                         var value = modbusFunction.GetValue(protocolEntries, response.Data.ToByteArray());
+                        // Modbus sends the most significant byte first; ConvertToType reads the least significant first.
+                        if (cdp.Value.Property.PropertyType != typeof(string))
+                            value = value.Reverse().ToArray();
 
                         object convertedValue;
                         // The converter is chosen by payload size: 2 bytes means Int16, 4 bytes

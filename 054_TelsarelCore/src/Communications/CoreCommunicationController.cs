@@ -7,7 +7,6 @@ using Fdt;
 using Cynorix.Communication;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
-using Cynorix.Dtm.CommonComponent.Contract.DataAccess.DataTypes;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
@@ -153,7 +152,7 @@ namespace Telsarel.Core.Communications
             // value is always forced to Readout, whatever is passed.
             protected set
             {
-                if (CoreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level != UserInfo.UserLevel.Expert)
+                if (CoreDeviceModel.DtmComponent.RuntimeInformation.UserInfo.Level != Fdt.UserInfo.UserLevel.Expert)
                 {
                     _supportedTransfer = SupportedTransfer.Readout;
                 }

@@ -1,8 +1,8 @@
 using Fdt;
-using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Cynorix.Datatypes;
 using Cynorix.Dtm.DataAccess;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,18 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Asynchronously,
         AsynchronousIndependent,
         ManualOperation,
-        SequentialWriteReadOperations
+        SequentialWriteReadOperations,
+        ExclusiveSync,
+        Synchronized,
+        Immediate,
+        Sequential,
+        Normal,
+        Active,
+        AsynchronousExecutionExclusive,
+        Parallel,
+        Queued,
+        Shared,
+        Thread,
+        ThreadingWithSingletonOperationSharing
     }
 }

@@ -3,6 +3,10 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Fdt.Frame;
+using Fdt.Frame.Ui;
+using Fdt;
+using static Fdt.UserInfo;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
 {
@@ -12,5 +16,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
         IDtmUiMessaging DtmUiMessaging { get; }
         IUserInterfaceFunctionController Function { get; }
         IDtmLogger Logger { get; }
+        IFrameUi FrameUi { get; }
+
+        /// <summary>The user logged in to the frame.</summary>
+        UserInfo GetUserInfo();
     }
 }

@@ -3,9 +3,17 @@ using System;
 
 namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 {
-    public abstract class DtmOperation<TResult> : DtmOperation
+    public class DtmOperation<TResult> : DtmOperation
     {
+        private readonly Func<DtmOperationContext, DtmOperationCancellationToken, TResult> _func;
         private TResult _result;
+
+        /// <summary>The operation completes with the function's return value (or the exception it throws).</summary>
+        public DtmOperation(string name, Func<DtmOperationContext, DtmOperationCancellationToken, TResult> func, AsyncCallback callback = null, object asyncState = null)
+            : base(name, callback, asyncState)
+        {
+            _func = func;
+        }
 
         protected DtmOperation(string name, AsyncCallback callback, object asyncState)
             : base(name, callback, asyncState)
@@ -19,6 +27,17 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
             Wait();
             return _result;
+        }
+
+        /// <summary>Waits for the operation and gives its result.</summary>
+        public static new TResult End(IAsyncResult asyncResult)
+        {
+            return ((DtmOperation<TResult>)asyncResult).GetResult();
+        }
+
+        protected override void Execute()
+        {
+            CompleteWithResult(_func(this, CancellationToken));
         }
 
         protected void CompleteWithResult(TResult result)

@@ -53,6 +53,9 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 
         public object AsyncState { get; private set; }
 
+        /// <summary>The execution group the operation was started in.</summary>
+        public string ExecutionGroupName { get; set; }
+
         public WaitHandle AsyncWaitHandle
         {
             get { return _completedEvent; }
@@ -76,6 +79,12 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
             CancellationToken.Cancel();
         }
 
+        /// <summary>Asks the operation behind the async result to stop.</summary>
+        public static void Cancel(IAsyncResult asyncResult)
+        {
+            ((DtmOperation)asyncResult).Cancel();
+        }
+
         /// <summary>
         /// Waits for the end of the operation and throws the exception it ended with.
         /// </summary>
@@ -86,6 +95,25 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
             {
                 ExceptionDispatchInfo.Capture(_exception).Throw();
             }
+        }
+
+        /// <summary>Runs the action, given the continuation and this operation, once this operation has ended.</summary>
+        public DtmOperation ContinueWith(Action<DtmOperation, DtmOperation> action, DtmOperationThreadType threadType)
+        {
+            DtmOperation continuation = null;
+            continuation = new DtmOperation(Name + ".ContinueWith", (context, token) => action(continuation, this)) { ExecutionGroupName = ExecutionGroupName };
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                _completedEvent.WaitOne();
+                continuation.Run();
+            });
+            return continuation;
+        }
+
+        /// <summary>Waits for the operation and throws the exception it ended with.</summary>
+        public static void End(IAsyncResult asyncResult)
+        {
+            ((DtmOperation)asyncResult).Wait();
         }
 
         public void Dispose()

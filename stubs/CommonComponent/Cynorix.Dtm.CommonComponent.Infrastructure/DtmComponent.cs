@@ -23,6 +23,17 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             Logger = new DtmLogger();
         }
 
+        /// <summary>A component on a given data set; the parent channel is set once the DTM is placed below a parent.</summary>
+        public DtmComponent(DtmRuntimeInformation runtimeInformation, IDataset dataset, IFrameApplication frameApplication = null)
+        {
+            RuntimeInformation = runtimeInformation;
+            Dataset = dataset;
+            FrameApplication = frameApplication;
+            DtmOperation = new DtmOperationController();
+            Functions = new FunctionController();
+            Logger = new DtmLogger();
+        }
+
         public IDataset Dataset { get; private set; }
 
         public IDtmOperationController DtmOperation { get; private set; }
@@ -33,7 +44,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         public IDtmLogger Logger { get; private set; }
 
-        public IParentCommunicationChannel ParentCommunicationChannel { get; private set; }
+        public IParentCommunicationChannel ParentCommunicationChannel { get; set; }
 
         public IDtmRuntimeInformation RuntimeInformation { get; private set; }
     }

@@ -4,29 +4,45 @@ using System;
 using System.Collections.Generic;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using System.Linq;
+using Fdt;
 
 namespace Cynorix.Dtm.CommonComponent.Infrastructure
 {
+    /// <summary>
+    /// The runtime's record of a DTM instance: identity, device types (from the DTM's configuration),
+    /// the active one, and the states the runtime moves it through.
+    /// </summary>
     public class DtmRuntimeInformation : IDtmRuntimeInformation
     {
-        private readonly Dictionary<string, ITypeConfiguration> _deviceTypes = new Dictionary<string, ITypeConfiguration>();
+        private readonly IEnumerable<ITypeConfiguration> _deviceTypes;
 
-        public DtmRuntimeInformation(Guid dtmSystemTag, string activeDeviceType, ITypeConfiguration activeDeviceTypeConfiguration)
+        public DtmRuntimeInformation(IdentityInfo dtmIdentity, IEnumerable<ITypeConfiguration> deviceTypes, Guid activeDeviceType, UserInfo userInfo)
         {
-            DtmSystemTag = dtmSystemTag;
+            DtmIdentity = dtmIdentity;
+            _deviceTypes = deviceTypes;
             ActiveDeviceType = activeDeviceType;
-            _deviceTypes.Add(activeDeviceType, activeDeviceTypeConfiguration);
+            UserInfo = userInfo;
+            DtmSystemTag = Guid.NewGuid();
+            DtmSystemGuiLabel = dtmIdentity?.Name;
         }
 
-        public Guid DtmSystemTag { get; private set; }
+        public Guid ActiveDeviceType { get; }
 
-        public OnlineState DtmOnlineState { get; set; }
+        public ITypeConfiguration GetDeviceType(Guid deviceTypeId) => _deviceTypes.FirstOrDefault(t => t.Identity.Id == deviceTypeId);
 
-        public string ActiveDeviceType { get; private set; }
+        public Guid DtmSystemTag { get; set; }
 
-        public ITypeConfiguration GetDeviceType(string deviceType)
-        {
-            return _deviceTypes[deviceType];
-        }
+        public string DtmSystemGuiLabel { get; set; }
+
+        public IdentityInfo DtmIdentity { get; }
+
+        public OnlineState DtmOnlineState { get; set; } = OnlineState.NotConnectedStandby;
+
+        public DtmState DtmState { get; set; } = DtmState.Created;
+
+        public UserInfo UserInfo { get; set; }
+
+        public string DtmRootPath { get; set; }
     }
 }

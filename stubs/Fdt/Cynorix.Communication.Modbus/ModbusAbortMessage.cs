@@ -2,6 +2,7 @@
 using System;
 using System.Runtime.Serialization;
 using Fdt;
+using Cynorix.Communication;
 
 namespace Cynorix.Communication.Modbus
 {

@@ -2,6 +2,7 @@
 using System;
 using System.Runtime.Serialization;
 using Cynorix.Dtm.Network.Modbus;
+using Cynorix.Communication;
 
 namespace Cynorix.Communication.Modbus
 {

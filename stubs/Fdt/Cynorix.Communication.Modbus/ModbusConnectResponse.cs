@@ -2,6 +2,8 @@
 using System;
 using System.Runtime.Serialization;
 using Fdt;
+using Cynorix.Communication;
+using Cynorix.Dtm.Network.Modbus;
 
 namespace Cynorix.Communication.Modbus
 {
@@ -12,13 +14,19 @@ namespace Cynorix.Communication.Modbus
         {
         }
 
-        public ModbusConnectResponse(Guid communicationReference, FdtList<ModbusIdentificationObject> identificationObjects)
+        /// <summary>A response for the connection the id names (the communication reference, which callers also read as the DTM's system tag).</summary>
+        public ModbusConnectResponse(Guid communicationReference, ModbusDeviceAddress address)
         {
             CommunicationReference = communicationReference;
-            IdentificationObjects = identificationObjects;
+            DtmSystemTag = communicationReference;
+            Address = address;
         }
 
         [DataMember]
         public FdtList<ModbusIdentificationObject> IdentificationObjects { get; set; }
+
+        public Guid DtmSystemTag { get; }
+
+        public ModbusDeviceAddress Address { get; }
     }
 }

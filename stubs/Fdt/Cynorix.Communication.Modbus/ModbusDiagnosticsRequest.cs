@@ -24,5 +24,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort[] DiagnosticsData { get; set; }
+
+        public override byte FunctionCode => 8;
     }
 }

@@ -24,5 +24,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte[] MeiData { get; set; }
+
+        public override byte FunctionCode => 43;
     }
 }

@@ -25,5 +25,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte[] MeiData { get; set; }
+
+        public override byte FunctionCode => 43;
     }
 }

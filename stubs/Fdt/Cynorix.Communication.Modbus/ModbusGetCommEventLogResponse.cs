@@ -33,5 +33,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte[] Events { get; set; }
+
+        public override byte FunctionCode => 12;
     }
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Runtime.Serialization;
 using Fdt;
+using System.Collections.Generic;
 
 namespace Cynorix.Communication.Modbus
 {
@@ -40,6 +41,7 @@ namespace Cynorix.Communication.Modbus
         public byte NumberOfObjects { get; set; }
 
         [DataMember]
-        public FdtList<ModbusIdentificationObject> ModbusIdentificationObjects { get; set; }
+        public FdtList<ModbusIdentificationObject> ModbusIdentificationObjects { get; set; } = new FdtList<ModbusIdentificationObject>();
+        public override byte FunctionCode => 43;
     }
 }

@@ -21,5 +21,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort[] FifoRegisterValues { get; set; }
+
+        public override byte FunctionCode => 24;
     }
 }

@@ -20,5 +20,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public FdtList<ModbusReadFileSubRequest> ReadFileSubRequests { get; set; }
+
+        public override byte FunctionCode => 20;
     }
 }

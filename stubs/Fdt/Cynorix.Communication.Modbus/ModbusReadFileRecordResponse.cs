@@ -21,5 +21,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public FdtList<ModbusReadFileSubResponse> ReadFileSubResponses { get; set; }
+
+        public override byte FunctionCode => 20;
     }
 }

@@ -20,5 +20,10 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte[] PrivateRequest { get; set; }
+
+        public override byte FunctionCode
+        {
+            get { throw new System.NotSupportedException("A private Modbus message has no standard function code."); }
+        }
     }
 }

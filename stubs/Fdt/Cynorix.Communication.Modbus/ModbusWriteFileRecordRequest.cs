@@ -20,5 +20,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public FdtList<ModbusWriteFileSubRequest> WriteFileSubRequests { get; set; }
+
+        public override byte FunctionCode => 21;
     }
 }

@@ -17,6 +17,10 @@ namespace Cynorix.Communication.Modbus
         {
             CommunicationReference = communicationReference;
         }
+        public override byte FunctionCode => 16;
 
+        public ushort OutputAddress { get; set; }
+
+        public ushort Quantity { get; set; }
     }
 }

@@ -22,5 +22,7 @@ namespace Cynorix.Communication
 
         [DataMember]
         public string Source { get; set; }
+        [DataMember]
+        public string Cause { get; set; }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the FDT 2 standard's Cynorix.Communication.DeviceAddressInfo data type.
+using System;
 using System.Runtime.Serialization;
+using Cynorix.Dtm.Network;
 using Fdt;
 
 namespace Cynorix.Communication
@@ -7,5 +9,27 @@ namespace Cynorix.Communication
     [DataContract]
     public class DeviceAddressInfo : FdtDatatype<DeviceAddressInfo>
     {
+        public DeviceAddressInfo()
+        {
+        }
+
+        public DeviceAddressInfo(Guid dtmSystemTag, Guid protocolId, DeviceAddress address)
+        {
+            DtmSystemTag = dtmSystemTag;
+            ProtocolId = protocolId;
+            Address = address;
+        }
+
+        [DataMember]
+        public Guid DtmSystemTag { get; set; }
+
+        [DataMember]
+        public Guid ProtocolId { get; set; }
+
+        [DataMember]
+        public DeviceAddress Address { get; set; }
+
+        [DataMember]
+        public DeviceAddressSettingResult SettingResultInformation { get; set; }
     }
 }

@@ -26,5 +26,7 @@ namespace Cynorix.Communication
                 throw new VerifyException(GetType().Name + ": the communication reference is not set.");
             }
         }
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
     }
 }

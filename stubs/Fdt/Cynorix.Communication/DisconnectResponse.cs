@@ -19,5 +19,8 @@ namespace Cynorix.Communication
                 throw new VerifyException(GetType().Name + ": the communication reference is not set.");
             }
         }
+        /// <summary>The communication (connection) this message belongs to.</summary>
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
     }
 }

@@ -2,6 +2,7 @@
 // protocol's transaction request, named by the id of its asynchronous transaction.
 using System.Runtime.Serialization;
 using Fdt;
+using System;
 
 namespace Cynorix.Communication
 {
@@ -21,5 +22,8 @@ namespace Cynorix.Communication
                 throw new VerifyException(GetType().Name + ": the transaction id is not set.");
             }
         }
+        /// <summary>The communication (connection) this message belongs to.</summary>
+        [DataMember]
+        public Guid CommunicationReference { get; set; }
     }
 }

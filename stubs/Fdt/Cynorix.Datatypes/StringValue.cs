@@ -7,5 +7,11 @@ namespace Cynorix.Datatypes
             : base(value)
         {
         }
+
+        public string Text
+        {
+            get { return (string)Value; }
+            set { Value = value; }
+        }
     }
 }

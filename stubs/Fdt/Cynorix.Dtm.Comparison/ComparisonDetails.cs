@@ -21,5 +21,7 @@ namespace Cynorix.Dtm.Comparison
 
         [DataMember]
         public string ValueInReference { get; private set; }
+        [DataMember]
+        public string Descriptor { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Cynorix.Dtm.DataAccess.Data, a class of the FDT 2 standard (only what the parts call).
 using Cynorix.Datatypes;
+using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.DataAccess
 {
@@ -20,5 +21,10 @@ namespace Cynorix.Dtm.DataAccess
         public string DataId { get; private set; }
         public string DisplayFormat { get; set; }
         public bool IsChangeEnabled { get; set; }
+        [DataMember]
+        public bool IsReadable { get; set; }
+
+        [DataMember]
+        public bool IsWritable { get; set; }
     }
 }

@@ -7,6 +7,11 @@ namespace Cynorix.Dtm.DataAccess
         NotModified,
         Modified,
         ModifiedInDtm,
-        OfflineDataChanged
+        OfflineDataChanged,
+        PendingModification,
+        Offline,
+        ModifiedByDevice,
+        ModifiedByLocalUi,
+        Synchronized
     }
 }

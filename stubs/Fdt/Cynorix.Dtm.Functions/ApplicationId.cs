@@ -11,6 +11,17 @@ namespace Cynorix.Dtm.Functions
         fdtOnlineCompare = 405,
         fdtAuditTrail = 406,
         fdtPrint = 407,
-        fdtOnlineParameterize = 408
+        fdtOnlineParameterize = 408,
+        None,
+        OnlineParameterization,
+        OfflineParameterization,
+        Observe,
+        Diagnosis,
+        Compare,
+        ConfigurationReport,
+        OfflineParameterReport,
+        OnlineParameterReport,
+        FdtReportingXhtml1,
+        FdtReportingTableXhtml
     }
 }

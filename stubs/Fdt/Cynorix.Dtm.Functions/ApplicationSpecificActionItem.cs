@@ -7,6 +7,18 @@ namespace Cynorix.Dtm.Functions
     [DataContract]
     public class ApplicationSpecificActionItem : FdtDatatype<ApplicationSpecificActionItem>
     {
+        public ApplicationSpecificActionItem()
+        {
+        }
+
+        public ApplicationSpecificActionItem(bool enabled, int actionId, string label, string descriptor)
+        {
+            Enabled = enabled;
+            ActionId = actionId;
+            Label = label;
+            Descriptor = descriptor;
+        }
+
         [DataMember]
         public int ActionId { get; set; }
         [DataMember]

@@ -4,8 +4,10 @@ using System.Runtime.Serialization;
 namespace Cynorix.Dtm.Functions
 {
     [DataContract]
+    [KnownType(typeof(UiFunction))]
     public class ExecutableFunction : FunctionItem
     {
+        [DataMember]
         public int FunctionId { get; set; }
 
         [DataMember]

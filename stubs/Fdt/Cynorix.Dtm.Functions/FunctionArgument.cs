@@ -7,5 +7,16 @@ namespace Cynorix.Dtm.Functions
     [DataContract]
     public class FunctionArgument : FdtDatatype<FunctionArgument>
     {
+        public FunctionArgument(int id, string value)
+        {
+            Id = id;
+            Value = value;
+        }
+
+        [DataMember]
+        public int Id { get; set; }
+
+        [DataMember]
+        public string Value { get; set; }
     }
 }

@@ -26,6 +26,10 @@ namespace Cynorix.Dtm.Network
         [DataMember(IsRequired = true)]
         public T ProtocolSpecificDeviceAddress { get; set; }
 
+        public override string Address => ProtocolSpecificDeviceAddress?.ToString();
+
+        public override DeviceAddress Clone() => new DeviceAddress<T>(Id, (T)ProtocolSpecificDeviceAddress?.Clone());
+
         public override string ToString()
         {
             return ProtocolSpecificDeviceAddress?.ToString();

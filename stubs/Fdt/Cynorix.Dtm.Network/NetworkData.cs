@@ -1,5 +1,6 @@
 // Stand-in for Cynorix.Dtm.Network.NetworkData, the FDT 2 standard's network data value of a DTM.
 using System.Runtime.Serialization;
+using System;
 
 namespace Cynorix.Dtm.Network
 {
@@ -11,5 +12,10 @@ namespace Cynorix.Dtm.Network
 
         [DataMember]
         public bool IsWritable { get; set; }
+        [DataMember]
+        public Guid ProtocolId { get; set; }
+
+        [DataMember]
+        public ProtocolNetworkData ProtocolSpecificNetworkData { get; set; }
     }
 }

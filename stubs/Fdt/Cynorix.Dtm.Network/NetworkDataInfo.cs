@@ -26,5 +26,13 @@ namespace Cynorix.Dtm.Network
             clone.NetworkDataItems = NetworkDataItems == null ? null : NetworkDataItems.Clone();
             return clone;
         }
+        public NetworkDataInfo(Guid protocolId, bool isWritable)
+        {
+            ProtocolId = protocolId;
+            IsWritable = isWritable;
+        }
+
+        [DataMember]
+        public bool IsWritable { get; set; }
     }
 }

@@ -33,5 +33,7 @@ namespace Cynorix.Dtm
         public PhysicalLayer PhysicalLayer => GetProtocolDeviceScanInfo().GetPhysicalLayer();
 
         public DeviceAddress Address => GetProtocolDeviceScanInfo().GetAddress();
+
+        public ProtocolDeviceScanInfo ProtocolScanInfo => GetProtocolDeviceScanInfo();
     }
 }

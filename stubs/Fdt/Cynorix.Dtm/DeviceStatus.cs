@@ -7,5 +7,12 @@ namespace Cynorix.Dtm
     [DataContract]
     public class DeviceStatus : FdtDatatype<DeviceStatus>
     {
+        public DeviceStatus(StatusFlag flags)
+        {
+            Flags = flags;
+        }
+
+        [DataMember]
+        public StatusFlag Flags { get; set; }
     }
 }

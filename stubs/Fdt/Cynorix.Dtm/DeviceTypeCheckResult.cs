@@ -5,6 +5,10 @@ namespace Cynorix.Dtm
     {
         CheckError,
         CouldNotBeChecked,
-        Identical
+        Identical,
+        Supported,
+        ExpectedDevice,
+        Unsupported,
+        UnsupportedDevice
     }
 }

@@ -5,7 +5,7 @@ using Fdt;
 namespace Cynorix.Dtm
 {
     [DataContract]
-    public class DtmEventMessage : FdtDatatype<DtmEventMessage>
+    public abstract class DtmEventMessage : FdtDatatype<DtmEventMessage>
     {
     }
 }

@@ -12,5 +12,10 @@ namespace Fdt.Frame
 
         [DataMember]
         public TopologyNode NewTopologyNode { get; set; }
+        public ChangedTopologyNodes(TopologyNode oldTopologyNode, TopologyNode newTopologyNode)
+        {
+            OldTopologyNode = oldTopologyNode;
+            NewTopologyNode = newTopologyNode;
+        }
     }
 }

@@ -14,7 +14,10 @@ namespace Fdt
             COMPOSITE,
             Unknown,
             Required,
-            Supported
+            Supported,
+            None,
+            Master,
+            Slave
         }
 
         [DataMember]
@@ -23,7 +26,7 @@ namespace Fdt
         [DataMember]
         public CategoryType CommunicationType { get; set; }
 
-        public BusCategory(Guid protocolId, string protocolName, CategoryType communicationType)
+        public BusCategory(Guid protocolId, string protocolName, CategoryType communicationType = CategoryType.None)
         {
             ProtocolId = protocolId;
             ProtocolName = protocolName;
@@ -31,5 +34,10 @@ namespace Fdt
         }
 
         public string ProtocolName { get; set; }
+        public Guid Id => ProtocolId;
+
+        public string Name => ProtocolName;
+
+        public BusCategory Clone() => new BusCategory(ProtocolId, ProtocolName, CommunicationType);
     }
 }

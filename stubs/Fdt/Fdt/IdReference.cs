@@ -13,5 +13,6 @@ namespace Fdt
 
         [DataMember]
         public string Id { get; private set; }
+        public override string ToString() => Id;
     }
 }
