@@ -1,4 +1,7 @@
 using Cynorix.Dtm;
+using Fdt;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Telsarel.HartMasterGtw.Dtm.DataAccess;
 using Telsarel.Core.DataAccess.DataModel;
 using Telsarel.Core.Implementations;
 using Telsarel.Datatypes.URSystemBus;
@@ -6,8 +9,13 @@ using Telsarel.Datatypes.URSystemBus.Dtm;
 
 namespace Telsarel.HartMasterGtw.Dtm.Configuration
 {
+	[DtmConfiguration("Telsarel\\UR20HARTGTW")]
 	public class DtmConfiguration : CoreDtmConfiguration
 	{
+        public DtmConfiguration() : base(new HartMasterGtwData())
+        {
+        }
+
         public override DeviceIdentInfo GetDeviceIdentInfo(CoreDeviceIdentInfo d, string typeConfigName)
         {
             // any device 

@@ -1,4 +1,9 @@
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Fdt.Deployment;
+using Telsarel.Core.DataAccess.Interfaces;
+using Telsarel.Core.Shared;
 using Telsarel.Core.Ui.Functions;
+using Telsarel.HartMasterGtw.Dtm.DataAccess;
 
 namespace Telsarel.HartMasterGtw.Dtm.Gui.Functions
 {
@@ -6,6 +11,8 @@ namespace Telsarel.HartMasterGtw.Dtm.Gui.Functions
     /// Uses the general user-interface base, not a page-specific one; passes its own type as
     /// argument.
     /// </summary>
+    [DtmUserInterfaceFunction(HartMasterGtwConstant.HartDeviceMonitorPageFunctionId)]
+    [DtmUserInterfaceFunctionControl(UiControlType.Wpf)]
     public class HartMasterDeviceDataMonitorFunction : CoreUserInterfaceFunction<HartMasterDeviceDataMonitorFunction>
     {
         public HartMasterDeviceDataMonitorFunction() : base()

@@ -1,8 +1,8 @@
 using Cynorix.Communication.Hart;
 using Cynorix.Dtm;
-using Cynorix.Dtm.Hart;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Hart;
+using Fdt;
 using Fdt.Hart;
 using System;
 using System.Linq;

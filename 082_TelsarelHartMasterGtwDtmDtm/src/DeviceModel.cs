@@ -7,7 +7,6 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
     using Cynorix.Dtm.CommonComponent.Contract.Configuration;
     using Cynorix.Dtm.CommonComponent.Contract.Topology;
     using Cynorix.Dtm.Network;
-    using Cynorix.Dtm.Topology;
     using Telsarel.Core.Communications;
     using Telsarel.Core.DataAccess.Interfaces;
     using Telsarel.Core.Implementations;

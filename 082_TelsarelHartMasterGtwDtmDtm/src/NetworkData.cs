@@ -1,10 +1,5 @@
-using Cynorix.Dtm.CommonComponent.Contract.Interfaces.Dtm;
 using Cynorix.Dtm.Network;
-using Telsarel.Core.Implementations.Communication;
-using Telsarel.Core.Implementations.DeviceModel;
-using Telsarel.Core.Implementations.Diagnosis;
 using Telsarel.Core.Interfaces;
-using Telsarel.Datatypes.Hart;
 using Telsarel.Datatypes.URSystemBus;
 using Telsarel.Datatypes.URSystemBus.Network;
 

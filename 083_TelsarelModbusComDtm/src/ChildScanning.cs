@@ -9,7 +9,6 @@ namespace Telsarel.ModbusCom.Dtm
     using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
     using Cynorix.Dtm.Modbus;
     using Cynorix.Dtm.Network.Modbus;
-    using Fdt.Interfaces;
     using Fdt.Modbus;
     using Telsarel.Core.Communications;
     using Telsarel.Core.DataAccess;

@@ -2,18 +2,24 @@ namespace Telsarel.ModbusCom.Dtm.Configuration
 {
     using System;
     using Fdt;
-    using Cynorix.Datatypes;
     using Cynorix.Dtm;
     using Cynorix.Dtm.Modbus;
     using Fdt.Modbus;
     using Telsarel.Core.DataAccess.DataModel;
     using Telsarel.Core.Implementations;
+    using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+    using Telsarel.ModbusCom.Dtm.DataAccess;
 
     /// <summary>
     /// Configuration class
     /// </summary>
+    [DtmConfiguration("Telsarel\\MODBUSTCPCOM")]
     public class DtmConfiguration : CoreDtmConfiguration
     {
+        public DtmConfiguration() : base(new ModbusComDtmData())
+        {
+        }
+
         /// <summary>
         /// query for the FDT data format to identify supported devices
         /// </summary>

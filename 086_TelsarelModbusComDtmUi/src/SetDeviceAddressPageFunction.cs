@@ -4,6 +4,7 @@ using Telsarel.Core.Shared.Interfaces;
 using Telsarel.Core.Ui.Functions;
 using Telsarel.Core.Ui.Interfaces;
 using Telsarel.Core.Ui.Views;
+using Telsarel.Core.DataAccess.Interfaces;
 
 namespace Telsarel.ModbusCom.Dtm.Ui
 {
@@ -19,7 +20,12 @@ namespace Telsarel.ModbusCom.Dtm.Ui
         {
             // The container modal view is given the numbers 450 and 150, read here as width and
             // height.
-            return new ContainerModalView(contentView, this, 450, 150);
+            var container = base.GetContainerView(contentView);
+            container.Width = 450;
+            container.Height = 150;
+            return container;
         }
+
+        protected override ICoreParameterData Data => new DataAccess.ModbusComDtmData();
     }
 }

@@ -6,7 +6,6 @@ using Cynorix.Communication.Modbus;
 using Cynorix.Datatypes.Modbus;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Interfaces;
 
 using Telsarel.Core.Communications;
 using Telsarel.Core.Interfaces;

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 
 using Fdt;
-using Cynorix.Datatypes.Modbus.TCP;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.Network;

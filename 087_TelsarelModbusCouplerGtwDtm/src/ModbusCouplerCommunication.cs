@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Telsarel.Core.CustomConverter;
+using Telsarel.Core;
 using Telsarel.Core.Shared;
 using Telsarel.Core.Shared.Interfaces;
 using Telsarel.ModbusCouplerGtw.Dtm.DataAccess;
@@ -102,7 +102,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                             var modbusRequest = CoreModbusCommunicationFunctions
                                 .GetFunction(4)
                                 .CreateModbusRequest(
-                                     ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.Revision].Item1,
+                                     ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.NumOfModules].Item1,
                                      1,
                                      null,
                                      _devFormat,

@@ -1,7 +1,6 @@
 using Fdt;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
-using Fdt.Interfaces;
 using Fdt.Modbus;
 using Telsarel.Core.Implementations;
 using Telsarel.Core.Interfaces;

@@ -21,5 +21,11 @@ namespace Telsarel.Core.DataAccess.Properties
         public static string InvalidIPAddressError => ResourceManager.GetString("InvalidIPAddressError", Culture);
 
         public static string DataModelSchema => ResourceManager.GetString("DataModelSchema", Culture);
+
+        public static string LowerLimitMustBeLesserError => ResourceManager.GetString("LowerLimitMustBeLesserError", Culture);
+
+        public static string UpperLimitMustBeGreaterError => ResourceManager.GetString("UpperLimitMustBeGreaterError", Culture);
+
+        public static string ReservedValueError => ResourceManager.GetString("ReservedValueError", Culture);
     }
 }

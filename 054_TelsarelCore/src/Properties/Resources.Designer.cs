@@ -37,5 +37,15 @@ namespace Telsarel.Core.Properties
         public static string SetOnlineParameterReadProgressMessage => ResourceManager.GetString("SetOnlineParameterReadProgressMessage", Culture);
 
         public static string SetOnlineParameterSaveProgressMessage => ResourceManager.GetString("SetOnlineParameterSaveProgressMessage", Culture);
+
+        public static string Range => ResourceManager.GetString("Range", Culture);
+
+        public static string Scanning => ResourceManager.GetString("Scanning", Culture);
+
+        public static string ScanProgress => ResourceManager.GetString("ScanProgress", Culture);
+
+        public static string ScanAddress => ResourceManager.GetString("ScanAddress", Culture);
+
+        public static string NumOfDevicesScanned => ResourceManager.GetString("NumOfDevicesScanned", Culture);
     }
 }

@@ -1,6 +1,8 @@
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Deployment;
 using Telsarel.Core.Ui.Functions;
+using Telsarel.Core.DataAccess.Interfaces;
+using Telsarel.ModbusCouplerGtw.Dtm.DataAccess;
 
 namespace Telsarel.ModbusCouplerGtw.Dtm.Gui.Functions
 {
@@ -11,6 +13,6 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.Gui.Functions
     [DtmUserInterfaceFunctionControl((UiControlType)DtmGuiType.WpfControl, IsModal = true)]
     public class ComparePageFunction : CoreComparePageFunction<ComparePageFunction>
     {
-
+        protected override ICoreParameterData Data => new ModbusCouplerGtwData();
     }
 }

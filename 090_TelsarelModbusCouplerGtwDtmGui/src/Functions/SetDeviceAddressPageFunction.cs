@@ -21,7 +21,12 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.Gui.Functions
         {
             // The content is wrapped in the modal container at 450 by 150, matching IsModal = true
             // on the attribute above; the base class would otherwise choose the container.
-            return new ContainerModalView(contentView, this, 450, 150);
+            var container = base.GetContainerView(contentView);
+            container.Width = 450;
+            container.Height = 150;
+            return container;
         }
+
+        protected override ICoreParameterData Data => new ModbusCouplerGtwData();
     }
 }

@@ -1,6 +1,6 @@
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
-using Fdt.FdtList;
+using Fdt;
 using System;
 using System.Linq;
 using System.Windows;

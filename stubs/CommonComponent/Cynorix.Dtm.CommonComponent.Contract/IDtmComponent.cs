@@ -20,6 +20,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract
 
         IFrameApplication FrameApplication { get; }
 
+        /// <summary>The channels the DTM offers its children.</summary>
+        IDtmChannels Channels { get; }
+
         /// <summary>The parent's channel; null while the DTM has no parent.</summary>
         ParentCommunicationChannel ParentCommunicationChannel { get; }
     }

@@ -32,6 +32,8 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         public IFrameApplication FrameApplication { get; }
 
+        public IDtmChannels Channels { get; } = new DtmChannels();
+
         public ParentCommunicationChannel ParentCommunicationChannel { get; set; }
     }
 }

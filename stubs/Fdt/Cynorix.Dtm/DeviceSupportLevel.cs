@@ -6,6 +6,12 @@ namespace Cynorix.Dtm
     {
         Supported,
         SupportedWithFunctionalRestrictions,
-        GenericSupport
+        GenericSupport,
+        /// <summary>The device can be connected, but the DTM offers only its basic functions.</summary>
+        Connectable,
+        /// <summary>The DTM offers the simple functions only (e.g. a communication channel).</summary>
+        SIMPLE,
+        /// <summary>The DTM can set the device's state and parameters.</summary>
+        SetStateParameter
     }
 }

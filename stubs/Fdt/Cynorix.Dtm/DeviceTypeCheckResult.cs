@@ -7,6 +7,10 @@ namespace Cynorix.Dtm
         Supported,
         ExpectedDevice,
         Unsupported,
-        UnsupportedDevice
+        UnsupportedDevice,
+        /// <summary>The connected device is of the expected type.</summary>
+        TypeMatched,
+        /// <summary>The connected device does not fit the device type.</summary>
+        Incompatible
     }
 }

@@ -14,7 +14,13 @@ namespace Fdt
         {
             None,
             Master,
-            Slave
+            Slave,
+            /// <summary>A protocol the DTM's channels offer to child devices (e.g. HART behind a gateway).</summary>
+            ChildDeviceCategory,
+            /// <summary>The bus protocol a communication DTM drives itself.</summary>
+            BusProtocol,
+            /// <summary>A device's own (vendor) protocol towards its children.</summary>
+            DeviceImplementationSpecific
         }
 
         public BusCategory(Guid protocolId, string protocolName, CategoryType communicationType = CategoryType.None)

@@ -1,0 +1,41 @@
+// Stand-in for the FDT 2 standard type of this name (no registry serves it): only what the parts call.
+using System;
+using System.Runtime.Serialization;
+using Fdt;
+using Fdt.Modbus;
+
+namespace Cynorix.Dtm.Modbus
+{
+    /// <summary>
+    /// Modbus identification of a device type: the Read Device Identification objects (vendor, product code,
+    /// revision, URL, product, model, user application name) a scanned device must show.
+    /// </summary>
+    [DataContract]
+    public class ModbusDeviceIdentInfo : ProtocolDeviceIdentInfo
+    {
+        [DataMember] public DeviceIdentValue<string> ManufacturerId { get; set; }
+        [DataMember] public DeviceIdentValue<string> SoftwareRevision { get; set; }
+        [DataMember] public DeviceIdentValue<Guid?> BusProtocol { get; set; }
+        [DataMember] public DeviceIdentValue<string> DeviceTypeCode { get; set; }
+        [DataMember] public DeviceIdentValue<string> ProductName { get; set; }
+        [DataMember] public DeviceIdentValue<string> ModelName { get; set; }
+        [DataMember] public DeviceIdentValue<string> VendorUrl { get; set; }
+        [DataMember] public DeviceIdentValue<string> UserApplicationName { get; set; }
+
+        protected override Guid GetProtocolId() => BusProtocol?.Value ?? ModbusTCPInfo.ProtocolId;
+        protected override DeviceIdentValue<string> TransformManufacturerId() => TransformSingleValue("VendorName", ManufacturerId);
+        protected override DeviceIdentValue<string> TransformDeviceTypeId() => TransformSingleValue("ProductCode", DeviceTypeCode);
+        protected override DeviceIdentValue<string> TransformSoftwareRevision() => TransformSingleValue("MajorMinorRevision", SoftwareRevision);
+        protected override DeviceIdentValue<string> TransformHardwareRevision() => null;
+        protected override DeviceIdentValue<string> TransformProtocolIdentificationProfile() => null;
+
+        protected override FdtList<DeviceIdentValue<string>> TransformProtocolSpecificProperties()
+        {
+            var properties = new FdtList<DeviceIdentValue<string>>();
+            foreach (var (id, value) in new[] { ("ProductName", ProductName), ("ModelName", ModelName), ("VendorUrl", VendorUrl), ("UserApplicationName", UserApplicationName) })
+                if (value != null)
+                    properties.Add(TransformSingleValue(id, value));
+            return properties;
+        }
+    }
+}
