@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Linq;
+using Cynorix.Communication;
+using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Cynorix.Dtm.Modbus;
+using Fdt;
+using Fdt.Modbus;
+using FieldDevices;
+using Telsarel.Core.DataAccess;
+using Telsarel.Core.Interfaces;
+using Telsarel.ModbusCom.Dtm;
+using Telsarel.ModbusCom.Dtm.Configuration;
+using Xunit;
+
+namespace Telsarel.GatewayDtms.Tests
+{
+    public class ModbusComTests
+    {
+        [Fact]
+        public void CatalogueOffersTheModbusTcpCommunicationDevice()
+        {
+            var configuration = new DtmConfiguration();
+            configuration.Initialize(null, null, null);
+
+            var type = (DeviceTypeConfiguration)configuration.GetDeviceTypes(null).Single();
+            Assert.Equal("MODBUS-TCP-COM-WI", type.Identity.Name);
+            var ident = (ModbusDeviceIdentInfo)type.DeviceIdentInfos.Single().Value.ProtocolIdentInfo;
+            Assert.Equal("1334930000", ident.DeviceTypeCode.Value);
+            Assert.Equal(ModbusTCPInfo.ProtocolId, ident.ProtocolId);
+        }
+
+        [Fact]
+        public void InitialiseOffersOneModbusChannelAndTheResetFunction()
+        {
+            var host = new DtmHost<DeviceModel>(new DtmConfiguration());
+
+            Assert.Equal("Modbus TCP Ch", host.Channels.Channels.Single().ChannelId);
+            Assert.Same(host.Model.CoreChildCommunication, host.Model.ChildCommunicationChannel.Communication);
+            // The reset page (26) reaches the offline handler, which knows the reset topic.
+            Assert.IsType<Telsarel.Core.MessageHandlers.CoreOfflineUiMessageHandler>(host.Model.FunctionMessageHandlers[26]);
+        }
+
+        [Fact]
+        public void ScanFindsTheSlaveOnTheActiveRangeByItsIdentification()
+        {
+            var device = new ModbusRegisterDevice(0);
+            device.IdentificationObjects[0x00] = "Telsarel";
+            device.IdentificationObjects[0x01] = "1334930000";
+            device.IdentificationObjects[0x06] = "0008210|0007674";
+            using (new ModbusTcpSlave(device, 502))
+            {
+                var host = new DtmHost<DeviceModel>(new DtmConfiguration());
+                host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string>
+                {
+                    { "TargetNetwork1StartIp", "127.0.0.1" }, { "TargetNetwork1EndIp", "127.0.0.1" }, { "IsTargetNetwork1Active", "1" },
+                    { "IsTargetNetwork2Active", "0" }, { "IsTargetNetwork3Active", "0" }, { "IsTargetNetwork4Active", "0" }, { "IsTargetNetwork5Active", "0" }
+                })).Wait();
+
+                host.Model.CoreDeviceCommunication.CommunicationRequestTimeOut = 1;   // as starting communication sets it from the data set
+                var found = new ScanProbe(host.Model).Run("Modbus TCP Ch");
+
+                var scanned = ((DeviceScanInfo<ModbusDeviceScanInfo>)found.Single()).ProtocolSpecificDeviceScanInfo;
+                Assert.Equal("127.0.0.1", scanned.Address.TcpAddress);
+                Assert.Equal("1334930000", scanned.ProductCode);
+                Assert.Equal("0008210|0007674", scanned.UserApplicationName);
+            }
+        }
+
+        /// <summary>Calls the DTM's own scan the way the core's scan request does once connected.</summary>
+        private class ScanProbe : ChildScanning
+        {
+            public ScanProbe(ICoreDeviceModel model) : base(model)
+            {
+            }
+
+            public FdtList<DeviceScanInfo> Run(string channelId) =>
+                Scan(channelId, new ScanRequest(), (p, s) => { }, new DtmOperationCancellationToken());
+        }
+    }
+}
