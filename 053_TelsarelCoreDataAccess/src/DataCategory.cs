@@ -18,6 +18,12 @@ namespace Telsarel.Core.DataAccess
 		/// <summary>
 		/// The info.
 		/// </summary>
-		Info
+		Info,
+
+		Device,
+
+		Alarm,
+
+		Measurement
 	}
 }

@@ -47,5 +47,29 @@ namespace Telsarel.Core.Properties
         public static string ScanAddress => ResourceManager.GetString("ScanAddress", Culture);
 
         public static string NumOfDevicesScanned => ResourceManager.GetString("NumOfDevicesScanned", Culture);
+
+        public static string Channel => ResourceManager.GetString("Channel", Culture);
+
+        public static string ShortAddress => ResourceManager.GetString("ShortAddress", Culture);
+
+        public static string HartDeviceShortAddressLabel => ResourceManager.GetString("HartDeviceShortAddressLabel", Culture);
+
+        public static string LongAddress => ResourceManager.GetString("LongAddress", Culture);
+
+        public static string SetHartDeviceLongAddress => ResourceManager.GetString("SetHartDeviceLongAddress", Culture);
+
+        public static string HARTStatus => ResourceManager.GetString("HARTStatus", Culture);
+
+        public static string Current => ResourceManager.GetString("Current", Culture);
+
+        public static string PV => ResourceManager.GetString("PV", Culture);
+
+        public static string SV => ResourceManager.GetString("SV", Culture);
+
+        public static string TV => ResourceManager.GetString("TV", Culture);
+
+        public static string FV => ResourceManager.GetString("FV", Culture);
+
+        public static string CommunicationStatus => ResourceManager.GetString("CommunicationStatus", Culture);
     }
 }

@@ -8,6 +8,38 @@ namespace Cynorix.Dtm.Network.Hart
     [DataContract]
     public class HartDeviceAddress : ProtocolDeviceAddress
     {
+        /// <summary>Whether the device is addressed by its short (polling) or long (unique) address.</summary>
+        public enum AddressingModeSelection
+        {
+            ShortAddress,
+            LongAddress
+        }
+
+        public HartDeviceAddress()
+        {
+        }
+
+        public HartDeviceAddress(int shortAddress, string tag, string longTag, AddressingModeSelection addressingMode, HartLongAddress longAddress)
+        {
+            ShortAddress = shortAddress;
+            Tag = tag;
+            LongTag = longTag;
+            AddressingMode = addressingMode;
+            LongAddress = longAddress;
+        }
+
+        [DataMember]
+        public string Tag { get; set; }
+
+        [DataMember]
+        public string LongTag { get; set; }
+
+        [DataMember]
+        public AddressingModeSelection AddressingMode { get; set; }
+
+        [DataMember]
+        public HartLongAddress LongAddress { get; set; }
+
         [DataMember]
         public int ShortAddress { get; set; }
 

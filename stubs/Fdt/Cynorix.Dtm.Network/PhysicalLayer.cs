@@ -19,5 +19,8 @@ namespace Cynorix.Dtm.Network
 
         [DataMember]
         public string Name { get; set; }
+
+        /// <summary>The layer of a device whose physical layer the scan could not tell.</summary>
+        public static PhysicalLayer CreateUnknownPhysicalLayer() => new PhysicalLayer(Guid.Empty, "Unknown");
     }
 }
