@@ -54,7 +54,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.Configuration
                             ManufacturerId = new DeviceIdentValue<string>("Telsarel"),
                             SoftwareRevision = new DeviceIdentValue<string>(new FdtList<RegularExpression>(new RegularExpression("V02.*"))),
                             BusProtocol = new DeviceIdentValue<Guid?>(ModbusTCPInfo.ProtocolId),
-                            DeviceTypeCode = new DeviceIdentValue<string>("2476450000 "), // unique
+                            DeviceTypeCode = new DeviceIdentValue<string>("2476450000"), // unique
                             ProductName = new DeviceIdentValue<string>("WI-UR20-FBC"),
                             ModelName = new DeviceIdentValue<string>("UR20-FBC-MOD-TCP-V2"),
                             VendorUrl = new DeviceIdentValue<string>("www.telsarel.com"),

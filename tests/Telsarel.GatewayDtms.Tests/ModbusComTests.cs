@@ -68,6 +68,22 @@ namespace Telsarel.GatewayDtms.Tests
             }
         }
 
+        [Fact]
+        public void ResetPageWritesTheFactoryDefaultsBackToTheDataSet()
+        {
+            var host = new DtmHost<DeviceModel>(new DtmConfiguration());
+            var isActive = new Dictionary<string, string> { { "IsTargetNetwork3Active", null } };
+            host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "IsTargetNetwork3Active", "1" } })).Wait();
+
+            // The reset page (26) sends the offline values of fresh data as the reset topic's payload.
+            var defaults = new Telsarel.ModbusCom.Dtm.DataAccess.ModbusComDtmData().GetParameterDataIdAndValues(Telsarel.Core.Shared.Filter.OfflineDataOnly);
+            var response = host.Model.FunctionMessageHandlers[FunctionMessage.OfflineMessage].HandleMessage(new[]
+                { new Telsarel.Core.DataAccess.Messages.CoreRequestMessage(Telsarel.Core.Shared.Topics.ResetOfflineDataTopic, null) { Payload = defaults } }).Single();
+
+            Assert.Equal(string.Empty, response.Error);
+            Assert.Equal("0", host.Model.InstanceDataSource.ReadData(new CoreParameterDataIdValue(isActive)).Result["IsTargetNetwork3Active"]);
+        }
+
         /// <summary>Calls the DTM's own scan the way the core's scan request does once connected.</summary>
         private class ScanProbe : ChildScanning
         {

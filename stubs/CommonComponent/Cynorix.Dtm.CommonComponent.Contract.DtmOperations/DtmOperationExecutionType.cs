@@ -3,7 +3,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
 {
     /// <summary>
     /// How the controller runs an operation. The synchronous kinds (Synchronous, ExclusiveSync,
-    /// Synchronized, Immediate, Sequential, Normal, Default) run on the caller before Start returns;
+    /// Synchronized, Immediate, Sequential, Normal, Default, CallerBlocking) run on the caller before Start returns;
     /// the others run on a worker thread.
     /// </summary>
     public enum DtmOperationExecutionType
@@ -22,6 +22,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Queued,
         Shared,
         Thread,
-        ThreadingWithSingletonOperationSharing
+        ThreadingWithSingletonOperationSharing,
+        CallerBlocking
     }
 }

@@ -64,6 +64,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
                 case DtmOperationExecutionType.Sequential:
                 case DtmOperationExecutionType.Normal:
                 case DtmOperationExecutionType.Default:
+                case DtmOperationExecutionType.CallerBlocking:
                     return true;
                 default:
                     return false;
