@@ -1,6 +1,11 @@
 // Stand-in for the DTM component runtime's DtmOperationExecutionType: how the operation
 namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
 {
+    /// <summary>
+    /// How the controller runs an operation. The synchronous kinds (Synchronous, ExclusiveSync,
+    /// Synchronized, Immediate, Sequential, Normal, CallerBlocking) run on the caller before Start returns;
+    /// the others run on a worker thread.
+    /// </summary>
     public enum DtmOperationExecutionType
     {
         Default,
@@ -24,6 +29,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Queued,
         Shared,
         Thread,
-        ThreadingWithSingletonOperationSharing
+        ThreadingWithSingletonOperationSharing,
+        CallerBlocking
     }
 }

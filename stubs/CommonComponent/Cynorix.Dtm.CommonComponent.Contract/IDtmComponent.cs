@@ -16,5 +16,8 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         IDtmLogger Logger { get; }
         IParentCommunicationChannel ParentCommunicationChannel { get; }
         IDtmRuntimeInformation RuntimeInformation { get; }
+
+        /// <summary>The channels the DTM offers its children.</summary>
+        IDtmChannels Channels { get; }
     }
 }

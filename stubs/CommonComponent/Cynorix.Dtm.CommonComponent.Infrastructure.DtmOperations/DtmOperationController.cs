@@ -43,6 +43,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
                 case DtmOperationExecutionType.Immediate:
                 case DtmOperationExecutionType.Sequential:
                 case DtmOperationExecutionType.Normal:
+                case DtmOperationExecutionType.CallerBlocking:
                 case DtmOperationExecutionType.Blocking:
                 case DtmOperationExecutionType.Exclusive:
                 case DtmOperationExecutionType.BlockUserContextAndUserInterface:

@@ -44,6 +44,8 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         public IDtmLogger Logger { get; private set; }
 
+        public IDtmChannels Channels { get; } = new DtmChannels();
+
         public IParentCommunicationChannel ParentCommunicationChannel { get; set; }
 
         public IDtmRuntimeInformation RuntimeInformation { get; private set; }

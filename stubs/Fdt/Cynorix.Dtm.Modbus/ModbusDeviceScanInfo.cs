@@ -4,12 +4,19 @@ using System.Runtime.Serialization;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
 using Fdt;
+using Fdt.Modbus;
 
 namespace Cynorix.Dtm.Modbus
 {
     [DataContract]
     public class ModbusDeviceScanInfo : ProtocolDeviceScanInfo
     {
+        /// <summary>A Modbus TCP device found by a scan; the values are set one by one.</summary>
+        public ModbusDeviceScanInfo()
+        {
+            BusProtocolId = ModbusTCPInfo.ProtocolId;
+        }
+
         public ModbusDeviceScanInfo(ModbusDeviceAddress deviceAddress, string vendorName, string productCode, string majorMinorRevision, string vendorUrl, string productName, string modelName, string userApplicationName)
         {
             DeviceAddress = deviceAddress;
@@ -23,28 +30,35 @@ namespace Cynorix.Dtm.Modbus
         }
 
         [DataMember]
-        public ModbusDeviceAddress DeviceAddress { get; private set; }
+        public ModbusDeviceAddress DeviceAddress { get; set; }
+
+        /// <summary>The TCP address of the device (the same as <see cref="DeviceAddress"/>).</summary>
+        public ModbusDeviceTcpAddress Address
+        {
+            get { return DeviceAddress as ModbusDeviceTcpAddress; }
+            set { DeviceAddress = value; }
+        }
 
         [DataMember]
-        public string VendorName { get; private set; }
+        public string VendorName { get; set; }
 
         [DataMember]
-        public string ProductCode { get; private set; }
+        public string ProductCode { get; set; }
 
         [DataMember]
-        public string MajorMinorRevision { get; private set; }
+        public string MajorMinorRevision { get; set; }
 
         [DataMember]
-        public string VendorUrl { get; private set; }
+        public string VendorUrl { get; set; }
 
         [DataMember]
-        public string ProductName { get; private set; }
+        public string ProductName { get; set; }
 
         [DataMember]
-        public string ModelName { get; private set; }
+        public string ModelName { get; set; }
 
         [DataMember]
-        public string UserApplicationName { get; private set; }
+        public string UserApplicationName { get; set; }
 
         [DataMember]
         public Guid BusProtocolId { get; set; }
