@@ -14,7 +14,7 @@ using Fdt.Frame;
 using Fdt.Frame.Ui;
 using Telsarel.CBX200.Dtm;
 using Telsarel.CBX200.Dtm.Shared;
-using TypeConfiguration = Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration;
+using TypeConfiguration = Cynorix.Dtm.CommonComponent.Contract.Configuration.TypeConfiguration;
 
 namespace Telsarel.CBX200.Tests
 {
@@ -91,7 +91,7 @@ namespace Telsarel.CBX200.Tests
             var busCategories = new FdtList<BusCategory>(
                 new BusCategory(Constants.CbxProtocolId, Constants.CbxProtocolName, BusCategory.CategoryType.Supported),
                 new BusCategory(Constants.CbxModbusProtocolId, Constants.CbxModbusProtocolName, BusCategory.CategoryType.Supported));
-            var deviceType = new TypeConfiguration(new TypeIdentity { Name = "CBX200", Vendor = "Telsarel" }, Guid.NewGuid(), busCategories);
+            var deviceType = new TypeConfiguration(new IdentityInfo(Guid.NewGuid().ToString(), "CBX200", "Telsarel", "1.0"), new DatasetFormatId(Guid.NewGuid()), busCategories);
             var runtime = new DtmRuntimeInformation(Guid.NewGuid(), "CBX200", deviceType)
             {
                 DtmSystemGuiLabel = "CBX200",

@@ -8,7 +8,7 @@ using Cynorix.Dtm.Reporting;
 using Fdt;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Xunit;
-using TypeConfiguration = Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration;
+using TypeConfiguration = Cynorix.Dtm.CommonComponent.Contract.Configuration.TypeConfiguration;
 
 namespace Telsarel.Dtm.Common.Tests
 {
@@ -36,7 +36,7 @@ namespace Telsarel.Dtm.Common.Tests
         public void OfflineParameterReportListsTheParametersWithTheirValues()
         {
             var deviceModel = new ReportDeviceModel();
-            var deviceType = new TypeConfiguration(new TypeIdentity { Name = "Device", Vendor = "Vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
+            var deviceType = new TypeConfiguration(new IdentityInfo(Guid.NewGuid().ToString(), "Device", "Vendor", "1.0"), new DatasetFormatId(Guid.NewGuid()), new FdtList<BusCategory>());
             deviceModel.Initialize(new DtmComponent(new DtmRuntimeInformation(Guid.NewGuid(), "Device", deviceType), null, null), DatasetState.NewInstance, null, null);
             var reporting = new BusinessLogic.ParameterExposure.Reporting(deviceModel);
             var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

@@ -10,7 +10,7 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
     using System;
     using System.IO;
     using System.Linq;
-    using ApplicationId = Fdt.ApplicationId;
+    using ApplicationId = Cynorix.Dtm.Functions.ApplicationId;
 
     /// <summary>
     /// Implements reporting for this DTM.

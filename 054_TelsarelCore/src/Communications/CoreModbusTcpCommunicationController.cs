@@ -10,13 +10,11 @@ using System.Net.Sockets;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
-using Telsarel.Core.Shared.Enums;
-using Fdt.DataAccess;
 
 
 namespace Telsarel.Core.Communications
 {
-    public class CoreModbusTcpCommunicationController : CoreCommunicationController  
+    public partial class CoreModbusTcpCommunicationController : CoreCommunicationController
     {
         private static readonly ICoreLogger Logger = LogManager<CoreModbusTcpCommunicationController>.GetLogger();
 
@@ -132,7 +130,7 @@ namespace Telsarel.Core.Communications
                 MBAPHeader.AddRange(ProtocolId);
 
                 //Add length based on the frame bytes + slave id
-                MBAPHeader.AddRange(Shared.Utilities.ConvertTypeToByteArray((UInt16)(modbusRequestFrame.Count + 1), typeof(UInt16)));
+                MBAPHeader.AddRange(Shared.Utilities.ConvertTypeToByteArray((UInt16)IPAddress.HostToNetworkOrder((short)(modbusRequestFrame.Count + 1)), typeof(UInt16)));
 
                 //Add slave id
                 MBAPHeader.Add((byte)(slaveAddress ?? 0));

@@ -86,7 +86,7 @@ namespace Telsarel.Core.Implementations
         /// reads CoreData, DtmComponent and InstanceDataSource, and the function menu is built last
         /// so it sees the dataset state.
         /// </summary>
-        public void Initialize(IDtmComponent dtmComponent, DatasetState datasetState, FdtList<Frame.ChangedTopologyNodes> newChildTopology,
+        public void Initialize(IDtmComponent dtmComponent, DatasetState datasetState, FdtList<Fdt.Frame.ChangedTopologyNodes> newChildTopology,
             ProgressCallback progressCallback)
         {
             DtmComponent = dtmComponent;
@@ -311,7 +311,7 @@ namespace Telsarel.Core.Implementations
 
         #region Private methods
 
-        private void ConfigureDataset(FdtList<Frame.ChangedTopologyNodes> newChildTopology)
+        private void ConfigureDataset(FdtList<Fdt.Frame.ChangedTopologyNodes> newChildTopology)
         {
             // The active device type is set before either branch, so new and existing datasets
             // both see it.
@@ -413,11 +413,11 @@ namespace Telsarel.Core.Implementations
                         FunctionId = function.FunctionId,
                         ApplicationId =
                             !string.IsNullOrEmpty(function.ApplicationId)
-                                ? function.ApplicationId.ToEnum<ApplicationId>()
-                                : (ApplicationId?) null,
+                                ? function.ApplicationId.ToEnum<Fdt.ApplicationId>()
+                                : (Fdt.ApplicationId?) null,
                         Enabled = function.FunctionId != functionId || enabled,
                         Hidden = Constant.UserAccountUserLevelMapping[function.UserAccount] > currentUserLevel ||
-                                 function.FunctionId == Constant.OnlineFunctionId,
+                                 function.FunctionId == Constant.OnlinePageFunctionId,
                         Label = function.Label,
                         Descriptor = function.Descriptor
                     };
@@ -429,8 +429,8 @@ namespace Telsarel.Core.Implementations
                         FunctionId = function.FunctionId,
                         ApplicationId =
                             !string.IsNullOrEmpty(function.ApplicationId)
-                                ? function.ApplicationId.ToEnum<ApplicationId>()
-                                : (ApplicationId?) null,
+                                ? function.ApplicationId.ToEnum<Fdt.ApplicationId>()
+                                : (Fdt.ApplicationId?) null,
                         Enabled = function.FunctionId != functionId || enabled,
                         Hidden = Constant.UserAccountUserLevelMapping[function.UserAccount] > currentUserLevel,
                         Label = function.Label,

@@ -1,3 +1,4 @@
+using Telsarel.Core.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,16 +10,13 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Reporting;
-using Cynorix.Dtm.UserInterface;
-using Cynorix.Dtm.UserInterface.Catalog;
-using Cynorix.Dtm.UserInterface.Functions;
 using Telsarel.Core.DataAccess.DataModel;
 using Telsarel.Core.DataAccess.Interfaces;
 using Telsarel.Core.Interfaces;
-using Telsarel.Core.Properties;
 using Telsarel.Core.Shared;
 using Telsarel.Core.Shared.Interfaces;
 using Telsarel.Datatypes.Cbx;
+using Telsarel.Core.Properties;
 
 namespace Telsarel.Core.Implementations
 {
@@ -51,7 +49,7 @@ namespace Telsarel.Core.Implementations
             {
                 Reports.AvailableReports.Add(new ExecutableReport(Resources.ReportLabel_OfflineParameters, false, (int)TelsarelFunction.OfflineParameters)
                 {
-                    ApplicationId = ApplicationId.OfflineParameterReport,
+                    ApplicationId = Cynorix.Dtm.Functions.ApplicationId.OfflineParameterReport,
                     LinkedFunctionId = (int)TelsarelFunction.OfflineParameters
                 });
             }
@@ -60,7 +58,7 @@ namespace Telsarel.Core.Implementations
             {
                 Reports.AvailableReports.Add(new ExecutableReport(Resources.ReportLabel_OnlineParameters, true, (int)TelsarelFunction.OnlineParameters)
                 {
-                    ApplicationId = ApplicationId.OnlineParameterReport,
+                    ApplicationId = Cynorix.Dtm.Functions.ApplicationId.OnlineParameterReport,
                     LinkedFunctionId = (int)TelsarelFunction.OnlineParameters
                 });
             }
@@ -71,7 +69,7 @@ namespace Telsarel.Core.Implementations
                 // entry with its own id.
                 Reports.AvailableReports.Add(new ExecutableReport(Resources.ReportLabel_OfflineParameters, false, (int)TelsarelFunction.Configuration)
                 {
-                    ApplicationId = ApplicationId.ConfigurationReport,
+                    ApplicationId = Cynorix.Dtm.Functions.ApplicationId.ConfigurationReport,
                     LinkedFunctionId = (int)TelsarelFunction.Configuration
                 });
             }

@@ -13,7 +13,7 @@ namespace Telsarel.Core.Ui.ViewModels
     using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
     using Cynorix.Dtm.Functions;
     using Cynorix.Dtm.Ui;
-    using Fdt.UserInfo;
+    using static Fdt.UserInfo;
     using JetBrains.Annotations;
     using Shared;
     using Shared.Interfaces;

@@ -7,5 +7,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
         Module,
         Device,
         Configuration,
+        Gateway,
+        Communication,
     }
 }

@@ -12,5 +12,10 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         void Start(string groupName, DtmOperation operation, DtmOperationExecutionType executionType);
 
         void Start(string groupName, DtmOperation operation, DtmOperationExecutionType executionType, DtmOperationThreadType threadType);
+        /// <summary>Cancels every unfinished operation of the group.</summary>
+        void CancelAll(string groupName);
+
+        /// <summary>Waits until every started operation has completed.</summary>
+        void WaitAll();
     }
 }

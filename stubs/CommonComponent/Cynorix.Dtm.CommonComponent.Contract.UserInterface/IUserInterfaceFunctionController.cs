@@ -14,5 +14,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
         void SetStandardActions(FdtList<StandardActionItem> actionItems);
         void SetModalResult(FunctionResult functionResult);
         void SetParametersSummaryState(ParametersSummaryState parametersSummaryState);
+        /// <summary>The id of the function (a DTM's page or action id).</summary>
+        int FunctionId { get; }
     }
 }

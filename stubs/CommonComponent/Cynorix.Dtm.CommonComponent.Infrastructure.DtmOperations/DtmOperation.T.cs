@@ -5,16 +5,14 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 {
     public class DtmOperation<TResult> : DtmOperation
     {
-        private readonly Func<DtmOperationContext, DtmOperationCancellationToken, TResult> _function;
+        private readonly Func<DtmOperationContext, DtmOperationCancellationToken, TResult> _func;
         private TResult _result;
 
-        /// <summary>
-        /// The operation completes with the function's result (or the exception it throws).
-        /// </summary>
-        public DtmOperation(string name, Func<DtmOperationContext, DtmOperationCancellationToken, TResult> function, AsyncCallback callback, object asyncState)
+        /// <summary>The operation completes with the function's return value (or the exception it throws).</summary>
+        public DtmOperation(string name, Func<DtmOperationContext, DtmOperationCancellationToken, TResult> func, AsyncCallback callback = null, object asyncState = null)
             : base(name, callback, asyncState)
         {
-            _function = function;
+            _func = func;
         }
 
         protected DtmOperation(string name, AsyncCallback callback, object asyncState)
@@ -31,9 +29,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
             return _result;
         }
 
-        /// <summary>
-        /// Ends a begin/end pair: waits for the operation and gives its result.
-        /// </summary>
+        /// <summary>Waits for the operation and gives its result.</summary>
         public static new TResult End(IAsyncResult asyncResult)
         {
             return ((DtmOperation<TResult>)asyncResult).GetResult();
@@ -41,7 +37,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 
         protected override void Execute()
         {
-            CompleteWithResult(_function(this, CancellationToken));
+            CompleteWithResult(_func(this, CancellationToken));
         }
 
         protected void CompleteWithResult(TResult result)

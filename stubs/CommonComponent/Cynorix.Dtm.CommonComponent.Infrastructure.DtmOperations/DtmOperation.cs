@@ -53,6 +53,9 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 
         public object AsyncState { get; private set; }
 
+        /// <summary>The execution group the operation was started in.</summary>
+        public string ExecutionGroupName { get; set; }
+
         public WaitHandle AsyncWaitHandle
         {
             get { return _completedEvent; }
@@ -104,6 +107,18 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
             }
         }
 
+        /// <summary>Runs the action, given the continuation and this operation, once this operation has ended.</summary>
+        public DtmOperation ContinueWith(Action<DtmOperation, DtmOperation> action, DtmOperationThreadType threadType)
+        {
+            DtmOperation continuation = null;
+            continuation = new DtmOperation(Name + ".ContinueWith", (context, token) => action(continuation, this)) { ExecutionGroupName = ExecutionGroupName };
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                _completedEvent.WaitOne();
+                continuation.Run();
+            });
+            return continuation;
+        }
         public void Dispose()
         {
             _completedEvent.Close();

@@ -1,6 +1,7 @@
 // Stand-in for the DTM component runtime's operation controller: runs the synchronous kinds on
 // the caller's thread and the others on a worker thread, one at a time within a group.
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 
@@ -9,6 +10,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
     public class DtmOperationController : IDtmOperationController
     {
         private readonly Dictionary<string, object> _groupLocks = new Dictionary<string, object>();
+        private readonly List<KeyValuePair<string, DtmOperation>> _running = new List<KeyValuePair<string, DtmOperation>>();
 
         public void Start(DtmOperation operation, DtmOperationExecutionType executionType)
         {
@@ -27,9 +29,21 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
 
         public void Start(string groupName, DtmOperation operation, DtmOperationExecutionType executionType, DtmOperationThreadType threadType)
         {
+            lock (_running)
+            {
+                _running.RemoveAll(o => o.Value.IsCompleted);
+                _running.Add(new KeyValuePair<string, DtmOperation>(groupName, operation));
+            }
+
             switch (executionType)
             {
                 case DtmOperationExecutionType.Synchronous:
+                case DtmOperationExecutionType.ExclusiveSync:
+                case DtmOperationExecutionType.Synchronized:
+                case DtmOperationExecutionType.Immediate:
+                case DtmOperationExecutionType.Sequential:
+                case DtmOperationExecutionType.Normal:
+                case DtmOperationExecutionType.CallerBlocking:
                 case DtmOperationExecutionType.Blocking:
                 case DtmOperationExecutionType.Exclusive:
                 case DtmOperationExecutionType.BlockUserContextAndUserInterface:
@@ -48,6 +62,32 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
                     thread.IsBackground = true;
                     thread.Start();
                     break;
+            }
+        }
+
+        /// <summary>Cancels every unfinished operation of the group.</summary>
+        public void CancelAll(string groupName)
+        {
+            foreach (var operation in Unfinished().Where(o => o.Key == groupName))
+            {
+                operation.Value.Cancel();
+            }
+        }
+
+        /// <summary>Waits until every started operation has completed.</summary>
+        public void WaitAll()
+        {
+            foreach (var operation in Unfinished())
+            {
+                operation.Value.Wait();
+            }
+        }
+
+        private List<KeyValuePair<string, DtmOperation>> Unfinished()
+        {
+            lock (_running)
+            {
+                return _running.Where(o => !o.Value.IsCompleted).ToList();
             }
         }
 

@@ -24,7 +24,18 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         }
 
         /// <summary>Gets or sets the runtime's controller of the DTM's channels (none unless the host sets one).</summary>
-        public Cynorix.Dtm.CommonComponent.Contract.Topology.IChannelController Channels { get; set; }
+        public Cynorix.Dtm.CommonComponent.Contract.Topology.IChannelController Channels { get; set; } = new DtmChannels();
+
+        /// <summary>A component on a given data set; the parent channel is set once the DTM is placed below a parent.</summary>
+        public DtmComponent(DtmRuntimeInformation runtimeInformation, IDataset dataset, IFrameApplication frameApplication = null)
+        {
+            RuntimeInformation = runtimeInformation;
+            Dataset = dataset ?? new DtmDataset();
+            FrameApplication = frameApplication;
+            DtmOperation = new DtmOperationController();
+            Functions = new FunctionController();
+            Logger = new DtmLogger();
+        }
 
         public IDataset Dataset { get; private set; }
 
@@ -36,7 +47,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         public IDtmLogger Logger { get; private set; }
 
-        public IParentCommunicationChannel ParentCommunicationChannel { get; private set; }
+        public IParentCommunicationChannel ParentCommunicationChannel { get; set; }
 
         public IDtmRuntimeInformation RuntimeInformation { get; private set; }
     }

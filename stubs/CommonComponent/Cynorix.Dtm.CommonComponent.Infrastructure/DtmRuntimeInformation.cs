@@ -4,35 +4,53 @@ using System;
 using System.Collections.Generic;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using System.Linq;
+using Fdt;
 
 namespace Cynorix.Dtm.CommonComponent.Infrastructure
 {
+    /// <summary>
+    /// The runtime's record of a DTM instance: identity, device types (from the DTM's configuration),
+    /// the active one, and the states the runtime moves it through.
+    /// </summary>
     public class DtmRuntimeInformation : IDtmRuntimeInformation
     {
-        private readonly Dictionary<string, ITypeConfiguration> _deviceTypes = new Dictionary<string, ITypeConfiguration>();
+        private readonly IEnumerable<ITypeConfiguration> _deviceTypes;
 
-        public DtmRuntimeInformation(Guid dtmSystemTag, string activeDeviceType, ITypeConfiguration activeDeviceTypeConfiguration)
+        public DtmRuntimeInformation(IdentityInfo dtmIdentity, IEnumerable<ITypeConfiguration> deviceTypes, Guid activeDeviceType, UserInfo userInfo)
+        {
+            DtmIdentity = dtmIdentity;
+            _deviceTypes = deviceTypes;
+            ActiveDeviceType = activeDeviceType;
+            UserInfo = userInfo;
+            DtmSystemTag = Guid.NewGuid();
+            DtmSystemGuiLabel = dtmIdentity?.Name;
+        }
+
+        /// <summary>An instance of a single device type, named by its system tag.</summary>
+        public DtmRuntimeInformation(Guid dtmSystemTag, string dtmSystemGuiLabel, ITypeConfiguration activeDeviceTypeConfiguration)
+            : this(null, new[] { activeDeviceTypeConfiguration }, activeDeviceTypeConfiguration.Identity.Id, null)
         {
             DtmSystemTag = dtmSystemTag;
-            ActiveDeviceType = activeDeviceType;
-            _deviceTypes.Add(activeDeviceType, activeDeviceTypeConfiguration);
+            DtmSystemGuiLabel = dtmSystemGuiLabel;
         }
 
-        public Guid DtmSystemTag { get; private set; }
+        public Guid ActiveDeviceType { get; }
 
-        public OnlineState DtmOnlineState { get; set; }
+        public ITypeConfiguration GetDeviceType(Guid deviceTypeId) => _deviceTypes.FirstOrDefault(t => t.Identity.Id == deviceTypeId);
 
-        public string ActiveDeviceType { get; private set; }
+        public Guid DtmSystemTag { get; set; }
 
-        /// <summary>Gets or sets the label the frame shows for this DTM instance.</summary>
         public string DtmSystemGuiLabel { get; set; }
 
-        /// <summary>Gets or sets the folder the DTM's files (e.g. its data files) are installed in.</summary>
-        public string DtmRootPath { get; set; }
+        public IdentityInfo DtmIdentity { get; }
 
-        public ITypeConfiguration GetDeviceType(string deviceType)
-        {
-            return _deviceTypes[deviceType];
-        }
+        public OnlineState DtmOnlineState { get; set; } = OnlineState.NotConnectedStandby;
+
+        public DtmState DtmState { get; set; } = DtmState.Created;
+
+        public UserInfo UserInfo { get; set; }
+
+        public string DtmRootPath { get; set; }
     }
 }

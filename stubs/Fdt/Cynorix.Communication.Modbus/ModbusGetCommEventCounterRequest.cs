@@ -13,5 +13,6 @@ namespace Cynorix.Communication.Modbus
         {
         }
 
+        public override byte FunctionCode => 11;
     }
 }

@@ -25,5 +25,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort EventCount { get; set; }
+
+        public override byte FunctionCode => 11;
     }
 }

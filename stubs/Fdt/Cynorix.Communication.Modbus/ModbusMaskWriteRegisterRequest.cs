@@ -28,5 +28,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort OrMask { get; set; }
+
+        public override byte FunctionCode => 22;
     }
 }

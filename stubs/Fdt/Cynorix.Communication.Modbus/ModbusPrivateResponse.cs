@@ -21,5 +21,10 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte[] PrivateResponse { get; set; }
+
+        public override byte FunctionCode
+        {
+            get { throw new System.NotSupportedException("A private Modbus message has no standard function code."); }
+        }
     }
 }

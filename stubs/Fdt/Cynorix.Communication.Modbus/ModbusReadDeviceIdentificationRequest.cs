@@ -24,5 +24,6 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte ObjectId { get; set; }
+        public override byte FunctionCode => 43;
     }
 }

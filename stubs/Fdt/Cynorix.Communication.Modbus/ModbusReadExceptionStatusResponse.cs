@@ -21,5 +21,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte ExceptionStatus { get; set; }
+
+        public override byte FunctionCode => 7;
     }
 }

@@ -20,5 +20,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort FifoPointerAddress { get; set; }
+
+        public override byte FunctionCode => 24;
     }
 }

@@ -24,5 +24,6 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort Quantity { get; set; }
+        public override byte FunctionCode => 3;
     }
 }

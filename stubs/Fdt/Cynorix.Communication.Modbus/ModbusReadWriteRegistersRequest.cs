@@ -32,5 +32,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort[] WriteRegisterValues { get; set; }
+
+        public override byte FunctionCode => 23;
     }
 }

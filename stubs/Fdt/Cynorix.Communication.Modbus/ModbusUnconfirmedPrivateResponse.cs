@@ -18,5 +18,9 @@ namespace Cynorix.Communication.Modbus
             CommunicationReference = communicationReference;
         }
 
+        public override byte FunctionCode
+        {
+            get { throw new System.NotSupportedException("A private Modbus message has no standard function code."); }
+        }
     }
 }

@@ -24,5 +24,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public BitArray MultipleCoilValues { get; set; }
+
+        public override byte FunctionCode => 15;
     }
 }

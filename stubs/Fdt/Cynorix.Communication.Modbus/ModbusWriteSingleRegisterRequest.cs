@@ -24,5 +24,6 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort SingleRegister { get; set; }
+        public override byte FunctionCode => 6;
     }
 }

@@ -27,5 +27,6 @@ namespace Cynorix.Communication
 
         [DataMember]
         public string ErrorDescriptor { get; set; }
+        public override string ToString() => ErrorDescriptor;
     }
 }

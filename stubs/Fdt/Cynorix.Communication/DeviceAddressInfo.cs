@@ -2,6 +2,7 @@
 // result of setting it (only what the parts call).
 using System;
 using System.Runtime.Serialization;
+using Cynorix.Dtm.Network;
 using Fdt;
 
 namespace Cynorix.Communication
@@ -9,8 +10,25 @@ namespace Cynorix.Communication
     [DataContract]
     public class DeviceAddressInfo : FdtDatatype<DeviceAddressInfo>
     {
+        public DeviceAddressInfo()
+        {
+        }
+
+        public DeviceAddressInfo(Guid dtmSystemTag, Guid protocolId, DeviceAddress address)
+        {
+            DtmSystemTag = dtmSystemTag;
+            ProtocolId = protocolId;
+            Address = address;
+        }
+
         [DataMember]
         public Guid DtmSystemTag { get; set; }
+
+        [DataMember]
+        public Guid ProtocolId { get; set; }
+
+        [DataMember]
+        public DeviceAddress Address { get; set; }
 
         [DataMember]
         public DeviceAddressSettingResult SettingResultInformation { get; set; }

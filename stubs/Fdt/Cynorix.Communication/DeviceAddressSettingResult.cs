@@ -4,6 +4,11 @@ namespace Cynorix.Communication
 {
     public enum DeviceAddressSettingResult
     {
-        NoChange
+        NoChange,
+        Ok,
+        NotOk,
+        Successful,
+        Failed,
+        Cancelled
     }
 }

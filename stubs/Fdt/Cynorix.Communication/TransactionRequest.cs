@@ -2,6 +2,7 @@
 using System;
 using System.Runtime.Serialization;
 using Fdt;
+using System;
 
 namespace Cynorix.Communication
 {
@@ -25,5 +26,6 @@ namespace Cynorix.Communication
                 throw new VerifyException(GetType().Name + ": the transaction id is not set.");
             }
         }
+        /// <summary>The communication (connection) this message belongs to.</summary>
     }
 }

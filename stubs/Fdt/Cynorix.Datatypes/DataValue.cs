@@ -8,6 +8,6 @@ namespace Cynorix.Datatypes
             Value = value;
         }
 
-        public object Value { get; private set; }
+        public object Value { get; protected set; }
     }
 }

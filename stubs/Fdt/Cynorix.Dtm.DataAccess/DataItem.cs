@@ -1,4 +1,5 @@
 // Stand-in for Cynorix.Dtm.DataAccess.DataItem, a class of the FDT 2 standard (only what the parts call).
+using System.Runtime.Serialization;
 namespace Cynorix.Dtm.DataAccess
 {
     public abstract class DataItem
@@ -12,5 +13,14 @@ namespace Cynorix.Dtm.DataAccess
         public string Name { get; private set; }
         public string Id { get; private set; }
         public string Descriptor { get; set; }
+        protected DataItem(string id, string name, string label)
+        {
+            Id = id;
+            Name = name;
+            Label = label;
+        }
+
+        [DataMember]
+        public string Label { get; set; }
     }
 }

@@ -4,6 +4,12 @@ namespace Cynorix.Dtm.DataAccess
     public enum ModificationInDevice
     {
         Unchanged,
-        UnknownState
+        UnknownState,
+        NotModified,
+        Modified,
+        ConfigurationInDevice,
+        UnknownConfiguration,
+    Datasetequal,
+    DataSetModified
     }
 }

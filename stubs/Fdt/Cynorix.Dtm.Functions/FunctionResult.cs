@@ -7,5 +7,7 @@ namespace Cynorix.Dtm.Functions
     [DataContract]
     public class FunctionResult : FdtDatatype<FunctionResult>
     {
+        [DataMember]
+        public FdtList<FunctionArgument> ResultParameters { get; set; }
     }
 }

@@ -5,6 +5,10 @@ namespace Cynorix.Dtm.Functions
     {
         Apply,
         Close,
-        Help
+        Help,
+        Ok,
+        OK = Ok,
+        Cancel,
+        CloseUserInterface
     }
 }

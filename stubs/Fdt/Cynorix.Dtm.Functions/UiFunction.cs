@@ -1,11 +1,10 @@
 // Stand-in for the FDT 2 standard's UiFunction: a user interface function item offered by a DTM.
 using System.Runtime.Serialization;
-using Fdt;
 
 namespace Cynorix.Dtm.Functions
 {
     [DataContract]
-    public class UiFunction : FunctionItem
+    public class UiFunction : ExecutableFunction
     {
         public UiFunction()
         {
@@ -15,8 +14,5 @@ namespace Cynorix.Dtm.Functions
             : base(functionId, label, enabled, hidden)
         {
         }
-
-        [DataMember]
-        public ApplicationId? ApplicationId { get; set; }
     }
 }

@@ -4,14 +4,17 @@ using System.Runtime.Serialization;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
 using Fdt;
+using Fdt.Modbus;
 
 namespace Cynorix.Dtm.Modbus
 {
     [DataContract]
     public class ModbusDeviceScanInfo : ProtocolDeviceScanInfo
     {
+        /// <summary>A Modbus TCP device found by a scan; the values are set one by one.</summary>
         public ModbusDeviceScanInfo()
         {
+            BusProtocolId = ModbusTCPInfo.ProtocolId;
         }
 
         public ModbusDeviceScanInfo(ModbusDeviceAddress deviceAddress, string vendorName, string productCode, string majorMinorRevision, string vendorUrl, string productName, string modelName, string userApplicationName)
@@ -27,7 +30,14 @@ namespace Cynorix.Dtm.Modbus
         }
 
         [DataMember]
-        public ModbusDeviceAddress DeviceAddress { get; private set; }
+        public ModbusDeviceAddress DeviceAddress { get; set; }
+
+        /// <summary>Gets or sets the device's Modbus address (the same as <see cref="DeviceAddress"/>).</summary>
+        public ModbusDeviceAddress Address
+        {
+            get { return DeviceAddress; }
+            set { DeviceAddress = value; }
+        }
 
         [DataMember]
         public string VendorName { get; set; }
@@ -48,17 +58,10 @@ namespace Cynorix.Dtm.Modbus
         public string ModelName { get; set; }
 
         [DataMember]
-        public string UserApplicationName { get; private set; }
+        public string UserApplicationName { get; set; }
 
         [DataMember]
         public Guid BusProtocolId { get; set; }
-
-        /// <summary>Gets or sets the device's Modbus address (the scan result's address).</summary>
-        public new ModbusDeviceAddress Address
-        {
-            get { return DeviceAddress; }
-            set { DeviceAddress = value; }
-        }
 
         protected internal override DeviceScanValue TransformManufacturerId()
         {

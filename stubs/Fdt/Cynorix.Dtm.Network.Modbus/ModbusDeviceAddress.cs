@@ -26,5 +26,8 @@ namespace Cynorix.Dtm.Network.Modbus
                 throw new System.InvalidOperationException("The Modbus device address is incomplete.");
             }
         }
+        /// <summary>The Modbus unit (slave) address; null when not given.</summary>
+        [DataMember]
+        public byte? SlaveAddress { get; set; }
     }
 }

@@ -17,5 +17,16 @@ namespace Cynorix.Dtm.Network
 
         [DataMember]
         public int Id { get; set; }
+        /// <summary>The position of the address in its network: the same number as its id.</summary>
+        public int Index
+        {
+            get { return Id; }
+            set { Id = value; }
+        }
+
+        /// <summary>The protocol-specific address as the protocol writes it.</summary>
+        public abstract string Address { get; }
+
+        public abstract DeviceAddress Clone();
     }
 }

@@ -18,6 +18,9 @@ namespace Cynorix.Dtm.Network
         public Guid Id { get; private set; }
 
         [DataMember]
-        public string Name { get; private set; }
+        public string Name { get; set; }
+
+        /// <summary>The layer of a device whose physical layer the scan could not tell.</summary>
+        public static PhysicalLayer CreateUnknownPhysicalLayer() => new PhysicalLayer(Guid.Empty, "Unknown");
     }
 }

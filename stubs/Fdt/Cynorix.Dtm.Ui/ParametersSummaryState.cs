@@ -10,6 +10,11 @@ namespace Cynorix.Dtm.Ui
         AllValuesValid,
         ContainsInvalidValue,
         ContainsInsecureValue,
-        ContainsValueChangedByUser
+        ContainsValueChangedByUser,
+        Unchanged,
+        HasChanges,
+        HasErrors,
+        Uncertains,
+        ContainsUncertain
     }
 }

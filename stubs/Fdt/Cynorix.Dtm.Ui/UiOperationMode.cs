@@ -7,5 +7,7 @@ namespace Cynorix.Dtm.Ui
         NonModal,
         Online,
         Offline,
+        None,
+        Embedded
     }
 }

@@ -6,6 +6,8 @@ namespace Cynorix.Dtm
         Normal,
         OnDemand,
         Permanent,
-        Simulation
+        Simulation,
+        Reconnect,
+        Permanentonline
     }
 }

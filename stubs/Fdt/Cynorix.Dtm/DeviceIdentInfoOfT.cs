@@ -7,15 +7,14 @@ namespace Cynorix.Dtm
     public class DeviceIdentInfo<T> : DeviceIdentInfo where T : ProtocolDeviceIdentInfo
     {
         public DeviceIdentInfo(DeviceSupportLevel supportLevel, T protocolSpecificDeviceIdentInfo)
+            : base(supportLevel)
         {
-            SupportLevel = supportLevel;
             ProtocolSpecificDeviceIdentInfo = protocolSpecificDeviceIdentInfo;
         }
 
         [DataMember]
-        public DeviceSupportLevel SupportLevel { get; private set; }
+        public T ProtocolSpecificDeviceIdentInfo { get; set; }
 
-        [DataMember]
-        public T ProtocolSpecificDeviceIdentInfo { get; private set; }
+        public override ProtocolDeviceIdentInfo ProtocolIdentInfo => ProtocolSpecificDeviceIdentInfo;
     }
 }

@@ -20,6 +20,13 @@ namespace Cynorix.Dtm
         [DataMember(IsRequired = true)]
         public string Label { get; set; }
 
+        /// <summary>The protocol-specific key of the value: its label.</summary>
+        public string Id
+        {
+            get { return Label; }
+            set { Label = value; }
+        }
+
         [DataMember]
         public string Value { get; set; }
     }

@@ -15,10 +15,9 @@ namespace Cynorix.Dtm
         [DataMember]
         public string Pattern { get; set; }
 
-        /// <summary>True when the value matches the pattern.</summary>
         public bool IsMatch(string value)
         {
-            return value != null && Regex.IsMatch(value, Pattern);
+            return value != null && System.Text.RegularExpressions.Regex.IsMatch(value, "^(?:" + Pattern + ")$");
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for Cynorix.Dtm.StatusFlag, the FDT 2 (NAMUR NE 107) status of a device (only what the parts call).
+using System;
 namespace Cynorix.Dtm
 {
     public enum StatusFlag
@@ -8,5 +9,11 @@ namespace Cynorix.Dtm
         OutOfSpecification,
         FunctionCheck,
         Failure,
+        None = 0,
+        OK = 1,
+        READY = 2,
+        DeviceStatusEnabled = 4,
+        DeviceStatusDiagOnly = 8,
+        DeviceStatusMaintenance = 16
     }
 }

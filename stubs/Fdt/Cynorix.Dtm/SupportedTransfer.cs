@@ -3,6 +3,10 @@ namespace Cynorix.Dtm
 {
     public enum SupportedTransfer
     {
-
+        None,
+        PcToDevice,
+        DeviceToPc,
+        Readout,
+        Full
     }
 }

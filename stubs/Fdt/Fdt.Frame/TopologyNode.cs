@@ -10,5 +10,9 @@ namespace Fdt.Frame
     {
         [DataMember]
         public Guid DtmSystemTag { get; set; }
+        public TopologyNode(Guid dtmSystemTag)
+        {
+            DtmSystemTag = dtmSystemTag;
+        }
     }
 }

@@ -20,7 +20,15 @@ namespace Fdt
             Master,
             Standard,
             DataExchange,
-            StandardProtocol
+            StandardProtocol,
+            None,
+            Slave,
+            /// <summary>A protocol the DTM's channels offer to child devices (e.g. HART behind a gateway).</summary>
+            ChildDeviceCategory,
+            /// <summary>The bus protocol a communication DTM drives itself.</summary>
+            BusProtocol,
+            /// <summary>A device's own (vendor) protocol towards its children.</summary>
+            DeviceImplementationSpecific
         }
 
         public BusCategory()
@@ -54,6 +62,8 @@ namespace Fdt
             get { return Name; }
             set { Name = value; }
         }
+
+        public Guid Id => ProtocolId;
 
         public BusCategory Clone()
         {
