@@ -13,7 +13,7 @@ using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Xunit;
-using TypeConfiguration = Cynorix.Dtm.CommonComponent.Infrastructure.TypeConfiguration;
+using TypeConfiguration = Cynorix.Dtm.CommonComponent.Contract.Configuration.TypeConfiguration;
 
 namespace Telsarel.Dtm.Common.Tests
 {
@@ -90,7 +90,7 @@ namespace Telsarel.Dtm.Common.Tests
         public void LoadFromDeviceCopiesTheDeviceValuesIntoTheOfflineDataset()
         {
             var deviceModel = new SyncDeviceModel();
-            var deviceType = new TypeConfiguration(new TypeIdentity { Name = "Device", Vendor = "Vendor" }, Guid.NewGuid(), new FdtList<BusCategory>());
+            var deviceType = new TypeConfiguration(new IdentityInfo(Guid.NewGuid().ToString(), "Device", "Vendor", "1.0"), new DatasetFormatId(Guid.NewGuid()), new FdtList<BusCategory>());
             deviceModel.Initialize(new DtmComponent(new DtmRuntimeInformation(Guid.NewGuid(), "Device", deviceType), null, null), DatasetState.NewInstance, null, null);
             var aggregator = new EventAggregator();
             var sources = new List<DataSource>();

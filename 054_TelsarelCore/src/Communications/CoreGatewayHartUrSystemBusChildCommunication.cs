@@ -8,7 +8,7 @@ using Cynorix.Dtm.Network.Hart;
 using System;
 using System.Linq;
 using Telsarel.Datatypes.URSystemBus.Communication;
-using Telsarel.Core.Extension.Data.Extensions;
+using Telsarel.Core.Interfaces;
 using Telsarel.Core.Shared;
 using Telsarel.Core.Shared.Interfaces;
 
@@ -40,7 +40,7 @@ namespace Telsarel.Core.Communications
         {
             var connectRequest = (HartConnectRequest) request;
            
-            var newConnection = new Interfaces.CoreChildConnection(connectRequest.Address, abortCallback);
+            var newConnection = new Interfaces.CoreChildConnection(connectRequest.Address, abortCallback, connectRequest.DtmSystemTag);
 
             // Keyed by the DTM system tag, which later transactions and disconnects look up as the
             // communication reference.

@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cynorix.Communication;
+using Fdt;
 using Cynorix.Communication.Modbus;
+using Cynorix.Communication;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Cynorix.Dtm.Network.Modbus;
 using Fdt.Exceptions;
+using Cynorix.Dtm.Network.Modbus;
 using Telsarel.Core.Implementations;
 using Telsarel.Core.Interfaces;
 using Telsarel.Core.Shared;
-using Telsarel.Core.Shared.Enums;
 using Telsarel.Core.Shared.Interfaces;
 using Cynorix.Dtm.CommonComponent.Contract;
-using Cynorix.Datatypes.Extensions;
 using System.Net.Sockets;
 
 namespace Telsarel.Core.Communications
@@ -67,7 +66,7 @@ namespace Telsarel.Core.Communications
         {
             FdtList<TransactionResponse> transactionResponses = new  FdtList<TransactionResponse>();
 
-            CoreModbusTcpChildConnection childConnection = OpenChildConnections[communicationReference].CoreChildConnection as CoreModbusTcpChildConnection;
+            CoreModbusTcpChildConnection childConnection = OpenChildConnections[communicationReference].ConnectionDetails as CoreModbusTcpChildConnection;
 
             //check childConnection status
             if(childConnection != null && !childConnection.TcpClientInstance.Connected)
@@ -125,7 +124,7 @@ namespace Telsarel.Core.Communications
         {
             ModbusDisconnectRequest modbusRequest = (ModbusDisconnectRequest)request;
 
-            ((CoreModbusTcpCommunicationController)this.CoreDeviceCommunication).TcpDisConnect(((CoreModbusTcpChildConnection)OpenChildConnections[((DisconnectRequest)modbusRequest).CommunicationReference].CoreChildConnection).TcpClientInstance);
+            ((CoreModbusTcpCommunicationController)this.CoreDeviceCommunication).TcpDisConnect(((CoreModbusTcpChildConnection)OpenChildConnections[((DisconnectRequest)modbusRequest).CommunicationReference].ConnectionDetails).TcpClientInstance);
 
             // The entry is removed only after its TCP client has been closed with the lookup
             // above.

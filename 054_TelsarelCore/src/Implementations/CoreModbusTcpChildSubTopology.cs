@@ -8,8 +8,8 @@ using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
 using Fdt.Modbus;
 using Telsarel.Core.Interfaces;
-using Telsarel.Core.Properties;
 
+using Telsarel.Core.Properties;
 namespace Telsarel.Core.Implementations
 {
     /// <summary>

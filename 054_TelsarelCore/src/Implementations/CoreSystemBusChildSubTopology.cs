@@ -157,7 +157,7 @@ namespace Telsarel.Core.Implementations
         /// </summary>
         private int FindNextValidAddress(string channelId, DeviceAddressInfo addressInfo)
         {
-            var adrStateInfo = CoreDeviceModel.DtmComponent.FrameApplication.Topology.GetChildNodes(new Cynorix.Communication.ChannelReference(CoreDeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag,channelId));
+            var adrStateInfo = CoreDeviceModel.DtmComponent.FrameApplication.Topology.GetChildNodes(new ChannelReference(CoreDeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag,channelId));
 
             // The child being addressed is excluded so that its own current address can be handed
             // back to it.

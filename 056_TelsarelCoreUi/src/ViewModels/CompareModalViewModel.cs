@@ -1,3 +1,5 @@
+using Cynorix.Dtm.Ui;
+using Fdt;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -5,7 +7,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using Telsarel.Core.DataAccess;
 using Telsarel.Core.DataAccess.Interfaces;
 using Telsarel.Core.DataAccess.Messages;
@@ -76,7 +78,7 @@ namespace Telsarel.Core.Ui.ViewModels
         /// </summary>
         public override void ReadData()
         {
-            var data = _dataContext.ReadData(DataSource.Comparison, Data) as ComparisonData;
+            var data = _dataContext.ReadData(Filter.FunctionComparison, Data) as ComparisonData;
             var comparisonData = Data as ComparisonData;
             if (comparisonData.ComparisonDetails != null)
             {

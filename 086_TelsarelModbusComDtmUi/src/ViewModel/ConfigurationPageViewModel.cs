@@ -2,7 +2,7 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Ui;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 using Cynorix.Dtm.Functions;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using Telsarel.Core.DataAccess;
 using Telsarel.Core.DataAccess.Interfaces;
 using Telsarel.Core.DataAccess.Messages;

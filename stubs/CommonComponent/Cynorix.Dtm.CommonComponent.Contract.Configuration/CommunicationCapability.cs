@@ -6,5 +6,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
         None,
         DeviceToComDtm,
         Acyclic,
+        Online,
+        OnlineAndOffline
     }
 }

@@ -10,6 +10,11 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
             Value = new Guid(value);
         }
 
+        public DatasetFormatId(Guid value)
+        {
+            Value = value;
+        }
+
         public Guid Value { get; }
     }
 }

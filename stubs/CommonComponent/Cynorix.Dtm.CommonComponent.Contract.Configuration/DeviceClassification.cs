@@ -17,6 +17,23 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
             Router,
             CBX_Node,
             Adapter,
+            Unknown,
+            Measurement,
+            Actuator,
+            Converter,
+            Gateway,
+            Communication,
+            Controller,
+            Monitoring
+        }
+
+        public DeviceClassification()
+        {
+        }
+
+        public DeviceClassification(ClassificationId id)
+        {
+            Id = id;
         }
 
         public ClassificationDomainId DomainId { get; set; }

@@ -1,13 +1,13 @@
 // Stand-in for Cynorix.Dtm.CommonComponent.Contract.Configuration.ITypeConfiguration, an interface of the DTM component runtime (only what the parts call).
-using System;
+using System.Collections.Generic;
 using Fdt;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.Configuration
 {
     public interface ITypeConfiguration
     {
-        FdtList<BusCategory> BusCategories { get; }
-        Guid? DatasetFormatId { get; }
-        TypeIdentity Identity { get; }
+        IEnumerable<BusCategory> BusCategories { get; }
+        DatasetFormatId DatasetFormatId { get; }
+        IdentityInfo Identity { get; }
     }
 }

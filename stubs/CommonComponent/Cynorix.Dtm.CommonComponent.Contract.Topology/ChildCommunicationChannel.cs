@@ -3,25 +3,20 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Topology
 {
     public class ChildCommunicationChannel
     {
-        public ChildCommunicationChannel(IChildCommunication communication, IChildSubTopology subTopology)
-            : this(communication, subTopology, null)
-        {
-        }
-
-        public ChildCommunicationChannel(IChildCommunication communication, IChildSubTopology subTopology, IChildScanning scanning)
+        public ChildCommunicationChannel(IChildCommunication communication, IChildSubTopology subTopology, IChildScanning scanning = null)
         {
             Communication = communication;
             SubTopology = subTopology;
             Scanning = scanning;
         }
 
-        public IChildCommunication Communication { get; private set; }
+        public IChildCommunication Communication { get; }
 
-        public IChildSubTopology SubTopology { get; private set; }
+        public IChildSubTopology SubTopology { get; }
 
-        public IChildScanning Scanning { get; private set; }
+        public IChildScanning Scanning { get; }
 
-        /// <summary>Gets or sets whether the children's requests are handed on one after another.</summary>
+        /// <summary>True: the children's communication requests are handled one after another.</summary>
         public bool UseSequentialCommunication { get; set; }
     }
 }

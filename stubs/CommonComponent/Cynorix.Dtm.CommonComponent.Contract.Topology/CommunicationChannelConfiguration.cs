@@ -4,6 +4,7 @@ using Fdt;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.Topology
 {
+    /// <summary>One communication channel a DTM offers its children: its id, name and the bus categories it carries.</summary>
     public class CommunicationChannelConfiguration
     {
         public CommunicationChannelConfiguration(string channelId, string channelName, IEnumerable<BusCategory> busCategories)
@@ -16,6 +17,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.Topology
         public string ChannelId { get; private set; }
 
         public string ChannelName { get; private set; }
+
+        /// <summary>The channel's name; the same value as <see cref="ChannelName"/>.</summary>
+        public string Name => ChannelName;
 
         public FdtList<BusCategory> BusCategories { get; private set; }
     }

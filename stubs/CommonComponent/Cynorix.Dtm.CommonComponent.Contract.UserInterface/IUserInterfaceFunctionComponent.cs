@@ -3,6 +3,10 @@ using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+using Fdt.Frame;
+using Fdt.Frame.Ui;
+using Fdt;
+using static Fdt.UserInfo;
 
 namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
 {

@@ -15,6 +15,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         OfflineDiagnosis,
         Opened,
         Paused,
-        Reloaded
+        Reloaded,
+        New,
+        Existing,
+        Snippet
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Fdt;
 
 namespace Cynorix.Dtm.CommonComponent.Contract
 {
@@ -9,9 +10,19 @@ namespace Cynorix.Dtm.CommonComponent.Contract
     {
         Guid DtmSystemTag { get; }
         OnlineState DtmOnlineState { get; }
-        string ActiveDeviceType { get; }
+        Guid ActiveDeviceType { get; }
+        ITypeConfiguration GetDeviceType(Guid deviceTypeId);
+
+        /// <summary>The name the frame shows for the instance.</summary>
         string DtmSystemGuiLabel { get; }
+
+        IdentityInfo DtmIdentity { get; }
+
+        DtmState DtmState { get; }
+
+        /// <summary>The user logged in to the frame.</summary>
+        UserInfo UserInfo { get; }
+
         string DtmRootPath { get; }
-        ITypeConfiguration GetDeviceType(string deviceType);
     }
 }

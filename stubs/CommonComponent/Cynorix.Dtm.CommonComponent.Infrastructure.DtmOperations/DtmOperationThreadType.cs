@@ -6,6 +6,23 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         Main,
         UI,
         UserInterface,
-        NewThread
+        NewThread,
+        Background,
+        AdapterMain,
+        Any,
+        BackgroundThread,
+        CallingThread,
+        Current,
+        Default,
+        Dispatcher,
+        DtmThread,
+        ExecutionThreadInterface,
+        ForegroundThread,
+        Normal,
+        ShortRunningThread,
+        UiThread,
+        UserInterfaceThread,
+        WaitingThread,
+        WorkerThread
     }
 }

@@ -13,6 +13,19 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
         }
 
+        /// <summary>The function's return value becomes the result unless the work ended the operation itself.</summary>
+        public ManualDtmOperation(string name, Func<ManualDtmOperation<TResult>, DtmOperationCancellationToken, TResult> func, AsyncCallback callback = null, object asyncState = null)
+            : this(name, (Action<ManualDtmOperation<TResult>, DtmOperationCancellationToken>)((operation, token) =>
+            {
+                var result = func(operation, token);
+                if (!operation.IsCompleted)
+                {
+                    operation.SetResult(result);
+                }
+            }), callback, asyncState)
+        {
+        }
+
         public ManualDtmOperation(string name, Action<ManualDtmOperation<TResult>, DtmOperationCancellationToken> action, AsyncCallback callback, object asyncState)
             : base(name, callback, asyncState)
         {

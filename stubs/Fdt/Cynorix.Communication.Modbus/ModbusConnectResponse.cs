@@ -2,6 +2,8 @@
 using System;
 using System.Runtime.Serialization;
 using Fdt;
+using Cynorix.Communication;
+using Cynorix.Dtm.Network.Modbus;
 
 namespace Cynorix.Communication.Modbus
 {
@@ -15,11 +17,14 @@ namespace Cynorix.Communication.Modbus
         public ModbusConnectResponse(Guid communicationReference, Cynorix.Dtm.Network.Modbus.ModbusDeviceAddress address)
         {
             CommunicationReference = communicationReference;
+            DtmSystemTag = communicationReference;
             Address = address;
         }
 
         [DataMember]
         public FdtList<ModbusIdentificationObject> IdentificationObjects { get; set; }
+
+        public Guid DtmSystemTag { get; }
 
         /// <summary>Gets or sets the address of the device the connection reaches.</summary>
         [DataMember]

@@ -25,5 +25,16 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public byte ModbusExceptionCode { get; set; }
+        public ModbusExceptionResponse(byte functionCode, byte exceptionCode)
+        {
+            ExceptionFunctionCode = functionCode;
+            ExceptionCode = exceptionCode;
+        }
+
+        public byte ExceptionFunctionCode { get; }
+
+        public override byte FunctionCode => ExceptionFunctionCode;
+
+        public byte ExceptionCode { get; }
     }
 }

@@ -24,5 +24,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort Quantity { get; set; }
+
+        public override byte FunctionCode => 1;
     }
 }

@@ -21,5 +21,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public BitArray MultipleCoilValues { get; set; }
+
+        public override byte FunctionCode => 1;
     }
 }

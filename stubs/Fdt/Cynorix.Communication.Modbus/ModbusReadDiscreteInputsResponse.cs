@@ -21,5 +21,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public BitArray DiscreteInputsStatus { get; set; }
+
+        public override byte FunctionCode => 2;
     }
 }

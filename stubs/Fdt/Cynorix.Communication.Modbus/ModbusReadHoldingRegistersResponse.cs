@@ -21,5 +21,6 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public ushort[] RegisterValues { get; set; }
+        public override byte FunctionCode => 3;
     }
 }

@@ -24,5 +24,7 @@ namespace Cynorix.Communication.Modbus
 
         [DataMember]
         public bool SingleCoilValue { get; set; }
+
+        public override byte FunctionCode => 5;
     }
 }

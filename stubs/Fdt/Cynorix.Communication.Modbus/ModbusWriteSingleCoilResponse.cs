@@ -18,5 +18,6 @@ namespace Cynorix.Communication.Modbus
             CommunicationReference = communicationReference;
         }
 
+        public override byte FunctionCode => 5;
     }
 }

@@ -17,6 +17,10 @@ namespace Cynorix.Communication.Modbus
         {
             CommunicationReference = communicationReference;
         }
+        public override byte FunctionCode => 6;
 
+        public ushort OutputAddress { get; set; }
+
+        public ushort SingleRegister { get; set; }
     }
 }

@@ -3,6 +3,11 @@ namespace Cynorix.Communication
 {
     public enum SetDeviceAddressMethod
     {
-
+        None,
+        Ask,
+        AskUser,
+        SetNext,
+        UseAddress,
+        UseFreeAddress
     }
 }

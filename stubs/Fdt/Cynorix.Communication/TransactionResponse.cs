@@ -28,5 +28,6 @@ namespace Cynorix.Communication
                 throw new VerifyException(GetType().Name + ": the communication reference is not set.");
             }
         }
+        /// <summary>The communication (connection) this message belongs to.</summary>
     }
 }

@@ -8,6 +8,8 @@ namespace Cynorix.Datatypes
     {
         Bad = 0,
         Good = 1,
-        IsSubstituted = 2
+        IsSubstituted = 2,
+        GoodWithNoStatusInformation = 4,
+        Uncertain = 8
     }
 }

@@ -10,5 +10,11 @@ namespace Cynorix.Datatypes
 
         public QualityIndicator QualityIndicator { get; private set; }
         public LimitState LimitState { get; set; }
+
+        public QualityIndicator Indicator
+        {
+            get { return QualityIndicator; }
+            set { QualityIndicator = value; }
+        }
     }
 }

@@ -8,6 +8,11 @@ namespace Cynorix.Dtm.DataAccess
         Modified,
         ModifiedInDtm,
         OfflineDataChanged,
-        ModificationInDtmSupported
+        ModificationInDtmSupported,
+        PendingModification,
+        Offline,
+        ModifiedByDevice,
+        ModifiedByLocalUi,
+        Synchronized
     }
 }

@@ -3,9 +3,14 @@ using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Functions
 {
+    /// <summary>A function that runs a command without a user interface.</summary>
     [DataContract]
-    public class CommandFunction : FunctionItem
+    public class CommandFunction : ExecutableFunction
     {
+        public CommandFunction()
+        {
+        }
+
         public CommandFunction(int functionId, string label, bool enabled, bool hidden)
             : base(functionId, label, enabled, hidden)
         {

@@ -5,11 +5,25 @@ using Fdt;
 namespace Cynorix.Dtm.Functions
 {
     [DataContract]
+    [KnownType(typeof(UiFunction))]
     public class ExecutableFunction : FunctionItem
     {
+        public ExecutableFunction()
+        {
+        }
+
+        public ExecutableFunction(int functionId, string label, bool enabled, bool hidden)
+        {
+            FunctionId = functionId;
+            Label = label;
+            Enabled = enabled;
+            Hidden = hidden;
+        }
+
+        [DataMember]
         public int FunctionId { get; set; }
 
         [DataMember]
-        public ApplicationId? ApplicationId { get; set; }
+        public Fdt.ApplicationId? ApplicationId { get; set; }
     }
 }

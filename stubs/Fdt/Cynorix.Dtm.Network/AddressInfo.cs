@@ -2,6 +2,7 @@
 using System;
 using System.Runtime.Serialization;
 using Fdt;
+using System.Linq;
 
 namespace Cynorix.Dtm.Network
 {
@@ -15,6 +16,7 @@ namespace Cynorix.Dtm.Network
         public AddressInfo(Guid protocolId)
         {
             ProtocolId = protocolId;
+            DeviceAddresses = new FdtList<DeviceAddress>();
         }
 
         [DataMember]

@@ -12,5 +12,6 @@ namespace Cynorix.Dtm.Network
         {
             return TransformDeviceAddress();
         }
+        public ProtocolDeviceAddress Clone() => (ProtocolDeviceAddress)MemberwiseClone();
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Cynorix.Dtm.Reporting.ExecutableReport, a class of the FDT 2 standard (only what the parts call).
 using Fdt;
+using System.Runtime.Serialization;
 
 namespace Cynorix.Dtm.Reporting
 {
@@ -13,12 +14,15 @@ namespace Cynorix.Dtm.Reporting
         {
             Label = label;
             ContainsOnlineData = containsOnlineData;
+            RequiresOnline = containsOnlineData;
             ReportId = reportId;
         }
 
         public int ReportId { get; set; }
         public bool ContainsOnlineData { get; set; }
         public int? LinkedFunctionId { get; set; }
-        public Fdt.ApplicationId? ApplicationId { get; set; }
+
+        [DataMember]
+        public bool RequiresOnline { get; set; }
     }
 }

@@ -9,6 +9,13 @@ namespace Cynorix.Dtm.Ui
         DataSetLocked,
         DeviceLocked,
         DeviceAndDataSet,
-        DeviceAndDataSetLocked
+        DeviceAndDataSetLocked,
+        Offline,
+        Online,
+        Comparison,
+        DtmMemory,
+        LastParametersFromDtm,
+        LastParametersOnDevice,
+        PreferOnline
     }
 }

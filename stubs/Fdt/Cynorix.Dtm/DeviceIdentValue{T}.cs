@@ -1,5 +1,6 @@
 // Stands in for the FDT 2 standard's Cynorix.Dtm.DeviceIdentValue<T>: one value of a device's
 // identity as a DTM declares it, with the semantic id it is known by.
+using System.Linq;
 using System.Runtime.Serialization;
 using Fdt;
 
@@ -17,16 +18,15 @@ namespace Cynorix.Dtm
             Value = value;
         }
 
+        public DeviceIdentValue(FdtList<RegularExpression> regularExpressions)
+        {
+            RegularExpressions = regularExpressions;
+        }
+
         public DeviceIdentValue(string semanticId, T value)
         {
             SemanticId = semanticId;
             Value = value;
-        }
-
-        /// <summary>A value given as patterns: an identity value matches when it matches one of them.</summary>
-        public DeviceIdentValue(FdtList<RegularExpression> regularExpressions)
-        {
-            RegularExpressions = regularExpressions;
         }
 
         [DataMember]
@@ -35,7 +35,22 @@ namespace Cynorix.Dtm
         [DataMember]
         public string SemanticId { get; set; }
 
+        /// <summary>The key (protocol-specific id) the value is known by: the semantic id.</summary>
+        public string Id
+        {
+            get { return SemanticId; }
+            set { SemanticId = value; }
+        }
+
         [DataMember]
         public T Value { get; set; }
+
+        /// <summary>True when the scanned value equals the value or matches one of the patterns.</summary>
+        public bool Matches(T scanned)
+        {
+            if (RegularExpressions != null && RegularExpressions.Count > 0)
+                return RegularExpressions.Any(r => r.IsMatch(scanned?.ToString()));
+            return Equals(Value, scanned);
+        }
     }
 }

@@ -15,6 +15,9 @@ namespace Cynorix.Dtm
         [DataMember(IsRequired = true)]
         public T ProtocolSpecificInfo { get; private set; }
 
+        /// <summary>The protocol's own scan info (the same as <see cref="ProtocolSpecificInfo"/>).</summary>
+        public T ProtocolSpecificDeviceScanInfo => ProtocolSpecificInfo;
+
         protected override ProtocolDeviceScanInfo GetProtocolDeviceScanInfo()
         {
             return ProtocolSpecificInfo;

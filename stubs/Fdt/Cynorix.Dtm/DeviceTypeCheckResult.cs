@@ -5,6 +5,14 @@ namespace Cynorix.Dtm
     {
         CheckError,
         CouldNotBeChecked,
-        Identical
+        Identical,
+        Supported,
+        ExpectedDevice,
+        Unsupported,
+        UnsupportedDevice,
+        /// <summary>The connected device is of the expected type.</summary>
+        TypeMatched,
+        /// <summary>The connected device does not fit the device type.</summary>
+        Incompatible
     }
 }

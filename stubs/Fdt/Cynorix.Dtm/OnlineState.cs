@@ -12,6 +12,9 @@ namespace Cynorix.Dtm
         Online,
         Synchronous,
         StandBy,
-        ConnectedCheckingDevice
+        ConnectedCheckingDevice,
+        NotConnectedStandby,
+        ConnectedOnline,
+        NotConnectedDisturbed
     }
 }

@@ -54,5 +54,14 @@ namespace Cynorix.Dtm
         {
             return value == null ? null : new DeviceIdentValue<string>(semanticId, value.Value);
         }
+        public DeviceIdentValue<string> IdentManufacturerId => TransformManufacturerId();
+
+        public DeviceIdentValue<string> IdentDeviceTypeId => TransformDeviceTypeId();
+
+        public DeviceIdentValue<string> IdentSoftwareRevision => TransformSoftwareRevision();
+
+        public DeviceIdentValue<string> IdentHardwareRevision => TransformHardwareRevision();
+
+        public DeviceIdentValue<string> IdentProtocolIdentificationProfile => TransformProtocolIdentificationProfile();
     }
 }

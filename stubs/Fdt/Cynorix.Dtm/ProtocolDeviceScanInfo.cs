@@ -37,6 +37,8 @@ namespace Cynorix.Dtm
 
         public DeviceAddress Address => GetAddress();
 
+        public DeviceAddress DeviceAddress => GetAddress();
+
         public DeviceScanValue ManufacturerId => TransformManufacturerId();
 
         public DeviceScanValue DeviceTypeId => TransformDeviceTypeId();

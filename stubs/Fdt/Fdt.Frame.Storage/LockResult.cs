@@ -16,5 +16,10 @@ namespace Fdt.Frame.Storage
         public bool IsLocked { get; private set; }
         [DataMember]
         public string Message { get; set; }
+        public LockResult(bool isLocked, string message = null)
+        {
+            IsLocked = isLocked;
+            Message = message;
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the FDT 2 standard's Fdt.Frame.ITopology interface.
 using System;
+using Cynorix.Communication;
 using Cynorix.Dtm;
 using Fdt;
 

@@ -7,5 +7,6 @@ namespace Fdt.Modbus
     {
         /// <summary>The Modbus TCP protocol id (the value the parts' constants use).</summary>
         public static readonly Guid ProtocolId = new Guid("59629a41-285f-11db-a98b-0800200c9a66");
+        public const string ProtocolName = "Modbus TCP";
     }
 }
