@@ -17,14 +17,14 @@ namespace VoltageMonitor.Dtm
 
             // Must set the value functions for Modbus function.
             var bitFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)3);
-            // The value starts after the first three response bytes, and its length is taken from
-            // the byte at index 2. The bytes are reversed to flip their order.
-            bitFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2] * 2).Reverse().ToArray(); };
+            // The value starts after the first three response bytes, and its length is the byte
+            // count at index 2. The bytes are reversed to flip their order.
+            bitFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2]).Reverse().ToArray(); };
 
             // Function code 4 gets the same extraction as code 3, so both read paths decode values
             // alike.
             var registerFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)4);
-            registerFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2] * 2).Reverse().ToArray(); };
+            registerFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2]).Reverse().ToArray(); };
         }
     }
 }

@@ -1,5 +1,4 @@
 using Cynorix.Communication;
-using Cynorix.Datatypes.Parameter.Model.Modules;
 using System.Collections.Generic;
 using Fdt;
 using System.Linq;
@@ -142,11 +141,18 @@ namespace VoltageMonitor.Dtm
             }
         }
 
+        private string DeviceAddress()
+        {
+            return CoreDeviceModel.CoreData.CoreDataProperties.Values.First(p => p.ProtocolInfo != null)
+                .ProtocolInfo.CoreProtocolEntries.First(e => e.Name == "DeviceAddress").Value;
+        }
+
         private byte[] CreateResetFunction()
         {
             List<byte> command = new List<byte>();
 
-            command.AddRange(Utilities.ConvertToByteArray<byte>("7"));
+            // The slave address is the one the data model's requests go to.
+            command.AddRange(Utilities.ConvertToByteArray<byte>(DeviceAddress()));
             command.AddRange(Utilities.ConvertToByteArray<byte>("0x06"));
             command.AddRange(Utilities.ConvertToByteArray<ushort>("0x0200"));
             command.AddRange(Utilities.ConvertToByteArray<ushort>("0x0003"));

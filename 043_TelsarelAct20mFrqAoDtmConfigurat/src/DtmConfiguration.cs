@@ -1,13 +1,20 @@
 using Fdt;
 using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Telsarel.Act20mFrqAoDtm.Dtm.DataAccess;
 using Telsarel.Core.DataAccess.DataModel;
 using Telsarel.Core.Implementations;
 using Telsarel.Datatypes.Cbx.Dtm;
 
 namespace Telsarel.Act20mFrqAo.Dtm.Configuration
 {
+    [DtmConfiguration("Telsarel\\Act20mFrqAo")]
     public class DtmConfiguration : CoreDtmConfiguration
     {
+        public DtmConfiguration() : base(new Act20mFreqAoData())
+        {
+        }
+
         public override DeviceIdentInfo GetDeviceIdentInfo(CoreDeviceIdentInfo d, string typeConfigName)
         {
             DeviceSupportLevel deviceSupportLevel = DeviceSupportLevel.SpecificSupport;

@@ -447,7 +447,7 @@ namespace Telsarel.Core.DataAccess
         }
         #endregion
 
-        internal void RefreshValue()
+        public void RefreshValue()
         {
             // Raises the Value notification without the setter, so OldValue keeps its last value
             // while the handler re-validates and recomputes IsModified.

@@ -332,6 +332,12 @@ namespace Telsarel.Core.DataAccess
                                 parameter.SetValue(this, value);
                                 SetDependencies(parameter.Name);
                                 CustomProcessing(parameter.Name);                                
+                                string error = Validate(parameter.Name);
+                                if (!string.IsNullOrEmpty(error))
+                                {
+                                    Error = error;
+                                    current.Error = error;
+                                }
                             }
 
                             // Only visible items count toward the change and error flags, so
@@ -462,6 +468,14 @@ namespace Telsarel.Core.DataAccess
         /// <param name="propertyName">The name of the changed property.</param>
         protected virtual void CustomProcessing(string propertyName)
         {
+        }
+
+        /// <summary>
+        /// Additional validation of the named property after its value was set; null or empty when valid.
+        /// </summary>
+        protected virtual string Validate(string propertyName)
+        {
+            return null;
         }
 
         public virtual object ScaleDown(object payload, string propertyId)

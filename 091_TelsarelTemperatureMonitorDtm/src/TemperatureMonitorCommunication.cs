@@ -58,10 +58,16 @@ namespace Telsarel.TemperatureMonitor.Dtm
             }
         }
 
+        private string DeviceAddress()
+        {
+            return CoreDeviceModel.CoreData.CoreDataProperties.Values.First(p => p.ProtocolInfo != null)
+                .ProtocolInfo.CoreProtocolEntries.First(e => e.Name == "DeviceAddress").Value;
+        }
+
         private byte[] CreateResetFunction()
         {
             var buffer = new List<byte>();
-            buffer.AddRange(Utilities.ConvertToByteArray<byte>("10")); // slave address (Client Address)
+            buffer.AddRange(Utilities.ConvertToByteArray<byte>(DeviceAddress())); // slave address of the data model's requests
             buffer.AddRange(Utilities.ConvertToByteArray<byte>("0x06")); // command code / command identifier for write to single register
             buffer.AddRange(Utilities.ConvertToByteArray<ushort>("0x201")); // register address
             buffer.AddRange(Utilities.ConvertToByteArray<ushort>("0x00AA")); // data input value for the reset

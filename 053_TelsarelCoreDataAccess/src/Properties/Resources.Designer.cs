@@ -20,6 +20,14 @@ namespace Telsarel.Core.DataAccess.Properties
 
         public static string InvalidIPAddressError => ResourceManager.GetString("InvalidIPAddressError", Culture);
 
+        public static string StringLengthExceededError => ResourceManager.GetString("StringLengthExceededError", Culture);
+
+        public static string UpperLimitMustBeGreaterError => ResourceManager.GetString("UpperLimitMustBeGreaterError", Culture);
+
+        public static string LowerLimitMustBeLesserError => ResourceManager.GetString("LowerLimitMustBeLesserError", Culture);
+
+        public static string LimitsMinDifferenceError => ResourceManager.GetString("LimitsMinDifferenceError", Culture);
+
         public static string DataModelSchema => ResourceManager.GetString("DataModelSchema", Culture);
     }
 }

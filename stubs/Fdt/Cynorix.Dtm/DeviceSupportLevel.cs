@@ -6,6 +6,7 @@ namespace Cynorix.Dtm
     {
         Supported,
         SupportedWithFunctionalRestrictions,
-        GenericSupport
+        GenericSupport,
+        SpecificSupport
     }
 }

@@ -1,0 +1,62 @@
+// Stand-in for the DTM component runtime's loading of a DTM (no registry serves it): it finds the DTM's
+// [DtmConfiguration] and [DtmDeviceModel] classes in its assemblies, lists the device types as the
+// catalogue does, creates the device model for a new data set and hands it the parent's channel.
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.CommonComponent.Contract.Topology;
+using Fdt;
+using Fdt.Frame;
+using Fdt.UserInfo;
+
+namespace Cynorix.Dtm.CommonComponent.Infrastructure
+{
+    public class DtmRuntime
+    {
+        /// <summary>Creates the DTM's catalogue class from its assemblies and initialises it.</summary>
+        public static IDtmConfiguration LoadConfiguration(params Assembly[] assemblies)
+        {
+            var configuration = (IDtmConfiguration)Activator.CreateInstance(FindType<DtmConfigurationAttribute>(assemblies));
+            configuration.Initialize(null, null, null);
+            return configuration;
+        }
+
+        /// <param name="assemblies">The DTM's assemblies, holding its configuration and device model classes.</param>
+        /// <param name="parent">The parent's channel to the device, or null for a DTM that stays offline.</param>
+        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, params Assembly[] assemblies)
+        {
+            Configuration = LoadConfiguration(assemblies);
+            var deviceTypes = GetDeviceTypes(Configuration);
+            var identity = (IdentityInfo)Configuration.GetType().GetProperty("DtmIdentity").GetValue(Configuration);
+            RuntimeInformation = new DtmRuntimeInformation(identity, deviceTypes, deviceTypes[0].Identity.Id, new UserInfo("user", userLevel));
+            Component = new DtmComponent(RuntimeInformation, new InstanceDataset());
+            DeviceModel = (IDeviceModel)Activator.CreateInstance(FindType<DtmDeviceModelAttribute>(assemblies));
+            DeviceModel.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
+            if (parent != null)
+                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"));
+        }
+
+        public IDtmConfiguration Configuration { get; }
+
+        public DtmRuntimeInformation RuntimeInformation { get; }
+
+        public DtmComponent Component { get; }
+
+        public IDeviceModel DeviceModel { get; }
+
+        /// <summary>The device types the catalogue lists for the DTM (its resources' GetDeviceTypes).</summary>
+        public static ITypeConfiguration[] GetDeviceTypes(IDtmConfiguration configuration)
+        {
+            var types = (IEnumerable)configuration.GetType().GetMethod("GetDeviceTypes").Invoke(configuration, new object[] { null });
+            return types.Cast<ITypeConfiguration>().ToArray();
+        }
+
+        private static Type FindType<TAttribute>(Assembly[] assemblies) where TAttribute : Attribute
+        {
+            return assemblies.SelectMany(a => a.GetTypes()).First(t => t.GetCustomAttribute<TAttribute>() != null);
+        }
+    }
+}
