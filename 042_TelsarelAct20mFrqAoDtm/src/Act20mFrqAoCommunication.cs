@@ -1,6 +1,7 @@
 using Fdt;
 using Cynorix.Communication;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -305,17 +306,14 @@ namespace Telsarel.Act20mFrqAo.Dtm
 
                             if (readResponse.ErrorInformation == null && readResponse.Id == "ConfigurationData")
                             {
-                                var configDataStruct = readResponse.Data.ToByteArray().Skip(7).ToArray().ByteArrayToStruct<ConfigurationData>();
+                                object configDataStruct = readResponse.Data.ToByteArray().Skip(7).ToArray().ByteArrayToStruct<ConfigurationData>();
                                 readOnlyparameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "ConfigurationData")).ToList()
-                                    .ForEach(cdp =>
-                                    {
-                                        PropertyInfo propName = typeof(ConfigurationData).GetProperty(cdp.Value.DataItem.Name);
-                                    });
+                                    .ForEach(cdp => SetField(configDataStruct, cdp.Value, parameterData.ParameterDetails[cdp.Key]));
                                 // The struct gives 230 bytes. Resize drops the trailing 2-byte Crc
                                 // field, leaving 228 bytes. AppendCrc then puts a CRC computed
                                 // over those 228 bytes in its place, and the write command later
                                 // adds the frame CRC around the result.
-                                byte[] devData = configDataStruct.StructToByteArray();
+                                byte[] devData = ((ConfigurationData)configDataStruct).StructToByteArray();
                                 Array.Resize(ref devData, devData.Length - 2);
                                 string newValueData = AppendCrc(devData.ToHexString());
 
@@ -368,14 +366,12 @@ namespace Telsarel.Act20mFrqAo.Dtm
 
                     case "SimulationValueData":
                         var configDataToDevice = readOnlyparameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "SimulationValueData")).ToList();
-                        var configData = new SimulationData();
-                        configDataToDevice.ForEach(cdp =>
-                        {
-                        });
+                        object configData = new SimulationData();
+                        configDataToDevice.ForEach(cdp => SetField(configData, cdp.Value, parameterData.ParameterDetails[cdp.Key]));
 
                         // Unlike the configuration write, this payload gets no inner CRC. Its 21
                         // bytes become 42 hex characters, and only the frame CRC is added.
-                        string newConfigData = configData.StructToByteArray().ToHexString();
+                        string newConfigData = ((SimulationData)configData).StructToByteArray().ToHexString();
 
                         var writeRequest = new FdtList<TransactionRequest>();
                         writeRequest.Add(new CbxTransactionRequest
@@ -415,6 +411,25 @@ namespace Telsarel.Act20mFrqAo.Dtm
                         break;
                 }
             }
+        }
+
+        /// <summary>
+        /// Sets the struct field named like the parameter's data item (on the boxed struct) to the value to write.
+        /// </summary>
+        private static void SetField(object block, ICoreDataProperty property, string value)
+        {
+            var field = block.GetType().GetField(property.DataItem.Name);
+            if (field.FieldType == typeof(string))
+            {
+                field.SetValue(block, value);
+                return;
+            }
+            object typed = Convert.ToDouble(value, CultureInfo.CurrentCulture);
+            if (property.DataItem.DatatypeInfo == DataTypeInfo.INT && property.DataItem.Scale > 0)
+            {
+                typed = Utilities.Multiply(typed, property.DataItem.Scale);
+            }
+            field.SetValue(block, Convert.ChangeType(typed, field.FieldType, CultureInfo.InvariantCulture));
         }
 
         /// <summary>

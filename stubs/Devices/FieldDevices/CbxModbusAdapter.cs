@@ -17,10 +17,18 @@ namespace FieldDevices
     {
         private readonly ModbusRegisterDevice _device;
         private readonly HashSet<Guid> _connections = new HashSet<Guid>();
+        private readonly Func<byte[], byte[]> _answer;
 
         public CbxModbusAdapter(ModbusRegisterDevice device)
         {
             _device = device;
+            _answer = AnswerRtu;
+        }
+
+        /// <summary>An adapter in front of a device that answers frames of its own protocol.</summary>
+        public CbxModbusAdapter(Func<byte[], byte[]> answer)
+        {
+            _answer = answer;
         }
 
         public IAsyncResult BeginConnect(string channelId, ConnectRequest request, ProgressCallback progress, AbortCallback abortCallback, AsyncCallback callback, object asyncState)
@@ -69,7 +77,7 @@ namespace FieldDevices
             {
                 case CbxTransactionRequest text:
                     {
-                        var answer = connected ? AnswerRtu(SoapHexBinary.Parse(text.Data).Value) : null;
+                        var answer = connected ? _answer(SoapHexBinary.Parse(text.Data).Value) : null;
                         return new CbxTransactionResponse(communicationReference)
                         {
                             Id = request.Id,
@@ -79,7 +87,7 @@ namespace FieldDevices
                     }
                 case CbxModbusTransactionRequest binary:
                     {
-                        var answer = connected ? AnswerRtu(binary.Data) : null;
+                        var answer = connected ? _answer(binary.Data) : null;
                         return new CbxModbusTransactionResponse(communicationReference)
                         {
                             Id = request.Id,
