@@ -299,6 +299,24 @@ namespace Telsarel.Core.Ui.Properties {
         /// <summary>
         ///   Looks up a localized string similar to OK.
         /// </summary>
+        public static string CancelButtonLabel {
+            get {
+                return ResourceManager.GetString("CancelButtonLabel", resourceCulture);
+            }
+        }
+        
+        public static string Successful {
+            get {
+                return ResourceManager.GetString("Successful", resourceCulture);
+            }
+        }
+        
+        public static string Failed {
+            get {
+                return ResourceManager.GetString("Failed", resourceCulture);
+            }
+        }
+        
         public static string OkayButtonLabel {
             get {
                 return ResourceManager.GetString("OkayButtonLabel", resourceCulture);

@@ -15,6 +15,6 @@ namespace Fdt.Frame
         FunctionResult EndOpenDtmUiModal(IAsyncResult asyncResult);
 
         /// <summary>Asks the user; the default result is returned where the frame cannot ask.</summary>
-        MessageBoxResult ShowMessageBox(string text, string caption, MessageBoxButton buttons, MessageBoxImage image, MessageBoxResult defaultResult);
+        MessageBoxResult ShowMessageBox(string text, string caption, MessageBoxButton buttons, MessageBoxImage image, MessageBoxResult defaultResult = MessageBoxResult.None);
     }
 }
