@@ -12,6 +12,7 @@ namespace Cynorix.Dtm
         /// <summary>The DTM offers the simple functions only (e.g. a communication channel).</summary>
         SIMPLE,
         /// <summary>The DTM can set the device's state and parameters.</summary>
-        SetStateParameter
+        SetStateParameter,
+        SpecificSupport
     }
 }
