@@ -20,11 +20,15 @@ namespace Telsarel.Core.DataAccess.Properties
 
         public static string InvalidIPAddressError => ResourceManager.GetString("InvalidIPAddressError", Culture);
 
-        public static string DataModelSchema => ResourceManager.GetString("DataModelSchema", Culture);
+        public static string StringLengthExceededError => ResourceManager.GetString("StringLengthExceededError", Culture);
+
+        public static string UpperLimitMustBeGreaterError => ResourceManager.GetString("UpperLimitMustBeGreaterError", Culture);
 
         public static string LowerLimitMustBeLesserError => ResourceManager.GetString("LowerLimitMustBeLesserError", Culture);
 
-        public static string UpperLimitMustBeGreaterError => ResourceManager.GetString("UpperLimitMustBeGreaterError", Culture);
+        public static string LimitsMinDifferenceError => ResourceManager.GetString("LimitsMinDifferenceError", Culture);
+
+        public static string DataModelSchema => ResourceManager.GetString("DataModelSchema", Culture);
 
         public static string ReservedValueError => ResourceManager.GetString("ReservedValueError", Culture);
     }
