@@ -5,7 +5,8 @@ namespace Telsarel.Core.Shared
     /// <summary>
     /// Selects which parameters a read or write covers. The values up to Simulation are the selections
     /// of CoreParameterData.GetParameterDataIdAndValues; the flag values from DActive on are combined by
-    /// the views (device/instance data set active). DeviceTypeCheckableOnly is another name of ProtocolInfoTC.
+    /// the views (device/instance data set active). DeviceTypeCheckableOnly and DeviceDetails (the details a device type
+    /// check compares) are other names of ProtocolInfoTC.
     /// </summary>
     [Flags]
     public enum Filter
@@ -45,7 +46,7 @@ namespace Telsarel.Core.Shared
         OnlyMappable = 31,
         CheckDevice = 32,
         Device = 33,
-        DeviceDetails = 34,
+        DeviceDetails = ProtocolInfoTC,
         DActive = 0x100,
         IActive = 0x200,
         DeviceParameter = 0x400,

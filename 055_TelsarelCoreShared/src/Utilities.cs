@@ -91,6 +91,12 @@ namespace Telsarel.Core.Shared
             throw new NotSupportedException(type.FullName);
         }
 
+        /// <summary>The bit field of the given length starting at the given bit (0: least significant) of a register.</summary>
+        public static int ExtractBits(ushort value, byte start, byte length)
+        {
+            return (value >> start) & ((1 << length) - 1);
+        }
+
         /// <summary>
         /// The Modbus RTU CRC-16 (polynomial 0xA001, start 0xFFFF) of the data, low byte first as it is
         /// appended to a frame.

@@ -171,8 +171,8 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                     // Each group key is parsed as a CouplerModuleDataTypes name. Any group that is
                     // not process, diagnostic or module information data is read parameter by
                     // parameter.
-                    if (dataGroup.Key.ToEnum<ModbusCouplerGtwConstant.CouplerModuleDataTypes>() == ModbusCouplerGtwConstant.CouplerModuleDataTypes.ProcessData 
-                        || dataGroup.Key.ToEnum<ModbusCouplerGtwConstant.CouplerModuleDataTypes>() == ModbusCouplerGtwConstant.CouplerModuleDataTypes.DiagnosticsData)
+                    if (dataGroup.Key.ToEnum<ModbusCouplerGtwConstant.CouplerModuleDataTypes>() == ModbusCouplerGtwConstant.CouplerModuleDataTypes.ModuleProcessDataInput 
+                        || dataGroup.Key.ToEnum<ModbusCouplerGtwConstant.CouplerModuleDataTypes>() == ModbusCouplerGtwConstant.CouplerModuleDataTypes.ModuleDiagnosticData)
                     {
                         HandleSystemBusCyclicReadModuleDiagnosticProcessDataCommand(dataGroup, communicationReference)
                             .ForEach(x => systemBusCyclicModuleDataReadResponse.parameterIdValues.Add(x.Key, x.Value));
@@ -425,27 +425,27 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
             // Function 16 writes the command frame to the SysBusCommand register. The data array
             // is passed with a quantity of 0.
             var cmmFunction = CoreModbusCommunicationFunctions.GetFunction(16);
-            var request = cmmFunction.CreateModbusRequest(ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.SysBusCommand].Item1, (ushort)0, modbusRequest.ToArray(), CoreDeviceCommunication.DeviceDataFormat, typeof(byte[]));
+            var request = cmmFunction.CreateModbusRequest(ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.IoLinkAcyclicWrite].Item1, (ushort)0, modbusRequest.ToArray(), CoreDeviceCommunication.DeviceDataFormat, typeof(byte[]));
             var response = CoreDeviceCommunication.HandleCommunicationRequests(new FdtList<TransactionRequest> { request }, true, 1).OfType<ModbusTransactionResponse>().FirstOrDefault();
 
             // A failed write, or a response of another type, skips polling and returns null
             // without logging.
             if (response is ModbusWriteMultipleRegistersResponse)
             {
-                var operateStatus = ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Processing;
+                var operateStatus = ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Busy;
                 var readLength = (int)6;
                 var retryCount = 0;
 
                 // Polling stops when the status leaves Processing or after 40 polls. With the 100
                 // ms sleep that is at least about 4 seconds of waiting before the error is logged
                 // and null is returned.
-                while (operateStatus == ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Processing && retryCount < 40)
+                while (operateStatus == ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Busy && retryCount < 40)
                 {
                     cmmFunction = CoreModbusCommunicationFunctions.GetFunction(4);
                     // Each poll reads readLength / 2 registers, so 6 bytes (3 registers) on the
                     // first pass, which is enough to reach the status byte at index 5. The command
                     // bytes passed as data play no part in a read request here.
-                    request = cmmFunction.CreateModbusRequest(ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.SysBusData].Item1, (ushort)(readLength / 2), modbusRequest.ToArray(), CoreDeviceCommunication.DeviceDataFormat, typeof(byte[]));
+                    request = cmmFunction.CreateModbusRequest(ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.IoLinkAcyclicRead].Item1, (ushort)(readLength / 2), modbusRequest.ToArray(), CoreDeviceCommunication.DeviceDataFormat, typeof(byte[]));
                     response = CoreDeviceCommunication.HandleCommunicationRequests(new FdtList<TransactionRequest> { request }, true, 1).OfType<ModbusTransactionResponse>().FirstOrDefault();
 
                     if (response is ModbusReadInputRegistersResponse)
@@ -458,7 +458,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                         operateStatus = (ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus)modbusRequest[5];
 
                         // Complete state Change detection
-                        if (operateStatus == ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Complete)
+                        if (operateStatus == ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.IO)
                         {
                             // On Complete, byte 0 is the total byte length of the result, and the
                             // block is read again at that length. A length of 9 bytes is rounded
@@ -466,7 +466,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                             readLength = modbusRequest[0];
                             if (readLength != 0)
                             {
-                                request = cmmFunction.CreateModbusRequest(ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.SysBusData].Item1, (ushort)Math.Ceiling((double)readLength / 2), modbusRequest.ToArray(), CoreDeviceCommunication.DeviceDataFormat, typeof(byte[]));
+                                request = cmmFunction.CreateModbusRequest(ModbusCouplerGtwConstant.ModbusCouplerRegisterMapping[ModbusCouplerGtwConstant.CouplerModuleDataTypes.IoLinkAcyclicRead].Item1, (ushort)Math.Ceiling((double)readLength / 2), modbusRequest.ToArray(), CoreDeviceCommunication.DeviceDataFormat, typeof(byte[]));
                                 response = CoreDeviceCommunication.HandleCommunicationRequests(new FdtList<TransactionRequest> { request }, true, 1).OfType<ModbusTransactionResponse>().FirstOrDefault();
 
                                 if (response is ModbusReadInputRegistersResponse)
@@ -505,7 +505,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
 
                                 // If the Complete result cannot be read back, the state is forced
                                 // to Idle so the loop ends and the error is logged.
-                                operateStatus = ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Idle;
+                                operateStatus = ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Error;
                             }
                         }
 
@@ -518,7 +518,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                     {
                         // Any response that is not an input-register response ends polling at
                         // once.
-                        operateStatus = ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Idle;
+                        operateStatus = ModbusCouplerGtwConstant.CouplerAcyclicCmdStatus.Error;
                     }
                 }
 

@@ -9,10 +9,10 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
         /// <summary>
         /// Empty after construction; each string key appears at most once.
         /// </summary>
-        public Dictionary<string, (ModbusCouplerGtwConstant.CouplerModuleDataTypes, Type, ushort?, byte?, byte?, byte?, byte?, (byte?, byte?))> ModuleDataModbusRegMappingDetails;
+        public Dictionary<string, (ModbusCouplerGtwConstant.CouplerModuleDataTypes DataGroup, Type DataType, ushort? Address, byte? Quantity, byte? Function, byte? WriteFunction, byte? HighByte, byte? Start, byte? Position)> ModuleDataModbusRegMappingDetails;
         public ModuleDataModbusRegMapping()
         {
-            ModuleDataModbusRegMappingDetails = new Dictionary<string, (ModbusCouplerGtwConstant.CouplerModuleDataTypes, Type, ushort?, byte?, byte?, byte?, byte?, (byte?, byte?))>();
+            ModuleDataModbusRegMappingDetails = new Dictionary<string, (ModbusCouplerGtwConstant.CouplerModuleDataTypes DataGroup, Type DataType, ushort? Address, byte? Quantity, byte? Function, byte? WriteFunction, byte? HighByte, byte? Start, byte? Position)>();
         }
     }
 }

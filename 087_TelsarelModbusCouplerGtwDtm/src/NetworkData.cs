@@ -16,12 +16,13 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
             : base(coreDeviceModel)
         {
             // Replaces any address list the base class created for Modbus TCP, so this device
-            // starts with exactly one address.
+            // starts with exactly one address: the host's setting ModbusCouplerGtw.DefaultIpAddress
+            // (the coupler's factory address is 192.168.1.202), else 127.0.0.1.
             _addressInfos[ModbusTCPInfo.ProtocolId].DeviceAddresses = new FdtList<DeviceAddress>
             {
                 new DeviceAddress<ModbusDeviceTcpAddress>
                 {
-                    ProtocolSpecificDeviceAddress = new ModbusDeviceTcpAddress("192.168.1.202")
+                    ProtocolSpecificDeviceAddress = new ModbusDeviceTcpAddress(System.Configuration.ConfigurationManager.AppSettings["ModbusCouplerGtw.DefaultIpAddress"] ?? "127.0.0.1")
                 }
             };
         }

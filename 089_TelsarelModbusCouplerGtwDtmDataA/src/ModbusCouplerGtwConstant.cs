@@ -63,7 +63,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.DataAccess
       = new Dictionary<CouplerModuleDataTypes, (ushort, ushort, ushort?, byte?, byte?)>(){
          {CouplerModuleDataTypes.IoLinkAcyclicWrite,  (11264, 11264, null, null, 16)}//FC16 – Word Write
         ,{CouplerModuleDataTypes.IoLinkAcyclicRead, (11520, 11520, null, 6, null)}//FC06 – Read Word
-        ,{CouplerModuleDataTypes.ModuleParameter, (49152, 51199, 256, 6, 16)}//FC06 – Read Word, //FC16 – Word Write
+        ,{CouplerModuleDataTypes.ModuleParameter, (49152, 51199, 256, 3, 16)}//FC03 – Read Word, //FC16 – Word Write
         ,{CouplerModuleDataTypes.ModuleProcessDataInput, (32768, 34815, 32, 4, null)}//FC04 – Read Input Register
         ,{CouplerModuleDataTypes.ModuleProcessDataOutput, (36864, 38911, 32, 4, null)}//FC04 – Read Input Register
         ,{CouplerModuleDataTypes.ModuleDiagnosticData, (40960, 43007, 32, 4, null)}//FC04 – Read Input Register

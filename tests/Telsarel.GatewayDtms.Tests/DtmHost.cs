@@ -15,14 +15,14 @@ namespace Telsarel.GatewayDtms.Tests
     /// </summary>
     public class DtmHost<TModel> where TModel : CoreDeviceModel, new()
     {
-        public DtmHost(CoreDtmConfiguration configuration, string deviceTypeName = null)
+        public DtmHost(CoreDtmConfiguration configuration, string deviceTypeName = null, IFrameApplication frame = null)
         {
             configuration.Initialize(null, null, null);
             Configuration = configuration;
             var deviceTypes = configuration.GetDeviceTypes(null).Cast<ITypeConfiguration>().ToArray();
             var active = deviceTypes.First(t => deviceTypeName == null || t.Identity.Name == deviceTypeName);
             RuntimeInformation = new DtmRuntimeInformation(configuration.DtmIdentity, deviceTypes, active.Identity.Id, new UserInfo("tester", UserLevel.Maintenance));
-            Component = new DtmComponent(RuntimeInformation, new DtmDataset());
+            Component = new DtmComponent(RuntimeInformation, new DtmDataset(), frame);
             Model = new TModel();
             Model.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
         }

@@ -16,6 +16,7 @@ using Xunit;
 
 namespace Telsarel.GatewayDtms.Tests
 {
+    [Collection("Modbus TCP port 502")]
     public class ModbusComTests
     {
         [Fact]

@@ -9,5 +9,8 @@ namespace SydaRio.DtmManager.Gui
         BlockMode,
         PageOrientedBlockMode,
         Compare,
+        ConfigMode,
+        Offline,
+        Expert,
     }
 }

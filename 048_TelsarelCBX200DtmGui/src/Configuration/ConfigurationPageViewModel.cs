@@ -132,7 +132,7 @@ namespace Telsarel.CBX200.Dtm.Gui.Configuration
       // The port list is requested before the communication state, because the online state
       // handler reads the port list.
       GetAvailableCbxComPorts();
-      RefreshControlData(DataSource.LocalDtmDatabase);
+      RefreshControlData(DataSource.FromDataSet);
       GetCommunicationState();
 
       base.PageControlLoaded();
@@ -148,7 +148,7 @@ namespace Telsarel.CBX200.Dtm.Gui.Configuration
     protected override void CreateControlData()
     {
       // The id must match the string used by GetControlById in COMPortNumber.
-      ControlData.Add(new TextBoxControlViewModel("COMPortNumber"));
+      ControlData.Add(new TextBoxControlViewModel("COMPortNumber", TextBoxType.Text));
     }
 
     /// <summary>

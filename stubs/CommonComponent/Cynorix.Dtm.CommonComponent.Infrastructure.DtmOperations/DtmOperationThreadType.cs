@@ -23,6 +23,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UiThread,
         UserInterfaceThread,
         WaitingThread,
-        WorkerThread
+        WorkerThread,
+        DtmOperationsFacade
     }
 }

@@ -39,8 +39,9 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         public IReporting Reporting => _deviceModel.Reporting;
 
-        // Not kept by this stand-in: the DTM's messaging, type and role access.
-        public IDtmMessaging DtmMessaging => null;
+        public IDtmMessaging DtmMessaging => _deviceModel.DtmMessageConnector == null ? null : new RuntimeDtmMessaging(_deviceModel.DtmMessageConnector);
+
+        // Not kept by this stand-in: the DTM's type and role access.
 
         public Guid DtmSystemTag { get; set; }
 
