@@ -9,6 +9,7 @@ namespace Telsarel.Core.Ui.ViewModels
 
     using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
     using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
+    using Cynorix.Dtm.Functions;
     using Cynorix.Dtm.Ui;
 
     using Telsarel.Core.DataAccess;

@@ -9,6 +9,8 @@ namespace Cynorix.Dtm.Functions
         Ok,
         OK = Ok,
         Cancel,
-        CloseUserInterface
+        CloseUserInterface,
+        /// <summary>One button that ends a dialog (OK or Cancel).</summary>
+        OkCancel
     }
 }
