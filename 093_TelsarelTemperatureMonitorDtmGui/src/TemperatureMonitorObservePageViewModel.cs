@@ -74,6 +74,11 @@ namespace Telsarel.TemperatureMonitor.Dtm.Gui.ViewModels
 
         #endregion Constructors
 
+        /// <summary>
+        ///     The DTM data this page was made for, with its data model and data properties.
+        /// </summary>
+        public new ICoreParameterData Data => (ICoreParameterData)base.Data;
+
         #region
 
         /// <summary>
@@ -433,7 +438,7 @@ namespace Telsarel.TemperatureMonitor.Dtm.Gui.ViewModels
         public override void ReadData()
         {
             // Read from online parameters:
-            var onlineData = _dataContext.ReadData(DataSource.PreferOnline, Data) as ICoreParameterDataIdValue;
+            var onlineData = _dataContext.ReadData(Filter.Online, Data) as ICoreParameterDataIdValue;
 
             // Read from local parameters:
             var offlineData = Data as ICoreParameterData;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cynorix.Communication;
@@ -9,6 +10,7 @@ using Fdt;
 using Fdt.Modbus;
 using FieldDevices;
 using Telsarel.Core.DataAccess;
+using Telsarel.Core.DataAccess.Messages;
 using Telsarel.Core.Interfaces;
 using Telsarel.ModbusCom.Dtm;
 using Telsarel.ModbusCom.Dtm.Configuration;
@@ -83,6 +85,28 @@ namespace Telsarel.GatewayDtms.Tests
 
             Assert.Equal(string.Empty, response.Error);
             Assert.Equal("0", host.Model.InstanceDataSource.ReadData(new CoreParameterDataIdValue(isActive)).Result["IsTargetNetwork3Active"]);
+        }
+
+        [Fact]
+        public void AddressTableListsTheChildrenAndSetsAChangedAddress()
+        {
+            var topology = new Cynorix.Dtm.CommonComponent.Infrastructure.ProjectTopology();
+            var host = new DtmHost<DeviceModel>(new DtmConfiguration(), frame: new Cynorix.Dtm.CommonComponent.Infrastructure.FrameApplication(topology));
+            var coupler = new DtmHost<Telsarel.ModbusCouplerGtw.Dtm.DeviceModel>(new Telsarel.ModbusCouplerGtw.Dtm.Configuration.DtmConfiguration());
+            var tag = coupler.RuntimeInformation.DtmSystemTag;
+            topology.Add(tag, coupler.Model, "coupler");
+            var subTopology = host.Model.ChildCommunicationChannel.SubTopology;
+            var type = new TypeInfo(Guid.NewGuid(), new[] { new BusCategory(ModbusTCPInfo.ProtocolId, ModbusTCPInfo.ProtocolName, BusCategory.CategoryType.Slave) });
+            subTopology.EndChildAdded(subTopology.BeginChildAdded("Modbus TCP Ch", type, tag, Guid.Empty, null, null));
+            var table = host.Model.FunctionMessageHandlers[9];
+
+            var set = table.HandleMessage(new[] { new CoreRequestMessage(Telsarel.Core.Shared.Topics.SetChildDtmAddressTopic, null) { Payload = new Dictionary<Guid, string> { { tag, "127.0.0.2" } } } }).Single();
+            var rows = ((CoreTopologyData)table.HandleMessage(new[] { new CoreRequestMessage(Telsarel.Core.Shared.Topics.GetChildDtmListTopic, null) }).Single().Payload).CoreTopologyDataInfo;
+
+            Assert.Equal(string.Empty, set.Error);
+            Assert.Equal(new[] { ("coupler", "127.0.0.2") }, rows.Select(r => (r.DtmInstanceName, r.DeviceAddress)));
+            var address = coupler.Model.NetworkData.GetAddressInfo(ModbusTCPInfo.ProtocolId).DeviceAddresses[0];
+            Assert.Equal("127.0.0.2", ((Cynorix.Dtm.Network.DeviceAddress<Cynorix.Dtm.Network.Modbus.ModbusDeviceTcpAddress>)address).ProtocolSpecificDeviceAddress.TcpAddress);
         }
 
         /// <summary>Calls the DTM's own scan the way the core's scan request does once connected.</summary>

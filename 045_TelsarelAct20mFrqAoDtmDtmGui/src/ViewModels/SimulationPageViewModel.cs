@@ -43,7 +43,7 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.Gui.ViewModels
 
             // First throws if there is no Apply button. Changes are written directly from
             // SimulationStateChanged.
-            this.StandardActionButtons.Remove(this.StandardActionButtons.First(b => b.ActionId == StandardActionId.ApplyParameters));
+            this.StandardActionButtons.Remove(this.StandardActionButtons.First(b => b.ActionId == StandardActionId.Apply));
 
             // Find necessary parameter data items
             this.SimulationTimeOutParameterDataItem = ((ICoreParameterData)this.Data).CoreDataProperties.Where(cdp => cdp.Key == "SimulationTimeOut").First().Value;

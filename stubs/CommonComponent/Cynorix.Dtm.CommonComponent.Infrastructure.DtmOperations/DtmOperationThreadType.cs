@@ -24,6 +24,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UserInterfaceThread,
         WaitingThread,
         WorkerThread,
-        DtmOperationsFacade
+        DtmOperationsFacade,
+        ForceUiThread
     }
 }
