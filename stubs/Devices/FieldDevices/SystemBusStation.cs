@@ -23,6 +23,12 @@ namespace FieldDevices
         /// <summary>Acyclic data by (port, index, subindex).</summary>
         public Dictionary<(byte, ushort, byte), byte[]> AcyclicData { get; } = new Dictionary<(byte, ushort, byte), byte[]>();
 
+        /// <summary>
+        /// The devices behind the IO-Link ports: given a written call (port, index, subindex, data) they give what a
+        /// read of that call returns afterwards. Without them a read returns what was written.
+        /// </summary>
+        public Func<byte, ushort, byte, byte[], byte[]> AcyclicDevices { get; set; }
+
         /// <summary>The slot of the module that answers.</summary>
         public byte Slot { get; set; }
 
@@ -94,7 +100,7 @@ namespace FieldDevices
                         response = new SystemBusCyclicModuleDataWriteResponse { Group = write.Group };
                         break;
                     case SystemBusIoLinkCallAcyclicWriteRequest write:
-                        AcyclicData[(write.Port, write.DevIndex, write.SubIndex)] = write.Data;
+                        AcyclicData[(write.Port, write.DevIndex, write.SubIndex)] = AcyclicDevices?.Invoke(write.Port, write.DevIndex, write.SubIndex, write.Data) ?? write.Data;
                         response = new SystemBusIoLinkCallAcyclicWriteResponse { Port = write.Port, DevIndex = write.DevIndex, SubIndex = write.SubIndex };
                         break;
                     case SystemBusIoLinkCallAcyclicReadRequest read:
