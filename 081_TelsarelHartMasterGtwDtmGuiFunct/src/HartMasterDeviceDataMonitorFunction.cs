@@ -18,5 +18,13 @@ namespace Telsarel.HartMasterGtw.Dtm.Gui.Functions
         public HartMasterDeviceDataMonitorFunction() : base()
         {
         }
+
+        /// <summary>
+        /// The station monitor page over new data of the module.
+        /// </summary>
+        protected override Telsarel.Core.Ui.Interfaces.ICoreView GetView()
+        {
+            return new Telsarel.Core.Ui.Views.StationDataMonitorPageView(new Telsarel.Core.Ui.ViewModels.StationDataMonitorPageViewModel(new HartMasterGtwData()));
+        }
     }
 }

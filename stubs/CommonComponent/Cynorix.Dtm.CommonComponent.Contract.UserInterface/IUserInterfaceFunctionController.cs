@@ -16,5 +16,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
         void SetParametersSummaryState(ParametersSummaryState parametersSummaryState);
         /// <summary>The id of the function (a DTM's page or action id).</summary>
         int FunctionId { get; }
+        /// <summary>The data context of the function's current operation.</summary>
+        IUserInterfaceFunctionDataContext DataContext { get; }
     }
 }
