@@ -1,4 +1,5 @@
 using System;
+using JetBrains.Annotations;
 
 namespace Telsarel.Core.DataAccess.Annotations
 {
