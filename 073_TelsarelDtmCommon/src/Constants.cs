@@ -85,6 +85,8 @@ namespace Telsarel.Dtm.Common
         /// Typing or searching the modbus TCP ID to get the GUID ID from following links.
         /// Reference: http://www.dcttools.com/downloads/fdt1.0/dtms/GuidMappingsSchema.xml
         /// </summary>
+        public static readonly Guid CbxProtocolId = new Guid("CF811533-185F-4235-A1AE-9ED5B6F9E8FF");
+
         public static readonly Guid ModbusTcpProtocolId = new Guid("59629a41-285f-11db-a98b-0800200c9a66");
     }
 }

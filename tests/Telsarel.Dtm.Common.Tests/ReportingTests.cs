@@ -15,8 +15,10 @@ namespace Telsarel.Dtm.Common.Tests
     public class ReportingTests
     {
         /// <summary>A device model on the framework with the "Speed" offline and "Lock" online datasets.</summary>
-        private class ReportDeviceModel : SydaRio.DtmManager.FdtIntegration.DeviceModelBase
+        private class ReportDeviceModel : BusinessLogic.DeviceModelBase
         {
+            protected override void InitializeFunctionInfo() { }
+
             protected override void CreatePorts() { }
 
             protected override void CreateUiAdapter() { }

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime; using Unity.Injection;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Telsarel.Dtm.Common.BusinessLogic
@@ -17,7 +17,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// <param name="lifetimeManager">the lifetime management behavior.</param>
         /// <typeparam name="TInterface">The type of the interface.</typeparam>
         /// <returns>Unity container</returns>
-        public static IUnityContainer RegisterInstanceIfNotYetRegistered<TInterface>(this IUnityContainer container, TInterface instance, LifetimeManager lifetimeManager)
+        public static IUnityContainer RegisterInstanceIfNotYetRegistered<TInterface>(this IUnityContainer container, TInterface instance, IInstanceLifetimeManager lifetimeManager)
         {
             // The check is by type only; an existing registration of TInterface, named or not,
             // leaves the container unchanged and the given instance is ignored.
@@ -38,7 +38,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// <typeparam name="T">The type the is registered.</typeparam>
         /// <returns>Unity container</returns>
         [SuppressMessage("Microsoft.Design", "CA1004:GenericMethodsShouldProvideTypeParameter", Justification = "Original Unity Container is the same.")]
-        public static IUnityContainer RegisterTypeIfNotYetRegistered<T>(this IUnityContainer container, LifetimeManager lifetimeManager, params InjectionMember[] injectionMembers)
+        public static IUnityContainer RegisterTypeIfNotYetRegistered<T>(this IUnityContainer container, ITypeLifetimeManager lifetimeManager, params InjectionMember[] injectionMembers)
         {
             // If T is already registered the given lifetime manager and injection members are
             // discarded, so the first registration wins.
@@ -60,7 +60,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// <typeparam name="TTo">The type the is registered to.</typeparam>
         /// <returns>Unity container</returns>
         [SuppressMessage("Microsoft.Design", "CA1004:GenericMethodsShouldProvideTypeParameter", Justification = "Original Unity Container is the same.")]
-        public static IUnityContainer RegisterTypeIfNotYetRegistered<TFrom, TTo>(this IUnityContainer container, LifetimeManager lifetimeManager, params InjectionMember[] injectionMembers) where TTo : TFrom
+        public static IUnityContainer RegisterTypeIfNotYetRegistered<TFrom, TTo>(this IUnityContainer container, ITypeLifetimeManager lifetimeManager, params InjectionMember[] injectionMembers) where TTo : TFrom
         {
             // Only TFrom is checked, so an earlier mapping of TFrom to another type is kept and
             // TTo is never registered.

@@ -17,7 +17,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
     using EMDTMCEPara = SydaRio.DtmManager.ParameterExposure;
     using SydaRio.DtmManager.ParameterExposure;
     using Model;
-    using Microsoft.Practices.Unity;
+    using Unity; using Unity.Lifetime; using Unity.Injection;
     using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 
     /// <summary>
@@ -60,7 +60,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// [Intentionally not documented]
         /// Changes the communication provider.
         /// </summary>
-        public void ChangeCommunicationProvider(ICommunicationProvider communicationProvider)
+        public void ChangeCommunicationProvider(CEUnnMap.ICommunicationProvider communicationProvider)
         {
             SetCommunicationProvider(communicationProvider);
         }
@@ -78,6 +78,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             // Registers this instance as the base device model, so every resolved service shares
             // the same model.
             Container.RegisterInstanceIfNotYetRegistered<SydaRio.DtmManager.FdtIntegration.DeviceModelBase>(this, new ContainerControlledLifetimeManager());
+            // The message handlers, data and reporting classes of this assembly take this model as its own type.
+            Container.RegisterInstanceIfNotYetRegistered<DeviceModelBase>(this, new ContainerControlledLifetimeManager());
             // The IfNotYetRegistered calls let a derived class register its own implementations
             // first and keep them; only unset types fall back to these defaults.
             Container.RegisterTypeIfNotYetRegistered<IMessageHandlerFactory, MessageHandlerFactoryBase>(new ContainerControlledLifetimeManager());

@@ -1,7 +1,7 @@
 using Cynorix.Dtm;
 using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Network;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime; using Unity.Injection;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Parameter.Model;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
@@ -223,7 +223,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         {
             // Ports is built with new rather than resolved, so only its operation controller comes
             // from the container and a registered IPorts has no effect.
-            return new Communication.Ports(_container.Resolve<Cynorix.Dtm.CommonComponent.Contract.DtmOperations.IDtmOperationController>());
+            return new Communication.Ports(_container.Resolve<Cynorix.Dtm.CommonComponent.Contract.DtmOperations.IDtmOperationController>(), Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Modal);
         }
 
         /// <summary>

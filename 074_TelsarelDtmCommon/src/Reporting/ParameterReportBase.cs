@@ -8,6 +8,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 
 using Telsarel.Dtm.Common.Gui.PresentationModel;
+using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 
 namespace Telsarel.Dtm.Common.Reporting
 {

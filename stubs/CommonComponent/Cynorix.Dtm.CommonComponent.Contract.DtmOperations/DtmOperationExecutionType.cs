@@ -34,6 +34,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Shared,
         Thread,
         ThreadingWithSingletonOperationSharing,
-        CallerBlocking
+        CallerBlocking,
+        SingleThreaded,
+        Automatic,
+        NonBlocking
     }
 }

@@ -5,6 +5,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
 {
     public interface IDtmOperationController
     {
+        /// <summary>Starts the operation with the default execution type (on a worker thread).</summary>
+        void Start(DtmOperation operation);
+
         void Start(DtmOperation operation, DtmOperationExecutionType executionType);
 
         void Start(DtmOperation operation, DtmOperationExecutionType executionType, DtmOperationThreadType threadType);

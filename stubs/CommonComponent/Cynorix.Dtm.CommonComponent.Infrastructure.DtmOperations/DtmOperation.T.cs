@@ -15,6 +15,11 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
             _func = func;
         }
 
+        public DtmOperation(string name, Func<DtmOperationContext, TResult> func, AsyncCallback callback = null, object asyncState = null)
+            : this(name, (context, token) => func(context), callback, asyncState)
+        {
+        }
+
         protected DtmOperation(string name, AsyncCallback callback, object asyncState)
             : base(name, callback, asyncState)
         {

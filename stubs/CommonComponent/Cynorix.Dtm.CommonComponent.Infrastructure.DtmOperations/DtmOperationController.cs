@@ -12,6 +12,11 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         private readonly Dictionary<string, object> _groupLocks = new Dictionary<string, object>();
         private readonly List<KeyValuePair<string, DtmOperation>> _running = new List<KeyValuePair<string, DtmOperation>>();
 
+        public void Start(DtmOperation operation)
+        {
+            Start(null, operation, DtmOperationExecutionType.Default, DtmOperationThreadType.Main);
+        }
+
         public void Start(DtmOperation operation, DtmOperationExecutionType executionType)
         {
             Start(null, operation, executionType, DtmOperationThreadType.Main);

@@ -13,6 +13,11 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
         }
 
+        public ManualDtmOperation(string name, Action<ManualDtmOperation> action, AsyncCallback callback)
+            : this(name, action, callback, null)
+        {
+        }
+
         public ManualDtmOperation(string name, Action<ManualDtmOperation, DtmOperationCancellationToken> action, AsyncCallback callback, object asyncState)
             : base(name, callback, asyncState)
         {

@@ -10,6 +10,10 @@ namespace Cynorix.Dtm.DataAccess
         ConfigurationInDevice,
         UnknownConfiguration,
     Datasetequal,
-    DataSetModified
+    DataSetModified,
+        ModifiedButNotStored,
+        NotSet,
+        Synchronized,
+        NotSynchronized
     }
 }

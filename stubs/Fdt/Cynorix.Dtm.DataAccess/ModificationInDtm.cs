@@ -13,6 +13,8 @@ namespace Cynorix.Dtm.DataAccess
         Offline,
         ModifiedByDevice,
         ModifiedByLocalUi,
-        Synchronized
+        Synchronized,
+        NotSynchronized,
+        Worked
     }
 }

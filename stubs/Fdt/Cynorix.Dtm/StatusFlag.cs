@@ -14,6 +14,7 @@ namespace Cynorix.Dtm
         READY = 2,
         DeviceStatusEnabled = 4,
         DeviceStatusDiagOnly = 8,
-        DeviceStatusMaintenance = 16
+        DeviceStatusMaintenance = 16,
+        Operate = 32
     }
 }

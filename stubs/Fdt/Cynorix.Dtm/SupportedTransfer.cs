@@ -7,6 +7,9 @@ namespace Cynorix.Dtm
         PcToDevice,
         DeviceToPc,
         Readout,
-        Full
+        Full,
+        Upload = 8,
+        Download = 16,
+        All = Upload | Download
     }
 }

@@ -9,7 +9,7 @@ namespace Fdt
     public abstract class FdtDatatype<T> where T : FdtDatatype<T>
     {
         /// <summary>Deep copy through the data-contract serializer.</summary>
-        public T Clone()
+        public virtual T Clone()
         {
             var serializer = new DataContractSerializer(GetType());
             using (var stream = new MemoryStream())

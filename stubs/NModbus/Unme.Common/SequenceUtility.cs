@@ -6,7 +6,7 @@ namespace Unme.Common
 {
     public static class SequenceUtility
     {
-        public static string Join<T>(IEnumerable<T> sequence, string separator)
+        public static string Join<T>(this IEnumerable<T> sequence, string separator)
         {
             return string.Join(separator, sequence.Select(item => item.ToString()));
         }

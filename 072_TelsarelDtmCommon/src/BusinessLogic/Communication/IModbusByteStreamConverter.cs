@@ -22,5 +22,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// <param name="expectedResponseLength">The calculated response length</param>
         /// <returns>Byte array representing the request</returns>
         byte[] ConvertToByteStream(ModbusTransactionRequest modbusTransactionRequest, out uint? expectedResponseLength);
+
+        /// <summary>
+        /// Converts a modbus request to a byte array and gives the timeout (ms) its reply may take.
+        /// </summary>
+        byte[] ConvertToByteStream(ModbusTransactionRequest modbusTransactionRequest, out uint? expectedResponseLength, out uint timeOut);
     }
 }

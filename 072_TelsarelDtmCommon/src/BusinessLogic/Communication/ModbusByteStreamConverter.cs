@@ -3,7 +3,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
     using Cynorix.Communication.Modbus;
     using System;
     using NModbus;
-    using Modbus.Message;
+    using global::Modbus.Message;
     using System.Linq;
 
     /// <summary>
@@ -97,6 +97,15 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// The modbus transaction corresponding to the byte stream.
         /// </returns>
         /// <exception cref="InvalidOperationException">Thrown when the function code is not supported.</exception>
+        /// <summary>
+        /// Every request gets the same timeout of 1000; derived classes may override this.
+        /// </summary>
+        public virtual byte[] ConvertToByteStream(ModbusTransactionRequest modbusTransactionRequest, out uint? expectedReponseLength, out uint timeOut)
+        {
+            timeOut = 1000;
+            return ConvertToByteStream(modbusTransactionRequest, out expectedReponseLength);
+        }
+
         public ModbusTransactionResponse ConvertToModbusTransaction(byte[] responseData)
         {
             // Byte 0 is the slave address and byte 1 is the function code. An array shorter than
@@ -234,7 +243,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
 
         private byte[] ConvertToBytes(ModbusWriteMultipleRegistersRequest request)
         {
-            var writeMultipleRegistersRequest = new WriteMultipleRegistersRequest(SlaveAddress, request.OutputAddress, new Modbus.Data.RegisterCollection(request.RegisterValues));
+            var writeMultipleRegistersRequest = new WriteMultipleRegistersRequest(SlaveAddress, request.OutputAddress, new global::Modbus.Data.RegisterCollection(request.RegisterValues));
             return _modbusRtuTransport.BuildMessageFrame(writeMultipleRegistersRequest);
         }
 
@@ -277,7 +286,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
                 request.ReadStartAddress,
                 request.ReadQuantity,
                 request.WriteStartAddress,
-                new Modbus.Data.RegisterCollection(request.WriteRegisterValues));
+                new global::Modbus.Data.RegisterCollection(request.WriteRegisterValues));
             return _modbusRtuTransport.BuildMessageFrame(readWriteRegistersRequest);
         }
     }

@@ -356,6 +356,16 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// </summary>
         /// <param name="rawData">The data to process.</param>
         /// <returns>The new representation.</returns>
+        public static ushort[] ConvertFromFloat(float value, int bitPosition, int bitLength)
+        {
+            return ModbusMappingConverters.ConvertFromSingle(value, bitPosition, bitLength);
+        }
+
+        public static float ConvertToFloat(ushort[] rawData, int bitPosition, int bitLength)
+        {
+            return ModbusMappingConverters.ConvertToSingle(rawData, bitPosition, bitLength);
+        }
+
         public static ushort[] SwitchBytesInRegisters(ushort[] rawData)
         {
             return rawData.Select(SwitchBytesInRegister).ToArray();

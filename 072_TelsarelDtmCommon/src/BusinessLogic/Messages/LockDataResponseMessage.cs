@@ -7,7 +7,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Messages
     /// Empty reply to LockDataRequestMessage.
     /// </summary>
     [DataContract]
-    public class LockDataResponseMessage : DtmResponseMessage
+    public partial class LockDataResponseMessage : DtmResponseMessage
     {
         public LockDataResponseMessage()
         {

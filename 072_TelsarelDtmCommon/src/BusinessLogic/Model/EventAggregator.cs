@@ -16,6 +16,20 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
 
         public event EventHandler<EventArgs> DatasetsSynced;
 
+        public event EventHandler<DeviceLockStateChangedEventArgs> DeviceLockStateChanged;
+
+        public event EventHandler<ErrorConditionEventArgs> ErrorStateChanged;
+
+        public void OnDeviceLockStateChanged(Messages.DeviceLockState newDeviceLockState)
+        {
+            DeviceLockStateChanged?.Invoke(this, new DeviceLockStateChangedEventArgs(newDeviceLockState));
+        }
+
+        public void OnErrorConditionChanged(bool isInErrorState, string errorDescription)
+        {
+            ErrorStateChanged?.Invoke(this, new ErrorConditionEventArgs(isInErrorState, errorDescription));
+        }
+
         public void OnDatasetsSynced()
         {
             DatasetsSynced?.Invoke(this, EventArgs.Empty);

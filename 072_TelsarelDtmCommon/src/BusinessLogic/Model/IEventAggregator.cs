@@ -35,5 +35,15 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         /// </summary>
         /// <param name="changedParameters">List of changed parameters</param>
         void OnParameterChanged(IEnumerable<string> changedParameters, DataSource dataSource, bool triggeredBySync = false, bool parameterValueChanged = true, bool triggeredByDeviceDataRefresh = false);
+
+        /// <summary>Raised when the lock state of the device changed (synchronous device model).</summary>
+        event EventHandler<DeviceLockStateChangedEventArgs>? DeviceLockStateChanged;
+
+        /// <summary>Raised when the error state of the communication changed (synchronous device model).</summary>
+        event EventHandler<ErrorConditionEventArgs>? ErrorStateChanged;
+
+        void OnDeviceLockStateChanged(Messages.DeviceLockState newDeviceLockState);
+
+        void OnErrorConditionChanged(bool isInErrorState, string errorDescription);
     }
 }

@@ -5,7 +5,7 @@ using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
-using Fdt.UserInfo;
+using static Fdt.UserInfo;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Communication

@@ -36,8 +36,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Messages
     /// <summary>
     /// Carries no data.
     /// </summary>
-    [DataContract]
-    public class LockDataResponseMessage : DtmResponseMessage
+    public partial class LockDataResponseMessage : DtmResponseMessage
     {
     }
 }

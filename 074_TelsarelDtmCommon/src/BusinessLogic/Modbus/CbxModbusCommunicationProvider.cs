@@ -37,7 +37,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Modbus
 		{
 			// Connects over the serial protocol id from the constants, always to device address 1,
 			// named by the DTM system tag.
-			return new ModbusConnectRequest(DeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, Constants.Constants.CbxModbusSerialProtocolId, new ModbusDeviceSerialAddress(1));
+			return new ModbusConnectRequest(DeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, Constants.ModbusSerialProtocolId, new ModbusDeviceSerialAddress(1));
 		}
 
 		protected override DisconnectRequest CreateDisconnectRequest(Guid communicationReference)

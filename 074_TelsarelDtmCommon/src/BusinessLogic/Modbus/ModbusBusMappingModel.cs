@@ -4,6 +4,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Modbus
 
 	using SydaRio.DtmManager.Communication.Modbus;
 	using SydaRio.DtmManager.Communication.Modbus.ParameterMapping;
+	using Telsarel.Dtm.Common.BusinessLogic.Communication;
 
 	/// <summary>
 	/// Builds register mappings from the bus mappings for the Modbus library model.
@@ -98,9 +99,9 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Modbus
 			switch (modbusMapping.ModbusFunction)
 			{
 				case ModbusFunction.HoldingRegister:
-					return CreateHoldingRegisterParameterMapping(modbusMapping.ParameterId, modbusMapping.StartAddress, modbusMapping.StartBitPosition, modbusMapping.NumberOfBits, modbusMapping.ConvertToTargetType, modbusMapping.ConvertFromTargetType);
+					return CreateHoldingRegisterParameterMapping(modbusMapping.ParameterId, modbusMapping.StartAddress, (int)modbusMapping.StartBitPosition, (int)modbusMapping.NumberOfBits, modbusMapping.ConvertToTargetType, modbusMapping.ConvertFromTargetType);
 				case ModbusFunction.InputRegister:
-					return CreateInputRegisterParameterMapping(modbusMapping.ParameterId, modbusMapping.StartAddress, modbusMapping.StartBitPosition, modbusMapping.NumberOfBits, modbusMapping.ConvertToTargetType);
+					return CreateInputRegisterParameterMapping(modbusMapping.ParameterId, modbusMapping.StartAddress, (int)modbusMapping.StartBitPosition, (int)modbusMapping.NumberOfBits, modbusMapping.ConvertToTargetType);
 				default:
 					throw new ArgumentOutOfRangeException("modbusMapping", "The modbus function is not implemented.");
 			}

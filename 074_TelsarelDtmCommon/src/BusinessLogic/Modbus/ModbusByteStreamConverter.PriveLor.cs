@@ -1,11 +1,10 @@
-using FDT.Datatypes.Modbus;
+using Modbus.Message;
 using Cynorix.Communication.Modbus;
 using Modbus.Data;
 using System;
 using System.Linq;
-using Telsarel.Dtm.Common.BusinessLogic.Modbus;
+using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus;
-using ModbusExceptionCode = Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus.ModbusExceptionCode;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Modbus
 {

@@ -6,7 +6,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
     using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
     using Fdt.Exceptions;
     using SydaRio.DtmManager.FdtIntegration;
-    using Microsoft.Practices.Unity;
+    using Unity; using Unity.Lifetime; using Unity.Injection;
 
     /// <summary>
     /// Encapsulates the HardwareInformation model.
@@ -19,6 +19,14 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         public HardwareInformation(IDtmOperationController scheduler)
             : base(scheduler, DtmOperationExecutionType.Automatic)
         {
+        }
+
+        /// <summary>
+        /// A device DTM offers no hardware scan: the operation ends with NotSupportedException.
+        /// </summary>
+        protected override void HardwareScan(ManualDtmOperation<DeviceScanInfo> operation, DtmOperationCancellationToken cancellationToken, System.Guid protocolId, Fdt.ProgressCallback progress)
+        {
+            operation.SetException(new System.NotSupportedException());
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                         this.RegisterEventHandler();
 
                         this._updateRegistrationHandle =
-                            this._cyclicUpdatesController.RegisterForUpdates(getControlDataRequest.ParameterIds);
+                            this._cyclicUpdatesController.RegisterForUpdates();
                     }
                 }
 

@@ -46,9 +46,9 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                 this._eventAggregator.OnParameterChanged(
                     null,
                     DataSource.Offline,
-                    commitChanges: false,
-                    changedInOffline: true,
-                    isAutoApply: false);
+                    false,
+                    true,
+                    false);
             }
 
             return responseMessage;
@@ -60,8 +60,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
 
             var identificationData =
             this._identificationDataService.GetIdentificationData(
-                this.GetWorkingCopy(initializeDtmUiRequest.InvokeId).ParameterAccess,
-                this._deviceModel.DtmComponent);
+                this.GetWorkingCopy(initializeDtmUiRequest.InvokeId).ParameterAccess);
 
             return new ExtendedInitializeDtmUiResponse { IdentificationData = identificationData };
         }

@@ -65,9 +65,9 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                 this._eventAggregator.OnParameterChanged(
                     changedParameters,
                     DataSource.Device,
-                    commitChanges: false,
-                    changedInOffline: true,
-                    isAutoApply: false);
+                    false,
+                    true,
+                    false);
             }
             else
             {
@@ -99,8 +99,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             // the base registered.
             var identificationData =
                 this._identificationDataService.GetIdentificationData(
-                    this.GetWorkingCopy(initializeDtmUiRequest.InvokeId).ParameterAccess,
-                    this._deviceModel.DtmComponent);
+                    this.GetWorkingCopy(initializeDtmUiRequest.InvokeId).ParameterAccess);
 
             return new ExtendedInitializeDtmUiResponse { IdentificationData = identificationData };
         }

@@ -1,8 +1,8 @@
 namespace Telsarel.Dtm.Common.BusinessLogic.Communication.NModbus
 {
     using System;
-    using Modbus.Data;
-    using Modbus.Message;
+    using global::Modbus.Data;
+    using global::Modbus.Message;
 
     /// <summary>
     /// Represents a Modbus Encapsulated Interface Transport Request and Response.

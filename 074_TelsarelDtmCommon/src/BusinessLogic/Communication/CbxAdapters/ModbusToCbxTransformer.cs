@@ -127,7 +127,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication.CbxAdapters
             var responseLength = (uint?)null;
             //default timeout of Modbus transactions is 1 second
             var timeout = 1000u;
-            var byteStream = _modbusByteStreamConverter.ConvertToByteStream(modbusTransactionRequest, out responseLength);
+            var byteStream = _modbusByteStreamConverter.ConvertToByteStream(modbusTransactionRequest, out responseLength, out timeout);
 
             return new CbxTransactionRequest
             {

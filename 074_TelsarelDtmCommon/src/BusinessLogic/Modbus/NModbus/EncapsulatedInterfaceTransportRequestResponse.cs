@@ -1,4 +1,5 @@
 using Modbus.Message;
+using Telsarel.Dtm.Common.BusinessLogic.Communication.NModbus;
 using System;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus

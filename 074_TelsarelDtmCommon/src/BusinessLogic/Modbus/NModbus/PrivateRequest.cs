@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using Modbus.Message;
+using Telsarel.Dtm.Common.BusinessLogic.Communication.NModbus;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus
 {

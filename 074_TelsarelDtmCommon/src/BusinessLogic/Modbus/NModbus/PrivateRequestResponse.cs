@@ -1,5 +1,6 @@
 using System;
 using Modbus.Message;
+using Telsarel.Dtm.Common.BusinessLogic.Communication.NModbus;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus
 {

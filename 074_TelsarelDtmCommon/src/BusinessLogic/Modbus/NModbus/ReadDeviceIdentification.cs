@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Modbus.Message;
+using Telsarel.Dtm.Common.BusinessLogic.Communication.NModbus;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus
 {
