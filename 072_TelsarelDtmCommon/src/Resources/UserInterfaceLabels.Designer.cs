@@ -244,5 +244,32 @@ namespace Telsarel.Dtm.Common.Resources {
                 return ResourceManager.GetString("ScreenText_NoLabel", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please wait...
+        /// </summary>
+        public static string PageBusyMessage {
+            get {
+                return ResourceManager.GetString("PageBusyMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Disabled
+        /// </summary>
+        public static string DisabledLabel {
+            get {
+                return ResourceManager.GetString("DisabledLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enabled
+        /// </summary>
+        public static string EnabledLabel {
+            get {
+                return ResourceManager.GetString("EnabledLabel", resourceCulture);
+            }
+        }
     }
 }

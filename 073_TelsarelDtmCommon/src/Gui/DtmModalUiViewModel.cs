@@ -83,7 +83,7 @@ namespace Telsarel.Dtm.Common.Gui
         /// <summary>
         /// Handles UI initialization. Common initialization implementation for all Dtm UIs is done here.
         /// </summary>
-        public void Initialize(IUserInterfaceFunctionComponent userInterfaceFunctionComponent)
+        public virtual void Initialize(IUserInterfaceFunctionComponent userInterfaceFunctionComponent)
         {
             // Must be set first, because both steps below read it: the init request takes its
             // InvokeId from it.

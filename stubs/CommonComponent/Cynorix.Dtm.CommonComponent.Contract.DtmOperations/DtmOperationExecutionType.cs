@@ -37,6 +37,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         CallerBlocking,
         SingleThreaded,
         Automatic,
-        NonBlocking
+        NonBlocking,
+        FireAndForget,
+        NonBlockingAsync,
+        Background
     }
 }

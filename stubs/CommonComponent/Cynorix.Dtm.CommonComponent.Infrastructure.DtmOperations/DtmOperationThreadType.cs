@@ -23,6 +23,10 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UiThread,
         UserInterfaceThread,
         WaitingThread,
-        WorkerThread
+        WorkerThread,
+        TreadFromThreadPool,
+        MultiThreadedApartment,
+        DtmGui,
+        NonSpecific
     }
 }

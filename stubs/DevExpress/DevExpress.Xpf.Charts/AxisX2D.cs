@@ -2,11 +2,9 @@
 // and its visible range.
 namespace DevExpress.Xpf.Charts
 {
-    public class AxisX2D : System.Windows.DependencyObject
+    public class AxisX2D : Axis2D
     {
         /// <summary>The range the user set; null: automatic.</summary>
         public Range VisualRange { get; set; }
-
-        public Range ActualVisualRange { get; } = new Range();
     }
 }

@@ -1,12 +1,7 @@
-// Stand-in for DevExpress.Xpf.Charts.AxisY2D (WPF charts, compile only): the y axis of a 2D diagram: its whole range and custom labels.
-using System.Collections.ObjectModel;
-
+// Stand-in for DevExpress.Xpf.Charts.AxisY2D (WPF charts, compile only): the y axis of a 2D diagram (whole range and custom labels from Axis2D).
 namespace DevExpress.Xpf.Charts
 {
-    public class AxisY2D : System.Windows.DependencyObject
+    public class AxisY2D : Axis2D
     {
-        public Range WholeRange { get; set; } = new Range();
-
-        public ObservableCollection<CustomAxisLabel> CustomLabels { get; } = new ObservableCollection<CustomAxisLabel>();
     }
 }

@@ -13,7 +13,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 
 #endregion Using Directives
 
-public static class CommonExtensionMethods
+public static partial class CommonExtensionMethods
 {
     private const ushort ValuePropertyId = 14;
 

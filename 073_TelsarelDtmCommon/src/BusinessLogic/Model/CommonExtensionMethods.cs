@@ -11,20 +11,9 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
     /// <summary>
     /// Some generic extension methods.
     /// </summary>
-    public static class CommonExtensionMethods
+    public static partial class CommonExtensionMethods
     {
         private const ushort ValueAttributeId = 14;
-
-        /// <summary>
-        /// Gets the parameter value.
-        /// </summary>
-        /// <returns></returns>
-        public static T GetParameterValue<T>(this IEnumerable<ParameterCore> parameters, string parameterId)
-        {
-            // Throws if no parameter has the given ID; attribute 14 holds the value.
-            return parameters.First(parameterCore => parameterCore.Id == parameterId).GetProperty<T>(
-                ValueAttributeId);
-        }
 
         public static string ToYesNoString(this bool value)
         {

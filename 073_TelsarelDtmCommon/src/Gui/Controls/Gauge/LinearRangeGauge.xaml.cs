@@ -132,7 +132,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
             }
 
             // Markers that are not visible are skipped entirely.
-            foreach (var m in instance.Markers.QualitativeMarkerList.Where(m => m.IsVisible))
+            foreach (var m in instance.Markers.Where(m => m.IsVisible))
             {
                 var newMarker = new LinearScaleMarker
                 {
@@ -236,7 +236,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
             instance.MainScale.RangeBars.Clear();
             instance.MainScale.CustomElements.Clear();
 
-            foreach (var range in instance.Ranges.QualitativeRangesList.Where(range => range.IsVisible))
+            foreach (var range in instance.Ranges.Where(range => range.IsVisible))
             {
                 var newRange = new LinearScaleRangeBar
                 {

@@ -105,7 +105,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                     lowLimitActiveColoring = true;
                 }
 
-                qualitativeRanges.QualitativeRangesList.Add(new QualitativeRange()
+                qualitativeRanges.Add(new QualitativeRange()
                     {
                         Color = lowColor,
                         IsActive = lowLimitActiveColoring,
@@ -120,7 +120,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                 // active.
                 if (lowHysteresis != null && lowIsActive)
                 {
-                    qualitativeMarkers.QualitativeMarkerList.Add(new QualitativeMarker()
+                    qualitativeMarkers.Add(new QualitativeMarker()
                         {
                             Color = Colors.Orange,
                             Value = lowLimit.Value + lowHysteresis.Value,
@@ -142,7 +142,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                     highLimitActiveColoring = true;
                 }
 
-                qualitativeRanges.QualitativeRangesList.Add(new QualitativeRange()
+                qualitativeRanges.Add(new QualitativeRange()
                     {
                         Color = highColor,
                         IsActive = highLimitActiveColoring,
@@ -156,7 +156,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                 // gives 85.
                 if (highHysteresis != null && highIsActive)
                 {
-                    qualitativeMarkers.QualitativeMarkerList.Add(new QualitativeMarker()
+                    qualitativeMarkers.Add(new QualitativeMarker()
                     {
                         Color = Colors.Orange,
                         Value = highLimit.Value - highHysteresis.Value,

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using SydaRio.DtmManager.Gui.ViewModel;
-using Telsarel.Dtm.Common.Gui.Controls.Helper;
+using Telsarel.Dtm.Common.Gui.Controls;
 
 namespace Telsarel.Dtm.Common.Gui.UiFunctions.DiagnosisUi
 {

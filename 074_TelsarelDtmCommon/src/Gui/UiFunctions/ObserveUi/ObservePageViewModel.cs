@@ -17,8 +17,8 @@ using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui.ViewModel;
 using SydaRio.DtmManager.ParameterExposure;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
-using Telsarel.Dtm.Common.Gui.Model.UiFunctions;
-using Telsarel.Dtm.Common.Gui.Model.UiFunctions.ObserveUiFunction;
+using Telsarel.Dtm.Common.Gui.UiFunctions;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi;
 using Telsarel.Dtm.Common.Resources;
 

@@ -1,5 +1,5 @@
 using Telsarel.Dtm.Common;
-using Telsarel.Dtm.Common.Gui.Model.UiFunctions;
+using Telsarel.Dtm.Common.Gui.UiFunctions;
 
 namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using SydaRio.DtmManager.DtmUiMessages;
 using Telsarel.Dtm.Common.Gui.Controls.Chart;
 using Telsarel.Dtm.Common.Gui.Controls.Gauge;
-using Telsarel.Dtm.Common.Gui.Controls.Helper;
+using Telsarel.Dtm.Common.Gui.Controls;
 
 namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
 {
