@@ -34,6 +34,12 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Shared,
         Thread,
         ThreadingWithSingletonOperationSharing,
-        CallerBlocking
+        CallerBlocking,
+        SingleThreaded,
+        Automatic,
+        NonBlocking,
+        FireAndForget,
+        NonBlockingAsync,
+        Background
     }
 }
