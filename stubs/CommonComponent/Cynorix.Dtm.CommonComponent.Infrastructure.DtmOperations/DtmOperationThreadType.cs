@@ -27,6 +27,8 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         TreadFromThreadPool,
         MultiThreadedApartment,
         DtmGui,
-        NonSpecific
+        NonSpecific,
+        DtmOperationsFacade,
+        ForceUiThread
     }
 }
