@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
-using Cynorix.Dtm.Device.Hardware;
 using Cynorix.Dtm.Network;
 using static Fdt.UserInfo;
 using SydaRio.DtmManager.Communication;
@@ -23,8 +22,6 @@ using Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure;
 using System.Windows.Threading;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.ChildCommunicationParts;
-using Telsarel.Dtm.Common.TapApm.TapDtmComponent.Model;
-using Telsarel.Dtm.Common.TapApm.TapDtmComponent.ModelInterfaces.FrameUi;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkData;
 
 namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
@@ -121,6 +118,11 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         {
             // No role-based access is offered, so callers always receive null.
             return null;
+        }
+
+        public Task CloseDeviceModelRoleAccessAsync(Guid roleId)
+        {
+            throw new NotSupportedException();
         }
 
         public void PossibleDeadlockDetected(DtmDiagnosticInformation diagnosticInformation)

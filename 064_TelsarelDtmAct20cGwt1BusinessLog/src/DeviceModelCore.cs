@@ -23,8 +23,6 @@ using Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure;
 using System.Windows;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.ChildCommunicationParts;
-using Telsarel.Dtm.Common.TapApm.TapDtmComponent.Model;
-using Telsarel.Dtm.Common.TapApm.TapDtmComponent.ModelInterfaces.FrameUi;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 

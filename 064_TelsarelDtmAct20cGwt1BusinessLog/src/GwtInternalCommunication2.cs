@@ -13,6 +13,7 @@ using Nito.AsyncEx;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.TapApm;
 using CommunicationState = Telsarel.Dtm.Common.BusinessLogic.Communication.CommunicationState;
 
@@ -128,7 +129,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         public void StartCommunication(ConnectMode onlineConnectMode)
         {
             //Make connect possible.
-            CommunicationState = CommunicationState.Started;
+            CommunicationState = CommunicationState.Running;
         }
 
         /// <summary>
@@ -222,7 +223,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
             // reference.
             _communicationReference = await _communication.ConnectAsync(AbortCallback, cancellationToken)
                 .ConfigureAwait(false);
-            CommunicationState = CommunicationState.Started;
+            CommunicationState = CommunicationState.Running;
         }
 
         /// <summary>
@@ -319,7 +320,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                         this._communicationReference = null;
                         // Reconnects only from Started; during Stopping or Stopped the reference
                         // is cleared and nothing is scheduled.
-                        if (this.CommunicationState == CommunicationState.Started)
+                        if (this.CommunicationState == CommunicationState.Running)
                         {
                             //Make TAP mode do its job if we are supposed to run.
                             CommunicationState = CommunicationState.Disturbed;

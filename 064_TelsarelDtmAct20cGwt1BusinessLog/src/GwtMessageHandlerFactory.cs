@@ -7,13 +7,11 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
     using Telsarel.Dtm.Common.BusinessLogic.Communication;
     using Telsarel.Dtm.Common.BusinessLogic.Model;
     using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
-    using Telsarel.Dtm.Common.TapApm.DtmFrameHandling.Extensions;
     using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
     using SydaRio.DtmManager.Globalization;
     using SydaRio.DtmManager.Parameter.Model;
     using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
     using Act20cGwt1.BusinessLogic.ParameterExposure;
-    using Fdt.Common;
     using static Fdt.UserInfo;
 
     /// <summary>

@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using dtmMANAGER3Library;
 using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
-using Fdt.DataObjects;
 using Cynorix.Dtm;
+using Fdt;
+using Fdt.Exceptions;
+using Telsarel.Dtm.Common;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Network.Modbus;
 using Nito.AsyncEx;
@@ -158,7 +159,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                         new DeviceConnection<ModbusTransactionRequest, ModbusTransactionResponse>(CommunicationRequestLocked))
                     .ConfigureAwait(false);
                 _parentCommunicationAsync.SetDeviceTypeCheckResult(typeCheckResult);
-                if (typeCheckResult != DeviceTypeCheckResult.MatchingTypeIdentification)
+                if (typeCheckResult != DeviceTypeCheckResult.ExpectedDevice)
                 {
                     // Reset before the reference is cleared so the next connect waits for the old
                     // link to close.

@@ -22,6 +22,7 @@ using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.Resources;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.TapApm;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
@@ -75,9 +76,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
         }
 
         /// <returns>
-        /// Returns <see cref="DeviceTypeCheckResult.InvalidConnection"/>, if communication fails.
-        /// Or <see cref="DeviceTypeCheckResult.DifferentDevice"/>, if the remote device is of a different type.
-        /// Otherwise <see cref="DeviceTypeCheckResult.CorrectDevice"/>.
+        /// Returns <see cref="DeviceTypeCheckResult.CouldNotBeChecked"/>, if communication fails.
+        /// Or <see cref="DeviceTypeCheckResult.UnsupportedDevice"/>, if the remote device is of a different type.
+        /// Otherwise <see cref="DeviceTypeCheckResult.ExpectedDevice"/>.
         /// </returns>
         public async Task<DeviceTypeCheckResult> CheckDeviceTypeAsync(IDeviceConnection deviceConnection)
         {
@@ -94,25 +95,25 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
                 if (!await IsCorrectDeviceTypeAsync(modbusDeviceConnection).ConfigureAwait(false))
                 {
                     // We do not throw here, because this error shall be handled separately.
-                    return DeviceTypeCheckResult.DifferentDevice;
+                    return DeviceTypeCheckResult.UnsupportedDevice;
                 }
 
                 if (!await TrySyncDeviceIdentificationParametersAsync(modbusDeviceConnection).ConfigureAwait(false))
                 {
                     // We do not throw here, because this error shall be handled separately.
-                    return DeviceTypeCheckResult.DifferentDevice;
+                    return DeviceTypeCheckResult.UnsupportedDevice;
                 }
 
                 await FixDataFormatAsync(modbusDeviceConnection).ConfigureAwait(false);
 
-                return DeviceTypeCheckResult.CorrectDevice;
+                return DeviceTypeCheckResult.ExpectedDevice;
             }
             catch
             {
                 // Any exception from the sync, the prompt or the data format read and write ends
                 // here. The caller then sees InvalidConnection, even when the device type was
                 // already confirmed.
-                return DeviceTypeCheckResult.InvalidConnection;
+                return DeviceTypeCheckResult.CouldNotBeChecked;
             }
         }
 

@@ -11,19 +11,16 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
     using System.Threading.Tasks;
     using Telsarel.Dtm.Common.BusinessLogic.Communication;
     using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
-    using Cynorix.Dtm.Communication.Domain.Modbus;
-    using Telsarel.Dtm.Common.BusinessLogic.BusMapping;
     using System.Diagnostics;
     using Cynorix.Dtm.CommonComponent.Contract;
-    using Cynorix.Communication.Contract;
-    using Cynorix.Communication.Bus.Protocol;
     using System.Collections.Generic;
-    using Cynorix.Dtm.Communication.Modbus;
     using Telsarel.Dtm.Act20cGwt1.Shared.Messages;
     using Telsarel.Dtm.Act20cGwt1.Shared;
     using Fdt.Frame.Ui;
     using SydaRio.DtmManager.Parameter.Model;
     using SydaRio.DtmManager.Communication;
+    using ConfigDataset = Telsarel.Dtm.Act20cGwt1.Shared.Definitions.ParameterIds;
+    using OnlineDataset = Telsarel.Dtm.Act20cGwt1.Shared.Definitions.ParameterIds;
 
     internal class GwtDeviceCommunication : IDeviceCommunicationAsync
     {
@@ -519,9 +516,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
         private async Task<bool> RequestDeviceResetAsync(IDeviceConnection<ModbusTransactionRequest, ModbusTransactionResponse> deviceConnection)
         {
             var resetRequest = new ModbusReadWriteRegistersRequest(
-                readReferenceNumber: 0x803F,
+                readStartAddress: 0x803F,
                 readQuantity: 1,
-                writeReferenceNumber: 0x803F,
+                writeStartAddress: 0x803F,
                 writeRegisterValues: new ushort[] { 0xA4CD });
 
             var response = await deviceConnection.CommunicationRequestAsync(resetRequest, CancellationToken.None).ConfigureAwait(false);
@@ -575,13 +572,13 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
 
             switch (options)
             {
-                case RestoreFactoryDefaultsOptions.Opc1:
+                case RestoreFactoryDefaultsOptions.AllSettingsExceptNetwork:
                     magicWord = Opc1MagicWord;
                     break;
-                case RestoreFactoryDefaultsOptions.Opc2:
+                case RestoreFactoryDefaultsOptions.NetworkSettings:
                     magicWord = Opc2MagicWord;
                     break;
-                case RestoreFactoryDefaultsOptions.Opc3:
+                case RestoreFactoryDefaultsOptions.AllSettings:
                     magicWord = Opc3MagicWord;
                     break;
                 default:
@@ -597,7 +594,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
 
             // Opc1 restarts without the address-changed event. Opc2 and Opc3 raise it, as they are
             // handled as changing the network address.
-            if (options == RestoreFactoryDefaultsOptions.Opc1)
+            if (options == RestoreFactoryDefaultsOptions.AllSettingsExceptNetwork)
             {
                 await this.PerformSoftResetAsync(deviceConnection, false, CancellationToken.None).ConfigureAwait(false);
             }

@@ -53,11 +53,16 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
             return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.Static;
         }
 
+        // The gateway's facade overrides both value updates and never calls these; Empty leaves the value as is.
+        public Result<string> Update_IPv4SubnetMask_Value(IPv4AddressAssignmentModes iPv4AddressAssignmentMode, IChangeInfo changeInfo) => Result<string>.Empty;
+
+        public Result<string> Update_IPv4DefaultGateway_Value(IPv4AddressAssignmentModes iPv4AddressAssignmentMode, IChangeInfo changeInfo) => Result<string>.Empty;
+
         [SuppressMessage("StyleCop.CSharp.NamingRules", "SA1305:FieldNamesMustNotUseHungarianNotation", Justification = "Reviewed. Suppression is OK here. Generated interface.")]
         public Result<bool> Update_ActiveIPv4Address_Visible(
             IPv4AddressAssignmentModes iPv4AddressAssignmentMode)
         {
-            return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.Dhcp;
+            return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.DynamicDHCP;
         }
 
         [SuppressMessage("StyleCop.CSharp.NamingRules", "SA1305:FieldNamesMustNotUseHungarianNotation", Justification = "Reviewed. Suppression is OK here. Generated interface.")]
@@ -80,14 +85,14 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
         public Result<bool> Update_ActiveIPv4SubnetMask_Visible(
             IPv4AddressAssignmentModes iPv4AddressAssignmentMode)
         {
-            return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.Dhcp;
+            return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.DynamicDHCP;
         }
 
         [SuppressMessage("StyleCop.CSharp.NamingRules", "SA1305:FieldNamesMustNotUseHungarianNotation", Justification = "Reviewed. Suppression is OK here. Generated interface.")]
         public Result<bool> Update_ActiveIPv4DefaultGateway_Visible(
             IPv4AddressAssignmentModes iPv4AddressAssignmentMode)
         {
-            return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.Dhcp;
+            return iPv4AddressAssignmentMode == IPv4AddressAssignmentModes.DynamicDHCP;
         }
 
     }

@@ -1,3 +1,4 @@
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using System.Collections.Generic;
@@ -35,13 +36,13 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 			// ENABLED is not changed either.
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VISIBLE, newValue.Value);
+				targetparameter.SetProperty((ushort)ParameterProperty.Visible, newValue.Value);
 				// Parameters without an ENABLED property are skipped, since not every target
 				// carries one; where it exists, a computed result always leaves the field
 				// read-only.
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 				}
 			}
 		}
@@ -63,10 +64,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 				if (newValue.ContainsValue)
 				{
-					targetparameter.SetProperty((ushort)Property.VALUE, newValue.Value);
-					if (targetparameter.HasProperty((ushort)Property.ENABLED))
+					targetparameter.SetProperty((ushort)ParameterProperty.Value, newValue.Value);
+					if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 					{
-						targetparameter.SetProperty((ushort)Property.ENABLED, false);
+						targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 					}
 				}
 			}
@@ -78,10 +79,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VISIBLE, newValue.Value);
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				targetparameter.SetProperty((ushort)ParameterProperty.Visible, newValue.Value);
+				if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 				}
 			}
 		}
@@ -96,10 +97,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 				if (newValue.ContainsValue)
 				{
-					targetparameter.SetProperty((ushort)Property.VALUE, newValue.Value);
-					if (targetparameter.HasProperty((ushort)Property.ENABLED))
+					targetparameter.SetProperty((ushort)ParameterProperty.Value, newValue.Value);
+					if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 					{
-						targetparameter.SetProperty((ushort)Property.ENABLED, false);
+						targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 					}
 				}
 			}
@@ -111,10 +112,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VISIBLE, newValue.Value);
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				targetparameter.SetProperty((ushort)ParameterProperty.Visible, newValue.Value);
+				if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 				}
 			}
 		}
@@ -128,10 +129,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 				if (newValue.ContainsValue)
 				{
-					targetparameter.SetProperty((ushort)Property.VALUE, newValue.Value);
-					if (targetparameter.HasProperty((ushort)Property.ENABLED))
+					targetparameter.SetProperty((ushort)ParameterProperty.Value, newValue.Value);
+					if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 					{
-						targetparameter.SetProperty((ushort)Property.ENABLED, false);
+						targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 					}
 				}
 			}
@@ -144,10 +145,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VISIBLE, newValue.Value);
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				targetparameter.SetProperty((ushort)ParameterProperty.Visible, newValue.Value);
+				if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 				}
 			}
 		}
@@ -167,10 +168,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 				if (newValue.ContainsValue)
 				{
-					targetparameter.SetProperty((ushort)Property.VALUE, newValue.Value);
-					if (targetparameter.HasProperty((ushort)Property.ENABLED))
+					targetparameter.SetProperty((ushort)ParameterProperty.Value, newValue.Value);
+					if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 					{
-						targetparameter.SetProperty((ushort)Property.ENABLED, false);
+						targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 					}
 				}
 			}
@@ -183,10 +184,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VISIBLE, newValue.Value);
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				targetparameter.SetProperty((ushort)ParameterProperty.Visible, newValue.Value);
+				if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 				}
 			}
 		}
@@ -197,10 +198,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VISIBLE, newValue.Value);
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				targetparameter.SetProperty((ushort)ParameterProperty.Visible, newValue.Value);
+				if (targetparameter.HasProperty((ushort)ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty((ushort)ParameterProperty.Enabled, false);
 				}
 			}
 		}

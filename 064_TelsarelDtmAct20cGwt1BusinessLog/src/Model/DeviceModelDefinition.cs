@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using FDT.Datatypes.Modbus;
+using Cynorix.Datatypes.Modbus;
 using Fdt;
 using static Fdt.UserInfo;
 using SydaRio.DtmManager.Parameter.Dependencies;

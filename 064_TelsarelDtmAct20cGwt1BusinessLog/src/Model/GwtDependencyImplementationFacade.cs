@@ -73,7 +73,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 			// Inactive parameters may be invalid and will revert to last valid value otherwise.
 			// In this case, override the value with the parameter value from the device. This parameter
 			// may have a property block template value assigned instead, which may be empty or null.
-			if (propertychangedinfo.Parameter.Id == "IPv4AddressAssignmentMode" && assignMode == IPv4AddressAssignmentModes.Dhcp
+			if (propertychangedinfo.Parameter.Id == "IPv4AddressAssignmentMode" && assignMode == IPv4AddressAssignmentModes.DynamicDHCP
 				&& !targetparameter.GetProperty<bool>((ushort)InternalProperty.INVALID_VALUE_SET))
 			{
 				// The stored value can be empty or null; ContainsValue then decides whether

@@ -1,3 +1,4 @@
+using SydaRio.DtmManager.Parameter.Types.Core;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -23,13 +24,13 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 		{
 			// The value is read as uint, so a negative entry is not seen here; the message reports
 			// the range 0 to 65535.
-			if (targetparameter.GetProperty<uint>((ushort)ParameterProperty.VALUE) > 65535)
+			if (targetparameter.GetProperty<uint>((ushort)ParameterProperty.Value) > 65535)
 				MarkParameterAsInvalid(targetparameter, string.Format(CultureInfo.CurrentCulture, BusinessLogicResources.ValidationMessage_OutOfRange, 0, 65535));
 		}
 
 		public static void ValidateSubnetMask(PropertyChangedInfo propertychangedinfo, IList<ParameterCore> referencingparameters, ParameterCore targetparameter, object state)
 		{
-			var subnetMaskString = targetparameter.GetProperty<string>((ushort)ParameterProperty.VALUE);
+			var subnetMaskString = targetparameter.GetProperty<string>((ushort)ParameterProperty.Value);
 
 			IPAddress subnetMask;
 			if (!IPAddress.TryParse(subnetMaskString, out subnetMask))
@@ -52,7 +53,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 		public static void ValidateIpAddress(PropertyChangedInfo propertychangedinfo, IList<ParameterCore> referencingparameters, ParameterCore targetparameter, object state)
 		{
-			var ipString = targetparameter.GetProperty<string>((ushort)ParameterProperty.VALUE);
+			var ipString = targetparameter.GetProperty<string>((ushort)ParameterProperty.Value);
 			IPAddress ip;
 			if (!IPAddress.TryParse(ipString, out ip))
 			{
@@ -73,7 +74,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 		/// </summary>
 		public static void ValidateDeviceTag(PropertyChangedInfo propertychangedinfo, IList<ParameterCore> referencingparameters, ParameterCore targetparameter, object state)
 		{
-			var deviceTag = targetparameter.GetProperty<string>((ushort)ParameterProperty.VALUE);
+			var deviceTag = targetparameter.GetProperty<string>((ushort)ParameterProperty.Value);
 			if (Encoding.UTF8.GetByteCount(deviceTag) > 32)
 			{
 				MarkParameterAsInvalid(targetparameter, BusinessLogicResources.ValidationMessage_StringTooLong);
@@ -107,8 +108,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 		/// </summary>
 		static void MarkParameterAsInvalid(ParameterCore targetparameter, string validationMessage)
 		{
-			targetparameter.SetProperty((ushort)ParameterProperty.ISVALID, false);
-			targetparameter.SetProperty((ushort)ParameterProperty.VALIDATIONMESSAGE, validationMessage);
+			targetparameter.SetProperty((ushort)ParameterProperty.Valid, false);
+			targetparameter.SetProperty((ushort)ParameterProperty.ValidationErrorMessage, validationMessage);
 		}
 	}
 }

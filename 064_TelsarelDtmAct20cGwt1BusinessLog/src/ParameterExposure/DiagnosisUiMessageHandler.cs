@@ -9,7 +9,6 @@ using Cynorix.Communication.Modbus;
 using Cynorix.Dtm;
 using Cynorix.Dtm.Functions;
 using static Fdt.UserInfo;
-using Microsoft.Practices.ObjectBuilder2;
 using SydaRio.DtmManager.Parameter.Model;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Common;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;

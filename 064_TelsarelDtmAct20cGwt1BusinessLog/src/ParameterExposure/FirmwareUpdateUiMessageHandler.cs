@@ -10,7 +10,6 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.Common;
 using System.Timers;
 using System.Resources;
 using Fdt.Exceptions;
-using Fdt.ExceptionService;
 using Telsarel.Datatypes.Cbx;
 using Telsarel.Datatypes.Cbx.Communication;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate;
@@ -223,36 +222,36 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
             switch (request.Command)
             {
-                case FirmwareUpdateCommands.Load:
+                case FirmwareUpdateCommands.DownloadFilePath:
                     // A valid image gets "imageVersion;deviceVersion" back; an invalid one shows a
                     // message and closes the progress UI.
                     if (LoadImageFile(request.Data))
                     {
-                        result.Command = FirmwareUpdateCommands.SoftwarInformation;
+                        result.Command = FirmwareUpdateCommands.UploadSoftwareVersion;
                         result.Data = await GetVersionsAsync().ConfigureAwait(false);
                     }
                     else
                     {
                         ShowInvalidImageFileMessage();
-                        result.Command = FirmwareUpdateCommands.Error;
+                        result.Command = FirmwareUpdateCommands.InvalidImageFile;
                     }
 
                     break;
-                case FirmwareUpdateCommands.Start:
+                case FirmwareUpdateCommands.StartUpdate:
                     // Any failure in the update is turned into a WithErrors response after a
                     // message box, so the exception never reaches the UI caller.
                     try
                     {
                         await StartFirmwareUpdateAsync().ConfigureAwait(false);
-                        result.Command = FirmwareUpdateCommands.Success;
+                        result.Command = FirmwareUpdateCommands.UploadFinished;
                     }
                     catch (Exception)
                     {
                         ShowErrorMessage();
-                        result.Command = FirmwareUpdateCommands.WithErrors;
+                        result.Command = FirmwareUpdateCommands.CommunicationError;
                     }
                     break;
-                case FirmwareUpdateCommands.Close:
+                case FirmwareUpdateCommands.Finish:
 
                     // Close method for firmware update
                     this._progressbarTimer.Enabled = false;
@@ -329,7 +328,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
 				// The progress UI and timer are not stopped on success; the UI's Close command
 				// does that.
-				_progressUi = _dtmComponent.FrameApplication.FrameUi.ShowProgress(BusinessLogicResources.FirmwareUpdateInProgress);
+				_progressUi = _dtmComponent.FrameApplication.FrameUi.ShowProgress(BusinessLogicResources.FirmwareUpdateInProgress, null);
 				this._progressbarTimer.Enabled = true;
 
 				//changing the cbx communication behavior for not beeing catched with a ping

@@ -100,7 +100,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
             // Only an offline session with unsent changes leads to the question; when online or
             // unmodified, closing writes nothing.
-            if (_communicationStateGetter.Invoke() == CommunicationState.Offline && _instanceData.ModifiedInDtm == Cynorix.Dtm.DataAccess.ModificationInDtm.Modified)
+            if (_communicationStateGetter.Invoke() == CommunicationState.Stopped && _instanceData.ModifiedInDtm == Cynorix.Dtm.DataAccess.ModificationInDtm.Modified)
             {
                 // Wait blocks the calling thread until the user answers and any transfer ends; a
                 // failure is logged and Unregister still returns normally.
@@ -150,7 +150,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
         private void HandleConnectionStateChanged(object sender, EventArgs eventArgs)
         {
             // Check if DTM lost connection (Reason -> CommunicationState == Offline by DTM?)
-            if (_communicationStateGetter.Invoke() == CommunicationState.Offline && ContainsDirtyNetworkSettings())
+            if (_communicationStateGetter.Invoke() == CommunicationState.Stopped && ContainsDirtyNetworkSettings())
             {
                 // Reset dirty network settings to last read values.
                 ResetDirtyNetworkSettings();

@@ -10,7 +10,6 @@ using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
-using Cynorix.Dtm.StandardCommands;
 using System.Linq;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Act20cGwt1.Shared.Definitions.Enumerations;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using dtmMANAGER3Library;
 using SydaRio.DtmManager;
 using SydaRio.DtmManager.Parameter.Model;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;

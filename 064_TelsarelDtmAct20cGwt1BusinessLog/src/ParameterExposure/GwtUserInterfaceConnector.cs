@@ -32,7 +32,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 		/// </summary>
 		private readonly ConcurrentDictionary<Guid, Tuple<int, IUiMessageHandler>> _openUserInterfaces = new ConcurrentDictionary<Guid, Tuple<int, IUiMessageHandler>>();
 
-		private readonly IFunctionController _functionController;
+		private readonly Cynorix.Dtm.CommonComponent.Contract.IFunctionController _functionController;
 
 		private readonly IDtmLogger _logger;
 
@@ -56,7 +56,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 		/// <param name="logger">The dtm logger.</param>
 		/// <param name="deviceModelDefinition">The device model definition.</param>
 		/// <param name="userLevel">The current device user level.</param>
-		public GwtUserInterfaceConnector(IEventAggregator eventAggregator, ISyncServiceAsync syncService, Func<CommunicationState> communicationStateGetter, IUiMessageHandlerFactory messageHandlerFactory, IFunctionController functionController, IDtmLogger logger, IDeviceModelDefinition deviceModelDefinition, Fdt.UserInfo.UserLevel userLevel)
+		public GwtUserInterfaceConnector(IEventAggregator eventAggregator, ISyncServiceAsync syncService, Func<CommunicationState> communicationStateGetter, IUiMessageHandlerFactory messageHandlerFactory, Cynorix.Dtm.CommonComponent.Contract.IFunctionController functionController, IDtmLogger logger, IDeviceModelDefinition deviceModelDefinition, Fdt.UserInfo.UserLevel userLevel)
 		{
 			// Hint: updated user level requires a new instance
 			_dtmFunctionController = new FunctionControllerBase(functionController, OpenUiCheck, deviceModelDefinition, communicationStateGetter, eventAggregator, userLevel);

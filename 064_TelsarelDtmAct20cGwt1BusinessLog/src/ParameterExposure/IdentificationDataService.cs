@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
+using Parameter = SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;

@@ -9,6 +9,8 @@ using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
+using Fdt;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.TapApm;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
 

@@ -54,7 +54,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Shared.Definitions
         /// </summary>
         /// <returns>The instance of the <see cref="ScreenDefinition"/> class.</returns>
         private static ScreenDefinition CreateOnlineScreenDefinition() =>
-            new ScreenDefinition(new ScreenItem[]
+            new ScreenDefinition(null, null) { Children = new ScreenItem[]
             {
                 new ScreenGroup(IdentificationScreenGroupId, GroupHeadings.ParameterizeUI_Identification_GroupHeading) {Children = new ScreenItem[]
                 {
@@ -93,7 +93,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Shared.Definitions
                         new ScreenParameter("NE107PrimDiagSetup05GatewayFault"),
                     }},
                 }},
-            });
+            }};
 
         /// <summary>
         /// Create the complete screen definition for offline case. This definition contains all information required to
@@ -101,7 +101,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Shared.Definitions
         /// </summary>
         /// <returns>The instance of the <see cref="ScreenDefinition"/> class.</returns>
         private static ScreenDefinition CreateOfflineScreenDefinition() =>
-            new ScreenDefinition(new ScreenItem[]
+            new ScreenDefinition(null, null) { Children = new ScreenItem[]
             {
                 new ScreenGroup(IdentificationScreenGroupId, GroupHeadings.ParameterizeUI_Identification_GroupHeading) {Children = new ScreenItem[]
                 {
@@ -137,6 +137,6 @@ namespace Telsarel.Dtm.Act20cGwt1.Shared.Definitions
                         new ScreenParameter("NE107PrimDiagSetup05GatewayFault"),
                     }},
                 }},
-            });
+            }};
     }
 }

@@ -8,6 +8,9 @@ namespace Cynorix.Communication
         AskUser,
         SetNext,
         UseAddress,
-        UseFreeAddress
+        UseFreeAddress,
+        MacIdBasedNextUniqueAddress,
+        AllPartnersAssignNextUniqueAddress,
+        IndividualPartnerAssignNextUniqueAddress
     }
 }

@@ -28,7 +28,11 @@ namespace Fdt
             /// <summary>The bus protocol a communication DTM drives itself.</summary>
             BusProtocol,
             /// <summary>A device's own (vendor) protocol towards its children.</summary>
-            DeviceImplementationSpecific
+            DeviceImplementationSpecific,
+            /// <summary>A manufacturer-defined protocol.</summary>
+            Manufacturer,
+            /// <summary>A device's local (in-rail) bus towards its modules.</summary>
+            LocalBus
         }
 
         public BusCategory()

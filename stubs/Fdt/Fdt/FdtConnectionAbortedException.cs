@@ -13,5 +13,10 @@ namespace Fdt
             : base(message)
         {
         }
+
+        public FdtConnectionAbortedException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
     }
 }

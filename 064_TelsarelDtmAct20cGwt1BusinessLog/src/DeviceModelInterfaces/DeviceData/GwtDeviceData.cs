@@ -65,7 +65,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.DeviceData
                 }
 
                 this._modifiedInDevice = value;
-                this.ModifiedInDeviceChanged?.Invoke(this._dtmSystemTag, this.ModifiedInDevice == ModificationInDevice.Yes);
+                this.ModifiedInDeviceChanged?.Invoke(this._dtmSystemTag, this.ModifiedInDevice == ModificationInDevice.Modified);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.DeviceData
         private void HandleDatasetsSynced(object sender, EventArgs e)
         {
             // Datasets are in sync, there are no unwritten changes
-            this.ModifiedInDevice = ModificationInDevice.No;
+            this.ModifiedInDevice = ModificationInDevice.NotModified;
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.DeviceData
             if (e.DataSource == SydaRio.DtmManager.ParameterExposure.DataSource.Online && !e.TriggeredBySync &&
                 e.ParameterValueChanged && e.TriggeredByDeviceDataRefresh == false)
             {
-                this.ModifiedInDevice = ModificationInDevice.Yes;
+                this.ModifiedInDevice = ModificationInDevice.Modified;
             }
         }
     }

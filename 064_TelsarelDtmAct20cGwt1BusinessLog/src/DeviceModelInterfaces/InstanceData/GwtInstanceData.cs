@@ -62,7 +62,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.InstanceDa
                 this._modifiedInDtm = value;
                 // The flag sent is true only for YesOnline; every other state is sent as false.
                 this.ModifiedInDtmChanged?.Invoke(this._dtmSystemTag,
-                    this._modifiedInDtm == ModificationInDtm.YesOnline);
+                    this._modifiedInDtm == ModificationInDtm.Modified);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.InstanceDa
             if (e.DataSource == SydaRio.DtmManager.ParameterExposure.DataSource.Offline && !e.TriggeredBySync &&
                 e.ParameterValueChanged)
             {
-                this.ModifiedInDtm = ModificationInDtm.YesOnline;
+                this.ModifiedInDtm = ModificationInDtm.Modified;
             }
         }
 
@@ -143,7 +143,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.InstanceDa
         private void HandleDatasetsSynced(object sender, EventArgs e)
         {
             // Reset dtm status, datasets are in sync now
-            this.ModifiedInDtm = ModificationInDtm.No;
+            this.ModifiedInDtm = ModificationInDtm.NotModified;
         }
     }
 }

@@ -276,7 +276,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
         ///     This method must be implemented because of the interface definition. It never will be called, because
         ///     <see cref="GetNetworkDataInfo" /> never returns a networkData object with IsReadOnly == false.
         /// </remarks>
-        public void SetNetworkData(NetworkData networkData)
+        public void SetNetworkData(Cynorix.Dtm.Network.NetworkData networkData)
         {
             // Never reached while the network data info stays read-only; making it writable
             // requires an implementation here.

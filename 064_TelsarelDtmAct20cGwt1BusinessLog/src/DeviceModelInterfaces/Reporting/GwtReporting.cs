@@ -7,7 +7,6 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.Reporting
     using System.Threading.Tasks;
     using Common.BusinessLogic.Communication;
     using Common.BusinessLogic.Model;
-    using Common.BusinessLogic.Model.Info;
     using Common.BusinessLogic.ParameterExposure;
     using Common.TapApm.TapDeviceModel;
     using Fdt;
@@ -16,10 +15,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.Reporting
     using Fdt.Exceptions;
     using SydaRio.DtmManager.Parameter.Model;
     using SydaRio.DtmManager.ParameterExposure;
-    using Protocol;
     using Common.Resources;
     using System;
     using System.Reflection;
+    using ApplicationId = Cynorix.Dtm.Functions.ApplicationId;
 
     internal class GwtReporting : IReportingAsync
     {
@@ -75,7 +74,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.Reporting
                 // The online report is read from the device only when the internal link is
                 // Disconnected; any other state means the link is in use, so a placeholder report
                 // is written instead of competing for the connection.
-                if (state != CommunicationState.Disconnected)
+                if (state != CommunicationState.Stopped)
                 {
                     ReportGenerationHelpers.WriteHeader(stringBuilder, UserInterfaceLabels.Reporting_OnlineParameters_ReportLabel);
 
@@ -160,11 +159,11 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.Reporting
                 // is released even when the refresh throws.
                 using (var connectionHandle = await _internalCommunication.OpenShortTimeConnectionAsync(CancellationToken.None, "Reporting").ConfigureAwait(false))
                 {
-                    var modifiedParameters = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(connectionHandle, OnlineParameterizeScreen.ContainedParameterIds).ConfigureAwait(false);
+                    var modifiedParameters = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(connectionHandle, OnlineParameterizeScreen.GetContainedParameterIds()).ConfigureAwait(false);
 
                     // Listeners are told which parameters the device changed, so the online
                     // dataset and views match the values about to be printed.
-                    _eventAggregator.OnParameterChanged(modifiedParameters, DataSource.Device, validationGraphicsOnly: false);
+                    _eventAggregator.OnParameterChanged(modifiedParameters, DataSource.Device);
                 }
             }
             catch (Exception ex)

@@ -23,6 +23,11 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// <summary>
         /// Device connection is closed
         /// </summary>
-        Stopped
+        Stopped,
+
+        /// <summary>
+        /// No state has been read yet
+        /// </summary>
+        Uninitialized
     }
 }
