@@ -5,9 +5,6 @@ using Fdt.Deployment;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.Ui;
 using Fdt.Frame.Ui;
-using SydaRio.Common.Resources;
-using SydaRio.DtmManager.Gui.UserInterfaceFunction;
-using SydaRio.DtmManager.Messaging;
 using Telsarel.Dtm.Act20cGwt1.Gui.ViewModels;
 using Telsarel.Dtm.Act20cGwt1.Gui.Views;
 using Telsarel.Dtm.Act20cGwt1.Shared.Messages;
@@ -75,7 +72,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
             var invokeId = UserInterfaceFunctionComponent.Function.InvokeId;
 
             var request = new RestoreFactoryDefaultsRequest(invokeId, GetOptions());
-            var response = (RestoreFactoryDefaultsResponse)await UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(request).ConfigureAwait(false);
+            var response = (RestoreFactoryDefaultsResponse)await UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(request, null, System.Threading.CancellationToken.None).ConfigureAwait(false);
 
             // A non-empty ErrorDescription is the device-side failure text and is shown to the
             // user as it is.
@@ -108,12 +105,12 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
       var result = (RestoreFactoryDefaultsOptions)0;
       if (_viewModel.AllSettingsExceptNetwork)
       {
-        result |= RestoreFactoryDefaultsOptions.ALL_EXCEPT_NETWORK_SETTINGS;
+        result |= RestoreFactoryDefaultsOptions.AllSettingsExceptNetwork;
       }
 
       if (_viewModel.NetworkSettings)
       {
-        result |= RestoreFactoryDefaultsOptions.NETWORK_SETTINGS;
+        result |= RestoreFactoryDefaultsOptions.NetworkSettings;
       }
 
       return result;

@@ -7,8 +7,7 @@ using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.Ui;
 using Fdt.Frame.Ui;
 using SydaRio.DtmManager.DtmUiMessages;
-using SydaRio.DtmManager.Gui.UserInterfaceFunction;
-using SydaRio.DtmManager.Messaging;
+using Telsarel.Dtm.Act20cGwt1.Gui.ViewModels;
 using Telsarel.Dtm.Act20cGwt1.Gui.Views;
 using Telsarel.Dtm.Act20cGwt1.Shared.Messages;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
@@ -43,7 +42,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
     protected override async Task InitializeAsync(IProgress<ProgressInfo> progress)
     {
       var invokeId = UserInterfaceFunctionComponent.Function.InvokeId;
-      var dtmResponseMessage = await UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(new ReadStationConfigurationRequest(invokeId)).ConfigureAwait(false);
+      var dtmResponseMessage = await UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(new ReadStationConfigurationRequest(invokeId), null, System.Threading.CancellationToken.None).ConfigureAwait(false);
       // `as` gives null for any other response type, so initialization throws instead of opening
       // the dialog without data.
       _readStationConfigurationResponse = dtmResponseMessage as ReadStationConfigurationResponse;
@@ -52,6 +51,12 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
       {
         throw new FdtOperationFailedException();
       }
+    }
+
+    public override object CreateControl()
+    {
+      return _view = new UpdateStationConfigurationView(new UpdateStationConfigurationVm(_readStationConfigurationResponse,
+        () => UserInterfaceFunctionComponent.Function.SendCloseRequest(), SendUpdateRequest));
     }
 
     protected override async Task CloseAsync(IProgress<ProgressInfo> progress)
@@ -77,7 +82,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
             var invokeId = UserInterfaceFunctionComponent.Function.InvokeId;
 
             dtmResponseMessage =
-              await UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(new UpdateStationConfigurationRequest(invokeId));
+              await UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(new UpdateStationConfigurationRequest(invokeId), null, System.Threading.CancellationToken.None);
           }
 
           // The close request is sent before the result is checked, so a failure box appears after

@@ -54,12 +54,19 @@ namespace Telsarel.Dtm.Act20c.Tests
             System.Type[] types;
             try { types = typeof(Telsarel.Dtm.Act20cGwt1.Gui.DebugUiFunction).Assembly.GetTypes(); }
             catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; } // WPF views do not load on Mono
-            var functions = types.Where(t => t != null).Where(t => !t.IsAbstract && typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase).IsAssignableFrom(t)).ToList();
+            var functions = types.Where(t => t != null && !t.IsAbstract && IsUiFunction(t)).ToList();
             var ids = functions.Select(t => t.GetCustomAttributes(typeof(Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute), false)
                 .Cast<Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute>().SingleOrDefault()).ToList();
             Assert.Contains(functions, t => t.Name == "DebugUiFunction");
             Assert.DoesNotContain(null, ids);
             Assert.Equal(ids.Count, ids.Select(a => a.FunctionId).Distinct().Count());
+        }
+
+        // A UI function holding a WPF view in a field does not load on Mono; its base type still tells.
+        private static bool IsUiFunction(System.Type t)
+        {
+            try { return typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase).IsAssignableFrom(t); }
+            catch (System.TypeLoadException) { return t.BaseType == typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase); }
         }
     }
 }

@@ -9,6 +9,7 @@ namespace Fdt.Deployment
         ActiveX,
         Modal,
         UserControl,
-        Externalfunction
+        Externalfunction,
+        POPUP_DIALOG
     }
 }

@@ -116,7 +116,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
             // reason to call SetNetworkData.
             this._modbusTcpNetworkDataInfo = new NetworkDataInfo(ModbusTCPInfo.ProtocolId, false)
             {
-                NetworkDataItems = new FdtList<NetworkDataItem>(new NetworkData<ModbusNetworkData>(1, modbusNetworkData))
+                NetworkDataItems = new FdtList<NetworkDataItem>(new Cynorix.Dtm.Network.NetworkData<ModbusNetworkData>(1, modbusNetworkData))
             };
 
             // Loading stored protocols last means a DTM instance with nothing stored keeps
@@ -220,7 +220,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
         public void SetAddressInfo(AddressInfo deviceAddresses)
         {
             // Specification says we have to throw a fdtInvalidStateException in this case...
-            if (this._communicationStateGetter() != CommunicationState.Disconnected)
+            if (this._communicationStateGetter() != CommunicationState.Stopped)
             {
                 // Addresses may only change while disconnected; any other communication state
                 // rejects the call before anything is written.
@@ -483,7 +483,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
             // The edits go into a working copy, so the dirty flags used below show exactly which
             // parameters really changed.
             SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy.IWorkingCopy workingCopy =
-                this._offlineDataset.CreateWorkingCopy(SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy.WorkingCopyPolicy.Default);
+                this._offlineDataset.CreateWorkingCopy();
 
             int assignmentMode = onlineParameterAccess.GetParameterValue<int>( "IPv4AddressAssignmentMode" );
 
