@@ -25,6 +25,8 @@ using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.ChildCommunicationParts;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
+using Telsarel.Dtm.Common;
+using Telsarel.Dtm.Act20cGwt1.Shared.Definitions;
 
 namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
 {
@@ -73,7 +75,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
             var dataset = dtmComponent.Dataset;
             // Only a newly created dataset gets its format id stamped. Imported or loaded datasets
             // keep the format id they already have.
-            if (datasetState == DatasetState.Create)
+            if (datasetState == DatasetState.New)
             {
                 dataset.StartTransaction();
                 dataset.FormatId = new Guid("ffb42ced-3697-4989-9b47-8cf156137277");
@@ -179,10 +181,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
 
             var access = offlineDataset.ParameterAccess;
             // Both properties are set before Load or Save, so they apply in either branch.
-            access.SetParameterProperty(nameof(BusinessLogicResources.IPv4Address), 1, true);
-            access.SetParameterProperty(nameof(BusinessLogicResources.TCPPort), 1, true);
+            access.SetParameterProperty(nameof(ParameterIds.IPv4Address), 1, true);
+            access.SetParameterProperty(nameof(ParameterIds.TCPPort), 1, true);
 
-            if (datasetState == DatasetState.Create)
+            if (datasetState == DatasetState.New)
             {
                 offlineDataset.Save(dataset, true);
             }
@@ -191,15 +193,15 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                 offlineDataset.Load(dataset);
                 // The order number is always overwritten with the resource value after loading, so
                 // a stored value never survives.
-                access.SetParameterValue(nameof(BusinessLogicResources.OrderNumber), BusinessLogicResources.OrderNumber_Value);
+                access.SetParameterValue(nameof(ParameterIds.OrderNumber), BusinessLogicResources.OrderNumber_Value);
 
                 //Act20cGwt1 Does not understand Signed/Unsigned format, Inform user
-                if (access.GetParameterValue<Int32>(nameof(BusinessLogicResources.ModbusProcessValueDataFormat)) == 1)
+                if (access.GetParameterValue<Int32>(nameof(ParameterIds.ModbusProcessValueDataFormat)) == 1)
                 {
                     // Format value 1 is switched to 0 before the save below, so the stored dataset
                     // no longer holds 1 afterwards. The message is not awaited, so loading does
                     // not wait for the user. Any fault goes to the logger.
-                    access.SetParameterValue(nameof(BusinessLogicResources.ModbusProcessValueDataFormat), 0);
+                    access.SetParameterValue(nameof(ParameterIds.ModbusProcessValueDataFormat), 0);
                     NotifyUserAboutChangedDataFormat(frameUi).FireAndForget(dtmLogger);
                 }
                 

@@ -107,11 +107,11 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                 {
                     var deviceStatus = (NE107CCDeviceStatus)parameterAccess.GetParameterValue<int>("CCDeviceNE107DeviceStatus" + $"{i:D2}");
 
-                    // Slots with no module, no response or not yet scanned are skipped without any
+                    // Slots unused, missing or with diagnosis disabled are skipped without any
                     // SDO read; every other status counts as present, even a faulty one.
-                    if ((deviceStatus != NE107CCDeviceStatus.NoDeviceFound)
-                        && (deviceStatus != NE107CCDeviceStatus.NoResponse)
-                        && (deviceStatus != NE107CCDeviceStatus.NotScanned))
+                    if ((deviceStatus != NE107CCDeviceStatus.AddressSlotUnused)
+                        && (deviceStatus != NE107CCDeviceStatus.MissingCCDevice)
+                        && (deviceStatus != NE107CCDeviceStatus.DiagnosisDisabled))
                     {
                         // Slot i has node ID i + 1, so slot 1 is node 2 and slot 32 is node 33;
                         // this agrees with address assignment starting at 2.
@@ -155,7 +155,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
 
             try
             {
-                var response = await ModbusCanOpenInterconnectionAsync.PerformSdoCommunicationAsync(deviceConnection, CanOpenDefinitions.CanOpenType.CAN2, request, Guid.Empty, nodeId, cancellationToken).ConfigureAwait(false);
+                var response = await ModbusCanOpenInterconnectionAsync.PerformSdoCommunicationAsync(deviceConnection, CanOpenDefinitions.CanOpenType.SdoUpload, request, Guid.Empty, nodeId, cancellationToken).ConfigureAwait(false);
                 
                 var sdoUploadResponse = (CanOpenSdoUploadResponse)response;
 

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Cynorix.Datatypes.Modbus;
 using Fdt;
+using ApplicationId = Fdt.ApplicationId;
 using static Fdt.UserInfo;
 using SydaRio.DtmManager.Parameter.Dependencies;
 using Telsarel.Dtm.Act20cGwt1.Shared.Definitions;

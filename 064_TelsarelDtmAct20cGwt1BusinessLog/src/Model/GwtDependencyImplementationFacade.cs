@@ -1,4 +1,5 @@
 using System;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using System.Collections.Generic;
@@ -74,7 +75,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 			// In this case, override the value with the parameter value from the device. This parameter
 			// may have a property block template value assigned instead, which may be empty or null.
 			if (propertychangedinfo.Parameter.Id == "IPv4AddressAssignmentMode" && assignMode == IPv4AddressAssignmentModes.DynamicDHCP
-				&& !targetparameter.GetProperty<bool>((ushort)InternalProperty.INVALID_VALUE_SET))
+				&& targetparameter.GetProperty<bool>(ParameterProperty.Valid))
 			{
 				// The stored value can be empty or null; ContainsValue then decides whether
 				// anything is written.
@@ -84,10 +85,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model
 
 			if (newValue.ContainsValue)
 			{
-				targetparameter.SetProperty((ushort)Property.VALUE, newValue.Value);
-				if (targetparameter.HasProperty((ushort)Property.ENABLED))
+				targetparameter.SetProperty(ParameterProperty.Value, newValue.Value);
+				if (targetparameter.HasProperty(ParameterProperty.Enabled))
 				{
-					targetparameter.SetProperty((ushort)Property.ENABLED, false);
+					targetparameter.SetProperty(ParameterProperty.Enabled, false);
 				}
 			}
 		}

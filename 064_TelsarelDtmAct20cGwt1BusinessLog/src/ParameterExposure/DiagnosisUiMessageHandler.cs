@@ -353,16 +353,16 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
       {
          switch (deviceStatus)
          {
-            case NE107Status.Ok:
-               return StatusFlag.Good;
-            case NE107Status.Informational:
-               return StatusFlag.Warning;
-            case NE107Status.NonCriticalFault:
-               return StatusFlag.CheckFunction;
-            case NE107Status.Fault:
+            case NE107Status.DiagnosisEnabled:
+               return StatusFlag.Ok;
+            case NE107Status.MaintenanceRequired:
+               return StatusFlag.Maintenance;
+            case NE107Status.FunctionCheck:
+               return StatusFlag.FunctionCheck;
+            case NE107Status.Failure:
                return StatusFlag.Failure;
-            case NE107Status.CriticalFault:
-               return StatusFlag.Offspec;
+            case NE107Status.OutOfSpecification:
+               return StatusFlag.OutOfSpecification;
             default:
                return null;
          }
@@ -392,7 +392,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
                $"CCDeviceNE107DeviceStatus{i:D2}");
             // Empty slots are left out entirely, so the module list holds the gateway plus only
             // the slots that report a device.
-            if (moduleStatus != NE107CCDeviceStatus.NotExisting)
+            if (moduleStatus != NE107CCDeviceStatus.AddressSlotUnused)
             {
                var module = new ModuleDiagnosisItem { Address = i + 1, DeviceStatus = moduleStatus };
 
@@ -448,7 +448,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
                return BusinessLogicResources.Diagnosis_Station_InvalidCCDevice_Details;
             case NE107CCDeviceStatus.NewCCDevice:
                return BusinessLogicResources.Diagnosis_Station_NewCCDevice_Details;
-            case NE107CCDeviceStatus.DuplicateCCDeviceAddress:
+            case NE107CCDeviceStatus.DuplicateAddress:
                return BusinessLogicResources.Diagnosis_Station_DuplicateAddress_Details;
             default:
                return null;
@@ -461,9 +461,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
          var status = (NE107PrimDiagStatus)parameterAccess.GetParameterValue<int>(statusParameterId);
 
          // Relies on the numeric order of NE107PrimDiagStatus. Every value at or above
-         // NEUnsuccessful counts as active, except ShutdownRequired. Reordering the enum changes
+         // MaintenanceRequired_Signal (the signalled states) counts as active, except DiagnosisDisabled_Signal. Reordering the enum changes
          // which items show as active.
-         var isActive = status >= NE107PrimDiagStatus.NEUnsuccessful && status != NE107PrimDiagStatus.ShutdownRequired;
+         var isActive = status >= NE107PrimDiagStatus.MaintenanceRequired_Signal && status != NE107PrimDiagStatus.DiagnosisDisabled_Signal;
 
          var item = new DiagnosisItem
          {
@@ -476,7 +476,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
          // These two states always show the disabled text and never get a text body from the
          // station list or commands, whether or not they count as active.
-         if (status == NE107PrimDiagStatus.BusTerminationCheckMayBeDisabled || status == NE107PrimDiagStatus.DamagedAdapterOrNewDeviceConnected)
+         if (status == NE107PrimDiagStatus.DiagnosisDisabled_NoSignal || status == NE107PrimDiagStatus.DiagnosisDisabled_Signal)
          {
             item.TextBody = UserMessages.Diagnosis_DiagnosisDisabled_TextBody;
          }
@@ -501,18 +501,18 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
       {
          switch (status)
          {
-            case NE107PrimDiagStatus.NEUnsuccessful:
-            case NE107PrimDiagStatus.NE107NotCheckedYet:
-               return StatusFlag.Warning;
-            case NE107PrimDiagStatus.NEFailure:
-            case NE107PrimDiagStatus.FailureDetected:
-               return StatusFlag.CheckFunction;
-            case NE107PrimDiagStatus.CheckFunction:
-            case NE107PrimDiagStatus.CheckFunctionDetected:
+            case NE107PrimDiagStatus.MaintenanceRequired_Signal:
+            case NE107PrimDiagStatus.MaintenanceRequired_NoSignal:
+               return StatusFlag.Maintenance;
+            case NE107PrimDiagStatus.Failure_Signal:
+            case NE107PrimDiagStatus.Failure_NoSignal:
+               return StatusFlag.FunctionCheck;
+            case NE107PrimDiagStatus.FunctionCheck_Signal:
+            case NE107PrimDiagStatus.FunctionCheck_NoSignal:
                return StatusFlag.Failure;
-            case NE107PrimDiagStatus.NEOffspec:
-            case NE107PrimDiagStatus.OffspecDetected:
-               return StatusFlag.Offspec;
+            case NE107PrimDiagStatus.OutOfSpecification_Signal:
+            case NE107PrimDiagStatus.OutOfSpecification_NoSignal:
+               return StatusFlag.OutOfSpecification;
             default:
                return null;
          }
@@ -583,7 +583,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
          // Addresses use two digits and are comma separated, e.g. modules at addresses 3 and 12
          // give "03, 12". If no module matches, the list is empty.
          return stationDiagnosisInfo.Modules
-            .Where(item => item.DeviceStatus == NE107CCDeviceStatus.DuplicateCCDeviceAddress)
+            .Where(item => item.DeviceStatus == NE107CCDeviceStatus.DuplicateAddress)
             .Select(item => $"{item.Address:D2}")
             .JoinStrings(", ");
       }
@@ -722,7 +722,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
       {
          // Only real value changes in the run-time data source cause updates, so writes that leave
          // values equal send nothing.
-         if (e.DataSource != DataSource.RunTimeCDS || !e.ParameterValueChanged)
+         if (e.DataSource != DataSource.Online || !e.ParameterValueChanged)
          {
             return;
          }

@@ -121,7 +121,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
                 // DeviceStatusChanged as well as this call returning the status.
                 if (changedParameters.Any())
                 {
-                    _eventAggregator.OnParameterChanged(changedParameters, DataSource.Dataset, false, true, true);
+                    _eventAggregator.OnParameterChanged(changedParameters, DataSource.FromDataSet, false, true, true);
                 }
             }
 
@@ -144,12 +144,12 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
             // throws ArgumentOutOfRangeException.
             return status switch
             {
-                NE107Status.Ok => StatusFlag.StatusOk,
-                NE107Status.Warning => StatusFlag.WarningNotification,
-                NE107Status.Error => StatusFlag.ErrorNotification,
+                NE107Status.DiagnosisEnabled => StatusFlag.StatusOk,
+                NE107Status.MaintenanceRequired => StatusFlag.WarningNotification,
+                NE107Status.Failure => StatusFlag.ErrorNotification,
                 NE107Status.FunctionCheck => StatusFlag.FunctionCheck,
                 NE107Status.OutOfSpecification => StatusFlag.NotInLimit,
-                NE107Status.NotAvailable => null,
+                NE107Status.DiagnosisDisabled => null,
                 _ => throw new ArgumentOutOfRangeException()
             };
         }
@@ -166,7 +166,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
         private void HandleParameterChanged(object sender, ParameterChangedEventArgs e)
         {
             // Check if source dataset has been updated - devicestatus updates only from online dataset updates not from device updates.
-            if (e.DataSource != DataSource.Dataset || !e.ParameterValueChanged)
+            if (e.DataSource != DataSource.FromDataSet || !e.ParameterValueChanged)
             {
                 // Changes from other sources, or those that left the value the same, must not
                 // raise a status event.

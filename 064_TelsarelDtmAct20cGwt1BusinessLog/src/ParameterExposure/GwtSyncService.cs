@@ -115,7 +115,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
                 {
                     foreach (Tuple<OfflineValueParameter, OnlineValueParameter> parameterPair in GetParameterPairs())
                     {
-                        IConvertible value = parameterPair.Item1.GetValue();
+                        IConvertible value = (IConvertible)parameterPair.Item1.GetValue();
                         OnlineValueParameter onlineParameter = parameterPair.Item2;
 
                         // Only parameters whose online value differs are sent, which keeps the
@@ -158,16 +158,16 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
             _eventAggregator.OnParameterChanged(
                 failedParameterIds,
                 DataSource.Online,
-                notifyAll: true,
-                setAsModified: true,
-                saveAllParameters: false);
+                true,
+                true,
+                false);
 
             _eventAggregator.OnParameterChanged(
                 new[] { "GatewayConfigHashValue", "OfflineDataIsInSyncParameterId" },
                 DataSource.Offline,
-                notifyAll: true,
-                setAsModified: true,
-                saveAllParameters: false);
+                true,
+                true,
+                false);
 
             OnDatasetsSynced();
         }
@@ -189,9 +189,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
                     _eventAggregator.OnParameterChanged(
                         loadedParameterIds,
                         DataSource.Online,
-                        notifyAll: false,
-                        setAsModified: true,
-                        saveAllParameters: true);
+                        false,
+                        true,
+                        true);
                 }
             }
 
@@ -207,9 +207,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
             _eventAggregator.OnParameterChanged(
                 null,
                 DataSource.Offline,
-                notifyAll: true,
-                setAsModified: true,
-                saveAllParameters: false);
+                true,
+                true,
+                false);
 
             OnDatasetsSynced();
             progress.Report(new ProgressInfo(100));

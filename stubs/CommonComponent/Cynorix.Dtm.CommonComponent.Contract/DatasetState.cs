@@ -18,6 +18,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         Reloaded,
         New,
         Existing,
-        Snippet
+        Snippet,
+        Import
     }
 }

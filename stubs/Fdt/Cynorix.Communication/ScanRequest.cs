@@ -9,5 +9,8 @@ namespace Cynorix.Communication
     {
         /// <summary>Gets or sets the protocol the frame asks to scan with.</summary>
         public System.Guid ProtocolId { get; set; }
+
+        /// <summary>Gets or sets whether all addresses or one are scanned.</summary>
+        public ScanMode ScanMode { get; set; }
     }
 }

@@ -14,6 +14,10 @@ namespace Cynorix.Dtm
         READY = 2,
         DeviceStatusEnabled = 4,
         DeviceStatusDiagOnly = 8,
-        DeviceStatusMaintenance = 16
+        DeviceStatusMaintenance = 16,
+        StatusOk = Ok,
+        WarningNotification = Maintenance,
+        ErrorNotification = Failure,
+        NotInLimit = OutOfSpecification
     }
 }

@@ -7,6 +7,8 @@ namespace Cynorix.Dtm
         PcToDevice,
         DeviceToPc,
         Readout,
-        Full
+        Full,
+        CanWriteDataToDevice = PcToDevice,
+        CanReadDataFromDevice = DeviceToPc
     }
 }

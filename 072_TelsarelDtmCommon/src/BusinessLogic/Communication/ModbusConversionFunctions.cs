@@ -356,7 +356,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// </summary>
         /// <param name="rawData">The data to process.</param>
         /// <returns>The new representation.</returns>
-        public static ushort[] SwitchBytesInRegisters(ushort[] rawData)
+        public static ushort[] SwitchBytesInRegisters(this ushort[] rawData)
         {
             return rawData.Select(SwitchBytesInRegister).ToArray();
         }
