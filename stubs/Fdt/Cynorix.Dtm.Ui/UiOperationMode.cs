@@ -10,6 +10,8 @@ namespace Cynorix.Dtm.Ui
         None,
         Embedded,
         Basic,
-        Expert
+        Expert,
+        SnapIn,
+        PopUpAssetManagement
     }
 }
