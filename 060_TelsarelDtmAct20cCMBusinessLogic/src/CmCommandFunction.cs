@@ -61,7 +61,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
                 .ConfigureAwait(false))
             {
                 //lock devices
-                var lockResult = await _lockingService.LockDeviceAsync(connection)
+                var lockResult = await _lockingService.LockDeviceAsync(connection, null, CancellationToken.None)
                     .ConfigureAwait(false);
                 // With no lock value the device is busy with another transaction, and nothing is
                 // written.
@@ -96,7 +96,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 
                     //restore factory defaults
                     var req = new CanOpenSdoDownloadRequest(RestoreParametersIndex, RestoreParametersSubIndex,
-                        BitConverter.GetBytes(RestoreParametersMagicWord));
+                        BitConverter.GetBytes(RestoreParametersMagicWord), 3, 1);
 
                     var result = await connection.CommunicationRequestAsync(req)
                         .ConfigureAwait(false);
@@ -110,7 +110,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 
                     // This is raised only after the device accepted the write. A null argument
                     // names no particular parameter.
-                    _eventAggregator.OnParameterChanged(null, DataSource.DatabaseOrDevice, false, true);
+                    _eventAggregator.OnParameterChanged(null, DataSource.FromDevice, false, true);
 
                     return new FunctionResult();
                 }

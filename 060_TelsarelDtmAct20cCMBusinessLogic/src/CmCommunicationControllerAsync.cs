@@ -11,6 +11,8 @@ using Telsarel.CANopen.DataTypes.Communication;
 using Telsarel.CANopen.DataTypes.Dtm.Network;
 using Telsarel.Dtm.Act20cCM.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.TapApm;
+using Telsarel.Dtm.Common;
+using Fdt.Exceptions;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
@@ -102,6 +104,13 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             }
         }
 
+        /// <summary>
+        /// The connection maps no bus data itself; the bus mappings go to their users directly.
+        /// </summary>
+        public IBusMappings BusMappings => null;
+
+        public bool NullCommunicationLogging { get; set; }
+
         private IParentCommunicationAsync ParentCommunication
         {
             get
@@ -114,7 +123,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         {
             // Set before the connect because ConnectAsyncLocked refuses to run in Uninitialized or
             // Stopped.
-            CommunicationState = CommunicationState.Communicating;
+            CommunicationState = CommunicationState.Running;
             _ = Task.Run(async () =>
             {
                 try
@@ -220,7 +229,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
                         throw;
                     }
 
-                    CommunicationState = CommunicationState.ConnectError;
+                    CommunicationState = CommunicationState.Disturbed;
                     ScheduleConnectionAttempt(TimeSpan.FromSeconds(5));
                 }
             }
@@ -240,7 +249,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             DeviceTypeCheckResult deviceTypeCheckResult = await _deviceTypeTester.CheckDeviceTypeAsync(new DeviceConnection<CanOpenTransactionRequest, CanOpenTransactionResponse>(CommunicationRequestAsyncLocked)).ConfigureAwait(false);
             ParentCommunication.SetDeviceTypeCheckResult(deviceTypeCheckResult);
             
-            if (deviceTypeCheckResult != DeviceTypeCheckResult.Success)
+            if (deviceTypeCheckResult != DeviceTypeCheckResult.Supported)
             {
                 try
                 {
@@ -260,7 +269,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
                 throw new FdtConnectRefusedException("Device Type Check failed.");
             }
 
-            CommunicationState = CommunicationState.Communicating;
+            CommunicationState = CommunicationState.Running;
         }
 
         /// <summary>
@@ -358,9 +367,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 
                     // Only a live connection is turned into an error with a quick retry after 100
                     // ms; a stop in progress is left alone.
-                    if (CommunicationState == CommunicationState.Communicating)
+                    if (CommunicationState == CommunicationState.Running)
                     {
-                        CommunicationState = CommunicationState.ConnectError;
+                        CommunicationState = CommunicationState.Disturbed;
                         ScheduleConnectionAttempt(TimeSpan.FromMilliseconds(100));
                     }
                 }

@@ -58,7 +58,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 
                 _modifiedInDevice = value;
                 // Passes true when the device now holds unsynchronized changes.
-                ModifiedInDeviceChanged?.Invoke(_dtmSystemTag, ModifiedInDevice == ModificationInDevice.Unsynced);
+                ModifiedInDeviceChanged?.Invoke(_dtmSystemTag, ModifiedInDevice == ModificationInDevice.Modified);
             }
         }
         public event DataInfoChangedEventHandler DataInfoChanged;
@@ -67,16 +67,16 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         
         private void HandleDatasetsSynced(object sender, EventArgs e)
         {
-            ModifiedInDevice = ModificationInDevice.Synced;
+            ModifiedInDevice = ModificationInDevice.NotModified;
         }
 
         private void HandleParameterChanged(object sender, ParameterChangedEventArgs e)
         {
             // Only a real value change on the physical device counts; changes made by a sync or a
             // device data refresh do not mark the data unsynchronized.
-            if (e.DataSource == DataSource.Physical && e.TriggeredBySync == false && e.ParameterValueChanged && e.TriggeredByDeviceDataRefresh == false)
+            if (e.DataSource == DataSource.Device && e.TriggeredBySync == false && e.ParameterValueChanged && e.TriggeredByDeviceDataRefresh == false)
             {
-                ModifiedInDevice = ModificationInDevice.Unsynced;
+                ModifiedInDevice = ModificationInDevice.Modified;
             }
         }
     }

@@ -715,7 +715,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 			// For RMS the range is one-sided and starts at zero. For example, with
 			// processDataRangeEnd 10000 and rangePhysicalBottom 5, the text is "Modbus Value
 			// Range: 0..10000, Physical Value Range: 0..5 A".
-			if (aiMethod == (int)AIMeasuringMethod.Rms)
+			if (aiMethod == (int)AIMeasuringMethods.TrueRMS)
 			{
 				physicalStartValue = 0; // start start of RMS range is always 0
 				modbusStartValue = 0; // same for Modbus

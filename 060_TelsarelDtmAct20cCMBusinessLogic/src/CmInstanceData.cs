@@ -53,7 +53,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
                 _modificationInDtm = value;
                 // The event carries the system tag and true only for Changed; any other state
                 // reports false.
-                ModifiedInDtmChanged?.Invoke(_dtmSystemTag, _modificationInDtm == ModificationInDtmEnum.Changed);
+                ModifiedInDtmChanged?.Invoke(_dtmSystemTag, _modificationInDtm == ModificationInDtmEnum.Modified);
             }
         }
 
@@ -74,7 +74,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             if (e.DataSource == SydaRio.DtmManager.ParameterExposure.DataSource.Offline
                 && !e.TriggeredBySync)
             {
-                ModifiedInDtm = ModificationInDtmEnum.Changed;
+                ModifiedInDtm = ModificationInDtmEnum.Modified;
             }
         }
 
@@ -84,7 +84,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         /// </summary>
         private void HandleDatasetsSynced(object sender, EventArgs e)
         {
-            ModifiedInDtm = ModificationInDtmEnum.Unchanged;
+            ModifiedInDtm = ModificationInDtmEnum.NotModified;
         }
     }
 }

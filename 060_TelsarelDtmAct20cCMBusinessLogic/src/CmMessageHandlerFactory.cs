@@ -8,6 +8,7 @@ using Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
+using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 

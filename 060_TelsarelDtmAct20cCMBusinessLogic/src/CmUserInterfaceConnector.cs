@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 using Telsarel.Dtm.Act20cCM.Shared;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Common.BusinessLogic;
+using IFunctionController = Cynorix.Dtm.CommonComponent.Contract.IFunctionController;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
@@ -47,7 +48,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         /// Starts as interrupted, so the first state read in HandleConnectionStateChanged counts as
         /// a change unless it is also interrupted.
         /// </summary>
-        private CommunicationState _communicationState = CommunicationState.ConnectionInterrupted;
+        private CommunicationState _communicationState = CommunicationState.Disturbed;
 
 
         public IEnumerable<Type> KnownMessageTypes { get; } = GetKnownMessageTypes();
@@ -242,7 +243,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             // Screens are told only about a real change to a state other than interrupted. A
             // change to interrupted still updates the stored state. So after interrupted →
             // connected → interrupted → connected, both moves to connected are sent.
-            if (oldState != _communicationState && _communicationState != CommunicationState.ConnectionInterrupted)
+            if (oldState != _communicationState && _communicationState != CommunicationState.Disturbed)
             {
                 _functionController.SendUiFunctionEvent(new CommunicationStateChangedEventMessage(_communicationState));
             }

@@ -54,7 +54,23 @@ namespace Telsarel.CANopen.DataTypes.PrivateMessages
         /// Condition monitoring reset bits.
         /// </summary>
         [EnumMember]
-        ConditionMonitoringResetBits
+        ConditionMonitoringResetBits,
+        [EnumMember]
+        RxPdo,
+        [EnumMember]
+        RxPdo2,
+        [EnumMember]
+        RxPdo3,
+        [EnumMember]
+        RxPdo4,
+        [EnumMember]
+        TxPdo,
+        [EnumMember]
+        TxPdo2,
+        [EnumMember]
+        TxPdo3,
+        [EnumMember]
+        TxPdo1CmSpecific
     }
 
     /// <summary>

@@ -61,7 +61,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
 
         public NetworkDataInfo GetNetworkDataInfo(Guid protocolId)
         {
-            return new NetworkDataInfo();
+            return new NetworkDataInfo(protocolId, false);
         }
 
         public void SetNetworkData(NetworkData networkData)

@@ -70,18 +70,18 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
                 // The name and version check runs first, so identification data is only read from
                 // a device already known to be the right variant.
                 if(!await IsCorrectDeviceTypeAsync(typedConnection).ConfigureAwait(false))
-                    return DeviceTypeCheckResult.IncorrectDeviceType;
+                    return DeviceTypeCheckResult.Unsupported;
 
                 // A refused copy of device values is reported the same way as a wrong device type.
                 if (!await TrySyncDeviceIdentificationParametersAsync(typedConnection).ConfigureAwait(false))
-                    return DeviceTypeCheckResult.IncorrectDeviceType;
+                    return DeviceTypeCheckResult.Unsupported;
 
-                return DeviceTypeCheckResult.Ok;
+                return DeviceTypeCheckResult.Supported;
             }
             catch
             {
                 // Error case since errors should not happen
-                return DeviceTypeCheckResult.Error;
+                return DeviceTypeCheckResult.CheckError;
             }
         }
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SydaRio.DtmManager.Datasets;
+using Parameter = SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions;

@@ -34,7 +34,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
       // the scale is tenths.
       offlineParameter.DisplayFormat = "F1";
       SetBaseProperties(offlineParameter, label, unit, editable);
-      DefaultParameterGroup.AddParameter(id);
+      DefaultParameterGroup.AddParameter(offlineParameter, true);
       return offlineParameter;
     }
 
@@ -121,7 +121,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
         // change in any of them revalidates the target.
         foreach (var propertyId in sourceParameterProperties.PropertyIds)
         {
-          AddPostValidation(sourceParameterProperties.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action);
+          AddPostValidation(sourceParameterProperties.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action, null);
         }
       }
     }

@@ -50,7 +50,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
       onlineParameter.MinimumValue = int.MinValue;
       onlineParameter.DisplayFormat = "F1";
       SetBaseProperties(onlineParameter, label, unit, editable, readable, writable, insecure, isDynamic);
-      DefaultParameterGroup.AddParameter(id);
+      DefaultParameterGroup.AddParameter(onlineParameter, true);
       return onlineParameter;
     }
 
@@ -155,7 +155,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
         // Every property of each source registers a separate post-validation of the target.
         foreach (var propertyId in sourceParameterProperties.PropertyIds)
         {
-          AddPostValidation(sourceParameterProperties.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action);
+          AddPostValidation(sourceParameterProperties.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action, null);
         }
       }
     }

@@ -4,7 +4,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
     using System.Diagnostics.CodeAnalysis;
     using Common.BusinessLogic;
     using Common.BusinessLogic.Model;
-    using Definitions.Enumerations;
+    using Shared.Definitions.Enumerations;
     using SydaRio.DtmManager.Globalization;
 
     /// <summary>
@@ -219,7 +219,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             // dependency; returning Empty leaves that word as written and stops the seven single
             // setups from packing it again, which would overwrite it and could loop between the
             // word and its parts.
-            if (changeInfo.OriginalSourceOfChange == ComponentTypeProperties.NE107PrimDiagSetup01To08_Value)
+            if (changeInfo.OriginalSourceOfChange == Shared.Definitions.ParameterIds.NE107PrimDiagSetup01To08)
             {
                 return Result<uint>.Empty;
             }
@@ -373,7 +373,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
         {
             // The substitute value is shown only for the UseSubstituteValue fault behaviour; every
             // other behaviour hides it.
-            return aOFaultBehavior == AOFaultBehaviors.UseSubstituteValue;
+            return aOFaultBehavior == AOFaultBehaviors.OutputSubstituteValue;
         }
 
         /// <summary>

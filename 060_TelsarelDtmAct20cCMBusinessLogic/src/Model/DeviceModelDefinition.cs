@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using Fdt;
+using ApplicationId = Fdt.ApplicationId;
 using SydaRio.DtmManager.Parameter.Dependencies;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
@@ -310,7 +311,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 dependencies.Add(new Dependency
                 {
                     SourceParameterIds = new[] {parameterId},
-                    SourcePropertyId = ParameterProperties.ValuePropertyId,
+                    SourcePropertyId = RawValuePropertyId,
                     Action = _scalingDependenciesFacade.UpdateOutputRangeDependentRawValue,
                     IsOfflineDependency = true,
                     IsOnlineDependency = true,
@@ -327,7 +328,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
         }
 
@@ -343,7 +344,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
 
             if (!onlineReadOnly)
@@ -351,7 +352,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 dependencies.Add(new Dependency
                 {
                     SourceParameterIds = new[] { parameterId },
-                    SourcePropertyId = ParameterProperties.ValuePropertyId,
+                    SourcePropertyId = RawValuePropertyId,
                     Action = _scalingDependenciesFacade.UpdateInputRangeDependentRawValue,
                     IsOfflineDependency = true,
                     IsOnlineDependency = true,
@@ -372,12 +373,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {parameterId},
-                SourcePropertyId = ParameterProperties.ValuePropertyId,
+                SourcePropertyId = RawValuePropertyId,
                 Action = _scalingDependenciesFacade.UpdatePercentageRawValue,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -397,12 +398,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {parameterId},
-                SourcePropertyId = ParameterProperties.ValuePropertyId,
+                SourcePropertyId = RawValuePropertyId,
                 Action = _scalingDependenciesFacade.UpdateDelayRawValue,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -481,12 +482,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = ParameterModelDefinitions.AOSubstituteValueParameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {ParameterModelDefinitions.AOSubstituteValueParameterId},
-                SourcePropertyId = ParameterProperties.ValuePropertyId,
+                SourcePropertyId = RawValuePropertyId,
                 Action = _scalingDependenciesFacade.Update_AOSubstituteValue_Value,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -578,12 +579,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = ParameterModelDefinitions.AOSimulationValueParameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {ParameterModelDefinitions.AOSimulationValueParameterId},
-                SourcePropertyId = ParameterProperties.ValuePropertyId,
+                SourcePropertyId = RawValuePropertyId,
                 Action = _scalingDependenciesFacade.Update_AoSimulationValue_Value,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -611,12 +612,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = ParameterModelDefinitions.AISimulationValueParameterId,
-                TargetPropertyId = ParameterProperties.ValuePropertyId
+                TargetPropertyId = RawValuePropertyId
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {ParameterModelDefinitions.AISimulationValueParameterId},
-                SourcePropertyId = ParameterProperties.ValuePropertyId,
+                SourcePropertyId = RawValuePropertyId,
                 Action = _scalingDependenciesFacade.Update_AiSimulationValue_Value,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -640,8 +641,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
         static readonly IEnumerable<EnumerationEntry> LimitedAoFaultBehaviors =
             EnumerationEntries.AOFaultBehaviors.Where(
-                    entry => entry.Value == (int) AOFaultBehavior.SubstituteValueWithTryRecovery ||
-                             entry.Value == (int) AOFaultBehavior.SubstituteValueWithoutTryRecovery)
+                    entry => entry.Value == (int) AOFaultBehaviors.SubstituteValueWithTryRecovery ||
+                             entry.Value == (int) AOFaultBehaviors.SubstituteValueWithoutTryRecovery)
                 .ToArray();
 
         IEnumerable<EnumerationEntry> Update_AOFaultBehavior_Entries(AORanges range)

@@ -83,10 +83,10 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
             // Valid is written before Comment, and both are written on every call, so a message
             // left by an earlier failed check is overwritten rather than kept.
-            targetParameter.SetProperty(UParam.Valid, string.IsNullOrEmpty(validationResult));
+            targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.IsValid, string.IsNullOrEmpty(validationResult));
             // With the rules here returning null, the Comment is set to null, not to an empty
             // string.
-            targetParameter.SetProperty(UParam.Comment,  validationResult);
+            targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.ValidationError,  validationResult);
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
     using SydaRio.DtmManager.Parameter.Model.Parameters;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 
-    using Telsarel.Dtm.Act20cCM.BusinessLogic.Common;
+    using Telsarel.Dtm.Common.BusinessLogic;
     using Telsarel.Dtm.Act20cCM.Configuration;
 
     /// <summary>

@@ -2,10 +2,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 {
     using System;
     using System.Collections.Generic;
-    using Telsarel.Dtm.Act20cCM.BusinessLogic.Common;
+    using Telsarel.Dtm.Common.BusinessLogic;
     using Configuration;
     using SydaRio.DtmManager.Parameter.Model.Parameters;
-    using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter.Validation;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 
     /// <summary>

@@ -1,6 +1,5 @@
 #region using
 
-using SydaRio.DtmManager.Parameter.Model.Contract.Common;
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Types;
@@ -18,6 +17,10 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
     /// </summary>
     internal class ScaledIntOfflineParameter : IntOfflineParameter
     {
+        public ScaledIntOfflineParameter(SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy.ValueSource valueSource) : base(valueSource)
+        {
+        }
+
         /// <summary>
         /// Type id that ties this parameter class to ScaledIntOfflineParameterTemplate; both sides
         /// read this one field, so changing it keeps them matched.
@@ -32,8 +35,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
         {
             // The scaled value is an internal property, so it is registered by the template and
             // must exist before this getter is used.
-            get { return GetInternalValue<double>(PropertyIds.ScaledValue); }
-            set { SetInternalValue(PropertyIds.ScaledValue, value); }
+            get { return GetInternalValue<double>(CmPropertyIds.ScaledValue); }
+            set { SetInternalValue(CmPropertyIds.ScaledValue, value); }
         }
     }
 
@@ -54,16 +57,21 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
             // Limits, distinct values, subtype, precision and units are volatile and start as
             // null, so they must be filled in at run time before use.
-            AddProperty(PropertyIds.Max, (object)null, StorageClass.Volatile, new IntType(), (object)null);
-            AddProperty(PropertyIds.Min, (object)null, StorageClass.Volatile, new IntType(), (object)null);
+            AddProperty(PropertyIds.MaximumValue, (object)null, StorageClass.Volatile, new IntType(), (object)null);
+            AddProperty(PropertyIds.MinimumValue, (object)null, StorageClass.Volatile, new IntType(), (object)null);
             AddProperty(PropertyIds.DistinctValues, (object)null, StorageClass.Volatile, new DistinctValuesType(), (object)null);
-            AddProperty(PropertyIds.SubType, (object)null, StorageClass.Volatile, new IntType(), (object)null);
-            AddProperty(PropertyIds.Precision, (object)null, StorageClass.Volatile, new IntType(), (object)null);
+            AddProperty(CmPropertyIds.SubType, (object)null, StorageClass.Volatile, new IntType(), (object)null);
+            AddProperty(CmPropertyIds.Precision, (object)null, StorageClass.Volatile, new IntType(), (object)null);
             AddProperty(PropertyIds.Unit, (object)null, StorageClass.Volatile, new StringType(), (object)null);
-            AddProperty(PropertyIds.LongUnit, (object)null, StorageClass.Volatile, new StringType(), (object)null);
+            AddProperty(CmPropertyIds.LongUnit, (object)null, StorageClass.Volatile, new StringType(), (object)null);
+
+            // The value properties the integer parameter of this framework reads.
+            AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType(), null);
+            AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new IntType(), null);
+            AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
 
             //Internal properties
-            AddProperty(PropertyIds.ScaledValue, (object)null, StorageClass.Volatile, new DoubleType(), (object)null);
+            AddProperty(CmPropertyIds.ScaledValue, (object)null, StorageClass.Volatile, new DoubleType(), (object)null);
         }
     }
 }

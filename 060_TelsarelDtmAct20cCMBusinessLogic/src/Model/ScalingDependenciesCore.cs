@@ -181,49 +181,49 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
         {
             switch (range)
             {
-                case AORanges.AO0To10V:
+                case AORanges.Voltage_0_10V:
                     offset = 0.0;
                     endOfRange = 10.0;
                     isBipolar = false;
                     break;
-                case AORanges.AO2To10V:
+                case AORanges.Voltage_2_10V:
                     offset = 2.0;
                     endOfRange = 10.0;
                     isBipolar = false;
                     break;
-                case AORanges.AO0To5V:
+                case AORanges.Voltage_0_5V:
                     offset = 0.0;
                     endOfRange = 5.0;
                     isBipolar = false;
                     break;
-                case AORanges.AO1To5V:
+                case AORanges.Voltage_1_5V:
                     offset = 1.0;
                     endOfRange = 5.0;
                     isBipolar = false;
                     break;
                 // Bipolar ranges keep offset 0, so raw 27648 means the range end and negative raw
                 // values give negative scaled values, e.g. -27648 gives -5.
-                case AORanges.AOMinus5To5V:
+                case AORanges.Voltage_m5_5V:
                     offset = 0.0;
                     endOfRange = 5.0;
                     isBipolar = true;
                     break;
-                case AORanges.AOMinus10To10V:
+                case AORanges.Voltage_m10_10V:
                     offset = 0.0;
                     endOfRange = 10.0;
                     isBipolar = true;
                     break;
-                case AORanges.AO0To20A:
+                case AORanges.Current_0_20mA:
                     offset = 0.0;
                     endOfRange = 20.0;
                     isBipolar = false;
                     break;
-                case AORanges.AO4To20A:
+                case AORanges.Current_4_20mA:
                     offset = 4.0;
                     endOfRange = 20.0;
                     isBipolar = false;
                     break;
-                case AORanges.AOMinus20To20A:
+                case AORanges.Current_m20_20mA:
                     offset = 0.0;
                     endOfRange = 20.0;
                     isBipolar = true;
@@ -245,7 +245,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             // value.
             offset = 0;
             //we have two different x V ranges (5 and 10)
-            endOfRange = (range == AIRanges.AI_10V)
+            endOfRange = (range == AIRanges.Current_10A)
                                    ? 10.0
                                    : 5.0;
         }
@@ -264,13 +264,13 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             //we have three different x A ranges (20A, 25A and 30A)
             switch (range)
             {
-                case AIRanges30A.AI30A_20A:
+                case AIRanges30A.Current_20A:
                     endOfRange = 20.0;
                     break;
-                case AIRanges30A.AI30A_25A:
+                case AIRanges30A.Current_25A:
                     endOfRange = 25.0;
                     break;
-                case AIRanges30A.AI30A_30A:
+                case AIRanges30A.Current_30A:
                     endOfRange = 30.0;
                     break;
                 default:
@@ -292,13 +292,13 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             //we have three different x A ranges (40A, 50A and 60A)
             switch (range)
             {
-                case AIRanges60A.AI60A_40A:
+                case AIRanges60A.Current_40A:
                     endOfRange = 40.0;
                     break;
-                case AIRanges60A.AI60A_50A:
+                case AIRanges60A.Current_50A:
                     endOfRange = 50.0;
                     break;
-                case AIRanges60A.AI60A_60A:
+                case AIRanges60A.Current_60A:
                     endOfRange = 60.0;
                     break;
                 default:
@@ -318,13 +318,13 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
             switch (range)
             {
-                case AIRangesCml10A.AI1A:
+                case AIRangesCml10A.Current_1A:
                     endOfRange = 1.0;
                     break;
-                case AIRangesCml10A.AI5A:
+                case AIRangesCml10A.Current_5A:
                     endOfRange = 5.0;
                     break;
-                case AIRangesCml10A.AI10A:
+                case AIRangesCml10A.Current_10A:
                     endOfRange = 10.0;
                     break;
                 default:

@@ -59,7 +59,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 propertyChangedInfo.Parameter.Id.Equals(Constants.AOFaultBehavior))
             {
                 // AOFaultBehavior = SubstituteValue
-                if (referencingParameters.GetParameterValue<int>(Constants.AOFaultBehavior) != (int)AOFaultBehavior.SubstituteValue)
+                if (referencingParameters.GetParameterValue<int>(Constants.AOFaultBehavior) != (int)AOFaultBehaviors.OutputSubstituteValue)
                 {
                     // perform 'regular' check otherwise:
                     AORanges range = (AORanges)referencingParameters.GetParameterValue<int>(Constants.AORange);
@@ -204,7 +204,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             if (propertyChangedInfo.Parameter.Id.Equals(Constants.AIMeasuringMethod))
             {
                 if (referencingParameters.GetParameterValue<int>(Constants.AIMeasuringMethod) ==
-                    (int)AIMeasuringMethod.Single && targetParameter.GetValue<int>() < 0)
+                    (int)AIMeasuringMethods.Single && targetParameter.GetValue<int>() < 0)
                 {
                     targetParameter.SetProperty(Constants.ParameterPropertyIds.Value, 0);
                 }
@@ -258,20 +258,20 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
         {
             switch (range)
             {
-                case AORanges.Voltage0To10V:
-                case AORanges.Current4To20MA:
-                case AORanges.Current0To20MA:
+                case AORanges.Voltage_0_10V:
+                case AORanges.Current_4_20mA:
+                case AORanges.Current_0_20mA:
                     return (currentValue < 0) || (currentValue > 0x7C33);
-                case AORanges.Voltage2To10V:
+                case AORanges.Voltage_2_10V:
                 case AORanges.Current2To20MA:
                     return (currentValue < -6912) || (currentValue > 0x7C33);
-                case AORanges.Voltage10To10V:
-                case AORanges.Current20To20MA:
+                case AORanges.Voltage_m10_10V:
+                case AORanges.Current_m20_20mA:
                 case AORanges.Temperature:
                     // Bipolar ranges are symmetric: the lower limit -31795 mirrors the upper limit
                     // 0x7C33.
                     return (currentValue < -31795) || (currentValue > 0x7C33);
-                case AORanges.Voltage1To5V:
+                case AORanges.Voltage_1_5V:
                     return (currentValue < -5184) || (currentValue > 0x7C33);
             }
 

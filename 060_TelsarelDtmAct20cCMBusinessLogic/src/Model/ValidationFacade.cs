@@ -187,8 +187,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             bool success = string.IsNullOrEmpty(errormessage);
             // Validity and information text are always written together, so a passing check also
             // clears an earlier error message.
-            targetParameter.SetProperty(PropertyIds.ValueIsValid, success);
-            targetParameter.SetProperty(PropertyIds.InformationText, errormessage);
+            targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.IsValid, success);
+            targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.ValidationError, errormessage);
         }
 
         #endregion

@@ -73,8 +73,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
             // The store prompt appears only when no communication is running and the instance data
             // is marked as modified; otherwise closing just unregisters.
-            if (_communicationStateGetter() == CommunicationState.Idle
-                && _instanceData.ModifiedInDtm == ModificationInDtm.Yes)
+            if (_communicationStateGetter() == CommunicationState.Stopped
+                && _instanceData.ModifiedInDtm == ModificationInDtm.Modified)
             {
                 try
                 {

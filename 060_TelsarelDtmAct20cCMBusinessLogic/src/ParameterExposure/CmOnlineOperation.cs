@@ -47,7 +47,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             // Only the SysDesigner level may load or store device data; all other levels get no
             // transfers.
             SupportedTransfers = userLevel == UserLevel.SysDesigner
-                ? SupportedTransfer.LoadDataFromDevice | SupportedTransfer.StoreDataToDevice
+                ? SupportedTransfer.Full
                 : SupportedTransfer.None;
 
             // Subscribed for the lifetime of the aggregator; status changes caused by any device
@@ -100,17 +100,17 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
         {
             switch (status)
             {
-                case NE107Status.NoError:
+                case NE107Status.DiagnosisEnabled:
                     return StatusFlag.Ok;
-                case NE107Status.LightBarrierError:
-                    return StatusFlag.Error;
-                case NE107Status.UnderVoltageError:
-                    return StatusFlag.Uncertain;
-                case NE107Status.OverVoltageError:
+                case NE107Status.Failure:
+                    return StatusFlag.Failure;
+                case NE107Status.OutOfSpecification:
+                    return StatusFlag.OutOfSpecification;
+                case NE107Status.MaintenanceRequired:
                     return StatusFlag.Maintenance;
-                case NE107Status.BlockingError:
-                    return StatusFlag.Inconsistent;
-                case NE107Status.UnknownError:
+                case NE107Status.FunctionCheck:
+                    return StatusFlag.FunctionCheck;
+                case NE107Status.DiagnosisDisabled:
                     return null;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -108,7 +108,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             }
             // Only the ids that failed to write are reported as offline changes. The hash is
             // reported separately as coming from the device.
-            _eventAggregator.OnParameterChanged(failedParameterIds, DataSource.UserOffline, true, true, false);
+            _eventAggregator.OnParameterChanged(failedParameterIds, DataSource.Offline, true, true, false);
             _eventAggregator.OnParameterChanged(new[] { "ApplicationParameterHash" }, DataSource.Device, true, true, false);
             OnDatasetsSynced();
         }
@@ -198,7 +198,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             var parameterIds = failedParameterIds as string[] ?? failedParameterIds.ToArray();
             if(parameterIds.Any())
             {
-                _eventAggregator.OnParameterChanged(parameterIds, DataSource.UserOffline, false, true, true);
+                _eventAggregator.OnParameterChanged(parameterIds, DataSource.Offline, false, true, true);
             }            
         }
 

@@ -1,12 +1,6 @@
 using System;
 using System.Globalization;
 using SydaRio.DtmManager.Globalization;
-using SydaRio.DtmManager.Parameter.EventArguments;
-using SydaRio.DtmManager.Parameter.EventArguments.Validation;
-using SydaRio.DtmManager.Parameter.Model.EventArgs;
-using SydaRio.DtmManager.Parameter.Model.Parameters.ImageParameter;
-using SydaRio.DtmManager.Parameter.Model.Parameters.ListParameter;
-using SydaRio.DtmManager.Parameter.Model.Parameters.NumericParameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.ParameterExposure;
 using SydaRio.DtmManager.DtmUiMessages;

@@ -18,7 +18,7 @@ using Telsarel.Dtm.Common.Resources;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 using DataSource = SydaRio.DtmManager.ParameterExposure.DataSource;
 using IdentificationData = Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.IdentificationData;
-using SystemConstants = Telsarel.Dtm.Act20cCM.Shared.Constants.SystemConstants;
+using SystemConstants = Telsarel.Dtm.Act20cCM.Shared.Definitions.ParameterIds;
 
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
@@ -161,16 +161,16 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
         {
             switch (deviceStatus)
             {
-                    case NE107Status.Good:
-                    return StatusFlag.Info;
-                    case NE107Status.BadOff:
-                    return StatusFlag.Warning;
-                    case NE107Status.BadOn:
-                    return StatusFlag.Error;
-                    case NE107Status.UncertainLevel:
-                    return StatusFlag.ConfigurationError;
-                    case NE107Status.NoStatusSupport:
-                    return StatusFlag.Disabled;
+                    case NE107Status.DiagnosisEnabled:
+                    return StatusFlag.Ok;
+                    case NE107Status.OutOfSpecification:
+                    return StatusFlag.OutOfSpecification;
+                    case NE107Status.Failure:
+                    return StatusFlag.Failure;
+                    case NE107Status.MaintenanceRequired:
+                    return StatusFlag.Maintenance;
+                    case NE107Status.FunctionCheck:
+                    return StatusFlag.FunctionCheck;
                 default:
                     return default(StatusFlag?);
             }
@@ -183,8 +183,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             // Active means at least the faulty-asset cause, except the uncertain-simulation cause.
             // This relies on the numeric order of NE107PrimDiagStatus, so reordering that enum
             // changes the result.
-            var isActive = diagnosis >= NE107PrimDiagStatus.FaultyAssetCauseId &&
-                           diagnosis != NE107PrimDiagStatus.UncertainSimulationCauseId;
+            var isActive = diagnosis >= NE107PrimDiagStatus.MaintenanceRequired_Signal &&
+                           diagnosis != NE107PrimDiagStatus.DiagnosisDisabled_Signal;
 
             var diagnosisItem = new DiagnosisItem
             {
@@ -197,7 +197,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
             // The information and uncertain-simulation causes show the disabled text even though
             // they are not active; other inactive items keep a null body.
-            if (diagnosis == NE107PrimDiagStatus.InformationCauseId || diagnosis == NE107PrimDiagStatus.UncertainSimulationCauseId)
+            if (diagnosis == NE107PrimDiagStatus.DiagnosisDisabled_NoSignal || diagnosis == NE107PrimDiagStatus.DiagnosisDisabled_Signal)
             {
                 diagnosisItem.TextBody = UserMessages.Diagnosis_DiagnosisDisabled_TextBody;
             }
@@ -217,28 +217,28 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
         {
             switch (status)
             {
-                case NE107PrimDiagStatus.OutOfSpecCauseId:
-                case NE107PrimDiagStatus.OutOfSpecOverdriveCauseId:
+                case NE107PrimDiagStatus.OutOfSpecification_NoSignal:
+                case NE107PrimDiagStatus.OutOfSpecification_Signal:
                 {
-                    return StatusFlag.Warning; // UC9, UC16
+                    return StatusFlag.OutOfSpecification; // UC9, UC16
                 }
 
-                case NE107PrimDiagStatus.FailureCauseId:
-                case NE107PrimDiagStatus.FailureOverdriveCauseId:
+                case NE107PrimDiagStatus.Failure_NoSignal:
+                case NE107PrimDiagStatus.Failure_Signal:
                 {
-                    return StatusFlag.Error; // UC10, UC17
+                    return StatusFlag.Failure; // UC10, UC17
                 }
 
-                case NE107PrimDiagStatus.UncertainCauseId:
-                case NE107PrimDiagStatus.UncertainUnderdriveCauseId:
+                case NE107PrimDiagStatus.MaintenanceRequired_NoSignal:
+                case NE107PrimDiagStatus.MaintenanceRequired_Signal:
                 {
-                    return StatusFlag.ConfigurationError; // UC11, UC18
+                    return StatusFlag.Maintenance; // UC11, UC18
                 }
 
-                case NE107PrimDiagStatus.FunctionCheckCauseId:
-                case NE107PrimDiagStatus.FunctionCheckUnderdriveCauseId:
+                case NE107PrimDiagStatus.FunctionCheck_NoSignal:
+                case NE107PrimDiagStatus.FunctionCheck_Signal:
                 {
-                    return StatusFlag.Disabled;// UC12, UC19
+                    return StatusFlag.FunctionCheck;// UC12, UC19
                 }
 
                 default:
@@ -335,17 +335,17 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
             switch (deviceStatus)
             {
-                case NE107Status.Good:
-                    return LEDStatus.On;
-                case NE107Status.BadOff:
-                case NE107Status.BadOn:
-                    return LEDStatus.Blinking;
-                case NE107Status.UncertainLevel:
-                    return LEDStatus.Flashing;
-                case NE107Status.NoStatusSupport:
+                case NE107Status.DiagnosisEnabled:
+                    return LEDStatus.PermanentGreen;
+                case NE107Status.OutOfSpecification:
+                case NE107Status.Failure:
+                    return LEDStatus.RedBlinking;
+                case NE107Status.MaintenanceRequired:
+                    return LEDStatus.RedFlashing;
+                case NE107Status.FunctionCheck:
                     return LEDStatus.Off;
-                case NE107Status.Unknown:
-                    return LEDStatus.On;
+                case NE107Status.DiagnosisDisabled:
+                    return LEDStatus.PermanentGreen;
                 default:
                     throw new ArgumentOutOfRangeException();
             }

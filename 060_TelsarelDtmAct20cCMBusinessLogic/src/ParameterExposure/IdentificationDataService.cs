@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
-using Telsarel.Dtm.Act20cCM.Shared.Constants;
+using SystemConstants = Telsarel.Dtm.Act20cCM.Shared.Definitions.ParameterIds;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Cynorix.Dtm;
-using Microsoft.Practices.ObjectBuilder2;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using SydaRio.DtmManager.ParameterExposure;
@@ -149,7 +148,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                     var id = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(connection, refreshIds).ConfigureAwait(false);
                     // propagateToUi is false because the response built below already carries the
                     // refreshed values to the screen.
-                    _eventAggregator.OnParameterChanged(id, DataSource.Device, propagateToUi: false);
+                    _eventAggregator.OnParameterChanged(id, DataSource.Device, parameterValueChanged: false);
                 }
             }
             catch (Exception)

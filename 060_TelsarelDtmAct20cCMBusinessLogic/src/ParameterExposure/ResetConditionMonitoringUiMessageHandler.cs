@@ -48,7 +48,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                     var lockResult = await this._lockingService.LockDeviceAsync(connectionHandle, LockLostCallback, cancellationToken).ConfigureAwait(false);
                     if (!lockResult.ContainsValue)
                     {
-                        return (new CmResetConditionMonitoringDataResponse(success: false, message: CmGuiResourceStrings.Device_Locked));
+                        return (new CmResetConditionMonitoringDataResponse(success: false, errorMessage: CmGuiResourceStrings.Device_Locked));
                     }
 
                     // Disposing the lock result releases the device lock before the short-time
@@ -64,7 +64,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                             throw new FdtCommunicationErrorException("Received invalid communication response.");
                         }
 
-                        return (new CmResetConditionMonitoringDataResponse(success: true, message: null));
+                        return (new CmResetConditionMonitoringDataResponse(success: true, errorMessage: null));
                     }
                 }
 
@@ -72,7 +72,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             catch (Exception ex)
             {
                 this._logger.LogError(this, ex, CmGuiResourceStrings.ResetConditionMonitoringUi_ResetFailed_Logger);
-                return (new CmResetConditionMonitoringDataResponse(success: false, message: CmGuiResourceStrings.ResetConditionMonitoringUi_ResetFailed));
+                return (new CmResetConditionMonitoringDataResponse(success: false, errorMessage: CmGuiResourceStrings.ResetConditionMonitoringUi_ResetFailed));
             }
         }
 

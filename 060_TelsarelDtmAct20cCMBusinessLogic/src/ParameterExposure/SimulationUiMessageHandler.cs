@@ -15,6 +15,7 @@ using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 using Telsarel.Dtm.Common.BusinessLogic;
+using IFunctionController = Cynorix.Dtm.CommonComponent.Contract.IFunctionController;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
@@ -117,7 +118,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                     var changedParameters = await _deviceCommunication.WriteParametersToDeviceAsync(_connectionHandle, notCommittedParameterIds).ConfigureAwait(false);
                     _eventAggregator.OnParameterChanged(changedParameters, DataSource.Online);
                 }
-                return new GeneralResponse(true);
+                return new GeneralResponse(true, null);
             }
         }
 
@@ -223,7 +224,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                     _eventAggregator.OnParameterChanged(_publishingChanges, DataSource.Online);
                     _publishingChanges = null;
                 }
-                return new SimulationFunctionResponse(true);
+                return new SimulationFunctionResponse(true, null);
             }
         }
 
@@ -236,7 +237,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             // Only the simulation parameters are read back; the reset flag on the following event
             // tells listeners this is a fresh load.
             var changedParameters = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(_connectionHandle, SimulationParameterIds).ConfigureAwait(false);
-            _eventAggregator.OnParameterChanged(changedParameters, DataSource.Online, reset: true);
+            _eventAggregator.OnParameterChanged(changedParameters, DataSource.Online, triggeredByDeviceDataRefresh: true);
 
             // This lock is kept in _lockHandle for the life of the handler and is only released in
             // Unregister; if it fails, init still succeeds and reports LockingFailed so the screen

@@ -7,7 +7,6 @@ using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Common.Gui.PresentationModel;
-using Microsoft.Practices.ObjectBuilder2;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Reporting

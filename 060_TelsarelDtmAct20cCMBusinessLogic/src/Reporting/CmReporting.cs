@@ -5,8 +5,9 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Fdt;
-using Cynorix.Dtm.Communication;
+using Cynorix.Communication;
 using Cynorix.Dtm.Reporting;
+using ApplicationId = Cynorix.Dtm.Functions.ApplicationId;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.ParameterExposure;
 using Telsarel.CANopen.DataTypes.Communication;
@@ -76,7 +77,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Reporting
 			{
 				// Without an open connection the online report holds only a not-available message
 				// instead of failing.
-				if (_internalCommunication.CommunicationState != CommunicationState.Open)
+				if (_internalCommunication.CommunicationState != CommunicationState.Running)
 				{
 					ReportGenerationHelpers.WriteHeader(reportContent, UserInterfaceLabels.Reporting_OnlineParameters_ReportLabel);
 					reportContent.AppendLine(UserMessages.OnlineReport_NotAvailable_Message);
@@ -167,8 +168,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Reporting
 			{
 				using (var connectionHandle = await _internalCommunication.OpenShortTimeConnectionAsync(CancellationToken.None, "Reporting").ConfigureAwait(false))
 				{
-					var refreshedData = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(connectionHandle, ScreenDefinitions.OnlineParameterizeScreen.ContainedParameterIds).ConfigureAwait(false);
-					_eventAggregator.OnParameterChanged(refreshedData, DataSource.OnlineData, false, true, true);
+					var refreshedData = await _deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(connectionHandle, ScreenDefinitions.OnlineParameterizeScreen.GetContainedParameterIds()).ConfigureAwait(false);
+					_eventAggregator.OnParameterChanged(refreshedData, DataSource.Online, false, true, true);
 				}
 			}
 			catch (Exception e)

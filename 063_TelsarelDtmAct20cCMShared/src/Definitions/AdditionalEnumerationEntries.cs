@@ -1,4 +1,4 @@
-using SydaRio.DtmManager.Gui.Globalization;
+using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using System.Collections.Generic;
 using System.Resources;

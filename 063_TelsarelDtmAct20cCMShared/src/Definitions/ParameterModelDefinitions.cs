@@ -6,6 +6,39 @@ namespace Telsarel.Dtm.Act20cCM.Shared.Definitions
     /// </summary>
     public static class ParameterModelDefinitions
     {
+        // Parameter ids by the names the device model definition reads them (see ParameterIds).
+        public const string AIRangeParameterId = ParameterIds.AIRange;
+        public const string AISimulationValueParameterId = ParameterIds.AISimulationValue;
+        public const string AIThresholdHysteresisParameterId = ParameterIds.AIThresholdHysteresis;
+        public const string AIThresholdValueParameterId = ParameterIds.AIThresholdValue;
+        public const string AIValue_VirtualParameterId = ParameterIds.AIValue;
+        public const string AOFaultBehaviorParameterId = ParameterIds.AOFaultBehavior;
+        public const string AORangeParameterId = ParameterIds.AORange;
+        public const string AOSimulationValueParameterId = ParameterIds.AOSimulationValue;
+        public const string AOSubstituteValueParameterId = ParameterIds.AOSubstituteValue;
+        public const string AOValue_VirtualParameterId = ParameterIds.AOValue;
+        public const string DeviceTagParameterId = ParameterIds.DeviceTag;
+        public const string HighHighLimitAlarmHysteresisParameterId = ParameterIds.HighHighLimitAlarmHysteresis;
+        public const string HighHighLimitAlarmLevelParameterId = ParameterIds.HighHighLimitAlarmLevel;
+        public const string HighHighLimitAlarmOffDelayParameterId = ParameterIds.HighHighLimitAlarmOffDelay;
+        public const string HighHighLimitAlarmOnDelayParameterId = ParameterIds.HighHighLimitAlarmOnDelay;
+        public const string HighLimitAlarmHysteresisParameterId = ParameterIds.HighLimitAlarmHysteresis;
+        public const string HighLimitAlarmLevelParameterId = ParameterIds.HighLimitAlarmLevel;
+        public const string HighLimitAlarmOffDelayParameterId = ParameterIds.HighLimitAlarmOffDelay;
+        public const string HighLimitAlarmOnDelayParameterId = ParameterIds.HighLimitAlarmOnDelay;
+        public const string LimitAlarmMaxValue_VirtualParameterId = ParameterIds.LimitAlarmMaxValue;
+        public const string LimitAlarmMinValue_VirtualParameterId = ParameterIds.LimitAlarmMinValue;
+        public const string LowLimitAlarmHysteresisParameterId = ParameterIds.LowLimitAlarmHysteresis;
+        public const string LowLimitAlarmLevelParameterId = ParameterIds.LowLimitAlarmLevel;
+        public const string LowLimitAlarmOffDelayParameterId = ParameterIds.LowLimitAlarmOffDelay;
+        public const string LowLimitAlarmOnDelayParameterId = ParameterIds.LowLimitAlarmOnDelay;
+        public const string LowLowLimitAlarmHysteresisParameterId = ParameterIds.LowLowLimitAlarmHysteresis;
+        public const string LowLowLimitAlarmLevelParameterId = ParameterIds.LowLowLimitAlarmLevel;
+        public const string LowLowLimitAlarmOffDelayParameterId = ParameterIds.LowLowLimitAlarmOffDelay;
+        public const string LowLowLimitAlarmOnDelayParameterId = ParameterIds.LowLowLimitAlarmOnDelay;
+        public const string ModuleAddressParameterId = ParameterIds.ModuleAddress;
+        public const string OrderNumberParameterId = ParameterIds.OrderNumber;
+
         /// <summary>
         /// Every id accepted by IsHysteresisParameter, IsDelayParameter and IsAlarmLevelParameter
         /// is also listed here, so a new hysteresis, delay or alarm level id must be added in both

@@ -13,5 +13,13 @@ namespace Fdt
             : base(message)
         {
         }
+
+        public FdtCommunicationErrorException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+
+        /// <summary>The communication error the device or the channel reported.</summary>
+        public Cynorix.Communication.CommunicationError OccuredError { get; set; }
     }
 }

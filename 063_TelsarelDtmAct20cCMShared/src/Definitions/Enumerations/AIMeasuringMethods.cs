@@ -16,6 +16,12 @@ namespace Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations
         /// <summary>
         /// AI measuring method Arithmetic Average.
         /// </summary>
-        ArithmeticAverage = 1
+        ArithmeticAverage = 1,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        Scaled = 2,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        Single = 3
     }
 }

@@ -26,6 +26,21 @@ namespace Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations
         /// <summary>
         /// No reaction, last valid output value remains
         /// </summary>
-        None = 3
+        None = 3,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        Setback_to_startup_value_0_0_mA = 4,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        Go_to_lower_limit_1_2_mA = 5,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        Go_to_lower_limit_2_2_mA = 6,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        SubstituteValueWithTryRecovery = 7,
+
+        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
+        SubstituteValueWithoutTryRecovery = 8
     }
 }

@@ -23,6 +23,16 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// <summary>
         /// Device connection is closed
         /// </summary>
-        Stopped
+        Stopped,
+
+        /// <summary>
+        /// No state has been read yet
+        /// </summary>
+        Uninitialized,
+
+        /// <summary>
+        /// Device connection held open for a long operation (the CM observe page waits while in it)
+        /// </summary>
+        LongTimeConnected
     }
 }

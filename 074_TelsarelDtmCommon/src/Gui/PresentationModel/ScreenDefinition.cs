@@ -21,6 +21,15 @@ namespace Telsarel.Dtm.Common.Gui.PresentationModel
       }
 
       /// <summary>
+      /// Initializes a new screen definition without id and label from its top-level items.
+      /// </summary>
+      public ScreenDefinition(IEnumerable<ScreenItem> children)
+         : base(null, null)
+      {
+         Children = children;
+      }
+
+      /// <summary>
       ///    Gets all parameter Ids that where reflected in the screen (even children that are invisible). 
       /// </summary>
       /// <returns>Collection of parameter Ids</returns>
