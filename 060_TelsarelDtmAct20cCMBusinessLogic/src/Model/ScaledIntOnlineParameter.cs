@@ -66,6 +66,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType(), null);
             AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new IntType(), null);
             AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+            AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
 
             // Internal properties
             AddProperty(CmPropertyIds.ScaledValue, (object)null, StorageClass.Volatile, new DoubleType(), (object)null);

@@ -5,8 +5,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         protected ParameterDefinition()
         {
             // Parameters are visible unless a definition turns this off. All other flags default
-            // to false.
+            // to false. Device-internal parameters are defined without label and description; the
+            // models wrap both in resource tokens, which take no null.
             this.Visible = true;
+            this.Label = this.Description = string.Empty;
         }
 
         public string Id { get; set; }
