@@ -28,6 +28,11 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// <summary>
         /// No state has been read yet
         /// </summary>
-        Uninitialized
+        Uninitialized,
+
+        /// <summary>
+        /// Device connection held open for a long operation (the CM observe page waits while in it)
+        /// </summary>
+        LongTimeConnected
     }
 }
