@@ -62,7 +62,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
          // state.
          foreach (string id in dependency.SourceParameterIds)
          {
-            AddReferenceRule(id, (ushort)ParameterType.BinaryShortArray, dependency.TargetParameterId, dependency.TargetPropertyId, dependency.Action, dependency.State);
+            AddReferenceRule(id, (ushort)ParameterType.UShortArray, dependency.TargetParameterId, dependency.TargetPropertyId, dependency.Action, dependency.State);
          }
       }
 
@@ -77,7 +77,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
          {
             // Array types get their own parameter classes. Every other type goes through the
             // generic AddParameter path.
-            if (par.ParameterType == ParameterType.BinaryShortArray)
+            if (par.ParameterType == ParameterType.UShortArray)
             {
                var p = (ValueParameterDefinition<ushort[]>)par;
                var offlineParameter = AddBinaryShortArrayParameter(p.Id, C(p.Label), p.DefaultValue, C(p.Unit), p.Editable);
@@ -90,7 +90,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                // Overrides the Visible = true that SetBaseProperties always sets.
                offlineParameter.Visible = par.Visible;
             }
-            else if (par.ParameterType == ParameterType.BinaryFloatArray)
+            else if (par.ParameterType == ParameterType.FloatArray)
             {
                var p = (ValueParameterDefinition<float[]>)par;
                var offlineParameter = AddBinaryFloatArrayParameter(p.Id, C(p.Label), p.DefaultValue, C(p.Unit), p.Editable);
@@ -131,7 +131,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
          {
             foreach (ushort propertyId in sourceParameterProperty.PropertyIds)
             {
-               AddPostValidation(sourceParameterProperty.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action);
+               AddPostValidation(sourceParameterProperty.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action, null);
             }
          }
       }

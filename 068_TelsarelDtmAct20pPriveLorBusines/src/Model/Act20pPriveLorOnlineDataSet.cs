@@ -64,7 +64,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
          // nothing. For example, 2 source ids give 2 rules with the same target, action and state.
          foreach (string id in dependency.SourceParameterIds)
          {
-            AddReferenceRule(id, (ushort)ParameterType.BinaryShortArray, dependency.TargetParameterId, dependency.TargetPropertyId, dependency.Action, dependency.State);
+            AddReferenceRule(id, (ushort)ParameterType.UShortArray, dependency.TargetParameterId, dependency.TargetPropertyId, dependency.Action, dependency.State);
          }
       }
 
@@ -73,7 +73,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
          // Every definition is added, with no filter on offline or online availability.
          foreach (ParameterDefinition par in parameters)
          {
-            if (par.ParameterType == ParameterType.BinaryShortArray)
+            if (par.ParameterType == ParameterType.UShortArray)
             {
                var p = (ValueParameterDefinition<ushort[]>)par;
                // The insecure flag is always passed as true for array parameters. Readable,
@@ -84,7 +84,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                // Overrides the Visible = true that SetBaseProperties always sets.
                onlineParameter.Visible= par.Visible;
             }
-            else if (par.ParameterType == ParameterType.BinaryFloatArray)
+            else if (par.ParameterType == ParameterType.FloatArray)
             {
                var p = (ValueParameterDefinition<float[]>)par;
                var onlineParameter = AddBinaryFloatArrayParameter(p.Id, C(p.Label), p.DefaultValue, C(p.Unit), p.Editable, p.Readable, p.Writable, true,
@@ -119,7 +119,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
          {
             foreach (ushort propertyId in sourceParameterProperty.PropertyIds)
             {
-               AddPostValidation(sourceParameterProperty.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action);
+               AddPostValidation(sourceParameterProperty.ParameterId, propertyId, validationRule.TargetParameterId, validationRule.Action, null);
             }
          }
       }

@@ -25,7 +25,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             // in each of those places.
             if (((int)sensorType >= 64 && (int)sensorType < 69) || (int)sensorType < 10)
             {
-                if (cJCTemperatureUnit == Enumerations.TemperatureUnits.DegreeCelsius)
+                if (cJCTemperatureUnit == Enumerations.TemperatureUnits.Celsius)
                 {
                     return Common.Resources.Units.DegreeCelsius;
                 }
@@ -122,7 +122,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
         {
             // Burnout action under an alarm only applies to the CJC sensor group and only when an
             // alarm type other than None is chosen.
-            return (alarmType != Enumerations.AlarmTypes.None && (((int)sensorType >= 64 && (int)sensorType < 69) || (int)sensorType < 10));
+            return (alarmType != Enumerations.AlarmTypes.Disabled && (((int)sensorType >= 64 && (int)sensorType < 69) || (int)sensorType < 10));
         }
 
         public Result<bool> Update_BurnOutAction_Visible(Enumerations.SignalTypes sensorType)
@@ -166,7 +166,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
         public Result<bool> Update_AlarmOutputType_Visible(Enumerations.AlarmTypes alarmType)
         {
-            return (alarmType != Enumerations.AlarmTypes.None);
+            return (alarmType != Enumerations.AlarmTypes.Disabled);
         }
 
         public Result<float> Update_AlarmTrip_Value(Enumerations.AlarmTypes alarmType, float alarmHigh, float alarmLow, float alarmTrip, Enumerations.SignalTypes sensorType, IChangeInfo changeInfo)

@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 {
+    using Parameter = SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     /// <summary>
     /// This class implements methods of <see cref="IDependencyImplementationFacade"/> interface.
     /// </summary>
@@ -52,13 +54,13 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 // string value and its UpdateComplete flag is left as it was.
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
                     // Only parameters that have an UpdateComplete property are reset to false.
                     // Calling SetProperty without this HasProperty check would target a property
                     // the parameter does not define. The same guard follows every successful write
                     // in this class.
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -74,9 +76,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -91,9 +93,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -108,9 +110,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -126,9 +128,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.DisplayFormat, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.DisplayFormat, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -150,9 +152,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 {
                     // Numeric results are written through StringValue, not a typed value property.
                     // The target therefore receives whatever text the core produced.
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -166,9 +168,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -182,9 +184,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.DisplayFormat, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.DisplayFormat, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -203,9 +205,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -222,9 +224,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -239,9 +241,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -257,9 +259,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -274,9 +276,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.DisplayFormat, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.DisplayFormat, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -298,9 +300,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -314,9 +316,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -330,9 +332,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -346,9 +348,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.DisplayFormat, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.DisplayFormat, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -367,9 +369,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -383,9 +385,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -399,9 +401,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -415,9 +417,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.DisplayFormat, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.DisplayFormat, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -442,9 +444,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -458,9 +460,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -474,9 +476,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -490,9 +492,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.DisplayFormat, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.DisplayFormat, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -512,9 +514,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -537,9 +539,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
                 if (result.ContainsValue)
                 {
-                    targetparameter.SetProperty((ushort)PropertyIds.StringValue, result.Value);
-                    if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                        targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                    targetparameter.SetProperty((ushort)ParameterProperty.Value, result.Value);
+                    if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                        targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
                 }
             }
         }
@@ -555,9 +557,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -574,9 +576,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.IsVisible, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Visible, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
 
@@ -592,9 +594,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty((ushort)PropertyIds.EngineeringUnit, result.Value);
-                if (targetparameter.HasProperty((ushort)PropertyIds.UpdateComplete))
-                    targetparameter.SetProperty((ushort)PropertyIds.UpdateComplete, false);
+                targetparameter.SetProperty((ushort)ParameterProperty.Unit, result.Value);
+                if (targetparameter.HasProperty((ushort)ParameterProperty.UpdateComplete))
+                    targetparameter.SetProperty((ushort)ParameterProperty.UpdateComplete, false);
             }
         }
     }

@@ -1,10 +1,11 @@
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 {
     using Fdt;
-    using Fdt.UserInfo;
+    using static Fdt.UserInfo;
     using SydaRio.DtmManager.Parameter.Dependencies;
     using SydaRio.DtmManager.Parameter.Model.Parameters;
     using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+    using SydaRio.DtmManager.Parameter.Types.Core;
     using Shared.Definitions;
     using Shared.Definitions.Enumerations;
     using Shared.Resources;
@@ -98,7 +99,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                 // gets its own ChangeInfo state rather than the one shared in
                                 // CreateDependencies.
                                 TargetParameterId = "UserDefinedTransferFunctionInputArray",
-                                TargetPropertyId = StandardProperties.Visible,
+                                TargetPropertyId = ParameterProperty.Visible,
                                 IsOfflineDependency = true,
                                 IsOnlineDependency = true,
                                 SourceParameterIds = new[] { "TransferFunction" },
@@ -108,7 +109,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                         new Dependency
                             {
                                 TargetParameterId = "UserDefinedTransferFunctionOutputArray",
-                                TargetPropertyId = StandardProperties.Visible,
+                                TargetPropertyId = ParameterProperty.Visible,
                                 IsOfflineDependency = true,
                                 IsOnlineDependency = true,
                                 SourceParameterIds = new[] { "TransferFunction" },
@@ -480,14 +481,14 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             {
                 // The target is whichever array parameter this dependency is registered for, so
                 // one method serves both the input and the output array.
-                targetparameter.SetProperty(StandardProperties.Visible, result.Value);
+                targetparameter.SetProperty(ParameterProperty.Visible, result.Value);
 
                 // Restore default gray color
-                if (targetparameter.HasProperty(StandardProperties.Foreground))
+                if (targetparameter.HasProperty(ParameterProperty.Foreground))
                 {
                     // The foreground is reset only on parameters that have that property, because
                     // setting a property the parameter lacks is avoided.
-                    targetparameter.SetProperty(StandardProperties.Foreground, false);
+                    targetparameter.SetProperty(ParameterProperty.Foreground, false);
                 }
             }
         }
@@ -512,12 +513,12 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 referencingparameters.GetParameterValue<float[]>("UserDefinedTransferFunctionOutputArray"));
             if (result.ContainsValue)
             {
-                targetparameter.SetProperty(StandardProperties.Visible, result.Value);
+                targetparameter.SetProperty(ParameterProperty.Visible, result.Value);
 
                 // Restore default gray color
-                if (targetparameter.HasProperty(StandardProperties.Foreground))
+                if (targetparameter.HasProperty(ParameterProperty.Foreground))
                 {
-                    targetparameter.SetProperty(StandardProperties.Foreground, false);
+                    targetparameter.SetProperty(ParameterProperty.Foreground, false);
                 }
             }
         }
@@ -576,7 +577,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                // SensorType or CJCTemperatureUnit change leaves it as it is.
                                // InputValue's unit below follows the same online-only rule.
                                TargetParameterId = "EngineeringUnit",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = false,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -587,7 +588,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "CJCTemperatureUnit",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -599,7 +600,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "ThreeWireSensing",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -611,7 +612,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "InputLow",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -621,7 +622,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "InputLow",
-                               TargetPropertyId = StandardProperties.DisplayFormat,
+                               TargetPropertyId = ParameterProperty.DisplayFormat,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -631,7 +632,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "InputLow",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "InputLow", "SensorType" },
@@ -642,7 +643,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "InputHigh",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -652,7 +653,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "InputHigh",
-                               TargetPropertyId = StandardProperties.DisplayFormat,
+                               TargetPropertyId = ParameterProperty.DisplayFormat,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -662,7 +663,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "InputHigh",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "InputHigh", "SensorType" },
@@ -673,7 +674,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "BurnOutAction",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -684,7 +685,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmTrip",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -694,7 +695,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmTrip",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmType" },
@@ -704,7 +705,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmTrip",
-                               TargetPropertyId = StandardProperties.DisplayFormat,
+                               TargetPropertyId = ParameterProperty.DisplayFormat,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -714,7 +715,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmTrip",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmType", "AlarmHigh", "AlarmLow", "AlarmTrip", "SensorType" },
@@ -725,7 +726,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmHysteresis",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -735,7 +736,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmHysteresis",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmType" },
@@ -745,7 +746,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmHysteresis",
-                               TargetPropertyId = StandardProperties.DisplayFormat,
+                               TargetPropertyId = ParameterProperty.DisplayFormat,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -755,7 +756,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmHysteresis",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmHysteresis", "SensorType" },
@@ -766,7 +767,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmHigh",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -776,7 +777,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmHigh",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmType" },
@@ -786,7 +787,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmHigh",
-                               TargetPropertyId = StandardProperties.DisplayFormat,
+                               TargetPropertyId = ParameterProperty.DisplayFormat,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -796,7 +797,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmHigh",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds =
@@ -808,7 +809,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmLow",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },
@@ -818,7 +819,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmLow",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmType" },
@@ -828,7 +829,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmLow",
-                               TargetPropertyId = StandardProperties.DisplayFormat,
+                               TargetPropertyId = ParameterProperty.DisplayFormat,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType" },
@@ -838,7 +839,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                        new Dependency
                            {
                                TargetParameterId = "AlarmLow",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds =
@@ -850,7 +851,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmWindow",
-                               TargetPropertyId = StandardProperties.Value,
+                               TargetPropertyId = ParameterProperty.Value,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds =
@@ -862,7 +863,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmOutputType",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "AlarmType" },
@@ -873,7 +874,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "AlarmBurnoutAction",
-                               TargetPropertyId = StandardProperties.Visible,
+                               TargetPropertyId = ParameterProperty.Visible,
                                IsOfflineDependency = true,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "AlarmType" },
@@ -884,7 +885,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                                new Dependency
                            {
                                TargetParameterId = "InputValue",
-                               TargetPropertyId = StandardProperties.Unit,
+                               TargetPropertyId = ParameterProperty.Unit,
                                IsOfflineDependency = false,
                                IsOnlineDependency = true,
                                SourceParameterIds = new[] { "SensorType", "CJCTemperatureUnit" },

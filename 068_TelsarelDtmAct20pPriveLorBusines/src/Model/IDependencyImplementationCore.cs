@@ -1,7 +1,7 @@
 using SydaRio.DtmManager.Globalization;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
-using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Model.LocalParameter;
+using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Enumerations;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model

@@ -3,6 +3,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 {
+    using Parameter = SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
     /// <summary>
     /// Callbacks in parameter-framework form, all with the same signature, so they can be
     /// registered as dependency handlers; each one matches the core rule of the same name.

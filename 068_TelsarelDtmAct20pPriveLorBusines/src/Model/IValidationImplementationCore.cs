@@ -1,5 +1,5 @@
 using System;
-using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Model.LocalParameter;
+using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Enumerations;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model

@@ -266,7 +266,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             // Only the high alarm types get a trip range check; every other alarm type returns
             // valid without checks.
-            if (alarmType == AlarmTypes.SpeedHigh || alarmType == AlarmTypes.TemperatureHigh)
+            if (alarmType == AlarmTypes.High || alarmType == AlarmTypes.Low)
             {
                 // The default hysteresis is 0.05 % of the sensor MaxValue. For example, MaxValue
                 // 1000 gives 0.5.
@@ -322,7 +322,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             var returnResult = new ValidationResult(true, CF(string.Empty));
             Definitions.Definitions.UpdateSensorTypeMapping(temperatureUnit);
 
-            if (alarmType == AlarmTypes.SpeedHigh || alarmType == AlarmTypes.TemperatureHigh)
+            if (alarmType == AlarmTypes.High || alarmType == AlarmTypes.Low)
             {
                 // This mirrors the default in ValidateAlarmTrip, but here it is computed in float,
                 // so it must stay consistent with CalculateMinimumAcceptableHysteresisLimit.
@@ -350,7 +350,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                         // For SpeedHigh, the band extends below the trip, so trip minus hysteresis
                         // must stay at or above MinValue. For TemperatureHigh, the band extends
                         // above the trip, so trip plus hysteresis must stay at or below MaxValue.
-                        if (alarmType == AlarmTypes.SpeedHigh)
+                        if (alarmType == AlarmTypes.High)
                         {
                             if ((float)Math.Round(alarmTrip - alarmHysteresis, Definitions.Definitions.SensorTypeMappings[(int)sensorType].Resolution) <
                                 Definitions.Definitions.SensorTypeMappings[(int)sensorType].MinValue)
@@ -399,7 +399,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             // Alarm high and low are only range-checked for SpeedLow; every other type returns
             // valid.
-            if (alarmType != AlarmTypes.SpeedLow)
+            if (alarmType != AlarmTypes.Window)
             {
                 return returnResult;
             }
@@ -435,7 +435,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             var returnResult = new ValidationResult(true, CF(string.Empty));
             Definitions.Definitions.UpdateSensorTypeMapping(temperatureUnit);
 
-            if (alarmType != AlarmTypes.SpeedLow)
+            if (alarmType != AlarmTypes.Window)
             {
                 return returnResult;
             }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using NP_Parameter = SydaRio.DtmManager.Parameter.Model.Parameters;
@@ -49,9 +50,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
 
             // IsValid and DescriptionException are always written together, so a passing check
             // also replaces any earlier error message on the parameter.
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -65,9 +66,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 referencingparameters.GetParameterValue<string>("UserReference"), 
                 0, 32);
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -83,9 +84,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 (SignalTypes)referencingparameters.GetParameterValue<int>("SensorType"),
                 (TemperatureUnits)referencingparameters.GetParameterValue<int>("CJCTemperatureUnit"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -102,9 +103,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 (SignalTypes)referencingparameters.GetParameterValue<int>("SensorType"),
                 (TemperatureUnits)referencingparameters.GetParameterValue<int>("CJCTemperatureUnit"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -119,9 +120,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 referencingparameters.GetParameterValue<uint>("DampingFactor"),
                 1u, 100u);
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -136,9 +137,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             ValidationResult validityResult = _validationImplementationCore.ValidateMinMaxValue(
                     referencingparameters.GetParameterValue<uint>("DecimationADC"), 100u, 2000u);
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -151,9 +152,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             ValidationResult validityResult = _validationImplementationCore.ValidateMinMaxValue(
                     referencingparameters.GetParameterValue<float>("OutputHigh"), 4.0f, 23.0f, "mA");
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -168,9 +169,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                     referencingparameters.GetParameterValue<float>("OutputLow"),
                     referencingparameters.GetParameterValue<float>("OutputHigh"), "OutputLow");
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -183,9 +184,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             ValidationResult validityResult = _validationImplementationCore.ValidateMinMaxValue(
                 referencingparameters.GetParameterValue<float>("OutputHighClamp"), 4.0f, 23.0f, "mA");
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -201,9 +202,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 referencingparameters.GetParameterValue<float>("OutputLowClamp"),
                 referencingparameters.GetParameterValue<float>("OutputHighClamp"), "OutputLowClamp");
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -218,9 +219,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             ValidationResult validityResult = _validationImplementationCore.ValidateMinMaxValue<byte>(
                 referencingparameters.GetParameterValue<byte>("AlarmTripDelay"), 0, 99);
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -234,9 +235,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             ValidationResult validityResult = _validationImplementationCore.ValidateMinMaxValue<byte>(
                 referencingparameters.GetParameterValue<byte>("AlarmResetDelay"), 0, 99);
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -255,9 +256,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 (SignalTypes)referencingparameters.GetParameterValue<int>("SensorType"),
                 (TemperatureUnits)referencingparameters.GetParameterValue<int>("CJCTemperatureUnit"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -277,9 +278,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 (SignalTypes)referencingparameters.GetParameterValue<int>("SensorType"),
                 (TemperatureUnits)referencingparameters.GetParameterValue<int>("CJCTemperatureUnit"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -296,9 +297,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
             (SignalTypes)referencingparameters.GetParameterValue<int>("SensorType"),
             (TemperatureUnits)referencingparameters.GetParameterValue<int>("CJCTemperatureUnit"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -318,9 +319,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 (SignalTypes)referencingparameters.GetParameterValue<int>("SensorType"),
                 (TemperatureUnits)referencingparameters.GetParameterValue<int>("CJCTemperatureUnit"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -336,9 +337,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 referencingparameters.GetParameterValue<float[]>("UserDefinedTransferFunctionInputArray"),
                 referencingparameters.GetParameterValue<TransferFunction>("TransferFunction"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
 
@@ -353,9 +354,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 referencingparameters.GetParameterValue<float[]>("UserDefinedTransferFunctionOutputArray"),
                 referencingparameters.GetParameterValue<TransferFunction>("TransferFunction"));
 
-            targetparameter.SetProperty(ParameterProperty.IsValid,
+            targetparameter.SetProperty(ParameterProperty.Valid,
                 validityResult.IsValid);
-            targetparameter.SetProperty(ParameterProperty.DescriptionException,
+            targetparameter.SetProperty(ParameterProperty.ValidationErrorMessage,
                 validityResult.ValidationError);
         }
     }

@@ -14,7 +14,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
     ///     This class receives an instance of <see cref="Act20pPriveLorCalibrationUiViewModel" />.
     /// </summary>
     [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = true)]
-    [DtmUserInterfaceFunction(DtmUserInterfaceFunction.Calibration)]
+    [DtmUserInterfaceFunction(StandardFunctions.CalibrationForAdvancedUsers)]
     public class Act20pPriveLorCalibrationUiFunction : UiFunctionBase
     {
         private readonly Act20pPriveLorCalibrationUiViewModel _viewModel;

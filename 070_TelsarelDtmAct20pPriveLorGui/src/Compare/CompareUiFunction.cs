@@ -8,7 +8,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Compare
     ///     Defines the configuration comparison user interface function inside the DTM and provides the user interface component used to create the associated user interface.
     /// </summary>
     [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF, IsModal = true)]
-    [DtmUserInterfaceFunction(DtmUserInterfaceFunction.Compare)]
+    [DtmUserInterfaceFunction(StandardFunctions.CompareOnline)]
     public class CompareUiFunction : CompareUiFunctionBase
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
     ///     This class receives an instance of <see cref="Act20pPriveLorObserveUiViewModel" />.
     /// </summary>
     [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.WPF)]
-    [DtmUserInterfaceFunction(DtmUserInterfaceFunction.Observe)]
+    [DtmUserInterfaceFunction(StandardFunctions.ProcessObservation)]
     public class Act20pPriveLorObserveUiFunction : ObserveUiFunction
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Simulation
     /// <summary>
     /// Registered as a WPF configuration function that drives device simulation.
     /// </summary>
-    [DtmUserInterfaceFunction(UiFunctionType.Configuration)]
+    [DtmUserInterfaceFunction(StandardFunctions.Simulation)]
     [DtmUserInterfaceFunctionControl(UiControlType.WPF)]
     public class Act20pPriveLorSimulationUiFunction : UiFunctionBase
     {

@@ -1,4 +1,5 @@
 // Stand-in for Unme.Common.Unme.Common.SequenceUtility (shipped with NModbus): sequence helpers (only what the parts call).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,6 +10,12 @@ namespace Unme.Common
         public static string Join<T>(IEnumerable<T> sequence, string separator)
         {
             return string.Join(separator, sequence.Select(item => item.ToString()));
+        }
+    
+        public static void ForEach<T>(this IEnumerable<T> sequence, Action<T> action)
+        {
+            foreach (var item in sequence)
+                action(item);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.Types.Common;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using Unme.Common;
 
@@ -35,8 +36,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline
         #region Properties
         public string DisplayFormat
         {
-            get { return GetInternalValue<string>(CommonParameterPropertyIdentifier.Format); }
-            set { SetValueByConstant(CommonParameterPropertyIdentifier.Format, value); }
+            get { return GetInternalValue<string>(PropertyIds.DisplayFormat); }
+            set { SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
         }
         #endregion
 
@@ -80,7 +81,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline
             base.ReadData(binaryReader);
             // The format is restored without change notification, because a value loaded from
             // storage is not a user edit.
-            SetValueByConstant(CommonParameterPropertyIdentifier.Format, ReadNullable(binaryReader), false);
+            SetValueByConstant(PropertyIds.DisplayFormat, ReadNullable(binaryReader), false);
 
             // The count is not checked. A negative count throws, and a count larger than the
             // stream holds throws at end of stream.

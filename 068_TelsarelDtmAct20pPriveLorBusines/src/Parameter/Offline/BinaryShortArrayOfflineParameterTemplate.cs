@@ -1,12 +1,10 @@
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Types.Common;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Offline;
-using SydaRio.DtmManager.Parameter.Types.Valuation;
-using PlausibilityCheckFactory = Telsarel.Dtm.Common.BusinessLogic.Plausibility.PlausibilityCheckFactory;
 using System;
 using System.IO;
-using Encoding = SydaRio.DtmManager.Parameter.Model.Types.Encoding;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline
 {
@@ -34,9 +32,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline
             base.CreateProperties();
 
             // Properties that are a must have for uID
-            AddProperty(CommonParameterPropertyIdentifier.Value, null,StorageClass.Immutable, new BinaryShortArrayType());
+            AddProperty(PropertyIds.Value, null,StorageClass.Static, new BinaryShortArrayType());
             // Unit uses the same array type as Value.
-            AddProperty(CommonParameterPropertyIdentifier.Unit, null,StorageClass.Immutable, new BinaryShortArrayType());
+            AddProperty(PropertyIds.Unit, null,StorageClass.Static, new BinaryShortArrayType());
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.Types.Common;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline;
 
@@ -31,8 +32,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Online
         #region Properties
         public string DisplayFormat
         {
-            get { return GetInternalValue<string>(CommonParameterPropertyIdentifier.Format); }
-            set { SetValueByConstant(CommonParameterPropertyIdentifier.Format, value); }
+            get { return GetInternalValue<string>(PropertyIds.DisplayFormat); }
+            set { SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
         }
         #endregion
 

@@ -30,6 +30,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
                 { typeof(byte[]), ParameterType.BinaryByteArray },
                 { typeof(float), ParameterType.Float },
                 { typeof(double), ParameterType.Double },
+                { typeof(ushort[]), ParameterType.UShortArray },
+                { typeof(float[]), ParameterType.FloatArray },
             };
 
             // The mapping is wrapped read-only once, in the static constructor, so it cannot

@@ -22,6 +22,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         BinaryBitArray = 10,
         BinaryByteArray = 11,
         Float = 12,
-        Double = 13
+        Double = 13,
+        UShortArray = 14,
+        FloatArray = 15
     }
 }

@@ -37,5 +37,17 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
         public const ushort InRefreshState = 29;
 
         public const ushort SemanticErrorMessage = 30;
+
+        /// <summary>
+        /// Flag a dependency resets after it updated a parameter; only parameters whose template
+        /// declares it carry it (HasProperty guards each write).
+        /// </summary>
+        public const ushort UpdateComplete = 31;
+
+        /// <summary>
+        /// Highlight flag a dependency resets after it changed a parameter's visibility; only
+        /// parameters whose template declares it carry it (HasProperty guards each write).
+        /// </summary>
+        public const ushort Foreground = 35;
     }
 }
