@@ -209,7 +209,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
 
             // Assigning through the property runs SetCalibrationInstruction, so the request lists
             // and the instruction collection must already exist at this point.
-            SelectedValue = CalibrationItemList.FirstOrDefault(s => s.Value == (int)CalibrationPoints.OutputVoltage);
+            SelectedValue = CalibrationItemList.FirstOrDefault(s => s.Value == (int)CalibrationPoints.Current_25mA);
 
             // SetCalibrationInstruction has just set this from the selected point; this assignment
             // overrides that result to true.
@@ -279,42 +279,42 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
             // OutputVoltage entry during initialization.
             switch ((CalibrationPoints)SelectedValue.Value)
             {
-                case CalibrationPoints.Input150Millivolt:
+                case CalibrationPoints.Voltage_150mV_600mV_TC:
                     highRange = 0x11;
                     lowRange = 0x13;
                     highRangeValue = "150mV";
                     break;
 
-                case CalibrationPoints.Input10Volt:
+                case CalibrationPoints.Voltage_12V_28V:
                     highRange = 0x21;
                     lowRange = 0x23;
                     highRangeValue = "10V";
                     break;
 
-                case CalibrationPoints.OutputCurrent:
+                case CalibrationPoints.Current_5A:
                     highRange = 0x30;
                     highRangeValue = "3A";
                     break;
 
-                case CalibrationPoints.OutputVoltage:
+                case CalibrationPoints.Current_25mA:
                     highRange = 0x31;
                     highRangeValue = "20mA";
                     break;
 
-                case CalibrationPoints.Input750Ohm:
+                case CalibrationPoints.RTD_LowRange:
                     ThreeWireSensing = true;
                     highRange = 0x54;
                     lowRange = 0x55;
                     highRangeValue = "750Ohm";
                     break;
 
-                case CalibrationPoints.Input10Kohm:
+                case CalibrationPoints.RTD_HighRange:
                     ThreeWireSensing = true;
                     highRange = 0x51;
                     highRangeValue = "10kOhm";
                     break;
 
-                case CalibrationPoints.Input250Vac:
+                case CalibrationPoints.Voltage_200V:
                     // AC ranges show their own message box before the zero-point step, so the
                     // generic success dialog for the first request is suppressed here.
                     _showMsgDialog = false;
@@ -325,7 +325,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
                     _zeroPointCalibrationInstruction = CalibrationUiText.CalibrationInstructionPart1 + lowRangeValue + CalibrationUiText.CalibrationInstructionLowRange;
                     break;
 
-                case CalibrationPoints.Input1000mVac:
+                case CalibrationPoints.Voltage_250Vac:
                     _showMsgDialog = false;
                     highRange = 0x70;
                     highRangeValue = "250 Vac";
@@ -334,7 +334,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
                     _zeroPointCalibrationInstruction = CalibrationUiText.CalibrationInstructionPart1 + lowRangeValue + CalibrationUiText.CalibrationInstructionLowRange;
                     break;
 
-                case CalibrationPoints.Input10Vac:
+                case CalibrationPoints.Voltage_1Vac:
                     _showMsgDialog = false;
                     highRange = 0x74;
                     highRangeValue = "1000 mVac";
@@ -343,7 +343,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
                     _zeroPointCalibrationInstruction = CalibrationUiText.CalibrationInstructionPart1 + lowRangeValue + CalibrationUiText.CalibrationInstructionLowRange;
                     break;
 
-                case CalibrationPoints.OutputCurrentCalibration:
+                case CalibrationPoints.Output:
                     _showMsgDialog = false;
                     _inputOrOutput = OutputCalibrationType;
                     // Output calibration begins with a request carrying range code 0; the later
@@ -520,7 +520,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
             {
                 // Stage advance, first part: after range code 0 succeeds the screen moves to the 4
                 // mA step; later presses skip this branch because OutputCalibration is then true.
-                if (((SelectedValue.Value == (int)CalibrationPoints.OutputCurrentCalibration) && (!OutputCalibration) && _calibrationSuccess))
+                if (((SelectedValue.Value == (int)CalibrationPoints.Output) && (!OutputCalibration) && _calibrationSuccess))
                 {
                     OutputCalibration = true;
                     CalibrationInstructions.Clear();
@@ -529,7 +529,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationOutputInstructionPart3);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationOutputInstructionPart4);
                 }
-                else if ((SelectedValue.Value == (int)CalibrationPoints.OutputCurrentCalibration) && _calibrationFunction == Act20pPriveLorCalibrationFunctions.HighCurrentOutput && _calibrationSuccess)
+                else if ((SelectedValue.Value == (int)CalibrationPoints.Output) && _calibrationFunction == Act20pPriveLorCalibrationFunctions.HighCurrentOutput && _calibrationSuccess)
                 {
                     OutputLowOrHighCalibration = true;
                     OutputCalibrationTitle = string.Format(CalibrationUiText.OutputCalibration, "20 mA");

@@ -280,7 +280,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
         {
             var operation = new DtmOperation("Load Data Operation", (context) =>
             {
-                if(MainParameterList.State != ParameterState.Error && ChildParameterList.State != ParameterState.Error)
+                if(MainParameterList.State != ParameterState.Invalid && ChildParameterList.State != ParameterState.Invalid)
                 {
                     ParameterPairList.Clear();
                     // Taking the smaller count keeps index i valid for both lists.

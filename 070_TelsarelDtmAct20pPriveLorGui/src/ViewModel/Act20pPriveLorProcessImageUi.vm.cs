@@ -12,7 +12,6 @@ using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
 using static Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Definitions;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Messages;
 using Telsarel.Dtm.Common.Gui;
-using SydaRio.DtmManager.Parameter.Types.Bit;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Resources;
 
 #endregion Namespaces

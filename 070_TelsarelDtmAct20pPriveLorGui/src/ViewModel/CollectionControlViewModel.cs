@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui.ViewModel;
-using Microsoft.Practices.ObjectBuilder2;
+using Unme.Common;
 
 
 namespace Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel
@@ -33,7 +33,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel
         }
 
         public CollectionControlViewModel(string id, CollectionType type)
-            : this(id, type, SynchronizationStrategy.SyncOnFieldUpdateEvent)
+            : this(id, type, SynchronizationStrategy.SynchronizeOnEdited)
         {
         }
 
@@ -45,7 +45,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel
 
         public CollectionControlViewModel(string id, ObservableCollection<CollectionItemViewModel> value,
             CollectionType type)
-            : this(id, value, type, SynchronizationStrategy.SyncOnFieldUpdateEvent)
+            : this(id, value, type, SynchronizationStrategy.SynchronizeOnEdited)
         {
         }
 
@@ -81,7 +81,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel
                 }
 
                 SetControlToNormalState();
-                SyncState = ControlSyncState.NotSynchronized;
+                SyncState = ControlSyncState.Edited;
             }
         }
 
@@ -175,7 +175,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel
                 return;
             SetProperty(ref _value, newValue, "Value");
 
-            SyncState = ControlSyncState.InSyncWithField;
+            SyncState = ControlSyncState.Synchronized;
             if (Modified == false)
             {
                 _valueBeforeEditing.Clear();
@@ -264,7 +264,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel
                 Modified = true;
             }
 
-            return Modified || (SyncState == ControlSyncState.NotSynchronized && noModificationInValue == false);
+            return Modified || (SyncState == ControlSyncState.Edited && noModificationInValue == false);
         }
 
         private void HandleItemPropertyChanged(object sender, PropertyChangedEventArgs e)

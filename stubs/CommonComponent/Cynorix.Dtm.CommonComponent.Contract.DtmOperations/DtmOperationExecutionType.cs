@@ -34,6 +34,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Shared,
         Thread,
         ThreadingWithSingletonOperationSharing,
-        CallerBlocking
+        CallerBlocking,
+        AsynchAutoModal
     }
 }

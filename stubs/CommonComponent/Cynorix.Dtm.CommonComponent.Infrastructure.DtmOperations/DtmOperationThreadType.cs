@@ -23,6 +23,8 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UiThread,
         UserInterfaceThread,
         WaitingThread,
-        WorkerThread
+        WorkerThread,
+        StaticSTA,
+        WaitForCompletion
     }
 }
