@@ -35,6 +35,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Thread,
         ThreadingWithSingletonOperationSharing,
         CallerBlocking,
+        SingleThreaded,
+        Automatic,
+        NonBlocking,
         AsynchAutoModal
     }
 }
