@@ -1,5 +1,5 @@
 using SydaRio.DtmManager.Parameter.Model;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime; using Unity.Injection;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Model;

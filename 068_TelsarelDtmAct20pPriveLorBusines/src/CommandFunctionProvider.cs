@@ -21,7 +21,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
     {
         private readonly DeviceModelBase _deviceModelBase;
 
-        public CommandFunctionProvider(DeviceModelBase deviceModelBase) : base(deviceModelBase)
+        public CommandFunctionProvider(DeviceModelBase deviceModelBase) : base(deviceModelBase, Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Asynchronous)
         {
             _deviceModelBase = deviceModelBase;
         }

@@ -1,6 +1,6 @@
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
-using Microsoft.Practices.Unity;
+using Unity; using Unity.Lifetime; using Unity.Injection;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication.CbxAdapters;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model;
@@ -10,7 +10,6 @@ using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic.Modbus;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
-using Telsarel.Dtm.Common.BusinessLogic.Ui;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Common;
@@ -78,17 +77,17 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
             // do not exist before that.
             base.CreateOfflineDataset();
             // Clip the ouput values to 3 decimals
-            OfflineDataset.ParameterAccess.SetParameterProperty("OutputLow", ParameterProperty.StringFormat, "F3");
+            OfflineDataset.ParameterAccess.SetParameterProperty("OutputLow", ParameterProperty.DisplayFormat, "F3");
             // "F3" formats with three decimals, e.g. 4.1234 displays as 4.123.
-            OfflineDataset.ParameterAccess.SetParameterProperty("OutputHigh", ParameterProperty.StringFormat, "F3");
-            OfflineDataset.ParameterAccess.SetParameterProperty("OutputLowClamp", ParameterProperty.StringFormat, "F3");
-            OfflineDataset.ParameterAccess.SetParameterProperty("OutputHighClamp", ParameterProperty.StringFormat, "F3");
+            OfflineDataset.ParameterAccess.SetParameterProperty("OutputHigh", ParameterProperty.DisplayFormat, "F3");
+            OfflineDataset.ParameterAccess.SetParameterProperty("OutputLowClamp", ParameterProperty.DisplayFormat, "F3");
+            OfflineDataset.ParameterAccess.SetParameterProperty("OutputHighClamp", ParameterProperty.DisplayFormat, "F3");
 
             // Clip the UDTF input and output values to 2 decimals
-            OfflineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionInputArray", ParameterProperty.StringFormat, "F2");
+            OfflineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionInputArray", ParameterProperty.DisplayFormat, "F2");
             // "F2" gives two decimals, e.g. 12.345 displays as 12.35 on the transfer-function
             // arrays.
-            OfflineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionOutputArray", ParameterProperty.StringFormat, "F2");
+            OfflineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionOutputArray", ParameterProperty.DisplayFormat, "F2");
         }
 
         /// <summary>
@@ -98,20 +97,20 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
         {
             base.CreateOnlineDataset();
             // Clip the ouput values to 3 decimals
-            OnlineDataset.ParameterAccess.SetParameterProperty("OutputLow", ParameterProperty.StringFormat, "F3");
-            OnlineDataset.ParameterAccess.SetParameterProperty("OutputHigh", ParameterProperty.StringFormat, "F3");
-            OnlineDataset.ParameterAccess.SetParameterProperty("OutputLowClamp", ParameterProperty.StringFormat, "F3");
-            OnlineDataset.ParameterAccess.SetParameterProperty("OutputHighClamp", ParameterProperty.StringFormat, "F3");
+            OnlineDataset.ParameterAccess.SetParameterProperty("OutputLow", ParameterProperty.DisplayFormat, "F3");
+            OnlineDataset.ParameterAccess.SetParameterProperty("OutputHigh", ParameterProperty.DisplayFormat, "F3");
+            OnlineDataset.ParameterAccess.SetParameterProperty("OutputLowClamp", ParameterProperty.DisplayFormat, "F3");
+            OnlineDataset.ParameterAccess.SetParameterProperty("OutputHighClamp", ParameterProperty.DisplayFormat, "F3");
 
             // Clip the UDTF input and output values to 2 decimals
-            OnlineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionInputArray", ParameterProperty.StringFormat, "F2");
+            OnlineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionInputArray", ParameterProperty.DisplayFormat, "F2");
             // The online dataset repeats the offline formats so both views display values
             // identically.
-            OnlineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionOutputArray", ParameterProperty.StringFormat, "F2");
+            OnlineDataset.ParameterAccess.SetParameterProperty("UserDefinedTransferFunctionOutputArray", ParameterProperty.DisplayFormat, "F2");
 
             // The order number is hidden only online; the offline dataset keeps it visible with
             // the info text set on load.
-            OnlineDataset.ParameterAccess.SetParameterProperty("OrderNumber", ParameterProperty.IsVisible, false);
+            OnlineDataset.ParameterAccess.SetParameterProperty("OrderNumber", ParameterProperty.Visible, false);
         }
 
         protected override void CreateCommandFunctions()
@@ -141,7 +140,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
             }
             // Rules are disabled before loading so dependency and validation rules do not fire
             // while groups are populated one by one.
-            OfflineDataset.EnableRules(EnableRulesFlags.DisableEnableRules);
+            OfflineDataset.EnableRules(EnableRulesFlags.Disable);
 
             // get reference to Dataset container.
             var dataset = DtmComponent.Dataset;
@@ -152,7 +151,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
                 // Each group reads its own values from the frame's dataset container.
                 group.Load(dataset);
             }
-            ((SydaRio.DtmManager.Parameter.Model.Parameters.Parameter.ParameterCore) OfflineDataset.ParameterAccess.GetParameter("OrderNumber")).SetProperty(ParameterProperty.InfoTextFormat, string.Format(Shared.Resources.InstructionAndOtherMessages.DeviceOrderNumber_Value, "1453210000", "2456850000"));
+            ((SydaRio.DtmManager.Parameter.Model.Parameters.Parameter.ParameterCore) OfflineDataset.ParameterAccess.GetParameter("OrderNumber")).SetProperty(ParameterProperty.Description, string.Format(Shared.Resources.InstructionAndOtherMessages.DeviceOrderNumber_Value, "1453210000", "2456850000"));
         }
     }
 }

@@ -11,6 +11,7 @@ using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Comparison;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
+using DeviceModelBase = Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using SydaRio.DtmManager.Parameter.Types.Online;
@@ -18,7 +19,7 @@ using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication.CbxAdapters;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Communication.CbxAdapters;
 using Telsarel.Dtm.Common.BusinessLogic.Modbus;
-using Telsarel.Dtm.Common.BusinessLogic.Utils;
+using Telsarel.Dtm.Common.BusinessLogic;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
 {
@@ -87,11 +88,11 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
                 // sync.
                 UpdateOnlineIdentificationData(communicationReference, PasswordParameters);
                 TrySyncDeviceIdentificationParameters(communicationReference);
-                operation.SetResult(DeviceTypeCheckResult.CorrectDeviceType);
+                operation.SetResult(DeviceTypeCheckResult.Identical);
             }
             else
             {
-                operation.SetResult(DeviceTypeCheckResult.IncorrectDeviceType);
+                operation.SetResult(DeviceTypeCheckResult.Incompatible);
             }
         }
 
@@ -140,6 +141,23 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
         private void GoOnlineOnce()
         {
             BeginGetConnection(GoOnlineOnceCallback, null);
+        }
+
+        /// <summary>
+        /// The connection taken at the start of communication (which checks the device type and
+        /// reads the identification) is handed back at once.
+        /// </summary>
+        private void GoOnlineOnceCallback(IAsyncResult asyncResult)
+        {
+            try
+            {
+                var connection = EndGetConnection(asyncResult);
+                EndCloseConnection(BeginCloseConnection(connection, null));
+            }
+            catch (Exception)
+            {
+                // No connection: the device stays offline until a page or job connects.
+            }
         }
 
         private bool IsCorrectDeviceType(Guid communicationReference)
@@ -247,7 +265,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
                 var deviceIdentification = new CommunicationProviderWithConnection(_dtmComponent, RequestHandlerForDeviceTypeCheck);
                 _deviceModel.ChangeCommunicationProvider(deviceIdentification);
 
-                var communicationJob = new CommunicationJob(DeviceModel, onlineDataset, DtmOperationExecutionType.SingleDtmOperation);
+                var communicationJob = new CommunicationJob(DeviceModel, onlineDataset, DtmOperationExecutionType.Synchronous);
                 foreach (var parameterId in parametersToRead)
                 {
                     communicationJob.AddReadRequest(new ParameterReadRequest

@@ -4,13 +4,12 @@ using System.Linq;
 using System.Threading;
 using Fdt.Frame.AuditTrail;
 using SydaRio.DtmManager.FdtIntegration;
+using DeviceModelBase = Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
-using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
-using Telsarel.Dtm.Common.BusinessLogic.Utils;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
 {
@@ -35,9 +34,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
         {
             using (_readerWriterLock.Write())
             {
-                ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableExpertMode, true);
+                ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableDisableConfigurationMode, true);
                 var writeParametersToDevice = _deviceCommunication.WriteParametersToDevice(parameterDescriptions, description);
-                ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableExpertMode, false);
+                ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableDisableConfigurationMode, false);
 
                 return writeParametersToDevice;
             }
@@ -50,9 +49,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
         public IEnumerable<string> WriteParametersToDeviceWithoutLock(IList<ParameterDescription> parameterDescriptions,
             ResourceToken description)
         {
-            ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableExpertMode, true);
+            ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableDisableConfigurationMode, true);
             var writeParametersToDevice = _deviceCommunication.WriteParametersToDevice(parameterDescriptions, description);
-            ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableExpertMode, false);
+            ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableDisableConfigurationMode, false);
 
             return writeParametersToDevice;
         }

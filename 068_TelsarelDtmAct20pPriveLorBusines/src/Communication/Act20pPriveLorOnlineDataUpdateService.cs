@@ -1,5 +1,6 @@
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
+using DeviceModelBase = Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;

@@ -3,6 +3,7 @@ using Fdt;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager.FdtIntegration;
+using DeviceModelBase = Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 
@@ -27,10 +28,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
                 throw new ArgumentNullException(nameof(operation));
             }
 
-            var deviceStatus = new DeviceStatus
-            {
-                StatusFlag = StatusFlag.AnyProblemFoundDuringConfiguration
-            };
+            var deviceStatus = new DeviceStatus(StatusFlag.AnyProblemFoundDuringConfiguration);
 
             operation.SetResult(deviceStatus);
         }

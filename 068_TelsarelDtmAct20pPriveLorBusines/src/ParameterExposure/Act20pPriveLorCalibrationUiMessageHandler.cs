@@ -81,7 +81,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
                 // with UI-driven calibration traffic; Unregister resumes them.
                 _cyclicUpdatesController.PauseUpdates();
                 _connection = _deviceModel.CommunicationProvider.EndGetConnection(_deviceModel.CommunicationProvider.BeginGetConnection(null, null));
-                ((Act20pPriveLorDeviceCommunication)_deviceCommunication).ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.DtmUiCommunicationPauseRequest, true);
+                ((Act20pPriveLorDeviceCommunication)_deviceCommunication).ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableUserCalibrationMode, true);
                 _initialised = true;
             }
             catch(Exception)
@@ -113,7 +113,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
                 if (!_initialised)
                 {
                     _connection = _deviceModel.CommunicationProvider.EndGetConnection(_deviceModel.CommunicationProvider.BeginGetConnection(null, null));
-                    ((Act20pPriveLorDeviceCommunication)_deviceCommunication).ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.DtmUiCommunicationPauseRequest, true);
+                    ((Act20pPriveLorDeviceCommunication)_deviceCommunication).ConfigurePriveLorDeviceMode(Definitions.Act20pPriveLorSpecificSubFunctions.EnableUserCalibrationMode, true);
                     _initialised = true;
                 }
                 progressInfo.PercentComplete = 50;

@@ -4,12 +4,11 @@ using Fdt;
 using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm;
-using Cynorix.Dtm.CommonComponent.Configuration;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
-using Fdt.Interfaces;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.FdtIntegration;
+using DeviceModelBase = Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase;
 using SydaRio.DtmManager.ParameterExposure;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Model.Types.Common;
@@ -17,11 +16,8 @@ using Telsarel.Dtm.Act20pPriveLor.Shared.Messages;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
-using Telsarel.Dtm.Common.BusinessLogic.Messages.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
-using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.AddInParameter;
-using Telsarel.Dtm.Common.Diagnostic;
 using Telsarel.Dtm.Common.Resources;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
@@ -61,7 +57,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
             // The handle returned here is disposed in Unregister, so the registration lives
             // exactly as long as this handler. The list is empty, so no parameters are named for
             // cyclic updates at this point.
-            _updateRegistrationHandle = _cyclicUpdatesController.RegisterForUpdates(new List<string>());
+            _updateRegistrationHandle = _cyclicUpdatesController.RegisterForUpdates();
         }
 
         #endregion
@@ -87,7 +83,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
 
 
             //Determine content of identification area
-            var identificationData = _identificationDataService.GetIdentificationData(GetWorkingCopy(initializeDtmUiRequest.InvokeId).ParameterAccess, _deviceModel.DtmComponent);
+            var identificationData = _identificationDataService.GetIdentificationData(GetWorkingCopy(initializeDtmUiRequest.InvokeId).ParameterAccess);
 
             return new ExtendedInitializeDtmUiResponse()
             {

@@ -4,7 +4,6 @@ using Telsarel.Dtm.Act20pPriveLor.Shared.Messages;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
-using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.AddInParameter;
 
 namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
 {

@@ -24,6 +24,19 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
         /// </summary>
         public IEnumerable<string> RequiredParameters { get; } = new [] {  "DeviceTag"};
 
+        private readonly IDtmComponent _dtmComponent;
+
+        public IdentificationDataService(IDtmComponent dtmComponent)
+        {
+            _dtmComponent = dtmComponent;
+        }
+
+        /// <summary>The identification data of the DTM's own component.</summary>
+        public IdentificationData GetIdentificationData(IParameterAccess parameterAccess)
+        {
+            return GetIdentificationData(parameterAccess, _dtmComponent);
+        }
+
         public IdentificationData GetIdentificationData(IParameterAccess parameterAccess, IDtmComponent dtmComponent)
         {
             var retVal = new IdentificationData();
@@ -33,7 +46,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
             retVal.DeviceDescription = GeneratedResources.DeviceDescription;
             // This pack URI resolves only if the GUI assembly with this name ships the image as a
             // resource.
-            retVal.DeviceImagePath = new Uri(@"pack://application:,,,/Telsarel.Dtm.Act20pPriveLor.Gui;component/Images/device.png");
+            retVal.DeviceImagePath = new Uri(@"pack://application:,,,/Telsarel.Dtm.Act20pPriveLor.Gui;component/Images/device.png").ToString();
             retVal.PrimaryAreaThirdLine = GetLabelAndValue(parameterAccess, "DeviceTag");
             return retVal;
         }
@@ -49,11 +62,11 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.ParameterExposure
 
             if (parameter != null)
             {
-                var label = parameter.HasProperty(CommonParameterPropertyIdentifier.Label)
-                    ? parameter.GetProperty<SydaRio.DtmManager.Globalization.ResourceToken>(CommonParameterPropertyIdentifier.Label).ConstantValue
+                var label = parameter.HasProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.Label)
+                    ? parameter.GetProperty<SydaRio.DtmManager.Globalization.ResourceToken>(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.Label).ConstantValue
                     : string.Empty;
-                var value = parameter.HasProperty(CommonParameterPropertyIdentifier.Value)
-                    ? parameter.GetProperty<string>(CommonParameterPropertyIdentifier.Value)
+                var value = parameter.HasProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.Value)
+                    ? parameter.GetProperty<string>(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.Value)
                     : string.Empty;
 
                 return new KeyValuePair<string, string>(label, value);

@@ -15,6 +15,7 @@ namespace Cynorix.Dtm
         DeviceStatusEnabled = 4,
         DeviceStatusDiagOnly = 8,
         DeviceStatusMaintenance = 16,
-        Operate = 32
+        Operate = 32,
+        AnyProblemFoundDuringConfiguration = 64
     }
 }

@@ -257,7 +257,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 		/// <summary>
 		/// Exactly one of Enable or Disable must be set; ExecuteAll can be added to either one.
 		/// </summary>
-		protected internal void EnableRules(EnableRulesFlags flags)
+		public void EnableRules(EnableRulesFlags flags)
 		{
 			if(flags.HasFlag(EnableRulesFlags.Disable) && flags.HasFlag(EnableRulesFlags.Enable)) { throw new ArgumentException("Enable and Disable cannot be set at the same time.", "flags");}
 			if(!flags.HasFlag(EnableRulesFlags.Disable) && !flags.HasFlag(EnableRulesFlags.Enable)) { throw new ArgumentException("Either Enable or Disable must be set.", "flags"); }
