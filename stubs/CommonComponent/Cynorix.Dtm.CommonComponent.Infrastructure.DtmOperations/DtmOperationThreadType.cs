@@ -29,6 +29,8 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         DtmGui,
         NonSpecific,
         DtmOperationsFacade,
-        ForceUiThread
+        ForceUiThread,
+        StaticSTA,
+        WaitForCompletion
     }
 }

@@ -20,6 +20,7 @@ namespace Cynorix.Dtm
         StatusOk = Ok,
         WarningNotification = Maintenance,
         ErrorNotification = Failure,
-        NotInLimit = OutOfSpecification
+        NotInLimit = OutOfSpecification,
+        AnyProblemFoundDuringConfiguration = 128
     }
 }

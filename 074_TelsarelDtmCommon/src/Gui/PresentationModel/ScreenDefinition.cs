@@ -27,6 +27,11 @@ namespace Telsarel.Dtm.Common.Gui.PresentationModel
          : base(null, null)
       {
          Children = children;
+      /// Initializes a new screen without id and label; its groups are set through Children.
+      /// </summary>
+      public ScreenDefinition()
+         : this(null, null)
+      {
       }
 
       /// <summary>
