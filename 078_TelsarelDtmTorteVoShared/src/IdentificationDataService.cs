@@ -56,12 +56,17 @@ namespace Telsarel.Dtm.TorteVo.Shared
             // The parameter access argument is not read here; description and image are refreshed
             // on every call and the device name set earlier is kept.
             _deviceIdentificationData.DeviceDescription = GeneratedResources.DeviceDescription;
-            _deviceIdentificationData.DeviceImagePath = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/device.png");
+            _deviceIdentificationData.DeviceImagePath = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/device.png").OriginalString;
 
             // The shared instance itself is returned, so callers that change it change what every
             // later caller sees.
             return _deviceIdentificationData;
         }
+
+        /// <summary>
+        /// The identification data reads no parameter, so none must be loaded first.
+        /// </summary>
+        public IEnumerable<string> RequiredParameters { get; } = new string[0];
 
         public void SetActiveDeviceName(string activeDeviceName)
         {

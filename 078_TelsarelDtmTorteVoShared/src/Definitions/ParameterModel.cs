@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations;
-using Resources = Telsarel.Dtm.TorteVo.Shared.Resources.GeneratedResources;
 
 namespace Telsarel.Dtm.TorteVo.Shared.Definitions
 {
+    using Resources = Telsarel.Dtm.TorteVo.Shared.Resources.GeneratedResources;
     /// <summary>
     /// Definiert die Parameter des Geräts mit ihren Eigenschaften und Standardwerten.
     /// </summary>

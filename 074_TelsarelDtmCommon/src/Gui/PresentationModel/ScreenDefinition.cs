@@ -21,6 +21,14 @@ namespace Telsarel.Dtm.Common.Gui.PresentationModel
       }
 
       /// <summary>
+      /// Initializes a new screen without id and label; its groups are set through Children.
+      /// </summary>
+      public ScreenDefinition()
+         : this(null, null)
+      {
+      }
+
+      /// <summary>
       ///    Gets all parameter Ids that where reflected in the screen (even children that are invisible). 
       /// </summary>
       /// <returns>Collection of parameter Ids</returns>
