@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SydaRio.DtmManager.Communication.Modbus.ParameterMapping;
+using Telsarel.Dtm.Common.BusinessLogic.CanOpen.BusMapping;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
@@ -648,6 +649,12 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
         /// This device is reached only over Modbus, so no CANopen mappings are provided.
         /// </summary>
         public IDictionary<string, CanOpenMapping> CanOpenMappings => null;
+
+        /// <summary>
+        /// As its sibling ACT20P devices behind the CBX, the device takes no mask write, so fields
+        /// sharing a register are written by read-modify-write.
+        /// </summary>
+        public bool ModbusWriteMaskRegisterIsSupported => false;
         #region Private methods
         private static String ConvertVersionToString(ushort[] rawdata, int bitposition, int bitlength)
         {

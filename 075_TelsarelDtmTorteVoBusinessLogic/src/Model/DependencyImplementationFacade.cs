@@ -4,6 +4,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Common.BusinessLogic;
+using PropertyId = SydaRio.DtmManager.Parameter.Model.Parameters.ParameterPropertyId;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model

@@ -1,9 +1,7 @@
 using System;
 using Telsarel.Datatypes.Cbx;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
-using Telsarel.Dtm.Common.BusinessLogic.Model.Channel;
 using Telsarel.Dtm.TorteVo.Shared.Definitions;
-using Telsarel.Dtm.TorteVo.Shared.Definitions.Application.Channel;
 using Enumerations = Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model

@@ -5,7 +5,6 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.Datatypes.Cbx;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.TorteVo.Shared.Definitions;
-using Telsarel.Dtm.TorteVo.Shared.Definitions.Application.Channel;
 using Enumerations = Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.Model
 {
@@ -13,6 +14,14 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         /// Each parameter and property pair becomes its own post-validation of the target.
         /// </summary>
         public IEnumerable<ParameterProperties> SourceParameterProperties { get; set; }
+        /// <summary>
+        /// The source parameters by id, each validated on its value property.
+        /// </summary>
+        public IEnumerable<string> SourceParameterIds
+        {
+            get { return SourceParameterProperties?.Select(properties => properties.ParameterId); }
+            set { SourceParameterProperties = value.Select(ParameterProperties.CreateValueProperty).ToList(); }
+        }
         public SydaRio.DtmManager.Parameter.Dependencies.PostValidateAction Action { get; set; }
         public bool IsOnlineRule { get; set; }
         public bool IsOfflineRule { get; set; }

@@ -8,6 +8,15 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations
         High = 4,
         Low = 2,
         Window = 1,
+
+        // The names the model's dependency and validation rules use.
+        HighOnly = High,
+        LowOnly = Low,
+        HighLow = Window,
+        OutOfRange = Window,
+
+        // No alarm type of this device inhibits on a sensor fault; the inhibit setting stays hidden.
+        Sensor_Inhibit = 0,
     }
 
     [GeneratedCode("T4", "x")]

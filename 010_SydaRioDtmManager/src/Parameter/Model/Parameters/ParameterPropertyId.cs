@@ -9,6 +9,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters
     public static class ParameterPropertyId
     {
         public const ushort Label = PropertyIds.Label;
+        public const ushort Unit = PropertyIds.Unit;
         public const ushort DisplayUnit = PropertyIds.Unit;
         public const ushort DisplayFormat = PropertyIds.DisplayFormat;
         public const ushort MaximumLength = PropertyIds.MaximumLength;
@@ -16,6 +17,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters
         public const ushort MaximumValue = PropertyIds.MaximumValue;
         public const ushort MinimumValue = PropertyIds.MinimumValue;
         public const ushort DefaultValue = PropertyIds.DefaultValue;
+        public const ushort Visible = PropertyIds.Visible;
 
         /// <summary>
         /// The visibility a dependency rule takes part in.
@@ -26,5 +28,10 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters
         /// Editability in offline mode only; a parameter has it only where its template adds it.
         /// </summary>
         public const ushort OfflineEditable = 0x100;
+
+        /// <summary>
+        /// The mark of a value the user changed; a parameter has it only where its template adds it.
+        /// </summary>
+        public const ushort IsModified = 0x101;
     }
 }
