@@ -8,12 +8,7 @@ using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
-using SydaRio.DtmManager.Utilities;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.CommunicationServices;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.FdtPrimitives;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.FunctionBlockServices;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.Topology;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
 {

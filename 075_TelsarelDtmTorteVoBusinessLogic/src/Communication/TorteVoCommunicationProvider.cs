@@ -13,13 +13,7 @@ using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using SydaRio.DtmManager.Parameter.Types.Online;
-using SydaRio.DtmManager.Utilities;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.CommunicationServices;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.FdtPrimitives;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.FunctionBlockServices;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.Topology;
-using Telsarel.Dtm.Common.TorteVo;
 using Telsarel.Dtm.TorteVo.BusinessLogic.Communication.CbxAdapters;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication

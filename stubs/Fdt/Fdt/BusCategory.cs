@@ -23,6 +23,8 @@ namespace Fdt
             StandardProtocol,
             None,
             Slave,
+            /// <summary>A field bus the device is reached through.</summary>
+            Field,
             /// <summary>A protocol the DTM's channels offer to child devices (e.g. HART behind a gateway).</summary>
             ChildDeviceCategory,
             /// <summary>The bus protocol a communication DTM drives itself.</summary>
