@@ -46,6 +46,9 @@ namespace SydaRio.DtmManager.Communication
         private readonly List<ParameterReadRequest> _parameterReadRequests;
         private readonly List<ParameterWriteRequest> _parameterWriteRequests;
         private readonly DeviceModelBase _deviceModel;
+        private readonly BusMappingModelBase _busMappingModel;
+        private readonly ICommunicationProvider _communicationProvider;
+        private readonly Cynorix.Dtm.CommonComponent.Contract.IDtmComponent _dtmComponent;
         private readonly IWorkingCopy _workingCopy;
         private readonly DtmOperationExecutionType _operationExecutionType;
         private readonly ResourceToken _descriptionToken;
@@ -111,6 +114,28 @@ namespace SydaRio.DtmManager.Communication
         }
 
         /// <summary>
+        /// Initializes a job that reaches the device through the given provider (not the device
+        /// model's), e.g. over a connection that is still being opened; no audit trail is sent.
+        /// </summary>
+        public CommunicationJob(BusMappingModelBase busMappingModel, ICommunicationProvider communicationProvider,
+            IWorkingCopy workingCopy, Cynorix.Dtm.CommonComponent.Contract.IDtmComponent dtmComponent,
+            DtmOperationExecutionType operationExecutionType)
+            : this(null, workingCopy, operationExecutionType, new ResourceToken(string.Empty))
+        {
+            _busMappingModel = busMappingModel;
+            _communicationProvider = communicationProvider;
+            _dtmComponent = dtmComponent;
+        }
+
+        private ICommunicationProvider CommunicationProvider => _communicationProvider ?? _deviceModel.CommunicationProvider;
+
+        private BusMappingModelBase BusMappingModel => _busMappingModel ?? _deviceModel.BusMappingModel;
+
+        private Cynorix.Dtm.CommonComponent.Contract.IDtmComponent DtmComponent => _dtmComponent ?? _deviceModel.DtmComponent;
+
+        private bool IsSupportedAuditTrail => _deviceModel != null && _deviceModel.IsSupportedAuditTrail();
+
+        /// <summary>
         /// Adds a parameter read request to a collection of parameter read requests.
         /// </summary>
         /// <param name="parameterReadRequest">The request to be added.</param>
@@ -156,7 +181,7 @@ namespace SydaRio.DtmManager.Communication
 
             // All jobs share the CommunicationJobGroup group; the execution type given to the
             // constructor decides how this job is scheduled against others.
-            _deviceModel.DtmComponent.DtmOperation.Start(
+            DtmComponent.DtmOperation.Start(
                 CommunicationJobGroup, communicationJobOperation, _operationExecutionType);
             return communicationJobOperation;
         }
@@ -211,11 +236,11 @@ namespace SydaRio.DtmManager.Communication
                 // going on.
                 if (_connectionOperation != null)
                 {
-                    _deviceModel.CommunicationProvider.CancelGetConnection(_connectionOperation);
+                    CommunicationProvider.CancelGetConnection(_connectionOperation);
                 }
                 if (_communicationOperation != null)
                 {
-                    _deviceModel.CommunicationProvider.CancelCommunicationRequest(
+                    CommunicationProvider.CancelCommunicationRequest(
                         _communicationOperation);
                 }
             }
@@ -270,7 +295,7 @@ namespace SydaRio.DtmManager.Communication
             // Clears progress and the connection reference, so the job object can be executed more
             // than once.
             ResetState();
-            if (_deviceModel.IsSupportedAuditTrail())
+            if (IsSupportedAuditTrail)
             {
                 InitializeAuditTrailSender();
             }
@@ -280,7 +305,7 @@ namespace SydaRio.DtmManager.Communication
                 token.ThrowIfCancellationRequested();
                 // Only starts the connection. The rest of the job runs in GetConnectionCallback,
                 // on whatever thread the provider calls it.
-                ConnectionOperation = _deviceModel.CommunicationProvider.BeginGetConnection(
+                ConnectionOperation = CommunicationProvider.BeginGetConnection(
                     (asyncResult) => GetConnectionCallback(
                     asyncResult, communicationJobOperation, token, progress),
                     (progressInfo, state) => ConnectionProgress(
@@ -288,7 +313,7 @@ namespace SydaRio.DtmManager.Communication
             }
             catch (Exception exception)
             {
-                _deviceModel.DtmComponent.Logger.LogError(this, exception, "Failed to connect to device.");
+                DtmComponent.Logger.LogError(this, exception, "Failed to connect to device.");
                 // No connection reference exists yet, so the job is failed without a close
                 // attempt.
                 HandleException(communicationJobOperation, exception, ConnectionState.NoConnection);
@@ -312,7 +337,7 @@ namespace SydaRio.DtmManager.Communication
                 // already completed.
                 ConnectionOperation = null;
                 _communicationReference =
-                    _deviceModel.CommunicationProvider.EndGetConnection(asyncResult);
+                    CommunicationProvider.EndGetConnection(asyncResult);
 
                 // If the provider reported no connection progress, the bar jumps to the full 10 %
                 // connection share here. Otherwise the last reported share is kept.
@@ -323,7 +348,7 @@ namespace SydaRio.DtmManager.Communication
 
                 token.ThrowIfCancellationRequested();
                 BusMappingJobBase busMappingJob =
-                    _deviceModel.BusMappingModel.CreateBusMappingJob(
+                    BusMappingModel.CreateBusMappingJob(
                     _parameterReadRequests.AsReadOnly(),
                     _parameterWriteRequests.AsReadOnly(),
                     _workingCopy);
@@ -333,7 +358,7 @@ namespace SydaRio.DtmManager.Communication
                 _transactionRequests = busMappingJob.CreateTransactionRequests();
                 token.ThrowIfCancellationRequested();
                 CommunicationOperation =
-                    _deviceModel.CommunicationProvider.BeginCommunicationRequest(
+                    CommunicationProvider.BeginCommunicationRequest(
                     _transactionRequests,
                     _communicationReference,
                     (progressInfo, state) =>
@@ -346,7 +371,7 @@ namespace SydaRio.DtmManager.Communication
             }
             catch (Exception exception)
             {
-                _deviceModel.DtmComponent.Logger.LogError(this,
+                DtmComponent.Logger.LogError(this,
                     exception, "Failed to communication with device.");
                 ConnectionState connectionState = ConnectionState.NoConnection;
                 // A non-empty reference shows that EndGetConnection succeeded, so the connection
@@ -383,14 +408,14 @@ namespace SydaRio.DtmManager.Communication
                 {
                     // The job's exception is set only in the close callback, so the operation does
                     // not complete while the connection is still open.
-                    _deviceModel.CommunicationProvider.BeginCloseConnection(
+                    CommunicationProvider.BeginCloseConnection(
                         _communicationReference,
                         (asyncResult) => CloseConnectionCallBack(
                             asyncResult, communicationJobOperation, exception));
                 }
                 catch (Exception exp)
                 {
-                    _deviceModel.DtmComponent.Logger.LogError(this, exp, "Failed to close the connection.");
+                    DtmComponent.Logger.LogError(this, exp, "Failed to close the connection.");
                     // If the close cannot even be started, the job is failed at once, carrying the
                     // original exception rather than the close failure.
                     if (communicationJobOperation != null)
@@ -424,7 +449,7 @@ namespace SydaRio.DtmManager.Communication
                 _lastOverallPercentComplete = _currentOverallPercentComplete;
 
                 FdtList<TransactionResponse> responses =
-                    _deviceModel.CommunicationProvider.EndCommunicationRequest(asyncResult);
+                    CommunicationProvider.EndCommunicationRequest(asyncResult);
                 token.ThrowIfCancellationRequested();
                 // Responses are mapped and committed even when more rounds follow, so earlier
                 // results are kept if a later round fails.
@@ -437,7 +462,7 @@ namespace SydaRio.DtmManager.Communication
                     _transactionRequests = busMappingJob.CreateTransactionRequests();
                     token.ThrowIfCancellationRequested();
                     CommunicationOperation =
-                        _deviceModel.CommunicationProvider.BeginCommunicationRequest(
+                        CommunicationProvider.BeginCommunicationRequest(
                         _transactionRequests,
                         _communicationReference,
                         (progressInfo, state) =>
@@ -452,14 +477,14 @@ namespace SydaRio.DtmManager.Communication
                 {
                     try
                     {
-                        _deviceModel.CommunicationProvider.BeginCloseConnection(
+                        CommunicationProvider.BeginCloseConnection(
                             _communicationReference,
                             (asyncResult1) => CloseConnectionCallBack(
                                 asyncResult1, communicationJobOperation, progress));
                     }
                     catch (Exception exception)
                     {
-                        _deviceModel.DtmComponent.Logger.LogError(this,
+                        DtmComponent.Logger.LogError(this,
                             exception, "Failed to close the connection.");
 
                         // If the close cannot be started, the job still finishes successfully,
@@ -470,7 +495,7 @@ namespace SydaRio.DtmManager.Communication
             }
             catch (Exception exception)
             {
-                _deviceModel.DtmComponent.Logger.LogError(this,
+                DtmComponent.Logger.LogError(this,
                     exception, "Failed to communication with device.");
                 // Every failure from this point on is treated as having an open connection, since
                 // the reference was obtained before this callback ran.
@@ -488,11 +513,11 @@ namespace SydaRio.DtmManager.Communication
         {
             try
             {
-                _deviceModel.CommunicationProvider.EndCloseConnection(asyncResult);
+                CommunicationProvider.EndCloseConnection(asyncResult);
             }
             catch (Exception innerException)
             {
-                _deviceModel.DtmComponent.Logger.LogError(this,
+                DtmComponent.Logger.LogError(this,
                     innerException, "Failed to close the connection.");
             }
             finally
@@ -513,11 +538,11 @@ namespace SydaRio.DtmManager.Communication
         {
             try
             {
-                _deviceModel.CommunicationProvider.EndCloseConnection(asyncResult);
+                CommunicationProvider.EndCloseConnection(asyncResult);
             }
             catch (Exception exception)
             {
-                _deviceModel.DtmComponent.Logger.LogError(this,
+                DtmComponent.Logger.LogError(this,
                     exception, "Failed to close the connection.");
             }
             finally
@@ -635,7 +660,7 @@ namespace SydaRio.DtmManager.Communication
                     sb.Append(transactionResponse.ErrorInformation.ErrorDescriptor);
                 }
                 sb.Append(".");
-                _deviceModel.DtmComponent.Logger.LogError(this, sb.ToString());
+                DtmComponent.Logger.LogError(this, sb.ToString());
             }
         }
 
@@ -657,7 +682,7 @@ namespace SydaRio.DtmManager.Communication
             // Audit trail is only prepared for jobs with writes. The original values are collected
             // before communication starts, so they are taken from the requests as they stand
             // before any writes are sent.
-            if (_deviceModel.IsSupportedAuditTrail() && _parameterWriteRequests.Count > 0)
+            if (IsSupportedAuditTrail && _parameterWriteRequests.Count > 0)
             {
                 List<Fdt.Frame.AuditTrail.ParameterDescription> originalValues
                     = new List<Fdt.Frame.AuditTrail.ParameterDescription>();
@@ -667,7 +692,7 @@ namespace SydaRio.DtmManager.Communication
                 }
 
                 _auditTrailSender = new ParameterChangedAuditTrailSender(_workingCopy,
-                    originalValues, _deviceModel.DtmComponent, _deviceModel.ResourceProvider,
+                    originalValues, DtmComponent, _deviceModel.ResourceProvider,
                     _descriptionToken,
                     true);
             }
@@ -677,7 +702,7 @@ namespace SydaRio.DtmManager.Communication
         {
             // The notice is sent only on successful completion. Failed jobs end through
             // SetException and send none.
-            if (_deviceModel.IsSupportedAuditTrail() && _auditTrailSender != null)
+            if (IsSupportedAuditTrail && _auditTrailSender != null)
             {
                 _auditTrailSender.SendAuditTrailNotification();
             }

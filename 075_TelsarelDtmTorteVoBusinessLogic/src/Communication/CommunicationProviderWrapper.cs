@@ -26,7 +26,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
         /// Base gets null for both arguments, so members that rely on base state must not be
         /// reached; the overrides below replace them.
         /// </summary>
-        public CommunicationProviderWrapper(IDtmComponent dtmComponent, Guid communicationReference, TorteVoCommunicationProvider wrappedCommunicationProvider) : base(null,null)
+        public CommunicationProviderWrapper(IDtmComponent dtmComponent, Guid communicationReference, TorteVoCommunicationProvider wrappedCommunicationProvider) : base(null)
         {
             _dtmComponent = dtmComponent;
             _communicationReference = communicationReference;

@@ -14,6 +14,7 @@ using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
+using Telsarel.Dtm.Common.BusinessLogic.Modbus;
 using Telsarel.Dtm.TorteVo.BusinessLogic.Communication.CbxAdapters;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using SydaRio.DtmManager.FdtIntegration;
+using Fdt.Frame.AuditTrail;
+using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Common;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
@@ -36,7 +38,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
 
         public TorteVoDeviceCommunication(DeviceModelBase deviceModelBase)
         {
-            _deviceCommunication = new DeviceCommunication(deviceModelBase);
+            _deviceCommunication = new DeviceCommunication((Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase)deviceModelBase);
             _deviceModel = deviceModelBase;
         }
 
@@ -53,7 +55,25 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             }
         }
 
-        public void ReadParametersFromDevice(IEnumerable<string> parameterIds)
+        /// <summary>
+        /// The common handlers hand on the parameters the user changed: they are written as above.
+        /// </summary>
+        public void HandleChangedParameters(IList<string> changedParameterIds, IWorkingCopy changedWorkingCopy, ResourceToken description)
+        {
+            WriteParametersToDevice(changedParameterIds, changedWorkingCopy);
+        }
+
+        public IEnumerable<string> WriteParametersToDevice(IList<ParameterDescription> parameterDescriptions, ResourceToken description)
+        {
+            lock (_lock)
+            {
+                var parameterIds = parameterDescriptions.Select(parameter => parameter.Name).ToList();
+                WriteParameters(parameterIds);
+                return parameterIds;
+            }
+        }
+
+        public IEnumerable<string> ReadParametersFromDevice(IEnumerable<string> parameterIds)
         {
             lock (_lock)
             {
@@ -61,7 +81,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
                 // from that step are removed by Distinct below.
                 var parametersToRead = parameterIds.ToList();
                 AddRequiredReadRequests(parametersToRead);
-                _deviceCommunication.ReadParametersFromDevice(parametersToRead.Distinct());
+                var readParameterIds = _deviceCommunication.ReadParametersFromDevice(parametersToRead.Distinct());
 
                 // Mark the order number as secure to avoid update issues
                 var dpaRelaisOnlineOrderNumberParameter =
@@ -69,6 +89,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
                         _deviceModel.OnlineDataset.ParameterAccess.GetParameter("OrderNumber"));
                 // Runs after every read, even when OrderNumber was not among the requested ids.
                 dpaRelaisOnlineOrderNumberParameter.IsInsecure = false;
+                return readParameterIds;
             }
         }
 
@@ -81,7 +102,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             var parametersToWrite = new List<string>(parameterIds);
             // if alarm parameters are modified, raw values needs to be written
             UpdateRawValues(parametersToWrite);
-            _deviceCommunication.WriteParametersToDevice(parametersToWrite);
+            _deviceCommunication.WriteParametersToDevice(_deviceCommunication.CreateParameterDescriptions(parametersToWrite), null);
             // Makes the device reload its stored settings, so a failed write above throws before
             // the reload is ever requested.
             RebootDevice();
@@ -333,7 +354,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             var onlineDataSet = ((OnlineDataset)_deviceModel.OnlineDataset).ParameterAccess;
             var reloadFromEepromParameter = (BoolOnlineParameter)onlineDataSet.GetParameter("ReloadFromEEPROM");
             reloadFromEepromParameter.SetValue(true);
-            _deviceCommunication.WriteParametersToDevice(new[] { "ReloadFromEEPROM" });
+            _deviceCommunication.WriteParametersToDevice(_deviceCommunication.CreateParameterDescriptions(new[] { "ReloadFromEEPROM" }), null);
             // The flag is cleared only locally afterwards, so the online dataset does not keep
             // asking for another reload.
             reloadFromEepromParameter.SetValue(false);

@@ -13,6 +13,10 @@ namespace Cynorix.Dtm
         /// <summary>The connected device is of the expected type.</summary>
         TypeMatched,
         /// <summary>The connected device does not fit the device type.</summary>
-        Incompatible
+        Incompatible,
+        /// <summary>The name some device checks give <see cref="TypeMatched"/>.</summary>
+        Match = TypeMatched,
+        /// <summary>The name some device checks give <see cref="Incompatible"/>.</summary>
+        Mismatch = Incompatible
     }
 }

@@ -139,22 +139,6 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         }
 
         /// <summary>
-        /// Converts from a float to ushort array.
-        /// </summary>
-        public static ushort[] ConvertFromFloat(float value, int bitPosition, int bitLength)
-        {
-            return ModbusMappingConverters.ConvertFromSingle(value, bitPosition, bitLength);
-        }
-
-        /// <summary>
-        /// Converts an ushort array to a float.
-        /// </summary>
-        public static float ConvertToFloat(ushort[] rawData, int bitPosition, int bitLength)
-        {
-            return ModbusMappingConverters.ConvertToSingle(rawData, bitPosition, bitLength);
-        }
-
-        /// <summary>
         /// Converts from a uint to ushort array.
         /// </summary>
         /// <param name="value">uint value.</param>

@@ -1,4 +1,4 @@
-using Telsarel.Dtm.Common.BusinessLogic.Communication;
+using Telsarel.Dtm.Common.BusinessLogic.Modbus;
 using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
 
@@ -41,5 +41,17 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication.CbxAdapters
             return base.ConvertToByteStream(modbusTransactionRequest, out expectedReponseLength);
         }
 
+        /// <summary>
+        /// A reply to a private request (function 70) is handed on as it came.
+        /// </summary>
+        public override ModbusTransactionResponse ConvertToModbusTransaction(byte[] responseData)
+        {
+            if (responseData[1] == 70)
+            {
+                return new ModbusPrivateResponse() { PrivateResponse = responseData };
+            }
+
+            return base.ConvertToModbusTransaction(responseData);
+        }
     }
 }

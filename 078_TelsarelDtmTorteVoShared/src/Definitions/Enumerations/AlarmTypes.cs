@@ -14,6 +14,8 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations
         LowOnly = Low,
         HighLow = Window,
         OutOfRange = Window,
+        HighLevelAlarm = High,
+        LowLevelAlarm = Low,
 
         // No alarm type of this device inhibits on a sensor fault; the inhibit setting stays hidden.
         Sensor_Inhibit = 0,
