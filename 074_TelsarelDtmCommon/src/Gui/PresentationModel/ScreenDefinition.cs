@@ -27,6 +27,9 @@ namespace Telsarel.Dtm.Common.Gui.PresentationModel
          : base(null, null)
       {
          Children = children;
+      }
+
+      /// <summary>
       /// Initializes a new screen without id and label; its groups are set through Children.
       /// </summary>
       public ScreenDefinition()
