@@ -11,6 +11,7 @@ using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.TapApm.TapDeviceModel;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
+using ObserveUiMessageHandler = Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure.ObserveUiMessageHandler;
 
 namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 {

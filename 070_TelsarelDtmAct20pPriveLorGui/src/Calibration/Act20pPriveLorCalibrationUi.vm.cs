@@ -19,6 +19,7 @@ using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Messages;
 using SydaRio.DtmManager.DtmUiMessages;
 using Telsarel.Dtm.Common.Gui;
+using DtmModalUiViewModel = SydaRio.DtmManager.Gui.ViewModel.DtmModalUiViewModel;
 using SydaRio.DtmManager.Globalization;
 
 #endregion NameSpaces
