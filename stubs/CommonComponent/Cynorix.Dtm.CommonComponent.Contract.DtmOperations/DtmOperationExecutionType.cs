@@ -34,6 +34,13 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         Shared,
         Thread,
         ThreadingWithSingletonOperationSharing,
-        CallerBlocking
+        CallerBlocking,
+        SingleThreaded,
+        Automatic,
+        NonBlocking,
+        FireAndForget,
+        NonBlockingAsync,
+        Background,
+        AsynchAutoModal
     }
 }

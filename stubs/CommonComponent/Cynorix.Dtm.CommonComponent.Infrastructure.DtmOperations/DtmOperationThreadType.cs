@@ -24,7 +24,13 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UserInterfaceThread,
         WaitingThread,
         WorkerThread,
+        TreadFromThreadPool,
+        MultiThreadedApartment,
+        DtmGui,
+        NonSpecific,
         DtmOperationsFacade,
-        ForceUiThread
+        ForceUiThread,
+        StaticSTA,
+        WaitForCompletion
     }
 }

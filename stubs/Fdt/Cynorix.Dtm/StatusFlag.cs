@@ -14,6 +14,13 @@ namespace Cynorix.Dtm
         READY = 2,
         DeviceStatusEnabled = 4,
         DeviceStatusDiagOnly = 8,
-        DeviceStatusMaintenance = 16
+        DeviceStatusMaintenance = 16,
+        Operate = 32,
+        MaintenanceRequired = 64,
+        StatusOk = Ok,
+        WarningNotification = Maintenance,
+        ErrorNotification = Failure,
+        NotInLimit = OutOfSpecification,
+        AnyProblemFoundDuringConfiguration = 128
     }
 }

@@ -23,12 +23,18 @@ namespace Fdt
             StandardProtocol,
             None,
             Slave,
+            /// <summary>A field bus the device is reached through.</summary>
+            Field,
             /// <summary>A protocol the DTM's channels offer to child devices (e.g. HART behind a gateway).</summary>
             ChildDeviceCategory,
             /// <summary>The bus protocol a communication DTM drives itself.</summary>
             BusProtocol,
             /// <summary>A device's own (vendor) protocol towards its children.</summary>
-            DeviceImplementationSpecific
+            DeviceImplementationSpecific,
+            /// <summary>A manufacturer-defined protocol.</summary>
+            Manufacturer,
+            /// <summary>A device's local (in-rail) bus towards its modules.</summary>
+            LocalBus
         }
 
         public BusCategory()
