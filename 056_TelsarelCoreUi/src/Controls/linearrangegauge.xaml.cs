@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using DevExpress.Xpf.Gauges;
-using Telsarel.Core.ViewModel;
+using Telsarel.Core.Ui;
 
 namespace Telsarel.Core.Ui.Controls
 {

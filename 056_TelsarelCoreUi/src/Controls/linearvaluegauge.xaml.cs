@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Gauges;
-using Telsarel.Core.ViewModel;
+using Telsarel.Core.Ui;
 
 namespace Telsarel.Core.Ui.Controls
 {
