@@ -123,11 +123,12 @@ namespace Telsarel.Dtm.Act20cGwt1.Shared.Definitions
 
         private static ValueParameterDefinition<T> Status<T>(string id, string label, string description, T defaultValue = default(T))
         {
+            // Entries without a resource carry their id as label (the dataset needs one).
             return new ValueParameterDefinition<T>
             {
                 Id = id,
-                Label = label,
-                Description = description,
+                Label = label ?? id,
+                Description = description ?? "",
                 Unit = "",
                 Editable = false,
                 Readable = true,
