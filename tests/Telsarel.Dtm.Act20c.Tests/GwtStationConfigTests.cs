@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Telsarel.Dtm.Act20cGwt1.Shared.Messages;
+using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
+using Xunit;
+
+namespace Telsarel.Dtm.Act20c.Tests
+{
+    public class GwtStationConfigTests
+    {
+        [Fact]
+        public void StationUpdateListsTheNewModuleAndSendsTheUpdateWord()
+        {
+            using (var host = new GwtHost())
+            {
+                // Slot 1 holds a CMT-10 module the reference list does not have yet (live list product code 151024).
+                host.Device.HoldingRegisters[0x8702] = 0x0002;
+                host.Device.HoldingRegisters[0x8703] = 0x4DF0;
+                host.GoOnline();
+                var invokeId = Guid.NewGuid();
+                var handler = host.Part<IUiMessageHandlerFactory>("MessageHandlerFactory").CreateUiMessageHandler(101, invokeId);
+
+                var read = (ReadStationConfigurationResponse)handler.ProcessMessageAsync(new ReadStationConfigurationRequest(invokeId), CancellationToken.None).Result;
+                var detail = read.Details.Single();
+                Assert.False(read.IsInSync);
+                Assert.Equal(2, detail.Address);
+                Assert.Equal("ACT20C-CMT-10-AO-RC", detail.ModuleType);
+
+                Assert.IsType<UpdateStationConfigurationResponse>(handler.ProcessMessageAsync(new UpdateStationConfigurationRequest(invokeId), CancellationToken.None).Result);
+                Assert.Contains(host.Device.Received, pdu => pdu.SequenceEqual(new byte[] { 16, 0x80, 0x41, 0, 1, 2, 0x35, 0xEE }));
+                handler.Unregister();
+            }
+        }
+    }
+}
