@@ -42,6 +42,20 @@ namespace Telsarel.Core.Communications
                     frame.Add(r.ReadDeviceIdCode);
                     frame.Add(r.ObjectId);
                     break;
+                case ModbusReadWriteRegistersRequest r:
+                    AddWord(frame, r.ReadStartAddress);
+                    AddWord(frame, r.ReadQuantity);
+                    AddWord(frame, r.WriteStartAddress);
+                    AddWord(frame, (ushort)r.WriteRegisterValues.Length);
+                    frame.Add((byte)(r.WriteRegisterValues.Length * 2));
+                    foreach (var value in r.WriteRegisterValues)
+                        AddWord(frame, value);
+                    break;
+                case ModbusEncapsulatedInterfaceTransportRequest r:
+                    // Other MEI types (e.g. 0x0D, CANopen) carry their data as it is.
+                    frame.Add(r.MeiType);
+                    frame.AddRange(r.MeiData);
+                    break;
                 default:
                     throw new NotSupportedException(request.GetType().Name);
             }
@@ -78,6 +92,10 @@ namespace Telsarel.Core.Communications
                     return new ModbusWriteSingleRegisterResponse { OutputAddress = ReadWord(data, 0), SingleRegister = ReadWord(data, 2) };
                 case 16:
                     return new ModbusWriteMultipleRegistersResponse { OutputAddress = ReadWord(data, 0), Quantity = ReadWord(data, 2) };
+                case 23:
+                    return new ModbusReadWriteRegistersResponse { ReadRegisterValues = ReadWords(data, 1, data[0] / 2) };
+                case 43 when data[0] != 0x0E:
+                    return new ModbusEncapsulatedInterfaceTransportResponse { MeiType = data[0], MeiData = data.Skip(1).ToArray() };
                 case 43:
                     // MEI type, read device id code, conformity, more follows, next object id, object count, objects
                     var response = new ModbusReadDeviceIdentificationResponse();
