@@ -390,10 +390,10 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             // members.
             return aORange switch
             {
-                AORanges.In0_0To2_5V or AORanges.In1_2_5To5V or AORanges.Out0To10V => 0,
-                AORanges.In2_AmplificationFactor2V5To10V or AORanges.In3_AmplificationFactor2V5To10V => -6912,
-                AORanges.In4_0to20mA or AORanges.In5_0to20mA or AORanges.Out0to20mA => -31795,
-                AORanges.Out2_In2 => -5184,
+                AORanges.Voltage_0_10V or AORanges.Current_4_20mA or AORanges.Current_0_20mA => 0,
+                AORanges.Voltage_2_10V => -6912,
+                AORanges.Voltage_m10_10V or AORanges.Current_m20_20mA => -31795,
+                AORanges.Voltage_1_5V => -5184,
                 _ => throw new ArgumentOutOfRangeException(nameof(aORange)),
             };
         }
@@ -495,9 +495,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             // Three Update_*_Unit methods share this mapping, so a change here alters all three.
             switch (aORange)
             {
-                case AORanges.Out0To10V:
-                case AORanges.Out2_In2:
-                case AORanges.Out0to20mA:
+                case AORanges.Current_0_20mA:
+                case AORanges.Current_4_20mA:
+                case AORanges.Current_m20_20mA:
                     return new ResourceToken(Dtm.Common.Resources.Units.MilliAmpere);
 
                 default:

@@ -311,7 +311,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 dependencies.Add(new Dependency
                 {
                     SourceParameterIds = new[] {parameterId},
-                    SourcePropertyId = RawValuePropertyId,
+                    SourcePropertyId = CmPropertyIds.ScaledValue,
                     Action = _scalingDependenciesFacade.UpdateOutputRangeDependentRawValue,
                     IsOfflineDependency = true,
                     IsOnlineDependency = true,
@@ -328,7 +328,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
         }
 
@@ -344,7 +344,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
 
             if (!onlineReadOnly)
@@ -352,7 +352,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 dependencies.Add(new Dependency
                 {
                     SourceParameterIds = new[] { parameterId },
-                    SourcePropertyId = RawValuePropertyId,
+                    SourcePropertyId = CmPropertyIds.ScaledValue,
                     Action = _scalingDependenciesFacade.UpdateInputRangeDependentRawValue,
                     IsOfflineDependency = true,
                     IsOnlineDependency = true,
@@ -373,12 +373,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {parameterId},
-                SourcePropertyId = RawValuePropertyId,
+                SourcePropertyId = CmPropertyIds.ScaledValue,
                 Action = _scalingDependenciesFacade.UpdatePercentageRawValue,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -398,12 +398,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = parameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {parameterId},
-                SourcePropertyId = RawValuePropertyId,
+                SourcePropertyId = CmPropertyIds.ScaledValue,
                 Action = _scalingDependenciesFacade.UpdateDelayRawValue,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -482,12 +482,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = ParameterModelDefinitions.AOSubstituteValueParameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {ParameterModelDefinitions.AOSubstituteValueParameterId},
-                SourcePropertyId = RawValuePropertyId,
+                SourcePropertyId = CmPropertyIds.ScaledValue,
                 Action = _scalingDependenciesFacade.Update_AOSubstituteValue_Value,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -579,12 +579,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = ParameterModelDefinitions.AOSimulationValueParameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {ParameterModelDefinitions.AOSimulationValueParameterId},
-                SourcePropertyId = RawValuePropertyId,
+                SourcePropertyId = CmPropertyIds.ScaledValue,
                 Action = _scalingDependenciesFacade.Update_AoSimulationValue_Value,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,
@@ -612,12 +612,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 IsOnlineDependency = true,
                 State = null,
                 TargetParameterId = ParameterModelDefinitions.AISimulationValueParameterId,
-                TargetPropertyId = RawValuePropertyId
+                TargetPropertyId = CmPropertyIds.ScaledValue
             });
             dependencies.Add(new Dependency
             {
                 SourceParameterIds = new[] {ParameterModelDefinitions.AISimulationValueParameterId},
-                SourcePropertyId = RawValuePropertyId,
+                SourcePropertyId = CmPropertyIds.ScaledValue,
                 Action = _scalingDependenciesFacade.Update_AiSimulationValue_Value,
                 IsOfflineDependency = true,
                 IsOnlineDependency = true,

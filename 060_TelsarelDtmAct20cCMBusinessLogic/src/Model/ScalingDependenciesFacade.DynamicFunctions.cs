@@ -263,11 +263,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
                 case AORanges.Current_0_20mA:
                     return (currentValue < 0) || (currentValue > 0x7C33);
                 case AORanges.Voltage_2_10V:
-                case AORanges.Current2To20MA:
                     return (currentValue < -6912) || (currentValue > 0x7C33);
                 case AORanges.Voltage_m10_10V:
                 case AORanges.Current_m20_20mA:
-                case AORanges.Temperature:
                     // Bipolar ranges are symmetric: the lower limit -31795 mirrors the upper limit
                     // 0x7C33.
                     return (currentValue < -31795) || (currentValue > 0x7C33);

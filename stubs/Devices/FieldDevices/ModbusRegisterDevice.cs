@@ -25,6 +25,9 @@ namespace FieldDevices
         /// <summary>The PDUs received, in order.</summary>
         public List<byte[]> Received { get; } = new List<byte[]>();
 
+        /// <summary>CANopen nodes reached by MEI type 0x0D (a gateway), or null.</summary>
+        public CanOpenNodes CanOpen { get; set; }
+
         public byte[] Process(byte[] pdu)
         {
             lock (this)
@@ -70,6 +73,11 @@ namespace FieldDevices
                                 response.AddRange(o.Value.Select(c => (byte)c));
                             }
                             return response.ToArray();
+                        }
+                    case 43 when pdu[1] == 0x0D && CanOpen != null:
+                        {
+                            var answer = CanOpen.Process(pdu.Skip(2).ToArray());
+                            return answer == null ? new byte[] { 43 | 0x80, 0x0B } : new byte[] { 43, 0x0D }.Concat(answer).ToArray();
                         }
                     default:
                         return new byte[] { (byte)(function | 0x80), 0x01 };

@@ -54,39 +54,6 @@ namespace Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations
         Current_m20_20mA = 8,
 
         /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        Current2To20MA = 9,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        Temperature = 10,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        In0_0To2_5V = 11,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        In1_2_5To5V = 12,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        In2_AmplificationFactor2V5To10V = 13,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        In3_AmplificationFactor2V5To10V = 14,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        In4_0to20mA = 15,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        In5_0to20mA = 16,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        Out0To10V = 17,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        Out0to20mA = 18,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        Out2_In2 = 19,
-
-        /// <summary>Named by rules written for another device variant; this device does not report it.</summary>
-        Minus2_5_to_2_5_V = 20
+        Minus2_5_to_2_5_V = 9
     }
 }

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace Telsarel.Dtm.Act20c.Tests
+{
+    /// <summary>The CM module's DTM through the gateway's In-Rail-Bus (CANopen SDO as Modbus MEI 0x0D).</summary>
+    public class CmDtmTests
+    {
+        [Fact]
+        public void UploadReadsTheModuleAndTheOfflineReportShowsIt()
+        {
+            using (var module = new CmModule())
+            {
+                module.SetParameter("DeviceTag", "PUMP-7");
+                module.GoOnline();
+
+                module.Upload();
+
+                Assert.Contains("<td>Device Tag</td><td></td><td>PUMP-7", module.Report(8));
+                Assert.Contains("<td>Hardware Version</td><td></td><td>1.2.3", module.Report(8));
+            }
+        }
+
+        [Fact]
+        public void DownloadWritesWhatDiffersThenStoresAndResetsTheStatistics()
+        {
+            using (var module = new CmModule())
+            {
+                module.SetParameter("DeviceTag", "PUMP-7");
+                module.SetParameter("AIRange", 2);
+                module.GoOnline();
+                module.Upload();
+                // Another tool changes the settings; the module's parameter hash changes with them.
+                module.SetParameter("DeviceTag", "OTHER");
+                module.SetParameter("AIRange", 0);
+                module.SetParameter("ApplicationParameterHash", 1u);
+                module.Bus.Downloads.Clear();
+
+                module.Download();
+
+                Assert.Equal("PUMP-7", ((string)module.GetParameter("DeviceTag")).TrimEnd('\0', ' '));
+                Assert.Equal(2, Convert.ToInt32(module.GetParameter("AIRange")));
+                var save = module.Bus.Downloads.Single(d => d.Item2 == 0x1010);
+                Assert.Equal("save", Encoding.ASCII.GetString(save.Item4));
+                // A new range invalidates every statistic.
+                Assert.Equal(new byte[] { 0xFF }, module.Bus.Downloads.Single(d => d.Item2 == 0x2090).Item4);
+            }
+        }
+
+        [Fact]
+        public void AModuleLockedByAnotherToolRefusesTheDownload()
+        {
+            using (var module = new CmModule())
+            {
+                module.GoOnline();
+                module.Upload();
+                module.SetParameter("DeviceTag", "OTHER");
+                module.SetParameter("ApplicationParameterHash", 1u);
+                module.SetParameter("LockDevice", 0x4711u);
+                module.Bus.Downloads.Clear();
+
+                Assert.ThrowsAny<Exception>(() => module.Download());
+
+                Assert.Equal("OTHER", ((string)module.GetParameter("DeviceTag")).TrimEnd('\0', ' '));
+                Assert.DoesNotContain(module.Bus.Downloads, d => d.Item2 == 0x2010 || d.Item2 == 0x1010);
+            }
+        }
+    }
+}
