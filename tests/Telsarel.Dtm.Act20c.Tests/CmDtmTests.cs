@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Text;
+using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
+using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Xunit;
 
 namespace Telsarel.Dtm.Act20c.Tests
@@ -65,6 +67,39 @@ namespace Telsarel.Dtm.Act20c.Tests
 
                 Assert.Equal("OTHER", ((string)module.GetParameter("DeviceTag")).TrimEnd('\0', ' '));
                 Assert.DoesNotContain(module.Bus.Downloads, d => d.Item2 == 0x2010 || d.Item2 == 0x1010);
+            }
+        }
+    
+        [Fact]
+        public void ResetOfConditionMonitoringWritesTheChosenResetBits()
+        {
+            using (var module = new CmModule())
+            {
+                module.GoOnline();
+                module.Bus.Downloads.Clear();
+
+                var response = module.Request<CmResetConditionMonitoringDataResponse>(104, invokeId => new CmResetConditionMonitoringDataRequest(invokeId,
+                    new ResetConditionMonitoringInfo { OperationTime = true, HighHighCount = true }));
+
+                Assert.True(response.Success, response.ErrorMessage);
+                Assert.Equal(new byte[] { 0x11 }, module.Bus.Downloads.Single(d => d.Item2 == 0x2090).Item4);
+            }
+        }
+
+        [Fact]
+        public void DiagnosisShowsTheModuleStatusLedAndOperatingHours()
+        {
+            using (var module = new CmModule())
+            {
+                module.SetParameter("NE107DeviceStatus", 4); // failure
+                module.SetParameter("DeviceOperationTime", 1234);
+                module.GoOnline();
+
+                var response = module.Request<CmDiagnosisInitResponse>(4, invokeId => new CmDiagnosisInitRequest(invokeId));
+
+                Assert.Equal(Cynorix.Dtm.StatusFlag.Failure, response.CmDiagnosisData.DiagnosisInfo.DeviceStatusFlag);
+                Assert.Equal(LEDStatus.RedBlinking, response.CmDiagnosisData.LedInfo.PwrLed);
+                Assert.Equal(1234u, response.CmDiagnosisData.TotalOperationHours);
             }
         }
     }

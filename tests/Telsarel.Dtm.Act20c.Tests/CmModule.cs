@@ -54,7 +54,8 @@ namespace Telsarel.Dtm.Act20c.Tests
         public void SetParameter(string parameterId, object value)
         {
             dynamic mapping = Mappings.CanOpenMappings[parameterId];
-            Set((ushort)mapping.Index, (byte)mapping.SubIndex, (byte[])((Delegate)mapping.ConvertFromTargetType).DynamicInvoke(value, (uint)mapping.Length));
+            var type = ((object)mapping).GetType().GetGenericArguments()[0];
+            Set((ushort)mapping.Index, (byte)mapping.SubIndex, (byte[])((Delegate)mapping.ConvertFromTargetType).DynamicInvoke(Convert.ChangeType(value, type), (uint)mapping.Length));
         }
 
         /// <summary>Reads a parameter's value from the module's object, decoded as the DTM decodes it.</summary>
@@ -83,6 +84,22 @@ namespace Telsarel.Dtm.Act20c.Tests
             System.IO.Directory.CreateDirectory(folder);
             var file = Dtm.Reporting.EndGenerateReport(Dtm.Reporting.BeginGenerateReport(reportId, new Uri(folder + "/"), (p, s) => { }, null, null));
             return System.IO.File.ReadAllText(System.IO.Path.Combine(folder, file));
+        }
+
+        /// <summary>Opens the user interface function as a frame does and sends it one request.</summary>
+        public T Request<T>(int functionId, Func<Guid, Cynorix.Dtm.DtmRequestMessage> request)
+        {
+            var invokeId = Guid.NewGuid();
+            var connector = Dtm.UserInterfaceConnector;
+            connector.RegisterUserInterface(functionId, invokeId);
+            try
+            {
+                return (T)(object)connector.EndProcessMessages(connector.BeginProcessMessages(new[] { request(invokeId) }, null, null, null)).Single();
+            }
+            finally
+            {
+                connector.UnregisterUserInterface(invokeId);
+            }
         }
 
         public void Dispose()
