@@ -102,5 +102,22 @@ namespace Telsarel.Dtm.Act20c.Tests
                 Assert.Equal(1234u, response.CmDiagnosisData.TotalOperationHours);
             }
         }
+    
+        [Fact]
+        public void SimulationSwitchesTheRelaySimulationOnTheModule()
+        {
+            using (var module = new CmModule())
+            {
+                module.GoOnline();
+
+                var response = module.Request<SimulationFunctionResponse>(5,
+                    invokeId => new SimulationInitRequest(invokeId),
+                    invokeId => new SimulationFunctionRequest(invokeId, new CmSimulationData { RelaySimulationActive = true, RelaySimulationValue = true }));
+
+                Assert.True(response.Success, response.ErrorMessage);
+                Assert.Equal(true, module.GetParameter("RelaySimulationActive"));
+                Assert.Equal(true, module.GetParameter("RelaySimulationValue"));
+            }
+        }
     }
 }

@@ -86,15 +86,15 @@ namespace Telsarel.Dtm.Act20c.Tests
             return System.IO.File.ReadAllText(System.IO.Path.Combine(folder, file));
         }
 
-        /// <summary>Opens the user interface function as a frame does and sends it one request.</summary>
-        public T Request<T>(int functionId, Func<Guid, Cynorix.Dtm.DtmRequestMessage> request)
+        /// <summary>Opens the user interface function as a frame does, sends it the requests in turn and returns the last answer.</summary>
+        public T Request<T>(int functionId, params Func<Guid, Cynorix.Dtm.DtmRequestMessage>[] requests)
         {
             var invokeId = Guid.NewGuid();
             var connector = Dtm.UserInterfaceConnector;
             connector.RegisterUserInterface(functionId, invokeId);
             try
             {
-                return (T)(object)connector.EndProcessMessages(connector.BeginProcessMessages(new[] { request(invokeId) }, null, null, null)).Single();
+                return (T)(object)connector.EndProcessMessages(connector.BeginProcessMessages(requests.Select(r => r(invokeId)).ToList(), null, null, null)).Last();
             }
             finally
             {
