@@ -28,6 +28,22 @@ namespace FieldDevices
         /// <summary>CANopen nodes reached by MEI type 0x0D (a gateway), or null.</summary>
         public CanOpenNodes CanOpen { get; set; }
 
+        /// <summary>
+        /// Command registers: a write to one runs its command with the value written (after the write is
+        /// stored), and the register reads 0 once the command has run.
+        /// </summary>
+        public Dictionary<ushort, Action<ushort>> Commands { get; } = new Dictionary<ushort, Action<ushort>>();
+
+        private void Write(ushort address, ushort value)
+        {
+            HoldingRegisters[address] = value;
+            if (Commands.TryGetValue(address, out var command))
+            {
+                command(value);
+                HoldingRegisters[address] = 0;
+            }
+        }
+
         public byte[] Process(byte[] pdu)
         {
             lock (this)
@@ -52,15 +68,32 @@ namespace FieldDevices
                             return response.ToArray();
                         }
                     case 6:
-                        HoldingRegisters[Word(pdu, 1)] = Word(pdu, 3);
+                        Write(Word(pdu, 1), Word(pdu, 3));
                         return pdu.Take(5).ToArray();
                     case 16:
                         {
                             var start = Word(pdu, 1);
                             var count = Word(pdu, 3);
                             for (var i = 0; i < count; i++)
-                                HoldingRegisters[(ushort)(start + i)] = Word(pdu, 6 + 2 * i);
+                                Write((ushort)(start + i), Word(pdu, 6 + 2 * i));
                             return pdu.Take(5).ToArray();
+                        }
+                    case 23:
+                        {
+                            // Read/write multiple registers: the write is done before the read.
+                            var writeStart = Word(pdu, 5);
+                            for (var i = 0; i < Word(pdu, 7); i++)
+                                Write((ushort)(writeStart + i), Word(pdu, 10 + 2 * i));
+                            var readStart = Word(pdu, 1);
+                            var readCount = Word(pdu, 3);
+                            var response = new List<byte> { 23, (byte)(readCount * 2) };
+                            for (var i = 0; i < readCount; i++)
+                            {
+                                HoldingRegisters.TryGetValue((ushort)(readStart + i), out var value);
+                                response.Add((byte)(value >> 8));
+                                response.Add((byte)value);
+                            }
+                            return response.ToArray();
                         }
                     case 43 when pdu[1] == 0x0E:
                         {
