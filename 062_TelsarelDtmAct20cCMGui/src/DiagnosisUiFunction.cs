@@ -22,7 +22,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
     /// A modeless diagnosis function whose only standard action is close with OK.
     /// </summary>
     [DtmUserInterfaceFunction(4)]
-    [DtmUserInterfaceFunctionControl(UiControlType.Control, IsModal = false)]
+    [DtmUserInterfaceFunctionControl(UiControlType.UserControl, IsModal = false)]
     public class DiagnosisUiFunction : UserInterfaceFunctionBase
     {
         private DiagnosisVm _viewModel;

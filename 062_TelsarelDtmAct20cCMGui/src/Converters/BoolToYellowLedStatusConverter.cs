@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
-using Telsarel.Dtm.Common.Gui.Controls.LedControl;
+using static Telsarel.Dtm.Common.Gui.Controls.LedControl;
 
 namespace Telsarel.Dtm.Act20cCM.Gui.Converters
 {
@@ -13,7 +13,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.Converters
       /// A true value gives Yellow and a false value gives Off. A value that is not a bool throws
       /// on the cast.
       /// </summary>
-      public object Convert(object value, Type targetType, object parameter, CultureInfo culture) { return (bool) value ? LedStatus.Yellow : LedStatus.Off; }
+      public object Convert(object value, Type targetType, object parameter, CultureInfo culture) { return (bool) value ? LedStatus.PermanentYellow : LedStatus.Off; }
       /// <summary>
       /// One-way only.
       /// </summary>

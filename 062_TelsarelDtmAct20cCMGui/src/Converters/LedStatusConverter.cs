@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
-using Telsarel.Dtm.Common.Gui.Controls.LedControl;
+using static Telsarel.Dtm.Common.Gui.Controls.LedControl;
 
 namespace Telsarel.Dtm.Act20cCM.Gui.Converters
 {
@@ -17,16 +17,15 @@ namespace Telsarel.Dtm.Act20cCM.Gui.Converters
          {
             case LEDStatus.Off:
                return LedStatus.Off;
-            case LEDStatus.Green:
-               return LedStatus.Green;
-            case LEDStatus.OreangeOn:
-               return LedStatus.Orange;
-            case LEDStatus.Flashing:
-               return LedStatus.Blinker;
-            // Both of these states show the same bright blinking pattern.
-            case LEDStatus.FlashingRareGreen:
-            case LEDStatus.Flicker:
-               return LedStatus.BlinkerBlueFGreenBright;
+            case LEDStatus.PermanentGreen:
+               return LedStatus.PermanentGreen;
+            case LEDStatus.PermanentRed:
+               return LedStatus.PermanentRed;
+            case LEDStatus.RedBlinking:
+               return LedStatus.RedBlinking;
+            case LEDStatus.RedFlashing:
+            case LEDStatus.RedFlashingIllegalDipSwitch:
+               return LedStatus.RedFlashing;
          }
 
          // Any state not listed above shows as Off.

@@ -37,7 +37,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
                 _range = inputRange;
                 _measuringMethod = measuringMethod;
 
-                var rangeInfo = measuringMethod == AIMeasuringMethods.Rms ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
+                var rangeInfo = measuringMethod == AIMeasuringMethods.TrueRMS ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
                 // Tick labels have no decimals when the range ends at 10 or above, otherwise one
                 // decimal.
                 var gaugeSetting = new GaugeSettings

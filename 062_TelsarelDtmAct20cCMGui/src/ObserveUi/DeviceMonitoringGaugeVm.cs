@@ -90,7 +90,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
 
                 // inputRange must be a key of the table picked by the measuring method; a missing
                 // key throws KeyNotFoundException.
-                var rangeInfo = measuringMethod == AIMeasuringMethods.RootMeanSquare ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
+                var rangeInfo = measuringMethod == AIMeasuringMethods.TrueRMS ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
 
                 // The scale is extended by 19% of the span on each side. For a 4 to 20 range,
                 // delta is 3.04, giving 0.96 to 23.04. MinorIntervals and MajorTickFormat keep

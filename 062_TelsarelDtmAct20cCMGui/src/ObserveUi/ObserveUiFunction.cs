@@ -20,7 +20,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
    /// Defines the UI-Function for observing the measured values
    /// </summary>
    [Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute(6)]
-   [Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.UcAsyncFdt)]
+   [Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionControlAttribute(Fdt.Deployment.UiControlType.UserControl)]
    public class ObserveUiFunction : UserInterfaceFunctionBase
    {
       private ObserveUiViewModel _viewModel;

@@ -112,7 +112,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
 
       private void UpdateRangesAndMarkers()
       {
-         RangeInfo rangeInfo = _measuringMethod == AIMeasuringMethods.RmsValue ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
+         RangeInfo rangeInfo = _measuringMethod == AIMeasuringMethods.TrueRMS ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
          // The gauge extends 19% of the span beyond each end. Example: a range of 0..10 gives a
          // frame of 1.9, so the gauge runs from -1.9 to 11.9.
          double extendedValueFrame = (rangeInfo.RangeEnd - rangeInfo.RangeStart) * 0.19;

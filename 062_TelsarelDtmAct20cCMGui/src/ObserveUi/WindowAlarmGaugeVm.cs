@@ -78,7 +78,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
             rangesHaveChanged = true;
             _range = inputRange;
             _measuringMethod = measuringMethod;
-            RangeInfo rangeInfo = measuringMethod == AIMeasuringMethods.RmsValue ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
+            RangeInfo rangeInfo = measuringMethod == AIMeasuringMethods.TrueRMS ? _rangeInfoLookupRms[_range] : _rangeInfoLookupAvg[_range];
             double extendedValueFrame = (rangeInfo.RangeEnd - rangeInfo.RangeStart) * 0.19;
             GaugeSettings = new GaugeSettings
             {
