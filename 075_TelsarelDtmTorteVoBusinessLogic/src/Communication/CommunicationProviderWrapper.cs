@@ -8,12 +8,7 @@ using Cynorix.Dtm.CommonComponent.Contract.Topology;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
-using SydaRio.DtmManager.Utilities;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.CommunicationServices;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.FdtPrimitives;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.FunctionBlockServices;
-using Telsarel.Dtm.Common.BusinessLogic.Spatial.Topology;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
 {
@@ -31,7 +26,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
         /// Base gets null for both arguments, so members that rely on base state must not be
         /// reached; the overrides below replace them.
         /// </summary>
-        public CommunicationProviderWrapper(IDtmComponent dtmComponent, Guid communicationReference, TorteVoCommunicationProvider wrappedCommunicationProvider) : base(null,null)
+        public CommunicationProviderWrapper(IDtmComponent dtmComponent, Guid communicationReference, TorteVoCommunicationProvider wrappedCommunicationProvider) : base(null)
         {
             _dtmComponent = dtmComponent;
             _communicationReference = communicationReference;

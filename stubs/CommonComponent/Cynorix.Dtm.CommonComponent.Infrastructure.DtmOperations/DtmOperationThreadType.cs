@@ -23,6 +23,14 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UiThread,
         UserInterfaceThread,
         WaitingThread,
-        WorkerThread
+        WorkerThread,
+        TreadFromThreadPool,
+        MultiThreadedApartment,
+        DtmGui,
+        NonSpecific,
+        DtmOperationsFacade,
+        ForceUiThread,
+        StaticSTA,
+        WaitForCompletion
     }
 }

@@ -8,6 +8,10 @@ namespace Cynorix.Dtm.Ui
         Online,
         Offline,
         None,
-        Embedded
+        Embedded,
+        Basic,
+        Expert,
+        SnapIn,
+        PopUpAssetManagement
     }
 }
