@@ -63,7 +63,9 @@ namespace Telsarel.Dtm.Act20c.Tests
                 module.SetParameter("LockDevice", 0x4711u);
                 module.Bus.Downloads.Clear();
 
-                Assert.ThrowsAny<Exception>(() => module.Download());
+                var refused = Record.Exception(() => module.Download());
+                Assert.IsType<Fdt.FdtLockDatasetException>(refused is AggregateException aggregate ? aggregate.InnerException : refused);
+                Assert.Single(module.Frame.Messages);
 
                 Assert.Equal("OTHER", ((string)module.GetParameter("DeviceTag")).TrimEnd('\0', ' '));
                 Assert.DoesNotContain(module.Bus.Downloads, d => d.Item2 == 0x2010 || d.Item2 == 0x1010);

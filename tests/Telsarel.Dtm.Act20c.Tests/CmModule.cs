@@ -42,13 +42,15 @@ namespace Telsarel.Dtm.Act20c.Tests
 
             _gateway = new ModbusTcpSlave(new ModbusRegisterDevice(1) { CanOpen = Bus });
             _tunnel = new SdoTunnel(_gateway.Port);
-            Runtime = new DtmRuntime(_tunnel, UserInfo.UserLevel.SysDesigner, typeof(CmConfiguration).Assembly, typeof(CmDeviceModel).Assembly);
+            Runtime = new DtmRuntime(_tunnel, UserInfo.UserLevel.SysDesigner, Frame, typeof(CmConfiguration).Assembly, typeof(CmDeviceModel).Assembly);
         }
 
         /// <summary>The DTM's own CANopen object mapping of its parameters.</summary>
         public static readonly IBusMappings Mappings = (IBusMappings)Activator.CreateInstance(typeof(CmDeviceModel).Assembly.GetType("Telsarel.Dtm.Act20cCM.BusinessLogic.Communication.BusMappings"), true);
 
         public DtmRuntime Runtime { get; }
+
+        public readonly MessageBoxFrame Frame = new MessageBoxFrame();
 
         /// <summary>Puts a parameter's value into the module's object, encoded as the DTM's mapping encodes it.</summary>
         public void SetParameter(string parameterId, object value)

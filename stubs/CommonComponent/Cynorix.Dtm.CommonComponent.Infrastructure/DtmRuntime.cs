@@ -27,12 +27,18 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         /// <param name="assemblies">The DTM's assemblies, holding its configuration and device model classes.</param>
         /// <param name="parent">The parent's channel to the device, or null for a DTM that stays offline.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, params Assembly[] assemblies)
+            : this(parent, userLevel, null, assemblies)
+        {
+        }
+
+        /// <param name="frame">The frame application the DTM asks (message boxes, topology), or null.</param>
+        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, params Assembly[] assemblies)
         {
             Configuration = LoadConfiguration(assemblies);
             var deviceTypes = GetDeviceTypes(Configuration);
             var identity = (IdentityInfo)Configuration.GetType().GetProperty("DtmIdentity").GetValue(Configuration);
             RuntimeInformation = new DtmRuntimeInformation(identity, deviceTypes, deviceTypes[0].Identity.Id, new UserInfo("user", userLevel));
-            Component = new DtmComponent(RuntimeInformation, new DtmDataset());
+            Component = new DtmComponent(RuntimeInformation, new DtmDataset(), frame);
             DeviceModel = (IDeviceModel)Activator.CreateInstance(FindType<DtmDeviceModelAttribute>(assemblies));
             DeviceModel.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
             if (parent != null)
