@@ -9,5 +9,6 @@ namespace SydaRio.DtmManager.Gui
         BlockMode,
         PageOrientedBlockMode,
         Compare,
+        IODD,
     }
 }

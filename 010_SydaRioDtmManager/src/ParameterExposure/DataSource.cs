@@ -35,6 +35,18 @@ namespace SydaRio.DtmManager.ParameterExposure
         Device,
 
         [EnumMember]
-        DeviceDataInterface
+        DeviceDataInterface,
+
+        /// <summary>
+        /// The frame's system GUI (the data is shown for the frame, not for a DTM function).
+        /// </summary>
+        [EnumMember]
+        SystemGui,
+
+        /// <summary>
+        /// The target device (the values as the device holds them).
+        /// </summary>
+        [EnumMember]
+        TargetDevice
     }
 }

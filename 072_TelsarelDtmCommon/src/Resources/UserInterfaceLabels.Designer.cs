@@ -271,5 +271,95 @@ namespace Telsarel.Dtm.Common.Resources {
                 return ResourceManager.GetString("EnabledLabel", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Configuration
+        /// </summary>
+        public static string Observe_Configuration {
+            get {
+                return ResourceManager.GetString("Observe_Configuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Process data
+        /// </summary>
+        public static string Observe_ProcessData {
+            get {
+                return ResourceManager.GetString("Observe_ProcessData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Date
+        /// </summary>
+        public static string Observe_Date {
+            get {
+                return ResourceManager.GetString("Observe_Date", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time
+        /// </summary>
+        public static string Observe_Time {
+            get {
+                return ResourceManager.GetString("Observe_Time", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ON
+        /// </summary>
+        public static string ScreenText_UpperCase_OnLabel {
+            get {
+                return ResourceManager.GetString("ScreenText_UpperCase_OnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OFF
+        /// </summary>
+        public static string ScreenText_UpperCase_OffLabel {
+            get {
+                return ResourceManager.GetString("ScreenText_UpperCase_OffLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The data was saved.
+        /// </summary>
+        public static string SaveToFileSuccessful {
+            get {
+                return ResourceManager.GetString("SaveToFileSuccessful", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The data could not be saved.
+        /// </summary>
+        public static string SaveToFileFailed {
+            get {
+                return ResourceManager.GetString("SaveToFileFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export to file
+        /// </summary>
+        public static string ScreenText_ExportToFile {
+            get {
+                return ResourceManager.GetString("ScreenText_ExportToFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Saves the recorded process data to a CSV file.
+        /// </summary>
+        public static string ScreenText_ExportToFileDescription {
+            get {
+                return ResourceManager.GetString("ScreenText_ExportToFileDescription", resourceCulture);
+            }
+        }
     }
 }

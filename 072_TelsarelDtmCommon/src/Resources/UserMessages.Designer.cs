@@ -221,5 +221,14 @@ namespace Telsarel.Dtm.Common.Resources {
                 return ResourceManager.GetString("SyncAfterOnlineParameterizationFailed", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Some parameters are invalid. Correct them before the data is stored.
+        /// </summary>
+        public static string InvalidParameters_StoreOfflineData {
+            get {
+                return ResourceManager.GetString("InvalidParameters_StoreOfflineData", resourceCulture);
+            }
+        }
     }
 }

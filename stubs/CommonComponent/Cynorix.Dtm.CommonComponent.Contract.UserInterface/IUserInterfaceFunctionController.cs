@@ -16,5 +16,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
         void SetParametersSummaryState(ParametersSummaryState parametersSummaryState);
         /// <summary>The id of the function (a DTM's page or action id).</summary>
         int FunctionId { get; }
+        /// <summary>Tells the frame where the function's data comes from.</summary>
+        void SetDataSource(DataSource dataSource);
+        /// <summary>Whether the frame wants the function to show its identification area.</summary>
+        bool ShowIdentificationArea { get; }
     }
 }

@@ -23,6 +23,11 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         {
         }
 
+        public DtmOperation(string name, Action<DtmOperationContext> action, AsyncCallback callback)
+            : this(name, action, callback, null)
+        {
+        }
+
         public DtmOperation(string name, Action<DtmOperationContext> action, AsyncCallback callback, object asyncState)
             : this(name, (context, token) => action(context), callback, asyncState)
         {

@@ -16,6 +16,8 @@ namespace Cynorix.Dtm.Ui
         DtmMemory,
         LastParametersFromDtm,
         LastParametersOnDevice,
-        PreferOnline
+        PreferOnline,
+        SystemGui,
+        CachedOnline
     }
 }

@@ -8,6 +8,8 @@ namespace Cynorix.Dtm.Ui
         Online,
         Offline,
         None,
-        Embedded
+        Embedded,
+        Passive,
+        Active
     }
 }

@@ -402,7 +402,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                         Title = pData.Title
                     });
                 }
-                else if (pData.ProcessDataType == ProcessDataTypes.ProcessValue)
+                else if (pData.ProcessDataType == ProcessDataTypes.Value)
                 {
                     ProcessDataControlViewModels.Add(new ProcessValueDataUiControlViewModel
                     {

@@ -43,7 +43,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
             // The data context is set on the DTM GUI thread and blocks until it is set, so
             // bindings see the view model once loading completes.
             var dtmInvokeOperation = new DtmOperation("ControlLoaded",
-                delegate
+                delegate(DtmOperationContext context)
                 {
                     _uiControl.DataContext = _viewModel;
                 });
