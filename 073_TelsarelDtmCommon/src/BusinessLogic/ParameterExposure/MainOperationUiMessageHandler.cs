@@ -15,7 +15,7 @@ using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.ParameterExposure;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.Resources;
-using Telsarel.Dtm.Common.Services.IdentificationData;
+using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 
 namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
 {
@@ -313,7 +313,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
 
             var response = new GetSummaryStateResponse();
             var currentWorkingCopy = _workingCopy;
-            var parameterState = ParameterState.Valid;
+            var parameterState = ParameterState.Normal;
             foreach (var parameterId in request.ParameterIds)
             {
                 if (currentWorkingCopy.ParameterAccess.GetParameter(parameterId) is SydaRio.DtmManager.Parameter.Types.Offline.OfflineParameter parameter)

@@ -29,7 +29,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             // Kept only so that Unregister can forward to it; requests handled here never reach
             // it.
             _onlineUiMessageHandler = new OnlineUiMessageHandler(
-                deviceModel, deviceCommunication, identificationDataService);
+                deviceModel, deviceCommunication, identificationDataService, null);
         }
 
         /// <summary>Dos the process messages.</summary>
@@ -141,7 +141,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         private static GetSummaryStateResponse HandleGetPageSummaryStateRequest()
         {
             // Always reports Valid, without inspecting any parameter state.
-            return new GetSummaryStateResponse {SummaryState = ParameterState.Valid};
+            return new GetSummaryStateResponse {SummaryState = ParameterState.Normal};
         }
 
         private static InitializeDtmUiResponse HandleInitializeDtmUiRequest()
