@@ -47,6 +47,18 @@ namespace SydaRio.DtmManager.ParameterExposure
         /// The target device (the values as the device holds them).
         /// </summary>
         [EnumMember]
-        TargetDevice
+        TargetDevice,
+
+        /// <summary>
+        /// The DTM's own (offline) data.
+        /// </summary>
+        [EnumMember]
+        Dtm,
+
+        /// <summary>
+        /// The device, or the frame's data set when the device is not reached.
+        /// </summary>
+        [EnumMember]
+        DeviceOrFdt
     }
 }

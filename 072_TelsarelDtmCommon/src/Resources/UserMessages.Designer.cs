@@ -230,5 +230,14 @@ namespace Telsarel.Dtm.Common.Resources {
                 return ResourceManager.GetString("InvalidParameters_StoreOfflineData", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Others
+        /// </summary>
+        public static string CompareUi_Detail_Group_Others_Text {
+            get {
+                return ResourceManager.GetString("CompareUi_Detail_Group_Others_Text", resourceCulture);
+            }
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace Cynorix.Dtm.Ui
         None,
         Embedded,
         Passive,
-        Active
+        Active,
+        InteractiveAndResponsiveUi
     }
 }
