@@ -33,7 +33,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
             // must map to string parameter view models or the casts throw.
             if (screenItem.SpecialPresentationType == ScreenItem.ParameterPair) //check for CoupleParameter
             {
-                return new ParameterPairVm(screenItem.GroupId, level, userInterfaceFunctionComponent)
+                return new ParameterPairVm(screenItem.GroupId, level)
                            {
                                MainParameter =
                                    (TypedParameterControlViewModel<string>) childMapping.ScreenItemToViewModel(
