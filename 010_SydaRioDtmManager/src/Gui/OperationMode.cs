@@ -9,6 +9,9 @@ namespace SydaRio.DtmManager.Gui
         BlockMode,
         PageOrientedBlockMode,
         Compare,
-        IODD,
+        ConfigMode,
+        Offline,
+        Expert,
+        IODD
     }
 }

@@ -27,6 +27,10 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         TreadFromThreadPool,
         MultiThreadedApartment,
         DtmGui,
-        NonSpecific
+        NonSpecific,
+        DtmOperationsFacade,
+        ForceUiThread,
+        StaticSTA,
+        WaitForCompletion
     }
 }

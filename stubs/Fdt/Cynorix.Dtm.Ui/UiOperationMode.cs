@@ -9,6 +9,10 @@ namespace Cynorix.Dtm.Ui
         Offline,
         None,
         Embedded,
+        Basic,
+        Expert,
+        SnapIn,
+        PopUpAssetManagement,
         Passive,
         Active,
         InteractiveAndResponsiveUi

@@ -16,6 +16,11 @@ namespace Cynorix.Dtm
         DeviceStatusDiagOnly = 8,
         DeviceStatusMaintenance = 16,
         Operate = 32,
-        MaintenanceRequired = 64
+        MaintenanceRequired = 64,
+        StatusOk = Ok,
+        WarningNotification = Maintenance,
+        ErrorNotification = Failure,
+        NotInLimit = OutOfSpecification,
+        AnyProblemFoundDuringConfiguration = 128
     }
 }

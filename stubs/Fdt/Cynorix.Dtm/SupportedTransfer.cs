@@ -10,6 +10,8 @@ namespace Cynorix.Dtm
         Full,
         Upload = 8,
         Download = 16,
-        All = Upload | Download
+        All = Upload | Download,
+        CanWriteDataToDevice = PcToDevice,
+        CanReadDataFromDevice = DeviceToPc
     }
 }
