@@ -12,5 +12,6 @@ namespace SydaRio.DtmManager.Gui
         ConfigMode,
         Offline,
         Expert,
+        IODD
     }
 }

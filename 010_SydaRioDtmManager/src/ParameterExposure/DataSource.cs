@@ -35,6 +35,30 @@ namespace SydaRio.DtmManager.ParameterExposure
         Device,
 
         [EnumMember]
-        DeviceDataInterface
+        DeviceDataInterface,
+
+        /// <summary>
+        /// The frame's system GUI (the data is shown for the frame, not for a DTM function).
+        /// </summary>
+        [EnumMember]
+        SystemGui,
+
+        /// <summary>
+        /// The target device (the values as the device holds them).
+        /// </summary>
+        [EnumMember]
+        TargetDevice,
+
+        /// <summary>
+        /// The DTM's own (offline) data.
+        /// </summary>
+        [EnumMember]
+        Dtm,
+
+        /// <summary>
+        /// The device, or the frame's data set when the device is not reached.
+        /// </summary>
+        [EnumMember]
+        DeviceOrFdt
     }
 }

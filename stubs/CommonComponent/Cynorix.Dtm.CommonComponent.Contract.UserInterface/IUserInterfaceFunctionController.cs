@@ -18,5 +18,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.UserInterface
         int FunctionId { get; }
         /// <summary>The data context of the function's current operation.</summary>
         IUserInterfaceFunctionDataContext DataContext { get; }
+        /// <summary>Tells the frame where the function's data comes from.</summary>
+        void SetDataSource(DataSource dataSource);
+        /// <summary>Whether the frame wants the function to show its identification area.</summary>
+        bool ShowIdentificationArea { get; }
     }
 }

@@ -12,6 +12,9 @@ namespace Cynorix.Dtm.Ui
         Basic,
         Expert,
         SnapIn,
-        PopUpAssetManagement
+        PopUpAssetManagement,
+        Passive,
+        Active,
+        InteractiveAndResponsiveUi
     }
 }
