@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Fdt;
+using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Xunit;
 
 namespace Telsarel.Dtm.Act20c.Tests
@@ -25,8 +26,10 @@ namespace Telsarel.Dtm.Act20c.Tests
 
                 var lines = File.ReadAllLines(path);
                 Assert.Equal("Register;Bit;Bits;Function;Parameter;Label;Unit", lines[0]);
-                Assert.StartsWith("32768;0;64;HoldingRegister;HardwareVersion;", lines[1]);
-                Assert.Contains(lines, line => line.StartsWith("32842;0;16;HoldingRegister;LockDevice;"));
+                // the function column is the enum name, which an alias of the same value may take
+                var holding = ModbusFunction.HoldingRegister.ToString();
+                Assert.StartsWith($"32768;0;64;{holding};HardwareVersion;", lines[1]);
+                Assert.Contains(lines, line => line.StartsWith($"32842;0;16;{holding};LockDevice;"));
             }
             finally
             {
