@@ -145,14 +145,14 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Communication
 
         /// <summary>
         /// The connection taken at the start of communication (which checks the device type and
-        /// reads the identification) is handed back at once.
+        /// reads the identification) is kept while the DTM is online; stopping the communication
+        /// releases it.
         /// </summary>
         private void GoOnlineOnceCallback(IAsyncResult asyncResult)
         {
             try
             {
-                var connection = EndGetConnection(asyncResult);
-                EndCloseConnection(BeginCloseConnection(connection, null));
+                EndGetConnection(asyncResult);
             }
             catch (Exception)
             {

@@ -32,8 +32,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Offline
 
             // Properties that are a must have for uID
             AddProperty(PropertyIds.Value, null,StorageClass.Static, new BinaryFloatArrayType());
-            // Unit uses the same array type as Value.
-            AddProperty(PropertyIds.Unit, null,StorageClass.Static, new BinaryFloatArrayType());
+            // The default value uses the same array type as Value.
+            AddProperty(PropertyIds.DefaultValue, null,StorageClass.Static, new BinaryFloatArrayType());
 
             //(optional) Properties that display format information
             AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Static, new StringType());

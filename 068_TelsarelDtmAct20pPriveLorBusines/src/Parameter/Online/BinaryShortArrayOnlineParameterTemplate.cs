@@ -37,8 +37,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Online
 
             // Properties that are a must have for uID
             AddProperty(PropertyIds.Value, null,StorageClass.Static, new BinaryShortArrayType());
-            // Unit uses the same array type as Value.
-            AddProperty(PropertyIds.Unit,  null, StorageClass.Static, new BinaryShortArrayType());
+            // The default value uses the same array type as Value.
+            AddProperty(PropertyIds.DefaultValue,  null, StorageClass.Static, new BinaryShortArrayType());
 
         }
 
