@@ -33,10 +33,14 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
         public PriveLorHost(ModbusRegisterDevice device)
         {
             Device = device;
-            Runtime = new DtmRuntime(new CbxModbusAdapter(device), UserLevel.Maintenance, Cynorix.Dtm.CommonComponent.Contract.DatasetState.NewInstance, typeof(Act20pPriveLor.Configuration.DtmConfiguration).Assembly, typeof(DeviceModel).Assembly);
+            Fc70 = new PrivateFunctionDevice(device);
+            Runtime = new DtmRuntime(new CbxModbusAdapter(Fc70.Answer), UserLevel.Maintenance, Cynorix.Dtm.CommonComponent.Contract.DatasetState.NewInstance, typeof(Act20pPriveLor.Configuration.DtmConfiguration).Assembly, typeof(DeviceModel).Assembly);
         }
 
         public ModbusRegisterDevice Device { get; }
+
+        /// <summary>The device's FC70 side: the private requests it received.</summary>
+        public PrivateFunctionDevice Fc70 { get; }
 
         public DtmRuntime Runtime { get; }
 

@@ -1,4 +1,6 @@
+using System.Linq;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model;
+using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Xunit;
 
 namespace Telsarel.Dtm.PriveLorTorteVo.Tests
@@ -17,6 +19,39 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             host.Upload();
 
             Assert.Equal(19.5f, host.Offline<float>("OutputHigh"));
+        }
+    
+        [Fact]
+        public void DownloadWritesTheChangedParameterInsideTheConfigurationMode()
+        {
+            var device = PriveLorHost.NewDevice();
+            var host = new PriveLorHost(device);
+            host.GoOnline();
+            host.Upload();
+            var workingCopy = host.Model.OfflineDataset.CreateWorkingCopy();
+            workingCopy.ParameterAccess.SetParameterValue("OutputHigh", 19f);
+            workingCopy.CommitChanges();
+
+            host.Download();
+
+            Assert.Equal(19000, device.HoldingRegisters[11]);
+            // FC70 sub-function 6 switches the configuration mode on before the write and off after it.
+            Assert.Equal(new[] { "6,1", "6,0" }, host.Fc70.PrivateRequests.Select(r => string.Join(",", r)).ToArray());
+        }
+
+        [Fact]
+        public void GoingOnlineReadsThePasswordRegisters()
+        {
+            var device = PriveLorHost.NewDevice();
+            PriveLorHost.SetString(device, 1321, 4, "1234");
+            PriveLorHost.SetString(device, 1325, 4, "CAL9");
+            var host = new PriveLorHost(device);
+
+            host.GoOnline();
+            host.Upload();
+
+            Assert.Equal("1234", host.Online<string>("ConfigurationPassword"));
+            Assert.Equal("CAL9", host.Online<string>("CalibrationPassword"));
         }
     }
 }
