@@ -49,6 +49,23 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
         /// <summary>The frame sets the DTM online: its communication connects through the parent channel.</summary>
         public void GoOnline() => Model.CommunicationController.StartCommunication(Cynorix.Dtm.ConnectMode.Normal);
 
+        /// <summary>Opens the business logic of a page as the runtime does and sends it one FC70 request, as the page does.</summary>
+        public Cynorix.Dtm.DtmResponseMessage SendFc70(int functionId, params byte[] fc70Request)
+        {
+            var invokeId = Guid.NewGuid();
+            var connector = Model.UserInterfaceConnector;
+            connector.RegisterUserInterface(functionId, invokeId);
+            try
+            {
+                var request = new Act20pPriveLor.Shared.Messages.Act20pPriveLorSpecificFunctionRequest(invokeId) { Data = fc70Request };
+                return connector.EndProcessMessages(connector.BeginProcessMessages(new Cynorix.Dtm.DtmRequestMessage[] { request }, null, null, null)).Single();
+            }
+            finally
+            {
+                connector.UnregisterUserInterface(invokeId);
+            }
+        }
+
         public void Upload() => Model.OnlineOperations.EndReadDataFromDevice(Model.OnlineOperations.BeginReadDataFromDevice(null, null, null));
 
         public void Download() => Model.OnlineOperations.EndWriteDataToDevice(Model.OnlineOperations.BeginWriteDataToDevice(null, null, null));
