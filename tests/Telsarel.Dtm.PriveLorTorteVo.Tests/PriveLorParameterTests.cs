@@ -53,5 +53,22 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             Assert.Equal("1234", host.Online<string>("ConfigurationPassword"));
             Assert.Equal("CAL9", host.Online<string>("CalibrationPassword"));
         }
+    
+        [Fact]
+        public void CompareFindsTheDeviceValueThatDiffersFromTheDataset()
+        {
+            var device = PriveLorHost.NewDevice();
+            var host = new PriveLorHost(device);
+            host.GoOnline();
+            host.Upload();
+            device.HoldingRegisters[11] = 18000; // output high changed at the device
+
+            var result = host.Model.Comparison.EndDeviceDataCompare(host.Model.Comparison.BeginDeviceDataCompare(null, null, null));
+
+            Assert.True(result.IsDifferent);
+            // Besides the output high, the upload's own marks (configured by, date) are not in the device.
+            Assert.Equal(new[] { "Analog output -> Output High", "Device identification -> Configured By", "Device identification -> Last Config Date" }, result.Details.Select(d => d.Label).OrderBy(l => l).ToArray());
+            Assert.Contains(result.Details, d => d.Label == "Analog output -> Output High" && d.ValueInInstanceDataSet.StartsWith("20") && d.ValueInReference.StartsWith("18"));
+        }
     }
 }
