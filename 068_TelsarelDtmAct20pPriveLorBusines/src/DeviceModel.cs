@@ -68,7 +68,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
                 DtmComponent.Functions,
                 functionId => c.Resolve<UserInterfaceConnector>().HasUiFunctionExecuted(functionId),
                 c.Resolve<IDeviceModelDefinition>(),
-                () => CommunicationProvider != null && CommunicationProvider.IsDtmOnline() ? Common.BusinessLogic.Communication.CommunicationState.Running : Common.BusinessLogic.Communication.CommunicationState.Stopped,
+                () => c.Resolve<CommunicationProviderBase>().IsDtmOnline() ? Common.BusinessLogic.Communication.CommunicationState.Running : Common.BusinessLogic.Communication.CommunicationState.Stopped,
                 c.Resolve<IEventAggregator>(),
                 DtmComponent.RuntimeInformation.UserInfo.Level), new ContainerControlledLifetimeManager());
             // Called last so base registrations are added after the device-specific ones above.

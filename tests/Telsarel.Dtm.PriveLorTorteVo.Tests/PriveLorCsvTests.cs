@@ -19,6 +19,7 @@ using Forms = System.Windows.Forms;
 
 namespace Telsarel.Dtm.PriveLorTorteVo.Tests
 {
+    [Collection("PriveLor")] // one DTM at a time: the DTM keeps its scaling in static fields
     public class PriveLorCsvTests
     {
         /// <summary>The page's side of the runtime: operations run by the runtime stand-in, message boxes recorded.</summary>

@@ -26,7 +26,8 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
                     : new AssemblyName(e.Name).Name.StartsWith("DevExpress.") ? "DevExpress"
                     : new AssemblyName(e.Name).Name;
                 var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file + ".dll");
-                return File.Exists(path) ? Assembly.LoadFrom(path) : null;
+                lock (typeof(PriveLorHost))
+                    return File.Exists(path) ? Assembly.LoadFrom(path) : null;
             };
         }
 
@@ -46,8 +47,16 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
 
         public DeviceModel Model => (DeviceModel)Runtime.DeviceModel;
 
-        /// <summary>The frame sets the DTM online: its communication connects through the parent channel.</summary>
-        public void GoOnline() => Model.CommunicationController.StartCommunication(Cynorix.Dtm.ConnectMode.Normal);
+        /// <summary>
+        /// The frame sets the DTM online: its communication connects through the parent channel and checks the
+        /// device type in the background; a connection taken here waits until that check has passed.
+        /// </summary>
+        public void GoOnline()
+        {
+            Model.CommunicationController.StartCommunication(Cynorix.Dtm.ConnectMode.Normal);
+            var provider = (SydaRio.DtmManager.Communication.CommunicationProviderBase)Model.CommunicationController;
+            provider.EndCloseConnection(provider.BeginCloseConnection(provider.EndGetConnection(provider.BeginGetConnection(null, null)), null));
+        }
 
         /// <summary>Opens the business logic of a page as the runtime does and sends it one FC70 request, as the page does.</summary>
         public Cynorix.Dtm.DtmResponseMessage SendFc70(int functionId, params byte[] fc70Request)

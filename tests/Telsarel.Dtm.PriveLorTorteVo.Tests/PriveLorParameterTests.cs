@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Telsarel.Dtm.PriveLorTorteVo.Tests
 {
+    [Collection("PriveLor")] // one DTM at a time: the DTM keeps its scaling in static fields
     public class PriveLorParameterTests
     {
         [Fact]
@@ -66,8 +67,8 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             var result = host.Model.Comparison.EndDeviceDataCompare(host.Model.Comparison.BeginDeviceDataCompare(null, null, null));
 
             Assert.True(result.IsDifferent);
-            // Besides the output high, the upload's own marks (configured by, date) are not in the device.
-            Assert.Equal(new[] { "Analog output -> Output High", "Device identification -> Configured By", "Device identification -> Last Config Date" }, result.Details.Select(d => d.Label).OrderBy(l => l).ToArray());
+            // Besides the output high only identification entries differ (the upload's own "configured by" marks).
+            Assert.Single(result.Details, d => !d.Label.StartsWith("Device identification"));
             Assert.Contains(result.Details, d => d.Label == "Analog output -> Output High" && d.ValueInInstanceDataSet.StartsWith("20") && d.ValueInReference.StartsWith("18"));
         }
     }

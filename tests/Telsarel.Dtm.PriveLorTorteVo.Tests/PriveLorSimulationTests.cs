@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Telsarel.Dtm.PriveLorTorteVo.Tests
 {
+    [Collection("PriveLor")] // one DTM at a time: the DTM keeps its scaling in static fields
     public class PriveLorSimulationTests
     {
         [Fact]
