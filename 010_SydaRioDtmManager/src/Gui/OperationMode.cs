@@ -9,5 +9,9 @@ namespace SydaRio.DtmManager.Gui
         BlockMode,
         PageOrientedBlockMode,
         Compare,
+        ConfigMode,
+        Offline,
+        Expert,
+        IODD
     }
 }

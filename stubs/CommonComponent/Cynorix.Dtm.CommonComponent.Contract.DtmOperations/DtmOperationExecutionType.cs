@@ -38,6 +38,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         SingleThreaded,
         Automatic,
         NonBlocking,
+        FireAndForget,
+        NonBlockingAsync,
+        Background,
         AsynchAutoModal
     }
 }

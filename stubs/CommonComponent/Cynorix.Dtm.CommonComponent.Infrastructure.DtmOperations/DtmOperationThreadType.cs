@@ -24,6 +24,12 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations
         UserInterfaceThread,
         WaitingThread,
         WorkerThread,
+        TreadFromThreadPool,
+        MultiThreadedApartment,
+        DtmGui,
+        NonSpecific,
+        DtmOperationsFacade,
+        ForceUiThread,
         StaticSTA,
         WaitForCompletion
     }

@@ -8,6 +8,13 @@ namespace Cynorix.Dtm.Ui
         Online,
         Offline,
         None,
-        Embedded
+        Embedded,
+        Basic,
+        Expert,
+        SnapIn,
+        PopUpAssetManagement,
+        Passive,
+        Active,
+        InteractiveAndResponsiveUi
     }
 }

@@ -366,7 +366,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
             return ModbusMappingConverters.ConvertToSingle(rawData, bitPosition, bitLength);
         }
 
-        public static ushort[] SwitchBytesInRegisters(ushort[] rawData)
+        public static ushort[] SwitchBytesInRegisters(this ushort[] rawData)
         {
             return rawData.Select(SwitchBytesInRegister).ToArray();
         }
