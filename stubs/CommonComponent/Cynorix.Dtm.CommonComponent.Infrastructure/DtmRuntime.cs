@@ -33,6 +33,12 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
 
         /// <param name="frame">The frame application the DTM asks (message boxes, topology), or null.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, params Assembly[] assemblies)
+            : this(parent, userLevel, DatasetState.New, assemblies)
+        {
+        }
+
+        /// <summary>Creates the device model for a data set in the given state (DTMs on SydaRio.DtmManager create theirs for NewInstance).</summary>
+        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, DatasetState datasetState, params Assembly[] assemblies)
         {
             Configuration = LoadConfiguration(assemblies);
             var deviceTypes = GetDeviceTypes(Configuration);
@@ -40,9 +46,13 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             RuntimeInformation = new DtmRuntimeInformation(identity, deviceTypes, deviceTypes[0].Identity.Id, new UserInfo("user", userLevel));
             Component = new DtmComponent(RuntimeInformation, new DtmDataset(), frame);
             DeviceModel = (IDeviceModel)Activator.CreateInstance(FindType<DtmDeviceModelAttribute>(assemblies));
-            DeviceModel.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
+            DeviceModel.Initialize(Component, datasetState, new FdtList<ChangedTopologyNodes>(), null);
             if (parent != null)
-                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"));
+                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"))
+                {
+                    // The DTM sits on a parent channel that offers the protocols of its device type.
+                    SupportedProtocols = deviceTypes[0].BusCategories
+                };
         }
 
         public IDtmConfiguration Configuration { get; }
