@@ -27,18 +27,23 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         /// <param name="assemblies">The DTM's assemblies, holding its configuration and device model classes.</param>
         /// <param name="parent">The parent's channel to the device, or null for a DTM that stays offline.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, params Assembly[] assemblies)
-            : this(parent, userLevel, null, assemblies)
+            : this(parent, userLevel, null, DatasetState.New, assemblies)
         {
         }
 
         /// <param name="frame">The frame application the DTM asks (message boxes, topology), or null.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, params Assembly[] assemblies)
-            : this(parent, userLevel, DatasetState.New, assemblies)
+            : this(parent, userLevel, frame, DatasetState.New, assemblies)
         {
         }
 
         /// <summary>Creates the device model for a data set in the given state (DTMs on SydaRio.DtmManager create theirs for NewInstance).</summary>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, DatasetState datasetState, params Assembly[] assemblies)
+            : this(parent, userLevel, null, datasetState, assemblies)
+        {
+        }
+
+        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, DatasetState datasetState, params Assembly[] assemblies)
         {
             Configuration = LoadConfiguration(assemblies);
             var deviceTypes = GetDeviceTypes(Configuration);
