@@ -153,8 +153,9 @@ namespace Telsarel.Dtm.Common.BusinessLogic
                 offlineParameter.SetValue(onlineParameter.GetValue());
             }
 
-            ((StringOfflineParameter)_deviceModel.OfflineDataset.ParameterAccess.GetParameter("ConfiguredBy")).SetValue(Environment.UserName);
-            ((StringOfflineParameter)_deviceModel.OfflineDataset.ParameterAccess.GetParameter("LastConfigDate")).SetValue(DateTime.Today.ToShortDateString());
+            // Who configured the device and when is kept by the devices that hold these parameters.
+            ((StringOfflineParameter)_deviceModel.OfflineDataset.ParameterAccess.GetParameter("ConfiguredBy"))?.SetValue(Environment.UserName);
+            ((StringOfflineParameter)_deviceModel.OfflineDataset.ParameterAccess.GetParameter("LastConfigDate"))?.SetValue(DateTime.Today.ToShortDateString());
             ((BoolOfflineParameter)_deviceModel.OfflineDataset.ParameterAccess.GetParameter("OfflineDataInitialized")).Value = true;
         }
 

@@ -1,8 +1,9 @@
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
+using Telsarel.Dtm.Common.BusinessLogic.Modbus;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
 {
-    public class TorteVoBusMappingModel : BusMappingModel
+    public class TorteVoBusMappingModel : ModbusBusMappingModel
     {
 
         public TorteVoBusMappingModel(IBusMappings busMappings) : base(busMappings)

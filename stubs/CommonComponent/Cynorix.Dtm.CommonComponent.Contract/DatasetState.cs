@@ -16,7 +16,8 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         Opened,
         Paused,
         Reloaded,
-        New,
+        /// <summary>The name some device models give <see cref="NewInstance"/>: a dataset created for a new instance.</summary>
+        New = NewInstance,
         Existing,
         Snippet
     }

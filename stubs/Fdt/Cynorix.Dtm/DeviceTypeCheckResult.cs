@@ -14,8 +14,8 @@ namespace Cynorix.Dtm
         TypeMatched,
         /// <summary>The connected device does not fit the device type.</summary>
         Incompatible,
-        /// <summary>The name some device checks give <see cref="TypeMatched"/>.</summary>
-        Match = TypeMatched,
+        /// <summary>The name some device checks give <see cref="Identical"/>, the result a connection is kept on.</summary>
+        Match = Identical,
         /// <summary>The name some device checks give <see cref="Incompatible"/>.</summary>
         Mismatch = Incompatible
     }

@@ -19,6 +19,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			base.CreateProperties();
 
 			AddProperty(14, null, StorageClass.Dynamic, new ByteType(), null);
+
+			AddProperty(18, null, StorageClass.Dynamic, new ByteType(), null);
 			AddProperty(18, null, StorageClass.Dynamic, new ByteType(), null);
 			AddProperty(19, null, StorageClass.Dynamic, new DistinctValuesType(), null);
 			// Property 15 is the maximum and property 16 is the minimum, as read by MaximumValue

@@ -30,6 +30,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
             // create template specific properties
             this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new FloatType(), null);
+            this.AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new FloatType(), null);
             // AlternativeValue uses the same FloatType as Value, so both hold values of one kind.
             this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new FloatType(), null);
             // The allowed-value list uses the shared DistinctValuesType instead of FloatType.

@@ -30,6 +30,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
             // create template specific properties
             this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType(), null);
+            this.AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new IntType(), null);
             // AlternativeValue shares IntType with Value.
             this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new IntType(), null);
             this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);

@@ -29,6 +29,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
             // create template specific properties
             this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new LongType(), null);
+            this.AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new LongType(), null);
             // AlternativeValue shares LongType with Value.
             this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new LongType(), null);
             this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);

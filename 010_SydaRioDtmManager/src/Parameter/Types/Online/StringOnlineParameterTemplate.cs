@@ -29,6 +29,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
             // create template specific properties
             this.AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new StringType(), null);
+            this.AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new StringType(), null);
             this.AddProperty(PropertyIds.AlternativeValue, null, StorageClass.Dynamic, new StringType(), null);
             this.AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
             // The length properties use UIntType, which matches the uint properties on
