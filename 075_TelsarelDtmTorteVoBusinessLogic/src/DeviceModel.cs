@@ -11,6 +11,7 @@ using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.TorteVo.BusinessLogic.Communication;
 using Telsarel.Dtm.TorteVo.BusinessLogic.Communication.CbxAdapters;
 using Telsarel.Dtm.TorteVo.BusinessLogic.Model;
+using Telsarel.Dtm.TorteVo.BusinessLogic.ParameterExposure;
 using DeviceModelBase = Telsarel.Dtm.Common.BusinessLogic.DeviceModelBase;
 
 namespace Telsarel.Dtm.TorteVo.BusinessLogic
@@ -46,6 +47,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic
             Container.RegisterType<IOnlineDataUpdateService, OnlineDataUpdateService>(new ContainerControlledLifetimeManager(),
                 new InjectionConstructor(typeof(DeviceModelBase), typeof(IDeviceCommunication), 1000, typeof(Common.BusinessLogic.Model.IEventAggregator), typeof(CommunicationProviderBase)));
             Container.RegisterType<ICyclicUpdatesController, CyclicUpdatesController>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<IMessageHandlerFactory, TorteVoMessageHandlerFactory>(new ContainerControlledLifetimeManager());
 
             // The menu: a function is offered when the DTM is online (or it is an offline one) and
             // no user interface of it is open.

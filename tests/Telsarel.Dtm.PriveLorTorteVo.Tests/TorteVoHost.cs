@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
+using SydaRio.DtmManager.DtmUiMessages;
 using System.Linq;
 using System.Text;
 using Cynorix.Dtm.CommonComponent.Contract.Topology;
@@ -52,6 +56,23 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             var bytes = Encoding.ASCII.GetBytes(text.PadRight(registers * 2));
             for (var i = 0; i < registers; i++)
                 device.HoldingRegisters[(ushort)(start + i)] = (ushort)(bytes[2 * i] << 8 | bytes[2 * i + 1]);
+        }
+
+        /// <summary>A 32-bit value in two registers, high word first.</summary>
+        public static void SetUInt32(Dictionary<ushort, ushort> registers, ushort start, uint value)
+        {
+            registers[start] = (ushort)(value >> 16);
+            registers[(ushort)(start + 1)] = (ushort)value;
+        }
+
+        public static uint GetUInt32(Dictionary<ushort, ushort> registers, ushort start) => (uint)(registers[start] << 16 | registers[(ushort)(start + 1)]);
+
+        /// <summary>Opens the user interface of a function and sends it a request, as a page does.</summary>
+        public DtmResponseMessage Request(int functionId, RequestBase request)
+        {
+            var connector = (IUserInterfaceConnector)Model.UserInterfaceAdapter;
+            connector.RegisterUserInterface(functionId, request.InvokeId);
+            return connector.EndProcessMessages(connector.BeginProcessMessages(new[] { request }, null, null, null)).Single();
         }
 
         public void GoOnline() => Model.CommunicationController.StartCommunication(Cynorix.Dtm.ConnectMode.Normal);

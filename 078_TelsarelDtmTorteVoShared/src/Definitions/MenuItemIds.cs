@@ -7,8 +7,8 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions
     {
         ResetFactoryCalibration = 1,
         Sync = 2,
-        OfflineOperation = 3,
-        OnlineOperation = 4,
+        OfflineOperation = 8,
+        OnlineOperation = 10,
         Simulation = 5,
         Calibration = 12,
         Observe = 16,
