@@ -38,7 +38,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.ParameterExposure
                 case MenuItemIds.Simulation:
                     return new TorteVoSpecificFunctionUiMessageHandler(DeviceModel, _cyclicUpdatesController);
                 case MenuItemIds.ResetFactoryCalibration:
-                    return new ResetFactoryDefaultsUiMessageHandler(DeviceModel, DeviceCommunication);
+                    return new ResetFactoryDefaultsUiMessageHandler(DeviceModel);
                 case MenuItemIds.Observe:
                     return new ObserveUiMessageHandler(DeviceModel, DeviceCommunication, IdentificationDataService, EventAggregator, _syncService, _cyclicUpdatesController);
                 default:
