@@ -5,13 +5,11 @@ using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using SydaRio.DtmManager.DtmUiMessages;
 using System.Linq;
 using System.Text;
-using Cynorix.Dtm.CommonComponent.Contract.Topology;
+using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Infrastructure;
-using Fdt;
 using FieldDevices;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using SydaRio.DtmManager.Parameter.Types.Online;
-using Telsarel.Datatypes.Cbx;
 using Telsarel.Dtm.TorteVo.BusinessLogic;
 using static Fdt.UserInfo;
 
@@ -24,9 +22,7 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
         {
             Device = device;
             var adapter = privateFunction == null ? new CbxModbusAdapter(device) : new CbxModbusAdapter(frame => Answer(frame, privateFunction));
-            Runtime = new DtmRuntime(adapter, UserLevel.Maintenance, typeof(DeviceModel).Assembly, typeof(Telsarel.Dtm.TorteVo.Configuration.DtmConfiguration).Assembly);
-            // The parent is a CBX channel.
-            ((ParentCommunicationChannel)Runtime.Component.ParentCommunicationChannel).SupportedProtocols = new[] { new BusCategory(CbxInfo.ProtocolId, "CBX") };
+            Runtime = new DtmRuntime(adapter, UserLevel.Maintenance, DatasetState.NewInstance, typeof(DeviceModel).Assembly, typeof(Telsarel.Dtm.TorteVo.Configuration.DtmConfiguration).Assembly);
         }
 
         public ModbusRegisterDevice Device { get; }

@@ -16,9 +16,9 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         Opened,
         Paused,
         Reloaded,
-        /// <summary>The name some device models give <see cref="NewInstance"/>: a dataset created for a new instance.</summary>
-        New = NewInstance,
+        New,
         Existing,
-        Snippet
+        Snippet,
+        Import
     }
 }

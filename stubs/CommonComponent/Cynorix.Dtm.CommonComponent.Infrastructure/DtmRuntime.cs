@@ -27,6 +27,12 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         /// <param name="assemblies">The DTM's assemblies, holding its configuration and device model classes.</param>
         /// <param name="parent">The parent's channel to the device, or null for a DTM that stays offline.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, params Assembly[] assemblies)
+            : this(parent, userLevel, DatasetState.New, assemblies)
+        {
+        }
+
+        /// <summary>Creates the device model for a data set in the given state (DTMs on SydaRio.DtmManager create theirs for NewInstance).</summary>
+        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, DatasetState datasetState, params Assembly[] assemblies)
         {
             Configuration = LoadConfiguration(assemblies);
             var deviceTypes = GetDeviceTypes(Configuration);
@@ -34,9 +40,13 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             RuntimeInformation = new DtmRuntimeInformation(identity, deviceTypes, deviceTypes[0].Identity.Id, new UserInfo("user", userLevel));
             Component = new DtmComponent(RuntimeInformation, new DtmDataset());
             DeviceModel = (IDeviceModel)Activator.CreateInstance(FindType<DtmDeviceModelAttribute>(assemblies));
-            DeviceModel.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
+            DeviceModel.Initialize(Component, datasetState, new FdtList<ChangedTopologyNodes>(), null);
             if (parent != null)
-                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"));
+                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"))
+                {
+                    // The DTM sits on a parent channel that offers the protocols of its device type.
+                    SupportedProtocols = deviceTypes[0].BusCategories
+                };
         }
 
         public IDtmConfiguration Configuration { get; }
