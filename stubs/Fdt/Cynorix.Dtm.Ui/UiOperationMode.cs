@@ -8,6 +8,9 @@ namespace Cynorix.Dtm.Ui
         Online,
         Offline,
         None,
-        Embedded
+        Embedded,
+        Passive,
+        Active,
+        InteractiveAndResponsiveUi
     }
 }

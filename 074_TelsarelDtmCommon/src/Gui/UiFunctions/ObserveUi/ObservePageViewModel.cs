@@ -17,8 +17,8 @@ using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui.ViewModel;
 using SydaRio.DtmManager.ParameterExposure;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
-using Telsarel.Dtm.Common.Gui.Model.UiFunctions;
-using Telsarel.Dtm.Common.Gui.Model.UiFunctions.ObserveUiFunction;
+using Telsarel.Dtm.Common.Gui.UiFunctions;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi;
 using Telsarel.Dtm.Common.Resources;
 
@@ -402,7 +402,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                         Title = pData.Title
                     });
                 }
-                else if (pData.ProcessDataType == ProcessDataTypes.ProcessValue)
+                else if (pData.ProcessDataType == ProcessDataTypes.Value)
                 {
                     ProcessDataControlViewModels.Add(new ProcessValueDataUiControlViewModel
                     {
