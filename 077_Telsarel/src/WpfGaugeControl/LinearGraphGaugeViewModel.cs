@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
+using Telsarel.Dtm.Common.Gui.Controls.Gauge;
 
 namespace WpfGaugeControl
 {

@@ -9,6 +9,8 @@ namespace Fdt.Deployment
         ActiveX,
         Modal,
         UserControl,
+        /// <summary>A dialog window inside the frame's MDI area.</summary>
+        MdiDialogWindow,
         Externalfunction
     }
 }

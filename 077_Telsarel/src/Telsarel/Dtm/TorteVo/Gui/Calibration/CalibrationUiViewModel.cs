@@ -8,7 +8,6 @@ using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Functions;
 using SydaRio.DtmManager.DtmUiMessages;
-using SydaRio.DtmManager.Parameter.Core;
 using SydaRio.DtmManager.Parameter.Types;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
