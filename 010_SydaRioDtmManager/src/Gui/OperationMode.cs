@@ -10,5 +10,8 @@ namespace SydaRio.DtmManager.Gui
         PageOrientedBlockMode,
         Compare,
         IODD,
+        ConfigMode,
+        Offline,
+        Expert,
     }
 }

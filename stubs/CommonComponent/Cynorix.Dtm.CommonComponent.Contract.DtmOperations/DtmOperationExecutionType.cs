@@ -40,6 +40,7 @@ namespace Cynorix.Dtm.CommonComponent.Contract.DtmOperations
         NonBlocking,
         FireAndForget,
         NonBlockingAsync,
-        Background
+        Background,
+        AsynchAutoModal
     }
 }

@@ -11,6 +11,10 @@ namespace Cynorix.Dtm.Ui
         Embedded,
         Passive,
         Active,
-        InteractiveAndResponsiveUi
+        InteractiveAndResponsiveUi,
+        Basic,
+        Expert,
+        SnapIn,
+        PopUpAssetManagement
     }
 }

@@ -11,6 +11,7 @@ namespace Fdt.Deployment
         UserControl,
         /// <summary>A dialog window inside the frame's MDI area.</summary>
         MdiDialogWindow,
-        Externalfunction
+        Externalfunction,
+        POPUP_DIALOG
     }
 }
