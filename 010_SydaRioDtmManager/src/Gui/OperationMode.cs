@@ -12,6 +12,10 @@ namespace SydaRio.DtmManager.Gui
         ConfigMode,
         Offline,
         Expert,
-        IODD
+        IODD,
+        IODD,
+        ConfigMode,
+        Offline,
+        Expert,
     }
 }

@@ -15,6 +15,13 @@ namespace Cynorix.Dtm.Ui
         PopUpAssetManagement,
         Passive,
         Active,
-        InteractiveAndResponsiveUi
+        InteractiveAndResponsiveUi,
+        Passive,
+        Active,
+        InteractiveAndResponsiveUi,
+        Basic,
+        Expert,
+        SnapIn,
+        PopUpAssetManagement
     }
 }
