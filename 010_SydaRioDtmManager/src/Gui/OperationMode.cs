@@ -12,10 +12,6 @@ namespace SydaRio.DtmManager.Gui
         ConfigMode,
         Offline,
         Expert,
-        IODD,
-        IODD,
-        ConfigMode,
-        Offline,
-        Expert,
+        IODD
     }
 }

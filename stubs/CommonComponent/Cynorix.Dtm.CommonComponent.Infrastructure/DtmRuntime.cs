@@ -34,7 +34,6 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         /// <param name="frame">The frame application the DTM asks (message boxes, topology), or null.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, params Assembly[] assemblies)
             : this(parent, userLevel, frame, DatasetState.New, assemblies)
-            : this(parent, userLevel, DatasetState.New, assemblies)
         {
         }
 

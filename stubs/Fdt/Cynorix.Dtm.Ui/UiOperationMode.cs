@@ -15,13 +15,6 @@ namespace Cynorix.Dtm.Ui
         PopUpAssetManagement,
         Passive,
         Active,
-        InteractiveAndResponsiveUi,
-        Passive,
-        Active,
-        InteractiveAndResponsiveUi,
-        Basic,
-        Expert,
-        SnapIn,
-        PopUpAssetManagement
+        InteractiveAndResponsiveUi
     }
 }
