@@ -1,12 +1,10 @@
 using System;
-using Telsarel.Dtm.Common;
-using Telsarel.Dtm.Common.BusinessLogic;
 
-namespace Telsarel.Dtm.TorteVo.BusinessLogic
+namespace Telsarel.Dtm.Common.BusinessLogic
 {
     /// <summary>
-    /// Polls the device's online values while at least one page is registered for updates; a pause
-    /// (the calibration) stops the polling until it is resumed.
+    /// Handles update requests and controls the lifetime of a synchronous <see cref="IOnlineDataUpdateService"/>:
+    /// it polls while at least one page is registered; a pause (a calibration) stops it until it is resumed.
     /// </summary>
     public class CyclicUpdatesController : ICyclicUpdatesController
     {
