@@ -55,22 +55,10 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic
             Container.RegisterType<BusMappingModelBase, Communication.Act20pPriveLorBusMappingModel>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IOnlineDataUpdateService, Act20pPriveLorOnlineDataUpdateService>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IMessageHandlerFactory, Act20pPriveLorMessageHandlerFactory>(new ContainerControlledLifetimeManager());
-            // The calibration UI message handler pauses and resumes this shared controller, which
-            // only works because it is a singleton.
-            Container.RegisterType<ICyclicUpdatesController, CyclicUpdatesController>(new ContainerControlledLifetimeManager());
             Container.RegisterType<UserInterfaceConnector, Act20pPriveLorUserInterfaceConnector>(new ContainerControlledLifetimeManager());
             Container.RegisterType<OnlineOperationBase, Act20pPriveLorOnlineOperation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IDeviceModelFactory, Act20pPriveLorDeviceModelFactory>(new ContainerControlledLifetimeManager());
             Container.RegisterType<Cynorix.Dtm.IReporting, ParameterExposure.Act20pPriveLorReporting>(new ContainerControlledLifetimeManager());
-            // The common function controller takes the component's function list, the open-UI check,
-            // the communication state and the user level, which the container cannot supply itself.
-            Container.RegisterFactory<IFunctionController>(c => new FunctionControllerBase(
-                DtmComponent.Functions,
-                functionId => c.Resolve<UserInterfaceConnector>().HasUiFunctionExecuted(functionId),
-                c.Resolve<IDeviceModelDefinition>(),
-                () => c.Resolve<CommunicationProviderBase>().IsDtmOnline() ? Common.BusinessLogic.Communication.CommunicationState.Running : Common.BusinessLogic.Communication.CommunicationState.Stopped,
-                c.Resolve<IEventAggregator>(),
-                DtmComponent.RuntimeInformation.UserInfo.Level), new ContainerControlledLifetimeManager());
             // Called last so base registrations are added after the device-specific ones above.
             base.ConfigureContainer();
         }

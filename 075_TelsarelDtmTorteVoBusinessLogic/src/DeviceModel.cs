@@ -46,18 +46,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic
             // Online values are polled once a second while a page is registered for updates.
             Container.RegisterType<IOnlineDataUpdateService, OnlineDataUpdateService>(new ContainerControlledLifetimeManager(),
                 new InjectionConstructor(typeof(DeviceModelBase), typeof(IDeviceCommunication), 1000, typeof(Common.BusinessLogic.Model.IEventAggregator), typeof(CommunicationProviderBase)));
-            Container.RegisterType<ICyclicUpdatesController, CyclicUpdatesController>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IMessageHandlerFactory, TorteVoMessageHandlerFactory>(new ContainerControlledLifetimeManager());
-
-            // The menu: a function is offered when the DTM is online (or it is an offline one) and
-            // no user interface of it is open.
-            Container.RegisterFactory<IFunctionController>(container => new FunctionControllerBase(
-                DtmComponent.Functions,
-                functionId => container.Resolve<UserInterfaceConnector>().HasUiFunctionExecuted(functionId),
-                container.Resolve<IDeviceModelDefinition>(),
-                () => container.Resolve<CommunicationProviderBase>().IsDtmOnline() ? CommunicationState.Running : CommunicationState.Stopped,
-                container.Resolve<IEventAggregator>(),
-                DtmComponent.RuntimeInformation.UserInfo.Level), new ContainerControlledLifetimeManager());
 
             // Last, so the base only adds what is not registered above.
             base.ConfigureContainer();

@@ -94,7 +94,17 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             Container.RegisterTypeIfNotYetRegistered<Cynorix.Dtm.IReporting, Reporting>();
             Container.RegisterTypeIfNotYetRegistered<OfflineParameterModel, OfflineDataset>();
             Container.RegisterTypeIfNotYetRegistered<OnlineParameterModel, OnlineDataset>();
-            Container.RegisterTypeIfNotYetRegistered<IFunctionController, FunctionControllerBase>(new ContainerControlledLifetimeManager());
+            // The function controller takes the component's function list, the open-UI check, the communication
+            // state and the user level, which the container cannot supply itself.
+            if (!Container.IsRegistered<IFunctionController>())
+                Container.RegisterFactory<IFunctionController>(c => new FunctionControllerBase(
+                    DtmComponent.Functions,
+                    functionId => c.Resolve<UserInterfaceConnector>().HasUiFunctionExecuted(functionId),
+                    c.Resolve<IDeviceModelDefinition>(),
+                    () => c.Resolve<CEUnnMap.CommunicationProviderBase>().IsDtmOnline() ? CommunicationState.Running : CommunicationState.Stopped,
+                    c.Resolve<IEventAggregator>(),
+                    DtmComponent.RuntimeInformation.UserInfo.Level), new ContainerControlledLifetimeManager());
+            Container.RegisterTypeIfNotYetRegistered<ICyclicUpdatesController, CyclicUpdatesController>(new ContainerControlledLifetimeManager());
             Container.RegisterTypeIfNotYetRegistered<IDeviceModelFactory, DeviceModelFactoryBase>(new ContainerControlledLifetimeManager());
             // Singleton, so DeviceData and any other consumer resolve the same SyncService and the
             // same event aggregator.
