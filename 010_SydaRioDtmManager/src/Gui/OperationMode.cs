@@ -12,6 +12,8 @@ namespace SydaRio.DtmManager.Gui
         ConfigMode,
         Offline,
         Expert,
-        IODD
+        IODD,
+        Parameterization,
+        Connection
     }
 }

@@ -158,6 +158,18 @@ namespace Telsarel.Dtm.Common.Resources {
             }
         }
         
+        public static string Parameterization_MessageBox_Wait_Caption {
+            get {
+                return ResourceManager.GetString("Parameterization_MessageBox_Wait_Caption", resourceCulture);
+            }
+        }
+        
+        public static string Parameterization_MessageBox_Wait_Message {
+            get {
+                return ResourceManager.GetString("Parameterization_MessageBox_Wait_Message", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to The communication to the device was interrupted..
         /// </summary>

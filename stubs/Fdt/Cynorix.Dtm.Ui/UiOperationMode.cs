@@ -15,6 +15,8 @@ namespace Cynorix.Dtm.Ui
         PopUpAssetManagement,
         Passive,
         Active,
-        InteractiveAndResponsiveUi
+        InteractiveAndResponsiveUi,
+        Parameterization,
+        Connection
     }
 }

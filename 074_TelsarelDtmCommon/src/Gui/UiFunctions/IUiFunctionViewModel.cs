@@ -1,6 +1,5 @@
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Interfaces;
 using SydaRio.DtmManager.Gui;
 
 namespace Telsarel.Dtm.Common.Gui.UiFunctions

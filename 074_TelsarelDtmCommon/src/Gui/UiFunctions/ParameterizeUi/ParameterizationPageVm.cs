@@ -241,15 +241,15 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi
                 case ParameterType.Bool:
                     return new CheckBoxControlViewModel(parameterDefinition.Id);
                 case ParameterType.Int:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Int);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Integer);
                 case ParameterType.UInt:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.UInt);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.UInt32);
                 case ParameterType.ULong:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.ULong);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.UInt64);
                 case ParameterType.Long:
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Long);
                 case ParameterType.String:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.String);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Text);
                 case ParameterType.DateTime:
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.DateTime);
                 case ParameterType.TimeSpan:
@@ -257,9 +257,9 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi
                 case ParameterType.Byte:
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Byte);
                 case ParameterType.BinaryBitArray:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.BinaryBitArray);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.BitArray);
                 case ParameterType.BinaryByteArray:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.BinaryByteArray);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.ByteArray);
                 case ParameterType.Float:
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Float);
                 case ParameterType.Double:

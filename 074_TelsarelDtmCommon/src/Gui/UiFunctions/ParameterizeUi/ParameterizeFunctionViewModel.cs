@@ -16,6 +16,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi
     using SydaRio.DtmManager.Gui;
     using SydaRio.DtmManager.Gui.ViewModel;
     using SydaRio.DtmManager.ParameterExposure;
+    using DataSource = SydaRio.DtmManager.ParameterExposure.DataSource;
     using Telsarel.Dtm.Common.Resources;
 
     /// <summary>
