@@ -7,7 +7,6 @@ using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
-using Cynorix.Dtm.CommonComponent.Contract.Logging;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
