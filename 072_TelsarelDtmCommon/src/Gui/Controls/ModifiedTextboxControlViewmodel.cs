@@ -22,6 +22,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 		/// <param name="id">Text box IDC.</param>
 		/// <param name="type">Text box type.</param>
 		public ModifiedTextboxControlViewmodel(string id, TextBoxType type)
+			: base(SynchronizationStrategy.SynchronizeOnEditFinished)
 		{
 			this.Id = id;
 			this.TextType = type;
@@ -52,7 +53,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 
 			switch (this.TextType)
 			{
-				case TextBoxType.Int32:
+				case TextBoxType.Integer:
 					{
 						var deserializedTextBoxValue = parameterUiInfo.SerializedValue.Deserialize<int>();
 						// Without a display format the number uses the culture's default format;
@@ -81,7 +82,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 					}
 					break;
 
-				case TextBoxType.Int64:
+				case TextBoxType.Long:
 					{
 						var deserializedTextBoxValue = parameterUiInfo.SerializedValue.Deserialize<long>();
 						convertedValue = string.IsNullOrEmpty(this.DisplayFormat)
@@ -126,7 +127,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 					}
 					break;
 
-				case TextBoxType.String:
+				case TextBoxType.Text:
 					{
 						convertedValue = parameterUiInfo.SerializedValue.Deserialize<String>().ToString(this.CurrentCulture);
 					}
@@ -149,7 +150,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 			{
 				switch (this.TextType)
 				{
-					case TextBoxType.Int32:
+					case TextBoxType.Integer:
 						// A null Value converts to 0 here rather than failing.
 						var intVal = Convert.ToInt32(this.Value, this.CurrentCulture);
 						uiInfo.SerializedValue.Serialize(intVal);
@@ -165,7 +166,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 						uiInfo.SerializedValue.Serialize(floatVal);
 						break;
 
-					case TextBoxType.Int64:
+					case TextBoxType.Long:
 						var int64Val = Convert.ToInt64(this.Value, this.CurrentCulture);
 						uiInfo.SerializedValue.Serialize(int64Val);
 						break;
