@@ -7,7 +7,6 @@ using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Resources;
 using Telsarel.Dtm.Common.Gui.Controls.Chart;
 using Telsarel.Dtm.Common.Gui.Controls.Gauge;
-using Telsarel.Dtm.Common.Gui.ExtendedAttributes.EnumerationAttributes;
 using Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi;
 using Telsarel.Dtm.Common.Resources;
 using Enumerations = Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.Enumerations;
@@ -379,7 +378,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
             // When bit 1 is set, a high or window alarm marks the upper side as in error.
             if ((status & AlarmMask) > 0)
             {
-                if ((int) Enumerations.AlarmTypes.AlarmHigh == type ||
+                if ((int) Enumerations.AlarmTypes.High == type ||
                     (int)Enumerations.AlarmTypes.Window == type)
                 {
                     inError = true;
@@ -391,7 +390,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
             // lights both sides.
             if ((status & AlarmMask) > 0)
             {
-                if ((int)Enumerations.AlarmTypes.AlarmLow == type ||
+                if ((int)Enumerations.AlarmTypes.Low == type ||
                     (int)Enumerations.AlarmTypes.Window == type)
                 {
                     alarmVisibleLow = true;
@@ -407,12 +406,12 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
             // A low alarm puts its trip and hysteresis on the first (lower) mark. A high alarm
             // uses the second mark. A window alarm uses AlarmLow and AlarmHigh as the two marks
             // with no hysteresis. Any other type, such as Disabled, leaves all marks null.
-            if ((int)Enumerations.AlarmTypes.AlarmLow == type)
+            if ((int)Enumerations.AlarmTypes.Low == type)
             {
                 trip1 = trip;
                 hysteresis1 = hysteresis;
             }
-            else if ((int)Enumerations.AlarmTypes.AlarmHigh == type)
+            else if ((int)Enumerations.AlarmTypes.High == type)
             {
                 trip2 = trip;
                 hysteresis2 = hysteresis;
@@ -653,11 +652,11 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
         private static string ConvertAlarmTypeToString(Enumerations.AlarmTypes alarmType)
         {
             string ret = string.Empty;
-            if (alarmType == Enumerations.AlarmTypes.AlarmHigh)
+            if (alarmType == Enumerations.AlarmTypes.High)
             {
                 ret = Shared.Resources.Enums.AlarmTypes_High_Label;
             }
-            else if (alarmType == Enumerations.AlarmTypes.AlarmLow)
+            else if (alarmType == Enumerations.AlarmTypes.Low)
             {
                 ret = Shared.Resources.Enums.AlarmTypes_Low_Label;
             }

@@ -52,7 +52,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
             foreach (var processData in processDataUi)
             {
                 //map analog input data to ProcessValueDataUiControl
-                if (processData.ProcessDataType == ProcessDataTypes.Analog &&
+                if (processData.ProcessDataType == ProcessDataTypes.Value &&
                         processData.Title == ObserveUiText.AnalogInput)
                 {
                     // If two entries carry the analog input title, both are added to the list but
@@ -60,7 +60,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Observe
                     InputProcessValueDataUiControlViewModel = new ProcessValueDataUiControlViewModel() { Title = processData.Title };
                     ProcessDataControlViewModels.Add(InputProcessValueDataUiControlViewModel);
                 }
-                else if(processData.ProcessDataType == ProcessDataTypes.Analog &&
+                else if(processData.ProcessDataType == ProcessDataTypes.Value &&
                         processData.Title == ObserveUiText.AnalogOutput)
                 {
                     OutputProcessValueDataUiControlViewModel = new ProcessValueDataUiControlViewModel() { Title = processData.Title };

@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Windows.Controls;
-using Telsarel.Dtm.Act20pPriveLor.Gui.UserControls.ChartControl;
 using Telsarel.Dtm.Act20pPriveLor.Shared;
 
 namespace Telsarel.Dtm.Act20pPriveLor.Gui.Simulation

@@ -108,7 +108,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Simulation
             // Any parsed value other than Start, including an unexpected one, is treated as a
             // stop.
             var parsedTo = (Definitions.SimulationStates) Enum.Parse(typeof (Definitions.SimulationStates), parameter.ToString());
-            if (parsedTo == Definitions.SimulationStates.Start)
+            if (parsedTo == Definitions.SimulationStates.START)
             {
                 AlarmSimulationActive = true;
                 // Sends the currently selected state at once, so the relay follows the selection
@@ -125,7 +125,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Simulation
         private void AnalogOutputSimulation(object parameter)
         {
             var parsedTo = (Definitions.SimulationStates)Enum.Parse(typeof(Definitions.SimulationStates), parameter.ToString());
-            if (parsedTo == Definitions.SimulationStates.Start)
+            if (parsedTo == Definitions.SimulationStates.START)
             {
                 AnalogOutputSimulationActive = true;
                 // Sets the output type in byte 3 and sends; byte 2 keeps whatever the alarm path

@@ -4,7 +4,6 @@ using Fdt.Deployment;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Ui;
-using Fdt.Interfaces;
 using SydaRio.DtmManager.Gui;
 using Telsarel.Dtm.Act20pPriveLor.Shared.Definitions;
 
@@ -39,7 +38,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Simulation
             // Maps the view model mode to the opposite UI mode: Online gives Offline and every
             // other mode gives Online. The view model is built with OperationMode.Offline, so the
             // default answer is Online.
-            return (_viewModel.OperationMode == OperationMode.Online) ? UiOperationMode.Offline : UiOperationMode.Online;
+            return (_viewModel.OperationMode == OperationMode.DirectMode) ? UiOperationMode.Offline : UiOperationMode.Online;
         }
         protected override void OnControlLoaded()
         {
@@ -50,7 +49,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Simulation
                 _uiControl.DataContext = _viewModel;
             });
             UserInterfaceFunctionComponent.DtmOperation.Start(operation,
-                Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.ApplicationProcess,
+                Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Default,
                 DtmOperationThreadType.UiThread);
         }
         protected override void Initialize(ManualDtmOperation operation, ProgressCallback progress)

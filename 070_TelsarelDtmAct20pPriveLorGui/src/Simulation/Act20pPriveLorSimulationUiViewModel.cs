@@ -2,6 +2,7 @@ using Cynorix.Dtm.Ui;
 using SydaRio.DtmManager.Gui;
 using SydaRio.DtmManager.Gui.ViewModel;
 using SydaRio.DtmManager.ParameterExposure;
+using DataSource = SydaRio.DtmManager.ParameterExposure.DataSource;
 using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.Gui.UiFunctions;
 
