@@ -33,7 +33,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
                 // Either state triggers a check, and the first match wins: Insecure, then Invalid,
                 // then Dynamic, then ValueChanged. Insecure plus ValueChanged shows only the
                 // insecure icon.
-                if (valueState == ParameterState.Insecure || dtmState == ParameterState.Insecure) 
+                if (valueState == ParameterState.Unavailable || dtmState == ParameterState.Unavailable) 
                 {
                     stateIcon = StatusImages.InsecureValue;
                 }
@@ -41,12 +41,12 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
                 {
                     stateIcon = StatusImages.InvalidValue;
                 }
-                else if(valueState == ParameterState.Dynamic || dtmState == ParameterState.Dynamic) 
+                else if(valueState == ParameterState.Refreshing || dtmState == ParameterState.Refreshing) 
                 {
                     //The indicator image for the dynamic refreshing process (parameter bus cyclic telegram)
                     stateIcon = StatusImages.DynamicValue;
                 }
-                else if (valueState == ParameterState.ValueChanged || dtmState == ParameterState.ValueChanged) 
+                else if (valueState == ParameterState.Modified || dtmState == ParameterState.Modified) 
                 {
                     stateIcon = StatusImages.ValueIsChangedByUser;
                 }

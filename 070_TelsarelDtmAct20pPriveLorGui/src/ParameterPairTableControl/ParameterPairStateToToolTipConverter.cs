@@ -25,7 +25,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
             ParameterState dtmState = (ParameterState)values[1];
 
             // Show a tooltip that tells the user the meaning for the shown icon
-            if (valueState == ParameterState.Insecure || dtmState == ParameterState.Insecure)
+            if (valueState == ParameterState.Unavailable || dtmState == ParameterState.Unavailable)
             {
                 return StyleGuideTextResources.ParameterState_InsecureValue_Tooltip;
             }
@@ -34,12 +34,12 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
                 return StyleGuideTextResources.ParameterState_InvalidModified_Tooltip;
             }
 
-            if ( valueState == ParameterState.Dynamic || dtmState == ParameterState.Dynamic )
+            if ( valueState == ParameterState.Refreshing || dtmState == ParameterState.Refreshing )
             {
                 return StyleGuideTextResources.ParameterState_CyclicRefresh_Tooltip;
             }
 
-            if ( valueState == ParameterState.ValueChanged || dtmState == ParameterState.ValueChanged )
+            if ( valueState == ParameterState.Modified || dtmState == ParameterState.Modified )
             {
                 return StyleGuideTextResources.ParameterState_InvalidModified_Tooltip;
             }

@@ -1,7 +1,5 @@
-using DevExpress.Xpf.Grid;
 using Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl;
 using Telsarel.Dtm.Act20pPriveLor.Gui.TerminalConnection;
-using SydaRio.DtmManager.Gui.Data;
 using SydaRio.DtmManager.Gui.ViewModel;
 using Telsarel.Dtm.Common.Gui;
 

@@ -1,7 +1,6 @@
 using Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl;
 using Telsarel.Dtm.Common.Gui;
 using Telsarel.Dtm.Common.Gui.Controls;
-using SydaRio.DtmManager.Gui.Data;
 
 namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
 {
