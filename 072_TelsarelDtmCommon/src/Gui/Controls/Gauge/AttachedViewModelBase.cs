@@ -40,6 +40,9 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
         /// <summary>The data context of the attached element; null while none is attached.</summary>
         public object DataContext => _attachedElement?.DataContext;
 
+        /// <summary>The rendered width of the attached element; 0 while none is attached.</summary>
+        protected double ElementWidth => _attachedElement?.ActualWidth ?? 0;
+
         protected abstract void AdaptedDataContextPropertyChanged(object sender, PropertyChangedEventArgs e);
 
         protected virtual void AttachedElement_SizeChanged(object sender, SizeChangedEventArgs e)

@@ -49,7 +49,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                 // here.
                 _uiControl.DataContext = _viewModel;
             });
-            UserInterfaceFunctionComponent.DtmOperation.Start(operation, DtmOperationExecutionType.Manual, DtmOperationThreadType.CurrentThread);
+            UserInterfaceFunctionComponent.DtmOperation.Start(operation, DtmOperationExecutionType.Manual, DtmOperationThreadType.Current);
         }
 
         /// <param name="operation"></param>

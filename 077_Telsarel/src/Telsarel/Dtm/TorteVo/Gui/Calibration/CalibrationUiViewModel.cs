@@ -40,7 +40,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
         private bool _isBusy;
 
         public CalibrationUiViewModel(IEnumerable<ParameterDefinition> parameterModel) 
-            : base(SydaRio.DtmManager.Gui.OperationMode.Online)
+            : base(SydaRio.DtmManager.Gui.OperationMode.DirectMode, SydaRio.DtmManager.ParameterExposure.DataSource.Device)
         {
             IsBusy = false;
             this.InputList = EnumerationEntries.CalibrationPoints;
@@ -188,7 +188,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
 
                 // Responses are handled inside a modal DTM operation, so their message boxes are
                 // raised from that operation rather than directly from this completion callback.
-                this._userInterfaceFunctionComponent.DtmOperation.Start(op, DtmOperationExecutionType.ModalOperation);
+                this._userInterfaceFunctionComponent.DtmOperation.Start(op, DtmOperationExecutionType.Modal);
 
             }
             catch (Exception ex)
@@ -308,7 +308,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "150mV & Thermocouple" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "150mV" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/150mV_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.ThermocoupleModuleCalibration;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate150mV;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "13").PinDescription = "mV";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "0V in";
                     break;
@@ -317,7 +317,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "600mV" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "600mV" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/600mV_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.VgainInput;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate600mV;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "13").PinDescription = "mV";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "0V in";
                     break;
@@ -329,7 +329,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     // all three in step when adding a case.
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "100V" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/100V_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.ThreeHundredVdcInput;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate300V;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "0V in";
                     inputSignalGroup21to24.FirstOrDefault(i => i.PinNumber == "21").PinDescription = "<300Vdc";
                     break;
@@ -338,7 +338,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "30V" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "10V" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/10V_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.TenVdcInput;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate30V;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "12").PinDescription = "<28Vdc";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "0V in";
                     break;
@@ -347,7 +347,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "25mA" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "20mA" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/20mA_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.mAInput;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate30mA;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "13").PinDescription = "mA";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "0V in";
                     break;
@@ -356,7 +356,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "5A" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "3A" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/3A_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.AdcInput;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate5A;
                     inputSignalGroup21to24.FirstOrDefault(i => i.PinNumber == "23").PinDescription = "<5A dc";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "0V in";
                     break;
@@ -368,7 +368,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "750Ω & RTD-PT100/Ni120/Cu10" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "750Ω" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/750Ohm_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.res750;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate750R;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "11").PinDescription = "Res";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "13").PinDescription = "Res";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "Res";
@@ -379,7 +379,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "12KΩ & RTD-PT1000" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "10KΩ" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/10KOhm_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.res10K;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate12KR;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "11").PinDescription = "Res";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "13").PinDescription = "Res";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "Res";
@@ -390,7 +390,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Calibration
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInputDescriptionPart1 + "1.5KΩ & RTD-PT200" + CalibrationUiText.CalibrationInputDescriptionPart2);
                     CalibrationInstructions.Add(CalibrationUiText.CalibrationInstructionPart1 + CalibrationUiText.CalibrationInstructionPart2 + "1.5KΩ" + CalibrationUiText.CalibrationInstructionPart3);
                     CalibrationInstructionImagePath = new Uri("pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Calibration/1K5Ohm_Input.png");
-                    this.calibrationPoint = TorteVoCalibration.res1K5;
+                    this.calibrationPoint = TorteVoCalibration.Calibrate1K5R;
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "11").PinDescription = "Res";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "13").PinDescription = "Res";
                     inputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = "Res";

@@ -31,7 +31,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.ResetFactoryDefaults
         protected override UiOperationMode GetOperationMode()
         {
             // Always editable, because the reset only makes sense against the connected device.
-            return UiOperationMode.Edit;
+            return UiOperationMode.Online;
         }
 
         protected override void OnControlLoaded()
@@ -42,7 +42,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.ResetFactoryDefaults
                     _uiControl.DataContext = _viewModel;
                 });
             UserInterfaceFunctionComponent.DtmOperation.Start(controlLoadedOperation,
-                DtmOperationThreadType: DtmOperationThreadType.GuiIndependent);
+                Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Default, DtmOperationThreadType.Background);
         }
 
         protected override void Initialize(ManualDtmOperation operation, ProgressCallback progress)

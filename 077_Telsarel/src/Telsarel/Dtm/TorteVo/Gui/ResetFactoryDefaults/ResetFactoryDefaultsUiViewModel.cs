@@ -28,7 +28,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.ResetFactoryDefaults
         private bool _isBusy;
 
         public ResetFactoryDefaultsUiViewModel(IEnumerable<ParameterDefinition> parameterModel)
-            : base(OperationMode.Online)
+            : base(OperationMode.DirectMode, SydaRio.DtmManager.ParameterExposure.DataSource.Device)
         {
             IsBusy = false;
 

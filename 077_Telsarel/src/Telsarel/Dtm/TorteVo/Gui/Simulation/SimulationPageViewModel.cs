@@ -126,7 +126,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
         /// </summary>
         private void Alarm1Simulation(object parameter)
         {
-            if ((Shared.Definitions.Definitions.SimulationStates)Enum.Parse(typeof(Shared.Definitions.Definitions.SimulationStates), parameter.ToString()) == Shared.Definitions.Definitions.SimulationStates.Enabled)
+            if ((Shared.Definitions.Definitions.SimulationStates)Enum.Parse(typeof(Shared.Definitions.Definitions.SimulationStates), parameter.ToString()) == Shared.Definitions.Definitions.SimulationStates.START)
             {
                 Alarm1SimulationActive = true;
                 // Pushes the currently selected state right away, so the device matches the page
@@ -143,7 +143,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
 
         private void Alarm2Simulation(object parameter)
         {
-            if ((Shared.Definitions.Definitions.SimulationStates)Enum.Parse(typeof(Shared.Definitions.Definitions.SimulationStates), parameter.ToString()) == Shared.Definitions.Definitions.SimulationStates.Enabled)
+            if ((Shared.Definitions.Definitions.SimulationStates)Enum.Parse(typeof(Shared.Definitions.Definitions.SimulationStates), parameter.ToString()) == Shared.Definitions.Definitions.SimulationStates.START)
             {
                 Alarm2SimulationActive = true;
                 SetAlarm2SimulationState(Alarm2State);
@@ -203,8 +203,8 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
 
         private void InitializeAlarmStates()
         {
-            Alarm1State = Shared.Definitions.Definitions.AlarmStates.Open;
-            Alarm2State = Shared.Definitions.Definitions.AlarmStates.Open;
+            Alarm1State = Shared.Definitions.Definitions.AlarmStates.OFF;
+            Alarm2State = Shared.Definitions.Definitions.AlarmStates.OFF;
         }
         private void InitializeButton()
         {
@@ -233,7 +233,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
         {
             if (Alarm1SimulationActive)
             {
-                if (alarmState == Shared.Definitions.Definitions.AlarmStates.Open)
+                if (alarmState == Shared.Definitions.Definitions.AlarmStates.OFF)
                 {
                     // Alarm 1 commands use the low nibble (0x0D open, 0x0E closed). Alarm 2 uses
                     // the same values in the high nibble (0xD0, 0xE0).
@@ -257,7 +257,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
         {
             if (Alarm2SimulationActive)
             {
-                if (alarmState == Shared.Definitions.Definitions.AlarmStates.Open)
+                if (alarmState == Shared.Definitions.Definitions.AlarmStates.OFF)
                 {
                     _alarm2SimulationMessage[2] = 0xD0;
                 }

@@ -33,7 +33,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
         {
             // Editing is allowed only when the view model runs online. Otherwise the page opens
             // read-only.
-            return _viewModel.OperationMode == OperationMode.Online ? UiOperationMode.Edit : UiOperationMode.View;
+            return _viewModel.OperationMode == OperationMode.DirectMode ? UiOperationMode.Online : UiOperationMode.Offline;
         }
 
         protected override void OnControlLoaded()
@@ -46,7 +46,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
 
             // Binds the view model after the control has loaded, on a GUI-independent operation
             // thread.
-            UserInterfaceFunctionComponent.DtmOperation.Start(controlLoadedOperation, DtmOperationThreadType: DtmOperationThreadType.GuiIndependent);
+            UserInterfaceFunctionComponent.DtmOperation.Start(controlLoadedOperation, Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Default, DtmOperationThreadType.Background);
         }
 
         protected override void Initialize(ManualDtmOperation operation, ProgressCallback progress)

@@ -11,7 +11,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
 {
     public class SimulationUiViewModel : UiFunctionViewModelBase
     {
-        public SimulationUiViewModel() : base(OperationMode.Online)
+        public SimulationUiViewModel() : base(OperationMode.DirectMode, DataSource.Device)
         {
         }
         protected override void CreatePageViewModels()
@@ -38,7 +38,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
             if (eventmessages.Any(message => message is DtmGoOfflineEventData))
             {
                 // Receive a GO-OFFLINE send request while UI is displayed.
-                _processingGoOfflineEvent = true;
+                ProcessingGoOfflineEvent = true;
                 UserInterfaceFunctionComponent.Function.SendCloseRequest();
             }
         }

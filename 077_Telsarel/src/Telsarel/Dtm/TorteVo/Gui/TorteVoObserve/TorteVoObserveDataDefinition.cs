@@ -530,7 +530,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.TorteVoObserve
                 values.Add(CreateRow(GeneratedResources.Alarm1Trip_Label, alarm1Trip.ToString(CultureInfo.CurrentUICulture), Definitions.SensorTypeMappings[sensorType].Unit));
 
                 // Hysteresis is listed only for High or Low alarms with manual reset.
-                if (alarm1ResetType == (int)AlarmResetTypes.Manual)
+                if (alarm1ResetType == (int)AlarmResetTypes.ManualReset)
                 {
                     values.Add(CreateRow(GeneratedResources.Alarm1Hysteresis_Label, alarm1Hysteresis.ToString(CultureInfo.CurrentUICulture), Definitions.SensorTypeMappings[sensorType].Unit));
                 }
@@ -541,7 +541,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.TorteVoObserve
             values.Add(CreateRow(GeneratedResources.Alarm1TripDelay_Label, alarm1TripDelay.ToString(CultureInfo.CurrentUICulture), sourceInfos["Alarm1TripDelay"].Unit));
 
             // The reset delay is listed only with manual reset.
-            if (alarm1ResetType == (int)AlarmResetTypes.Manual)
+            if (alarm1ResetType == (int)AlarmResetTypes.ManualReset)
             {
                 values.Add(CreateRow(GeneratedResources.Alarm1ResetDelay_Label, alarm1ResetDelay.ToString(CultureInfo.CurrentUICulture), sourceInfos["Alarm1ResetDelay"].Unit));
             }
@@ -575,7 +575,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.TorteVoObserve
             {
                 values.Add(CreateRow(GeneratedResources.Alarm2Trip_Label, alarm2Trip.ToString(CultureInfo.CurrentUICulture), Definitions.SensorTypeMappings[sensorType].Unit));
 
-                if (alarm2ResetType == (int)AlarmResetTypes.Manual)
+                if (alarm2ResetType == (int)AlarmResetTypes.ManualReset)
                 {
                     values.Add(CreateRow(GeneratedResources.Alarm2Hysteresis_Label, alarm2Hysteresis.ToString(CultureInfo.CurrentUICulture), Definitions.SensorTypeMappings[sensorType].Unit));
                 }
@@ -583,7 +583,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.TorteVoObserve
 
             values.Add(CreateRow(GeneratedResources.Alarm2TripDelay_Label, alarm2TripDelay.ToString(CultureInfo.CurrentUICulture), sourceInfos["Alarm2TripDelay"].Unit));
 
-            if (alarm2ResetType == (int)AlarmResetTypes.Manual)
+            if (alarm2ResetType == (int)AlarmResetTypes.ManualReset)
             {
                 values.Add(CreateRow(GeneratedResources.Alarm2ResetDelay_Label, alarm2ResetDelay.ToString(CultureInfo.CurrentUICulture), sourceInfos["Alarm2ResetDelay"].Unit));
             }

@@ -49,7 +49,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.TorteVoObserve
             {
                 // An entry matches only if both its type and its title equal the expected resource
                 // text.
-                if ((process.ProcessDataType == ProcessDataTypes.Input) &&
+                if ((process.ProcessDataType == ProcessDataTypes.Value) &&
                     (process.Title == ObserveUiText.Input))
                 {
                     InputProcessValueDataUiControlViewModel = new ProcessValueDataUiControlViewModel { Title = process.Title };
@@ -57,13 +57,13 @@ namespace Telsarel.Dtm.TorteVo.Gui.TorteVoObserve
                     // both are added to the list.
                     ProcessDataControlViewModels.Add(InputProcessValueDataUiControlViewModel);
                 }
-                else if ((process.ProcessDataType == ProcessDataTypes.State) &&
+                else if ((process.ProcessDataType == ProcessDataTypes.Alarm) &&
                     (process.Title == ObserveUiText.ProcessAlarm1))
                 {
                     ProcessAlarm1DataUiControlViewModel = new ProcessAlarmDataUiControlViewModel { Title = process.Title };
                     ProcessDataControlViewModels.Add(ProcessAlarm1DataUiControlViewModel);
                 }
-                else if ((process.ProcessDataType == ProcessDataTypes.State) &&
+                else if ((process.ProcessDataType == ProcessDataTypes.Alarm) &&
                     (process.Title == ObserveUiText.ProcessAlarm2))
                 {
                     ProcessAlarm2DataUiControlViewModel = new ProcessAlarmDataUiControlViewModel { Title = process.Title };

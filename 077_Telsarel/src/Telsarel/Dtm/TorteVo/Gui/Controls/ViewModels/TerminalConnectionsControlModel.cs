@@ -1,4 +1,3 @@
-using Fdt.Interfaces;
 using SydaRio.DtmManager.Gui.ViewModel;
 using System;
 using System.Collections.ObjectModel;
@@ -340,16 +339,16 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
             // leaves all eight blank and keeps the previous picture.
             switch (value)
             {
-                case SignalTypes.TypeJ:
-                case SignalTypes.TypeK:
-                case SignalTypes.TypeR:
-                case SignalTypes.TypeS:
-                case SignalTypes.TypeT:
-                case SignalTypes.TypeE:
-                case SignalTypes.TypeB:
-                case SignalTypes.TypeN:
-                case SignalTypes.TypeC:
-                case SignalTypes.TypeU:
+                case SignalTypes.Thermocouple_J:
+                case SignalTypes.Thermocouple_K:
+                case SignalTypes.Thermocouple_R:
+                case SignalTypes.Thermocouple_S:
+                case SignalTypes.Thermocouple_T:
+                case SignalTypes.Thermocouple_E:
+                case SignalTypes.Thermocouple_B:
+                case SignalTypes.Thermocouple_N:
+                case SignalTypes.Thermocouple_L:
+                case SignalTypes.Thermocouple_U:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Thermocouple_Input.png");
 
@@ -359,7 +358,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     // Get the terminal connection:14
                     this.InputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = @"0V in";
                     break;
-                case SignalTypes.Voltage150_600mV:
+                case SignalTypes.Voltage_600mV:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Voltage150_600mV_Input.png");
 
@@ -369,8 +368,8 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     // Get the terminal connection:14
                     this.InputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = @"0V in";
                     break;
-                // The 0-10 V range reuses the 150-600 mV picture and the "mV" label on pin 13.
-                case SignalTypes.Voltage0_10:
+                // The 150 mV range reuses the 150-600 mV picture and the "mV" label on pin 13.
+                case SignalTypes.Voltage_150mV:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Voltage150_600mV_Input.png");
 
@@ -382,7 +381,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     break;
                 // The 300 V range labels pin 21 from the second input group rather than pin 13.
                 // Pin 14 stays the common "0V in".
-                case SignalTypes.Voltage0_300V:
+                case SignalTypes.Voltage_300V:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Voltage300V_Input.png");
 
@@ -393,7 +392,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     this.InputSignalGroup21to24.FirstOrDefault(i => i.PinNumber == "21").PinDescription = @"<300Vdc";
                     break;
                 // The 30 V range labels pin 12 instead of pin 13.
-                case SignalTypes.Voltage0_30V:
+                case SignalTypes.Voltage_30V:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Voltage30V_Input.png");
 
@@ -405,7 +404,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     break;
                 // The 5 A range labels pin 23 in the second input group, with the return on pin
                 // 14.
-                case SignalTypes.Current0_5A:
+                case SignalTypes.Current_5A:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Current5A_Input.png");
 
@@ -415,7 +414,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     // Get the terminal connection:14
                     this.InputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = @"0V in";
                     break;
-                case SignalTypes.Current0_25mA:
+                case SignalTypes.Current_25mA:
                     // Set the input image.
                     InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Current25mA_Input.png");
 
@@ -425,11 +424,11 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     // Get the terminal connection:14
                     this.InputSignalGroup11to14.FirstOrDefault(i => i.PinNumber == "14").PinDescription = @"0V in";
                     break;
-                case SignalTypes.Pt100:
-                case SignalTypes.Pt1000:
-                case SignalTypes.Ni100:
-                case SignalTypes.Pt100_Cu10:
-                case SignalTypes.Ni1000:                
+                case SignalTypes.RTD_PT100:
+                case SignalTypes.RTD_PT1000:
+                case SignalTypes.RTD_Ni120:
+                case SignalTypes.RTD_Cu10:
+                case SignalTypes.RTD_PT200:                
                     // Three-wire adds the RTDsense lead on pin 13 and switches to the three-wire
                     // picture. Two-wire labels only pins 11 and 14.
                     if (ThreeWireSensing)
@@ -459,9 +458,9 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     }
                     
                     break;
-                case SignalTypes.ResistanceRange1:
-                case SignalTypes.ResistanceRange2:
-                case SignalTypes.ResistanceRange3:
+                case SignalTypes.RES_750:
+                case SignalTypes.RES_1k5:
+                case SignalTypes.RES_12k:
                     // Same pin layout as the RTD case (11, 13 when three-wire, 14), with every
                     // used pin labelled "Res".
                     if (ThreeWireSensing)
@@ -491,7 +490,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
                     }
 
                     break;
-                case SignalTypes.Potentiometer_0_3_10_6:
+                case SignalTypes.Potentiometer:
                     // With three-wire set, pin 13 carries the wiper. Without it, the potentiometer
                     // reuses the two-wire resistance picture and only its two ends are labelled.
                     if (ThreeWireSensing)
