@@ -38,8 +38,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui
 
         public IUiFunctionViewModel CreateOfflineParameterUiViewModel()
         {
-            // DataSource.FromCache lets the offline screen work without a device connection.
-            return new ParameterizeFunctionViewModel(this, DataSource.FromCache);
+            // DataSource.FromDataSet lets the offline screen work without a device connection.
+            return new ParameterizeFunctionViewModel(this, DataSource.FromDataSet);
         }
 
         public IUiFunctionViewModel CreateOnlineParameterUiViewModel()
@@ -68,7 +68,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui
             return new Act20pPriveLorOfflineParameterizationPageVm(
                 CreateParameters(),
                 ScreenDefinitions.OfflineParameterizeScreen,
-                DataSource.FromCache, 
+                DataSource.FromDataSet, 
                 new ParameterisationPageTemplateSelector(
                     new ParameterisationPageDataTemplateMapping()),
                 new Act20pPriveLorScreenModelToViewModelMapping(),

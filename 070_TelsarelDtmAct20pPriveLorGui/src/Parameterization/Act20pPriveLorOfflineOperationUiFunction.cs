@@ -13,7 +13,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
     /// The parameterless constructor uses the device's own GUI factory.
     /// </summary>
     [DtmUserInterfaceFunction(5)]
-    [DtmUserInterfaceFunctionControl(UiControlType.RemoteControl)]
+    [DtmUserInterfaceFunctionControl(UiControlType.WPF)]
     public class Act20pPriveLorOfflineOperationUiFunction : ParameterizeUiFunctionBase
     {
         public Act20pPriveLorOfflineOperationUiFunction()

@@ -118,11 +118,11 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
         {
             // The double list holds ushort values and the single list holds float values; every
             // other parameter type uses the base controls.
-            if (parameterDefinition.ParameterType == ParameterType.DoubleConfigParameterList)
+            if (parameterDefinition.ParameterType == ParameterType.UShortArray)
             {
                 return new CollectionControlViewModel(parameterDefinition.Id, CollectionType.UShort);
             }
-            if (parameterDefinition.ParameterType == ParameterType.SingleConfigParameterList)
+            if (parameterDefinition.ParameterType == ParameterType.FloatArray)
             {
                 return new CollectionControlViewModel(parameterDefinition.Id, CollectionType.Float);
             }

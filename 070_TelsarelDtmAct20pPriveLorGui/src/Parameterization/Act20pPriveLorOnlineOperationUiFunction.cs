@@ -10,7 +10,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
     /// factory's online view model and view.
     /// </summary>
     [DtmUserInterfaceFunction(6)]
-    [DtmUserInterfaceFunctionControl(UiControlType.RemoteControl)]
+    [DtmUserInterfaceFunctionControl(UiControlType.WPF)]
     public class Act20pPriveLorOnlineOperationUiFunction : ParameterizeUiFunctionBase
     {
         public Act20pPriveLorOnlineOperationUiFunction()

@@ -5,23 +5,15 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using DevExpress.Xpf.Bars;
 using Telsarel.Dtm.Act20pPriveLor.Gui.ViewModel;
 using SydaRio.DtmManager.Gui.ViewModel;
-using DeviceToolManager.Helper;
-using DevExpress.Xpf.Grid;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.Gui;
 using Telsarel.Dtm.Common.Gui.Controls;
 using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
-using Cynorix.Dtm.UserInterface;
 using SydaRio.DtmManager;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui.Controls;
-using SydaRio.DtmManager.Gui.Controls.CustomCommands;
-using SydaRio.DtmManager.Gui.Controls.DataGridColumns;
-using SydaRio.DtmManager.Gui.Controls.Properties;
-using SydaRio.DtmManager.Gui.Data;
 using Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi;
 using ParameterDefinition = Telsarel.Dtm.Common.BusinessLogic.Model.ParameterDefinition;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
@@ -122,7 +114,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
         {
             // Parameters wider than two bytes and float parameters become collections of UShort
             // and Float values; all other types keep the base control view model.
-            if (parameterDefinition.ParameterType == ParameterType.BiggerThanTwoByte)
+            if (parameterDefinition.ParameterType == ParameterType.UShortArray)
             {
                 return new CollectionControlViewModel(parameterDefinition.Id, Act20pPriveLor.Gui.ViewModel.CollectionType.UShort);
             }
@@ -200,13 +192,13 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
                         // any other type throws and lands in the catch below.
                         switch (((ParameterControlViewModel)controlViewModel).SyncState)
                         {
-                            case ControlSyncState.Synced:
-                            case ControlSyncState.Device:
+                            case ControlSyncState.Synchronized:
+                            case ControlSyncState.Initial:
                                 controlViewModel.Update(parameterInfo.Value);
                                 break;
-                            // DeviceGui controls are left alone so a periodic device value does
+                            // Edited controls are left alone so a periodic device value does
                             // not overwrite the control's current value.
-                            case ControlSyncState.DeviceGui:
+                            case ControlSyncState.Edited:
                                 break;
                         }
                     }
