@@ -2,6 +2,7 @@ using SydaRio.DtmManager.Gui.ViewModel;
 using System;
 using System.ComponentModel;
 using System.Windows.Controls;
+using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Telsarel.Dtm.Common.Gui.UiFunctions;
 using Telsarel.Dtm.Common.Gui.PresentationModel;
 using Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels;
@@ -12,7 +13,7 @@ namespace Telsarel.Dtm.TorteVo.Gui
     {
         private readonly IScreenModelToViewModelMapping _defaultMapping = new DefaultScreenModelToViewModelMapping();
 
-        public INotifyPropertyChanged ScreenItemToViewModel(ScreenItem screenItem, Func<string, ControlViewModel> controlDataAccess, DataTemplateSelector templateSelector)
+        public INotifyPropertyChanged ScreenItemToViewModel(IUserInterfaceFunctionComponent userInterfaceFunctionComponent, ScreenItem screenItem, Func<string, ControlViewModel> controlDataAccess, DataTemplateSelector templateSelector, IScreenModelToViewModelMapping childMapping, int level)
         {
             // This uses the same exact group-id match as the offline mapping.
             if (screenItem.GroupId == "TerminalConnectionsGroup")
@@ -22,7 +23,7 @@ namespace Telsarel.Dtm.TorteVo.Gui
                 controlDataAccess("SensorType");
                 return new TerminalConnectionsControlModel(controlDataAccess);
             }
-            return _defaultMapping.ScreenItemToViewModel(screenItem, controlDataAccess, templateSelector);
+            return _defaultMapping.ScreenItemToViewModel(userInterfaceFunctionComponent, screenItem, controlDataAccess, templateSelector, childMapping, level);
         }
     }
 }

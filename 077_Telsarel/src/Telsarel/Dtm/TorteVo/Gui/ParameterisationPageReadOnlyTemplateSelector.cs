@@ -11,11 +11,11 @@ namespace Telsarel.Dtm.TorteVo.Gui
     /// In the read-only view, terminal connections and three named alarm check boxes get templates
     /// from the page dictionary. Other check boxes get a yes/no template.
     /// </summary>
-    public class ParameterisationPageReadOnlyTemplateSelector : ReadOnlyTemplateSelector
+    public class ParameterisationPageReadOnlyTemplateSelector : TemplateSelector
     {
         private readonly ResourceDictionary _resourceDictionary;
 
-        public ParameterisationPageReadOnlyTemplateSelector()
+        public ParameterisationPageReadOnlyTemplateSelector() : base(new ReadOnlyDataTemplateMapping())
         {
             // Each instance loads its own copy of the dictionary. An unknown key returns null, so
             // the selector would return no template.
