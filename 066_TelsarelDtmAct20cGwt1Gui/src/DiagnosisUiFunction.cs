@@ -55,7 +55,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
             _viewModel = new DiagnosisVm(UserInterfaceFunctionComponent);
 
             // Any failure of the initial request, including a wrong response count or type, shows
-            // the partially online state, the same value set for PartiallyOnline.
+            // the partially online state, the same value set for Disturbed.
             try
             {
                 var diagnosisInitResponse = await GetDiagnosisDataAsync().ConfigureAwait(false);
@@ -74,7 +74,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
 
             UserInterfaceFunctionComponent.Function.SetDataSource(DataSource.Online);
 
-            UserInterfaceFunctionComponent.Function.SetParametersSummaryState(ParametersSummaryState.Disabled);
+            UserInterfaceFunctionComponent.Function.SetParametersSummaryState(ParametersSummaryState.Unavailable);
         }
 
         /// <inheritdoc />
@@ -106,15 +106,15 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
             }
             else if (eventMessage is CommunicationStateChangedEventMessage communicationStateChangedEventMessage)
             {
-                if (communicationStateChangedEventMessage.CommunicationState == CommunicationState.Offline)
+                if (communicationStateChangedEventMessage.CommunicationState == CommunicationState.Stopped)
                 {
                     UserInterfaceFunctionComponent.Function.SendCloseRequest();
                 }
                 else
                 {
-                    // Every state other than Offline lands here. The flag is true only for
-                    // PartiallyOnline.
-                    _viewModel.UpdateConnectionState(communicationStateChangedEventMessage.CommunicationState == CommunicationState.PartiallyOnline);
+                    // Every state other than Stopped lands here. The flag is true only for
+                    // Disturbed.
+                    _viewModel.UpdateConnectionState(communicationStateChangedEventMessage.CommunicationState == CommunicationState.Disturbed);
                 }
             }
         }

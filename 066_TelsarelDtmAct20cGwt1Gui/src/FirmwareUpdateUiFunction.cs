@@ -65,17 +65,17 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
             // model's call returns at once while CloseAsync can still wait for it.
             _applyTask = Task.Run(async () =>
             {
-                var finishContinue = await SendAsync(FirmwareUpdateCommands.Continue, string.Empty).ConfigureAwait(false);
-                // Only a ResetFirmwareProtocol answer shows the message and sends the
+                var finishContinue = await SendAsync(FirmwareUpdateCommands.StartUpdate, string.Empty).ConfigureAwait(false);
+                // Only an UploadFinished answer shows the message and sends the
                 // acknowledgement. A missing or differently typed response skips both.
-                if (finishContinue?.Command == FirmwareUpdateCommands.ResetFirmwareProtocol)
+                if (finishContinue?.Command == FirmwareUpdateCommands.UploadFinished)
                 {
                     await UserInterfaceFunctionComponent.FrameUi.ShowMessageBoxAsync(
                         CwtGuiResources.FirmwareUpdateFinish_Protocol_MessageBox_Text,
                         CwtGuiResources.FirmwareUpdateFinish_Protocol_MessageBox_Caption,
                         MessageBoxButton.OK,
                         MessageBoxImage.Asterisk).ConfigureAwait(false);
-                    await SendAsync(FirmwareUpdateCommands.AcknowledgeMessageForResettingFirmwareProtocol, string.Empty).ConfigureAwait(false);
+                    await SendAsync(FirmwareUpdateCommands.Finish, string.Empty).ConfigureAwait(false);
                 }
 
                 // The close request is sent after the sequence, whatever the device answered.
@@ -85,8 +85,8 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
 
         private async Task<LoadResult> LoadAction(string imageFilePath)
         {
-            var loadResult = await SendAsync(FirmwareUpdateCommands.Load, _viewModel.ImageFilePath);
-            if (loadResult?.Command == FirmwareUpdateCommands.StartFirmwareUpdate)
+            var loadResult = await SendAsync(FirmwareUpdateCommands.DownloadFilePath, _viewModel.ImageFilePath);
+            if (loadResult?.Command == FirmwareUpdateCommands.UploadSoftwareVersion)
             {
                 // Data holds at least two ';'-separated fields. For example, "2.1;1.4" gives
                 // firmware version "2.1" and device version "1.4".

@@ -60,10 +60,10 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
 
         private void HandleEventMessage(DtmEventMessage eventMessage)
         {
-            // Only a change to Offline closes the window. Other states and message types are
+            // Only a change to Stopped closes the window. Other states and message types are
             // ignored.
             if (eventMessage is CommunicationStateChangedEventMessage communicationStateChangedEventMessage &&
-                communicationStateChangedEventMessage.CommunicationState == CommunicationState.Offline)
+                communicationStateChangedEventMessage.CommunicationState == CommunicationState.Stopped)
             {
                 UserInterfaceFunctionComponent.Function.SendCloseRequest();
             }

@@ -2,13 +2,12 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using Telsarel.Dtm.Act20cGwt1.Shared.Definitions.Enumerations;
-using Telsarel.Dtm.Common.Gui.Controls.LedControl;
+using static Telsarel.Dtm.Common.Gui.Controls.LedControl;
 
 namespace Telsarel.Dtm.Act20cGwt1.Gui.Converters
 {
     /// <summary>
-    /// Maps the device-side LEDStatus enum onto the shared LED control's colours, so flashing
-    /// states show as orange variants. Only used one way; binding back to the source throws.
+    /// Maps the device-side LEDStatus enum onto the shared LED control's colours, state by state. Only used one way; binding back to the source throws.
     /// </summary>
     [ValueConversion(typeof(LEDStatus), typeof(LedStatus))]
     public class LedStatusConverter : IValueConverter
@@ -17,12 +16,12 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.Converters
         {
             switch ((LEDStatus)value)
             {
-                case LEDStatus.On: return LedStatus.Green;
+                case LEDStatus.PermanentGreen: return LedStatus.PermanentGreen;
                 case LEDStatus.Off: return LedStatus.Off;
-                case LEDStatus.Flashing: return LedStatus.Orange;
-                case LEDStatus.FlashingRedOff: return LedStatus.OrangeRedOff;
-                case LEDStatus.FlashingRedOn: return LedStatus.OrangeRedOn;
-                case LEDStatus.RedOn: return LedStatus.Red;
+                case LEDStatus.RedBlinking: return LedStatus.RedBlinking;
+                case LEDStatus.RedGreenBlinking: return LedStatus.RedGreenBlinking;
+                case LEDStatus.RedFlashing: return LedStatus.RedFlashing;
+                case LEDStatus.PermanentRed: return LedStatus.PermanentRed;
                 // Any value not listed, including ones added to LEDStatus later, renders as an
                 // unlit LED rather than failing.
                 default: return LedStatus.Off;

@@ -19,12 +19,12 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
             {
                 DiagnosisInfo = new Common.BusinessLogic.Messages.DeviceDiagnosisInfo
                 {
-                    DeviceStatusFlag = StatusFlag.Checked,
+                    DeviceStatusFlag = StatusFlag.Maintenance,
                     DiagnosisItems = new[]
                     {
                         new Common.BusinessLogic.Messages.DiagnosisItem
                         {
-                            ConfiguredStatusFlag = StatusFlag.Checked,
+                            ConfiguredStatusFlag = StatusFlag.Maintenance,
                             IsActive = true,
                             Group = "Configuration",
                             Label = "New Module",
@@ -34,7 +34,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
                 },
                 StationDiagnosisInfo = new StationDiagnosisInfo
                 {
-                    StationStatusFlag = StatusFlag.Invalid,
+                    StationStatusFlag = StatusFlag.FunctionCheck,
                     Modules = new[]
                     {
                         new ModuleDiagnosisItem
@@ -42,7 +42,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
                             // Address 1 makes ModuleDiagnosisItemVm label this row "Gateway:".
                             // Address 2's NewCCDevice status has an error description, so its tag
                             // and type would be hidden anyway.
-                            DeviceStatus = NE107CCDeviceStatus.GwtConfigurationMismatch,
+                            DeviceStatus = NE107CCDeviceStatus.InvalidCCDevice,
                             Address = 1,
                             DeviceTag = "MY GWT",
                             DeviceType = "The gateway Device Type",
@@ -55,21 +55,21 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
                         },
                         new ModuleDiagnosisItem
                         {
-                            DeviceStatus = NE107CCDeviceStatus.NoErrorsDetected,
+                            DeviceStatus = NE107CCDeviceStatus.DiagnosisEnabled,
                             Address = 3,
                             DeviceTag = "MY CM3",
                             DeviceType = "CM device type",
                         },
                         new ModuleDiagnosisItem
                         {
-                            DeviceStatus = NE107CCDeviceStatus.CCDeviceConfigurationMismatch,
+                            DeviceStatus = NE107CCDeviceStatus.InvalidCCDevice,
                             Address = 4,
                             DeviceTag = "MY CM4",
                             DeviceType = "CM device type",
                         },
                     },
                 },
-                LedInfo = new GwtLedInfo { PwrLed = LEDStatus.On, SstatLed = LEDStatus.Blinking },
+                LedInfo = new GwtLedInfo { PwrLed = LEDStatus.PermanentGreen, SstatLed = LEDStatus.RedGreenBlinking },
                 TotalOperationHours = 200,
             };
         }

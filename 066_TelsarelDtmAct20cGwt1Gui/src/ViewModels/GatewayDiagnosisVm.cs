@@ -87,32 +87,32 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
         }
 
         /// <summary>
-        /// A missing flag maps to NotAvailableInactive and returns before the inactive offset.
+        /// A missing flag maps to Deactivated and returns before the inactive offset.
         /// </summary>
         private static ExtendedDiagnosisIconSet MapToStatusIcon(StatusFlag? configuredStatusFlag, bool isActive)
         {
             if (!configuredStatusFlag.HasValue)
             {
-                return ExtendedDiagnosisIconSet.NotAvailableInactive;
+                return ExtendedDiagnosisIconSet.Deactivated;
             }
 
             ExtendedDiagnosisIconSet iconSet;
             switch (configuredStatusFlag.Value)
             {
-                case StatusFlag.Unspecified:
-                    iconSet = ExtendedDiagnosisIconSet.NotAvailableInactive;
+                case StatusFlag.Ok:
+                    iconSet = ExtendedDiagnosisIconSet.Ok;
                     break;
-                case StatusFlag.Failed:
-                    iconSet = ExtendedDiagnosisIconSet.Failure;
+                case StatusFlag.Failure:
+                    iconSet = ExtendedDiagnosisIconSet.FailureActive;
                     break;
-                case StatusFlag.NeedsAdjustment:
-                    iconSet = ExtendedDiagnosisIconSet.OutOfSpecification;
+                case StatusFlag.OutOfSpecification:
+                    iconSet = ExtendedDiagnosisIconSet.OutOfSpecificationActive;
                     break;
-                case StatusFlag.Checked:
-                    iconSet = ExtendedDiagnosisIconSet.MaintenanceRequired;
+                case StatusFlag.Maintenance:
+                    iconSet = ExtendedDiagnosisIconSet.MaintenanceRequiredActive;
                     break;
-                case StatusFlag.Invalid:
-                    iconSet = ExtendedDiagnosisIconSet.NotAvailableActive;
+                case StatusFlag.FunctionCheck:
+                    iconSet = ExtendedDiagnosisIconSet.FunctionCheckActive;
                     break;
                 default:
                     // Any other flag value throws, which aborts the whole list built in Update.

@@ -7,7 +7,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
     using Shared.Messages;
     using Common.BusinessLogic.Messages;
     using Common.Gui;
-    using Common.Gui.Controls.LedControl;
+    using static Common.Gui.Controls.LedControl;
     using Common.TapApm.TapDtmComponent;
     using SydaRio.DtmManager.Gui.ViewModel;
 
@@ -58,7 +58,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
         {
             get
             {
-                return _currentState == true ? LedStatus.Blinking : LedStatus.Off;
+                return _currentState == true ? LedStatus.RedGreenBlinking : LedStatus.Off;
             }
         }
 

@@ -30,9 +30,9 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
         {
             get
             {
-                // DefaultGwtConfigurationNotCopied counts as normal, like NoErrorsDetected.
-                return _diagnosisItem.DeviceStatus != NE107CCDeviceStatus.NoErrorsDetected
-                       && _diagnosisItem.DeviceStatus != NE107CCDeviceStatus.DefaultGwtConfigurationNotCopied;
+                // DiagnosisDisabled counts as normal, like DiagnosisEnabled.
+                return _diagnosisItem.DeviceStatus != NE107CCDeviceStatus.DiagnosisEnabled
+                       && _diagnosisItem.DeviceStatus != NE107CCDeviceStatus.DiagnosisDisabled;
             }
         }
 

@@ -11,6 +11,7 @@ namespace Cynorix.Dtm.Functions
         Cancel,
         CloseUserInterface,
         /// <summary>One button that ends a dialog (OK or Cancel).</summary>
-        OkCancel
+        OkCancel,
+        Refresh
     }
 }
