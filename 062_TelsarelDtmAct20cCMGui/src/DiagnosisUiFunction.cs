@@ -27,7 +27,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
     {
         private DiagnosisVm _viewModel;
 
-        public override UiOperationMode OperationMode => UiOperationMode.ModeLess;
+        public override UiOperationMode OperationMode => UiOperationMode.NonModal;
 
         public override object CreateControl()
         {

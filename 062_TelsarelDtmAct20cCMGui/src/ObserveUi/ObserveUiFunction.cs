@@ -6,6 +6,7 @@ using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
 using Nito.AsyncEx;
+using Telsarel.Dtm.Act20cCM.Gui.Views;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
@@ -29,7 +30,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
       /// <summary>
       /// Defines if the UId works in UI or RUN mode
       /// </summary>
-      public override UiOperationMode OperationMode => UiOperationMode.RunTime;
+      public override UiOperationMode OperationMode => UiOperationMode.Online;
 
       /// <summary>
       /// Relies on InitializeAsync having run first; before that _viewModel is null.
@@ -113,8 +114,8 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          _viewModel = new ObserveUiViewModel(this.UserInterfaceFunctionComponent);
          this.UserInterfaceFunctionComponent.DtmUiMessaging.DtmSpecificEventOccured += this.HandleDtmSpecificEvent;
 
-         this.UserInterfaceFunctionComponent.Function.SetDataSource(DataSource.Memory);
-         this.UserInterfaceFunctionComponent.Function.SetParametersSummaryState(ParametersSummaryState.Inconsistent);
+         this.UserInterfaceFunctionComponent.Function.SetDataSource(DataSource.DtmMemory);
+         this.UserInterfaceFunctionComponent.Function.SetParametersSummaryState(ParametersSummaryState.Unavailable);
          InitViewModelAsync().FireAndForget();
          return Task.CompletedTask;
       }
@@ -128,7 +129,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          var response =
             (InitObserveUiResponse)await this.UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(new InitObserveUiRequest(this.UserInterfaceFunctionComponent.Function.InvokeId), null, System.Threading.CancellationToken.None).ConfigureAwait(false);
 
-         _viewModel.UpdateConnectionState(response.CommunicationState == CommunicationState.Connected);
+         _viewModel.UpdateConnectionState(response.CommunicationState == CommunicationState.Disturbed);
          _viewModel.UpdateIdentificationData(response.IdentificationData);
          _viewModel.UpdateObserveData(response.ObserveData);
 
@@ -158,7 +159,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
             }
             else if (eventMessage is CommunicationStateChangedEventMessage
                      && ((CommunicationStateChangedEventMessage)eventMessage).CommunicationState ==
-                     CommunicationState.Disconnected)
+                     CommunicationState.Stopped)
             {
                this.UserInterfaceFunctionComponent.Function.SendCloseRequest();
             }
@@ -178,7 +179,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          if (observeUpdateEventMessage.CommunicationState != null)
          {
             _viewModel.UpdateConnectionState(
-               observeUpdateEventMessage.CommunicationState == CommunicationState.Connected);
+               observeUpdateEventMessage.CommunicationState == CommunicationState.Disturbed);
          }
 
          if (observeUpdateEventMessage.IdentificationData != null)

@@ -24,10 +24,10 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
 
       public ObserveUiViewModel(IUserInterfaceFunctionComponentAsync component)
       {
-         _identificationAreaVm = CmGuiFactory.CreateIdentificationAreaViewModel(component, DataSource.Memory);
+         _identificationAreaVm = CmGuiFactory.CreateIdentificationAreaViewModel(component, DataSource.Dtm);
          _identificationAreaVm.ShowIdentificationArea = component.Function.ShowIdentificationArea;
 
-         this.CmObserveScreenVm = new CmObserveScreenVm(component.GetDtmTypeInfo().Id);
+         this.CmObserveScreenVm = new CmObserveScreenVm(component.GetDtmTypeInfo().DeviceTypeId);
       }
 
       public IIdentificationAreaVm IdentificationAreaVm => _identificationAreaVm;

@@ -45,7 +45,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
             // Each snapshot built by SendUpdateToBusinessLogic is handed to this sender, which
             // calls SendUpdateToBusinessLogicAsync.
             _updateSender = new UpdateSender<CmSimulationData>(SendUpdateToBusinessLogicAsync);
-            var deviceType = _component.GetDtmTypeInfo().Id;
+            var deviceType = _component.GetDtmTypeInfo().DeviceTypeId;
             // Keyed by analog-input range: one table for average measuring (true), one for RMS.
             // Update picks the table by the current measuring method.
             _rangeInfoLookupAvg = ObserveDefinitions.GetRangeInfoLookup(deviceType, true);
@@ -138,17 +138,17 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
         {
             switch (simulationData.AoRange)
             {
-                case AORanges.Range0To5V:
-                case AORanges.Range1ToV:
-                case AORanges.Range2To10V:
-                case AORanges.Range0to10V:
-                case AORanges.Range5VTo5V:
-                case AORanges.Range10VTo10V:
+                case AORanges.Voltage_0_5V:
+                case AORanges.Voltage_1_5V:
+                case AORanges.Voltage_2_10V:
+                case AORanges.Voltage_0_10V:
+                case AORanges.Voltage_m5_5V:
+                case AORanges.Voltage_m10_10V:
                     AnalogOutputUnit = "V";
                     break;
-                case AORanges.Range0To20mA:
-                case AORanges.Range4To20mA:
-                case AORanges.Range20mATo20mA:
+                case AORanges.Current_0_20mA:
+                case AORanges.Current_4_20mA:
+                case AORanges.Current_m20_20mA:
                     AnalogOutputUnit = "mA";
                     break;
             }
@@ -159,9 +159,9 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
             AnalogOutputMaxSlider = (int) outputRangeInfo.RangeEnd;
             AnalogOutputMinSlider = (int) outputRangeInfo.RangeStart;
 
-            // Only Average uses the average table; every other measuring method uses the RMS
+            // Only ArithmeticAverage uses the average table; every other measuring method uses the RMS
             // table.
-            var inputRangeInfo = simulationData.AiMeasuringMethod == AIMeasuringMethods.Average ? _rangeInfoLookupAvg[simulationData.AiRange] : _rangeInfoLookupRms[simulationData.AiRange];
+            var inputRangeInfo = simulationData.AiMeasuringMethod == AIMeasuringMethods.ArithmeticAverage ? _rangeInfoLookupAvg[simulationData.AiRange] : _rangeInfoLookupRms[simulationData.AiRange];
             AnalogInputMaxSlider = (int) inputRangeInfo.RangeEnd;
             AnalogInputMinSlider = (int) inputRangeInfo.RangeStart;
 

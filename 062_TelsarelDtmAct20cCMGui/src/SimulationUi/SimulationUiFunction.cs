@@ -6,6 +6,7 @@ using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
+using Telsarel.Dtm.Act20cCM.Gui.Views;
 using Telsarel.Dtm.Common.TapApm.TapGui;
 using System.Threading.Tasks;
 
@@ -21,7 +22,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
     {
         private readonly SimulationUiViewModel _viewModel = new SimulationUiViewModel();
 
-        public override UiOperationMode OperationMode => UiOperationMode.Connected;
+        public override UiOperationMode OperationMode => UiOperationMode.Online;
 
         /// <summary>
         /// Intentionally empty.

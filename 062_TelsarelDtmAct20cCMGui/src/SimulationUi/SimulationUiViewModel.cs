@@ -4,11 +4,11 @@ using System.Threading.Tasks;
 using System.Windows;
 using Fdt;
 using Cynorix.Dtm;
-using Cynorix.Dtm.CommonComponent.Contract.Logging;
+using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.Functions;
 using Cynorix.Dtm.Ui;
 using SydaRio.DtmManager.Gui.ViewModel;
-using Telsarel.Dtm.Act20cCM.Shared.Definitions.Identification;
+using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
@@ -97,7 +97,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
             _component.DtmUiMessaging.DtmSpecificEventOccured += HandleDtmSpecificEvent;
 
             _component.Function.SetDataSource(DataSource.Offline);
-            _component.Function.SetParametersSummaryState(ParametersSummaryState.NotSynchronized);
+            _component.Function.SetParametersSummaryState(ParametersSummaryState.Unavailable);
         }
 
         private void UpdateConnectionState(bool isConnectionDisturbed)
@@ -128,15 +128,15 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
                 var connectionStateEvent = msg as CommunicationStateChangedEventMessage;
                 if (connectionStateEvent != null)
                 {
-                    // A connection that ended with an error closes the UI. Any other state counts
-                    // as disturbed only while reconnecting.
-                    if(connectionStateEvent.CommunicationState == CommunicationState.TerminatedWithError)
+                    // A stopped connection closes the UI. Any other state counts as disturbed
+                    // only while Disturbed.
+                    if(connectionStateEvent.CommunicationState == CommunicationState.Stopped)
                     {
                         _component.Function.SendCloseRequest();
                     }
                     else
                     {
-                        UpdateConnectionState(connectionStateEvent.CommunicationState == CommunicationState.StartedReconnecting);
+                        UpdateConnectionState(connectionStateEvent.CommunicationState == CommunicationState.Disturbed);
                     }
                 }
             }
@@ -159,7 +159,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.SimulationUi
             if (updateSimulation.CommunicationState != null)
             {
                 UpdateConnectionState(updateSimulation.CommunicationState.Value ==
-                                      CommunicationState.StartedReconnecting);
+                                      CommunicationState.Disturbed);
             }
 
             if (updateSimulation.IdentificationData != null)

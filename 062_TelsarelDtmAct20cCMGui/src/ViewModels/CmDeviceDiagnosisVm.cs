@@ -29,7 +29,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ViewModels
         public CmDeviceDiagnosisVm(IUserInterfaceFunctionComponentAsync component)
         {
             _component = component;
-            var deviceType = _component.GetDtmTypeInfo().Id;
+            var deviceType = _component.GetDtmTypeInfo().DeviceTypeId;
             // The constructor throws NotSupportedException for any device type other than CMT10,
             // CMT60 or CML10.
             DeviceFrontImage = GetDeviceFrontImage(deviceType);
@@ -112,27 +112,27 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ViewModels
         {
             if (configuredStatusFlag == null)
             {
-                return ExtendedDiagnosisIconSet.UnknownStatusInactive;
+                return ExtendedDiagnosisIconSet.Deactivated;
             }
 
             ExtendedDiagnosisIconSet statusIcon;
 
             switch (configuredStatusFlag.Value)
             {
-                case StatusFlag.NotSpecified:
-                    statusIcon = ExtendedDiagnosisIconSet.UnknownStatusInactive;
+                case StatusFlag.FunctionCheck:
+                    statusIcon = ExtendedDiagnosisIconSet.FunctionCheckActive;
                     break;
                 case StatusFlag.Ok:
-                    statusIcon = ExtendedDiagnosisIconSet.OkStatusAvailable;
+                    statusIcon = ExtendedDiagnosisIconSet.Ok;
                     break;
-                case StatusFlag.NonCriticalDeviation:
-                    statusIcon = ExtendedDiagnosisIconSet.OutOfSpecStatusAvailable;
+                case StatusFlag.OutOfSpecification:
+                    statusIcon = ExtendedDiagnosisIconSet.OutOfSpecificationActive;
                     break;
                 case StatusFlag.Failure:
-                    statusIcon = ExtendedDiagnosisIconSet.FailureStatusAvailable;
+                    statusIcon = ExtendedDiagnosisIconSet.FailureActive;
                     break;
                 case StatusFlag.Maintenance:
-                    statusIcon = ExtendedDiagnosisIconSet.MaintenanceRequiredStatusAvailable;
+                    statusIcon = ExtendedDiagnosisIconSet.MaintenanceRequiredActive;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -140,7 +140,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ViewModels
 
             if (!isActive)
             {
-                statusIcon += 5; // the enum values for the _NotAvailable icons are the value of the normal icon plus 5
+                statusIcon += 5; // the enum values for the Inactive icons are the value of the normal icon plus 5
             }
 
             return statusIcon;

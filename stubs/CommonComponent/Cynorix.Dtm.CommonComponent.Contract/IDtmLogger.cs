@@ -8,6 +8,8 @@ namespace Cynorix.Dtm.CommonComponent.Contract
         void LogError(object source, string message);
         void LogError(object source, Exception exception, string message);
 
+        void LogWarning(object source, string format, params object[] args);
+
         void LogInfo(object source, string format, params object[] args);
 
         void LogVerbose(object source, string format, params object[] args);

@@ -17,6 +17,11 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             Trace.TraceError("{0}: {1} ({2})", source, message, exception);
         }
 
+        public void LogWarning(object source, string format, params object[] args)
+        {
+            Trace.TraceWarning("{0}: {1}", source, args.Length == 0 ? format : string.Format(format, args));
+        }
+
         public void LogInfo(object source, string format, params object[] args)
         {
             Trace.TraceInformation("{0}: {1}", source, args.Length == 0 ? format : string.Format(format, args));

@@ -8,7 +8,7 @@ namespace DevExpress.Xpf.Gauges
     {
         public ObservableCollection<ScaleCustomLabel> CustomLabels { get; } = new ObservableCollection<ScaleCustomLabel>();
 
-        public ObservableCollection<LinearScaleMarker> Markers { get; } = new ObservableCollection<LinearScaleMarker>();
+        public LinearScaleMarkerCollection Markers { get; } = new LinearScaleMarkerCollection();
 
         public ObservableCollection<LinearScaleRangeBar> RangeBars { get; } = new ObservableCollection<LinearScaleRangeBar>();
 
