@@ -106,8 +106,8 @@ namespace Telsarel.Dtm.Act20cCM.Gui
             var idAreaViewModel = new IdentificationAreaVm
             {
                 PrimaryAreaFirstLine = deviceTypeInfo.ProductName,
-                PrimaryAreaSecondLine = DetermineDeviceDescription(deviceTypeInfo.Id),
-                DeviceImagePath = deviceTypeInfo.Id == Constants.Cml10DeviceTypeId ? "pack://application:,,,/Telsarel.Dtm.Act20cCM.Gui;component/Images/deviceCml.png" : "pack://application:,,,/Telsarel.Dtm.Act20cCM.Gui;component/Images/device.png"
+                PrimaryAreaSecondLine = DetermineDeviceDescription(deviceTypeInfo.DeviceTypeId),
+                DeviceImagePath = deviceTypeInfo.DeviceTypeId == Constants.Cml10DeviceTypeId ? "pack://application:,,,/Telsarel.Dtm.Act20cCM.Gui;component/Images/deviceCml.png" : "pack://application:,,,/Telsarel.Dtm.Act20cCM.Gui;component/Images/device.png"
             };
 
             return idAreaViewModel; 
