@@ -51,7 +51,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
         }
 
         /// <summary>
-        /// Scaled-int parameters are checked first and always get SignedDecimal, ignoring
+        /// Scaled-int parameters are checked first and always get Double, ignoring
         /// textBoxType. An id that is both scaled-int and device-only therefore takes the
         /// scaled-int branch. Every branch interprets text with the UI culture.
         /// </summary>
@@ -59,7 +59,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
         {
             if (ParameterModelDefinitions.IsScaledIntParameter(parameterId))
             {
-                var scaledIntTextBoxControlViewModel = new ModifiedTextboxControlViewmodel(parameterId, TextBoxType.SignedDecimal)
+                var scaledIntTextBoxControlViewModel = new ModifiedTextboxControlViewmodel(parameterId, TextBoxType.Double)
                 {
                     CurrentCulture = CultureInfo.CurrentUICulture
                 };
