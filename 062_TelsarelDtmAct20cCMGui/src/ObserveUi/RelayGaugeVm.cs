@@ -133,9 +133,9 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          {
             _lowRange.Minimum = GaugeSettings.ExtendedMinimum;
             _lowRange.Maximum = _lowLimit;
-            // Window mode shows only the outer bands, and Threshold mode only the band between the
-            // limits.
-            _lowRange.IsVisible = _relayMode == RelayModes.Window;
+            // The bands shown are where the relay is energized: beyond the limits when it is
+            // energized on alarm, between them when it is de-energized on alarm.
+            _lowRange.IsVisible = _relayMode == RelayModes.EnergizedOnAlarm;
             _lowRange.IsActive = _isActive;
             newRanges.Add(_lowRange);
          }
@@ -144,7 +144,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          // Without a limit on a side, the middle band runs out to the extended edge.
          _middleRange.Minimum = _hasLowRange ? _lowLimit : GaugeSettings.ExtendedMinimum;
          _middleRange.Maximum = _hasHighRange ? _highLimit : GaugeSettings.ExtendedMaximum;
-         _middleRange.IsVisible = _relayMode == RelayModes.Threshold;
+         _middleRange.IsVisible = _relayMode == RelayModes.DeenergizedOnAlarm;
          _middleRange.IsActive = _isActive;
          newRanges.Add(_middleRange);
 
@@ -152,7 +152,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          {
             _highRange.Minimum = _highLimit;
             _highRange.Maximum = GaugeSettings.ExtendedMaximum;
-            _highRange.IsVisible = _relayMode == RelayModes.Window;
+            _highRange.IsVisible = _relayMode == RelayModes.EnergizedOnAlarm;
             _highRange.IsActive = _isActive;
             newRanges.Add(_highRange);
          }
