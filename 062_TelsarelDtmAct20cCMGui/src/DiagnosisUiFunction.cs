@@ -36,7 +36,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
 
         public override void InvokeStandardAction(StandardActionId action)
         {
-            if (action == StandardActionId.CloseDialogOk)
+            if (action == StandardActionId.Ok)
             {
                 UserInterfaceFunctionComponent.Function.SendCloseRequest();
             }
@@ -49,7 +49,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
         protected override async Task InitializeAsync(IProgress<ProgressInfo> progress)
         {
             UserInterfaceFunctionComponent.Function.SetStandardActions(new FdtList<StandardActionItem>(
-                new StandardActionItem(true, StandardActionId.CloseDialogOk)));
+                new StandardActionItem(true, StandardActionId.Ok)));
 
             // Created before the request so that the error path and CreateControl always have an
             // instance.
@@ -75,7 +75,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
             UserInterfaceFunctionComponent.DtmUiMessaging.DtmSpecificEventOccured += HandleDtmSpecificEvent;
 
             UserInterfaceFunctionComponent.Function.SetDataSource(DataSource.Online);
-            UserInterfaceFunctionComponent.Function.SetParametersSummaryState(ParametersSummaryState.OutOfIntegrityCheck);
+            UserInterfaceFunctionComponent.Function.SetParametersSummaryState(ParametersSummaryState.Unavailable);
         }
 
         protected override Task CloseAsync(IProgress<ProgressInfo> progress)
@@ -107,15 +107,15 @@ namespace Telsarel.Dtm.Act20cCM.Gui
             if (eventMessage is CommunicationStateChangedEventMessage dtmUiCommunicationMessage)
             {
                 // Close the user interface function if disconnect message from the Business Logic DTM is received, because then the DTM was disconnected.
-                if (dtmUiCommunicationMessage.CommunicationState == CommunicationState.Disconnected)
+                if (dtmUiCommunicationMessage.CommunicationState == CommunicationState.Stopped)
                 {
                     UserInterfaceFunctionComponent.Function.SendCloseRequest();
                 }
                 else
                 {
                     // Any other state only updates the error indicator, which is true just for
-                    // DisconnectedDueToError.
-                    _viewModel.UpdateConnectionState(dtmUiCommunicationMessage.CommunicationState == CommunicationState.DisconnectedDueToError);
+                    // Disturbed.
+                    _viewModel.UpdateConnectionState(dtmUiCommunicationMessage.CommunicationState == CommunicationState.Disturbed);
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
 
             if (diagnosisUpdateEventMessage.CommunicationState != null)
             {
-                _viewModel.UpdateConnectionState(diagnosisUpdateEventMessage.CommunicationState.Value == CommunicationState.DisconnectedDueToError);
+                _viewModel.UpdateConnectionState(diagnosisUpdateEventMessage.CommunicationState.Value == CommunicationState.Disturbed);
             }
 
             if (diagnosisUpdateEventMessage.IdentificationData != null)
