@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Cynorix.Dtm.CommonComponent.Contract;
@@ -5,7 +6,8 @@ using Cynorix.Dtm.CommonComponent.Contract;
 namespace Telsarel.Dtm.Common
 {
     /// <summary>
-    /// Helpers for tasks that run on without being awaited, and for awaiting wait handles.
+    /// Helpers for tasks that run on without being awaited, for awaiting wait handles, and for running work
+    /// under a semaphore.
     /// </summary>
     public static class TaskExtensions
     {
@@ -40,6 +42,54 @@ namespace Telsarel.Dtm.Common
                 Timeout.Infinite,
                 true);
             return completion.Task;
+        }
+
+        /// <summary>
+        /// Runs the action while holding the semaphore.
+        /// </summary>
+        public static async Task ExecuteWithSemaphoreAsync(this SemaphoreSlim semaphore, Action action)
+        {
+            await semaphore.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                semaphore.Release();
+            }
+        }
+
+        /// <summary>
+        /// Runs the asynchronous function while holding the semaphore, until its task completes.
+        /// </summary>
+        public static async Task ExecuteWithSemaphoreAsync(this SemaphoreSlim semaphore, Func<Task> function)
+        {
+            await semaphore.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                await function().ConfigureAwait(false);
+            }
+            finally
+            {
+                semaphore.Release();
+            }
+        }
+
+        /// <summary>
+        /// Runs the asynchronous function while holding the semaphore and returns its result.
+        /// </summary>
+        public static async Task<T> ExecuteWithSemaphoreAsync<T>(this SemaphoreSlim semaphore, Func<Task<T>> function)
+        {
+            await semaphore.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                return await function().ConfigureAwait(false);
+            }
+            finally
+            {
+                semaphore.Release();
+            }
         }
     }
 }

@@ -8,6 +8,7 @@ using Telsarel.CANopen.DataTypes.Communication;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Parameter.Model;
 using Telsarel.Dtm.Act20cCM.Shared;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.TapApm;
 

@@ -12,6 +12,7 @@ using Telsarel.Dtm.Act20cCM.BusinessLogic.Model;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Model;

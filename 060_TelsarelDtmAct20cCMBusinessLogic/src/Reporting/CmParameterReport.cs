@@ -5,6 +5,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using Telsarel.Dtm.Act20cCM.BusinessLogic.Model;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Common.Gui.PresentationModel;
 using Telsarel.Dtm.Common.BusinessLogic.Model;

@@ -17,6 +17,7 @@ using Telsarel.Dtm.Act20cGwt1.BusinessLogic.Model;
 using Telsarel.Dtm.Act20cGwt1.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Act20cGwt1.Shared.Messages;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.BusinessLogic;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
