@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Fdt;
-using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Xunit;
 
 namespace Telsarel.Dtm.Act20c.Tests
@@ -26,10 +25,8 @@ namespace Telsarel.Dtm.Act20c.Tests
 
                 var lines = File.ReadAllLines(path);
                 Assert.Equal("Register;Bit;Bits;Function;Parameter;Label;Unit", lines[0]);
-                // the function column is the enum name, which an alias of the same value may take
-                var holding = ModbusFunction.HoldingRegister.ToString();
-                Assert.StartsWith($"32768;0;64;{holding};HardwareVersion;", lines[1]);
-                Assert.Contains(lines, line => line.StartsWith($"32842;0;16;{holding};LockDevice;"));
+                Assert.StartsWith("32768;0;64;HoldingRegister;HardwareVersion;", lines[1]);
+                Assert.Contains(lines, line => line.StartsWith("32842;0;16;HoldingRegister;LockDevice;"));
             }
             finally
             {

@@ -9,7 +9,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
     internal class BusMappings : IBusMappings
     {
         /// <summary>
-        /// Holding-register entries, read with ReadHoldingRegistersRead, carry converters in both
+        /// Holding-register entries, read with ModbusFunction.HoldingRegister, carry converters in both
         /// directions so they can be read and written. Input-register entries near the end only
         /// have ConvertToTargetType and are read-only status values. StartAddress is a register
         /// index, and each register is 16 bits wide. Dictionary.Add throws on a duplicate key, so
@@ -24,7 +24,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("SensorType", new ModbusMapping<int>()
             {
                 ParameterId = "SensorType",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 0,
                 StartBitPosition = 0,
                 NumberOfBits = 8,
@@ -35,7 +35,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("ThreeWireSensing", new ModbusMapping<bool>()
             {
                 ParameterId = "ThreeWireSensing",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 0,
                 StartBitPosition = 8,
                 NumberOfBits = 1,
@@ -46,7 +46,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("BurnoutAction", new ModbusMapping<int>()
             {
                 ParameterId = "BurnoutAction",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 0,
                 StartBitPosition = 12,
                 NumberOfBits = 3,
@@ -60,7 +60,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1ResetType", new ModbusMapping<int>()
             {
                 ParameterId = "Alarm1ResetType",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 1,
                 StartBitPosition = 4,
                 NumberOfBits = 1,
@@ -71,7 +71,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1Type", new ModbusMapping<int>()
             {
                 ParameterId = "Alarm1Type",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 1,
                 StartBitPosition = 1,
                 NumberOfBits = 3,
@@ -82,7 +82,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1OutputType", new ModbusMapping<int>()
             {
                 ParameterId = "Alarm1OutputType",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 1,
                 StartBitPosition = 0,
                 NumberOfBits = 1,
@@ -93,7 +93,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2ResetType", new ModbusMapping<int>()
             {
                 ParameterId = "Alarm2ResetType",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 1,
                 StartBitPosition = 12,
                 NumberOfBits = 1,
@@ -104,7 +104,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2Type", new ModbusMapping<int>()
             {
                 ParameterId = "Alarm2Type",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 1,
                 StartBitPosition = 9,
                 NumberOfBits = 3,
@@ -115,7 +115,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2OutputType", new ModbusMapping<int>()
             {
                 ParameterId = "Alarm2OutputType",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 1,
                 StartBitPosition = 8,
                 NumberOfBits = 1,
@@ -126,7 +126,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("SincFilterADC", new ModbusMapping<int>()
             {
                 ParameterId = "SincFilterADC",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 2,
                 StartBitPosition = 0,
                 NumberOfBits = 16,
@@ -137,7 +137,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("DecimationADC", new ModbusMapping<int>()
             {
                 ParameterId = "DecimationADC",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 3,
                 StartBitPosition = 0,
                 NumberOfBits = 16,
@@ -148,7 +148,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("IpBufferADC", new ModbusMapping<bool>()
             {
                 ParameterId = "IpBufferADC",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 4,
                 StartBitPosition = 0,
                 NumberOfBits = 1,
@@ -160,7 +160,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Inhibit", new ModbusMapping<bool>()
             {
                 ParameterId = "Inhibit",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 5,
                 StartBitPosition = 8,
                 NumberOfBits = 1,
@@ -171,7 +171,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("ReloadFromEEPROM", new ModbusMapping<bool>()
             {
                 ParameterId = "ReloadFromEEPROM",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 5,
                 StartBitPosition = 0,
                 NumberOfBits = 1,
@@ -185,7 +185,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1TripRaw", new ModbusMapping<UInt32>()
             {
                 ParameterId = "Alarm1TripRaw",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 6,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -196,7 +196,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1ResetRaw", new ModbusMapping<UInt32>()
             {
                 ParameterId = "Alarm1ResetRaw",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 8,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -207,7 +207,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2TripRaw", new ModbusMapping<UInt32>()
             {
                 ParameterId = "Alarm2TripRaw",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 10,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -218,7 +218,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2ResetRaw", new ModbusMapping<UInt32>()
             {
                 ParameterId = "Alarm2ResetRaw",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 12,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -231,7 +231,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1TripDelay", new ModbusMapping<byte>()
             {
                 ParameterId = "Alarm1TripDelay",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 14,
                 StartBitPosition = 8,
                 NumberOfBits = 8,
@@ -243,7 +243,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1ResetDelay", new ModbusMapping<byte>()
             {
                 ParameterId = "Alarm1ResetDelay",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 14,
                 StartBitPosition = 0,
                 NumberOfBits = 8,
@@ -254,7 +254,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2TripDelay", new ModbusMapping<byte>()
             {
                 ParameterId = "Alarm2TripDelay",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 15,
                 StartBitPosition = 8,
                 NumberOfBits = 8,
@@ -265,7 +265,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2ResetDelay", new ModbusMapping<byte>()
             {
                 ParameterId = "Alarm2ResetDelay",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 15,
                 StartBitPosition = 0,
                 NumberOfBits = 8,
@@ -278,7 +278,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("MaxPotValue", new ModbusMapping<float>()
             {
                 ParameterId = "MaxPotValue",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 16,
                 StartBitPosition = 0,
                 NumberOfBits = 16,
@@ -290,7 +290,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData300V", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData300V",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 17,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -301,7 +301,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData5A", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData5A",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 19,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -312,7 +312,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData25mA", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData25mA",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 21,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -323,7 +323,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData12kOhm", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData12kOhm",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 23,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -334,7 +334,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData1k5Ohm", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData1k5Ohm",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 25,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -345,7 +345,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData750Ohm", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData750Ohm",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 27,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -356,7 +356,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData30V", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData30V",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 29,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -367,7 +367,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData600mV", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData600mV",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 31,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -378,7 +378,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("FactoryCalData150mV", new ModbusMapping<UInt32>()
             {
                 ParameterId = "FactoryCalData150mV",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 33,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -391,7 +391,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData300V", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData300V",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 48,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -402,7 +402,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData5A", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData5A",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 50,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -413,7 +413,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData25mA", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData25mA",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 52,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -424,7 +424,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData12kOhm", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData12kOhm",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 54,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -435,7 +435,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData1k5Ohm", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData1k5Ohm",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 56,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -447,7 +447,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData750Ohm", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData750Ohm",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 58,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -458,7 +458,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData30V", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData30V",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 60,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -469,7 +469,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData600mV", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData600mV",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 62,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -480,7 +480,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CalData150mV", new ModbusMapping<UInt32>()
             {
                 ParameterId = "CalData150mV",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 64,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -493,7 +493,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("IdTag", new ModbusMapping<string>()
             {
                 ParameterId = "IdTag",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 66,
                 StartBitPosition = 0,
                 NumberOfBits = 256,
@@ -504,7 +504,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("UserReference", new ModbusMapping<string>()
             {
                 ParameterId = "UserReference",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 82,
                 StartBitPosition = 0,
                 NumberOfBits = 256,
@@ -517,7 +517,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("UnitType", new ModbusMapping<string>()
             {
                 ParameterId = "UnitType",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 99,
                 StartBitPosition = 0,
                 NumberOfBits = 192,
@@ -530,7 +530,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("SerialNumber", new ModbusMapping<string>()
             {
                 ParameterId = "SerialNumber",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 111,
                 StartBitPosition = 0,
                 NumberOfBits = 96,
@@ -543,7 +543,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Version", new ModbusMapping<string>()
             {
                 ParameterId = "Version",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 117,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -554,7 +554,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("HardwareRevision", new ModbusMapping<string>()
             {
                 ParameterId = "HardwareRevision",
-                ModbusFunction = ModbusFunction.ReadHoldingRegistersRead,
+                ModbusFunction = ModbusFunction.HoldingRegister,
                 StartAddress = 119,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -568,7 +568,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1Tripped", new ModbusMapping<bool>()
             {
                 ParameterId = "Alarm1Tripped",
-                ModbusFunction = ModbusFunction.ReadInputRegistersRead,
+                ModbusFunction = ModbusFunction.InputRegister,
                 StartAddress = 0,
                 StartBitPosition = 9,
                 NumberOfBits = 1,
@@ -578,7 +578,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2Tripped", new ModbusMapping<bool>()
             {
                 ParameterId = "Alarm2Tripped",
-                ModbusFunction = ModbusFunction.ReadInputRegistersRead,
+                ModbusFunction = ModbusFunction.InputRegister,
                 StartAddress = 0,
                 StartBitPosition = 1,
                 NumberOfBits = 1,
@@ -589,7 +589,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("CJCTemperature", new ModbusMapping<int>()
             {
                 ParameterId = "CJCTemperature",
-                ModbusFunction = ModbusFunction.ReadInputRegistersRead,
+                ModbusFunction = ModbusFunction.InputRegister,
                 StartAddress = 1,
                 StartBitPosition = 0,
                 NumberOfBits = 16,
@@ -600,7 +600,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("RawInputValue", new ModbusMapping<uint>()
             {
                 ParameterId = "RawInputValue",
-                ModbusFunction = ModbusFunction.ReadInputRegistersRead,
+                ModbusFunction = ModbusFunction.InputRegister,
                 StartAddress = 2,
                 StartBitPosition = 0,
                 NumberOfBits = 32,
@@ -610,7 +610,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm1Status", new ModbusMapping<byte>()
             {
                 ParameterId = "Alarm1Status",
-                ModbusFunction = ModbusFunction.ReadInputRegistersRead,
+                ModbusFunction = ModbusFunction.InputRegister,
                 StartAddress = 0,
                 StartBitPosition = 8,
                 NumberOfBits = 8,
@@ -620,7 +620,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             modbusMappings.Add("Alarm2Status", new ModbusMapping<byte>()
             {
                 ParameterId = "Alarm2Status",
-                ModbusFunction = ModbusFunction.ReadInputRegistersRead,
+                ModbusFunction = ModbusFunction.InputRegister,
                 StartAddress = 0,
                 StartBitPosition = 0,
                 NumberOfBits = 8,

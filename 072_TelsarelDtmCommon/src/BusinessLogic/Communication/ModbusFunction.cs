@@ -13,16 +13,6 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         /// <summary>
         /// Use for reading only identification data.
         /// </summary>
-        InputRegister,
-
-        /// <summary>
-        /// The name some mappings give <see cref="HoldingRegister"/>.
-        /// </summary>
-        ReadHoldingRegistersRead = HoldingRegister,
-
-        /// <summary>
-        /// The name some mappings give <see cref="InputRegister"/>.
-        /// </summary>
-        ReadInputRegistersRead = InputRegister
+        InputRegister
     };
 }
