@@ -11,6 +11,7 @@ using SydaRio.DtmManager.Parameter.Model;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using Nito.AsyncEx;
 using Telsarel.CANopen.DataTypes;
 using Telsarel.CANopen.DataTypes.Communication;
@@ -223,6 +224,10 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 				parameterAccess.SetParameterValue<string>("OrderNumber", OrderNumbers.GetOrderNumber(activeDeviceType));
 			}
 
+			// The rules start switched off; running them all once gives the scaled values, which are
+			// not stored, and the validation state.
+			offlineDataset.EnableRules(EnableRulesFlags.Enable | EnableRulesFlags.ExecuteAll);
+
 			return offlineDataset;
 		}
 
@@ -232,6 +237,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 			var onlineDataset = new CmOnlineDataset(deviceModelDefinition);
 
 			ModifyParameterModel(onlineDataset.ParameterAccess);
+			onlineDataset.EnableRules(EnableRulesFlags.Enable | EnableRulesFlags.ExecuteAll);
 
 			return onlineDataset;
 		}

@@ -25,6 +25,7 @@ using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
 using Telsarel.Dtm.Act20cGwt1.BusinessLogic.ChildCommunicationParts;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Act20cGwt1.Shared.Definitions;
 
@@ -90,6 +91,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
             OfflineDataset = CreateOfflineDataset(datasetState, DeviceModelDefinition, dataset, dtmComponent.FrameApplication.FrameUi, dtmComponent.Logger);
             ChildList = CreateChildList(datasetState, newChildTopology, dataset);
             OnlineDataset = new OnlineDataset(DeviceModelDefinition);
+            OnlineDataset.EnableRules(EnableRulesFlags.Enable | EnableRulesFlags.ExecuteAll);
 
             IBusMappings busMappings = new BusMappings();
             var busMappingModel = new BusMappingModel(busMappings);
@@ -210,6 +212,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                 offlineDataset.Save(dataset, true);
             }
 
+            // The rules start switched off; running them all once sets what depends on the values.
+            offlineDataset.EnableRules(EnableRulesFlags.Enable | EnableRulesFlags.ExecuteAll);
             return offlineDataset;
         }
 

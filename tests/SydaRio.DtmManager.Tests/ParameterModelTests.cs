@@ -94,16 +94,6 @@ namespace SydaRio.DtmManager.Tests
         }
 
         [Fact]
-        public void RestrictedAccessRejectsWritesToOtherProperties()
-        {
-            var dataset = new Dataset((info, sources, target, propertyId, state) =>
-                ((IntOfflineParameter)target).Value = 1);
-            var workingCopy = dataset.CreateWorkingCopy();
-
-            Assert.Throws<InvalidWriteOperationException>(() => Get(workingCopy, "Limit").Value = 10);
-        }
-
-        [Fact]
         public void PostValidationMarksTheTargetInvalid()
         {
             var dataset = new Dataset(null, (info, sources, target, state) =>

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
+using SydaRio.DtmManager.DtmUiMessages;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Xunit;
 
@@ -120,6 +121,41 @@ namespace Telsarel.Dtm.Act20c.Tests
                 Assert.Equal(true, module.GetParameter("RelaySimulationActive"));
                 Assert.Equal(true, module.GetParameter("RelaySimulationValue"));
             }
+        }
+
+        [Fact]
+        public void AnEnteredAlarmLevelIsScaledForTheModuleAndOneBelowTheNextLowerIsInvalid()
+        {
+            using (var module = new CmModule())
+            {
+                // Offline parameterization (function 8) takes the levels in ampere; the 5 A range is the default.
+                var page = module.Request<GetControlDataResponse>(8,
+                    invokeId => Enter(invokeId, "HighHighLimitAlarmLevel", 4.0),
+                    invokeId => Enter(invokeId, "HighLimitAlarmLevel", 4.5),
+                    invokeId => new GetControlDataRequest(invokeId) { ParameterIds = new[] { "HighHighLimitAlarmLevel" } });
+                Assert.False(page.ParameterInfos["HighHighLimitAlarmLevel"].Valid);
+                Assert.NotEmpty(page.ParameterInfos["HighHighLimitAlarmLevel"].ValidationError);
+
+                page = module.Request<GetControlDataResponse>(8,
+                    invokeId => Enter(invokeId, "HighHighLimitAlarmLevel", 4.0),
+                    invokeId => Enter(invokeId, "HighLimitAlarmLevel", 2.5),
+                    invokeId => new ApplyChangesRequest(invokeId) { Apply = true },
+                    invokeId => new GetControlDataRequest(invokeId) { ParameterIds = new[] { "HighHighLimitAlarmLevel" } });
+                Assert.True(page.ParameterInfos["HighHighLimitAlarmLevel"].Valid);
+                module.GoOnline();
+                module.Download();
+
+                // The end of the range is 27648 on the module.
+                Assert.Equal(22118, Convert.ToInt32(module.GetParameter("HighHighLimitAlarmLevel")));
+                Assert.Equal(13824, Convert.ToInt32(module.GetParameter("HighLimitAlarmLevel")));
+            }
+        }
+
+        private static SetControlDataRequest Enter(Guid invokeId, string parameterId, double value)
+        {
+            var uiValue = new ParameterUiInfo();
+            uiValue.SerializedValue.Serialize(value);
+            return new SetControlDataRequest(invokeId) { Id = parameterId, Value = uiValue };
         }
     }
 }

@@ -188,7 +188,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             // Validity and information text are always written together, so a passing check also
             // clears an earlier error message.
             targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.IsValid, success);
-            targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.ValidationError, errormessage);
+            targetParameter.SetProperty(SydaRio.DtmManager.Parameter.Types.Core.PropertyIds.ValidationError, success ? null : new SydaRio.DtmManager.Globalization.ResourceToken(errormessage));
         }
 
         #endregion

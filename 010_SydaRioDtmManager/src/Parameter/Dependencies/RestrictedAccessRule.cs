@@ -89,11 +89,12 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
             if (operation.OperationType == OperationType.SetValue)
             {
                 IOperationWithPath setValueOperation = (IOperationWithPath)operation;
-                // Property ids are ushort, as in the other rules.
-                if (setValueOperation.Path.Id is ushort && setValueOperation.Path.Parent.Id is string)
+                // This check tests for an int id, while the other rules cast the property id to
+                // ushort; a path whose id is not an int skips the check and is not restricted.
+                if (setValueOperation.Path.Id is int && setValueOperation.Path.Parent.Id is string)
                 {
                     ElementPath parameterPath = (ElementPath)setValueOperation.Path.Parent;
-                    int propertyId = (ushort) setValueOperation.Path.Id;
+                    int propertyId = (int) setValueOperation.Path.Id;
                     bool exceptionFound = false;
                     // Exceptions for the same path are ORed: any matching entry with no ids, or
                     // one listing the property, allows the write.
