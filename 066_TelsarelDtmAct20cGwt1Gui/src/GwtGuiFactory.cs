@@ -9,6 +9,7 @@ using Telsarel.Dtm.Common.Gui.Controls;
 using Telsarel.Dtm.Common.Gui.UiFunctions;
 using Telsarel.Dtm.Common.Gui.UiFunctions.OfflineParameterUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.MainOperationUi.Pages;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 using SydaRio.DtmManager.Gui.ViewModel;
@@ -21,6 +22,10 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
     /// </summary>
     class GwtGuiFactory : IGuiFactory
     {
+        public Type OfflineParameterizePageViewType => typeof(ParameterizePageView);
+
+        public Type OnlineParameterizePageViewType => typeof(ParameterizePageView);
+
         /// <summary>
         /// Factory method of <see cref="IUiFunctionViewModel"/> for offline parameterization.
         /// </summary>
@@ -69,41 +74,39 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
         }
 
         /// <summary>
-        /// Factory method for <see cref="PageViewModelAsync"/>, related to <see cref="OfflineParameterizeUiFunction"/>.
+        /// Factory method for <see cref="ParameterizationPageVm"/>, related to <see cref="OfflineParameterizeUiFunction"/>.
         /// </summary>
         /// <returns>
-        /// <see cref="PageViewModelAsync"/>.
+        /// <see cref="ParameterizationPageVm"/>.
         /// </returns>
-        public PageViewModelAsync CreateOfflineParameterizePageVm()
+        public ParameterizationPageVm CreateOfflineParameterizePageVm()
         {
             // Apart from the screen and the data source, the arguments match
             // CreateOnlineParameterizePageVm. Keep the two methods in step.
-            return new PageViewModelAsync(
+            return new ParameterizationPageVm(
                 ParameterModel.CreateParameters(),
                 GuiModel.OfflineParameterizeScreen,
                 SydaRio.DtmManager.ParameterExposure.DataSource.Offline,
                 new TemplateSelector(new DefaultDataTemplateMapping()),
                 new DefaultScreenModelToViewModelMapping((parameterId, textBoxType) => CreateTextBoxControlViewModel(parameterId, textBoxType)),
-                new TemplateSelector(new ReadOnlyDataTemplateMapping()),
-                this);
+                new TemplateSelector(new ReadOnlyDataTemplateMapping()));
         }
 
         /// <summary>
-        /// Factory method for <see cref="PageViewModelAsync"/> that is related to <see cref="OnlineParameterizeUiFunction"/>.
+        /// Factory method for <see cref="ParameterizationPageVm"/> that is related to <see cref="OnlineParameterizeUiFunction"/>.
         /// </summary>
         /// <returns>
-        /// <see cref="PageViewModelAsync"/>.
+        /// <see cref="ParameterizationPageVm"/>.
         /// </returns>
-        public PageViewModelAsync CreateOnlineParameterizePageVm()
+        public ParameterizationPageVm CreateOnlineParameterizePageVm()
         {
-            return new PageViewModelAsync(
+            return new ParameterizationPageVm(
                 ParameterModel.CreateParameters(),
                 GuiModel.OnlineParameterizeScreen,
                 SydaRio.DtmManager.ParameterExposure.DataSource.Online,
                 new TemplateSelector(new DefaultDataTemplateMapping()),
                 new DefaultScreenModelToViewModelMapping((parameterId, textBoxType) => CreateTextBoxControlViewModel(parameterId, textBoxType)),
-                new TemplateSelector(new ReadOnlyDataTemplateMapping()),
-                this);
+                new TemplateSelector(new ReadOnlyDataTemplateMapping()));
         }
 
         /// <inheritdoc />

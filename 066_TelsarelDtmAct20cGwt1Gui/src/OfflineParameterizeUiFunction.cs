@@ -1,6 +1,7 @@
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Telsarel.Dtm.Common.Gui;
 using Telsarel.Dtm.Common.Gui.UiFunctions;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi;
 
 namespace Telsarel.Dtm.Act20cGwt1.Gui
 {

@@ -158,9 +158,9 @@ namespace Telsarel.Dtm.Common.Gui.Controls
             set { ChangeProperty(ref _showIdentificationArea, value); }
         }
         /// <summary>
-        /// Set only by UpdateData, and it raises no PropertyChanged.
+        /// Set by the creator or by UpdateData; it raises no PropertyChanged.
         /// </summary>
-        public string DeviceImagePath { get; private set; }
+        public string DeviceImagePath { get; set; }
         #endregion
 
         /// <summary>

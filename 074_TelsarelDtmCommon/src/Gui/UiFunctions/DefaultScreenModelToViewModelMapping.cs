@@ -15,6 +15,28 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
     /// </summary>
     public class DefaultScreenModelToViewModelMapping : IScreenModelToViewModelMapping
     {
+        private readonly Func<string, TextBoxType, ParameterControlViewModel> _createTextBoxControlViewModel;
+
+        public DefaultScreenModelToViewModelMapping()
+        {
+        }
+
+        /// <summary>
+        /// The page builds its text boxes through createTextBoxControlViewModel.
+        /// </summary>
+        public DefaultScreenModelToViewModelMapping(Func<string, TextBoxType, ParameterControlViewModel> createTextBoxControlViewModel)
+        {
+            _createTextBoxControlViewModel = createTextBoxControlViewModel;
+        }
+
+        /// <summary>
+        /// The text box from the factory handed in; null when none was.
+        /// </summary>
+        public ParameterControlViewModel CreateTextBoxControlViewModel(string parameterId, TextBoxType textBoxType)
+        {
+            return _createTextBoxControlViewModel?.Invoke(parameterId, textBoxType);
+        }
+
         #region IScreenModelToViewModelMapping Members
 
         /// <summary>

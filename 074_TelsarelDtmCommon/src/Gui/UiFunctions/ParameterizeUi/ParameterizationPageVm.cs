@@ -197,7 +197,8 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi
         /// <returns>text box control view model.</returns>
         protected virtual ControlViewModel CreateTextBoxControlViewModel(string parameterId, TextBoxType textBoxType)
         {
-            return new TextBoxControlViewModel(parameterId, textBoxType);
+            return (_screenModelToViewModelMapping as DefaultScreenModelToViewModelMapping)?.CreateTextBoxControlViewModel(parameterId, textBoxType)
+                ?? new TextBoxControlViewModel(parameterId, textBoxType);
         }
 
         /// <summary>
