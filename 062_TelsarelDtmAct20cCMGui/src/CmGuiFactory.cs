@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using SydaRio.DtmManager.ParameterExposure;
@@ -8,6 +9,7 @@ using Telsarel.Dtm.Common.Gui.Controls;
 using Telsarel.Dtm.Common.Gui.UiFunctions;
 using Telsarel.Dtm.Common.Gui.UiFunctions.OfflineParameterUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi;
 using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
 using Telsarel.Dtm.Act20cCM.Configuration;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
@@ -21,6 +23,10 @@ namespace Telsarel.Dtm.Act20cCM.Gui
     /// </summary>
     internal class CmGuiFactory : IGuiFactory
     {
+        public Type OfflineParameterizePageViewType => typeof(ParameterizePageView);
+
+        public Type OnlineParameterizePageViewType => typeof(ParameterizePageView);
+
         public IUiFunctionViewModel CreateOfflineParameterUiViewModel()
         {
             return new ParameterizeFunctionViewModel(this, DataSource.Offline);
@@ -49,7 +55,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
             return onlineParameterView;
         }
 
-        public PageViewModelAsync CreateOfflineParameterizePageVm()
+        public ParameterizationPageVm CreateOfflineParameterizePageVm()
         {
             var screenModel = ParameterModel.CreateParameters();
 
@@ -61,11 +67,10 @@ namespace Telsarel.Dtm.Act20cCM.Gui
                 DataSource.Offline, 
                 new TemplateSelector(new CmDataTemplateMapping()), 
                 new CmScreenModelToViewModelMapping(),
-                new TemplateSelector(new CmReadOnlyDataTemplateMapping()),
-                this);
+                new TemplateSelector(new CmReadOnlyDataTemplateMapping()));
         }
 
-        public PageViewModelAsync CreateOnlineParameterizePageVm()
+        public ParameterizationPageVm CreateOnlineParameterizePageVm()
         {
             var screenModel = ParameterModel.CreateParameters();
 
@@ -75,8 +80,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
                 DataSource.Online,
                 new TemplateSelector(new CmDataTemplateMapping()),
                 new CmScreenModelToViewModelMapping(),
-                new TemplateSelector(new CmReadOnlyDataTemplateMapping()),
-                this);
+                new TemplateSelector(new CmReadOnlyDataTemplateMapping()));
         }
 
 

@@ -2,12 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Controls;
+using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using SydaRio.DtmManager.Gui.ViewModel;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.Gui.Controls;
 using Telsarel.Dtm.Common.Gui.PresentationModel;
-using Telsarel.Dtm.Common.Gui.UiFunctions.MainOperationUi.Pages;
+using Telsarel.Dtm.Common.Gui.UiFunctions;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 
 namespace Telsarel.Dtm.Act20cCM.Gui
@@ -25,7 +26,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
             _defaultScreenModelToViewModelMapping = new DefaultScreenModelToViewModelMapping(CreateTextBoxControlViewModel);
         }
 
-        public INotifyPropertyChanged ScreenItemToViewModel(ScreenItem screenItem, Func<string, ParameterControlViewModel> controlDataAccess, DataTemplateSelector templateSelector, IScreenModelToViewModelMapping childMapping, int level)
+        public INotifyPropertyChanged ScreenItemToViewModel(IUserInterfaceFunctionComponent userInterfaceFunctionComponent, ScreenItem screenItem, Func<string, ControlViewModel> controlDataAccess, DataTemplateSelector templateSelector, IScreenModelToViewModelMapping childMapping, int level)
         {
             // This group id must match the one checked in both data template mappings.
             if (screenItem.GroupId == "AlarmRelayMappingScreenGroup")
@@ -36,18 +37,13 @@ namespace Telsarel.Dtm.Act20cCM.Gui
                     // Children are mapped through childMapping at level + 1 so that nested items
                     // keep the same overrides and depth. They must come out as check box view
                     // models for CheckBoxGroupVm.
-                    checkBoxGroupVm.Add(childMapping.ScreenItemToViewModel(screenItemChild, controlDataAccess, templateSelector, childMapping, level + 1));
+                    checkBoxGroupVm.Add(childMapping.ScreenItemToViewModel(userInterfaceFunctionComponent, screenItemChild, controlDataAccess, templateSelector, childMapping, level + 1));
                 }
 
                 return checkBoxGroupVm;
             }
 
-            return _defaultScreenModelToViewModelMapping.ScreenItemToViewModel(screenItem, controlDataAccess, templateSelector, childMapping, level);
-        }
-
-        public ParameterControlViewModel CreateControlViewModel(ParameterDefinition parameterDefinition)
-        {
-            return _defaultScreenModelToViewModelMapping.CreateControlViewModel(parameterDefinition);
+            return _defaultScreenModelToViewModelMapping.ScreenItemToViewModel(userInterfaceFunctionComponent, screenItem, controlDataAccess, templateSelector, childMapping, level);
         }
 
         /// <summary>
@@ -55,7 +51,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui
         /// textBoxType. An id that is both scaled-int and device-only therefore takes the
         /// scaled-int branch. Every branch interprets text with the UI culture.
         /// </summary>
-        private static ParameterControlViewModel CreateTextBoxControlViewModel(string parameterId, TextBoxType textBoxType)
+        internal static ParameterControlViewModel CreateTextBoxControlViewModel(string parameterId, TextBoxType textBoxType)
         {
             if (ParameterModelDefinitions.IsScaledIntParameter(parameterId))
             {

@@ -9,6 +9,7 @@ using Nito.AsyncEx;
 using Telsarel.Dtm.Act20cCM.Gui.Views;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
+using Telsarel.Dtm.Common;
 using Telsarel.Dtm.Common.BusinessLogic.Communication;
 using Telsarel.Dtm.Common.BusinessLogic.Messages;
 using Telsarel.Dtm.Common.TapApm;
