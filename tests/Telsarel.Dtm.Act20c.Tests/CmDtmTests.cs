@@ -121,5 +121,25 @@ namespace Telsarel.Dtm.Act20c.Tests
                 Assert.Equal(true, module.GetParameter("RelaySimulationValue"));
             }
         }
+
+        [Fact]
+        public void EveryUiFunctionTheCmOffersHasItsUserInterface()
+        {
+            using (var module = new CmModule())
+            {
+                module.GoOnline();
+                var offered = ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)module.Runtime.Component.Functions)
+                    .Functions.FunctionItems.OfType<Cynorix.Dtm.Functions.UiFunction>().Select(f => f.FunctionId);
+
+                System.Type[] types;
+                try { types = typeof(Telsarel.Dtm.Act20cCM.Gui.ResetConditionMonitoringUiFunction).Assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; } // WPF views do not load on Mono
+                var built = types.Where(t => t != null)
+                    .SelectMany(t => t.GetCustomAttributes(typeof(Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute), false))
+                    .Cast<Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute>().Select(a => a.FunctionId);
+
+                Assert.Equal(offered.OrderBy(id => id), built.OrderBy(id => id));
+            }
+        }
     }
 }
