@@ -49,24 +49,39 @@ namespace Telsarel.Dtm.Act20c.Tests
         }
 
         [Fact]
-        public void EveryGatewayUiFunctionIsFoundByTheHost()
+        public void EveryUiFunctionTheGatewayOffersHasItsUserInterface()
         {
             System.Type[] types;
             try { types = typeof(Telsarel.Dtm.Act20cGwt1.Gui.DebugUiFunction).Assembly.GetTypes(); }
             catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; } // WPF views do not load on Mono
-            var functions = types.Where(t => t != null && !t.IsAbstract && IsUiFunction(t)).ToList();
-            var ids = functions.Select(t => t.GetCustomAttributes(typeof(Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute), false)
-                .Cast<Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute>().SingleOrDefault()).ToList();
-            Assert.Contains(functions, t => t.Name == "DebugUiFunction");
+            var ids = types.Where(t => t != null && !t.IsAbstract && IsUiFunction(t))
+                .Select(t => ((Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute)System.Attribute.GetCustomAttribute(
+                    t, typeof(Cynorix.Dtm.CommonComponent.Contract.Configuration.DtmUserInterfaceFunctionAttribute)))?.FunctionId).ToList();
             Assert.DoesNotContain(null, ids);
-            Assert.Equal(ids.Count, ids.Select(a => a.FunctionId).Distinct().Count());
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+
+            using (var host = new GwtHost())
+            {
+                // The menu the DTM publishes to the frame: each UI function there is opened by its id.
+                var offered = ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)host.Component.Functions).Functions.FunctionItems
+                    .OfType<Cynorix.Dtm.Functions.UiFunction>().Select(f => (int?)f.FunctionId).ToList();
+                Assert.Contains(8, offered);   // offline parameterize
+                Assert.Contains(10, offered);  // online parameterize
+                Assert.Contains(4, offered);   // diagnosis
+                Assert.Empty(offered.Except(ids));
+            }
         }
 
-        // A UI function holding a WPF view in a field does not load on Mono; its base type still tells.
+        // The host takes a class implementing its IUserInterfaceFunction; a UI function holding a WPF view
+        // in a field does not load on Mono, and then its base type tells.
         private static bool IsUiFunction(System.Type t)
         {
-            try { return typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase).IsAssignableFrom(t); }
-            catch (System.TypeLoadException) { return t.BaseType == typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase); }
+            try { return typeof(Cynorix.Dtm.CommonComponent.Contract.UserInterface.IUserInterfaceFunction).IsAssignableFrom(t); }
+            catch (System.TypeLoadException)
+            {
+                return t.BaseType == typeof(Telsarel.Dtm.Common.TapApm.TapGui.UserInterfaceFunctionBase)
+                    || t.BaseType == typeof(Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi.ParameterizeUiFunctionBase);
+            }
         }
     }
 }
