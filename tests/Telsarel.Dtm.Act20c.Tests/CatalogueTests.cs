@@ -63,8 +63,9 @@ namespace Telsarel.Dtm.Act20c.Tests
             using (var host = new GwtHost())
             {
                 // The menu the DTM publishes to the frame: each UI function there is opened by its id.
-                var offered = ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)host.Component.Functions).Functions.FunctionItems
-                    .OfType<Cynorix.Dtm.Functions.UiFunction>().Select(f => (int?)f.FunctionId).ToList();
+                var functions = ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)host.Component.Functions).Functions;
+                var offered = functions.FunctionItems.OfType<Cynorix.Dtm.Functions.UiFunction>().Select(f => (int?)f.FunctionId).ToList();
+                Assert.Equal(8, functions.DefaultFunctionId); // offline, the frame opens offline parameterize
                 Assert.Contains(8, offered);   // offline parameterize
                 Assert.Contains(10, offered);  // online parameterize
                 Assert.Contains(4, offered);   // diagnosis

@@ -39,7 +39,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             // Looked up once here; each may be null if the model defines no function for that
             // application, and a null default is passed on unchanged.
             _onlineParameterizeId = _deviceModelDefinition.Functions.GetFunctionId(ApplicationId.OnlineParameterization);
-            _offlineParameterizeId = _deviceModelDefinition.Functions.GetFunctionId(ApplicationId.Parameterization);
+            _offlineParameterizeId = _deviceModelDefinition.Functions.GetFunctionId(ApplicationId.OfflineParameterization);
             _diagnosisId = _deviceModelDefinition.Functions.GetFunctionId(ApplicationId.Diagnosis);
 
             _userLevel = userLevel;
