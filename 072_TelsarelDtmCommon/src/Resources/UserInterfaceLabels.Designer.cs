@@ -192,6 +192,15 @@ namespace Telsarel.Dtm.Common.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Edit.
+        /// </summary>
+        public static string ParameterizeWorkingMode_Edit {
+            get {
+                return ResourceManager.GetString("ParameterizeWorkingMode_Edit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Report Online Parameters.
         /// </summary>
         public static string Reporting_OfflineParameters_ReportLabel {

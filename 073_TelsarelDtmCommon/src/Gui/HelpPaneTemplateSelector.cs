@@ -25,7 +25,7 @@ namespace Telsarel.Dtm.Common.Gui
         /// Initializes a new instance of the <see cref="HelpPaneTemplateSelector"/> class.
         /// </summary>
         public HelpPaneTemplateSelector()
-            : this(new DefaultDataTemplateMapping())
+            : this(new HelpPaneDataTemplateMapping())
         {
             // The chained constructor runs first, so the mapping is set before this body. The
             // mapping-only constructor leaves this dictionary null.
@@ -61,7 +61,7 @@ namespace Telsarel.Dtm.Common.Gui
             // Throws InvalidCastException if the container is not a FrameworkElement.
             var fe = (FrameworkElement)container;
 
-            var name = _dataTemplateMapping.GetTemplateName(item, "Help");
+            var name = _dataTemplateMapping.GetTemplateName(item);
 
             // With no mapped name, this falls back to the base selector, which returns null.
             if (string.IsNullOrEmpty(name)) {

@@ -23,7 +23,7 @@ namespace Telsarel.Dtm.Common.Gui
         /// Initializes a new instance of the <see cref="ReadOnlyTemplateSelector"/> class .
         /// </summary>
         public ReadOnlyTemplateSelector()
-            : this(new DefaultDataTemplateMapping())
+            : this(new ReadOnlyDataTemplateMapping())
         {
         }
 
@@ -53,7 +53,7 @@ namespace Telsarel.Dtm.Common.Gui
             // Throws InvalidCastException if the container is not a FrameworkElement.
             var fe = (FrameworkElement)container;
 
-            var name = _dataTemplateMapping.GetTemplateName(item, "Read");
+            var name = _dataTemplateMapping.GetTemplateName(item);
 
             // With no mapped name, this falls back to the base selector, which returns null.
             if (string.IsNullOrEmpty(name)) {

@@ -18,6 +18,7 @@ namespace Cynorix.Dtm.Ui
         LastParametersOnDevice,
         PreferOnline,
         SystemGui,
-        CachedOnline
+        CachedOnline,
+        Both
     }
 }

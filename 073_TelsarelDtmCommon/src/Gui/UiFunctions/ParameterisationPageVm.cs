@@ -266,14 +266,14 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
                 errorData.ErrorImagePath =
                     new Uri(
                         "pack://application:,,,/Telsarel.Dtm.Common.TorteVo;component/Resources/Images/FdtIcons/device failure.ico");
-                errorData.ErrorDescription = InstructionAndOtherMessages.ErrorMessage_InvalidParameters;
+                errorData.ErrorDescription = UserMessages.InvalidParameters_StoreOfflineData;
             }
             else
             {
                 errorData.ErrorImagePath =
                     new Uri(
                         "pack://application:,,,/Telsarel.Dtm.Common.TorteVo;component/Resources/Images/FdtIcons/DisconnectedDisturbed.ico");
-                errorData.ErrorDescription = InstructionAndOtherMessages.ErrorMessage_ConnectionIssues;
+                errorData.ErrorDescription = UserMessages.OnlineUI_ConnectionDisturbed_Message;
             }
 
             ((UiFunctionViewModelBase)this.DtmUiViewModel).UpdateErrorState(errorData);
@@ -316,19 +316,19 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
                     return new CheckBoxControlViewModel(parameterDefinition.Id);
 
                 case ParameterType.Int:
-                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Int);
+                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Integer);
 
                 case ParameterType.UInt:
-                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Uint);
+                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.UInt32);
 
                 case ParameterType.ULong:
-                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Ulong);
+                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.UInt64);
 
                 case ParameterType.Long:
                     return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Long);
 
                 case ParameterType.String:
-                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Sting);
+                    return this.CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Text);
 
                 case ParameterType.DateTime:
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.DateTime);
@@ -340,10 +340,10 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Byte);
 
                 case ParameterType.BinaryBitArray:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.BinaryBitArray);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.BitArray);
 
                 case ParameterType.BinaryByteArray:
-                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.BinaryByteArray);
+                    return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.ByteArray);
 
                 case ParameterType.Float:
                     return CreateTextBoxControlViewModel(parameterDefinition.Id, TextBoxType.Float);
@@ -363,7 +363,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
             // ToList materializes the mapping once, so every control lookup happens at creation
             // time rather than lazily on enumeration.
             return new ObservableCollection<object>(_screenDefinition.Children
-                .Select(item => _screenModelToViewModelMapping.ScreenItemToViewModel(item, this.GetControlById<ControlViewModel>, TemplateSelector))
+                .Select(item => _screenModelToViewModelMapping.ScreenItemToViewModel(DtmUiViewModel.UserInterfaceFunctionComponent, item, this.GetControlById<ControlViewModel>, TemplateSelector, _screenModelToViewModelMapping, 1))
                 .ToList());
         }
     }

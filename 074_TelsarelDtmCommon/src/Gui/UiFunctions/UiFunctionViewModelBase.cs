@@ -72,6 +72,32 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
             _errorControlVm.UpdateData(errorData);
         }
 
+        private bool _uiErrorState;
+
+        /// <summary>Gets a value indicating whether this instance is in error state.</summary>
+        public bool IsInErrorState
+        {
+            get { return _uiErrorState; }
+        }
+
+        /// <summary>
+        /// Shows the error data when in error; notifies IsInErrorState only when the state changes.
+        /// </summary>
+        public void UpdateErrorState(ErrorData errorData)
+        {
+            if (errorData.IsInError)
+            {
+                HandleErrorData(errorData);
+            }
+
+            if (_uiErrorState == errorData.IsInError)
+            {
+                return;
+            }
+
+            SetProperty(ref _uiErrorState, errorData.IsInError, "IsInErrorState");
+        }
+
         public void HandleIdentificationData(IdentificationData identificationData)
         {
             _identificationAreaVm.UpdateData(identificationData);

@@ -9,9 +9,7 @@ using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui;
-using SydaRio.DtmManager.Gui.Operations;
 using SydaRio.DtmManager.Gui.ViewModel;
-using SydaRio.DtmManager.Gui.WithTorteVo;
 using Telsarel.Dtm.Common.Gui.UiFunctions.Parameterisation;
 using Telsarel.Dtm.Common.Resources;
 
@@ -39,7 +37,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.OfflineParameterUi
 
         public OfflineParameterUiViewModel(Func<PageViewModel> pageVmCreator,
             DataTemplateSelector helpPaneDatatemplateSelector)
-            : base(OperationMode.Online)
+            : base(OperationMode.BlockMode, SydaRio.DtmManager.ParameterExposure.DataSource.Offline)
         {
             _pageVmCreator = pageVmCreator;
             HelpPaneDataTemplateSelector = helpPaneDatatemplateSelector;

@@ -10,9 +10,7 @@ using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using SydaRio.DtmManager;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui;
-using SydaRio.DtmManager.Gui.Operations;
 using SydaRio.DtmManager.Gui.ViewModel;
-using SydaRio.DtmManager.Gui.WithTorteVo;
 using Telsarel.Dtm.Common.Gui.UiFunctions.Parameterisation;
 using Telsarel.Dtm.Common.Resources;
 
@@ -40,7 +38,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi
 
         public OnlineParameterUiViewModel(Func<PageViewModel> pageVmCreator,
             DataTemplateSelector helpPaneDatatemplateSelector)
-            : base(OperationMode.Online)
+            : base(OperationMode.BlockMode, SydaRio.DtmManager.ParameterExposure.DataSource.Online)
         {
             _pageVmCreator = pageVmCreator;
             HelpPaneDataTemplateSelector = helpPaneDatatemplateSelector;
@@ -181,7 +179,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi
 
             if (StandardActions.ApplyState == true
                 && !_okButtonPressed
-                && !_processingGoOfflineEvent
+                && !ProcessingGoOfflineEvent
                 && UserInterfaceFunctionComponent.FrameUi.ShowMessageBox(
                     StyleGuideTextResources.ParameterizeMessageBox_PendingChanges_Message,
                     StyleGuideTextResources.ParameterizeMessageBox_PendingChanges_Caption,
@@ -252,7 +250,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi
             {
                 // Set before the close request so the prompts in PerformCloseOperation and
                 // CloseEditModeWithPendingChanges are skipped for this close.
-                _processingGoOfflineEvent = true;
+                ProcessingGoOfflineEvent = true;
                 UserInterfaceFunctionComponent.Function.SendCloseRequest();
             }
 
@@ -314,7 +312,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi
 
         {
             // During a go-offline close nothing is shown or sent, and edit mode is left as it is.
-            if (!_processingGoOfflineEvent)
+            if (!ProcessingGoOfflineEvent)
             {
                 var result = UserInterfaceFunctionComponent.FrameUi.ShowMessageBox(
                     StyleGuideTextResources.ParameterizeMessageBox_PendingChanges_Message,

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Telsarel.Dtm.Common.Gui.UiFunctions;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.OfflineParameterUi;
 using Telsarel.Dtm.Common.Gui.PresentationModel;
 using Telsarel.Dtm.Common.Gui;
@@ -14,6 +15,7 @@ using Telsarel.Dtm.TorteVo.Shared;
 using Telsarel.Dtm.TorteVo.Shared.Definitions;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 
 namespace Telsarel.Dtm.TorteVo.Gui
 {
@@ -21,7 +23,7 @@ namespace Telsarel.Dtm.TorteVo.Gui
     /// These attributes tie this class to FunctionType.OfflineOperation and mark its control as
     /// WPF.
     /// </summary>
-    [DtmUserInterfaceFunction((int)FunctionType.OfflineOperation)]
+    [DtmUserInterfaceFunction((int)MenuItemIds.OfflineOperation)]
     [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf)]
     public class OfflineOperationUiFunction : ParameterizeUiFunctionBase
     {
@@ -53,8 +55,8 @@ namespace Telsarel.Dtm.TorteVo.Gui
     {
         private readonly IScreenModelToViewModelMapping _defaultMapping = new DefaultScreenModelToViewModelMapping();
 
-        public INotifyPropertyChanged ScreenItemToViewModel(ScreenItem screenItem,
-            Func<string, ControlViewModel> controlDataAccess, DataTemplateSelector templateSelector)
+        public INotifyPropertyChanged ScreenItemToViewModel(IUserInterfaceFunctionComponent userInterfaceFunctionComponent, ScreenItem screenItem,
+            Func<string, ControlViewModel> controlDataAccess, DataTemplateSelector templateSelector, IScreenModelToViewModelMapping childMapping, int level)
         {
             // The group id is matched as an exact string, so a renamed group in the screen
             // definition falls through to the default mapping.
@@ -62,7 +64,7 @@ namespace Telsarel.Dtm.TorteVo.Gui
             {
                 return new TerminalConnectionsControlModel(controlDataAccess);
             }
-            return _defaultMapping.ScreenItemToViewModel(screenItem, controlDataAccess, templateSelector);
+            return _defaultMapping.ScreenItemToViewModel(userInterfaceFunctionComponent, screenItem, controlDataAccess, templateSelector, childMapping, level);
         }
     }
 }

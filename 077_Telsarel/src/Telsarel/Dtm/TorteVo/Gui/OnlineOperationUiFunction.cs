@@ -1,4 +1,5 @@
 using Telsarel.Dtm.Common.Gui.UiFunctions;
+using Telsarel.Dtm.Common.Gui.UiFunctions.ParameterizeUi;
 using Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using System.Windows;
@@ -16,7 +17,7 @@ namespace Telsarel.Dtm.TorteVo.Gui
     /// This is the online counterpart of OfflineOperationUiFunction. It builds the same page view
     /// model, but on DataSource.Online and with the online mapping.
     /// </summary>
-    [DtmUserInterfaceFunction((int)FunctionType.OnlineOperation)]
+    [DtmUserInterfaceFunction((int)MenuItemIds.OnlineOperation)]
     [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Wpf)]
     public class OnlineOperationUiFunction : ParameterizeUiFunctionBase
     {
