@@ -30,7 +30,7 @@ namespace Telsarel.Dtm.Common.Gui
             // The chained constructor runs first, so the mapping is set before this body. The
             // mapping-only constructor leaves this dictionary null.
             _resourceDictionary = new ResourceDictionary {
-                Source = new Uri("pack://application:,,,/Telsarel.Dtm.Common.TorteVo;component/Resources/HelpPaneDataTemplates.xaml")
+                Source = new Uri("pack://application:,,,/Telsarel.Dtm.Common;component/Resources/HelpPaneDataTemplates.xaml")
             };
         }
 
