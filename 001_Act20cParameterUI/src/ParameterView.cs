@@ -711,17 +711,17 @@ namespace Act20cParameterUI
         {
             switch (this.ViewModel.StatusArea.ParameterState)
             {
-                case ParameterState.Error:
+                case ParameterState.InvalidValue:
                     {
                         this.ViewModel.StatusArea.ParameterStateText = this.DtmController.TranslateText(28);// "Error";
                         break;
                     }
-                case ParameterState.Valid:
+                case ParameterState.Neutral:
                     {
                         this.ViewModel.StatusArea.ParameterStateText = this.DtmController.TranslateText(35);// "valid";
                         break;
                     }
-                case ParameterState.Modified:
+                case ParameterState.ValueIsChangedByUser:
                     {
                         this.ViewModel.StatusArea.ParameterStateText = this.DtmController.TranslateText(39);// "changed";
                         break;

@@ -110,7 +110,7 @@ namespace Act20cParameterUI
             {
                 // While the whole area is Invalid, nothing is applied and no close is requested,
                 // so the dialog stays open and shows the error.
-                if (ApplicationAreaModel.ApplicationAreaState != ParameterState.Invalid)
+                if (ApplicationAreaModel.ApplicationAreaState != ParameterState.InvalidValue)
                 {
                     ApplicationAreaModel.ApplyChangesToAllPages();
                 }

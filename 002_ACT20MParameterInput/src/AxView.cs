@@ -371,7 +371,7 @@ namespace ACT20MParameterInput
 			ActionAreaStandardButtonViewModel actionAreaStandardButtonViewModel = new ActionAreaStandardButtonViewModel
 			{
 				Text = _dtmController.TranslateText(ResourceId.ID_Buttons_Ok),
-				ButtonId = StandardActionButtonId.Ok
+				ButtonId = StandardActionButtonId.OK
 			};
 			list.Add(actionAreaStandardButtonViewModel);
 			actionAreaStandardButtonViewModel = new ActionAreaStandardButtonViewModel
@@ -559,7 +559,7 @@ namespace ACT20MParameterInput
 			// Other button ids, such as Help, are ignored here.
 			switch (e.Id)
 			{
-				case StandardActionButtonId.Ok:
+				case StandardActionButtonId.OK:
 					dtmController.OnOk();
 					break;
 				case StandardActionButtonId.Cancel:
@@ -593,7 +593,7 @@ namespace ACT20MParameterInput
 					case ParameterState.Cleared:
 						ViewModel.StatusArea.ParameterStateText = _dtmController.TranslateText(ResourceId.ID_Status_ParameterState_Cleared);
 						break;
-					case ParameterState.Ok:
+					case ParameterState.Neutral:
 						ViewModel.StatusArea.ParameterStateText = _dtmController.TranslateText(ResourceId.ID_Status_ParameterState_Ok);
 						break;
 					default:

@@ -106,7 +106,7 @@ namespace ACT20MParameterInput
             ApplicationViewBaseViewModel viewModel = ViewModel.ApplicationArea.FindCurrentView();
             // Nothing is applied while the current view holds invalid input. Afterwards the whole
             // data set is reloaded so the UI shows the DTM's values.
-            if (viewModel != null && viewModel.State != ParameterState.Invalid)
+            if (viewModel != null && viewModel.State != ParameterState.InvalidValue)
             {
                 SetItemToDtm(ItemkeyApply, ViewModel.ApplicationArea.CurrentViewId);
                 UpdateUi(new UpdateUiArgs(UpdateReasonUpdateViewData, GetItemFromDtm<string>(ItemkeyDataSet)));
@@ -142,7 +142,7 @@ namespace ACT20MParameterInput
             // requested.
             foreach (var view in ViewModel.ApplicationArea.ApplicationViews)
             {
-                if (view.State == ParameterState.Invalid)
+                if (view.State == ParameterState.InvalidValue)
                     return;
             }
 
@@ -379,7 +379,7 @@ namespace ACT20MParameterInput
             }
             else
             {
-                enableApplyButton(e.NavigationElement.State == ParameterState.Changed);
+                enableApplyButton(e.NavigationElement.State == ParameterState.ValueIsChangedByUser);
             }
 
             if (_viewId == ViewIdFactorySettings)

@@ -5,8 +5,7 @@ namespace Telsarel.Core.Shared
     /// <summary>
     /// Selects which parameters a read or write covers. The values up to Simulation are the selections
     /// of CoreParameterData.GetParameterDataIdAndValues; the flag values from DActive on are combined by
-    /// the views (device/instance data set active). DeviceTypeCheckableOnly and DeviceDetails (the details a device type
-    /// check compares) are other names of ProtocolInfoTC.
+    /// the views (device/instance data set active). ProtocolInfoTC: the details a device type check compares.
     /// </summary>
     [Flags]
     public enum Filter
@@ -31,8 +30,6 @@ namespace Telsarel.Core.Shared
         DataItems = 17,
         ReadableOnly = 18,
         WritableOnly = 19,
-        WriteableOnly = WritableOnly,
-        DeviceTypeCheckableOnly = ProtocolInfoTC,
         DeviceFilter = 21,
         OnlineData = 22,
         OfflineData = 23,
@@ -46,7 +43,6 @@ namespace Telsarel.Core.Shared
         OnlyMappable = 31,
         CheckDevice = 32,
         Device = 33,
-        DeviceDetails = ProtocolInfoTC,
         DActive = 0x100,
         IActive = 0x200,
         DeviceParameter = 0x400,

@@ -61,7 +61,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                     {
                         CustomCouplerModbusCommunicationFunctionForFirmwareVersion2Dot12Below();
                     }
-                    var deviceInfo = CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Core.Shared.Filter.DeviceDetails);
+                    var deviceInfo = CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Core.Shared.Filter.ProtocolInfoTC);
                     ReadDataFromDevice(deviceInfo, false, null);
                     foreach (KeyValuePair<string, string> param in deviceInfo.ParameterDetails)
                     {

@@ -119,14 +119,14 @@ namespace Act20cParameterUI.Tests
         public void ObservePollsAndShowsProcessValues()
         {
             var dtm = new DtmStandIn();
-            dtm.Set(EParameterIdentifier.PI_AI_Signal, 0x30);
-            dtm.Set(EParameterIdentifier.PI_AI_4mA, 4000);
-            dtm.Set(EParameterIdentifier.PI_AI_20mA, 20000);
-            dtm.Set(EParameterIdentifier.PI_Display_Unit, 1);
-            dtm.Set(EParameterIdentifier.PI_2nd_Display_Unit, 0);
-            dtm.Set(EParameterIdentifier.PI_Display_Format, 1);
-            dtm.Set(EParameterIdentifier.PI_Display_LowerLimit, 0);
-            dtm.Set(EParameterIdentifier.PI_Display_UpperLimit, 10000);
+            dtm.Set(EParameterIdentifier.P_INPUT_TYPE, 0x30);
+            dtm.Set(EParameterIdentifier.P_USER_DEFINED_LOW, 4000);
+            dtm.Set(EParameterIdentifier.P_USER_DEFINED_HIGH, 20000);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_UNIT, 1);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_2ND_UNIT, 0);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_FORMAT, 1);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_LOWER_LIMIT, 0);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_UPPER_LIMIT, 10000);
             dtm.Set(EParameterIdentifier.PO_AO_Signal, 0x30);
             dtm.Set(EParameterIdentifier.PO_AO_4mA, 4000);
             dtm.Set(EParameterIdentifier.PO_AO_20mA, 20000);

@@ -351,16 +351,16 @@ namespace Act20cParameterUI.UIConditionMonitoring
         private void ReadAnalogInputValues()
         {
             CtcAnalogInRangeMin = null;
-            if (TryGetParameter(EViewId._10000, EParameterIdentifier.INPUT_START, out int value) == ParameterState.Valid)
+            if (TryGetParameter(EViewId._10000, EParameterIdentifier.INPUT_START, out int value) == ParameterState.Neutral)
             {
                 this.CtcAnalogInRangeMin = value;
             }
             this.CtcAnalogInRangeMax = null;
-            if (TryGetParameter(EViewId._10000, EParameterIdentifier.INPUT_END, out value) == ParameterState.Valid)
+            if (TryGetParameter(EViewId._10000, EParameterIdentifier.INPUT_END, out value) == ParameterState.Neutral)
             {
                 this.CtcAnalogInRangeMax = value;
             }
-            if (TryGetParameter(EViewId._10000, EParameterIdentifier.INPUT_TYPE, out value) == ParameterState.Valid)
+            if (TryGetParameter(EViewId._10000, EParameterIdentifier.INPUT_TYPE, out value) == ParameterState.Neutral)
             {
                 this.AnalogInputTypeValue = value;
             }
@@ -391,17 +391,17 @@ namespace Act20cParameterUI.UIConditionMonitoring
         private void ReadAnalogOutputValues()
         {
             CtcAnalogOutRangeMin = null;
-            if (TryGetParameter(EViewId._10001, EParameterIdentifier.MINIMUM_RANGE_CURRENT, out int value) == ParameterState.Valid)
+            if (TryGetParameter(EViewId._10001, EParameterIdentifier.MINIMUM_RANGE_CURRENT, out int value) == ParameterState.Neutral)
             {
                 this.CtcAnalogOutRangeMin = value;
             }
             this.CtcAnalogOutRangeMax = null;
-            if (TryGetParameter(EViewId._10001, EParameterIdentifier.MAXIMUM_RANGE_CURRENT, out value) == ParameterState.Valid)
+            if (TryGetParameter(EViewId._10001, EParameterIdentifier.MAXIMUM_RANGE_CURRENT, out value) == ParameterState.Neutral)
             {
                 this.CtcAnalogOutRangeMax = value;
             }
 
-            if (TryGetParameter(EViewId._10001, EParameterIdentifier.OUTPUT_TYPE, out value) == ParameterState.Valid)
+            if (TryGetParameter(EViewId._10001, EParameterIdentifier.OUTPUT_TYPE, out value) == ParameterState.Neutral)
             {
                 this.AnalogOutputTypeValue = value;
             }
@@ -431,17 +431,17 @@ namespace Act20cParameterUI.UIConditionMonitoring
 
         private void UpateAnalogInputValues()
         {
-            ParameterState stateParameter = ParameterState.Invalid;
-            ParameterState stateParameter2 = ParameterState.Invalid;
+            ParameterState stateParameter = ParameterState.InvalidValue;
+            ParameterState stateParameter2 = ParameterState.InvalidValue;
             double valueMin = 0;
             double valueMax = 0;
 
             if (AnalogInputTypeValue != 0x20 && AnalogInputTypeValue != 0x30)
             {
-                UpdateTextBoxValue(CtcAnalogInAbsoluteModel, string.Empty, ParameterState.NotAvailable);
-                UpdateTextBoxValue(CtcAnalogInRelativeModel, string.Empty, ParameterState.NotAvailable);
-                UpdateTextBoxValue(CtcAnalogInMinModel, string.Empty, ParameterState.NotAvailable);
-                UpdateTextBoxValue(CtcAnalogInMaxModel, string.Empty, ParameterState.NotAvailable);
+                UpdateTextBoxValue(CtcAnalogInAbsoluteModel, string.Empty, ParameterState.InsecureValue);
+                UpdateTextBoxValue(CtcAnalogInRelativeModel, string.Empty, ParameterState.InsecureValue);
+                UpdateTextBoxValue(CtcAnalogInMinModel, string.Empty, ParameterState.InsecureValue);
+                UpdateTextBoxValue(CtcAnalogInMaxModel, string.Empty, ParameterState.InsecureValue);
                 return;
             }
 
@@ -449,13 +449,13 @@ namespace Act20cParameterUI.UIConditionMonitoring
             {
                 stateParameter = TryGetParameter(EViewId._10003, EParameterIdentifier.MIN_INPUT_VOLTAGE, out int value);
 
-                if (stateParameter == ParameterState.Valid)
+                if (stateParameter == ParameterState.Neutral)
                     valueMin = value / 1000.0f;
                 else
                     valueMin = value;
                 stateParameter2 = TryGetParameter(EViewId._10003, EParameterIdentifier.MAX_INPUT_VOLTAGE, out int value2);
 
-                if (stateParameter2 == ParameterState.Valid)
+                if (stateParameter2 == ParameterState.Neutral)
                     valueMax = value2 / 1000.0f;
                 else
                     valueMax = value2;
@@ -464,13 +464,13 @@ namespace Act20cParameterUI.UIConditionMonitoring
             {
                 stateParameter = TryGetParameter(EViewId._10003, EParameterIdentifier.MIN_INPUT_CURRENT, out int value);
 
-                if (stateParameter == ParameterState.Valid)
+                if (stateParameter == ParameterState.Neutral)
                     valueMin = value / 1000.0f;
                 else
                     valueMin = value;
 
                 stateParameter2 = TryGetParameter(EViewId._10003, EParameterIdentifier.MAX_INPUT_CURRENT, out int value2);
-                if (stateParameter2 == ParameterState.Valid)
+                if (stateParameter2 == ParameterState.Neutral)
                     valueMax = value2 / 1000.0f;
                 else
                     valueMax = value2;
@@ -482,17 +482,17 @@ namespace Act20cParameterUI.UIConditionMonitoring
 
         private void UpateAnalogOutputValues()
         {
-            ParameterState stateParameter = ParameterState.Invalid;
-            ParameterState stateParameter2 = ParameterState.Invalid;
+            ParameterState stateParameter = ParameterState.InvalidValue;
+            ParameterState stateParameter2 = ParameterState.InvalidValue;
             double valueMin = 0;
             double valueMax = 0;
 
             if (AnalogOutputTypeValue != 0x20 && AnalogOutputTypeValue != 0x30)
             {
-                UpdateTextBoxValue(CtcAnalogOutAbsoluteModel, string.Empty, ParameterState.NotAvailable);
-                UpdateTextBoxValue(CtcAnalogOutRelativeModel, string.Empty, ParameterState.NotAvailable);
-                UpdateTextBoxValue(CtcAnalogOutMinModel, string.Empty, ParameterState.NotAvailable);
-                UpdateTextBoxValue(CtcAnalogOutMaxModel, string.Empty, ParameterState.NotAvailable);
+                UpdateTextBoxValue(CtcAnalogOutAbsoluteModel, string.Empty, ParameterState.InsecureValue);
+                UpdateTextBoxValue(CtcAnalogOutRelativeModel, string.Empty, ParameterState.InsecureValue);
+                UpdateTextBoxValue(CtcAnalogOutMinModel, string.Empty, ParameterState.InsecureValue);
+                UpdateTextBoxValue(CtcAnalogOutMaxModel, string.Empty, ParameterState.InsecureValue);
                 return;
             }
 
@@ -500,14 +500,14 @@ namespace Act20cParameterUI.UIConditionMonitoring
             {
                 stateParameter = TryGetParameter(EViewId._10003, EParameterIdentifier.MIN_OUT_VOLTAGE, out int value);
 
-                if (stateParameter == ParameterState.Valid)
+                if (stateParameter == ParameterState.Neutral)
                     valueMin = value / 1000.0f;
                 else
                     valueMin = value;
 
                 stateParameter2 = TryGetParameter(EViewId._10003, EParameterIdentifier.MAX_OUT_VOLTAGE, out int value2);
 
-                if (stateParameter2 == ParameterState.Valid)
+                if (stateParameter2 == ParameterState.Neutral)
                     valueMax = value2 / 1000.0f;
                 else
                     valueMax = value2;
@@ -516,14 +516,14 @@ namespace Act20cParameterUI.UIConditionMonitoring
             {
                 stateParameter = TryGetParameter(EViewId._10003, EParameterIdentifier.MIN_OUT_CURRENT, out int value);
 
-                if (stateParameter == ParameterState.Valid)
+                if (stateParameter == ParameterState.Neutral)
                     valueMin = value / 1000.0f;
                 else
                     valueMin = value;
 
                 stateParameter2 = TryGetParameter(EViewId._10003, EParameterIdentifier.MAX_OUT_CURRENT, out int value2);
 
-                if (stateParameter2 == ParameterState.Valid)
+                if (stateParameter2 == ParameterState.Neutral)
                     valueMax = value2 / 1000.0f;
                 else
                     valueMax = value2;
@@ -589,8 +589,8 @@ namespace Act20cParameterUI.UIConditionMonitoring
         private void UpdateTextBoxValue(TextControlViewModel model, string value, ParameterState state)
         {
             model.ApplyValueFromString(value);
-            model.Refreshing = state == ParameterState.Valid;
-            model.Valid = state == ParameterState.Valid;
+            model.Refreshing = state == ParameterState.Neutral;
+            model.Valid = state == ParameterState.Neutral;
         }
 
         private ParameterState TryGetParameter(EViewId viewId, EParameterIdentifier parameterId, out int value)
@@ -605,11 +605,11 @@ namespace Act20cParameterUI.UIConditionMonitoring
                 ControlDataInfo parameterXml = xmlEntityDeserializer.ReadControlDataInfo(parameterDescription);
                 if (int.TryParse(parameterXml.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
                 {
-                    return ParameterState.Valid;
+                    return ParameterState.Neutral;
                 }
             }
             catch (System.Runtime.InteropServices.COMException) { }
-            return ParameterState.NotAvailable;
+            return ParameterState.InsecureValue;
         }
 
         private void UpdateAvailability(bool isAvailable)
@@ -632,7 +632,7 @@ namespace Act20cParameterUI.UIConditionMonitoring
                 BAnalogOutMinReset.Enabled = isAvailable;
                 BAnalogOutMaxReset.Enabled = isAvailable;
             }
-            PageState = isAvailable ? default(ParameterState) : ParameterState.NotAvailable;
+            PageState = isAvailable ? default(ParameterState) : ParameterState.InsecureValue;
         }
 
         private void OnAnalogInMinResetClick(object sender, EventArgs e)

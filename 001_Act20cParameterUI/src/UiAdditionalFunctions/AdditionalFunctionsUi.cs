@@ -115,7 +115,7 @@ namespace Act20cParameterUI.UiAdditionalFunctions
         /// </summary>
         public ParameterState PageState
         {
-            get { return ParameterState.Loaded; }
+            get { return ParameterState.Neutral; }
         }
 
         /// <summary>

@@ -86,10 +86,10 @@ namespace Act20cParameterUI.UiDiagnosis
                     if (e.UpdateUiArgs.Details.ToString().Equals("Fail", StringComparison.OrdinalIgnoreCase))
                     {
 
-                        PageState = ParameterState.Error;
+                        PageState = ParameterState.InvalidValue;
                         return;
                     }
-                    PageState = ParameterState.Normal;
+                    PageState = ParameterState.Neutral;
 
                     var xml = new XmlEntityDeserializer();
 
@@ -149,10 +149,10 @@ namespace Act20cParameterUI.UiDiagnosis
                 {
                     if (e.UpdateUiArgs.Details.ToString().Equals("Fail", StringComparison.OrdinalIgnoreCase))
                     {
-                        PageState = ParameterState.Error;
+                        PageState = ParameterState.InvalidValue;
                         return;
                     }
-                    PageState = ParameterState.Normal;
+                    PageState = ParameterState.Neutral;
 
                     var xml = new XmlEntityDeserializer();
 

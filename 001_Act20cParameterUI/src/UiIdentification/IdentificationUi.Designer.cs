@@ -67,7 +67,7 @@ namespace Act20cParameterUI.UiIdentification
             this.stateIconNote.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconNote.Name = "stateIconNote";
             this.stateIconNote.Size = new System.Drawing.Size(20, 20);
-            this.stateIconNote.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Modified;
+            this.stateIconNote.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.ValueIsChangedByUser;
             this.stateIconNote.StateMessage = "";
             this.stateIconNote.TabIndex = 12;
             this.stateIconNote.TabStop = false;

@@ -58,10 +58,10 @@ namespace Act20cParameterUI.UiIdentification
             // created there.
             SetControlsTooltip();
             // The page starts as Ignored until Activate or a read sets a real state.
-            PageState = ParameterState.Ignored;
+            PageState = ParameterState.Neutral;
             // The notes were just loaded from the store, so they start unmodified. This overrides
             // the designer state.
-            this.stateIconNote.State = ParameterState.Ok;
+            this.stateIconNote.State = ParameterState.Neutral;
         }
 
         private void SetControlsTooltip()
@@ -221,7 +221,7 @@ namespace Act20cParameterUI.UiIdentification
         {
             IsActive = true;
             RequiresReadInCurrentActiveSession = true;
-            PageState = ParameterState.Ignored;
+            PageState = ParameterState.Neutral;
             IsFdtUploadFromDevice = false;
             LoadData();
         }
@@ -248,7 +248,7 @@ namespace Act20cParameterUI.UiIdentification
         {
             NotesfromDtm = this.fdtTextNote.Text;
             DtmAccess.DtmCore.SetItem("IdentificationUiNotes", NotesfromDtm);
-            this.stateIconNote.State = ParameterState.Ok;
+            this.stateIconNote.State = ParameterState.Neutral;
 
             // Only the comment is written to the device. Notes are always kept in the DTM store
             // above.
@@ -279,7 +279,7 @@ namespace Act20cParameterUI.UiIdentification
 
 
             // Apply always ends in Ok, even when nothing was written.
-            PageState = ParameterState.Ok;
+            PageState = ParameterState.Neutral;
 
         }
         #endregion
@@ -367,7 +367,7 @@ namespace Act20cParameterUI.UiIdentification
             {
                 // The note is compared with the last stored notes, not with the previous
                 // keystroke.
-                this.stateIconNote.State = (textBox.Text.Equals(NotesfromDtm) == true) ? ParameterState.Ok : ParameterState.Modified;
+                this.stateIconNote.State = (textBox.Text.Equals(NotesfromDtm) == true) ? ParameterState.Neutral : ParameterState.ValueIsChangedByUser;
                 UpdatePageState();
             }
         }
@@ -471,11 +471,11 @@ namespace Act20cParameterUI.UiIdentification
             // stored values.
             if (CtcCommentModel.Modified || (!fdtTextNote.Text.Equals(NotesfromDtm)))
             {
-                PageState = ParameterState.Modified;
+                PageState = ParameterState.ValueIsChangedByUser;
             }
             else
             {
-                PageState = ParameterState.Ok;
+                PageState = ParameterState.Neutral;
             }
         }
 
@@ -502,7 +502,7 @@ namespace Act20cParameterUI.UiIdentification
                         IsOnlineInt = 0;
                         // While offline, the page is Modified only if the local notes differ from
                         // the stored notes.
-                        PageState = fdtTextNote.Text.Equals(NotesfromDtm) ? ParameterState.Ignored : ParameterState.Modified;
+                        PageState = fdtTextNote.Text.Equals(NotesfromDtm) ? ParameterState.Neutral : ParameterState.ValueIsChangedByUser;
                         this.CtcProductNameModel.Available = false;
                         this.CtcSerialNumberModel.Available = false;
                         this.CtcSoftwareVersionModel.Available = false;

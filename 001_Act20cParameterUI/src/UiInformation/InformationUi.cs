@@ -83,7 +83,7 @@ namespace Act20cParameterUI.UiInformation
         {
             get
             {
-                return ParameterState.Normal;
+                return ParameterState.Neutral;
             }
         }
 

@@ -129,7 +129,7 @@ namespace Act20cParameterUI.UiObserve
             SetControlsTooltip();
             ConnectEvents();
 
-            PageState = ParameterState.Available;
+            PageState = ParameterState.Neutral;
         }
 
         void SetControlsTooltip()
@@ -301,13 +301,13 @@ namespace Act20cParameterUI.UiObserve
             {
                 if (String.Compare(updateUiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    PageState = ParameterState.DataError;
+                    PageState = ParameterState.InvalidValue;
                 }
                 else
                 {
                     // Each successful reply sets Available, so a success for any request kind
                     // clears a DataError left by another.
-                    PageState = ParameterState.Available;
+                    PageState = ParameterState.Neutral;
                     // UpdateControlValue must run before the flag is cleared. It re-reads only the
                     // parameter groups whose flag is still set, so clearing first would skip the
                     // group whose reply just arrived.
@@ -320,11 +320,11 @@ namespace Act20cParameterUI.UiObserve
             {
                 if (String.Compare(updateUiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    PageState = ParameterState.DataError;
+                    PageState = ParameterState.InvalidValue;
                 }
                 else
                 {
-                    PageState = ParameterState.Available;
+                    PageState = ParameterState.Neutral;
                     UpdateControlValue();
                     HasReadOutputData = false;
                 }
@@ -334,11 +334,11 @@ namespace Act20cParameterUI.UiObserve
             {
                 if (String.Compare(updateUiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    PageState = ParameterState.DataError;
+                    PageState = ParameterState.InvalidValue;
                     return;
                 }
 
-                PageState = ParameterState.Available;
+                PageState = ParameterState.Neutral;
                 UpdateControlValue();
                 HasReadObserveData = false;
             }
@@ -364,7 +364,7 @@ namespace Act20cParameterUI.UiObserve
             if (HasReadInputData)
             {
                 const EViewId viewId = EViewId.VIEW_ParameterInput;
-                if (TryGetParameter(EParameterIdentifier.PI_AI_Signal, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_INPUT_TYPE, viewId, out value))
                 {
                     const Int32 CURRENT_UNIT = (Int32)INPUT_OUTPUT_TYPE.Current;
                     if (value == CURRENT_UNIT)
@@ -377,52 +377,52 @@ namespace Act20cParameterUI.UiObserve
                     }
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_AI_4mA, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_USER_DEFINED_LOW, viewId, out value))
                 {
                     lowAi = value;
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_AI_20mA, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_USER_DEFINED_HIGH, viewId, out value))
                 {
                     highAi = value;
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_Display_Unit, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_DISPLAY_UNIT, viewId, out value))
                 {
                     value = (Int32)InputParameterViewModelHelper.CorrectParameterValue(
-                        EParameterIdentifier.PI_Display_Unit,
+                        EParameterIdentifier.P_DISPLAY_UNIT,
                         value,
                         0
                     );
                     displayUnit = value;
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_2nd_Display_Unit, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_DISPLAY_2ND_UNIT, viewId, out value))
                 {
                     value = (Int32)InputParameterViewModelHelper.CorrectParameterValue(
-                        EParameterIdentifier.PI_2nd_Display_Unit,
+                        EParameterIdentifier.P_DISPLAY_2ND_UNIT,
                         value,
                         0
                     );
                     display2ndUnit = value;
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_Display_Format, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_DISPLAY_FORMAT, viewId, out value))
                 {
                     value = (Int32)InputParameterViewModelHelper.CorrectParameterValue(
-                        EParameterIdentifier.PI_Display_Format,
+                        EParameterIdentifier.P_DISPLAY_FORMAT,
                         value,
                         0
                     );
                     displayFormat = value;
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_Display_LowerLimit, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_DISPLAY_LOWER_LIMIT, viewId, out value))
                 {
                     displayLowerLimit = value;
                 }
 
-                if (TryGetParameter(EParameterIdentifier.PI_Display_UpperLimit, viewId, out value))
+                if (TryGetParameter(EParameterIdentifier.P_DISPLAY_UPPER_LIMIT, viewId, out value))
                 {
                     displayUpperLimit = value;
                 }

@@ -88,7 +88,7 @@ namespace Act20cParameterUI.UiParameterCommunication
 
         private void SetStateAsUnavailable(bool available)
         {
-            PageState = available ? ParameterState.Ok : ParameterState.ActionRequired;
+            PageState = available ? ParameterState.Neutral : ParameterState.InsecureValue;
             SendPageStateChanged();
             foreach (var viewModel in ViewModels)
             {
@@ -425,7 +425,7 @@ namespace Act20cParameterUI.UiParameterCommunication
 
         private void UpdatePageState()
         {
-            var state = ParameterState.Ok;
+            var state = ParameterState.Neutral;
             foreach (var viewModel in ViewModels)
                 if (viewModel.State > state)
                     state = viewModel.State;

@@ -420,7 +420,7 @@ namespace Act20cParameterUI.UiParameterInput
             {
                 if (string.Compare(updateUiArgs.Details.ToString(), "Success", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    PageState = ParameterState.DataAccepted;
+                    PageState = ParameterState.Neutral;
                     IsPendingUpdateModelRequest = false;
                     ReloadData(UOnline);
                 }
@@ -462,7 +462,7 @@ namespace Act20cParameterUI.UiParameterInput
             // arrive from the DTM. It must be cleared after ValidateRelativeControls, or later
             // user edits would not be validated.
             UpdatingFromDtm = true;
-            PageState = ParameterState.DataAccepted;
+            PageState = ParameterState.Neutral;
 
             double value;
             // A parameter that cannot be read or parsed is skipped, so its view model keeps

@@ -239,11 +239,11 @@ namespace Act20cParameterUI.UiParameterInput
         {
             switch (parameterIdentifier)
             {
-                case EParameterIdentifier.DISPLAY_UNIT:
+                case EParameterIdentifier.P_DISPLAY_UNIT:
                     return 29286;
-                case EParameterIdentifier.DISPLAY2NDUNIT:
+                case EParameterIdentifier.P_DISPLAY_2ND_UNIT:
                     return 24931;
-                case EParameterIdentifier.DISPLAY_FORMAT:
+                case EParameterIdentifier.P_DISPLAY_FORMAT:
                     return 25856;
                 default:
                     throw new ArgumentOutOfRangeException("parameterIdentifier");
@@ -276,7 +276,7 @@ namespace Act20cParameterUI.UiParameterInput
             InputTypeViewModel = new ComboBoxControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputType"),
-                Tag = Convert.ToString((int)EParameterIdentifier.TYPE, CultureInfo.InvariantCulture),
+                Tag = Convert.ToString((int)EParameterIdentifier.P_INPUT_TYPE, CultureInfo.InvariantCulture),
                 ControlWidth = 100
             };
 
@@ -325,13 +325,13 @@ namespace Act20cParameterUI.UiParameterInput
             UserDefinedLowViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputUserDefinedLow"),
-                Tag = Convert.ToString((int)EParameterIdentifier.USERDEFINEDLOW, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_USER_DEFINED_LOW, CultureInfo.InvariantCulture)
             };
 
             UserDefinedHighViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputUserDefinedHigh"),
-                Tag = Convert.ToString((int)EParameterIdentifier.USERDEFINEDHIGH, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_USER_DEFINED_HIGH, CultureInfo.InvariantCulture)
             };
 
             // CreateUnitChoices is called once per combo box, so the two unit boxes never share a
@@ -340,7 +340,7 @@ namespace Act20cParameterUI.UiParameterInput
             DisplayUnitViewModel = new ComboBoxControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputDisplayUnit"),
-                Tag = Convert.ToString((int)EParameterIdentifier.DISPLAY_UNIT, CultureInfo.InvariantCulture),
+                Tag = Convert.ToString((int)EParameterIdentifier.P_DISPLAY_UNIT, CultureInfo.InvariantCulture),
                 ControlWidth = 100
             };
             DisplayUnitViewModel.SetChoices(unitChoices1);
@@ -349,7 +349,7 @@ namespace Act20cParameterUI.UiParameterInput
             Display2ndUnitViewModel = new ComboBoxControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputDisplay2ndUnit"),
-                Tag = Convert.ToString((int)EParameterIdentifier.DISPLAY2NDUNIT, CultureInfo.InvariantCulture),
+                Tag = Convert.ToString((int)EParameterIdentifier.P_DISPLAY_2ND_UNIT, CultureInfo.InvariantCulture),
                 ControlWidth = 100
             };
             Display2ndUnitViewModel.SetChoices(unitChoices2);
@@ -357,7 +357,7 @@ namespace Act20cParameterUI.UiParameterInput
             DisplayFormatViewModel = new ComboBoxControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputDisplayFormat"),
-                Tag = Convert.ToString((int)EParameterIdentifier.DISPLAY_FORMAT, CultureInfo.InvariantCulture),
+                Tag = Convert.ToString((int)EParameterIdentifier.P_DISPLAY_FORMAT, CultureInfo.InvariantCulture),
                 ControlWidth = 100
             };
 
@@ -382,109 +382,109 @@ namespace Act20cParameterUI.UiParameterInput
             DisplayLowerRangeViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputDisplayLowerRange"),
-                Tag = Convert.ToString((int)EParameterIdentifier.DISPLAY_LOWER_RNG, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_DISPLAY_LOWER_LIMIT, CultureInfo.InvariantCulture)
             };
 
             DisplayUpperRangeViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputDisplayUpperRange"),
-                Tag = Convert.ToString((int)EParameterIdentifier.DISPLAY_UPPER_RNG, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_DISPLAY_UPPER_LIMIT, CultureInfo.InvariantCulture)
             };
 
             LowLowViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowLow"),
-                Tag = Convert.ToString((int)EParameterIdentifier.LL_LIMIT, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOWLOW, CultureInfo.InvariantCulture)
             };
 
             LowLowHysteresisViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowLowHysteresis"),
-                Tag = Convert.ToString((int)EParameterIdentifier.LL_HYS, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOWLOW_HISTERESIS, CultureInfo.InvariantCulture)
             };
 
             LowLowOnDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowLowOnDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.LOWLOW_ONDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOWLOW_ON_DELAY, CultureInfo.InvariantCulture)
             };
 
             LowLowOffDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowLowOffDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.LOWLOW_OFFDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOWLOW_OFF_DELAY, CultureInfo.InvariantCulture)
             };
 
             LowViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLow"),
-                Tag = Convert.ToString((int)EParameterIdentifier.L_LIMIT, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOW, CultureInfo.InvariantCulture)
             };
 
             LowHysteresisViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowHysteresis"),
-                Tag = Convert.ToString((int)EParameterIdentifier.L_HYS, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOW_HISTERESIS, CultureInfo.InvariantCulture)
             };
 
             LowOnDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowOnDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.LOW_ONDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOW_ON_DELAY, CultureInfo.InvariantCulture)
             };
 
             LowOffDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputLowOffDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.LOW_OFFDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_LOW_OFF_DELAY, CultureInfo.InvariantCulture)
             };
 
             HighViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHigh"),
-                Tag = Convert.ToString((int)EParameterIdentifier.H_LIMIT, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGH, CultureInfo.InvariantCulture)
             };
 
             HighHysteresisViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighHysteresis"),
-                Tag = Convert.ToString((int)EParameterIdentifier.H_HYS, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGH_HISTERESIS, CultureInfo.InvariantCulture)
             };
 
             HighOnDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighOnDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.HIGH_ONDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGH_ON_DELAY, CultureInfo.InvariantCulture)
             };
 
             HighOffDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighOffDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.HIGH_OFFDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGH_OFF_DELAY, CultureInfo.InvariantCulture)
             };
 
             HighHighViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighHigh"),
-                Tag = Convert.ToString((int)EParameterIdentifier.HH_LIMIT, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGHHIGH, CultureInfo.InvariantCulture)
             };
 
             HighHighHysteresisViewModel = new DependenceTextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighHighHysteresis"),
-                Tag = Convert.ToString((int)EParameterIdentifier.HH_HYS, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGHHIGH_HISTERESIS, CultureInfo.InvariantCulture)
             };
 
             HighHighOnDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighHighOnDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.HIGHHIGH_ONDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGHHIGH_ON_DELAY, CultureInfo.InvariantCulture)
             };
 
             HighHighOffDelayViewModel = new TextControlViewModel
             {
                 Label = TextResources.TranslateText("analogInputHighHighOffDelay"),
-                Tag = Convert.ToString((int)EParameterIdentifier.HIGHHIGH_OFFDELAY, CultureInfo.InvariantCulture)
+                Tag = Convert.ToString((int)EParameterIdentifier.P_HIGHHIGH_OFF_DELAY, CultureInfo.InvariantCulture)
             };
 
             // This sequence fixes the collection order. A new view model must be added here as

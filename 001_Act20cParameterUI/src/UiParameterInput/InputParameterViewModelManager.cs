@@ -594,7 +594,7 @@ namespace Act20cParameterUI.UiParameterInput
         /// </summary>
         internal ParameterState GetState()
         {
-            ParameterState state = ParameterState.Normal;
+            ParameterState state = ParameterState.Neutral;
             foreach (ParameterControlViewModel viewModel in this.ViewModels)
             {
                 if (viewModel.State > state)
@@ -614,7 +614,7 @@ namespace Act20cParameterUI.UiParameterInput
             List<ParameterControlViewModel> outViewModels = new List<ParameterControlViewModel>();
             foreach (ParameterControlViewModel viewModel in this.ViewModels)
             {
-                if (viewModel.State == ParameterState.Modified)
+                if (viewModel.State == ParameterState.ValueIsChangedByUser)
                 {
                     outViewModels.Add(viewModel);
                 }

@@ -676,43 +676,43 @@ namespace Act20cParameterUI.UiParameterOutput {
 			bool allSucceed = false;
 			int param;
 			var param1 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_SELECT_TYPE, out param);
-			if (param1 == ParameterState.Valid) {
+			if (param1 == ParameterState.Neutral) {
 				DeviceValues.OutputType = param;
 			} else {
 				allSucceed = true;
 			}
 			var param2 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_LOW_VAL, out param);
-			if (param2 == ParameterState.Valid) {
+			if (param2 == ParameterState.Neutral) {
 				DeviceValues.UserdefinedLow = param;
 			} else {
 				allSucceed = true;
 			}
 			var param3 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_HIGH_VAL, out param);
-			if (param3 == ParameterState.Valid) {
+			if (param3 == ParameterState.Neutral) {
 				DeviceValues.UserdefinedHigh = param;
 			} else {
 				allSucceed = true;
 			}
 			var param4 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_MODE, out param);
-			if (param4 == ParameterState.Valid) {
+			if (param4 == ParameterState.Neutral) {
 				DeviceValues.Action = param;
 			} else {
 				allSucceed = true;
 			}
 			var action = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_MA, out param);
-			if (action == ParameterState.Valid) {
+			if (action == ParameterState.Neutral) {
 				DeviceValues.ActionCurrent = param;
 			}  else {
 				allSucceed = true;
 			}
 			var param5 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_V, out param);
-			if (param5 == ParameterState.Valid) {
+			if (param5 == ParameterState.Neutral) {
 				DeviceValues.ActionVoltage = param;
 			} else {
 				allSucceed = true;
 			}
 			var param7 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, out param);
-			if (param7 == ParameterState.Valid) {
+			if (param7 == ParameterState.Neutral) {
 				DeviceValues.Inverted = param;
 			} else {
 				allSucceed = true;
@@ -721,10 +721,10 @@ namespace Act20cParameterUI.UiParameterOutput {
 			// goes to Updating and IsRead stays false, so later edits are not marked as modified.
 			// Values that failed to read keep what DeviceValues held before.
 			if (allSucceed) {
-				PageState = ParameterState.Updating;
+				PageState = ParameterState.DynamicValue;
 			} else {
 				AdditionalPageStates.IsRead = true;
-				PageState = ParameterState.Valid;
+				PageState = ParameterState.Neutral;
 			}
 		}
 
@@ -787,12 +787,12 @@ namespace Act20cParameterUI.UiParameterOutput {
 				DtmIntegration.XmlEntities.XmlEntityDeserializer deviceDescriptionParser = new DtmIntegration.XmlEntities.XmlEntityDeserializer();
 				var controlElement = deviceDescriptionParser.ReadControlDataInfo(paramInfo);
 				if (Int32.TryParse(controlElement.Value, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out value)) {
-					return ParameterState.Valid;
+					return ParameterState.Neutral;
 				}
 			}
 			catch (System.Runtime.InteropServices.COMException) {
 			}
-			return ParameterState.Updating;
+			return ParameterState.DynamicValue;
 		}
 
 		private void SetUnit(bool isVoltage) {
@@ -825,7 +825,7 @@ namespace Act20cParameterUI.UiParameterOutput {
 			ModelCollection.UserDefinedLowViewModel.Available = isAvailable;
 			ModelCollection.UserDefinedLowViewModel.ReadOnly = !isAvailable;
 			if (!isAvailable) {
-				PageState = ParameterState.Updating;
+				PageState = ParameterState.DynamicValue;
 			}
 		}
 
@@ -1094,12 +1094,12 @@ namespace Act20cParameterUI.UiParameterOutput {
 		private void SetPageState() {
 			if (IsContentValid()) {
 				if (IsContentModified()) {
-					PageState = ParameterState.Dirty;
-				} else if (PageState != ParameterState.Updating) {
-					PageState = ParameterState.Valid;
+					PageState = ParameterState.ValueIsChangedByUser;
+				} else if (PageState != ParameterState.DynamicValue) {
+					PageState = ParameterState.Neutral;
 				}
 			} else {
-				PageState = ParameterState.Invalid;
+				PageState = ParameterState.InvalidValue;
 			}
 		}
 

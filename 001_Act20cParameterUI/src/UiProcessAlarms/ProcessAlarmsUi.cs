@@ -201,7 +201,7 @@ namespace Act20cParameterUI.UiProcessAlarms
             LowLowViewModel.Available = isAvailable;
 
             // Availability drives the page state: Error while the device data cannot be read.
-            PageState = isAvailable ? ParameterState.Ok : ParameterState.Error;
+            PageState = isAvailable ? ParameterState.Neutral : ParameterState.InvalidValue;
         }
 
         private void OnDtmAccessUpdateUi(object sender, UpdateUiEventArgs args)

@@ -63,7 +63,7 @@ namespace ACT20MParameterInput.LimitsInputControl
             this.stateIconHigh.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconHigh.Name = "stateIconHigh";
             this.stateIconHigh.Size = new System.Drawing.Size(20, 20);
-            this.stateIconHigh.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Hidden;
+            this.stateIconHigh.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Neutral;
             this.stateIconHigh.StateMessage = "";
             this.stateIconHigh.TabIndex = 7;
             this.stateIconHigh.TabStop = false;
@@ -75,7 +75,7 @@ namespace ACT20MParameterInput.LimitsInputControl
             this.stateIconLow.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconLow.Name = "stateIconLow";
             this.stateIconLow.Size = new System.Drawing.Size(20, 20);
-            this.stateIconLow.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Hidden;
+            this.stateIconLow.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Neutral;
             this.stateIconLow.StateMessage = "";
             this.stateIconLow.TabIndex = 6;
             this.stateIconLow.TabStop = false;

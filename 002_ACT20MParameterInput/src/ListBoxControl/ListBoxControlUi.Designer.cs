@@ -81,7 +81,7 @@ namespace ACT20MParameterInput.ListBoxControl
             this.stateIcon.Margin = new System.Windows.Forms.Padding(0);
             this.stateIcon.Name = "stateIcon";
             this.stateIcon.Size = new System.Drawing.Size(20, 20);
-            this.stateIcon.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Normal;
+            this.stateIcon.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Neutral;
             this.stateIcon.StateMessage = "";
             this.stateIcon.TabIndex = 6;
             this.stateIcon.TabStop = false;

@@ -430,7 +430,7 @@ namespace ACT20MParameterInput.PR3114ParameterOutput
             this.stateIconOutputType.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconOutputType.Name = "stateIconOutputType";
             this.stateIconOutputType.Size = new System.Drawing.Size(20, 20);
-            this.stateIconOutputType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.IsOK;
+            this.stateIconOutputType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Neutral;
             this.stateIconOutputType.StateMessage = "";
             this.stateIconOutputType.TabIndex = 11;
             this.stateIconOutputType.TabStop = false;
@@ -576,7 +576,7 @@ namespace ACT20MParameterInput.PR3114ParameterOutput
             this.stateIconLimitToRange.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconLimitToRange.Name = "stateIconLimitToRange";
             this.stateIconLimitToRange.Size = new System.Drawing.Size(20, 20);
-            this.stateIconLimitToRange.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.IsOK;
+            this.stateIconLimitToRange.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Neutral;
             this.stateIconLimitToRange.StateMessage = "";
             this.stateIconLimitToRange.TabIndex = 13;
             this.stateIconLimitToRange.TabStop = false;

@@ -88,7 +88,7 @@ namespace ACT20MParameterInput.TempSensorType
             this.stateIconSubType.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconSubType.Name = "stateIconSubType";
             this.stateIconSubType.Size = new System.Drawing.Size(20, 20);
-            this.stateIconSubType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Error;
+            this.stateIconSubType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.InvalidValue;
             this.stateIconSubType.StateMessage = "";
             this.stateIconSubType.TabIndex = 7;
             this.stateIconSubType.TabStop = false;
@@ -100,7 +100,7 @@ namespace ACT20MParameterInput.TempSensorType
             this.stateIconConnType.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconConnType.Name = "stateIconConnType";
             this.stateIconConnType.Size = new System.Drawing.Size(20, 20);
-            this.stateIconConnType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Error;
+            this.stateIconConnType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.InvalidValue;
             this.stateIconConnType.StateMessage = "";
             this.stateIconConnType.TabIndex = 8;
             this.stateIconConnType.TabStop = false;
@@ -112,7 +112,7 @@ namespace ACT20MParameterInput.TempSensorType
             this.stateIconType.Margin = new System.Windows.Forms.Padding(0);
             this.stateIconType.Name = "stateIconType";
             this.stateIconType.Size = new System.Drawing.Size(20, 20);
-            this.stateIconType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.Error;
+            this.stateIconType.State = SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.InvalidValue;
             this.stateIconType.StateMessage = "";
             this.stateIconType.TabIndex = 9;
             this.stateIconType.TabStop = false;

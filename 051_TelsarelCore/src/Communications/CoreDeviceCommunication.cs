@@ -260,7 +260,7 @@ namespace Telsarel.Core.Communications
                         // the DTM holds data the device already has.
                         CoreDeviceModel.InstanceDataSource
                             .WriteData(
-                                CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.WriteableOnly))
+                                CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.WritableOnly))
                             .Wait();
 
                         CoreDeviceModel.SetModifiedInDtm(ModificationInDtm.Data);
@@ -318,7 +318,7 @@ namespace Telsarel.Core.Communications
                 bool frameInvoked = asyncState == null;
                 ICoreParameterDataIdValue parameterData = asyncState as ICoreParameterDataIdValue ??
                                                           CoreDeviceModel.CoreData.GetParameterDataIdAndValues(
-                                                              Filter.WriteableOnly);
+                                                              Filter.WritableOnly);
 
                 try
                 {

@@ -215,7 +215,7 @@ namespace Telsarel.Core.Communications
                             CoreDeviceModel.IsOnline = true;
                             // The setter stores this only for the maintenance user level; any
                             // other level stores 0.
-                            SupportedTransfers = SupportedTransfer.DeviceToPc | SupportedTransfer.PcToDevice;
+                            SupportedTransfers = SupportedTransfer.Upload | SupportedTransfer.Download;
                             CoreDeviceModel.RefreshFunctions();
                             CoreDeviceModel.SendUiTopic(UiTopics.ConnectionOnlineTopic);
                             // Releases callers blocked in WaitForConnectSignal.
@@ -656,7 +656,7 @@ namespace Telsarel.Core.Communications
                 try
                 {
                     var frameData =
-                        CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.DeviceTypeCheckableOnly);
+                        CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.ProtocolInfoTC);
 
                     ReadDataFromDevice(frameData, false, null);
 

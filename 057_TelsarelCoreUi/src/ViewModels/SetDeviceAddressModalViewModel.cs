@@ -27,7 +27,7 @@ namespace Telsarel.Core.Ui.ViewModels
             StandardActionButtons.Clear();
 
             // OK is the only button, and it is always enabled and executable.
-            StandardActionButtons.Add(new StandardActionButton(() => true, () => true, StandardActionId.OK, Ui.Properties.Resources.OkayButtonLabel));
+            StandardActionButtons.Add(new StandardActionButton(() => true, () => true, StandardActionId.Ok, Ui.Properties.Resources.OkayButtonLabel));
             
             // This is the default view over the data's own list, so Refresh shows rows added to
             // that list.

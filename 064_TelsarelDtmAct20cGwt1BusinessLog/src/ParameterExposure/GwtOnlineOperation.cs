@@ -72,7 +72,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
             // Only administrators may read or write the whole dataset; every other level gets no
             // transfer.
-            SupportedTransfers = userLevel == UserLevel.Administrator ? SupportedTransfer.CanWriteDataToDevice | SupportedTransfer.CanReadDataFromDevice :
+            SupportedTransfers = userLevel == UserLevel.Administrator ? SupportedTransfer.Download | SupportedTransfer.Upload :
                 SupportedTransfer.None;
 
             //Ensure that device status gets read when the NE107 device status changs
@@ -144,11 +144,11 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
             // throws ArgumentOutOfRangeException.
             return status switch
             {
-                NE107Status.DiagnosisEnabled => StatusFlag.StatusOk,
-                NE107Status.MaintenanceRequired => StatusFlag.WarningNotification,
-                NE107Status.Failure => StatusFlag.ErrorNotification,
+                NE107Status.DiagnosisEnabled => StatusFlag.Ok,
+                NE107Status.MaintenanceRequired => StatusFlag.Maintenance,
+                NE107Status.Failure => StatusFlag.Failure,
                 NE107Status.FunctionCheck => StatusFlag.FunctionCheck,
-                NE107Status.OutOfSpecification => StatusFlag.NotInLimit,
+                NE107Status.OutOfSpecification => StatusFlag.OutOfSpecification,
                 NE107Status.DiagnosisDisabled => null,
                 _ => throw new ArgumentOutOfRangeException()
             };

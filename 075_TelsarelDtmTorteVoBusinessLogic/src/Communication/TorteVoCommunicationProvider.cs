@@ -59,11 +59,11 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
                 // Any failure here is swallowed, so a sync error never turns a match into a
                 // mismatch.
                 TrySyncDeviceIdentificationParameters(communicationReference);
-                operation.SetResult(DeviceTypeCheckResult.Match);
+                operation.SetResult(DeviceTypeCheckResult.Identical);
             }
             else
             {
-                operation.SetResult(DeviceTypeCheckResult.Mismatch);
+                operation.SetResult(DeviceTypeCheckResult.Incompatible);
             }
         }
 

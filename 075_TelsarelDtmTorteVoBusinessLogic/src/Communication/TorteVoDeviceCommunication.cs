@@ -162,7 +162,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             var alarmType = parameters.GetParameterValue<AlarmTypes>("Alarm1Type");
 
             // Set trip and reset raw values for alarm 1
-            if (alarmType == AlarmTypes.LowLevelAlarm || alarmType == AlarmTypes.HighLevelAlarm)
+            if (alarmType == AlarmTypes.Low || alarmType == AlarmTypes.High)
             {
                 var alarm1Trip = parameters.GetParameterValue<float>("Alarm1Trip");
                 var alarm1Hysteresis = parameters.GetParameterValue<float>("Alarm1Hysteresis");
@@ -171,7 +171,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
                 var alarm1TripRaw = sensorConversion.ScaleToRawValue(alarm1Trip, sensorType, calData);
 
                 var alarm1Reset = 0.0f;
-                if (alarmType == AlarmTypes.LowLevelAlarm) // Low level
+                if (alarmType == AlarmTypes.Low) // Low level
                 {
                     // A low-level alarm resets above or below depending on sign; e.g. trip 10.0
                     // with hysteresis 2.0 gives a reset of 8.0 here and 12.0 for a high-level
@@ -226,7 +226,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             alarmType = parameters.GetParameterValue<AlarmTypes>("Alarm2Type");
 
             // Alarm 2 uses its own type, read separately from alarm 1.
-            if (alarmType == AlarmTypes.LowLevelAlarm || alarmType == AlarmTypes.HighLevelAlarm)
+            if (alarmType == AlarmTypes.Low || alarmType == AlarmTypes.High)
             {
                 var alarm2Trip = parameters.GetParameterValue<float>("Alarm2Trip");
                 var alarm2Hysteresis = parameters.GetParameterValue<float>("Alarm2Hysteresis");
@@ -236,7 +236,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
                 var alarm2HysteresisRaw = sensorConversion.ScaleToRawValue(alarm2Hysteresis, sensorType, calData);
 
                 var alarm2Reset = 0.0f;
-                if (alarmType == AlarmTypes.LowLevelAlarm) // Low level
+                if (alarmType == AlarmTypes.Low) // Low level
                 {
                     alarm2Reset = alarm2Trip - alarm2Hysteresis;
                 }

@@ -57,7 +57,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             {
                 // The high value exists only for the OutOfRange alarm type. That matches
                 // UpdateAlarmHighLowVisible.
-                if (alarm1Type == AlarmTypes.OutOfRange)
+                if (alarm1Type == AlarmTypes.Window)
                 {
                     // These are unsigned register values. The high register is mirrored around
                     // trip by the trip-reset distance. For example, trip 1200 and reset 1000 give
@@ -115,7 +115,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             {
                 // Hysteresis applies only to the non-OutOfRange types. This mirrors
                 // UpdateAlarmHysteresisVisible, which additionally requires automatic reset.
-                if (alarm1Type != AlarmTypes.OutOfRange)
+                if (alarm1Type != AlarmTypes.Window)
                 {
                     // Both registers are scaled before subtracting, so the hysteresis is in
                     // engineering units rather than raw counts.
@@ -176,7 +176,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             {
                 // For OutOfRange the reset register holds the low limit directly, so no hysteresis
                 // arithmetic is needed.
-                if (alarm1Type == AlarmTypes.OutOfRange)
+                if (alarm1Type == AlarmTypes.Window)
                 {
                     return new Result<float>(SensorDataConversionFactory.GetSensorTypeDataConversion(sensorType).ScaleFromRawValue(alarm1ResetRaw, sensorType, calData));
                 }
@@ -221,7 +221,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             {
                 // For OutOfRange the trip register feeds the high/low pair instead, and the trip
                 // field itself is hidden, as in UpdateAlarmTripVisible.
-                if (alarm1Type != AlarmTypes.OutOfRange)
+                if (alarm1Type != AlarmTypes.Window)
                 {
                     return new Result<float>(SensorDataConversionFactory.GetSensorTypeDataConversion(sensorType).ScaleFromRawValue(alarm1TripRaw, sensorType, calData));
                 }
@@ -290,7 +290,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
                 (changeInfo.OriginalSourceOfChange == "Alarm2ResetRaw") ||
                 (changeInfo.DirectSourceOfChange == "CalData")))
             {
-                if (alarm2Type == AlarmTypes.OutOfRange)
+                if (alarm2Type == AlarmTypes.Window)
                 {
                     // This is the unsigned mirror of trip around reset, as for Alarm1. Trip 1200
                     // and reset 1000 give a high of 1400.
@@ -358,7 +358,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
                 (changeInfo.OriginalSourceOfChange == "Alarm2ResetRaw") ||
                 (changeInfo.DirectSourceOfChange == "CalData")))
             {
-                if (alarm2Type != AlarmTypes.OutOfRange)
+                if (alarm2Type != AlarmTypes.Window)
                 {
                     // Both registers are scaled before the difference is taken, so the hysteresis
                     // is in engineering units.
@@ -436,7 +436,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             {
                 // The reset register is the low limit only for the OutOfRange type. Other types
                 // give an empty result.
-                if (alarm2Type == AlarmTypes.OutOfRange)
+                if (alarm2Type == AlarmTypes.Window)
                 {
                     return new Result<float>(SensorDataConversionFactory.GetSensorTypeDataConversion(sensorType).ScaleFromRawValue(alarm2ResetRaw, sensorType, calData));
                 }
@@ -497,7 +497,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             {
                 // Trip is shown only for non-OutOfRange types, which matches
                 // UpdateAlarmTripVisible.
-                if (alarm2Type != AlarmTypes.OutOfRange)
+                if (alarm2Type != AlarmTypes.Window)
                 {
                     return new Result<float>(SensorDataConversionFactory.GetSensorTypeDataConversion(sensorType).ScaleFromRawValue(alarm2TripRaw, sensorType, calData));
                 }
@@ -529,7 +529,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
         {
             // High and low are shown only for OutOfRange, the reverse of trip visibility. Each
             // type therefore shows exactly one of the two field sets.
-            return new Result<bool>(alarmType == AlarmTypes.OutOfRange);
+            return new Result<bool>(alarmType == AlarmTypes.Window);
         }
 
         /// <summary>
@@ -587,7 +587,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
         {
             // Hysteresis is shown only when both conditions hold. An OutOfRange alarm, or any
             // reset type other than Automatic, hides it.
-            return new Result<bool>(alarmType != AlarmTypes.OutOfRange && alarmResetType == AlarmResetTypes.Automatic);
+            return new Result<bool>(alarmType != AlarmTypes.Window && alarmResetType == AlarmResetTypes.AutoReset);
         }
 
         /// <summary>
@@ -619,7 +619,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
         {
             // A reset delay is meaningful only for automatic reset, so it is shown under the same
             // reset condition as hysteresis.
-            return new Result<bool>(alarmResetType == AlarmResetTypes.Automatic);
+            return new Result<bool>(alarmResetType == AlarmResetTypes.AutoReset);
         }
 
         /// <summary>
@@ -650,7 +650,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
         public static Result<bool> UpdateAlarmTripVisible(AlarmTypes alarmType)
         {
             // Trip is hidden for OutOfRange, where the high and low fields take its place.
-            return new Result<bool>(alarmType != AlarmTypes.OutOfRange);
+            return new Result<bool>(alarmType != AlarmTypes.Window);
         }
 
         #endregion

@@ -892,7 +892,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             // PtRTD_2_wire to Ni_6180_3_wire. Both checks are ordinal comparisons, so they depend
             // on the order in which the SignalTypes members are declared. Inserting a new member
             // can move it into or out of these bands.
-            return (sensorType <= SignalTypes.mV_30 || (sensorType >= SignalTypes.PtRTD_2_wire && sensorType <= SignalTypes.Ni_6180_3_wire)) ? true : false;
+            return (sensorType <= SignalTypes.Voltage_150mV || (sensorType >= SignalTypes.RTD_PT100 && sensorType <= SignalTypes.RTD_Cu10)) ? true : false;
         }
 
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
         {
             // Three-wire sensing is shown for every type declared at or after PtRTD_2_wire, so any
             // type appended to the end of the enum is included.
-            return sensorType >= SignalTypes.PtRTD_2_wire ? true : false;
+            return sensorType >= SignalTypes.RTD_PT100 ? true : false;
         }
 
         /// <summary>

@@ -25,9 +25,9 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
       // identical across them.
       var minWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MinValue + Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
       var maxWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MaxValue - Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
-      // Limits of a high/low window are only checked for AlarmTypes.HighLow. Other alarm types use
+      // Limits of a high/low window are only checked for AlarmTypes.Window. Other alarm types use
       // ValidateAlarmTrip and ValidateAlarmHysteresis.
-      if ((alarmType == AlarmTypes.HighLow))
+      if ((alarmType == AlarmTypes.Window))
       {
         if ((alarmHigh >= minWithHyst) && (alarmHigh <= maxWithHyst))
         {
@@ -65,19 +65,19 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
       var result = new ValidationResult(true, null);
       var minWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MinValue + Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
       var maxWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MaxValue - Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
-      if ((alarmType == AlarmTypes.HighOnly) || (alarmType == AlarmTypes.LowOnly))
+      if ((alarmType == AlarmTypes.High) || (alarmType == AlarmTypes.Low))
       {
         // Hysteresis is only checked once the trip lies inside the permitted band. An out-of-band
         // trip is reported by ValidateAlarmTrip, so this method passes it to avoid a second
         // message.
-        if ((alarmResetType == AlarmResetTypes.HysteresisReset) && (alarmTrip >= minWithHyst) && (alarmTrip <= maxWithHyst))
+        if ((alarmResetType == AlarmResetTypes.AutoReset) && (alarmTrip >= minWithHyst) && (alarmTrip <= maxWithHyst))
         {
           // The minimum-hysteresis error is returned before the reset point is looked at, so only
           // one message is shown.
           if (alarmHysteresis >= Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue)
           {
             float correctHysteresis;
-            if (alarmType == AlarmTypes.HighOnly)
+            if (alarmType == AlarmTypes.High)
             {
               // Subtracting the hysteresis from a high-only trip gives the reset point. That point
               // is rounded to the sensor resolution before comparing, so float noise such as
@@ -104,7 +104,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
               return result;
             }
 
-            if (alarmType == AlarmTypes.LowOnly)
+            if (alarmType == AlarmTypes.Low)
             {
               // For low-only alarms the reset point lies above the trip, so it is checked against
               // MaxValue instead.
@@ -145,7 +145,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
       var result = new ValidationResult(true, null);
       var minWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MinValue + Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
       var maxWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MaxValue - Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
-      if ((alarmType == AlarmTypes.HighLow))
+      if ((alarmType == AlarmTypes.Window))
       {
         if ((alarmLow >= minWithHyst) && (alarmLow <= maxWithHyst))
         {
@@ -179,7 +179,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
       var maxWithHyst = (float)Math.Round((Definitions.SensorTypeMappings[(int)sensorType].MaxValue - Definitions.SensorTypeMappings[(int)sensorType].HysteresisMinValue), Definitions.SensorTypeMappings[(int)sensorType].Resolution);
       // Only single-threshold alarms have a trip value. Window alarms are checked through
       // ValidateAlarmHigh and ValidateAlarmLow.
-      if ((alarmType == AlarmTypes.HighOnly) || (alarmType == AlarmTypes.LowOnly))
+      if ((alarmType == AlarmTypes.High) || (alarmType == AlarmTypes.Low))
       {
         if (!(alarmTrip >= minWithHyst) || !(alarmTrip <= maxWithHyst))
         {
@@ -231,7 +231,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
     {
       var result = new ValidationResult(true, null);
       // A reset delay is only checked for hysteresis reset. Other reset types always pass.
-      if (alarmResetType == AlarmResetTypes.HysteresisReset)
+      if (alarmResetType == AlarmResetTypes.AutoReset)
       {
         if ((alarmResetDelay < 0) || (alarmResetDelay > 99))
         {

@@ -6,7 +6,6 @@ namespace SydaRio.DtmManager.DtmUi.ViewModel
         OK,
         Cancel,
         Apply,
-        Help,
-        Ok = OK,
+        Help
     }
 }

@@ -7,7 +7,6 @@ namespace Cynorix.Dtm.Functions
         Close,
         Help,
         Ok,
-        OK = Ok,
         Cancel,
         CloseUserInterface,
         /// <summary>One button that ends a dialog (OK or Cancel).</summary>

@@ -13,10 +13,6 @@ namespace Cynorix.Dtm
         /// <summary>The connected device is of the expected type.</summary>
         TypeMatched,
         /// <summary>The connected device does not fit the device type.</summary>
-        Incompatible,
-        /// <summary>The name some device checks give <see cref="Identical"/>, the result a connection is kept on.</summary>
-        Match = Identical,
-        /// <summary>The name some device checks give <see cref="Incompatible"/>.</summary>
-        Mismatch = Incompatible
+        Incompatible
     }
 }

@@ -9,18 +9,12 @@ namespace Cynorix.Dtm
         OutOfSpecification,
         FunctionCheck,
         Failure,
-        None = 0,
-        OK = 1,
-        READY = 2,
-        DeviceStatusEnabled = 4,
         DeviceStatusDiagOnly = 8,
         DeviceStatusMaintenance = 16,
         Operate = 32,
-        MaintenanceRequired = 64,
-        StatusOk = Ok,
-        WarningNotification = Maintenance,
-        ErrorNotification = Failure,
-        NotInLimit = OutOfSpecification,
-        AnyProblemFoundDuringConfiguration = 128
+        AnyProblemFoundDuringConfiguration = 128,
+        OK = 256,
+        READY = 512,
+        DeviceStatusEnabled = 1024
     }
 }

@@ -4,14 +4,12 @@ namespace Cynorix.Dtm
     public enum SupportedTransfer
     {
         None,
-        PcToDevice,
-        DeviceToPc,
-        Readout,
+        Readout = 3,
         Full,
+        /// <summary>Data read from the device into the DTM.</summary>
         Upload = 8,
+        /// <summary>Data written from the DTM to the device.</summary>
         Download = 16,
-        All = Upload | Download,
-        CanWriteDataToDevice = PcToDevice,
-        CanReadDataFromDevice = DeviceToPc
+        All = Upload | Download
     }
 }

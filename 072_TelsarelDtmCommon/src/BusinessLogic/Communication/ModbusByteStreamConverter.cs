@@ -222,7 +222,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
                 case 0x15:
                     return ModbusServiceEnum.WriteFileRecordRequest;
                 case 0x16:
-                    return ModbusServiceEnum.MaskWriteRegisterRequest;
+                    return ModbusServiceEnum.MaskWriteRegister;
                 case 0x17:
                     return ModbusServiceEnum.ReadWriteMultipleRegisters;
                 case 0x18:

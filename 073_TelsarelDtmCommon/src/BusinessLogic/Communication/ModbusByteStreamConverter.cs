@@ -198,43 +198,43 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
             switch (functionCode)
             {
                 case 0x01:
-                    return ModbusServiceEnum.Function1;
+                    return ModbusServiceEnum.ReadCoils;
                 case 0x02:
-                    return ModbusServiceEnum.Function2;
+                    return ModbusServiceEnum.ReadDiscreteInputs;
                 case 0x03:
-                    return ModbusServiceEnum.Function3;
+                    return ModbusServiceEnum.ReadHoldingRegisters;
                 case 0x04:
-                    return ModbusServiceEnum.Function4;
+                    return ModbusServiceEnum.ReadInputRegisters;
                 case 0x05:
-                    return ModbusServiceEnum.Function5;
+                    return ModbusServiceEnum.WriteSingleCoil;
                 case 0x06:
-                    return ModbusServiceEnum.Function6;
+                    return ModbusServiceEnum.WriteSingleRegister;
                 case 0x07:
-                    return ModbusServiceEnum.Function7;
+                    return ModbusServiceEnum.ReadExceptionStatus;
                 case 0x08:
-                    return ModbusServiceEnum.Function8;
+                    return ModbusServiceEnum.Diagnostics;
                 case 0x0B:
-                    return ModbusServiceEnum.Function11;
+                    return ModbusServiceEnum.GetCommEventCounter;
                 case 0x0C:
-                    return ModbusServiceEnum.Function12;
+                    return ModbusServiceEnum.GetCommEventLog;
                 case 0x0F:
-                    return ModbusServiceEnum.Function15;
+                    return ModbusServiceEnum.WriteMultipleCoils;
                 case 0x10:
-                    return ModbusServiceEnum.Function16;
+                    return ModbusServiceEnum.WriteMultipleRegisters;
                 case 0x11:
-                    return ModbusServiceEnum.Function17;
+                    return ModbusServiceEnum.ReportServerId;
                 case 0x14:
-                    return ModbusServiceEnum.Function20;
+                    return ModbusServiceEnum.ReadFileRecordRequest;
                 case 0x15:
-                    return ModbusServiceEnum.Function21;
+                    return ModbusServiceEnum.WriteFileRecordRequest;
                 case 0x16:
-                    return ModbusServiceEnum.Function22;
+                    return ModbusServiceEnum.MaskWriteRegister;
                 case 0x17:
-                    return ModbusServiceEnum.Function23;
+                    return ModbusServiceEnum.ReadWriteMultipleRegisters;
                 case 0x18:
-                    return ModbusServiceEnum.Function24;
+                    return ModbusServiceEnum.ReadFifoQueue;
                 case 0x2B:
-                    return ModbusServiceEnum.Function43;
+                    return ModbusServiceEnum.EncapsulatedInterfaceTransport;
                 default: 
                     //only simple function codes are implemented
                     throw new ArgumentOutOfRangeException();

@@ -214,41 +214,41 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Modbus
             switch (functionCode)
             {
                 case 0x01:
-                    return ModbusServiceEnum.ReadCoilStatus;
+                    return ModbusServiceEnum.ReadCoils;
                 case 0x02:
-                    return ModbusServiceEnum.ReadInputStatus;
+                    return ModbusServiceEnum.ReadDiscreteInputs;
                 case 0x03:
                     return ModbusServiceEnum.ReadHoldingRegisters;
                 case 0x04:
                     return ModbusServiceEnum.ReadInputRegisters;
                 case 0x05:
-                    return ModbusServiceEnum.ForceSingleCoil;
+                    return ModbusServiceEnum.WriteSingleCoil;
                 case 0x06:
-                    return ModbusServiceEnum.PreSetSingleRegister;
+                    return ModbusServiceEnum.WriteSingleRegister;
                 case 0x07:
                     return ModbusServiceEnum.ReadExceptionStatus;
                 case 0x08:
                     return ModbusServiceEnum.Diagnostics;
                 case 0x0B:
-                    return ModbusServiceEnum.FetchCommEventCounter;
+                    return ModbusServiceEnum.GetCommEventCounter;
                 case 0x0C:
-                    return ModbusServiceEnum.FetchCommEventLog;
+                    return ModbusServiceEnum.GetCommEventLog;
                 case 0x0F:
-                    return ModbusServiceEnum.PreSetMultipleCoils;
+                    return ModbusServiceEnum.WriteMultipleCoils;
                 case 0x10:
-                    return ModbusServiceEnum.PreSetMultipleRegisters;
+                    return ModbusServiceEnum.WriteMultipleRegisters;
                 case 0x11:
-                    return ModbusServiceEnum.ReportServerID;
+                    return ModbusServiceEnum.ReportServerId;
                 case 0x14:
-                    return ModbusServiceEnum.ReadFileRecord;
+                    return ModbusServiceEnum.ReadFileRecordRequest;
                 case 0x15:
-                    return ModbusServiceEnum.WriteFileRecord;
+                    return ModbusServiceEnum.WriteFileRecordRequest;
                 case 0x16:
                     return ModbusServiceEnum.MaskWriteRegister;
                 case 0x17:
                     return ModbusServiceEnum.ReadWriteMultipleRegisters;
                 case 0x18:
-                    return ModbusServiceEnum.FifoReadOnly;
+                    return ModbusServiceEnum.ReadFifoQueue;
                 case 0x2B:
                     return ModbusServiceEnum.EncapsulatedInterfaceTransport;
                 default:

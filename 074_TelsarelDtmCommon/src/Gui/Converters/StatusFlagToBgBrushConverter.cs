@@ -20,7 +20,7 @@ namespace Telsarel.Dtm.Common.Gui.Converters
             new Dictionary<StatusFlag, Brush>
                 {
                     { StatusFlag.Ok, new SolidColorBrush(Color.FromRgb(204, 255, 204)) },
-                    { StatusFlag.MaintenanceRequired, new SolidColorBrush(Color.FromRgb(204, 229, 255)) },
+                    { StatusFlag.Maintenance, new SolidColorBrush(Color.FromRgb(204, 229, 255)) },
                     { StatusFlag.OutOfSpecification, new SolidColorBrush(Color.FromRgb(255, 255, 204)) },
                     { StatusFlag.FunctionCheck, new SolidColorBrush(Color.FromRgb(255, 229, 204)) },
                     { StatusFlag.Failure, new SolidColorBrush(Color.FromRgb(255, 204, 204))},

@@ -21,7 +21,7 @@ namespace Telsarel.Dtm.Common.Gui.Converters
             new Dictionary<StatusFlag, string>
                 {
                     { StatusFlag.Ok, "device ok.ico" },
-                    { StatusFlag.MaintenanceRequired, "device maintenance required.ico" },
+                    { StatusFlag.Maintenance, "device maintenance required.ico" },
                     { StatusFlag.OutOfSpecification, "device off specification.ico" },
                     { StatusFlag.FunctionCheck, "device under test.ico" },
                     { StatusFlag.Failure, "device failure.ico" },

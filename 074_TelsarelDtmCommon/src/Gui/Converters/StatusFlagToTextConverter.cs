@@ -20,7 +20,7 @@ namespace Telsarel.Dtm.Common.Gui.Converters
             new Dictionary<StatusFlag, string>
                 {
                     { StatusFlag.Ok, StyleGuideTextResources.NE107Status_Ok },
-                    { StatusFlag.MaintenanceRequired, StyleGuideTextResources.NE107Status_MaintenanceRequired },
+                    { StatusFlag.Maintenance, StyleGuideTextResources.NE107Status_MaintenanceRequired },
                     { StatusFlag.OutOfSpecification, StyleGuideTextResources.NE107Status_OutOfSpecification },
                     { StatusFlag.FunctionCheck, StyleGuideTextResources.NE107Status_FunctionCheck },
                     { StatusFlag.Failure, StyleGuideTextResources.NE107Status_Failure },

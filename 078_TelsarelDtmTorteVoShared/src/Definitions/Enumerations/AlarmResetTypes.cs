@@ -7,11 +7,6 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations
     {
         AutoReset = 0,
         ManualReset = 1,
-
-        // The names the model's dependency and validation rules use: the automatic reset is the
-        // reset through the hysteresis.
-        Automatic = AutoReset,
-        HysteresisReset = AutoReset,
     }
 
     [GeneratedCode("T4", "x")]

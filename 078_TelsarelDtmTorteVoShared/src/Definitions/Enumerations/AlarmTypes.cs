@@ -9,14 +9,6 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations
         Low = 2,
         Window = 1,
 
-        // The names the model's dependency and validation rules use.
-        HighOnly = High,
-        LowOnly = Low,
-        HighLow = Window,
-        OutOfRange = Window,
-        HighLevelAlarm = High,
-        LowLevelAlarm = Low,
-
         // No alarm type of this device inhibits on a sensor fault; the inhibit setting stays hidden.
         Sensor_Inhibit = 0,
     }

@@ -65,13 +65,5 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions.Enumerations
         
         // Potentiometer
         Potentiometer = 96,
-
-        // The bounds the model's dependency rules compare with: the last millivolt range, and the
-        // first and last resistance thermometer.
-        mV_30 = Voltage_150mV,
-
-        PtRTD_2_wire = RTD_PT100,
-
-        Ni_6180_3_wire = RTD_Cu10,
     }
 }
