@@ -81,7 +81,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         public void SetDeviceTypeCheckResult(Cynorix.Dtm.DeviceTypeCheckResult result)
         {
             var expected = result == Cynorix.Dtm.DeviceTypeCheckResult.ExpectedDevice || result == Cynorix.Dtm.DeviceTypeCheckResult.Supported
-                || result == Cynorix.Dtm.DeviceTypeCheckResult.TypeMatched;
+                || result == Cynorix.Dtm.DeviceTypeCheckResult.TypeMatched || result == Cynorix.Dtm.DeviceTypeCheckResult.Identical;
             _child.DtmOnlineState = expected ? Cynorix.Dtm.OnlineState.ConnectedOnline : Cynorix.Dtm.OnlineState.NotConnectedDisturbed;
         }
     }
