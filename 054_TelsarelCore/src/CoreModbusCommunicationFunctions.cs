@@ -36,7 +36,7 @@ namespace Telsarel.Core
                     request.OutputAddress = address;
                     // How many bytes go into the register, and what happens to bytes past the
                     // first two, depends on ConvertToType.
-                    request.SingleRegister = (ushort)someBytes.ConvertToType(typeof(ushort), DataFormat.BigEndian);
+                    request.SingleRegister = (ushort)someBytes.ConvertToType(typeof(ushort), DataFormat.Byte);
 
                     return request;
                 },
@@ -62,7 +62,7 @@ namespace Telsarel.Core
                     // The value's bytes are regrouped into big-endian ushort registers, so a
                     // 4-byte float becomes two registers. The count argument is ignored, and the
                     // quantity comes from the length of the converted data.
-                    request.RegisterValues = (ushort[])someBytes.ConvertToType(typeof(ushort[]), DataFormat.BigEndian);
+                    request.RegisterValues = (ushort[])someBytes.ConvertToType(typeof(ushort[]), DataFormat.Byte);
 
                     return request;
                 },
@@ -95,7 +95,7 @@ namespace Telsarel.Core
                         // wire order. The caller's format is applied only when those bytes are
                         // turned into the requested type, so word and byte swaps happen in one
                         // place.
-                        byte[] someBytes = Utilities.ConvertTypeToByteArray(modResponse.RegisterValues, typeof(ushort[]), DataFormat.BigEndian).ToArray();
+                        byte[] someBytes = Utilities.ConvertTypeToByteArray(modResponse.RegisterValues, typeof(ushort[]), DataFormat.Byte).ToArray();
                         return someBytes.ConvertToType(type, format);
                     }
 
@@ -120,7 +120,7 @@ namespace Telsarel.Core
                     ModbusReadHoldingRegistersResponse modResponse = response as ModbusReadHoldingRegistersResponse;
                     if (modResponse != null)
                     {
-                        byte[] someBytes = Utilities.ConvertTypeToByteArray(modResponse.RegisterValues, typeof(ushort[]), DataFormat.BigEndian).ToArray();
+                        byte[] someBytes = Utilities.ConvertTypeToByteArray(modResponse.RegisterValues, typeof(ushort[]), DataFormat.Byte).ToArray();
                         return someBytes.ConvertToType(type, format);
                     }
 

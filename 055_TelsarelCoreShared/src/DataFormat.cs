@@ -6,11 +6,7 @@ namespace Telsarel.Core.Shared
     /// </summary>
     public enum DataFormat
     {
-        Normal = 0,
-        BigEndian = 0,
         Byte = 0,
-        LittleEndian = 1,
-        LittleEndianness = 1,
         Word = 1
     }
 }

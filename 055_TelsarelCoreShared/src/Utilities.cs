@@ -57,7 +57,7 @@ namespace Telsarel.Core.Shared
         /// in machine order for Normal/BigEndian, in reversed order for LittleEndian; an array (ushort[], uint[])
         /// gives each element in turn, a string its ASCII bytes, a byte array itself.
         /// </summary>
-        public static IEnumerable<byte> ConvertTypeToByteArray(this object value, Type type, DataFormat format = DataFormat.Normal)
+        public static IEnumerable<byte> ConvertTypeToByteArray(this object value, Type type, DataFormat format = DataFormat.Byte)
         {
             if (type == typeof(string))
                 return Encoding.ASCII.GetBytes(value as string ?? string.Empty);
@@ -70,7 +70,7 @@ namespace Telsarel.Core.Shared
             }
 
             var bytes = GetBytes(value, type);
-            return format == DataFormat.LittleEndian ? bytes.Reverse().ToArray() : bytes;
+            return format == DataFormat.Word ? bytes.Reverse().ToArray() : bytes;
         }
 
         /// <summary>Machine-order bytes of a value converted to the given simple type.</summary>

@@ -169,7 +169,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
                                     DevDataInfo4 = new DeviceDataInfo()
                                     {
                                         Label = Resources.Current,
-                                        Value = ((float)(vals.GetRange(i * 33 + 8, 4).ToArray().ConvertToType(typeof(float), DataFormat.BigEndian))).ToString(),
+                                        Value = ((float)(vals.GetRange(i * 33 + 8, 4).ToArray().ConvertToType(typeof(float), DataFormat.Byte))).ToString(),
                                         Descriptor = "mA",
                                         DataCategory = DataCategory.Measurement,
                                         Invalid = false,
@@ -179,7 +179,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
                                     DevDataInfo5 = new DeviceDataInfo()
                                     {
                                         Label = Resources.PV,
-                                        Value = ((float)(vals.GetRange(i * 33 + 13, 4).ToArray().ConvertToType(typeof(float), DataFormat.BigEndian))).ToString(),
+                                        Value = ((float)(vals.GetRange(i * 33 + 13, 4).ToArray().ConvertToType(typeof(float), DataFormat.Byte))).ToString(),
                                         Descriptor = CoreHartUtilities.HartUnitMapping.ContainsKey(vals[i * 33 + 12]) ? CoreHartUtilities.HartUnitMapping[vals[i * 33 + 12]] : vals[i * 33 + 12].ToString(),
                                         DataCategory = DataCategory.Measurement,
                                         Invalid = false,
@@ -189,7 +189,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
                                     DevDataInfo6 = new DeviceDataInfo()
                                     {
                                         Label = Resources.SV,
-                                        Value = ((float)(vals.GetRange(i * 33 + 18, 4).ToArray().ConvertToType(typeof(float), DataFormat.BigEndian))).ToString(),
+                                        Value = ((float)(vals.GetRange(i * 33 + 18, 4).ToArray().ConvertToType(typeof(float), DataFormat.Byte))).ToString(),
                                         Descriptor = CoreHartUtilities.HartUnitMapping.ContainsKey(vals[i * 33 + 17]) ? CoreHartUtilities.HartUnitMapping[vals[i * 33 + 17]] : vals[i * 33 + 17].ToString(),
                                         DataCategory = DataCategory.Measurement,
                                         Invalid = false,
@@ -199,7 +199,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
                                     DevDataInfo7 = new DeviceDataInfo()
                                     {
                                         Label = Resources.TV,
-                                        Value = ((float)(vals.GetRange(i * 33 + 23, 4).ToArray().ConvertToType(typeof(float), DataFormat.BigEndian))).ToString(),
+                                        Value = ((float)(vals.GetRange(i * 33 + 23, 4).ToArray().ConvertToType(typeof(float), DataFormat.Byte))).ToString(),
                                         Descriptor = CoreHartUtilities.HartUnitMapping.ContainsKey(vals[i * 33 + 22]) ? CoreHartUtilities.HartUnitMapping[vals[i * 33 + 22]] : vals[i * 33 + 22].ToString(),
                                         DataCategory = DataCategory.Measurement,
                                         Invalid = false,
@@ -209,7 +209,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
                                     DevDataInfo8 = new DeviceDataInfo()
                                     {
                                         Label = Resources.FV,
-                                        Value = ((float)(vals.GetRange(i * 33 + 28, 4).ToArray().ConvertToType(typeof(float), DataFormat.BigEndian))).ToString(),
+                                        Value = ((float)(vals.GetRange(i * 33 + 28, 4).ToArray().ConvertToType(typeof(float), DataFormat.Byte))).ToString(),
                                         Descriptor = CoreHartUtilities.HartUnitMapping.ContainsKey(vals[i * 33 + 27]) ? CoreHartUtilities.HartUnitMapping[vals[i * 33 + 27]] : vals[i * 33 + 27].ToString(),
                                         DataCategory = DataCategory.Measurement,
                                         Invalid = false,

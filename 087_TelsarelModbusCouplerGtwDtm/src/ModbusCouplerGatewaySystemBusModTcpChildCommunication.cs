@@ -245,13 +245,13 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                 var cmmFunction = CoreModbusCommunicationFunctions.GetFunction(groupRegMapping.First().Value.Function.Value);
                 // An empty group makes First throw. A null first or last address skips the read
                 // and returns an empty dictionary.
-                var request = cmmFunction.CreateModbusRequest(startRegAddress.Value, quantity, null, DataFormat.LittleEndianness, typeof(ushort[]));
+                var request = cmmFunction.CreateModbusRequest(startRegAddress.Value, quantity, null, DataFormat.Word, typeof(ushort[]));
                 var response = CoreDeviceCommunication.HandleCommunicationRequests(new FdtList<TransactionRequest> { request },
                                                                         true, 1).OfType<ModbusTransactionResponse>().FirstOrDefault();
 
                 if (response != null)
                 {
-                    var responseValue = (ushort[])cmmFunction.GetModbusResponseValue(response, DataFormat.LittleEndianness, typeof(ushort[]));
+                    var responseValue = (ushort[])cmmFunction.GetModbusResponseValue(response, DataFormat.Word, typeof(ushort[]));
                     foreach (var dataGroupItem in dataGroup)
                     {
                         var itemRegMapping = ((ModbusCouplerChildConnection)OpenChildConnections[communicationReference].ConnectionDetails).ModuleDataModbusRegMapping.ModuleDataModbusRegMappingDetails[dataGroupItem.Key];
@@ -268,17 +268,17 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                                     Utilities.ExtractBits(
                                         (ushort)Extensions.ConvertToType(
                                             Utilities.ConvertTypeToByteArray(responseValue.Skip(start.Value).Take(itemRegMapping.Quantity.Value).ToArray(), typeof(ushort[]), CoreDeviceCommunication.DeviceDataFormat).ToArray(),
-                                            typeof(ushort), DataFormat.LittleEndianness),
+                                            typeof(ushort), DataFormat.Word),
                                         itemRegMapping.Start.Value, itemRegMapping.Position.Value),
-                                    typeof(int), DataFormat.LittleEndianness).ToArray(),
-                                itemRegMapping.DataType, DataFormat.LittleEndianness);
+                                    typeof(int), DataFormat.Word).ToArray(),
+                                itemRegMapping.DataType, DataFormat.Word);
                             selectorValues.Add(dataGroupItem.Key, parseReadValue.ToString());
                         }
                         else if (itemRegMapping.Start == 16)
                         {    //Parse the ushort registervalue if the start=16
                             var parseReadValue = Extensions.ConvertToType(
                                 Utilities.ConvertTypeToByteArray(responseValue.Skip(start.Value).Take(itemRegMapping.Quantity.Value).ToArray(), typeof(ushort[]), CoreDeviceCommunication.DeviceDataFormat).ToArray(),
-                                itemRegMapping.DataType, DataFormat.LittleEndianness);
+                                itemRegMapping.DataType, DataFormat.Word);
                             selectorValues.Add(dataGroupItem.Key, parseReadValue.ToString());
                         }
                     }

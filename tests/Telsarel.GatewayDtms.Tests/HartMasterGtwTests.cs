@@ -137,7 +137,7 @@ namespace Telsarel.GatewayDtms.Tests
                 Scan(channelId, new ScanRequest(), (p, s) => { }, new Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations.DtmOperationCancellationToken());
         }
 
-        /// <summary>The core's DataFormat.BigEndian takes the bytes as they come (machine order); see the report.</summary>
+        /// <summary>The core's DataFormat.Byte takes the bytes as they come (machine order); see the report.</summary>
         private static byte[] BigEndian(float value) => BitConverter.GetBytes(value);
     }
 

@@ -609,7 +609,7 @@ namespace Telsarel.Core.Communications
 
         #endregion
 
-        public virtual DataFormat DeviceDataFormat => DataFormat.Normal;
+        public virtual DataFormat DeviceDataFormat => DataFormat.Byte;
 
         #region IDisposable Members
 
