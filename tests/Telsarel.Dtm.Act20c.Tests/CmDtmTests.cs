@@ -124,6 +124,27 @@ namespace Telsarel.Dtm.Act20c.Tests
         }
 
         [Fact]
+        public void AnOpenDiagnosisIsUpdatedAfterTheFactoryDefaultsAreRestored()
+        {
+            using (var module = new CmModule())
+            {
+                module.GoOnline();
+                var invokeId = Guid.NewGuid();
+                module.Dtm.UserInterfaceConnector.RegisterUserInterface(4, invokeId);
+                var events = ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)module.Runtime.Component.Functions).SentEvents;
+                events.Clear();
+
+                // Command function 103 restores the defaults (object 0x1011) and announces the device's new values.
+                var command = module.Dtm.CommandFunction;
+                command.EndExecute(command.BeginExecute(103, null, (p, s) => { }, null, null));
+
+                Assert.Contains(module.Bus.Downloads, d => d.Item2 == 0x1011);
+                Assert.Contains(events, e => e is CmDiagnosisUpdateEventMessage);
+                module.Dtm.UserInterfaceConnector.UnregisterUserInterface(invokeId);
+            }
+        }
+
+        [Fact]
         public void AnEnteredAlarmLevelIsScaledForTheModuleAndOneBelowTheNextLowerIsInvalid()
         {
             using (var module = new CmModule())

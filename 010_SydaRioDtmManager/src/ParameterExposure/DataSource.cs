@@ -22,11 +22,14 @@ namespace SydaRio.DtmManager.ParameterExposure
         [EnumMember]
         FromDevice,
 
-        [EnumMember]
-        Offline,
+        /// <summary>
+        /// Later versions' names of the dataset and device values: PriveLor's factory passes FromDataSet for its
+        /// offline page, which 074 checks as Offline, and the CM announces a restore as FromDevice to listeners
+        /// of Online.
+        /// </summary>
+        Offline = FromDataSet,
 
-        [EnumMember]
-        Online,
+        Online = FromDevice,
 
         [EnumMember]
         WorkingCopy,
