@@ -21,8 +21,10 @@ namespace Telsarel.Dtm.Act20c.Tests
 
                 module.Upload();
 
-                Assert.Contains("<td>Device Tag</td><td></td><td>PUMP-7", module.Report(8));
-                Assert.Contains("<td>Hardware Version</td><td></td><td>1.2.3", module.Report(8));
+                var report = module.Report(8);
+                Assert.Contains("Report Offline Parameters", report);
+                Assert.Contains("<td>Device Tag</td><td></td><td>PUMP-7", report);
+                Assert.Contains("<td>Hardware Version</td><td></td><td>1.2.3", report);
             }
         }
 
@@ -39,16 +41,16 @@ namespace Telsarel.Dtm.Act20c.Tests
                 module.SetParameter("DeviceTag", "OTHER");
                 module.SetParameter("AIRange", 0);
                 module.SetParameter("ApplicationParameterHash", 1u);
-                module.Bus.Downloads.Clear();
+                lock (module.Bus) module.Bus.Downloads.Clear();
 
                 module.Download();
 
                 Assert.Equal("PUMP-7", ((string)module.GetParameter("DeviceTag")).TrimEnd('\0', ' '));
                 Assert.Equal(2, Convert.ToInt32(module.GetParameter("AIRange")));
-                var save = module.Bus.Downloads.Single(d => d.Item2 == 0x1010);
+                var save = module.Downloads().Single(d => d.Item2 == 0x1010);
                 Assert.Equal("save", Encoding.ASCII.GetString(save.Item4));
                 // A new range invalidates every statistic.
-                Assert.Equal(new byte[] { 0xFF }, module.Bus.Downloads.Single(d => d.Item2 == 0x2090).Item4);
+                Assert.Equal(new byte[] { 0xFF }, module.Downloads().Single(d => d.Item2 == 0x2090).Item4);
             }
         }
 
@@ -62,14 +64,14 @@ namespace Telsarel.Dtm.Act20c.Tests
                 module.SetParameter("DeviceTag", "OTHER");
                 module.SetParameter("ApplicationParameterHash", 1u);
                 module.SetParameter("LockDevice", 0x4711u);
-                module.Bus.Downloads.Clear();
+                lock (module.Bus) module.Bus.Downloads.Clear();
 
                 var refused = Record.Exception(() => module.Download());
                 Assert.IsType<Fdt.FdtLockDatasetException>(refused is AggregateException aggregate ? aggregate.InnerException : refused);
                 Assert.Single(module.Frame.Messages);
 
                 Assert.Equal("OTHER", ((string)module.GetParameter("DeviceTag")).TrimEnd('\0', ' '));
-                Assert.DoesNotContain(module.Bus.Downloads, d => d.Item2 == 0x2010 || d.Item2 == 0x1010);
+                Assert.DoesNotContain(module.Downloads(), d => d.Item2 == 0x2010 || d.Item2 == 0x1010);
             }
         }
     
@@ -79,13 +81,13 @@ namespace Telsarel.Dtm.Act20c.Tests
             using (var module = new CmModule())
             {
                 module.GoOnline();
-                module.Bus.Downloads.Clear();
+                lock (module.Bus) module.Bus.Downloads.Clear();
 
                 var response = module.Request<CmResetConditionMonitoringDataResponse>(104, invokeId => new CmResetConditionMonitoringDataRequest(invokeId,
                     new ResetConditionMonitoringInfo { OperationTime = true, HighHighCount = true }));
 
                 Assert.True(response.Success, response.ErrorMessage);
-                Assert.Equal(new byte[] { 0x11 }, module.Bus.Downloads.Single(d => d.Item2 == 0x2090).Item4);
+                Assert.Equal(new byte[] { 0x11 }, module.Downloads().Single(d => d.Item2 == 0x2090).Item4);
             }
         }
 
@@ -131,15 +133,16 @@ namespace Telsarel.Dtm.Act20c.Tests
                 module.GoOnline();
                 var invokeId = Guid.NewGuid();
                 module.Dtm.UserInterfaceConnector.RegisterUserInterface(4, invokeId);
-                var events = ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)module.Runtime.Component.Functions).SentEvents;
-                events.Clear();
+                var diagnosisUpdated = false;
+                ((Cynorix.Dtm.CommonComponent.Infrastructure.FunctionController)module.Runtime.Component.Functions).UiFunctionEvent +=
+                    messages => diagnosisUpdated |= messages.Any(m => m is CmDiagnosisUpdateEventMessage);
 
                 // Command function 103 restores the defaults (object 0x1011) and announces the device's new values.
                 var command = module.Dtm.CommandFunction;
                 command.EndExecute(command.BeginExecute(103, null, (p, s) => { }, null, null));
 
-                Assert.Contains(module.Bus.Downloads, d => d.Item2 == 0x1011);
-                Assert.Contains(events, e => e is CmDiagnosisUpdateEventMessage);
+                Assert.Contains(module.Downloads(), d => d.Item2 == 0x1011);
+                Assert.True(diagnosisUpdated);
                 module.Dtm.UserInterfaceConnector.UnregisterUserInterface(invokeId);
             }
         }

@@ -73,6 +73,9 @@ namespace Telsarel.Dtm.Act20c.Tests
 
         public byte[] Get(ushort index, byte subIndex) => Bus.Node(NodeId)[index << 8 | subIndex];
 
+        /// <summary>The downloads so far, taken under the bus's lock: the DTM's cyclic work goes on meanwhile.</summary>
+        public Tuple<byte, ushort, byte, byte[]>[] Downloads() { lock (Bus) return Bus.Downloads.ToArray(); }
+
         public void GoOnline() => Dtm.CommunicationController.StartCommunication(ConnectMode.Normal);
 
         public void Upload() => Dtm.OnlineOperations.EndReadDataFromDevice(Dtm.OnlineOperations.BeginReadDataFromDevice((p, s) => { }, null, null));
