@@ -74,28 +74,27 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
 
         private bool _uiErrorState;
 
-        /// <summary>Gets a value indicating whether this instance is in error state.</summary>
         public bool IsInErrorState
         {
             get { return _uiErrorState; }
         }
 
-        /// <summary>
-        /// Shows the error data when in error; notifies IsInErrorState only when the state changes.
-        /// </summary>
         public void UpdateErrorState(ErrorData errorData)
         {
+            // Error details are passed on for every error event, even when the error state does
+            // not change.
             if (errorData.IsInError)
             {
                 HandleErrorData(errorData);
             }
-
+            
+            // The property is raised only when the error flag actually changes.
             if (_uiErrorState == errorData.IsInError)
             {
                 return;
             }
 
-            SetProperty(ref _uiErrorState, errorData.IsInError, "IsInErrorState");
+            SetProperty(ref _uiErrorState, errorData.IsInError, nameof(IsInErrorState));
         }
 
         public void HandleIdentificationData(IdentificationData identificationData)

@@ -11,35 +11,11 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
     /// </summary>
     public class ObserveUiViewModel : UiFunctionViewModelBase
     {
-        private bool _uiErrorState;
         private const int ExportChartDataActionId = 28049;
 
         public ObserveUiViewModel()
             : base(OperationMode.IODD, DataSource.TargetDevice)
         {
-        }
-
-        public bool IsInErrorState
-        {
-            get { return _uiErrorState; }
-        }
-
-        public void UpdateErrorState(ErrorData errorData)
-        {
-            // Error details are passed on for every error event, even when the error state does
-            // not change.
-            if (errorData.IsInError)
-            {
-                HandleErrorData(errorData);
-            }
-            
-            // The property is raised only when the error flag actually changes.
-            if (_uiErrorState == errorData.IsInError)
-            {
-                return;
-            }
-
-            SetProperty(ref _uiErrorState, errorData.IsInError, nameof(IsInErrorState));
         }
 
         public override void HandleCustomAction(int actionId)
