@@ -1744,15 +1744,13 @@ namespace Telsarel.Transformers
         {
             var rspRef = GetCommunicationReferenceWithCheck(element);
 
-            // modbusService must be present but its value is not used. The service is always set
-            // to ReadExceptionStatus below.
-            GetAttributeWithCheck(element, "modbusService");
+            // modbusService must be present: it names the service the exception answers.
+            var modbusService = GetAttributeWithCheck(element, "modbusService");
 
             var modbusExceptionCode = GetAttributeWithCheck(element, "modbusExceptionCode");
 
-            // Parsing the fixed name through Enum.Parse always yields the same member, so the text
-            // in the document never affects the result.
-            var modbusServiceString = Enum.Parse(typeof(ModbusServiceEnum), "ReadExceptionStatus");
+            // Enum.Parse refuses a name that is no member of ModbusServiceEnum.
+            var modbusServiceString = Enum.Parse(typeof(ModbusServiceEnum), modbusService.Value);
 
             // The exception code is parsed as decimal. The writer uses the default ToString, which
             // is also decimal, so the two sides match.

@@ -27,6 +27,22 @@ namespace Telsarel.Dtm.Common.Tests
         }
 
         [Fact]
+        public void AModbusExceptionResponseKeepsTheServiceItAnswersAndAnUnknownServiceIsRefused()
+        {
+            foreach (var service in new[] { ModbusServiceEnum.WriteMultipleRegisters, ModbusServiceEnum.ReadCoils })
+            {
+                var xml = _transformer.CreateTransactionResponseXml(new ModbusExceptionResponse(Guid.NewGuid(), service, 3));
+                var response = Assert.IsType<ModbusExceptionResponse>(_transformer.CreateTransactionResponseFromXml(xml));
+                Assert.Equal(service, response.ModbusService);
+                Assert.Equal((byte)3, response.ModbusExceptionCode);
+            }
+
+            var unknown = _transformer.CreateTransactionResponseXml(new ModbusExceptionResponse(Guid.NewGuid(), ModbusServiceEnum.ReadCoils, 3))
+                .Replace("\"ReadCoils\"", "\"ReadAllCoils\"");
+            Assert.Throws<ArgumentException>(() => _transformer.CreateTransactionResponseFromXml(unknown));
+        }
+
+        [Fact]
         public void ConnectRequestXmlGivesTheSerialSlaveAddress()
         {
             var tag = Guid.NewGuid();
