@@ -3,6 +3,8 @@ using System.Linq;
 using System.Reflection;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.CommonComponent.Infrastructure;
+using Cynorix.Dtm.Functions;
 using Telsarel.Datatypes.Cbx.Dtm;
 using Xunit;
 
@@ -46,6 +48,38 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
 
             Assert.DoesNotMatch(ident.ProtocolSpecificDeviceIdentInfo.SoftwareRevision.RegularExpressions.Single().Pattern, "2.0");
             Assert.DoesNotMatch(ident.ProtocolSpecificDeviceIdentInfo.HardwareRevision.RegularExpressions.Single().Pattern, "AB");
+        }
+
+        [Theory]
+        [InlineData("Telsarel.Dtm.Act20pPriveLor.Gui", Telsarel.Dtm.Act20pPriveLor.Shared.Definitions.StandardFunctions.CompareOnline)]
+        [InlineData("Telsarel.Dtm.TorteVo.Gui", 14)]
+        public void EveryUiFunctionTheDtmPublishesOnlineHasItsUserInterfaceAndCompareIsOffered(string guiAssembly, int compareId)
+        {
+            Type[] types;
+            try { types = Assembly.Load(guiAssembly).GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types; } // WPF views do not load on Mono
+            // The ids the host finds the DTM's user interfaces by.
+            var ids = types.Where(t => t != null).Select(t => t.GetCustomAttribute<DtmUserInterfaceFunctionAttribute>()).Where(a => a != null).Select(a => a.FunctionId).ToList();
+
+            DtmRuntime runtime;
+            if (guiAssembly == "Telsarel.Dtm.TorteVo.Gui")
+            {
+                var host = new TorteVoHost(TorteVoHost.NewDevice());
+                host.GoOnline();
+                runtime = host.Runtime;
+            }
+            else
+            {
+                var host = new PriveLorHost(PriveLorHost.NewDevice());
+                host.GoOnline();
+                runtime = host.Runtime;
+            }
+
+            // The menu the DTM publishes to the frame: each UI function there is opened by its id.
+            var offered = ((FunctionController)runtime.Component.Functions).Functions.FunctionItems.OfType<UiFunction>().ToList();
+            Assert.Empty(offered.Select(f => f.FunctionId).Except(ids));
+            Assert.Contains(compareId, ids);
+            Assert.True(offered.Single(f => f.FunctionId == compareId).Enabled);
         }
     }
 }

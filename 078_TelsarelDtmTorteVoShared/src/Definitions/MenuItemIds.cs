@@ -6,7 +6,7 @@ namespace Telsarel.Dtm.TorteVo.Shared.Definitions
     public enum MenuItemIds
     {
         ResetFactoryCalibration = 1,
-        Sync = 2,
+        Sync = 14,
         OfflineOperation = 8,
         OnlineOperation = 10,
         Simulation = 5,
