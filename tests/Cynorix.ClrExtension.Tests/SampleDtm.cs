@@ -10,7 +10,7 @@ namespace Cynorix.ClrExtension.Tests
 {
     /// <summary>
     /// A DTM as a DTM assembly holds it: asynchronous operations report progress and complete from a
-    /// thread of their own; Run raises OnlineStateChanged on the calling thread.
+    /// thread of their own; Run raises OnlineStateChanged on the calling thread; Init traces through the frame.
     /// </summary>
     public class SampleDtm : IDtm
     {
@@ -46,6 +46,11 @@ namespace Cynorix.ClrExtension.Tests
         public void Run()
         {
             OnlineStateChanged?.Invoke(DtmSystemTag, OnlineState.Connected, null);
+        }
+
+        public void Init(string dtmRootPath, string dtmInitData, Guid dtmSystemTag, UserInfo userInfo, IFrame frame)
+        {
+            frame.Trace.TraceEvent(TraceEventType.Information, "Sample", "initialised");
         }
 
         public void DisableCommunication()
@@ -87,7 +92,6 @@ namespace Cynorix.ClrExtension.Tests
         public Cynorix.Dtm.AccessControl.IInstanceCustomConfiguration InstanceCustomConfiguration => null;
         public Cynorix.Dtm.AccessControl.IDeviceCustomConfiguration DeviceCustomConfiguration => null;
         public IDtmRoleAccess GetDtmRoleAccess(Guid roleId) => null;
-        public void Init(string dtmRootPath, string dtmInitData, Guid dtmSystemTag, UserInfo userInfo, IFrame frame) => throw new NotSupportedException();
         public void InitData(Guid typeId, IDataset dataset) => throw new NotSupportedException();
         public void LoadData(IDataset dataset, bool isCloned, FdtList<ChangedTopologyNodes> newChildTopology) => throw new NotSupportedException();
         public void LoadData(Guid newTypeId, IDataset dataset) => throw new NotSupportedException();

@@ -110,7 +110,7 @@ namespace Cynorix.InteractionManagement.Interactors
 
         public void Init(string dtmRootPath, string dtmInitData, Guid dtmSystemTag, UserInfo userInfo, IFrame frame)
         {
-            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall(() => WrappedObject.Init(dtmRootPath, dtmInitData, dtmSystemTag, userInfo, frame));
+            InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, string, Guid, UserInfo, IFrame>(WrappedObject.Init, dtmRootPath, dtmInitData, dtmSystemTag, userInfo, frame);
         }
 
         public void InitData(Guid typeId, IDataset dataset)

@@ -91,7 +91,7 @@ namespace Cynorix.InteractionManagement.Interactors
 
         public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult)
         {
-            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<MessageBoxResult>(() => WrappedObject.ShowMessageBox(messageBoxText, caption, button, icon, defaultResult));
+            return InfrastructureService.CreateSynchronousCallInteractor(this).MethodCall<string, string, MessageBoxButton, MessageBoxImage, MessageBoxResult, MessageBoxResult>(WrappedObject.ShowMessageBox, messageBoxText, caption, button, icon, defaultResult);
         }
 
         public IProgressUi ShowProgress(string message, CancelEventHandler cancelCallback)

@@ -94,6 +94,26 @@ namespace Cynorix.InteractionManagement.Interactors.MethodInteractors
             return CheckArgument(Invoke(method, () => method(arg1, arg2, arg3, arg4), true, arg1, arg2, arg3, arg4));
         }
 
+        public void MethodCall<T1, T2, T3, T4, T5>(Action<T1, T2, T3, T4, T5> method, T1 arg1, T2 arg2, T3 arg3, T4 arg4, T5 arg5)
+        {
+            arg1 = CheckArgument(arg1);
+            arg2 = CheckArgument(arg2);
+            arg3 = CheckArgument(arg3);
+            arg4 = CheckArgument(arg4);
+            arg5 = CheckArgument(arg5);
+            Invoke<object>(method, () => { method(arg1, arg2, arg3, arg4, arg5); return null; }, false, arg1, arg2, arg3, arg4, arg5);
+        }
+
+        public TResult MethodCall<T1, T2, T3, T4, T5, TResult>(Func<T1, T2, T3, T4, T5, TResult> method, T1 arg1, T2 arg2, T3 arg3, T4 arg4, T5 arg5)
+        {
+            arg1 = CheckArgument(arg1);
+            arg2 = CheckArgument(arg2);
+            arg3 = CheckArgument(arg3);
+            arg4 = CheckArgument(arg4);
+            arg5 = CheckArgument(arg5);
+            return CheckArgument(Invoke(method, () => method(arg1, arg2, arg3, arg4, arg5), true, arg1, arg2, arg3, arg4, arg5));
+        }
+
         private TResult Invoke<TResult>(Delegate method, Func<TResult> call, bool hasResult, params object[] arguments)
         {
             IMethodLogger logger = _infrastructureService.Log.CreateMethodLogger(InteractorId, InterfaceName);
