@@ -16,14 +16,13 @@ namespace Telsarel.Dtm.Act20c.Tests
 {
     /// <summary>
     /// A CM module (node 2) on the In-Rail-Bus of a gateway that answers Modbus TCP on 127.0.0.1, and
-    /// the CM DTM under the gateway's channel, created as the component runtime creates it.
+    /// the CM DTM placed on the gateway DTM's In-Rail-Bus channel, created as the component runtime creates it.
     /// </summary>
     internal sealed class CmModule : IDisposable
     {
         public const byte NodeId = 2;
         public readonly CanOpenNodes Bus = new CanOpenNodes();
-        private readonly ModbusTcpSlave _gateway;
-        private readonly SdoTunnel _tunnel;
+        private readonly GwtHost _gateway = new GwtHost();
 
         public CmModule()
         {
@@ -40,9 +39,10 @@ namespace Telsarel.Dtm.Act20c.Tests
             Set(0x1008, 0, Encoding.ASCII.GetBytes("ACT20C-CMT-10-AO-RC-S"));
             Set(0x1009, 0, Encoding.ASCII.GetBytes("1.2.3"));
 
-            _gateway = new ModbusTcpSlave(new ModbusRegisterDevice(1) { CanOpen = Bus });
-            _tunnel = new SdoTunnel(_gateway.Port);
-            Runtime = new DtmRuntime(_tunnel, UserInfo.UserLevel.SysDesigner, Frame, typeof(CmConfiguration).Assembly, typeof(CmDeviceModel).Assembly);
+            _gateway.Device.CanOpen = Bus;
+            _gateway.GoOnline();
+            Runtime = new DtmRuntime(_gateway.Model.ChildCommunicationChannel.Communication, Telsarel.Dtm.Act20cGwt1.Shared.Definitions.DefinedConstants.InRailBusChannelId,
+                UserInfo.UserLevel.SysDesigner, Frame, typeof(CmConfiguration).Assembly, typeof(CmDeviceModel).Assembly);
         }
 
         /// <summary>The DTM's own CANopen object mapping of its parameters.</summary>
@@ -107,10 +107,6 @@ namespace Telsarel.Dtm.Act20c.Tests
             }
         }
 
-        public void Dispose()
-        {
-            _tunnel.Dispose();
-            _gateway.Dispose();
-        }
+        public void Dispose() => _gateway.Dispose();
     }
 }

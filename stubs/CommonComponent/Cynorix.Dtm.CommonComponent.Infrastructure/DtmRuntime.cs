@@ -27,23 +27,24 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
         /// <param name="assemblies">The DTM's assemblies, holding its configuration and device model classes.</param>
         /// <param name="parent">The parent's channel to the device, or null for a DTM that stays offline.</param>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, params Assembly[] assemblies)
-            : this(parent, userLevel, null, DatasetState.New, assemblies)
+            : this(parent, "Channel 0", userLevel, null, DatasetState.New, assemblies)
         {
         }
 
+        /// <param name="channelId">The id of the parent's channel the frame places the DTM on.</param>
         /// <param name="frame">The frame application the DTM asks (message boxes, topology), or null.</param>
-        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, params Assembly[] assemblies)
-            : this(parent, userLevel, frame, DatasetState.New, assemblies)
+        public DtmRuntime(IChildCommunication parent, string channelId, UserLevel userLevel, IFrameApplication frame, params Assembly[] assemblies)
+            : this(parent, channelId, userLevel, frame, DatasetState.New, assemblies)
         {
         }
 
         /// <summary>Creates the device model for a data set in the given state (DTMs on SydaRio.DtmManager create theirs for NewInstance).</summary>
         public DtmRuntime(IChildCommunication parent, UserLevel userLevel, DatasetState datasetState, params Assembly[] assemblies)
-            : this(parent, userLevel, null, datasetState, assemblies)
+            : this(parent, "Channel 0", userLevel, null, datasetState, assemblies)
         {
         }
 
-        public DtmRuntime(IChildCommunication parent, UserLevel userLevel, IFrameApplication frame, DatasetState datasetState, params Assembly[] assemblies)
+        public DtmRuntime(IChildCommunication parent, string channelId, UserLevel userLevel, IFrameApplication frame, DatasetState datasetState, params Assembly[] assemblies)
         {
             Configuration = LoadConfiguration(assemblies);
             var deviceTypes = GetDeviceTypes(Configuration);
@@ -53,7 +54,7 @@ namespace Cynorix.Dtm.CommonComponent.Infrastructure
             DeviceModel = (IDeviceModel)Activator.CreateInstance(FindType<DtmDeviceModelAttribute>(assemblies));
             DeviceModel.Initialize(Component, datasetState, new FdtList<ChangedTopologyNodes>(), null);
             if (parent != null)
-                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, "Channel 0"))
+                Component.ParentCommunicationChannel = new ParentCommunicationChannel(new RuntimeParentCommunication(RuntimeInformation, parent, channelId))
                 {
                     // The DTM sits on a parent channel that offers the protocols of its device type.
                     SupportedProtocols = deviceTypes[0].BusCategories
