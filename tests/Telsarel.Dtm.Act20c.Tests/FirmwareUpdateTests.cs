@@ -3,66 +3,29 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading.Tasks;
-using Cynorix.Communication;
+using System.Threading;
+using Devices.FirmwareTarget;
+using FieldDevices;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
-using Telsarel.Datatypes.Cbx.Communication;
-using Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate;
-using Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Protocol;
-using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
+using Telsarel.Dtm.Act20cGwt1.Shared.Messages;
 using Xunit;
 
 namespace Telsarel.Dtm.Act20c.Tests
 {
-    /// <summary>The gateway's bootloader behind the CBX: restart into bootloader, status, erase, XModem-1K receive.</summary>
-    internal class BootloaderStandIn : IFirmwareUpdateHandler
-    {
-        public readonly List<string> Commands = new List<string>();
-        public readonly List<byte[]> Packets = new List<byte[]>();
-        public bool EndOfTransmission;
-        private bool _inBootloader, _erasing, _erased, _receiving;
-
-        public Task<string> SendRequestAsync(IParentCommunicationAsync communication, ConnectResponse connection, TransactionRequest request)
-        {
-            var data = ((CbxTransactionRequest)request).Data;
-            var bytes = Enumerable.Range(0, data.Length / 2).Select(i => Convert.ToByte(data.Substring(2 * i, 2), 16)).ToArray();
-            if (_receiving)
-            {
-                if (bytes.Length == 1 && bytes[0] == XModem1K.Eot) { _receiving = false; EndOfTransmission = true; return Answer(""); }
-                var crc = XModem1K.Crc16Ccitt(bytes.Skip(3).Take(1024).ToArray());
-                var ok = bytes.Length == 1029 && bytes[0] == 2 && bytes[1] == (byte)(Packets.Count + 1) && bytes[2] == (byte)(255 - bytes[1])
-                         && bytes[1027] == (byte)crc && bytes[1028] == (byte)(crc >> 8);
-                if (ok) Packets.Add(bytes.Skip(3).Take(1024).ToArray());
-                return Task.FromResult(ok ? "06" : "15");
-            }
-            if (data == "0106803F3E960008") { _inBootloader = true; Commands.Add("restart"); return Task.FromResult(data); }
-            var command = Encoding.ASCII.GetString(bytes).TrimEnd('\n');
-            Commands.Add(command);
-            if (!_inBootloader) return Answer("RER");
-            switch (command)
-            {
-                case "GDS":
-                    if (_erasing) { _erasing = false; _erased = true; return Answer("SUC"); }
-                    return Answer("NER");
-                case "SEF": _erasing = true; return Answer("EFB");
-                case "SFU":
-                    if (!_erased) return Answer("ERR");
-                    _receiving = true; return Answer("RFU");
-                case "RBL": _inBootloader = false; return Answer("RBL");
-                default: return Answer("RER");
-            }
-        }
-
-        private static Task<string> Answer(string text) => Task.FromResult(BitConverter.ToString(Encoding.ASCII.GetBytes(text + "\n")).Replace("-", ""));
-    }
-
+    /// <summary>
+    /// UI function 104 as its view model drives it: the chosen .wfi is loaded (DownloadFilePath), OK starts the update,
+    /// and after the finished message the UI sends Finish. The gateway sits below a CBX adapter whose line reaches the
+    /// firmware target, started in its application firmware.
+    /// </summary>
     public class FirmwareUpdateTests
     {
-        private static string WriteImage(byte[] firmware)
+        private static readonly byte[] Firmware = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7)).ToArray();
+
+        private static string WriteImage(byte[] firmware, int manifestSize)
         {
             var manifest = "<FirmwareLoader><FirmwareImages count=\"1\" version=\"1.0.7\" descriptor=\"ACT20C-GWT-100-MTCP\" parameterID=\"FW\">" +
-                           "<FirmwareImage description=\"app\" name=\"swi-0003536.bin\" target=\"app\" version=\"1.0.7\" filesize=\"" + firmware.Length +
+                           "<FirmwareImage description=\"app\" name=\"swi-0003536.bin\" target=\"app\" version=\"1.0.7\" filesize=\"" + manifestSize +
                            "\" filetype=\"bin\" useforupdate=\"true\" /></FirmwareImages></FirmwareLoader>";
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".wfi");
             using (var tar = new TarOutputStream(new GZipOutputStream(File.Create(path)), Encoding.ASCII))
@@ -79,24 +42,47 @@ namespace Telsarel.Dtm.Act20c.Tests
             return path;
         }
 
+        private static FirmwareUpdateResponse Send(GwtCbxHost host, Guid invokeId, FirmwareUpdateCommands command, string data = "") =>
+            (FirmwareUpdateResponse)host.Send(new FirmwareUpdateRequest(invokeId, command, data));
+
         [Fact]
-        public async Task ImageIsSentByXModem1KAfterBootloaderAndErase()
+        public void UiFunction104SendsTheImageOverTheCbxParentToTheBootLoader()
         {
-            var firmware = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7)).ToArray();
-            var bootloader = new BootloaderStandIn();
-            var update = new FirmwareUpdateImpl(bootloader);
+            using (var target = new FirmwareTarget(false) { EraseTime = TimeSpan.FromMilliseconds(300) })
+            using (var line = new CbxSerialLine(target.PortName))
+            {
+                var host = new GwtCbxHost(new CbxModbusAdapter(line.Answer));
+                var invokeId = host.OpenUi(104);
 
-            Assert.True(update.LoadImage(WriteImage(firmware)));
-            Assert.Equal("1.0.7", update.ImageSoftwareVersion);
-            await update.ExecuteUpdateAsync();
+                var loaded = Send(host, invokeId, FirmwareUpdateCommands.DownloadFilePath, WriteImage(Firmware, Firmware.Length));
+                var started = Send(host, invokeId, FirmwareUpdateCommands.StartUpdate);
+                // The progress bar is updated every 300 ms until the UI's Finish.
+                var ended = SpinWait.SpinUntil(() => { lock (host.Frame.Progress) return host.Frame.Progress.LastOrDefault() == 100; }, 5000);
+                Send(host, invokeId, FirmwareUpdateCommands.Finish);
+                host.CloseUi(invokeId);
 
-            Assert.Equal(new[] { "restart", "GDS", "SEF", "GDS", "SFU", "RBL" }, bootloader.Commands);
-            Assert.Equal(3, bootloader.Packets.Count);
-            var received = bootloader.Packets.SelectMany(p => p).ToArray();
-            Assert.Equal(firmware, received.Take(2500).ToArray());
-            Assert.All(received.Skip(2500), b => Assert.Equal(0xFF, b));
-            Assert.True(bootloader.EndOfTransmission);
-            Assert.Equal(100, update.Progress);
+                Assert.Equal(FirmwareUpdateCommands.UploadSoftwareVersion, loaded.Command);
+                Assert.StartsWith("1.0.7;", loaded.Data);
+                Assert.Equal(FirmwareUpdateCommands.UploadFinished, started.Command);
+                Assert.True(target.TransferComplete);
+                Assert.Equal(Firmware.Concat(Enumerable.Repeat((byte)0xFF, 3 * 1024 - Firmware.Length)), target.Image);
+                Assert.True(ended);
+            }
+        }
+
+        [Fact]
+        public void AnImageWhoseManifestSizeIsWrongIsRefusedBeforeAnythingIsSent()
+        {
+            var sent = new List<byte[]>();
+            var host = new GwtCbxHost(new CbxModbusAdapter(request => { sent.Add(request); return new byte[0]; }));
+            var invokeId = host.OpenUi(104);
+
+            var loaded = Send(host, invokeId, FirmwareUpdateCommands.DownloadFilePath, WriteImage(Firmware, Firmware.Length + 1));
+            host.CloseUi(invokeId);
+
+            Assert.Equal(FirmwareUpdateCommands.InvalidImageFile, loaded.Command);
+            Assert.Single(host.Frame.Messages);
+            Assert.Empty(sent);
         }
     }
 }

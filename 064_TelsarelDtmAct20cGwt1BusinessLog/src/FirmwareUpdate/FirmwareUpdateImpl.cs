@@ -169,9 +169,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate
                 FwFileInfos.Instance.Deserialize(unzipImage.XmlFileName);
                 ImageSoftwareVersion = FwFileInfos.Instance.Version;
                 Cmds = new XModem1K().GetUpdateCommands();
-                // Only archives whose descriptor holds this device name are accepted; a missing
-                // descriptor gives an empty string and false.
-                return IsGwt100Image(FwFileInfos.Instance.Desciption);
+                // Only archives whose descriptor holds this device name, and whose images have the
+                // sizes the manifest gives, are accepted; a missing descriptor gives an empty string and false.
+                return IsGwt100Image(FwFileInfos.Instance.Desciption)
+                       && FwFileInfos.Instance.ImageInformation.Values.All(image => unzipImage.GetFileSize(image.Name) == image.FileSize);
             }
             catch (SystemException)
             {

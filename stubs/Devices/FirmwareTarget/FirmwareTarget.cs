@@ -1,5 +1,5 @@
 // Stand-in for the ACT20C device on the serial line: its application firmware (answers nothing but the
-// Modbus "restart into boot loader" frame) and its boot loader (text commands GDS, GDSV, GDCI, SEF, SFU,
+// Modbus "restart into boot loader" frame, the loader's or the gateway DTM's) and its boot loader (text commands GDS, GDSV, GDCI, SEF, SFU,
 // VNF, RBL, each ending in "\n" and answered "DS:<status>\n", and an XModem-1K receiver that keeps the
 // bytes it is sent).
 using System;
@@ -14,7 +14,12 @@ namespace Devices.FirmwareTarget
     public sealed class FirmwareTarget : IDisposable
     {
         private const byte Stx = 0x02, Eot = 0x04, Ack = 0x06, Nak = 0x15;
-        private static readonly byte[] RestartIntoBootloader = { 0x01, 0x06, 0x06, 0xA4, 0x52, 0x42, 0x75, 0xF0 };
+        // Write single register at unit 1: the loader's 0x06A4 = 0x5242, the gateway DTM's 0x803F = 0x3E96.
+        private static readonly byte[][] RestartIntoBootloader =
+        {
+            new byte[] { 0x01, 0x06, 0x06, 0xA4, 0x52, 0x42, 0x75, 0xF0 },
+            new byte[] { 0x01, 0x06, 0x80, 0x3F, 0x3E, 0x96, 0x00, 0x08 }
+        };
 
         private readonly PtyLine _line;
         private readonly FtdiPortEntry _entry;
@@ -79,9 +84,9 @@ namespace Devices.FirmwareTarget
                 if(!_bootloader)
                 {
                     frame.Add((byte)b);
-                    if(frame.Count > RestartIntoBootloader.Length)
+                    if(frame.Count > RestartIntoBootloader[0].Length)
                         frame.RemoveAt(0);
-                    if(frame.SequenceEqual(RestartIntoBootloader))
+                    if(RestartIntoBootloader.Any(frame.SequenceEqual))
                     {
                         Log("Modbus restart frame: boot loader started");
                         _bootloader = true;

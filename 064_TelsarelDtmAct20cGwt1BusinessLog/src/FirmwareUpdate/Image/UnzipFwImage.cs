@@ -73,9 +73,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Image
 
             try
             {
-                // Backslash path building assumes Windows; errors are logged and give an empty
-                // size.
-                var file = new FileInfo(path + "\\" + filename);
+                // Errors are logged and give an empty size.
+                var file = new FileInfo(Path.Combine(path, filename));
                 fileSize = Convert.ToString(file.Length, CultureInfo.InvariantCulture);
             }
             catch (Exception e)
