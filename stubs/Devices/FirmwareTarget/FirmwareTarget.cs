@@ -1,7 +1,7 @@
 // Stand-in for the ACT20C device on the serial line: its application firmware (answers nothing but the
-// Modbus "restart into boot loader" frame, the loader's or the gateway DTM's) and its boot loader (text commands GDS, GDSV, GDCI, SEF, SFU,
-// VNF, RBL, each ending in "\n" and answered "DS:<status>\n", and an XModem-1K receiver that keeps the
-// bytes it is sent).
+// Modbus "restart into boot loader" frame, the loader's or the gateway DTM's) and its boot loader (text
+// commands GDS, GDSV, GDCI, SEF, SFU, VNF, RBL, each ending in "\n" and answered "DS:<status>\n", and an
+// XModem-1K receiver that keeps the bytes it is sent).
 using System;
 using System.Collections.Generic;
 using System.IO;
