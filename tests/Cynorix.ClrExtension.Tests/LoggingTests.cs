@@ -75,6 +75,8 @@ namespace Cynorix.ClrExtension.Tests
                     new DynamicClassReference(new AssemblyInfo("Cynorix.ClrExtension.Tests"), typeof(SampleDtm).FullName));
                 string label = dtm.DtmSystemGuiLabel;
                 dtm.Init("root", "data", Guid.Empty, new UserInfo(), host);
+                IDtmUiMessaging messaging = dtm.DtmUiMessaging;
+                messaging.EndSendMessages(messaging.BeginSendMessages(new FdtList<DtmRequestMessage> { new SampleRequest() }, null, null));
             }
 
             List<LogEntry> entries;
@@ -94,6 +96,10 @@ namespace Cynorix.ClrExtension.Tests
             Assert.NotEqual(typeof(HostFrame).FullName, init.Parameters[4].TypeName);
             Assert.Contains(entries.OfType<BeginMethodLogEntry>(), e => e.MethodName == "TraceEvent");
             Assert.Equal(new[] { "initialised" }, host.Messages);
+
+            // A UI message is logged under the DTM's own method name with its requests.
+            var send = entries.OfType<BeginAsyncLogEntry>().Single(e => e.AsyncEntryType == AsyncLogEntryType.Begin && e.MethodName == "BeginSendMessages");
+            Assert.Equal(typeof(FdtList<DtmRequestMessage>).FullName, send.Parameters.Single().TypeName);
 
             using (var stream = new MemoryStream())
             {

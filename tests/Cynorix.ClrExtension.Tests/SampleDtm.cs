@@ -10,9 +10,10 @@ namespace Cynorix.ClrExtension.Tests
 {
     /// <summary>
     /// A DTM as a DTM assembly holds it: asynchronous operations report progress and complete from a
-    /// thread of their own; Run raises OnlineStateChanged on the calling thread; Init traces through the frame.
+    /// thread of their own; Run raises OnlineStateChanged on the calling thread; Init traces through the frame;
+    /// UI messages are answered with no responses.
     /// </summary>
-    public class SampleDtm : IDtm
+    public class SampleDtm : IDtm, IDtmUiMessaging
     {
         public Version FdtVersion => new Version(2, 0);
 
@@ -58,6 +59,21 @@ namespace Cynorix.ClrExtension.Tests
             CommunicationInProgressChanged?.Invoke(DtmSystemTag, false);
         }
 
+        public IDtmUiMessaging DtmUiMessaging => this;
+
+        public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null)
+        {
+            var result = new SampleAsyncResult(asyncState);
+            new Thread(() =>
+            {
+                result.Complete();
+                asyncCallback?.Invoke(result);
+            }) { Name = "Sample DTM worker" }.Start();
+            return result;
+        }
+
+        public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult) => new FdtList<DtmResponseMessage>();
+
         public IAsyncResult BeginRelease(bool deleteInstance, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
             throw new NotSupportedException();
@@ -72,7 +88,12 @@ namespace Cynorix.ClrExtension.Tests
         public event DeviceTypeCheckFinishedEventHandler DeviceTypeCheckFinished;
         public TypeInfo ActiveType => null;
         public TraceEventType TraceLevel { get; set; }
-        public IDtmUiMessaging DtmUiMessaging => null;
+        public event DtmUiEventOccuredEventHandler DtmSpecificEventOccured;
+        public event TransactionClosedEventHandler TransactionClosed;
+        public event TransactionCommittedEventHandler TransactionCommitted;
+        public event TransactionStartedEventHandler TransactionStarted;
+        public DtmMessageTypes UiMessageTypes => null;
+        public void CancelSendMessages(IAsyncResult asyncResult) => throw new NotSupportedException();
         public IHardwareInformation HardwareInformation => null;
         public IOnlineOperation OnlineOperations => null;
         public Cynorix.Dtm.Channels.IChannels Channels => null;
@@ -108,6 +129,11 @@ namespace Cynorix.ClrExtension.Tests
         public DtmInfo GetDtmInfo() => throw new NotSupportedException();
         public System.Drawing.Bitmap GetFdtBitmap(string id) => throw new NotSupportedException();
         public System.Drawing.Icon GetFdtIcon(string id) => throw new NotSupportedException();
+    }
+
+    [System.Runtime.Serialization.DataContract]
+    public class SampleRequest : DtmRequestMessage
+    {
     }
 
     /// <summary>A class in the DTM assembly that is no DTM.</summary>

@@ -44,7 +44,7 @@ namespace Cynorix.InteractionManagement.Interactors
         public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null)
         {
             IAsyncCallInteractor asyncCallInteractor = InfrastructureService.CreateAsyncCallInteractor(this, progress, asyncCallback, asyncState);
-            asyncCallInteractor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>((r, p, c, s) => WrappedObject.BeginSendMessages(r, p, c, s), requests, progress, asyncCallback, asyncState);
+            asyncCallInteractor.BeginXyzPga<FdtList<DtmRequestMessage>, FdtList<DtmResponseMessage>>(WrappedObject.BeginSendMessages, requests, progress, asyncCallback, asyncState);
             return asyncCallInteractor;
         }
 
