@@ -29,14 +29,7 @@ namespace Cynorix.ClrExtension.Tests
 
         public IAsyncResult BeginConfiguration(ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            var result = new SampleAsyncResult(asyncState);
-            new Thread(() =>
-            {
-                progress?.Invoke(new ProgressInfo { Message = "configuring", PercentComplete = 50 }, asyncState);
-                result.Complete();
-                callback?.Invoke(result);
-            }) { Name = "Sample DTM worker" }.Start();
-            return result;
+            return CompleteOnWorker(asyncState, callback, () => progress?.Invoke(new ProgressInfo { Message = "configuring", PercentComplete = 50 }, asyncState));
         }
 
         public void EndConfiguration(IAsyncResult asyncResult)
@@ -63,16 +56,23 @@ namespace Cynorix.ClrExtension.Tests
 
         public IAsyncResult BeginSendMessages(FdtList<DtmRequestMessage> requests, ProgressCallback<FdtList<DtmResponseMessage>> progress, AsyncCallback asyncCallback, object asyncState = null)
         {
-            var result = new SampleAsyncResult(asyncState);
-            new Thread(() =>
-            {
-                result.Complete();
-                asyncCallback?.Invoke(result);
-            }) { Name = "Sample DTM worker" }.Start();
-            return result;
+            return CompleteOnWorker(asyncState, asyncCallback, () => { });
         }
 
         public FdtList<DtmResponseMessage> EndSendMessages(IAsyncResult asyncResult) => new FdtList<DtmResponseMessage>();
+
+        /// <summary>Runs the operation's step, then completes the call, on a worker thread of its own.</summary>
+        private static IAsyncResult CompleteOnWorker(object asyncState, AsyncCallback callback, Action step)
+        {
+            var result = new SampleAsyncResult(asyncState);
+            new Thread(() =>
+            {
+                step();
+                result.Complete();
+                callback?.Invoke(result);
+            }) { Name = "Sample DTM worker" }.Start();
+            return result;
+        }
 
         public IAsyncResult BeginRelease(bool deleteInstance, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
@@ -131,7 +131,6 @@ namespace Cynorix.ClrExtension.Tests
         public System.Drawing.Icon GetFdtIcon(string id) => throw new NotSupportedException();
     }
 
-    [System.Runtime.Serialization.DataContract]
     public class SampleRequest : DtmRequestMessage
     {
     }
