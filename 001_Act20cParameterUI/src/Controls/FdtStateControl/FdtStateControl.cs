@@ -6,7 +6,7 @@ using System.ComponentModel;
 namespace Act20cParameterUI.Controls.FdtStateControl
 {
     /// <summary>
-    /// Members are selected by name or number through Enum.Parse in UpdatePictureBox, so renaming
+    /// Members are selected by name or number through Enum.TryParse in UpdatePictureBox, so renaming
     /// one changes which view model strings pick it.
     /// </summary>
     public enum DeviceStatus
@@ -77,9 +77,11 @@ namespace Act20cParameterUI.Controls.FdtStateControl
 
             if (!string.IsNullOrEmpty(value))
             {
-                // Enum.Parse takes a member name or a number and throws ArgumentException for
-                // other text; "7" parses without error and lands in the default case.
-                stateValue = (DeviceStatus)Enum.Parse(typeof(DeviceStatus), value);
+                // Enum.TryParse takes a member name or a number; other text keeps the plain On
+                // light, and "7" parses without error and lands in the default case.
+                DeviceStatus parsed;
+                if (Enum.TryParse(value, out parsed))
+                    stateValue = parsed;
             }
 
             switch (stateValue)
