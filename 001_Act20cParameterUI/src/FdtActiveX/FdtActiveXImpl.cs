@@ -89,10 +89,11 @@ namespace Act20cParameterUI.FdtActiveX
                                                                                        xmlManager);
                 if (xmlFunctionCallNode != null && xmlFunctionCallNode.Attributes != null)
                 {
-                    // The lookup is by qualified name, so the call must use the literal prefix
-                    // "func" for this attribute.
-                    XmlAttribute attr = xmlFunctionCallNode.Attributes["func:functionId"];
-                    FunctionId = attr.Value;
+                    // The lookup is by local name and namespace, so any prefix bound to the
+                    // functions schema is accepted for this attribute.
+                    XmlAttribute attr = xmlFunctionCallNode.Attributes["functionId", "x-schema:DTMFunctionsSchema.xml"];
+                    if (attr != null)
+                        FunctionId = attr.Value;
                 }
             }
 
