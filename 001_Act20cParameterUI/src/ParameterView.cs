@@ -118,7 +118,7 @@ namespace Act20cParameterUI
                 this.SynchronizedUpdateUi,
                 new UpdateUiArgs(reason, details));
 
-            UpdateDynamicStatusAreaStates();
+            this.SynchronizationContext.Send(state => this.UpdateDynamicStatusAreaStates(), null);
         }
 
         #endregion
