@@ -81,6 +81,8 @@ namespace Act20cParameterUI.UiDiagnosis
 
                 if (e.UpdateUiArgs.Reason == (int)ERequestType.eREAD_RT_TAB)
                 {
+                    // Any real-time reply ends the outstanding request, so the next tick may send another.
+                    IsReloadDataRequestPending = false;
                     // "Fail" is matched case-insensitively. After a failure the tree and lights
                     // keep their previous values and only PageState changes.
                     if (e.UpdateUiArgs.Details.ToString().Equals("Fail", StringComparison.OrdinalIgnoreCase))
@@ -141,8 +143,7 @@ namespace Act20cParameterUI.UiDiagnosis
                         ? Resources.wi_light_red_on_16x16
                         : Resources.wi_light_green_on_16x16;
 
-                    // Only a successful real-time read clears this flag. A "Fail" reply returns
-                    // before reaching here, so the flag stays set until Activate resets it.
+                    // The flag was already cleared when this real-time reply arrived.
                     IsReloadDataRequestPending = false;
                 }
                 else if (e.UpdateUiArgs.Reason == (int)ERequestType.eREAD_PT_TAB)
