@@ -318,6 +318,7 @@ namespace Act20cParameterUI.UiIdentification
                 {
                     RequiresReadInCurrentActiveSession = false;
                     UpdateOnlinePage();
+                    IsFdtUploadFromDevice = false;
                 }
             }
             // A general refresh, or reason 20000 (named IM data changed), reloads only while the
