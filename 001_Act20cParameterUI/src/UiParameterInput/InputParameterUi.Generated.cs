@@ -37,6 +37,7 @@ namespace Act20cParameterUI.UiParameterInput
         private const int MULTIPLIED_UNIT = 1000;
         private bool DataAlreadyLoaded;
         private bool IsPendingUpdateModelRequest;
+        private bool WriteFailed;
 
         private IContainer components;
         private ToolTip toolTipController;
@@ -392,13 +393,15 @@ namespace Act20cParameterUI.UiParameterInput
         /// </summary>
         public void ApplyChanges()
         {
-            // Modified is cleared after each write attempt whether or not the DTM accepted it.
-            // TrySetParameter gives no result.
+            // Modified is cleared only when the DTM accepted every write for the view model.
+            // A rejected write leaves it modified.
             var modifiedViewModels = ViewModelManager.GetModifiedViewModels();
             foreach (var modifiedViewModel in modifiedViewModels)
             {
+                WriteFailed = false;
                 TrySetControlsValueToDtm(modifiedViewModel);
-                modifiedViewModel.Modified = false;
+                if (!WriteFailed)
+                    modifiedViewModel.Modified = false;
             }
             // Offline changes are published to the frame once per apply, and only if something was
             // written. Online writes are not published here.
@@ -742,6 +745,7 @@ namespace Act20cParameterUI.UiParameterInput
             }
             catch (COMException)
             {
+                WriteFailed = true;
             }
         }
 
@@ -803,6 +807,10 @@ namespace Act20cParameterUI.UiParameterInput
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && IsOnline)
+            {
+                DtmAccess.UpdateUi -= OnDtmAccessUpdateUi;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
