@@ -897,17 +897,19 @@ namespace Act20cParameterUI.UiParameterInput
                 {
                     // When the order is correct, each field keeps the result of its own range
                     // validator, and its error text is taken back from that validator.
-                    bothValid = this.ViewModels.UserDefinedHighViewModel.Valid && this.ViewModels.UserDefinedLowViewModel.Valid;
-
                     if (this.ViewModels.UserDefinedHighViewModel.Validator != null)
                     {
+                        this.ViewModels.UserDefinedHighViewModel.Valid = string.IsNullOrEmpty(this.ViewModels.UserDefinedHighViewModel.Validator.ErrorMessage);
                         this.ViewModels.UserDefinedHighViewModel.ValidatorError = this.ViewModels.UserDefinedHighViewModel.Validator.ErrorMessage;
                     }
 
                     if (this.ViewModels.UserDefinedLowViewModel.Validator != null)
                     {
+                        this.ViewModels.UserDefinedLowViewModel.Valid = string.IsNullOrEmpty(this.ViewModels.UserDefinedLowViewModel.Validator.ErrorMessage);
                         this.ViewModels.UserDefinedLowViewModel.ValidatorError = this.ViewModels.UserDefinedLowViewModel.Validator.ErrorMessage;
                     }
+
+                    bothValid = this.ViewModels.UserDefinedHighViewModel.Valid && this.ViewModels.UserDefinedLowViewModel.Valid;
                 }
 
                 // The alarm points depend on the limits, so they are checked again after either
