@@ -312,7 +312,7 @@ namespace Act20cParameterUI.UiParameterOutput {
 
 		/// <summary>
 		/// Builds the fail-safe choices for the current type and range. The voltage list always
-		/// starts with downscale, adds upscale 05500 for the 0 to 5 and 1 to 5 ranges, adds
+		/// starts with hold and downscale, adds upscale 05500 for the 0 to 5 and 1 to 5 ranges, adds
 		/// downscale 00500 and upscale 11000 for 2 to 10, and adds upscale 11000 for 0 to 10 and
 		/// user-defined. The current list always offers hold, downscale 00000 and upscale 23000,
 		/// and adds downscale 03500 only for 4 to 20.
@@ -321,6 +321,11 @@ namespace Act20cParameterUI.UiParameterOutput {
 			List<ChoiceViewModel> res = new List<ChoiceViewModel>();
 			var selectedRangeInedx = ModelCollection.RangeViewModel.Value;
 			if (ModelCollection.OutputTypeViewModel.Value == "V") {
+				ChoiceViewModel holdLastValidAo = new ChoiceViewModel {
+					Tag = VoltageHoldLastValidAoValue,
+					Caption = VoltageHoldLastValidAo
+				};
+				res.Add(holdLastValidAo);
 				ChoiceViewModel Downscale00000 = new ChoiceViewModel {
 					Tag = VoltageDownscale00000Value,
 					Caption = VoltageDownscale00000
