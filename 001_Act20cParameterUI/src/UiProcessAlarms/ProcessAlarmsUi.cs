@@ -24,6 +24,8 @@ namespace Act20cParameterUI.UiProcessAlarms
         private StateControlViewModel LowLowViewModel;
         private bool HasReadInputData;
         private bool HasReadObserveData;
+        private bool InputReplyFailed;
+        private bool ObserveReplyFailed;
         private ParameterState InternalPageState;
         private const int TIMER_INTERVAL = 250;
 
@@ -101,6 +103,8 @@ namespace Act20cParameterUI.UiProcessAlarms
             // Clearing the flags lets the next Activate issue both requests afresh.
             HasReadInputData = false;
             HasReadObserveData = false;
+            InputReplyFailed = false;
+            ObserveReplyFailed = false;
         }
 
         public void ReloadData()
@@ -215,7 +219,8 @@ namespace Act20cParameterUI.UiProcessAlarms
             {
                 // The reply status is matched as text, ignoring case. A failure marks all four
                 // states unavailable and sets the page state to Error.
-                if (String.Compare(uiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
+                InputReplyFailed = String.Compare(uiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0;
+                if (InputReplyFailed)
                 {
                     UpdateAvailabilty(false);
                     return;
@@ -230,7 +235,8 @@ namespace Act20cParameterUI.UiProcessAlarms
             // the limits reply.
             if (uiArgs.Reason == (int) ERequestType.ERequestTypeObserveAnalogInputData)
             {
-                if (String.Compare(uiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
+                ObserveReplyFailed = String.Compare(uiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0;
+                if (ObserveReplyFailed)
                 {
                     UpdateAvailabilty(false);
                     return;
@@ -262,6 +268,8 @@ namespace Act20cParameterUI.UiProcessAlarms
         private void UpdateControlValue()
         {
             long val;
+            // A failed reply for either request keeps the page in Error until that request succeeds.
+            bool allRead = !InputReplyFailed && !ObserveReplyFailed;
 
             // Read the input set points 
             long lowLowMeasurementLimit = 0;
@@ -276,6 +284,8 @@ namespace Act20cParameterUI.UiProcessAlarms
                     LowLowViewModel.Available = true;
                     lowLowMeasurementLimit = val;
                 }
+                else
+                    allRead = false;
 
                 if (TryGetParameter(EParameterIdentifier.EParameterIdentifierLowMeasurementLimit,
                     EViewId.EViewIdAnalogInputsView, out val))
@@ -283,6 +293,8 @@ namespace Act20cParameterUI.UiProcessAlarms
                     LowViewModel.Available = true;
                     lowMeasurementLimit = val;
                 }
+                else
+                    allRead = false;
 
                 if (TryGetParameter(EParameterIdentifier.EParameterIdentifierHighMeasurementLimit,
                     EViewId.EViewIdAnalogInputsView, out val))
@@ -290,12 +302,16 @@ namespace Act20cParameterUI.UiProcessAlarms
                     HighViewModel.Available = true;
                     highMeasurementLimit = val;
                 }
+                else
+                    allRead = false;
                 if (TryGetParameter(EParameterIdentifier.EParameterIdentifierHighHighMeasurementLimit,
                     EViewId.EViewIdAnalogInputsView, out val))
                 {
                     HighHighViewModel.Available = true;
                     highHighMeasurementLimit = val;
                 }
+                else
+                    allRead = false;
             }
 
             // Read the observe value
@@ -305,9 +321,11 @@ namespace Act20cParameterUI.UiProcessAlarms
             {
                 observeValue = val;
             }
+            else if (HasReadObserveData)
+                allRead = false;
 
             // Update the alarm states
-            if (HasReadInputData && HasReadObserveData)
+            if (HasReadInputData && HasReadObserveData && allRead)
             {
                 // A value above HighHigh also turns High red, and the low branch mirrors this, so
                 // the outer alarm never shows without the inner one.
@@ -344,9 +362,9 @@ namespace Act20cParameterUI.UiProcessAlarms
                 }
             }
 
-            // This runs even when some reads failed, so every state is marked available and the
-            // page goes back to Ok.
-            UpdateAvailabilty(true);
+            // Every state is marked available and the page goes back to Ok only when all reads
+            // in this pass succeeded and no reply has failed.
+            UpdateAvailabilty(allRead);
         }
 
         #endregion
