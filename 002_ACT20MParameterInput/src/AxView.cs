@@ -518,7 +518,12 @@ namespace ACT20MParameterInput
 			}
 			// The attribute is looked up by qualified name, so it must carry the "func" prefix
 			// exactly.
-			return firstChild.Attributes["func:functionId"].InnerText;
+			XmlAttribute functionIdAttribute = firstChild.Attributes == null ? null : firstChild.Attributes["func:functionId"];
+			if (functionIdAttribute == null)
+			{
+				return "0";
+			}
+			return functionIdAttribute.InnerText;
 		}
 
 		private void SynchronizedUpdateUi(object args)
