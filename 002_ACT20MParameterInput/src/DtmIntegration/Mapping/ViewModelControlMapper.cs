@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using ACT20MParameterInput.DtmIntegration.XmlEntities;
 
@@ -81,8 +82,8 @@ namespace ACT20MParameterInput.DtmIntegration.Mapping
             }
             else if (validatorInfo.Type == "numericRange_double")
             {
-                double min = Convert.ToDouble(validatorInfo.Min);
-                double max = Convert.ToDouble(validatorInfo.Max);
+                double min = Convert.ToDouble(validatorInfo.Min, CultureInfo.InvariantCulture);
+                double max = Convert.ToDouble(validatorInfo.Max, CultureInfo.InvariantCulture);
                 result = new ValidatorNumericRangeDouble(min, max);
             }
 
