@@ -295,7 +295,7 @@ namespace ACT20MParameterInput.ListBoxControl
         private void DispatchValue()
         {
             string value = this.GetValue(this.cbListbox);
-            if (ViewModelElement.Value != value)
+            if (this.cbListbox.SelectedIndex >= 0 && ViewModelElement.Value != value)
             {
                 ViewModelElement.ApplyValueFromString(value);
             }
