@@ -245,7 +245,7 @@ namespace ACT20MParameterInput
 
         protected override bool OnUpdateUi(UpdateUiArgs args)
         {
-            System.Console.WriteLine("\nOnUpdateUi "+(string)args.Details);
+            System.Console.WriteLine("\nOnUpdateUi "+args.Details);
             // Base handling takes precedence. For reason 1, polling stops whenever the connection
             // is not online.
             if (base.OnUpdateUi(args))
