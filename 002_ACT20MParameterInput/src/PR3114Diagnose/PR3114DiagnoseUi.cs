@@ -192,6 +192,8 @@ namespace ACT20MParameterInput.PR3114Diagnose
         {
             // Four rows per grid, matching the four captions set below; this count is also the
             // measureStatus shift.
+            mDGVInputStates.Rows.Clear();
+            mDGVOutputStates.Rows.Clear();
             for (int i = 0; i < 4; i++)
             {
                 mDGVInputStates.Rows.Add();
@@ -221,6 +223,7 @@ namespace ACT20MParameterInput.PR3114Diagnose
             mDGVOutputStates.CurrentCell = null;
 
             // Nine rows, matching the nine captions and the bit mapping in SetLedToDataGridView.
+            mDGVExtendedErrors.Rows.Clear();
             for (int i = 0; i < 9; i++)
             {
                 mDGVExtendedErrors.Rows.Add();
