@@ -24,6 +24,10 @@ namespace ACT20MParameterInput.PR3114Identification
                 _viewModel.PropertyChanged -= HandleViewModelPropertyChanged;
                 _viewModel = null;
             }
+            if (_noteViewModel != null)
+            {
+                _noteViewModel.PropertyChanged -= HandleViewModelPropertyChanged;
+            }
         }
 
         public void AttachViewModelElement(PR3114IdentificationViewModel viewModelElement)
