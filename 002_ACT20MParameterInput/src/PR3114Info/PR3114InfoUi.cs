@@ -130,7 +130,7 @@ namespace ACT20MParameterInput.PR3114Info
 			if (updateAttribute)
 			{
 				// An empty resource path leaves the browser as it is.
-				if (_viewModel.SomeAttribute != String.Empty)
+				if (!String.IsNullOrEmpty(_viewModel.SomeAttribute))
 					UpdateUi(_viewModel.SomeAttribute);
 			}
 		}
