@@ -75,8 +75,10 @@ namespace ACT20MParameterInput.PR3114Observe
             var locationX = (this.Width / 2) - 10;
 
             var point = new PointF(locationX, locationY);
-            var graph = this.CreateGraphics();
-            graph.DrawString(percentage.ToString() + "%", this.mPercentValueFont, Brushes.Black, point);
+            using (var graph = this.CreateGraphics())
+            {
+                graph.DrawString(percentage.ToString() + "%", this.mPercentValueFont, Brushes.Black, point);
+            }
         }
     }
 }
