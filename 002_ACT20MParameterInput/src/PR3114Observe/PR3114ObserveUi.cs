@@ -354,9 +354,9 @@ namespace ACT20MParameterInput.PR3114Observe
 		private void updateOutputValue()
 		{
 			double outval = double.Parse(mOutF.Value, CultureInfo.InvariantCulture);
-            if (mOutputType.Value == "1") //Ampere
+            if (Convert.ToUInt16(mOutputType.Value) == 0) //Ampere
             {
-				// Type "1" divides the raw value by 1,000,000 and any other type by 1000. Example:
+				// Type "0" divides the raw value by 1,000,000 and any other type by 1000. Example:
 				// "12000000" shows 12.000, and "5000" shows 5.000.
 				outval = outval / 1000000.0;
             }
@@ -374,7 +374,7 @@ namespace ACT20MParameterInput.PR3114Observe
 			try
 			{
 				double outval = double.Parse(mOutF.Value, CultureInfo.InvariantCulture);
-				if (mOutputType.Value == "1") //Ampere
+				if (Convert.ToUInt16(mOutputType.Value) == 0) //Ampere
 				{
 					outval = outval / 1000000.0;
 				}
