@@ -70,6 +70,18 @@ namespace ACT20MParameterInput.PR3114ParameterOutput
             if (_viewModel != null)
             {
                 _viewModel.PropertyChanged -= HandleViewModelPropertyChanged;
+                if (this.lbcVoltageOutputRange.ViewModelElement != null)
+                {
+                    this.lbcVoltageOutputRange.ViewModelElement.PropertyChanged -= HandleVoltageRangeChanged;
+                }
+                if (this.lbcCurrentOutputRange.ViewModelElement != null)
+                {
+                    this.lbcCurrentOutputRange.ViewModelElement.PropertyChanged -= HandleCurrentRangeChanged;
+                }
+                if (this._limitToRangeViewModel != null)
+                {
+                    this._limitToRangeViewModel.PropertyChanged -= HandleLimitToRangeChanged;
+                }
                 _viewModel = null;
             }
         }
