@@ -315,10 +315,18 @@ namespace SydaRio.DtmManager.Communication
                     // connection stays open until the final disconnect from StopCommunication.
                     if (final || (_connectMode.HasValue && _connectMode == ConnectMode.OnDemand))
                     {
-                        // The flag is set after BeginDisconnect returns. The callback resets it,
-                        // so the flag and the event only track a disconnect that has been started.
-                        GetParentChannel().BeginDisconnect(null, null, DisconnectFromParentChannelCallback, null);
+                        // The flag is set before BeginDisconnect is called, so a callback that
+                        // completes at once still resets it. It is cleared again if the call throws.
                         SetDisconnecting();
+                        try
+                        {
+                            GetParentChannel().BeginDisconnect(null, null, DisconnectFromParentChannelCallback, null);
+                        }
+                        catch
+                        {
+                            ResetDisconnecting();
+                            throw;
+                        }
                     }
                 }
             }
