@@ -232,15 +232,23 @@ namespace SydaRio.DtmManager.Communication
                         // Checked after the request is built but before BeginConnect, so a
                         // cancelled operation never reaches the parent channel.
                         token.ThrowIfCancellationRequested();
-                        ConnectionAsyncResult = GetParentChannel().BeginConnect(
-                            connectRequest,
-                            ConnectAbortCallback,
-                            progressCallback,
-                            ConnectCallback,
-                            dtmOperation.AsyncState);
-                        // Set under _stateLock together with BeginConnect, so no other caller sees
+                        // Set under _stateLock before BeginConnect, so no other caller sees
                         // CommunicationAllowed and connects a second time.
                         SetState(CommunicationManagerState.Connecting);
+                        try
+                        {
+                            ConnectionAsyncResult = GetParentChannel().BeginConnect(
+                                connectRequest,
+                                ConnectAbortCallback,
+                                progressCallback,
+                                ConnectCallback,
+                                dtmOperation.AsyncState);
+                        }
+                        catch
+                        {
+                            SetState(CommunicationManagerState.CommunicationAllowed);
+                            throw;
+                        }
                     }
                 }
 
