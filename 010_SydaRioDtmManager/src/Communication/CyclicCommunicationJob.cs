@@ -87,7 +87,12 @@ namespace SydaRio.DtmManager.Communication
 
             // Re-arms only if Stop has not cleared the timer; Interval is read again each time, so
             // changes take effect on the next cycle.
-            if (_timer != null) _timer.Change(Interval, -1);
+            var timer = _timer;
+            if (timer != null)
+            {
+                try { timer.Change(Interval, -1); }
+                catch (ObjectDisposedException) { }
+            }
         }
     }
 }
