@@ -295,7 +295,7 @@ namespace SydaRio.DtmManager.Communication
         /// </summary>
         private ProcessImageSection GetProcessImageSection(string ioSignalId, out string masterId, out DeviceProcessImageGroup deviceProcessImageGroup)
         {
-            foreach (var processImageInfo in _processImageInfos)
+            foreach (var processImageInfo in ProcessImageInfos)
             {
                 foreach (var processImageItem in processImageInfo.Value.ProcessImageItems)
                 {
@@ -379,6 +379,10 @@ namespace SydaRio.DtmManager.Communication
                         _busMasterInfos.Add(busMasterInfo);
                     }
                 }
+            }
+            else
+            {
+                _busMasterInfos = null;
             }
         }
 
