@@ -35,7 +35,19 @@ namespace SydaRio.DtmManager.DtmUiMessages
         public override int GetHashCode()
         {
             // Same fields as ==, so equal values hash equally; 397 spreads the two hashes.
-            return ((Value != null ? Value.GetHashCode() : 0)*397) ^ (ValueType != null ? ValueType.GetHashCode() : 0);
+            unchecked
+            {
+                int valueHash = 0;
+                if (Value != null)
+                {
+                    foreach (byte b in Value)
+                    {
+                        valueHash = valueHash*31 + b;
+                    }
+                }
+
+                return (valueHash*397) ^ (ValueType != null ? ValueType.GetHashCode() : 0);
+            }
         }
 
         public SerializedValue()
