@@ -984,7 +984,23 @@ namespace SydaRio.DtmManager.Gui.ViewModel
             // applies. The progress view model is passed as async state so
             // InitialUploadProgressCallback can reach it from the messaging thread.
             OperationStarted();
-            UserInterfaceFunctionComponent.DtmUiMessaging.BeginSendMessages(requests, InitialUploadProgressCallback, SendMessagesCallback, _initialUploadProgressViewModel);
+            UserInterfaceFunctionComponent.DtmUiMessaging.BeginSendMessages(requests, InitialUploadProgressCallback, InitialUploadCallback, _initialUploadProgressViewModel);
+        }
+
+        // This method is asynchronous thus run in fdt's MT context 
+        private void InitialUploadCallback(IAsyncResult asyncResult)
+        {
+            SendMessagesCallback(asyncResult);
+            try
+            {
+                // Queued after the response handling; does nothing if the upload response already finished it.
+                var finishing = new DtmOperation("InitialUploadFinished", (context) => InitialUploadFinished());
+                UserInterfaceFunctionComponent.DtmOperation.Start(finishing, DtmOperationExecutionType.Asynchronously, DtmOperationThreadType.UI);
+            }
+            catch (Exception ex)
+            {
+                LogException("InitialUploadCallback", ex);
+            }
         }
 
         private void RegisterDtmSpecificEvent()
