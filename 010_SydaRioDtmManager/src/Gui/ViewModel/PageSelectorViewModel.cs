@@ -101,6 +101,9 @@ namespace SydaRio.DtmManager.Gui.ViewModel
                 // Added nodes may arrive already selected. The rescan keeps the first selected
                 // node in tree order and clears the others.
                 this.RefreshSelectedNode();
+                this.RefreshParameterSummaryState();
+                this.RefreshIsModified();
+                this.RefreshHasInvalidValue();
             }
 
             if (args.Action == NotifyCollectionChangedAction.Remove)
@@ -113,6 +116,9 @@ namespace SydaRio.DtmManager.Gui.ViewModel
                 // If the removed subtree held the selected node, the rescan drops it or picks
                 // another selected node.
                 this.RefreshSelectedNode();
+                this.RefreshParameterSummaryState();
+                this.RefreshIsModified();
+                this.RefreshHasInvalidValue();
             }
         }
 
@@ -215,6 +221,9 @@ namespace SydaRio.DtmManager.Gui.ViewModel
                 {
                     node.IsSelected = true;
                 }
+
+                this.RefreshIsModified();
+                this.RefreshHasInvalidValue();
 
                 // This is raised only once per real change, after both nodes' flags agree with
                 // SelectedNode.
@@ -329,9 +338,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
             this.IsModified = this.GetIsModifiedState(this.Nodes);
 
             bool previousSelectedPageState = this.SelectedPageIsModified;
-            // This is only refreshed when a page's IsModified changes, not when the selection
-            // changes. After a selection change it can therefore be stale until the next page
-            // change.
+            // This is refreshed when a page's IsModified changes and when the selection changes.
             this.SelectedPageIsModified = this.GetSelectedPageIsModifiedState();
 
             if (this.IsModified != previousState || this.SelectedPageIsModified != previousSelectedPageState)
