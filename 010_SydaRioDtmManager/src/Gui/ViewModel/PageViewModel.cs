@@ -502,7 +502,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
             catch (Exception exc)
             {
                 LogException("SendMessagesCallback", exc);
-                this.DtmUiViewModel.OperationEnded();
+                SendMessagesCallback(new List<DtmResponseMessage>(), messageHandler);
             }
         }
 
