@@ -361,12 +361,12 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Common
         /// </summary>
         public override bool Equals(object obj)
         {
-            return (this == ((ElementPath<TIdType>) obj));
+            return (this == (obj as ElementPath<TIdType>));
         }
 
 
         /// <summary>
-        /// Hashes this id with the parent's hash, recursively over the whole chain. The result is
+        /// Hashes this level's id only, since equality looks at no more than the ids. The result is
         /// cached on first use, which holds because the id and parent are readonly.
         /// </summary>
         public override int GetHashCode()
@@ -381,7 +381,6 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Common
                 else
                 {
                     hashTemp = EqualityComparer<TIdType>.Default.GetHashCode((TIdType) Id);
-                    hashTemp = hashTemp ^ Parent.GetHashCode();
                 }
                 _hashCode = hashTemp;
                 _hasHashCode = true;
