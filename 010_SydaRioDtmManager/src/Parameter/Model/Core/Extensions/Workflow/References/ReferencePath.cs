@@ -157,6 +157,11 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.References
 
             // should normally build up a path: "parent.parent/.../parentX/myPath"
             ElementPath resolvedPath = PathFactory.EmptyPath();
+            if (Parent == null)
+            {
+                return resolvedPath;
+            }
+
             // Ancestors are resolved first, so the result reads from the root: for "a>[b]>c" it is
             // a, then resolver(b), then c.
             if (ReferenceEquals(Parent, EmptyPath) == false)
@@ -183,6 +188,11 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.References
 
         private StringBuilder ToStringImpl(StringBuilder sb)
         {
+            if (Parent == null)
+            {
+                return sb;
+            }
+
             // Ancestors are written first, with '>' between links. The EmptyPath root itself is
             // never printed.
             if (ReferenceEquals(Parent, EmptyPath) == false)
