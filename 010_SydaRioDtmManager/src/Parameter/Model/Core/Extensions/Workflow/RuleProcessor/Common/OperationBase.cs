@@ -62,7 +62,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProces
         /// <returns>An integer hash code.</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^ OperationType.GetHashCode() ^ IsRun.GetHashCode();
+            return GetType().GetHashCode() ^ OperationType.GetHashCode() ^ IsRun.GetHashCode();
         }
 
         /// <summary>
