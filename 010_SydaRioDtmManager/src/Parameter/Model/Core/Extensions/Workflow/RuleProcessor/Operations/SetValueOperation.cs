@@ -28,7 +28,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProces
           : base(OperationType.SetValue, path)
         {
             _value = value;
-            // The value source is only stored here. Run does not pass it to SetValue.
+            // The value source is stored here. Run passes it to SetValue.
             ValueSource = valueSource;
         }
 
@@ -71,7 +71,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProces
             {
                 // Writes whatever _value holds at run time, so any earlier change through NewValue
                 // takes effect.
-                dataModel.WriteAccess.SetValue(Path, _value);
+                dataModel.WriteAccess.SetValue(Path, _value, ValueSource);
             }
             finally
             {
