@@ -321,6 +321,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.WorkingCopy
 				}
 
 				_workingCopy.AddNode(path, tag, storageClass);
+				_invalidated.Remove(path);
 				if (_workingCopy.IsValidPath(path.Parent))
 				{
 					_workingCopy.GetNode(path.Parent).AddChild(path);
@@ -349,6 +350,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.WorkingCopy
 				}
 
 				_workingCopy.AddValue(path, tag, storageClass, typeInfo, constraints);
+				_invalidated.Remove(path);
 				if (_workingCopy.IsValidPath(path.Parent))
 				{
 					_workingCopy.GetNode(path.Parent).AddValue(path);
@@ -395,11 +397,17 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.WorkingCopy
 					throw new ArgumentException("Element has been deleted: " + path);
 				}
 
+				// A value created in the copy has no model counterpart and is set in place.
+				if (_workingCopy.IsValidPath(path) && !_modified.Contains(path))
+				{
+					_workingCopy.GetValue(path).Value = value;
+					return;
+				}
+
 				// Compares against the model, not the copy, so setting the original value back
 				// drops the copied entry instead of storing an equal one.
 				var dataModelValue = _dataModel.ReadAccess.GetValue(path);
-				// The model's type info decides equality, so the path must exist in the model;
-				// values created only in the copy are not handled here.
+				// The model's type info decides equality, so the path must exist in the model.
 				if (_dataModel.ReadAccess.GetTypeInfo(path).AreEquals(value, dataModelValue))
 				{
 					// Changing back to old value? Undo changes
@@ -528,6 +536,10 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.WorkingCopy
 				{
 					ForEachSubNodeAt(path, RemoveImpl);
 					ForEachValueAt(path, RemoveImpl);
+					foreach (var added in _added.Where(a => !a.Equals(path) && path.IsEqualOrParentOf(a)).ToList())
+					{
+						RemoveImpl(added);
+					}
 				}
 
 				if (_workingCopy.IsValidPath(path))
