@@ -184,7 +184,9 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess
         /// <param name="id">The id.</param>
         public void RemoveParameter(string id)
         {
-            _dataModel.WriteAccess.Remove(PathFactory.CreatePartial(id));
+            ElementPath parameterPath = PathFactory.CreatePartial(id);
+            _dataModel.WriteAccess.Remove(parameterPath);
+            _parameterCache.Remove(parameterPath);
         }
 
         #endregion
