@@ -40,9 +40,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 			{
 				var e1 = entries1[i];
 				var e2 = entries2[i];
-				// Captions are compared by reference, so equal text held in a different token
-				// instance counts as a difference.
-				if (!ReferenceEquals(e1.Caption, e2.Caption) || (e1.Value != e2.Value)) { return false; }
+				// Captions are compared by value, so equal text held in a different token
+				// instance does not count as a difference.
+				if (!Equals(e1.Caption, e2.Caption) || (e1.Value != e2.Value)) { return false; }
 			}
 			return true;
 		}
