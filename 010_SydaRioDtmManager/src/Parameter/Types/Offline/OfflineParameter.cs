@@ -215,15 +215,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             SetValueByConstant((int)OfflinePropertyId.IsEditable, binaryReader.ReadBoolean(), false);
             SetValueByConstant((int)OfflinePropertyId.IsValid, binaryReader.ReadBoolean(), false);
             SetValueByConstant((int)OfflinePropertyId.Visible, binaryReader.ReadBoolean(), false);
-            // The three tokens and the nullable token are read only to advance the stream past
-            // them; their values are discarded, so Label, Unit, Description and ValidationError
-            // keep whatever they held before the call.
-            ReadToken(binaryReader);
-            ReadToken(binaryReader);
-            ReadToken(binaryReader);
+            // The three tokens and the nullable token restore Label, Unit, Description and
+            // ValidationError in the order WriteData wrote them.
+            SetValueByConstant((int)OfflinePropertyId.Label, ReadToken(binaryReader), false);
+            SetValueByConstant((int)OfflinePropertyId.Unit, ReadToken(binaryReader), false);
+            SetValueByConstant((int)OfflinePropertyId.Description, ReadToken(binaryReader), false);
             // The nullable token is read last, matching WriteNullableToken in WriteData; moving
             // either call shifts every field a subclass reads after it.
-            ReadNullableToken(binaryReader);
+            SetValueByConstant((int)OfflinePropertyId.ValidationError, ReadNullableToken(binaryReader), false);
         }
 
         #endregion
