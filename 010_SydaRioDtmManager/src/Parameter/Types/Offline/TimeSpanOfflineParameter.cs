@@ -83,11 +83,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             base.ReadData(binaryReader);
 
             // Offline-specific data
-            Value = new TimeSpan(binaryReader.ReadInt64());
-            // Maximum is read before minimum to mirror WriteData; Value is assigned before both,
-            // so its validation sees the old range.
+            var value = new TimeSpan(binaryReader.ReadInt64());
+            // Maximum is read before minimum to mirror WriteData; Value is assigned after both,
+            // so its validation sees the stored range.
             MaximumValue = new TimeSpan(binaryReader.ReadInt64());
             MinimumValue = new TimeSpan(binaryReader.ReadInt64());
+            Value = value;
         }
 
         /// <inheritdoc />
