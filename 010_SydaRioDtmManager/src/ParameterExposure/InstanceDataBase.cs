@@ -386,9 +386,9 @@ namespace SydaRio.DtmManager.ParameterExposure
                     // Listeners receive only the IDs that actually changed.
                     InvokeDataValueChanged(changedAccessbileData);
 
-                    // Writes back the current flag. This saves it again and raises
-                    // ModifiedInDtmChanged without changing its value.
-                    SetInstanceDataState(ModifiedInDtm);
+                    // Marks the dataset as modified in DTM. This saves the flag and raises
+                    // ModifiedInDtmChanged.
+                    SetInstanceDataState(ModificationInDtm.ModifiedInDtm);
 
                     // Runs last, after the commit and save, so the audit trail sees the new
                     // values.
