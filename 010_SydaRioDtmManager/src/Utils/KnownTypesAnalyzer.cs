@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 
@@ -11,6 +12,9 @@ namespace SydaRio.DtmManager.Utils {
   /// must know to write it.
   /// </summary>
   internal static class KnownTypesAnalyzer {
+    [ThreadStatic]
+    private static HashSet<object> visitedObjects;
+
     #region Methods
 
     /// <summary>
@@ -19,7 +23,13 @@ namespace SydaRio.DtmManager.Utils {
     /// </summary>
     public static IEnumerable<Type> GetKnownTypes(object objectToBeSerialized) {
       var knowTypes = new List<Type>();
-      InnerGetKnownTypes(knowTypes, objectToBeSerialized);
+      HashSet<object> previousVisitedObjects = visitedObjects;
+      visitedObjects = new HashSet<object>(new ReferenceComparer());
+      try {
+        InnerGetKnownTypes(knowTypes, objectToBeSerialized);
+      } finally {
+        visitedObjects = previousVisitedObjects;
+      }
       return knowTypes.Count > 0 ? knowTypes.ToArray() : null;
 
     }
@@ -28,6 +38,11 @@ namespace SydaRio.DtmManager.Utils {
       Type objectToBeSerializedType = objectToBeSerialized.GetType();
 
       AddKnownType(knowTypes, objectToBeSerializedType);
+
+      // An object already walked is not walked again, so cycles in the graph end here.
+      if (visitedObjects != null && !visitedObjects.Add(objectToBeSerialized)) {
+        return;
+      }
 
       // Collections are scanned item by item because items may be subtypes of the declared element
       // type.
@@ -123,6 +138,16 @@ namespace SydaRio.DtmManager.Utils {
 
     private static bool IsKnownType(IList<Type> knowTypes, Type type) {
       return knowTypes.Contains(type);
+    }
+
+    private sealed class ReferenceComparer : IEqualityComparer<object> {
+      bool IEqualityComparer<object>.Equals(object x, object y) {
+        return ReferenceEquals(x, y);
+      }
+
+      int IEqualityComparer<object>.GetHashCode(object obj) {
+        return RuntimeHelpers.GetHashCode(obj);
+      }
     }
 
     #endregion
