@@ -133,9 +133,16 @@ namespace SydaRio.DtmManager.Communication
                 // Failures are swallowed so a single bad read does not end the cycle; the next
                 // tick still runs Interval ms later, counted from the end of this one (5000 ms by
                 // default).
-                if (_timer != null)
+                var timer = _timer;
+                if (timer != null)
                 {
-                    _timer.Change(Interval, -1);
+                    try
+                    {
+                        timer.Change(Interval, -1);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 }
                 
             }
