@@ -58,14 +58,15 @@ namespace SydaRio.DtmManager.DtmUiMessages
         }
 
         /// <summary>
-        /// Uses the stored type when it resolves and falls back to T otherwise; the result is cast
-        /// to T, so an unrelated stored type throws InvalidCastException.
+        /// Uses the stored type when it resolves to T or a type assignable to T and falls back to T
+        /// otherwise; the result is cast to T.
         /// </summary>
         public T Deserialize<T>()
         {
             // Type.GetType with false returns null for an unknown name instead of throwing, which
             // makes the fallback to T work.
-            var type = (ValueType != null ? Type.GetType(ValueType, false) : null) ?? typeof(T);
+            var storedType = ValueType != null ? Type.GetType(ValueType, false) : null;
+            var type = (storedType != null && typeof(T).IsAssignableFrom(storedType)) ? storedType : typeof(T);
             var serializer = new DataContractSerializer(type);
             // Throws if Value is null, as it is on an instance that was never serialized.
             using (var stream = new MemoryStream(Value, false))
