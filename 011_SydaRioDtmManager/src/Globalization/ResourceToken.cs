@@ -26,7 +26,7 @@ namespace SydaRio.DtmManager.Globalization
         }
 
         /// <summary>
-        /// A constant may be null; Equals and Serialize then fail on it.
+        /// A constant may be null; Serialize then fails on it.
         /// </summary>
         public ResourceToken(string constantValue)
         {
@@ -92,7 +92,7 @@ namespace SydaRio.DtmManager.Globalization
 
             // Only the fields of the active kind are compared, matching GetHashCode.
             if (this.IsConstant)
-                return this.ConstantValue.Equals(that.ConstantValue);
+                return string.Equals(this.ConstantValue, that.ConstantValue);
 
             return this.Token.Equals(that.Token) && this.Module.Equals(that.Module);
         }
