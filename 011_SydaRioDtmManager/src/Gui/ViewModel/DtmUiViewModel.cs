@@ -35,6 +35,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 		private bool _isClosing;
 		private readonly object _syncObject = new object();
 		private readonly List<IAsyncResult> _cancellablePendingUiRequests = new List<IAsyncResult>();
+		private readonly object _initialUploadState = new object();
 		private bool _initialUploadNeeded;
 		private Type _uploadProgressViewType;
 		private ProgressViewModel _uploadProgressViewModel;
@@ -502,6 +503,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 		/// </summary>
 		private void SendMessagesCallback(IAsyncResult asyncResult)
 		{
+			var isInitialUpload = asyncResult.AsyncState == _initialUploadState;
 			try
 			{
 				RemoveFromCancellableUiRequestsList(asyncResult);
@@ -509,13 +511,24 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 				// Responses are processed in a separate background operation rather than in the
 				// messaging callback. The running-operations count stays raised until that
 				// operation finishes.
-				var operation = new DtmOperation("HandleResponses", context => SendMessagesCallback(responses));
+				var operation = new DtmOperation("HandleResponses", context =>
+					{
+						SendMessagesCallback(responses);
+						if (isInitialUpload)
+						{
+							UploadFinished();
+						}
+					});
 				UserInterfaceFunctionComponent.DtmOperation.Start(operation, DtmOperationExecutionType.Asynchronous, DtmOperationThreadType.BackgroundThread);
 			}
 			catch (Exception exception)
 			{
 				LogException("SendMessagesCallback", exception);
 				OperationEnded();
+				if (isInitialUpload)
+				{
+					UploadFinished();
+				}
 			}
 		}
 
@@ -982,7 +995,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 			OperationStarted();
 			// _uploadProgressViewModel is non-null here because SetUploadProgressPage runs first
 			// in the same InitialUpload operation and creates one when none was set.
-			UserInterfaceFunctionComponent.DtmUiMessaging.BeginSendMessages(requests, _uploadProgressViewModel.ProgressCallback<FdtList<DtmResponseMessage>>, SendMessagesCallback, null);
+			UserInterfaceFunctionComponent.DtmUiMessaging.BeginSendMessages(requests, _uploadProgressViewModel.ProgressCallback<FdtList<DtmResponseMessage>>, SendMessagesCallback, _initialUploadState);
 		}
 
 		private void RegisterDtmSpecificEvent()
