@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 
 namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization
@@ -18,7 +19,8 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization
 
         public void ObtainWriteLock(int timeout)
         {
-            _semaphore.WaitOne(timeout);
+            if (!_semaphore.WaitOne(timeout))
+                throw new TimeoutException("Timed out waiting for the write lock.");
         }
 
         public void ReleaseWriteLock()
@@ -28,7 +30,8 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization
 
         public void ObtainReadLock(int timeout)
         {
-            _semaphore.WaitOne(timeout);
+            if (!_semaphore.WaitOne(timeout))
+                throw new TimeoutException("Timed out waiting for the read lock.");
         }
 
         public void ReleaseReadLock()
