@@ -95,13 +95,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 			SetValueByConstant(PropertyIds.IsValid, binaryReader.ReadBoolean(), false);
 			SetValueByConstant(PropertyIds.Visibility, binaryReader.ReadBoolean(), false);
 
-			// The tokens and the validation error are read only to move the stream forward; their
-			// values are thrown away, so Label, Unit, Description and ValidationError are not
-			// restored from the data.
-			ReadToken(binaryReader);
-			ReadToken(binaryReader);
-			ReadToken(binaryReader);
-			ReadNullable(binaryReader);
+			// The tokens and the validation error restore Label, Unit, Description and
+			// ValidationError from the data.
+			SetValueByConstant(PropertyIds.Label, ReadToken(binaryReader), false);
+			SetValueByConstant(PropertyIds.Unit, ReadToken(binaryReader), false);
+			SetValueByConstant(PropertyIds.DescriptionText, ReadToken(binaryReader), false);
+			SetValueByConstant(PropertyIds.ValidationError, ReadNullable(binaryReader), false);
 		}
 
 		/// <summary>
