@@ -203,9 +203,10 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
             catch (Exception e)
             {
                 operation.SetException(e);
+                return;
             }
 
-            // This runs even after SetException in the catch block.
+            // This runs only when no exception was set in the catch block.
             operation.SetResult(filename);
         }
 
