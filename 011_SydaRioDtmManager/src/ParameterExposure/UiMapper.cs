@@ -158,26 +158,27 @@ namespace SydaRio.DtmManager.ParameterExposure
 
 			if (parameter.HasProperty(CoreProps.EnumerationEntries))
 			{
-				// Unlike the other properties, this value is not null-checked before enumeration,
-				// so a null value throws.
+				// Like the other properties, a null value is skipped.
 				var enumerationEntries = parameter.GetProperty<IEnumerable>(CoreProps.EnumerationEntries);
-
-				var items = new List<EnumEntryUiInfo>();
-				foreach (object value in enumerationEntries)
-				{
-					var enumerationEntry = value as EnumerationEntry;
-					if (enumerationEntry != null)
+				if (enumerationEntries != null)
+				{   //In FDT the value can be null
+					var items = new List<EnumEntryUiInfo>();
+					foreach (object value in enumerationEntries)
 					{
-						var item = new EnumEntryUiInfo
-								   {
-									   Index = enumerationEntry.Value,
-									   Caption = TranslateToken(enumerationEntry.Caption),
-									   Tag = enumerationEntry.Tag,
-								   };
-						items.Add(item);
+						var enumerationEntry = value as EnumerationEntry;
+						if (enumerationEntry != null)
+						{
+							var item = new EnumEntryUiInfo
+									   {
+										   Index = enumerationEntry.Value,
+										   Caption = TranslateToken(enumerationEntry.Caption),
+										   Tag = enumerationEntry.Tag,
+									   };
+							items.Add(item);
+						}
 					}
+					controlData.EnumEntries = items.ToArray();
 				}
-				controlData.EnumEntries = items.ToArray();
 			}
 
 			return controlData;
