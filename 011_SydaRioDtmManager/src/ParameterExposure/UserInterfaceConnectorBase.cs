@@ -179,7 +179,10 @@ namespace SydaRio.DtmManager.ParameterExposure
         {
             // True while at least one screen of the function is open, because empty lists are
             // removed.
-            return _openUiInfo.Any(keyValuePair => keyValuePair.Key == functionId);
+            lock (_openUiInfoLock)
+            {
+                return _openUiInfo.Any(keyValuePair => keyValuePair.Key == functionId);
+            }
         }
 
         #region Helper functions
