@@ -11,7 +11,7 @@ namespace SydaRio.DtmManager.Utils
 		public static IEnumerable<Type> GetKnownTypes(object objectToBeSerialized)
 		{
 			List<Type> knownTypeList = new List<Type>();
-			InnerGetKnownTypes(knownTypeList, objectToBeSerialized);
+			InnerGetKnownTypes(knownTypeList, new ObjectIDGenerator(), objectToBeSerialized);
 			if (knownTypeList.Count > 0)
 			{
 				return knownTypeList.ToArray();
@@ -19,14 +19,22 @@ namespace SydaRio.DtmManager.Utils
 			return null;
 		}
 
-		private static void InnerGetKnownTypes(IList<Type> knowTypes, object objectToBeSerialized)
+		private static void InnerGetKnownTypes(IList<Type> knowTypes, ObjectIDGenerator visitedObjects, object objectToBeSerialized)
 		{
 			Type objectType = objectToBeSerialized.GetType();
 			AddKnownType(knowTypes, objectType);
 
+			// An object already walked is not walked again, so cycles in the graph end here.
+			bool firstTime;
+			visitedObjects.GetId(objectToBeSerialized, out firstTime);
+			if (!firstTime)
+			{
+				return;
+			}
+
 			if (objectToBeSerialized is IEnumerable)
 			{
-				GetKnownTypesForEnumeration(knowTypes, (IEnumerable)objectToBeSerialized);
+				GetKnownTypesForEnumeration(knowTypes, visitedObjects, (IEnumerable)objectToBeSerialized);
 			}
 
 			GetGenericTypes(knowTypes, objectType);
@@ -39,7 +47,7 @@ namespace SydaRio.DtmManager.Utils
 					object valueToAdd = property.GetGetMethod().Invoke(objectToBeSerialized, null);
 					if (valueToAdd != null)
 					{
-						InnerGetKnownTypes(knowTypes, valueToAdd);
+						InnerGetKnownTypes(knowTypes, visitedObjects, valueToAdd);
 					}
 				}
 			}
@@ -62,7 +70,7 @@ namespace SydaRio.DtmManager.Utils
 			}
 		}
 
-		private static void GetKnownTypesForEnumeration(IList<Type> knowTypes, IEnumerable enumerable)
+		private static void GetKnownTypesForEnumeration(IList<Type> knowTypes, ObjectIDGenerator visitedObjects, IEnumerable enumerable)
 		{
 			Type type = enumerable.GetType();
 			bool skipEnumeration = false;
@@ -97,7 +105,7 @@ namespace SydaRio.DtmManager.Utils
 					if (!IsKnownType(knowTypes, enumObjectType))
 					{
 						AddKnownType(knowTypes, enumObjectType);
-						InnerGetKnownTypes(knowTypes, enumObject);
+						InnerGetKnownTypes(knowTypes, visitedObjects, enumObject);
 					}
 				}
 			}
