@@ -419,8 +419,7 @@ namespace SydaRio.DtmManager.Gui.Controls
 						// Only lines already present as visuals are marked; lines not yet created
 						// are rendered when ArrangeOverride adds them.
 						int removedLine = GetLineIndex(args.OldStartingIndex + i);
-						LineVisual lineVisual = _lineVisuals.OfType<LineVisual>().FirstOrDefault(it => it.Line == removedLine);
-						if (lineVisual != null)
+						foreach (LineVisual lineVisual in _lineVisuals.OfType<LineVisual>().Where(it => it.Line >= removedLine))
 						{
 							lineVisual.NeedsRender = true;
 						}
@@ -433,8 +432,7 @@ namespace SydaRio.DtmManager.Gui.Controls
 					for (int i = 0; i < args.NewItems.Count; i++)
 					{
 						int insertedLine = GetLineIndex(args.NewStartingIndex + i);
-						LineVisual lineVisual = _lineVisuals.OfType<LineVisual>().FirstOrDefault(it => it.Line == insertedLine);
-						if (lineVisual != null)
+						foreach (LineVisual lineVisual in _lineVisuals.OfType<LineVisual>().Where(it => it.Line >= insertedLine))
 						{
 							lineVisual.NeedsRender = true;
 						}
@@ -1677,6 +1675,8 @@ namespace SydaRio.DtmManager.Gui.Controls
 			EndSelecting();
 			SetCaretPos(GetNibbleIndex(nibbleStart));
 			_ignoreByteCollectionChangedEvent = false;
+			foreach (var lineVisual in _lineVisuals.OfType<LineVisual>())
+				lineVisual.NeedsRender = true;
 
 			InvalidateMeasure();
 			InvalidateVisual();
@@ -1757,6 +1757,11 @@ namespace SydaRio.DtmManager.Gui.Controls
 			}
 
 			int nibbleIndex = GetNibbleIndex(_caretPos.Line, _caretPos.Nibble);
+			if (nibbleIndex >= GetNibbleCount())
+			{
+				nibbleIndex = GetNibbleCount() - 1;
+				SetCaretPos(GetNibbleIndex(nibbleIndex));
+			}
 			int byteIndex = GetByteIndexOfNibble(nibbleIndex);
 			// An even nibble index is the high (left) hex digit of its byte, odd is the low digit.
 			bool hibyte = ((nibbleIndex)%2 == 0);
@@ -1957,6 +1962,8 @@ namespace SydaRio.DtmManager.Gui.Controls
 				_parent.InsertBytes(insPos, newBytes);
 				Move(newBytes.Length * 2, true);
 				_ignoreByteCollectionChangedEvent = false;
+				foreach (var lineVisual in _lineVisuals.OfType<LineVisual>())
+					lineVisual.NeedsRender = true;
 				InvalidateMeasure();
 				InvalidateVisual();
 			}
