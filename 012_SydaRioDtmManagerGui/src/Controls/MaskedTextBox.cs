@@ -456,6 +456,7 @@ namespace SydaRio.DtmManager.Gui.Controls
             }
             else if (_editMode == EditMode.Edit)
             {
+                UpdateOriginalValue(value);
                 UpdateTextFromValue(value);
             }
             else if (_editMode == EditMode.Display)
@@ -1293,7 +1294,7 @@ namespace SydaRio.DtmManager.Gui.Controls
         {
             // The comparison is case-sensitive. An equal value would not raise the Value coerce
             // callback's refresh of text, so the display text is restored here directly.
-            if (String.Compare(Value, value, false, Culture) == 0)
+            if (String.Compare(Value, value, false, Culture ?? CultureInfo.CurrentCulture) == 0)
             {
                 Text = _originalValue;
             }
