@@ -8,6 +8,7 @@ using BmpResources = SydaRio.DtmManager.Gui.Resources.StatusImages;
 using System.Windows;
 using System.Windows.Controls;
 using System.Drawing;
+using System.Runtime.InteropServices;
 
 namespace SydaRio.DtmManager.Gui.Converter
 {
@@ -17,6 +18,10 @@ namespace SydaRio.DtmManager.Gui.Converter
     /// </summary>
     public class StateToImageConverter : IValueConverter
     {
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         #region IValueConverter Members
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -49,11 +54,19 @@ namespace SydaRio.DtmManager.Gui.Converter
                 // Only a state listed in the switch reaches the conversion to a WPF BitmapSource.
                 if (bmp != null)
                 {
-                    bmps = Imaging.CreateBitmapSourceFromHBitmap(
-                        bmp.GetHbitmap(),
-                        IntPtr.Zero,
-                        Int32Rect.Empty,
-                        BitmapSizeOptions.FromEmptyOptions());
+                    IntPtr hBitmap = bmp.GetHbitmap();
+                    try
+                    {
+                        bmps = Imaging.CreateBitmapSourceFromHBitmap(
+                            hBitmap,
+                            IntPtr.Zero,
+                            Int32Rect.Empty,
+                            BitmapSizeOptions.FromEmptyOptions());
+                    }
+                    finally
+                    {
+                        DeleteObject(hBitmap);
+                    }
                 }
                 return bmps;
             }
