@@ -69,8 +69,8 @@ namespace SydaRio.DtmManager.Communication.Modbus
             // list, so both sides take the same lock.
             lock (_requestsLock)
             {
-                // Requests are never removed, so every later job sends all requests added so far,
-                // not just new ones.
+                // Requests are removed once a job takes them, so each job sends only requests
+                // added since the previous one.
                 _modbusServiceRequests.Add(modbusServiceRequest);
             }
         }
@@ -153,6 +153,7 @@ namespace SydaRio.DtmManager.Communication.Modbus
                 lock (_requestsLock)
                 {
                     transactionRequests = modbusTransactionManager.CreateTransactionRequests(_modbusServiceRequests);
+                    _modbusServiceRequests.Clear();
                 }
 
                 // The original async state is forwarded so CommunicationCallback receives the same
