@@ -233,11 +233,11 @@ namespace SydaRio.DtmManager.Communication.Modbus.Utils
             // With shiftBits 0 the shift by 8 leaves the byte mask at 0, so no bits are borrowed
             // from the next byte.
             byte nextValueBitMask = (byte)(0xFF << (8 - shiftBits));
-            byte[] parameterData = new byte[byteBorderEnd - byteBorderStart + 1];
+            byte[] parameterData = new byte[(bitLength + 7) / 8];
 
             byte value;
 
-            for (int i = byteBorderStart; i <= byteBorderEnd; i++)
+            for (int i = byteBorderStart; i < byteBorderStart + parameterData.Length; i++)
             {
                 value = (byte)(commandData[i] << shiftBits);
                 if (i < byteBorderEnd)
@@ -250,7 +250,7 @@ namespace SydaRio.DtmManager.Communication.Modbus.Utils
                 parameterData[i - byteBorderStart] = value;
             }
 
-            byte lastByteFilledDataMask = (byte)(0xFF << shiftBits);
+            byte lastByteFilledDataMask = (byte)(0xFF << ((8 - (bitLength % 8)) % 8));
             parameterData[parameterData.Length - 1] &= lastByteFilledDataMask;
 
             if (bitLength % 8 != 0)
