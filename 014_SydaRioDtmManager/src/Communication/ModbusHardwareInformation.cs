@@ -54,9 +54,13 @@ namespace SydaRio.DtmManager.Communication
             // Progress is pinned to 0 before connecting and to 100 after closing, so the caller
             // sees the full range even when the device reports none.
             HardwareScanProgress(new ProgressInfo(0), progressCallback);
-            // If connecting fails the exception is already set on the operation, yet the scan
-            // still goes on with an empty reference.
+            // If connecting fails the exception is already set on the operation and the scan
+            // stops here.
             Guid communicationReference = GetConnection(operation, cancellationToken);
+            if (communicationReference == Guid.Empty)
+            {
+                return;
+            }
             // A null result here means the failure was already set on the operation and the
             // connection closed.
             DeviceScanInfo deviceScanInfo = GetHardwareScanResult(operation, communicationReference, cancellationToken, protocolId, progressCallback);
