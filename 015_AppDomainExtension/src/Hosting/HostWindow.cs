@@ -20,6 +20,7 @@ namespace AppDomainExtension.Hosting
    {
       private readonly IntPtr _hwndRemoteChild;
       private IntPtr _hwndParentWindow = IntPtr.Zero;
+      private HwndSource _hookedSource;
 
       public HostWindow(IntPtr hwndRemoteChild)
       {
@@ -74,6 +75,7 @@ namespace AppDomainExtension.Hosting
             if (hwndSource != null)
             {
                hwndSource.AddHook(WndHook);
+               _hookedSource = hwndSource;
                
                // Stays IntPtr.Zero when there is no main window, so the remote side then receives
                // zero as its parent in 0x402.
@@ -85,10 +87,15 @@ namespace AppDomainExtension.Hosting
       }
 
       /// <summary>
-      /// Left empty: the remote window belongs to the other domain and is not destroyed from here.
+      /// Only removes the hook: the remote window belongs to the other domain and is not destroyed from here.
       /// </summary>
       protected override void DestroyWindowCore(HandleRef hwnd)
       {
+         if (_hookedSource != null)
+         {
+            _hookedSource.RemoveHook(WndHook);
+            _hookedSource = null;
+         }
       }
 
       protected override Size MeasureOverride(Size constraint)
