@@ -47,7 +47,11 @@ namespace Cynorix.FrameComponent.Utilities
         {
             // Succeeds only once every slot has been released, meaning no work holds a slot;
             // returns false on timeout.
-            return WaitHandle.WaitAll(_events, millisecondsTimeout);
+            bool signaled = WaitHandle.WaitAll(_events, millisecondsTimeout);
+            if (signaled)
+                for (int i = 0; i < _eventCount; ++i)
+                    _events[i].Set();
+            return signaled;
         }
 
         /// <summary>
