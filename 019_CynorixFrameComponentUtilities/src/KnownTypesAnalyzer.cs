@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 namespace Cynorix.FrameComponent.Utilities
@@ -28,6 +29,7 @@ namespace Cynorix.FrameComponent.Utilities
         public ReadOnlyCollection<Type> GetKnownTypes( object objectToBeSerialized )
         {
             this._knownTypes.Clear( );
+            this._visited.Clear( );
 
             this.InnerGetKnownTypes( objectToBeSerialized, objectToBeSerialized.GetType() );
 
@@ -41,6 +43,9 @@ namespace Cynorix.FrameComponent.Utilities
             // always covered by its own contract.
             if ( type != declaredType )
                 this.AddKnownType( type );
+
+            if ( !this._visited.Add( objectToBeSerialized ) )
+                return;
 
             IEnumerable enumerable = objectToBeSerialized as IEnumerable;
             if ( enumerable != null )
@@ -65,9 +70,9 @@ namespace Cynorix.FrameComponent.Utilities
                 if ( ( attributes.Length > 0 ) || IsValidType || HasTypeArgument )
                 {
                     MethodInfo getter = property.GetGetMethod();
-                    // Properties without a public getter return null here and throw when checked;
+                    // Properties without a public getter return null here and are skipped;
                     // indexers are skipped by the parameter check.
-                    if ( !getter.IsStatic && getter.GetParameters().Length == 0 )
+                    if ( getter != null && !getter.IsStatic && getter.GetParameters().Length == 0 )
                     {
                         try
                         {
@@ -165,6 +170,21 @@ namespace Cynorix.FrameComponent.Utilities
         #region Members
 
         private readonly List<Type> _knownTypes;
+
+        private readonly HashSet<object> _visited = new HashSet<object>( new ReferenceComparer() );
+
+        private sealed class ReferenceComparer : IEqualityComparer<object>
+        {
+            bool IEqualityComparer<object>.Equals( object x, object y )
+            {
+                return ReferenceEquals( x, y );
+            }
+
+            int IEqualityComparer<object>.GetHashCode( object obj )
+            {
+                return RuntimeHelpers.GetHashCode( obj );
+            }
+        }
 
         #endregion
     }
