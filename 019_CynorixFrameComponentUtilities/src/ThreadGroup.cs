@@ -23,7 +23,8 @@ namespace Cynorix.FrameComponent.Utilities
             var processCount = maxWorkerThreadCount != 0 ?
                 maxWorkerThreadCount : Environment.ProcessorCount;
             // 4 is a magic number. (to show maximum performance when proccesss is quad core CPU)
-            processCount = Math.Max(processCount, 4);
+            if (maxWorkerThreadCount == 0)
+                processCount = Math.Max(processCount, 4);
 
             // Create a coordinator thread to manage work items
             _workItemsLock = new object();
@@ -146,12 +147,19 @@ namespace Cynorix.FrameComponent.Utilities
         private void WorkItemWrapper(object state)
         {
             var work = (WorkItem)state;
-            // If the callback throws, the slot is never released and the pool loses one worker
-            // slot.
-            work.Execute();
-
-            // Signal the event indicating the thread is free.
-            _threadEvents.ReleaseEvent(work.ExecuterIndex);
+            // A throwing callback must not take down the pool thread or keep its worker slot.
+            try
+            {
+                work.Execute();
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                // Signal the event indicating the thread is free.
+                _threadEvents.ReleaseEvent(work.ExecuterIndex);
+            }
         }
 
         #endregion
