@@ -389,9 +389,15 @@ namespace Cynorix.InteractionManagement.InvocationThreads
 					// stack
 					_executingJob = true;
 
-					// An exception from a job ends the worker loop; EventRaiseJob catches only
-					// TargetInvocationException.
-					job.DoExecute();
+					// An exception from a job is caught here so the worker loop keeps running;
+					// EventRaiseJob catches only TargetInvocationException.
+					try
+					{
+						job.DoExecute();
+					}
+					catch (Exception)
+					{
+					}
 
 					// Clearing this before _executingJob keeps the blocked timer from carrying
 					// over into the next job.
