@@ -113,10 +113,10 @@ namespace AppDomainExtension.Carriers.Parameter
         {
             int indexOfCommaSeparator = fullName.IndexOf(',');
 
-            // コンマの区切りがないならば、戻る
+            // コンマの区切りがないならば、名前全体をアセンブリ名とする
             if (indexOfCommaSeparator == -1)
             {
-                return;
+                indexOfCommaSeparator = fullName.Length;
             }
 
             string fileName = fullName.Substring(0, indexOfCommaSeparator) + ".dll";
