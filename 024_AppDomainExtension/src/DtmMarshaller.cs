@@ -386,9 +386,10 @@ namespace AppDomainExtension
 
 		public IDtmRoleAccessRemoteable GetDtmRoleAccess(AppDomainExtension.Carriers.Parameter.ParameterCarrier<System.Guid> roleId)
 		{
-			// Unlike the properties, this never returns null: even a null role access gets wrapped
-			// in a new marshaller.
-			return new DtmRoleAccessMarshaller(RealObject.GetDtmRoleAccess(SafeGet(roleId)));
+			// Like the properties, a null role access stays null instead of becoming a wrapper
+			// around null.
+			var roleAccess = RealObject.GetDtmRoleAccess(SafeGet(roleId));
+			return roleAccess != null ? new DtmRoleAccessMarshaller(roleAccess): null;
 		}
 
 	}
