@@ -553,9 +553,14 @@ namespace AppDomainExtension
 
         public IDtmRoleAccess GetDtmRoleAccess(Guid roleId)
         {
-            // This never returns null. A proxy is created around whatever the marshaller returns,
-            // even a null marshaller.
-            return new DtmRoleAccessProxy(this.Marshaller.GetDtmRoleAccess(ParameterCarrierFactory.Create(roleId)));
+            // A null marshaller means the driver does not support the role, and null is returned.
+            var remote = this.Marshaller.GetDtmRoleAccess(ParameterCarrierFactory.Create(roleId));
+            if (remote != null)
+            {
+                return new DtmRoleAccessProxy(remote);
+            }
+
+            return null;
         }
 
         /// <summary>
