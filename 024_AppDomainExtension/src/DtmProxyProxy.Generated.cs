@@ -151,14 +151,17 @@ namespace AppDomainExtension
         }
                  
         /// <summary>
-        /// Returns a role view for roleId. The result is always wrapped in a proxy, even if the
+        /// Returns a role view for roleId. The result is wrapped in a proxy, or is null if the
         /// remote side returns null.
         /// </summary>
         public Fdt.Frame.IDtmProxyRoleAccess GetDtmProxyRoleAccess(System.Guid roleId)
         {
             // The Guid is wrapped in a parameter carrier because marshaller methods take carriers
             // and not bare values.
-            return new DtmProxyRoleAccessProxy(Marshaller.GetDtmProxyRoleAccess(ParameterCarrierFactory.Create(roleId)));
+            var helperObject = Marshaller.GetDtmProxyRoleAccess(ParameterCarrierFactory.Create(roleId));
+            
+            if(helperObject != null) return new DtmProxyRoleAccessProxy(helperObject);
+            return null;
         }
     }
     
