@@ -8,7 +8,7 @@ using System.Collections;
 namespace AppDomainExtension.LifetimeWrapper
 {
     /// <summary>
-    /// Wraps the subsets that the indexer and Add return. The enumerator and TryGetValue hand back
+    /// Wraps the subsets that the indexer, Add and TryGetValue return. The enumerator hands back
     /// what the proxy gives, without wrapping it.
     /// </summary>
     internal class DataSubsetDictionaryLifetimeWrapper : LifetimeWrapperBase<DataSubsetDictionaryProxy>, IDataSubsetDictionary
@@ -66,9 +66,11 @@ namespace AppDomainExtension.LifetimeWrapper
 
         public bool TryGetValue (string key, out IDataSubset dataSubset)
         {
-            // The subset produced through the out parameter is the proxy's own object and is not
-            // wrapped.
-            return Proxy.TryGetValue(key, out dataSubset);
+            // The subset produced through the out parameter is wrapped when one is found.
+            IDataSubset subset;
+            bool found = Proxy.TryGetValue(key, out subset);
+            dataSubset = found ? new DataSubsetLifetimeWrapper((DataSubsetProxy) subset) : null;
+            return found;
         }
     }
 }
