@@ -190,7 +190,7 @@ namespace AppDomainExtension.Proxy
         }
 
         /// <summary>
-        /// The one- and two-argument synchronous overloads go through SafeGet, so a null result
+        /// The synchronous overloads go through SafeGet, so a null result
         /// carrier yields default(TResult).
         /// </summary>
         protected TResult InvokeSynchronous<TResult>(System.Func<ParameterCarrier<TResult>> func)
@@ -216,18 +216,18 @@ namespace AppDomainExtension.Proxy
 
         protected TResult InvokeSynchronous<TArg1, TArg2, TArg3, TResult>(System.Func<ParameterCarrier<TArg1>, ParameterCarrier<TArg2>, ParameterCarrier<TArg3>, ParameterCarrier<TResult>> func, TArg1 arg1, TArg2 arg2, TArg3 arg3)
         {
-            // Here the result carrier is unwrapped directly with Get().
-            return func(ParameterCarrierFactory.Create(arg1), ParameterCarrierFactory.Create(arg2), ParameterCarrierFactory.Create(arg3)).Get();
+            // Here the result carrier is unwrapped through SafeGet as well.
+            return SafeGet(func(ParameterCarrierFactory.Create(arg1), ParameterCarrierFactory.Create(arg2), ParameterCarrierFactory.Create(arg3)));
         }
 
         protected TResult InvokeSynchronous<TArg1, TArg2, TArg3, TArg4, TResult>(System.Func<ParameterCarrier<TArg1>, ParameterCarrier<TArg2>, ParameterCarrier<TArg3>, ParameterCarrier<TArg4>, ParameterCarrier<TResult>> func, TArg1 arg1, TArg2 arg2, TArg3 arg3, TArg4 arg4)
         {
-            return func(ParameterCarrierFactory.Create(arg1), ParameterCarrierFactory.Create(arg2), ParameterCarrierFactory.Create(arg3), ParameterCarrierFactory.Create(arg4)).Get();
+            return SafeGet(func(ParameterCarrierFactory.Create(arg1), ParameterCarrierFactory.Create(arg2), ParameterCarrierFactory.Create(arg3), ParameterCarrierFactory.Create(arg4)));
         }
 
         protected TResult InvokeSynchronous<TArg1, TArg2, TArg3, TArg4, TArg5, TResult>(AppDomainExtension.Marshaller.Func<ParameterCarrier<TArg1>, ParameterCarrier<TArg2>, ParameterCarrier<TArg3>, ParameterCarrier<TArg4>, ParameterCarrier<TArg5>, ParameterCarrier<TResult>> func, TArg1 arg1, TArg2 arg2, TArg3 arg3, TArg4 arg4, TArg5 arg5)
         {
-            return func(ParameterCarrierFactory.Create(arg1), ParameterCarrierFactory.Create(arg2), ParameterCarrierFactory.Create(arg3), ParameterCarrierFactory.Create(arg4), ParameterCarrierFactory.Create(arg5)).Get();
+            return SafeGet(func(ParameterCarrierFactory.Create(arg1), ParameterCarrierFactory.Create(arg2), ParameterCarrierFactory.Create(arg3), ParameterCarrierFactory.Create(arg4), ParameterCarrierFactory.Create(arg5)));
         }
 
         /// <summary>
