@@ -153,14 +153,24 @@ internal class FwFileInfos
 
   private List<byte[]> GetFileContent(string fileName)
   {
-    // The file is matched by substring. If several file paths contain the name, the last one in
-    // the list is used.
+    // A path whose file name equals the name is preferred. Otherwise the file is matched by
+    // substring, and the first file path in the list that contains the name is used.
+    string match = null;
     foreach (String s in Instance.ImageFileNames)
     {
-      if (s.Contains(fileName))
+      if (string.Equals(Path.GetFileName(s), fileName, StringComparison.OrdinalIgnoreCase))
       {
-        fileName = s;
+        match = s;
+        break;
       }
+      if (match == null && s.Contains(fileName))
+      {
+        match = s;
+      }
+    }
+    if (match != null)
+    {
+      fileName = match;
     }
     
     byte[] buffer = ReadFile(fileName);
