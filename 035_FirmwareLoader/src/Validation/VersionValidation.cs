@@ -117,6 +117,10 @@ internal class VersionValidation
     DialogResult diaResult = DialogResult.None;
     
     List<Version> imageVers = GetFwImageVersions();
+    if (imageVers.Count == 0)
+    {
+      return TranslateResultToText(VerfiyVersionResult.Invalid);
+    }
     String dId = GetDeviceDtmParameterId();
 
     // Only the single-image case is compared. The device version at the same index must exist, or
@@ -134,17 +138,17 @@ internal class VersionValidation
       }
     }
 
-    // The parameter id is checked only after the user has already agreed to continue past a higher
-    // device version. If no dialog was shown, UpdatePossible is returned unchanged.
-    if (diaResult == DialogResult.Yes)
+    // The parameter id is checked unless the user has already declined to continue past a higher
+    // device version.
+    if (diaResult != DialogResult.No)
     {
       if (!CheckParameterId(dId))
       {
         diaResult = ShowMessageBox("DTM is incompatible after update. Do you wish to continue?");
       }
-
-      result = DialogResult.Yes == diaResult ? Resources.UpdatePossible : "Update abort by user!";
     }
+
+    result = DialogResult.No == diaResult ? "Update abort by user!" : Resources.UpdatePossible;
       
     return result;
   }
