@@ -173,6 +173,9 @@ namespace SydaRio.FdtContainer.DbAdapter
         /// <exception cref="RemoveLockedRecordException">
         /// Thrown when the requested record is locked.
         /// </exception>
+        /// <exception cref="DataRecordNotLockedException">
+        /// Thrown when an attempt is made to write to a DTM record which it not locked for writing access.
+        /// </exception>
         public void RemoveRecord(string key)
         {
             lock (((System.Collections.ICollection)_dtmInstanceDataRecords).SyncRoot)
@@ -181,6 +184,12 @@ namespace SydaRio.FdtContainer.DbAdapter
                 {
                     throw new RemoveDTMInstanceDataRecordException(
                         DbAdapterResource.RemoveDtmInstanceDataRecordExceptionDtmInstanceRecordDoesNotExist);
+                }
+
+                if (!IsLocked)
+                {
+                    throw new DataRecordNotLockedException(
+                        DbAdapterResource.DataRecordNotLockedExceptionCouldNotRemoveDtmInstanceData);
                 }
 
                 // A record that is not an IDBRecord2 is treated as unlocked and can be removed.
