@@ -472,11 +472,19 @@ namespace SydaRio.FdtContainer.DbAdapter
         /// </summary>
         private void CleanUpTemporaryRecords()
         {
+            List<ProjectRecord2> removed;
             lock (_recordsLock)
             {
                 // This removes both the temporary save-as records and MemoryOnly records whose
                 // user has detached.
+                removed = _records.Where(r => null == r.User).ToList();
                 _records.RemoveAll(r => null == r.User);
+            }
+
+            foreach (var record in removed)
+            {
+                record.Disposing -= HandleProjectRecord2Disposing;
+                record.Dispose();
             }
         }
 
