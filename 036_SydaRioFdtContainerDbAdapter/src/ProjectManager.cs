@@ -81,8 +81,8 @@ namespace SydaRio.FdtContainer.DbAdapter
             _dataManager = null;
             lock (_projectsLock)
             {
-                // The deferred delete list is left as is here. It is cleared only by a save or by
-                // save-as.
+                // Deferred deletes belong to the closed database, so they are dropped with it.
+                _delayDeleteProjects.Clear();
                 _projects.Clear();
             }
         }
