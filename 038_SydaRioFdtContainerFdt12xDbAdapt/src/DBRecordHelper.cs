@@ -152,10 +152,12 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 						m_recordNode.AcquireWriteLock(this, userInformation,out lockedByUser, out m_lockId);
 					}
 					catch
-					{}
+					{
+						return false;
+					}
 				
-					// True whenever no holder was reported. False when someone else holds the lock
-					// or there is no node.
+					// True when the call succeeded and no holder was reported. False when someone else
+					// holds the lock, the call failed or there is no node.
 					if (lockedByUser == null)
 					{
 						return true;
