@@ -82,6 +82,14 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
       Relations.CollectionChanged += schemaChangedHandler;
     }
 		
+    // Used by the base Clone, which creates the instance without arguments.
+    private DTMCatalogueNode()
+    {
+      CollectionChangeEventHandler schemaChangedHandler = new CollectionChangeEventHandler(SchemaChanged);
+      Tables.CollectionChanged += schemaChangedHandler;
+      Relations.CollectionChanged += schemaChangedHandler;
+    }
+
     ~DTMCatalogueNode()
     {
     }
@@ -124,6 +132,9 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
       // The base Clone copies the schema. InitVars then points the cached table field at the
       // clone's own table instead of the original's.
       DTMCatalogueNode cln = ((DTMCatalogueNode)(base.Clone()));
+      cln.m_location = m_location;
+      cln.m_passThroughMode = m_passThroughMode;
+      cln.m_externalMode = m_externalMode;
       cln.InitVars();
       return cln;
     }
