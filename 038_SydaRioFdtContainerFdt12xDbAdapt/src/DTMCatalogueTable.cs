@@ -130,6 +130,11 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             cln.InitVars();
             return cln;
         }
+
+        protected override DataTable CreateInstance()
+        {
+            return new DTMCatalogueTable(m_SaveFunction, m_CatalogueLocation, m_PassThrough, m_externalMode);
+        }
 		
         internal DataColumn DTMCatalogueColumn 
         {
