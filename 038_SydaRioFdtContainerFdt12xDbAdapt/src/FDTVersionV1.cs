@@ -420,9 +420,15 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
         /// </returns>
         public override int GetHashCode()
         {
-            // Uses the identity-based hash of object, so equal versions held in separate instances
-            // usually give different hash codes.
-            return base.GetHashCode();
+            // Combines the four version parts, so equal versions give equal hash codes.
+            unchecked
+            {
+                int hash = m_major;
+                hash = (hash * 397) ^ m_minor;
+                hash = (hash * 397) ^ m_release;
+                hash = (hash * 397) ^ m_build;
+                return hash;
+            }
         }
 
         /// <summary>
