@@ -160,7 +160,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             // This is the SaveDelegate handed to every table. In pass-through mode each save
             // rewrites the whole file. Otherwise nothing is written until SaveXML, and after
             // deletion never.
-            if ((m_passThroughMode) && (!m_deleted))
+            if ((m_passThroughMode) && (!m_deleted) && (m_dataAccessMode != DataAccessModeEnum.DataAccessModeReadOnly))
             {
                 WriteDataToXml();
             }
@@ -595,6 +595,7 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
             m_dataSetFile.Position = 0;
             this.WriteXml(m_dataSetFile);
             m_dataSetFile.Flush();
+            m_dataSetFile.SetLength(m_dataSetFile.Position);
         }
 
         private void OpenFileStream()
