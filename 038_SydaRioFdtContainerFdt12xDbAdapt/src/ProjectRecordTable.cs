@@ -135,6 +135,10 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
       return cln;
     }
 
+    protected override System.Data.DataTable CreateInstance() {
+      return new ProjectRecordTable(this.m_SaveFunction, this.m_projectID, this.m_PassThrough, this.m_externalMode);
+    }
+
     /// <summary>
     /// Adds a node only while the project node is locked with this lockId. The project node must be
     /// set beforehand, or the call fails. Any failure, including a duplicate RowName that breaks
