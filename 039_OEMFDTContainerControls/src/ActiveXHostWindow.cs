@@ -62,9 +62,9 @@ namespace OEMFDTContainer.Controls
         {
             SuspendLayout();
 
-            // Frame overhead is the part of the form outside the panel, measured before anything
-            // changes. For example, a 233x147 form around a 217x108 panel gives 16x39.
-            Size size1 = Size - m_activeXPanel.Size;
+            // Overhead is the part of the client area outside the panel, measured before anything
+            // changes. For example, a 217x108 client area around a 217x108 panel gives 0x0.
+            Size size1 = ClientSize - m_activeXPanel.Size;
 
             // Create the interop host control.
             Type ocxType = Type.GetTypeFromProgID(progId);
@@ -130,7 +130,7 @@ namespace OEMFDTContainer.Controls
             }
             _closeRequested = true;
 
-            if (_modalDialog)
+            if (!_modalDialog)
             {
                 Close();
             }
