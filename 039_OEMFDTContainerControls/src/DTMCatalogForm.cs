@@ -21,6 +21,8 @@ namespace OEMFDTContainer.Controls
 		/// handler skips filling the list because of this.
 		/// </summary>
 		protected IDTMCatalog _dtmCatalog = null;
+		// The catalog the last Changed event replaced, kept until its update has reported its end.
+		private IDTMCatalog _replacedCatalog = null;
 		private CultureInfo _cultureInfo = null;
         private ResourceManager _resourceManager = null;
         private IRuntimeFrame _runtimeFrame = null;
@@ -254,6 +256,16 @@ namespace OEMFDTContainer.Controls
                 }
             else
             {
+                // The previous catalog stops delivering Changed and Progress before it is replaced.
+                // Its Updated handler stays until the next reload or Dispose, because an update
+                // that raised this Changed reports its end on it afterwards.
+                ReleaseCatalog(_replacedCatalog);
+                _replacedCatalog = _dtmCatalog;
+                if (_replacedCatalog != null)
+                {
+                    _replacedCatalog.Events.Progress -= new OEMFDTContainer.Runtime.ProgressEventHandler(OnProgress);
+                    _replacedCatalog.Events.Changed -= new OEMFDTContainer.Runtime.DTMCatalogChangedEventHandler(OnDtmCatalogChanged);
+                }
                 // The catalog is reloaded, so event handlers are subscribed again on the object it
                 // returns.
                 LoadCatalog();
@@ -377,6 +389,18 @@ namespace OEMFDTContainer.Controls
             m_buttonClose.Text = this.GetResString("frmDTMCatalog006");
             m_buttonUpdate.Text = this.GetResString("frmDTMCatalog004");
             m_buttonStopUpdate.Text = this.GetResString("frmDTMCatalog005");
+        }
+
+        /// <summary>
+        /// Unsubscribes the last handler of a replaced catalog and releases it.
+        /// </summary>
+        private void ReleaseCatalog(IDTMCatalog catalog)
+        {
+            if (catalog != null)
+            {
+                catalog.Events.Updated -= new OEMFDTContainer.Runtime.DTMCatalogUpdatedEventHandler(OnDtmCatalogUpdated);
+                catalog.Dispose();
+            }
         }
 
         /// <summary>
@@ -548,6 +572,8 @@ namespace OEMFDTContainer.Controls
             #region Added Dispose methodes
             if ( _dtmCatalog != null )
                 _dtmCatalog.Dispose();
+            ReleaseCatalog(_replacedCatalog);
+            _replacedCatalog = null;
             #endregion
 
             // The catalog is disposed on both paths, including from the finalizer; managed
