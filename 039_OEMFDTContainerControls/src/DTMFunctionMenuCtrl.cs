@@ -148,7 +148,12 @@ namespace OEMFDTContainer.Controls
 			try
 			{
 				// GenerateMenu always replaces _menu with a new ContextMenu, so an earlier menu is
-				// dropped here and only the new one gets the Disposed hook.
+				// unhooked and disposed here and only the new one gets the Disposed hook.
+				if (_menu != null)
+				{
+					_menu.Disposed -= MenuDisposed;
+					_menu.Dispose();
+				}
 				GenerateMenu(functionProxy);
 				// When the returned menu is disposed by its owner, MenuDisposed clears the
 				// reference and disposes this control as well, so a control instance serves one
@@ -1040,8 +1045,8 @@ namespace OEMFDTContainer.Controls
 				// A branch whose children are all hidden counts as removable.
 				return numHidden == menuItemCollection.Count;
 			}
-			// An empty DTMMenuItem is a leaf and is kept; an empty root reports true.
-			return !(menu is DTMMenuItem);
+			// An empty DTMMenuItem or an empty root reports true.
+			return true;
 		}
 
 		#endregion
