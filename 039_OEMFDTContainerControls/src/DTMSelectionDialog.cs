@@ -75,14 +75,17 @@ namespace OEMFDTContainer.Controls
             ArrayList arrayList = new ArrayList();
             // Protocols from every root communication channel are merged; other root node types
             // are skipped. Repeated protocols are harmless because AddDeviceToListView drops
-            // duplicate devices. A null SupportedProtocols makes AddRange throw.
+            // duplicate devices. A null SupportedProtocols adds nothing.
             foreach (ITopologyNode treeNode in rootNodes)
             {
                 ICommChannelNode commChannelNode = treeNode as ICommChannelNode;
                 if (commChannelNode != null)
                 {
                     BusCategory[] suppChannels = commChannelNode.SupportedProtocols;
-                    arrayList.AddRange(suppChannels);
+                    if (suppChannels != null)
+                    {
+                        arrayList.AddRange(suppChannels);
+                    }
                 }
             }
 
