@@ -397,6 +397,7 @@ namespace OEMFDTContainer.Controls
             {
                 // set up the listbox
                 OnDocumentationListViewSizeChanged(this, null);
+                this.listBoxHelp.Items.Clear();
 
                 foreach (OEMFDTContainer.Runtime.HelpInfo info in deviceProperties.AvailableHelp)
                 {
