@@ -39,7 +39,7 @@ namespace OEMFDTContainer.Controls
                 // Need to set Width & Height to NaN to get the desired size
                 frameworkElement.Width = double.NaN;
                 // NaN means Auto, so Measure reports the content's own size rather than the
-                // explicit one. The element keeps Auto sizing after this method returns.
+                // explicit one. The original values are restored before this method returns.
                 frameworkElement.Height = double.NaN;
             }
 
@@ -71,6 +71,11 @@ namespace OEMFDTContainer.Controls
             }
 
             // Take any set width and height into account
+            if (measuredSize.IsEmpty && !(double.IsNaN(setDipSize.Width) && double.IsNaN(setDipSize.Height)))
+            {
+                measuredSize = new Size(0, 0);
+            }
+
             if (!double.IsNaN(setDipSize.Width))
             {
                 // An explicit size acts as a minimum. A measured 80 x 20 with a set Width of 120
@@ -81,6 +86,12 @@ namespace OEMFDTContainer.Controls
             if (!double.IsNaN(setDipSize.Height))
             {
                 measuredSize.Height = Math.Max(measuredSize.Height, setDipSize.Height);
+            }
+
+            if (frameworkElement != null)
+            {
+                frameworkElement.Width = setDipSize.Width;
+                frameworkElement.Height = setDipSize.Height;
             }
 
 
