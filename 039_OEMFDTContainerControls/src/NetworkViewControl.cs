@@ -410,16 +410,19 @@ namespace OEMFDTContainer.Controls
     }
 
     /// <summary>
-    /// Progress 0 with a null message restores the plain label, and the menu is rebuilt for the
-    /// finished node.
+    /// Progress 0 with a null message restores the plain label, and the menu is rebuilt when the
+    /// selected node shows the finished DTM.
     /// </summary>
     public void DTMDownloadHasFinished(object sender, string dtmID, bool success)
     {
       try
       {
         UpdateProgressOfNodes(0, null, dtmID, m_networkView.Nodes);
-        NetworkViewTreeNode treeNode = FindTreeNode(dtmID, m_networkView.Nodes);
-        AssignNodeContextMenu(treeNode);
+        NetworkViewTreeNode treeNode = m_networkView.SelectedNode as NetworkViewTreeNode;
+        if (treeNode != null && treeNode.DtmId == dtmID)
+        {
+          AssignNodeContextMenu(treeNode);
+        }
       }
       catch (Exception exception)
       {
@@ -2635,7 +2638,15 @@ namespace OEMFDTContainer.Controls
           {
             DtmNode dtmNode = _frameProject.DTMs.ExportDTM(sourceNodeId);
             string newDtmNodeId;
-            AddDTMToProjectAndTopology(false, dtmNode, channelId, destNode, out newDtmNodeId);
+            Cursor cursorBeforeDrop = _cursorBeforeStartWaitOperation;
+            try
+            {
+              AddDTMToProjectAndTopology(false, dtmNode, channelId, destNode, out newDtmNodeId);
+            }
+            finally
+            {
+              _cursorBeforeStartWaitOperation = cursorBeforeDrop;
+            }
           }
         }
         finally
@@ -3200,12 +3211,27 @@ namespace OEMFDTContainer.Controls
           using (IDTMProxy dtmProxy = networkNode.DtmProxy)
           {
             ContextMenu resultMenu;
-            using (ContextMenu deviceMenu = GetMenuFromDevice(dtmProxy))
+            bool[] designerStates = m_dtmNodeContextMenu.MenuItems.Cast<MenuItem>().Select(item => item.Enabled).ToArray();
+            try
             {
-              resultMenu = InsertDeviceMenuToStandardMenu(deviceMenu);
+              CustomizeNodeMenu(dtmProxy, m_dtmNodeContextMenu);
+              CustomizeAdditionalDocumentationMenu(networkNode.DtmItem, m_dtmNodeContextMenu);
+              using (ContextMenu deviceMenu = GetMenuFromDevice(dtmProxy))
+              {
+                if (dtmProxy.DTMState == DTMStateEnum.csBusy)
+                {
+                  EnableAllMenuItems(false, deviceMenu);
+                }
+                resultMenu = InsertDeviceMenuToStandardMenu(deviceMenu);
+              }
             }
-            CustomizeNodeMenu(dtmProxy, resultMenu);
-            CustomizeAdditionalDocumentationMenu(networkNode.DtmItem, resultMenu);
+            finally
+            {
+              for (int i = 0; i < designerStates.Length; i++)
+              {
+                m_dtmNodeContextMenu.MenuItems[i].Enabled = designerStates[i];
+              }
+            }
             m_networkView.ContextMenu = resultMenu;
           }
         }
