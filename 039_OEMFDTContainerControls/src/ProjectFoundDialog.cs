@@ -71,6 +71,7 @@ namespace OEMFDTContainer.Controls
 			// second call finds no placeholders and shows the same text.
 			lblMessage.Text = string.Format(lblMessage.Text, ApplicationName, ProjectName, startedProtectedString);
 
+			_choice = Results.RESTORE;
 			base.ShowDialog();
 
 			return _choice;
