@@ -273,11 +273,12 @@ namespace Telsarel.Act20mFrqAo.Dtm
             var parameter = CoreDeviceModel.CoreData;
             var progressInfo = new ProgressInfo(0);
 
-            // Despite its name, this query keeps writable parameters. It is deferred like the read
-            // query.
+            // Despite its name, this query keeps writable parameters. Unlike the read query, it is
+            // evaluated once into a list.
             var readOnlyparameters = parameter.CoreDataProperties
                                     .Where(o => parameterData.ParameterDetails.Keys.Contains(o.Key))
-                                    .Where(o => o.Value.ProtocolInfo != null && o.Value.DataItem.IsWritable);
+                                    .Where(o => o.Value.ProtocolInfo != null && o.Value.DataItem.IsWritable)
+                                    .ToList();
 
             var writeDataStructures = readOnlyparameters.SelectMany(o => o.Value.ProtocolInfo.CoreProtocolEntries)
                                         .Where(e => e.Name == "DataStructure")
@@ -362,7 +363,8 @@ namespace Telsarel.Act20mFrqAo.Dtm
                         // any write fails.
                         Logger.Error($"Error writing to device.", "WriteDataToDevice");
                         parameterData.ParameterDetails = null;
-                        break;
+                        // With the values gone, no further block can be written.
+                        return;
 
                     case "SimulationValueData":
                         var configDataToDevice = readOnlyparameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "SimulationValueData")).ToList();
