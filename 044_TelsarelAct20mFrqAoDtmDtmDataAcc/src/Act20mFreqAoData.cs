@@ -1739,6 +1739,7 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.DataAccess
                             CoreDataProperties[nameof(RealInputValue)].DataItem.Min = InputRangeLo.ToString();
                             // LowLimit is checked again because its rule depends on InputRangeLo.
                             CoreDataProperties[nameof(LowLimit)].RefreshValue();
+                            setVisibilityStatusOfInputFilter();
                         }
                     }
                     break;
@@ -1790,8 +1791,8 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.DataAccess
                             CoreDataProperties[nameof(RealInputValue)].DataItem.Max = InputRangeHi.ToString();
                             // HighLimit is checked again because it must not drop below
                             // InputRangeHi. Only the high end of the range affects filter
-                            // visibility for Hz and Rpm, which is why visibility is recalculated
-                            // here and not in the InputRangeLo case.
+                            // visibility for Hz and Rpm; the low end matters for seconds and is
+                            // handled in the InputRangeLo case.
                             CoreDataProperties[nameof(HighLimit)].RefreshValue();
                             setVisibilityStatusOfInputFilter();
                         }
@@ -1810,8 +1811,8 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.DataAccess
                         // by pulses per revolution. For example, with 120 pulses per revolution
                         // the quotient is 50000, which is below 100000, so the maximum becomes
                         // 50000. Integer division is used here because PulsesPerRevolution is a
-                        // ushort. If PulsesPerRevolution is zero, this division throws.
-                        CoreDataProperties[nameof(InputRangeHi)].DataItem.Max = Math.Min(RpmInputRangeHiMax, 6000000 / PulsesPerRevolution).ToString();
+                        // ushort. If PulsesPerRevolution is zero, the fixed ceiling is used.
+                        CoreDataProperties[nameof(InputRangeHi)].DataItem.Max = Math.Min(RpmInputRangeHiMax, PulsesPerRevolution == 0 ? RpmInputRangeHiMax : 6000000 / PulsesPerRevolution).ToString();
                         // The value is refreshed after the new Max is set so that the current
                         // range value is checked again against the tightened limit.
                         CoreDataProperties[nameof(InputRangeHi)].RefreshValue();
@@ -1819,10 +1820,10 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.DataAccess
                         // below the high ceiling. Because the band from 10000 upward uses a
                         // hysteresis of 10, a low value at that ceiling still leaves room for a
                         // valid high value above it.
-                        CoreDataProperties[nameof(InputRangeLo)].DataItem.Max = Math.Min(RpmInputRangeLoMax, 6000000 / PulsesPerRevolution).ToString();
+                        CoreDataProperties[nameof(InputRangeLo)].DataItem.Max = Math.Min(RpmInputRangeLoMax, PulsesPerRevolution == 0 ? RpmInputRangeLoMax : 6000000 / PulsesPerRevolution).ToString();
                         CoreDataProperties[nameof(InputRangeLo)].RefreshValue();
                         // Only HighLimit gets the RPM cap; LowLimit has no Max set here.
-                        CoreDataProperties[nameof(HighLimit)].DataItem.Max = Math.Min(RpmInputRangeHiMax, 6000000 / PulsesPerRevolution).ToString();
+                        CoreDataProperties[nameof(HighLimit)].DataItem.Max = Math.Min(RpmInputRangeHiMax, PulsesPerRevolution == 0 ? RpmInputRangeHiMax : 6000000 / PulsesPerRevolution).ToString();
                         CoreDataProperties[nameof(HighLimit)].RefreshValue();
                     }
                     break;
