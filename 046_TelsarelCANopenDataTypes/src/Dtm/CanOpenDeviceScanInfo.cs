@@ -11,6 +11,7 @@ namespace Telsarel.CANopen.DataTypes.Dtm
     /// This is the version for the device identification ID: "D1FE5AC4-8DAD-4FA0-A271-002AC91AE893".
     /// It has been generated at the "XMLGeneratorTool".
     /// </summary>
+    [DataContract]
     public class CanOpenDeviceScanInfo : ProtocolDeviceScanInfo
     {
         /// <summary>
