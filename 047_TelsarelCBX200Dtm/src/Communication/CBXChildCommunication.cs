@@ -188,12 +188,14 @@ namespace Telsarel.CBX200.Dtm.Communication
             // the encoding must never produce a comma. With no input strings the result is one
             // empty string, not an empty array.
             string encodedCbxResult = "";
+            bool isFirstReply = true;
             foreach (string s in transactionRequest.Data)
             {
-                if (!encodedCbxResult.IsNullOrEmpty())
+                if (!isFirstReply)
                 {
                     encodedCbxResult += ",";
                 }
+                isFirstReply = false;
                 byte[] requestAsbyteArray = HelperFunctions.DecodeBytes(s);
                 // No retries here: one failed write or read aborts the whole batch and loses
                 // replies already read.
