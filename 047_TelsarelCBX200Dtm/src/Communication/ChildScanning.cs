@@ -86,6 +86,7 @@ namespace Telsarel.CBX200.Dtm.Communication
             // was added, so "no device" looks the same whether the scan matched nothing, failed or
             // was cancelled.
             FdtList<DeviceScanInfo> scanResult = new FdtList<DeviceScanInfo>();
+            bool portOpenedByScan = false;
             try
             {
                 // Serial port events stay suppressed for the whole scan; the finally block
@@ -105,6 +106,7 @@ namespace Telsarel.CBX200.Dtm.Communication
                     throw new Exception("DTM Already in Connected State");
                 }
 
+                portOpenedByScan = true;
                 this._serialPort.OpenComPort(comPort.GetValue().ToString());
 
                 // Any protocol id other than the Cbx one falls back to the Modbus name, and that
@@ -126,9 +128,9 @@ namespace Telsarel.CBX200.Dtm.Communication
             }
             finally
             {
-                // The port is closed only if it is open, because opening may have failed or never
-                // been reached.
-                if (this._serialPort.IsComPortOpen())
+                // The port is closed only if this scan opened it and it is open, because opening
+                // may have failed or never been reached.
+                if (portOpenedByScan && this._serialPort.IsComPortOpen())
                 {
                     this._serialPort.CloseComPort();
                 }
