@@ -150,7 +150,7 @@ namespace Telsarel.CBX200.Dtm.Communication
                 IList<string> availableCbxComPorts = this._serialPortAccessor.FindAvailableComPorts().ToList();
                 OfflineValueParameter comPortNumber = (OfflineValueParameter)this._deviceModel.OfflineDataset.ParameterAccess.GetParameter("COMPortNumber");
                 // The same selection rule as for availability changes, except that no port raises
-                // an error. The empty catch absorbs it, so StartCommunication goes on with the
+                // an error. That error is passed on, so StartCommunication does not go on with the
                 // stored port.
                 if (availableCbxComPorts.Count == 1)
                 {
@@ -171,6 +171,10 @@ namespace Telsarel.CBX200.Dtm.Communication
                    the selected COM-Port from offline dataset.
                  */
                 this.SendSelectedComPortNotificationToUi(comPortNumber.GetValue().ToString());
+            }
+            catch (FdtOperationFailedException)
+            {
+                throw;
             }
             catch (Exception)
             {
