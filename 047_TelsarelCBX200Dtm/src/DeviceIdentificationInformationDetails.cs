@@ -74,10 +74,14 @@ namespace Telsarel.CBX200.Dtm
 
                 if (node.HasChildNodes == true)
                 {
-                    // Every child node is read as a variant, so comments or whitespace nodes fail
-                    // on their missing attributes.
+                    // Every element child node is read as a variant; comments and other non-element
+                    // nodes are skipped.
                     foreach (XmlNode deviceVariantNode in node.ChildNodes)
                     {
+                        if (deviceVariantNode.NodeType != XmlNodeType.Element)
+                        {
+                            continue;
+                        }
                         DeviceVariantInformation objDeviceVariant = new DeviceVariantInformation();
                         objDeviceVariant.DeviceVariantName = deviceVariantNode.Attributes.GetNamedItem("name").Value;
                         objDeviceVariant.DeviceVersionInfo = deviceVariantNode.Attributes.GetNamedItem("versionInformation").Value;
