@@ -100,7 +100,7 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
         {
             ReportGenerationHelpers.WriteHeader(textWriter, "CBX200 Report");
 
-            var headlineFormatString = "<br><strong>{0}</strong><br>";
+            var headlineFormatString = "<br/><strong>{0}</strong><br/>";
             var textFormatString = "<p>{0}</p>";
 
             //CBX Configuration Details
