@@ -315,8 +315,8 @@ namespace Telsarel.CBX200.Dtm
             // turned off.
             if (changed == SerialPinChange.Break && _serialPort.IsOpen && !_doNotSubscribeToSerialPortEvents)
             {
-                // This throws if no subscriber is attached, since the event is not null-checked.
-                SerialPortDetached();
+                // The detach event is raised only when a subscriber is attached.
+                SerialPortDetached?.Invoke();
             }
         }
 
@@ -340,15 +340,15 @@ namespace Telsarel.CBX200.Dtm
                 {
                     if (!ports.Contains(_serialPort.PortName))
                     {
-                        SerialPortDetached();
+                        SerialPortDetached?.Invoke();
                     }
                     else
                     {
                         freePorts.Add(_serialPort.PortName);
                     }
                 }
-                // This also throws if nobody subscribes.
-                CbxComPortAvailabilityChanged(freePorts);
+                // This is raised only when somebody subscribes.
+                CbxComPortAvailabilityChanged?.Invoke(freePorts);
             }
         }
 
@@ -368,14 +368,14 @@ namespace Telsarel.CBX200.Dtm
                 {
                     if (!ports.Contains(_serialPort.PortName))
                     {
-                        SerialPortDetached();
+                        SerialPortDetached?.Invoke();
                     }
                     else
                     {
                         freePorts.Add(_serialPort.PortName);
                     }
                 }
-                CbxComPortAvailabilityChanged(freePorts);
+                CbxComPortAvailabilityChanged?.Invoke(freePorts);
             }
         }
         /// <summary>
