@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 namespace SydaRio.DtmManager.Custom
@@ -12,6 +13,14 @@ namespace SydaRio.DtmManager.Custom
     /// </summary>
     public static class CustomKnownTypesAnalyzer
     {
+        [ThreadStatic]
+        private static HashSet<object> visitedObjects;
+
+        private sealed class ReferenceComparer : IEqualityComparer<object>
+        {
+            public new bool Equals(object x, object y) { return ReferenceEquals(x, y); }
+            public int GetHashCode(object obj) { return RuntimeHelpers.GetHashCode(obj); }
+        }
         /// <summary>
         /// Gets the known types for a serialization of an object.
         /// </summary>
@@ -22,12 +31,26 @@ namespace SydaRio.DtmManager.Custom
         public static IEnumerable<Type> GetKnownTypes(object objectToBeSerialized)
         {
             var knownTypes = new List<Type>();
-            InnerGetKnownTypes(knownTypes, objectToBeSerialized);
+            var previousVisited = visitedObjects;
+            visitedObjects = new HashSet<object>(new ReferenceComparer());
+            try
+            {
+                InnerGetKnownTypes(knownTypes, objectToBeSerialized);
+            }
+            finally
+            {
+                visitedObjects = previousVisited;
+            }
             return knownTypes.Count > 0 ? knownTypes.ToArray() : null;
         }
 
         private static void InnerGetKnownTypes(IList<Type> knowTypes, object objectToBeSerialized)
         {
+            if (visitedObjects != null && !visitedObjects.Add(objectToBeSerialized))
+            {
+                return;
+            }
+
             var type = objectToBeSerialized.GetType();
             AddKnownType(knowTypes, type);
             
@@ -102,11 +125,8 @@ namespace SydaRio.DtmManager.Custom
                 {
                     var itemType = item.GetType();
 
-                    if (!IsKnownType(knowTypes, itemType))
-                    {
-                        AddKnownType(knowTypes, itemType);
-                        InnerGetKnownTypes(knowTypes, item);
-                    }
+                    AddKnownType(knowTypes, itemType);
+                    InnerGetKnownTypes(knowTypes, item);
                 }
             }
         }
