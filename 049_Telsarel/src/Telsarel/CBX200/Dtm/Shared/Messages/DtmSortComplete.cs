@@ -11,6 +11,7 @@ namespace Telsarel.CBX200.Dtm.Shared.Messages
     [DataContract]
     public class DtmSortOrderRequest : RequestBase
     {
+        [DataMember]
         public List<CustomChildDtmInfo<ProtocolDeviceAddress>> SortedChildDtmInfos { get; set; }
 
         public DtmSortOrderRequest(Guid invokeId) 
