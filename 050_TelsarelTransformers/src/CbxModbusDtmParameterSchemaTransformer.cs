@@ -568,6 +568,10 @@ namespace Telsarel.Transformers
             }
 
             XElement modbusTcp = null;
+            if (null == modbusSerial)
+            {
+                modbusTcp = GetElementWithCheck(userDefinedBus, NsModbusAddress, "ModbusTCP");
+            }
 
             //// when we have no serial or network address 
             if (modbusSerial == null && modbusTcp == null)
@@ -576,8 +580,8 @@ namespace Telsarel.Transformers
                     "The xml document could not found the expected element either 'ModbusSerial' or 'ModbusTCP'.");
             }
 
-            // The list holds only the protocols whose elements were found, in the order serial
-            // then TCP.
+            // The list holds the protocol whose element was found; the TCP element is read only
+            // when there is no serial element.
             activeProtocolId = new List<Guid>();
 
             // element "SlaveAdress" - Serial
