@@ -207,6 +207,11 @@ namespace Telsarel.Core.Communications
                     }
 
                     var responseBytes = modbusFunction.GetValue(cdp.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value),response.Data.ToByteArray());
+                    if (responseBytes == null)
+                    {
+                        Logger.Error(string.Format("No matching value of {0} in device response.", response.Id), "ReadDataFromDevice");
+                        continue;
+                    }
 
                     object value;
                     if (cdp.Value.DataItem.DatatypeInfo == DataTypeInfo.DataSource)
@@ -282,7 +287,7 @@ namespace Telsarel.Core.Communications
                 // keys are dropped silently.
                 requests.AddRange(data.CoreDataProperties.Where(c => c.Key == p.Key && c.Value.ProtocolInfo != null && c.Value.DataItem.IsWritable)
                     .Select(cdp => new {cdp, modbusFunction = GetModbusFunction(cdp.Value, FunctionMode.Write) })
-                    .Select(a => new { cdp = a.cdp, modbusFunction = a.modbusFunction, scaledValue = a.cdp.Value.DataItem.DatatypeInfo == DataTypeInfo.DataSource ? Utilities.Multiply(Convert.ToSingle(p.Value), Math.Max(a.cdp.Value.DataItem.Scale, 1.0f)).ToString() : p.Value} )
+                    .Select(a => new { cdp = a.cdp, modbusFunction = a.modbusFunction, scaledValue = a.cdp.Value.DataItem.DatatypeInfo == DataTypeInfo.DataSource ? Utilities.Multiply(Convert.ToSingle(p.Value), a.cdp.Value.DataItem.Scale > 0.0f ? a.cdp.Value.DataItem.Scale : 1.0f).ToString() : p.Value} )
                     .Select(a =>
                     {
                         return new CbxModbusTransactionRequest()
@@ -317,8 +322,8 @@ namespace Telsarel.Core.Communications
             }
 
             var cbxResponses = responses.OfType<CbxModbusTransactionResponse>().ToList();
-            // Divides by zero when the reply holds no CbxModbusTransactionResponse.
-            var responseIncrement = (100 - status.PercentComplete)/cbxResponses.Count;
+            // The increment is zero when the reply holds no CbxModbusTransactionResponse.
+            var responseIncrement = cbxResponses.Count > 0 ? (100 - status.PercentComplete)/cbxResponses.Count : 0;
 
             foreach (var response in cbxResponses)
             {
