@@ -336,6 +336,10 @@ namespace Telsarel.Core.Communications
 
                         WriteDataToDevice(
                             CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.OnlyMappable), true, progress);
+
+                        CoreDeviceModel.SetModifiedInDevice(ModificationInDevice.Nothing);
+                        CoreDeviceModel.SetModifiedInDtm(ModificationInDtm.Data);
+                        CoreDeviceModel.SendUiTopic(UiTopics.DatasetStoredToDeviceTopic);
                     }
                     else
                     {
@@ -354,17 +358,14 @@ namespace Telsarel.Core.Communications
                 catch (Exception e)
                 {
                     Logger.Error(e);
+                    if (frameInvoked)
+                    {
+                        throw;
+                    }
                 }
                 finally
                 {
-                    // Flags and the stored topic are updated even when the write threw.
-                    if (frameInvoked)
-                    {
-                        CoreDeviceModel.SetModifiedInDevice(ModificationInDevice.Nothing);
-                        CoreDeviceModel.SetModifiedInDtm(ModificationInDtm.Data);
-                        CoreDeviceModel.SendUiTopic(UiTopics.DatasetStoredToDeviceTopic);
-                    }
-
+                    // Flags and the stored topic are updated only after a successful frame write.
                     _heartbeat.Start();
                 }
             }, callback, asyncState, DtmOperationExecutionType.Synchronized, DtmOperationThreadType.Default,
@@ -533,10 +534,21 @@ namespace Telsarel.Core.Communications
                     Task.Delay(5000).Wait();
                     return Task.FromResult(DeviceTypeCheckResult.Unsupported);
                 })).Result;
+
+                if (deviceTypeCheckResult.Result != DeviceTypeCheckResult.Supported)
+                {
+                    Logger.Warning("Heartbeat check failed.");
+                    SupportedTransfers = SupportedTransfer.None;
+                    CoreDeviceModel.IsOnline = false;
+                    CoreDeviceModel.SendUiTopic(UiTopics.ConnectionDisturbTopic);
+                    CoreDeviceModel.RefreshFunctions();
+                    RetryConnection();
+                    return;
+                }
             }
 
             // Re-armed on every tick, even when offline, so polling continues until Stop or
-            // Dispose.
+            // Dispose. A failed check leaves re-arming to the retried start.
             _heartbeat.Start();
         }
 
