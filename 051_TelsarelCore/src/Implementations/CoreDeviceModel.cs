@@ -491,12 +491,12 @@ namespace Telsarel.Core.Implementations
         private void InternalRefreshFunctions(int functionId = -1, bool enabled = true)
         {
             // Ids are tracked in a list, so disabling the same id twice adds it twice and one
-            // enable call removes only one entry.
+            // enable call removes every entry.
             if (functionId > -1)
             {
                 if (enabled)
                 {
-                    _disabledFunctions.Remove(functionId);
+                    _disabledFunctions.RemoveAll(id => id == functionId);
                 }
                 else
                 {
