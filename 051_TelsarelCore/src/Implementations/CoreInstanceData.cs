@@ -82,8 +82,8 @@ namespace Telsarel.Core.Implementations
         /// <inheritdoc />
         public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // No completion callback is passed, so the caller must get the result through EndRead.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), null, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginRead", "BeginRead");
+            // The completion callback is passed on; the caller gets the result through EndRead.
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), callback, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginRead", "BeginRead");
         }
 
         /// <inheritdoc />
@@ -134,9 +134,9 @@ namespace Telsarel.Core.Implementations
         /// <inheritdoc />
         public IAsyncResult BeginWrite(FdtList<WriteRequest> writeRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // The callback is not passed on here either, so completion is only seen through
+            // The callback is passed on here too; the result is read through
             // EndWrite.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), null, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginWrite", "BeginWrite");
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), callback, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginWrite", "BeginWrite");
         }
 
         /// <inheritdoc />
