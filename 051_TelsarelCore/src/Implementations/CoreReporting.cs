@@ -48,7 +48,7 @@ namespace Telsarel.Core.Implementations
                     // ExecutableReport 2
                     new ExecutableReport(Resources.ReportLabel_OnlineParameters, true, 1)
                     {
-                        ApplicationId = ApplicationId.FdtReportingTableXhtml,
+                        ApplicationId = ApplicationId.FdtReportingXhtml1,
                         LinkedFunctionId = 1
                     }
                 }
