@@ -27,7 +27,8 @@ namespace Telsarel.Core.MessageHandlers
             // registered throws from First. Each handler is waited on with .Result in request
             // order, so this call blocks the caller until all requests have finished.
             return requestMessages
-                .Select(r => KnownMessageTypes.First(k => k.Key.Id == r.Topic.Id).Value(r).Result).ToList();
+                .Select(r => new { Request = r, Handler = KnownMessageTypes.First(k => k.Key.Id == r.Topic.Id).Value })
+                .Select(p => Task.Run(() => p.Handler(p.Request)).Result).ToList();
         }
     }
 }
