@@ -64,6 +64,7 @@ namespace Telsarel.Core.DataAccess
             catch (Exception x)
             {
                 Logger.Error(x, ".ctor");
+                throw;
             }
         }
 
