@@ -54,7 +54,8 @@ namespace Telsarel.Core.DataAccess.DataModel
         case "DisplayFormat":
           // The assigned text becomes a composite format item, so "F2" becomes "{0:F2}". The
           // wrapping writes the field directly, which raises no second notification.
-          _displayFormat = string.Format("{{0:{0}}}", _displayFormat);
+          if (_displayFormat == null || !_displayFormat.StartsWith("{"))
+            _displayFormat = string.Format("{{0:{0}}}", _displayFormat);
           break;
       }
     }
