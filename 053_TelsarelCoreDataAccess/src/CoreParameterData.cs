@@ -95,9 +95,10 @@ namespace Telsarel.Core.DataAccess
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed, so a failed construction leaves the object with
-                // null DataModel or CoreDataProperties, which later calls dereference.
+                // Errors are logged and rethrown, so no half-built object with null DataModel or
+                // CoreDataProperties is returned.
                 Logger.Error(ex, ".ctor");
+                throw;
             }
         }
 
