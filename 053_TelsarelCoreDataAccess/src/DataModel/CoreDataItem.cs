@@ -53,8 +53,9 @@ namespace Telsarel.Core.DataAccess.DataModel
       {
         case "DisplayFormat":
           // The assigned value is wrapped into a composite format; for example "F2" is stored as
-          // "{0:F2}". Reading it back and assigning it again wraps it once more.
-          _displayFormat = "{0:" + _displayFormat + "}";
+          // "{0:F2}". A value that is already a composite format is kept as is.
+          if (_displayFormat == null || !_displayFormat.StartsWith("{0", StringComparison.Ordinal))
+            _displayFormat = "{0:" + _displayFormat + "}";
           break;
       }
     }
