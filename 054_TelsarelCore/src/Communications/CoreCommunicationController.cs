@@ -39,7 +39,7 @@ namespace Telsarel.Core.Communications
         /// <summary>
         /// Signals the begin of the start communication.
         /// </summary>
-        private readonly ManualResetEvent _startingSignal = new ManualResetEvent(false);
+        private readonly ManualResetEvent _startingSignal = new ManualResetEvent(true);
 
         /// <summary>
         /// Signals the begin of the stop communication.
@@ -311,8 +311,8 @@ namespace Telsarel.Core.Communications
                 {
                     // In case BeginStartCommunication callback is still running
                     Logger.Info("Waiting for start communication to complete (if running).");
-                    // Waits for a running start to reach its end; if no start ever ran, the signal
-                    // was never set and this blocks.
+                    // Waits for a running start to reach its end; if no start is running, the signal
+                    // is already set and this does not wait.
                     _startingSignal.WaitOne();
 
                     Logger.Info("Continuing disconnection.");
