@@ -32,7 +32,7 @@ namespace Telsarel.Core.Communications
         /// loop ends, so BeginStopCommunication can wait for a running connect sequence to finish.
         /// </summary>
         private readonly ManualResetEvent _connectSignal = new ManualResetEvent(false);
-        private readonly ManualResetEvent _startingSignal = new ManualResetEvent(false);
+        private readonly ManualResetEvent _startingSignal = new ManualResetEvent(true);
         /// <summary>
         /// Starts set, so StartCommunication passes its wait on this signal when no stop is in
         /// progress. BeginStopCommunication resets it while it works.
@@ -243,8 +243,8 @@ namespace Telsarel.Core.Communications
                 try
                 {
                     Logger.Info("Waiting for start communication to complete (if running).");
-                    // Blocks until the state loop of StartCommunication has signalled
-                    // _startingSignal.
+                    // Blocks until a running StartCommunication has signalled _startingSignal;
+                    // with no start running the signal is already set.
                     _startingSignal.WaitOne();
                     Logger.Info("Continuing disconnection.");
                     // Only an online connection is disconnected here; in every other state the
@@ -388,7 +388,8 @@ namespace Telsarel.Core.Communications
                         });
 
                         // write properties without asyncState
-                        WriteDataToDevice(CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.ReadableOnly), true, progress);
+                        frameData = CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.WritableOnly);
+                        WriteDataToDevice(frameData, true, progress);
                     }
                     else
                     {
