@@ -109,9 +109,12 @@ namespace Telsarel.Core.Communications
                         // Failed requests are not added to the returned list, so it can be shorter
                         // than the request list.
                         Logger.Warning("Communication response is INVALID", "Transaction");
-                        transactionResponse.CommunicationReference = communicationReference;
-                        transactionResponse.Id = request.Id;
-                        transactionResponse.ErrorInformation = new CommunicationError();
+                        if (transactionResponse != null)
+                        {
+                            transactionResponse.CommunicationReference = communicationReference;
+                            transactionResponse.Id = request.Id;
+                            transactionResponse.ErrorInformation = new CommunicationError();
+                        }
                     }
                 }
             }
