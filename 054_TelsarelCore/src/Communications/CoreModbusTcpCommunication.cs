@@ -127,9 +127,8 @@ namespace Telsarel.Core.Communications
             var source = this.CoreDeviceModel.CoreData;
             var requests = new FdtList<TransactionRequest>();
             var progressInfo = new ProgressInfo(0);
-            // Unlike the read path, RegisterCount is parsed as hex here, so a count of "10"
-            // requests 16 registers.
-            parameterData.ParameterDetails.ForEach(p => requests.AddRange(source.CoreDataProperties.Where(c => c.Key == p.Key && c.Value.ProtocolInfo != null && c.Value.DataItem.IsWritable).Select(cdp => new { cdp, function = this.GetModbusFunction(cdp.Value, FunctionMode.Write) }).Select(a => new { protocolEntries = a.cdp.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value), a }).Select(a => a.a.function.CreateModbusRequest(Convert.ToUInt16(a.protocolEntries["RegisterAddress"], 16), Convert.ToUInt16(a.protocolEntries["RegisterCount"], 16), a.a.cdp.Value.GetRawTypedValue(p.Value), this.DeviceDataFormat, a.a.cdp.Value.Property.PropertyType)).Select(request => request)));
+            // As in the read path, RegisterAddress is parsed as hex and RegisterCount as decimal.
+            parameterData.ParameterDetails.ForEach(p => requests.AddRange(source.CoreDataProperties.Where(c => c.Key == p.Key && c.Value.ProtocolInfo != null && c.Value.DataItem.IsWritable).Select(cdp => new { cdp, function = this.GetModbusFunction(cdp.Value, FunctionMode.Write) }).Select(a => new { protocolEntries = a.cdp.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value), a }).Select(a => a.a.function.CreateModbusRequest(Convert.ToUInt16(a.protocolEntries["RegisterAddress"], 16), Convert.ToUInt16(a.protocolEntries["RegisterCount"]), a.a.cdp.Value.GetRawTypedValue(p.Value), this.DeviceDataFormat, a.a.cdp.Value.Property.PropertyType)).Select(request => request)));
             progressInfo.PercentComplete += 10;
             progress?.Invoke(progressInfo, null);
             var fdtList = this.HandleCommunicationRequests(requests);
