@@ -203,7 +203,7 @@ namespace Telsarel.Core.Communications
                     Logger.Info("Retry count:" + retryCount, "HandleCommunicationRequests");
                     Logger.Info("try again :" + tryAgain.ToString(), "HandleCommunicationRequests");
                 }
-                while (retryCount < CommunicationRetryCount || tryAgain);
+                while (retryCount < CommunicationRetryCount);
             }
             catch (Exception ex)
             {
@@ -233,10 +233,11 @@ namespace Telsarel.Core.Communications
                     // six header bytes are in.
                     while (BytesReceived != 6)
                     {
-                        BytesReceived += tcpClientStream.Read(MBAPHeader, BytesReceived, 6 - BytesReceived);
+                        int headerChunk = tcpClientStream.Read(MBAPHeader, BytesReceived, 6 - BytesReceived);
                         // A read of zero bytes means the peer closed the connection, so it is
                         // reported as an error instead of looping forever.
-                        if (BytesReceived == 0) { throw new Exception("MBAP Header resulted in 0 bytes returned."); }
+                        if (headerChunk == 0) { throw new Exception("MBAP Header resulted in 0 bytes returned."); }
+                        BytesReceived += headerChunk;
                     }
 
                     //Get the length from the MBAP Header
@@ -247,8 +248,9 @@ namespace Telsarel.Core.Communications
                     BytesReceived = 0;
                     while (BytesReceived != frameLength)
                     {
-                        BytesReceived += tcpClientStream.Read(modbusFrame, BytesReceived, frameLength - BytesReceived);
-                        if (BytesReceived == 0) { throw new Exception("Read frame resulted in 0 bytes returned."); }
+                        int frameChunk = tcpClientStream.Read(modbusFrame, BytesReceived, frameLength - BytesReceived);
+                        if (frameChunk == 0) { throw new Exception("Read frame resulted in 0 bytes returned."); }
+                        BytesReceived += frameChunk;
                     }
 
                     //The frame must hold at least the slave id and function code, and an exception code for error frames
@@ -270,8 +272,8 @@ namespace Telsarel.Core.Communications
                         //Error frame , will retry the command
                         Logger.Info("frame 7 exception:", "ReadResponse");
                         Logger.Info("frame 8 value:" + fullFrame[8], "ReadResponse");
-                        // Only exception codes 5 and 6 cause a retry after a 20 ms pause; any
-                        // other exception code makes the attempt return null.
+                        // Exception codes 5 and 6 add a 20 ms pause before the next attempt;
+                        // every exception reply makes the attempt return null.
                         if (fullFrame[8] == 5 || fullFrame[8] == 6)
                         {
                             Thread.Sleep(20);
