@@ -481,6 +481,7 @@ namespace Telsarel.Core.Implementations
                          // The returned list becomes the result fetched by
                          // EndSetChildrenAddresses.
                          var list = SetChildrenAddresses(channelId, addressList, setAddressMode, progress);
+                         CoreDeviceModel.InstanceDataSource.WriteChildDtmListInfo().Wait();
                          return list;
                      }
                      catch (Exception ex)
