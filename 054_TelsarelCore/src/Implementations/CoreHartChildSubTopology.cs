@@ -62,6 +62,11 @@ namespace Telsarel.Core.Implementations
                 // searching for a free address.
                 var newAddress = GetChildDtmHartShortAddress(channelId, deviceAddressInfo, setAddressMode);
                 SetAddressToChild(newDeviceAddressInfo, newAddress);
+                var childDtmInfo = ChildList.FirstOrDefault(child => child.SystemTag == deviceAddressInfo.DtmSystemTag);
+                if (childDtmInfo != null)
+                {
+                    ((HartDeviceAddress)childDtmInfo.DeviceAddress).ShortAddress = newAddress;
+                }
 
                 resultList.Add(newDeviceAddressInfo);
             }
