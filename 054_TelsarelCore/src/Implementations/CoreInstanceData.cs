@@ -44,10 +44,9 @@ namespace Telsarel.Core.Implementations
 
         public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // Callback and asyncState are dropped and null passed, so completion is seen only
-            // through EndRead.
+            // asyncState is dropped and null passed in its place.
             return _coreDeviceModel.DtmComponent.DtmOperation.Execute(
-                (context, token) => Read(readRequests), null, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginRead", "BeginRead");
+                (context, token) => Read(readRequests), callback, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginRead", "BeginRead");
         }
 
         public void CancelRead(IAsyncResult asyncResult)
@@ -62,9 +61,9 @@ namespace Telsarel.Core.Implementations
 
         public IAsyncResult BeginWrite(FdtList<WriteRequest> writeRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // As for reads, the callback is not passed on and progress is never reported.
+            // As for reads, progress is never reported.
             return _coreDeviceModel.DtmComponent.DtmOperation.Execute(
-                (context, token) => Write(writeRequests), null, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginWrite", "BeginWrite");
+                (context, token) => Write(writeRequests), callback, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginWrite", "BeginWrite");
         }
 
         public void CancelWrite(IAsyncResult asyncResult)
