@@ -107,10 +107,14 @@ namespace Telsarel.Core.Implementations
                            null)))
             {
                 var address = frameChild.NetworkData.GetAddressInfo(deviceAddressInfo.ProtocolId);
-                if (address != null)
+                if (address != null && address.DeviceAddresses.Count != 0)
                 {
                     ((DeviceAddress<SystemBusDeviceAddress>)(address.DeviceAddresses[0]))
                         .ProtocolSpecificDeviceAddress.Address = newAddress;
+                    foreach (var child in ChildList.Where(c => c.SystemTag == deviceAddressInfo.DtmSystemTag))
+                    {
+                        ((SystemBusDeviceAddress)child.DeviceAddress).Address = newAddress;
+                    }
 
                     frameChild.NetworkData.SetAddressInfo(address);
                     deviceAddressInfo.Address = address.DeviceAddresses[0];
