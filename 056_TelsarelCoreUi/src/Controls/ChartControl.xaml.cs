@@ -49,6 +49,11 @@ namespace Telsarel.Core.Ui.Controls
             if (dependencyPropertyChangedEventArgs.Property == YAxisSettingsProperty)
             {
                 ChartControl trendChart = (ChartControl)dependencyObject;
+                if (trendChart.YAxisSettings == null)
+                {
+                    trendChart.Diagram.AxisY.CustomLabels.Clear();
+                    return;
+                }
                 List<Tick> ticks = GetTicks(trendChart.YAxisSettings).ToList();
                 trendChart.Diagram.AxisY.CustomLabels.Clear();
                 // The axis spans the extended limits, so ticks flagged IsExtendedRange still fall
