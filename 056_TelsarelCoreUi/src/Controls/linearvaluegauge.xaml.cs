@@ -126,7 +126,7 @@ namespace Telsarel.Core.Ui.Controls
         /// </summary>
         private static IEnumerable<Tick> GetTicks(RangeSettings gaugeSettings)
         {
-            if (!gaugeSettings.MajorIntervalSpacing.HasValue)
+            if (gaugeSettings == null || !gaugeSettings.MajorIntervalSpacing.HasValue)
             {
                 yield break;
             }
