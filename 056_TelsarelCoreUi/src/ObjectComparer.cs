@@ -13,6 +13,11 @@ namespace Telsarel.Core.Ui
     {
         public bool Equals(T A, T B)
         {
+            if (B == null)
+            {
+                return false;
+            }
+
             var props = A.GetType().GetFields(System.Reflection.BindingFlags.Instance
                         | System.Reflection.BindingFlags.Public
                         | System.Reflection.BindingFlags.NonPublic);
