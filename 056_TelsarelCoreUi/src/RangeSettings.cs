@@ -149,7 +149,7 @@ namespace Telsarel.Core.Ui
             // gives 120.
             if (Math.Abs(res) > float.Epsilon)
             {
-                ExtendedMaximum = maxLimit + (MajorIntervalSpacing.Value - Math.Abs(res));
+                ExtendedMaximum = res > 0 ? maxLimit + (MajorIntervalSpacing.Value - res) : maxLimit - res;
             }
             else
             {
@@ -164,7 +164,7 @@ namespace Telsarel.Core.Ui
                 var res1 = t % MajorIntervalSpacing.Value;
                 if (Math.Abs(res1) > float.Epsilon)
                 {
-                    ExtendedMinimum = minLimit - (MajorIntervalSpacing.Value - Math.Abs(res1));
+                    ExtendedMinimum = res1 < 0 ? minLimit - (MajorIntervalSpacing.Value - Math.Abs(res1)) : minLimit - res1;
                 }
                 else
                 {
