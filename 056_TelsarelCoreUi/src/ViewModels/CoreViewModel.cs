@@ -216,9 +216,14 @@ namespace Telsarel.Core.Ui.ViewModels
                         MessageBoxResult.Cancel))
                     {
                         case MessageBoxResult.Yes:
-                            // The result of apply is ignored here. A failed write still proceeds
-                            // to close with the changes still pending.
-                            OnApplyInvoke();
+                            // A failed write keeps the page open when the close can be cancelled;
+                            // otherwise the pending changes are reverted before closing.
+                            if (!OnApplyInvoke())
+                            {
+                                if (cancellable)
+                                    return false;
+                                OnCancelInvoke();
+                            }
                             break;
                         case MessageBoxResult.No:
                             OnCancelInvoke();
