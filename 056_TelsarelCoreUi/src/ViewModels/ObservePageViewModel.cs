@@ -109,6 +109,8 @@ namespace Telsarel.Core.Ui.ViewModels
 		private void TimerOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
 		{
             _timer.Stop();
+            try
+            {
             if (!IsPageFault)
 			{
 				RefreshPage();
@@ -116,7 +118,8 @@ namespace Telsarel.Core.Ui.ViewModels
 				{
 				    var now = DateTime.Now;
                     var property = ((ICoreParameterData)Data).CoreDataProperties[p.Name];
-					p.GaugeValue = Convert.ToDouble("0" + property.Value);
+					var text = Convert.ToString(property.Value);
+					p.GaugeValue = Convert.ToDouble(string.IsNullOrEmpty(text) ? "0" : text);
 					p.ChartValues.Add(new Controls.MeasureModel
 					{
 						DateTime = now,
@@ -162,7 +165,11 @@ namespace Telsarel.Core.Ui.ViewModels
 						p.ChartValues.RemoveAt(0);
 				});
             }
+            }
+            finally
+            {
 			_timer.Start();
+            }
         }
 
 	    public override void ReadData()
@@ -174,7 +181,7 @@ namespace Telsarel.Core.Ui.ViewModels
 		    {
 		        // A reply without parameter details marks every property uncertain. Otherwise all
 		        // properties are set from the reply and marked certain.
-		        if (parameters.ParameterDetails != null)
+		        if (parameters?.ParameterDetails != null)
 		        {
 		            foreach (var parameter in parameters.ParameterDetails)
 		            {
