@@ -296,7 +296,7 @@ namespace Telsarel.Core.Ui.ViewModels
             //Chart
             if (ProcessDataCollection.Count > NumberOfTrendDataSamplesPer24Hours)
             {
-                ProcessDataCollection.RemoveAt(1);
+                ProcessDataCollection.RemoveAt(0);
             }
 
             ChartYAxisSettings = trendDataVm.ChartYAxisSettings;
