@@ -37,11 +37,18 @@ namespace Telsarel.Core.Ui
 		}
 
 		/// <summary>
-		/// This hash is the object's own, not one derived from the compared fields.
+		/// This hash is derived from the values of the compared fields.
 		/// </summary>
 		public int GetHashCode(T obj)
 		{
-			return obj.GetHashCode();
+			int hash = 17;
+			var fields = obj.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach (var fieldInfo in fields)
+			{
+				var value = fieldInfo.GetValue(obj);
+				hash = unchecked(hash * 31 + (value == null ? 0 : value.GetHashCode()));
+			}
+			return hash;
 		}
 	}
 }
