@@ -165,7 +165,7 @@ namespace Telsarel.Core.Ui
 
 			if (System.Math.Abs(reminder) > float.Epsilon)
 			{
-				ExtendedMaximum = (float)(lastValueBeforeMax + (MajorIntervalSpacing.Value - System.Math.Abs(reminder)));
+				ExtendedMaximum = (float)(lastValueBeforeMax + (reminder > 0 ? MajorIntervalSpacing.Value - reminder : -reminder));
 			}
 			else
 			{
@@ -182,7 +182,7 @@ namespace Telsarel.Core.Ui
 
 				if (Math.Abs(reminder2) > float.Epsilon)
 				{
-					ExtendedMinimum = (float)(lastValueAfterMin - (MajorIntervalSpacing.Value - Math.Abs(reminder2)));
+					ExtendedMinimum = (float)(lastValueAfterMin - (reminder2 > 0 ? reminder2 : MajorIntervalSpacing.Value + reminder2));
 				}
 				else
 				{
