@@ -62,11 +62,11 @@ namespace Telsarel.Core.Ui.ViewModels
                             return new CustomActionButton(b.IsVisibleFunc, b.IsEnabledFunc, (int)StandardActionId.Help,
                                 Resources.HelpButtonLabel, "");
                         default:
-                            // An unknown action id gives null, and the filter below would throw on
-                            // that null entry.
+                            // An unknown action id gives null, and that null entry is dropped before
+                            // it reaches the view.
                             return null;
                     }
-                }));
+                }).Where(button => button != null));
             StandardActionsViewSource.Filter = o => ((CustomActionButton)o).IsVisibleFunc();
 
             CustomActionCommand = new RelayCommand(InvokeCustomAction);
