@@ -310,12 +310,19 @@ namespace Telsarel.Core.Ui.ViewModels
                         MessageBoxImage.Question,
                         MessageBoxResult.Cancel);
 
-                    // The result of OnApplyInvoke is ignored, so a failed write still goes on to
-                    // close.
+                    // A failed write from OnApplyInvoke aborts a cancellable close and keeps the
+                    // changes pending; a close that cannot be cancelled reverts them and closes.
                     switch (messageBoxResult)
                     {
                         case MessageBoxResult.Yes:
-                            OnApplyInvoke();
+                            if (!OnApplyInvoke())
+                            {
+                                if (cancellable)
+                                {
+                                    return false;
+                                }
+                                OnCancelInvoke();
+                            }
                             break;
                         case MessageBoxResult.No:
                             OnCancelInvoke();
