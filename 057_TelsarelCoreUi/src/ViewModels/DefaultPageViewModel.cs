@@ -217,9 +217,9 @@ namespace Telsarel.Core.Ui.ViewModels
             }
             else
             {
-                // For offline pages the write uses the IActive set with the DActive bit cleared,
+                // For offline pages the write uses the DActive set that offline reads use,
                 // while online pages write both sets combined.
-                _dataSetFilter = Filter.IActive & ~Filter.DActive;
+                _dataSetFilter = Filter.DActive;
             }
 
             // Write data via generic data context which passes it to TM DataAccessLibrary
