@@ -301,6 +301,8 @@ namespace Telsarel.Core.Ui.ViewModels
                                 var respectiveParameter = (Data as DataAccess.Interfaces.ICoreParameterData).CoreDataProperties[vm.Name];
                                 if (vm.TrendChartViewModel.ProcessDataCollection[index].Value != null)
                                     dataList.Add(((double)vm.TrendChartViewModel.ProcessDataCollection[index].Value).CultureFormat(respectiveParameter.DataItem.DisplayFormat));
+                                else
+                                    dataList.Add(String.Empty);
                             });
                             csvFileWriter.WriteRow(dataList);
                         }
