@@ -160,9 +160,10 @@ namespace Telsarel.Core.Ui.ViewModels
 
                     var property = ((ICoreParameterData)Data).CoreDataProperties[p.Name];
 
-                    // The "0" prefix makes an empty or null value parse as 0; "12.5" becomes
-                    // "012.5", which is still 12.5.
-                    p.GaugeValue = Convert.ToDouble("0" + property.Value);
+                    // An empty or null value reads as 0; any other value, signed or not, is
+                    // parsed as it is.
+                    var rawValue = Convert.ToString(property.Value);
+                    p.GaugeValue = string.IsNullOrWhiteSpace(rawValue) ? 0 : Convert.ToDouble(rawValue);
 
                     p.ChartValues.Add(new MeasureModel
                     {
