@@ -114,7 +114,7 @@ namespace Telsarel.Core.Ui.ViewModels
             // the constant.
             if (ProcessDataCollection.Count > NumberOfTrendDataSamplesPer24Hours)
             {
-                ProcessDataCollection.RemoveAt(1);
+                ProcessDataCollection.RemoveAt(0);
             }
 
             ChartYAxisSettings = trendDataVm.ChartYAxisSettings;
