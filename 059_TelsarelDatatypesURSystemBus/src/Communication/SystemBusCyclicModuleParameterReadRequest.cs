@@ -53,8 +53,15 @@ namespace Telsarel.Datatypes.URSystemBus.Communication
         [DataMember(IsRequired = true)]
         public int Order { get; set; }
 
-        [DataMember(IsRequired = true)]
+        [IgnoreDataMember]
         public Type DataType { get; set; }
+
+        [DataMember(Name = "DataType", IsRequired = true)]
+        private string DataTypeName
+        {
+            get { return DataType == null ? null : DataType.AssemblyQualifiedName; }
+            set { DataType = value == null ? null : Type.GetType(value, true); }
+        }
 
         [DataMember(IsRequired = true)]
         public ushort BitLength { get; set; }
