@@ -10,6 +10,7 @@ namespace Telsarel.Datatypes.URSystemBus.Dtm
     /// <summary>
     /// Provides UR SystemBus device scan information (XmlSerializable).
     /// </summary>
+    [DataContract]
     public class SystemBusDeviceScanInfo : ProtocolDeviceScanInfo
     {
         /// <summary>
