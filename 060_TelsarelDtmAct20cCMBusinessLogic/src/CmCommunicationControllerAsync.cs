@@ -246,8 +246,29 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 
             // The device type check calls the locked request path directly, because this method
             // already runs inside the inner lock and the public path would deadlock on it.
-            DeviceTypeCheckResult deviceTypeCheckResult = await _deviceTypeTester.CheckDeviceTypeAsync(new DeviceConnection<CanOpenTransactionRequest, CanOpenTransactionResponse>(CommunicationRequestAsyncLocked)).ConfigureAwait(false);
-            ParentCommunication.SetDeviceTypeCheckResult(deviceTypeCheckResult);
+            DeviceTypeCheckResult deviceTypeCheckResult;
+            try
+            {
+                deviceTypeCheckResult = await _deviceTypeTester.CheckDeviceTypeAsync(new DeviceConnection<CanOpenTransactionRequest, CanOpenTransactionResponse>(CommunicationRequestAsyncLocked)).ConfigureAwait(false);
+                ParentCommunication.SetDeviceTypeCheckResult(deviceTypeCheckResult);
+            }
+            catch
+            {
+                try
+                {
+                    await ParentCommunication.DisconnectAsync(new CanOpenDisconnectRequest(response.CommunicationReference, true), null).ConfigureAwait(false);
+                }
+                catch (Exception ex)
+                {
+                    _dtmComponent.Logger.LogError(this, ex, "Exception during disconnect after device type check error.");
+                }
+                finally
+                {
+                    _communicationReference = null;
+                }
+
+                throw;
+            }
             
             if (deviceTypeCheckResult != DeviceTypeCheckResult.Supported)
             {
