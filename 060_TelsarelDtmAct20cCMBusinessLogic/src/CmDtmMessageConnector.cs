@@ -648,7 +648,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 					                      new MappingInfo()
 					                      {
 						                      Index = 0x2020,
-						                      SubIndex = 1,
+						                      SubIndex = 0,
 						                      DataSection = DataSection.TxPdo,
 						                      GroupLabel = "Condition Monitoring",
 						                      Label = GeneratedResources.DeviceOperationTime_Label,
