@@ -619,8 +619,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
         SubIndex = 0x02,
         Length = 1,
         EncodedData = 0x01,
-        ConvertToTargetType = CanOpenConversionFunctions.ConvertToUInt32,
-        ConvertFromTargetType = CanOpenConversionFunctions.ConvertFromUInt32,
+        ConvertToTargetType = CanOpenConversionFunctions.ConvertToUInt16,
+        ConvertFromTargetType = CanOpenConversionFunctions.ConvertFromUInt16,
       });
       result.Add("LockDevice", new CanOpenMapping<uint>
       {
