@@ -167,7 +167,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
         /// <summary>
         /// Handlers are detached first, so no further updates are sent. The event is then set,
-        /// which releases any connection-state handler blocked in Wait.
+        /// which marks the handler as unregistered.
         /// </summary>
         public void Unregister()
         {
@@ -360,7 +360,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
         /// <summary>
         /// The new state is sent to the screen first. On a long-time connection, this handler then
-        /// blocks the raising thread until Unregister sets the event.
+        /// checks the event without blocking the raising thread.
         /// </summary>
         private void HandleConnectionStateChanged(object sender, EventArgs e)
         {
@@ -370,7 +370,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
             if (newCommunicationState == CommunicationState.LongTimeConnected)
             {
-                _mre.Wait();
+                _mre.Wait(0);
             }
         }
 

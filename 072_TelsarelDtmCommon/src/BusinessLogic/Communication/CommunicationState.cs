@@ -31,7 +31,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         Uninitialized,
 
         /// <summary>
-        /// Device connection held open for a long operation (the CM observe page waits while in it)
+        /// Device connection held open for a long operation
         /// </summary>
         LongTimeConnected
     }
