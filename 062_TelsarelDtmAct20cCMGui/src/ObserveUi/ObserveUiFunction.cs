@@ -127,6 +127,8 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
       /// </summary>
       private async Task InitViewModelAsync()
       {
+         try
+         {
          var response =
             (InitObserveUiResponse)await this.UserInterfaceFunctionComponent.DtmUiMessaging.SendMessageAsync(new InitObserveUiRequest(this.UserInterfaceFunctionComponent.Function.InvokeId), null, System.Threading.CancellationToken.None).ConfigureAwait(false);
 
@@ -135,8 +137,12 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
          _viewModel.UpdateObserveData(response.ObserveData);
 
          _viewModel.MarkAsInitialized();
-         // Set last, so CloseAsync resumes only after the view model has been filled.
-         _initializedEvent.Set();
+         }
+         finally
+         {
+            // Set last, so CloseAsync resumes only after the view model has been filled or loading failed.
+            _initializedEvent.Set();
+         }
       }
 
       protected override async Task CloseAsync(IProgress<ProgressInfo> progress)
