@@ -15,10 +15,10 @@ namespace Telsarel.Dtm.Act20cCM.Shared.Messages
         }
 
         /// <summary>
-        /// Get-only and set once in the constructor, so the set cannot be swapped after the request
-        /// is built.
+        /// Set in the constructor, with a private setter for the serializer only, so the set cannot
+        /// be swapped from outside after the request is built.
         /// </summary>
         [DataMember]
-        public CmSimulationData SimulationData { get; }
+        public CmSimulationData SimulationData { get; private set; }
     }
 }
