@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 
 namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization {
@@ -22,9 +23,8 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization {
 		#region ILock members
 
 		public void ObtainWriteLock(int timeout) {
-			// The boolean result of WaitOne is not checked, so with a finite timeout the caller
-			// proceeds whether or not the slot was obtained.
-			_semaphore.WaitOne(timeout);
+			if (!_semaphore.WaitOne(timeout))
+				throw new TimeoutException("Timed out waiting for the write lock.");
 		}
 		
 		public void ReleaseWriteLock() {
@@ -32,7 +32,8 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization {
 		}
 		
 		public void ObtainReadLock(int timeout) {
-			_semaphore.WaitOne(timeout);
+			if (!_semaphore.WaitOne(timeout))
+				throw new TimeoutException("Timed out waiting for the read lock.");
 		}
 		
 		public void ReleaseReadLock() {
