@@ -345,9 +345,10 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
                 // The exception, including the one thrown on cancellation, is handed to the
                 // operation so that EndGenerateReport rethrows it.
                 operation.SetException(e);
+                return;
             }
 
-            // SetResult is also called after SetException, and for a null file name.
+            // SetResult is called only when no exception was set, also for a null file name.
             operation.SetResult(fileName);
         }
 
