@@ -272,7 +272,10 @@ namespace SydaRio.DtmManager.ParameterExposure
         {
             // True while at least one session of the function is open, because entries are removed
             // once their list empties.
-            return _openUiInfo.Any(keyValuePair => keyValuePair.Key == functionId);
+            lock (_openUiInfoLock)
+            {
+                return _openUiInfo.Any(keyValuePair => keyValuePair.Key == functionId);
+            }
         }
 
         #region Protected Methods and Properties
