@@ -56,8 +56,8 @@ namespace SydaRio.DtmManager.Utils {
       // other properties
       PropertyInfo[] propInfos = objectToBeSerializedType.GetProperties();
       foreach (PropertyInfo propInfo in propInfos) {
-        // Only properties marked DataMember are followed, since only those are serialized.
-        if (((DataMemberAttribute[])propInfo.GetCustomAttributes(typeof(DataMemberAttribute), true)).Length > 0) {
+        // Only properties marked DataMember and with a public getter are followed, since only those are serialized.
+        if (propInfo.GetGetMethod() != null && ((DataMemberAttribute[])propInfo.GetCustomAttributes(typeof(DataMemberAttribute), true)).Length > 0) {
           // The getter is called for real, so any side effects or exceptions in a getter happen
           // here as well.
           object value = propInfo.GetGetMethod().Invoke(objectToBeSerialized, null);
@@ -120,12 +120,10 @@ namespace SydaRio.DtmManager.Utils {
         if (item != null) {
           Type type = item.GetType();
 
-          // A type already seen is not walked again, so only the first item of each type has its
-          // members scanned.
-          if (!IsKnownType(knowTypes, type)) {
-            AddKnownType(knowTypes, type);
-            InnerGetKnownTypes(knowTypes, item);
-          }
+          // Every item has its members scanned, since items of one type may hold different
+          // subtypes; objects already walked end at the visited check.
+          AddKnownType(knowTypes, type);
+          InnerGetKnownTypes(knowTypes, item);
         }
       }
     }
