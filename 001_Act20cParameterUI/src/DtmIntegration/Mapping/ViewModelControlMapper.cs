@@ -1,6 +1,7 @@
 namespace Act20cParameterUI.DtmIntegration.Mapping
 {
     using System;
+    using System.Globalization;
     using SydaRio.DtmManager.DtmUi.ViewModel;
     using Act20cParameterUI.DtmIntegration.XmlEntities;
 
@@ -110,10 +111,11 @@ namespace Act20cParameterUI.DtmIntegration.Mapping
             }
             else if (validatorInfo.Type == "numericRange_double")
             {
-                // Same parsing rules, with fractional bounds allowed. Example: Min "0.5" and Max
-                // "20" give a range of 0.5 to 20.0.
-                double minimum = Convert.ToDouble(validatorInfo.Min, Helper.CurrentCulture);
-                double maximum = Convert.ToDouble(validatorInfo.Max, Helper.CurrentCulture);
+                // Fractional bounds are written with a decimal point in the layout XML, so they are
+                // parsed with the invariant culture. Example: Min "0.5" and Max "20" give a range
+                // of 0.5 to 20.0.
+                double minimum = Convert.ToDouble(validatorInfo.Min, CultureInfo.InvariantCulture);
+                double maximum = Convert.ToDouble(validatorInfo.Max, CultureInfo.InvariantCulture);
                 validator = new ValidatorNumericRangeDouble(minimum, maximum);
             }
 
