@@ -186,7 +186,7 @@ namespace ACT20MParameterInput.TempSensorType
             String subType = GetValue(cbSubType);
             // Writing only on change keeps the view model from raising SubType and reselecting the
             // same item.
-            if (ViewModelElement.SubType != subType)
+            if (cbSubType.SelectedIndex >= 0 && ViewModelElement.SubType != subType)
             {
                 ViewModelElement.SubType = subType;
             }
@@ -195,7 +195,7 @@ namespace ACT20MParameterInput.TempSensorType
         private void cbConnType_SelectedIndexChanged(object sender, EventArgs e)
         {
             String connType = GetValue(cbConnType);
-            if (ViewModelElement.ConnectionType != connType)
+            if (cbConnType.SelectedIndex >= 0 && ViewModelElement.ConnectionType != connType)
             {
                 ViewModelElement.ConnectionType = connType;
             }
