@@ -129,14 +129,16 @@ namespace ACT20MParameterInput.PR3114Observe
 		}
 
 		/// <summary>
-		/// Detaches only the panel view model and can be called repeatedly. The child control view
-		/// models keep their handlers.
+		/// Detaches the panel view model and its child control view models, and can be called
+		/// repeatedly.
 		/// </summary>
 		public void ReleaseViewModelElement()
 		{
 			if (_viewModel != null)
 			{
 				_viewModel.PropertyChanged -= HandleViewModelPropertyChanged;
+				foreach (ControlViewModel controlViewModel in _viewModel.Controls)
+					controlViewModel.PropertyChanged -= HandleViewModelPropertyChanged;
 				_viewModel = null;
 			}
 		}
