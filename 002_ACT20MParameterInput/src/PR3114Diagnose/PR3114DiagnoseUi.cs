@@ -30,6 +30,8 @@ namespace ACT20MParameterInput.PR3114Diagnose
             if (_viewModel != null)
             {
                 _viewModel.PropertyChanged -= HandleViewModelPropertyChanged;
+                foreach (ControlViewModel control in _viewModel.Controls)
+                    control.PropertyChanged -= HandleViewModelPropertyChanged;
                 _viewModel = null;
             }
         }
