@@ -6,6 +6,10 @@ namespace Act20cParameterUI.UiObserve
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DtmAccess.UpdateUi -= OnDtmAccessUpdateUi;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
