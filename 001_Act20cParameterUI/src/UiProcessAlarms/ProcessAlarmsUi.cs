@@ -376,6 +376,10 @@ namespace Act20cParameterUI.UiProcessAlarms
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DtmAccess.UpdateUi -= OnDtmAccessUpdateUi;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
