@@ -730,6 +730,10 @@ namespace Act20cParameterUI.UIConditionMonitoring
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                this.DtmAccess.UpdateUi -= OnDtmAccessUpdateUi;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
