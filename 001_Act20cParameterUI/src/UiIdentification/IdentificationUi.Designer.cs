@@ -15,6 +15,10 @@ namespace Act20cParameterUI.UiIdentification
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DtmAccess.UpdateUi -= OnDtmAccessUpdateUi;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
