@@ -59,7 +59,7 @@ namespace Act20cParameterUI.Tests
                 "vOutputRangeBackup", "linResLowBackup", "temperatureLowBackup", "voltageRangeBackup", "displayLowBackup",
                 "calibRangeLowBackup", "calibRangeHighBackup", "useCalibBackup" })
                 dtm.TagValues[tag] = "0";
-            dtm.TagValues["outputTypeBackup"] = "1";
+            dtm.TagValues["outputTypeBackup"] = "0";   // current output (0), as on the output page
             dtm.TagValues["iOutputRangeBackup"] = "1";
             dtm.TagValues["currentRangeBackup"] = "1";
             dtm.TagValues["linResHighBackup"] = "100";
