@@ -35,6 +35,12 @@ namespace Act20cParameterUI.Tests
 
                 Assert.Equal("NEW", dtm[1, EParameterIdentifier.EId_PID_COMMENT]);
                 Assert.Equal(1, dtm.Published);
+
+                // An edit not yet applied survives a later read completion of the same session.
+                Frame.Type(page.Controls.Find("fdtComment", true)[0], "EDITED");
+                dtm.Control.UpdateUI((int)ERequestType.RT_READ, "SUCCESS");
+                Frame.Pump();
+                Assert.Equal("EDITED", Frame.TextOf(page.Controls.Find("fdtComment", true)[0]));
             }
         }
 
@@ -114,6 +120,25 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(new[] { System.Tuple.Create(1u, EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, "1") }, dtm.Writes.ToArray());
             }
         }
+
+        [Fact]
+        public void OutputInVoltageModeShowsHoldLastValid()
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_SELECT_TYPE, (int)EAnalogOutputType.AOT_VOLTAGE);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_LOW_VAL, 0);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_HIGH_VAL, 10000);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_MODE, (int)EAnalogOutputFailsafeModeType.AOFMT_HOLD_LAST_VALID);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_MA, 0);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_V, 0);
+            dtm.Set(EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, 0);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PARAMS_ONLINE_OUTPUT");
+                var action = page.Controls.Find("fdtListboxErrorAction", true)[0].Controls.OfType<ComboBox>().First();
+                Assert.Equal("analogOutputVoltageHoldLastValidAO", action.Text);
+            }
+        }
     
         [Fact]
         public void ObservePollsAndShowsProcessValues()
@@ -141,6 +166,36 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(12.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogIn", true)[0])));
                 Assert.Equal(8.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogOut", true)[0])));
                 Assert.Equal((5.0).ToString("F1"), page.Controls.Find("MainDisplay", true)[0].Controls.Find("ValueControl", true)[0].Text);
+            }
+        }
+
+        [Theory]
+        [InlineData(6, 7, 300.0)]     // 5 l/s is 300 l/min
+        [InlineData(9, 10, 0.005)]    // 5 l is 0.005 m3
+        [InlineData(12, 11, 5000.0)]  // 5 t is 5000 kg
+        public void ObserveSecondDisplayConvertsTheMainValue(int unit, int secondUnit, double expected)
+        {
+            var dtm = new DtmStandIn();
+            dtm.Set(EParameterIdentifier.P_INPUT_TYPE, 0x30);
+            dtm.Set(EParameterIdentifier.P_USER_DEFINED_LOW, 4000);
+            dtm.Set(EParameterIdentifier.P_USER_DEFINED_HIGH, 20000);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_UNIT, unit);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_2ND_UNIT, secondUnit);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_FORMAT, 3);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_LOWER_LIMIT, 0);
+            dtm.Set(EParameterIdentifier.P_DISPLAY_UPPER_LIMIT, 10000);
+            dtm.Set(EParameterIdentifier.PO_AO_Signal, 0x30);
+            dtm.Set(EParameterIdentifier.PO_AO_4mA, 4000);
+            dtm.Set(EParameterIdentifier.PO_AO_20mA, 20000);
+            dtm.Set(EParameterIdentifier.PAUXOBSERVE_Input, 12000);
+            dtm.Set(EParameterIdentifier.PAUXOBSERVE_Output, 8000);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_OBSERVE");
+                System.Threading.Thread.Sleep(300);
+                Frame.Pump();
+
+                Assert.Equal(expected, double.Parse(page.Controls.Find("SecondDisplay", true)[0].Controls.Find("ValueControl", true)[0].Text));
             }
         }
     
@@ -171,6 +226,19 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(1, state("parameterShortCircuitAtAI"));          // Good: configured, not raised
                 Assert.Equal(3, state("parameterSensorSupplyOverloadAtAI"));  // OutOfSpecification
                 Assert.Equal(0, state("parameterOutOfParameterizedRange"));   // None: not configured
+            }
+        }
+
+        [Fact]
+        public void DiagnosisRetriesTheRealTimeReadAfterAFailedReply()
+        {
+            var dtm = new DtmStandIn { RequestReply = "Fail" };
+            using (var frame = Open(dtm))
+            {
+                frame.Open("UI_TEXT_NAVIGATION_AREA_DIAGNOSIS");
+                for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+
+                Assert.True(dtm.Requests.Count(r => r == ERequestType.eREAD_RT_TAB) >= 2);
             }
         }
     
@@ -233,6 +301,20 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal("RedOn", light("highSate"));
                 Assert.Equal("GreenOn", light("highHighSate"));
                 Assert.Equal("GreenOn", light("lowSate"));
+            }
+
+            dtm = new DtmStandIn();   // the limits read, the process value does not
+            dtm.Set(EParameterIdentifier.EParameterIdentifierLowLowMeasurementLimit, 4000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierLowMeasurementLimit, 6000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierHighMeasurementLimit, 16000);
+            dtm.Set(EParameterIdentifier.EParameterIdentifierHighHighMeasurementLimit, 18000);
+            using (var frame = Open(dtm))
+            {
+                var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PROCESS_ALARMS");
+                System.Threading.Thread.Sleep(300);
+                Frame.Pump();
+
+                Assert.Equal(SydaRio.DtmManager.DtmUi.ViewModel.ParameterState.InvalidValue, ((IParameterView)page).PageState);
             }
         }
 
