@@ -464,13 +464,24 @@ namespace SydaRio.DtmManager.Communication
                     // Unlike GetConnection, this path does not check whether the state is
                     // CommunicationAllowed before connecting.
                     ConnectRequest connectRequest = CreateConnectRequest();
-                    ConnectionAsyncResult = GetParentChannel().BeginConnect(
-                        connectRequest,
-                        ConnectAbortCallback,
-                        null,
-                        ConnectCallback,
-                        null);
+                    // Set before BeginConnect, so a connect callback that runs at once is not
+                    // overwritten by Connecting.
+                    CommunicationManagerState previousState = _state;
                     SetState(CommunicationManagerState.Connecting);
+                    try
+                    {
+                        ConnectionAsyncResult = GetParentChannel().BeginConnect(
+                            connectRequest,
+                            ConnectAbortCallback,
+                            null,
+                            ConnectCallback,
+                            null);
+                    }
+                    catch
+                    {
+                        SetState(previousState);
+                        throw;
+                    }
                 }
             }
             else if (onlineConnectMode == ConnectMode.Simulation)
