@@ -114,9 +114,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
 			var v = (TValueType) other.GetValue();
 			// Values are compared with the default equality comparer for the type.
 			if(!EqualityComparer<TValueType>.Default.Equals(v, this.Value)) { return false; }
-			// Captions must be the very same ResourceToken instance; two tokens with the same text
-			// but different instances make the values unequal.
-			if(!ReferenceEquals(other.Caption, this.Caption)) { return false; }
+			// Captions are compared by value, so equal text held in a different token instance
+			// does not make the values unequal.
+			if(!Equals(other.Caption, this.Caption)) { return false; }
 			// Index and Tag are not compared, so entries that differ only in those count as equal.
 			return true;
 		}
