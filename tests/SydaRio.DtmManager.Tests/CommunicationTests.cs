@@ -1,5 +1,7 @@
 using System.Linq;
 using Cynorix.Datatypes;
+using Cynorix.Dtm;
+using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.DataAccess;
 using Fdt;
@@ -27,6 +29,20 @@ namespace SydaRio.DtmManager.Tests
 
             Assert.Equal(215u, ((UIntOnlineParameter)workingCopy.ParameterAccess.GetParameter("Temperature")).Value);
             Assert.Equal(300, slave.Registers[11]);
+        }
+
+        [Fact]
+        public void ConnectRefusedAtOnceFailsTheConnectionRequest()
+        {
+            var deviceModel = new ModbusDeviceModel();
+            deviceModel.Initialize(TestDeviceModel.CreateComponent(new ParentChannel(new ModbusSlave(), refuseConnect: true)), DatasetState.NewInstance, null, null);
+            deviceModel.CommunicationController.StartCommunication(ConnectMode.Normal);
+
+            var provider = deviceModel.CommunicationProvider;
+            var connection = provider.BeginGetConnection(null, null);
+
+            Assert.True(connection.AsyncWaitHandle.WaitOne(5000), "The connection request still waits for a connect the parent channel refused.");
+            Assert.Throws<FdtOperationFailedException>(() => provider.EndGetConnection(connection));
         }
 
         [Fact]

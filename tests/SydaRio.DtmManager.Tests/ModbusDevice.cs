@@ -22,10 +22,13 @@ namespace SydaRio.DtmManager.Tests
     internal class ParentChannel : IParentCommunicationChannel, IParentCommunication
     {
         private readonly ModbusSlave _slave;
+        private readonly bool _refuseConnect;
 
-        public ParentChannel(ModbusSlave slave)
+        /// <param name="refuseConnect">Refuses every connect at once, calling back on the caller's thread inside BeginConnect.</param>
+        public ParentChannel(ModbusSlave slave, bool refuseConnect = false)
         {
             _slave = slave;
+            _refuseConnect = refuseConnect;
         }
 
         public IParentCommunication Communication
@@ -53,6 +56,16 @@ namespace SydaRio.DtmManager.Tests
 
         public IAsyncResult BeginConnect(ConnectRequest request, AbortCallback abortCallback, ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
+            if (_refuseConnect)
+            {
+                var refused = new TaskCompletionSource<ConnectResponse>(asyncState);
+                refused.SetException(new InvalidOperationException("Connection refused."));
+                if (callback != null)
+                {
+                    callback(refused.Task);
+                }
+                return refused.Task;
+            }
             return Done(new ConnectResponse { CommunicationReference = Guid.NewGuid() }, callback, asyncState);
         }
 
