@@ -37,6 +37,42 @@ namespace SydaRio.DtmManager.Tests
         }
 
         [Fact]
+        public void OfflineDatasetKeepsTheLabelAndUnitItWasSavedWith()
+        {
+            var component = TestDeviceModel.CreateComponent();
+            var first = new TestDeviceModel();
+            first.Initialize(component, DatasetState.NewInstance, null, null);
+            var workingCopy = first.OfflineDataset.CreateWorkingCopy();
+            var speed = (IntOfflineParameter)workingCopy.ParameterAccess.GetParameter("Speed");
+            speed.Label = new SydaRio.DtmManager.Globalization.ResourceToken("Belt speed");
+            speed.Unit = new SydaRio.DtmManager.Globalization.ResourceToken("mm/s");
+            workingCopy.CommitChanges();
+            first.SaveOfflineDatasetWithTransaction();
+
+            var second = new TestDeviceModel();
+            second.Initialize(component, DatasetState.Loaded, null, null);
+
+            var loaded = (IntOfflineParameter)second.OfflineDataset.ParameterAccess.GetParameter("Speed");
+            Assert.Equal("Belt speed", loaded.Label.ConstantValue);
+            Assert.Equal("mm/s", loaded.Unit.ConstantValue);
+        }
+
+        [Fact]
+        public void InstanceDataWriteMarksTheDatasetModifiedInDtm()
+        {
+            var deviceModel = new TestDeviceModel();
+            deviceModel.Initialize(TestDeviceModel.CreateComponent(), DatasetState.NewInstance, null, null);
+            var instanceData = (TestInstanceData)deviceModel.InstanceData;
+            bool? reported = null;
+            instanceData.ModifiedInDtmChanged += (systemTag, modified) => reported = modified;
+
+            instanceData.EndWrite(instanceData.BeginWrite(new FdtList<WriteRequest>(new WriteRequest("Speed", new IntValue(33))), null, null, null));
+
+            Assert.Equal(ModificationInDtm.ModifiedInDtm, instanceData.ModifiedInDtm);
+            Assert.True(reported);
+        }
+
+        [Fact]
         public void InstanceDataWritesAndReadsParameters()
         {
             var deviceModel = new TestDeviceModel();

@@ -7,6 +7,7 @@ using SydaRio.DtmManager.Parameter.Model;
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Transaction;
+using SydaRio.DtmManager.Parameter.Model.Core.Extensions.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.Types;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Offline;
@@ -126,6 +127,32 @@ namespace SydaRio.DtmManager.Tests
             model.Rollback();
 
             Assert.Equal("before", model.ReadAccess.GetValue(path));
+        }
+
+        [Fact]
+        public void WorkingCopyCreatesAndRemovesElementsBeforeTheCommit()
+        {
+            var model = new DataModel();
+            var p = model.WriteAccess.CreateNode(PathFactory.CreatePartial("P"), "node", StorageClass.Dynamic);
+            var q = model.WriteAccess.CreateNode(PathFactory.CreatePartial("Q"), "node", StorageClass.Dynamic);
+            var p1 = model.WriteAccess.CreateValue(PathFactory.Create(p, (ushort)1), "a", StorageClass.Dynamic, new StringType(), null);
+            model.WriteAccess.SetValue(p1, "before");
+            var workingCopy = new DataModelWorkingCopy(model);
+
+            var p2 = workingCopy.WriteAccess.CreateValue(PathFactory.Create(p, (ushort)2), "b", StorageClass.Dynamic, new StringType(), null);
+            workingCopy.WriteAccess.SetValue(p2, "new");
+            workingCopy.WriteAccess.Remove(p1);
+            workingCopy.WriteAccess.CreateValue(p1, "a", StorageClass.Dynamic, new StringType(), null);
+            workingCopy.WriteAccess.SetValue(p1, "again");
+            workingCopy.WriteAccess.CreateValue(PathFactory.Create(q, (ushort)1), "c", StorageClass.Dynamic, new StringType(), null);
+            workingCopy.WriteAccess.Remove(q);
+
+            Assert.Equal("new", workingCopy.ReadAccess.GetValue(p2));
+            Assert.Equal("again", workingCopy.ReadAccess.GetValue(p1));
+            workingCopy.CommitChanges();
+            Assert.Equal("new", model.ReadAccess.GetValue(p2));
+            Assert.Equal("again", model.ReadAccess.GetValue(p1));
+            Assert.False(model.ReadAccess.IsValidPath(q));
         }
 
         [Fact]
