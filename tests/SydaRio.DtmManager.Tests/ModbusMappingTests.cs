@@ -7,6 +7,7 @@ using Fdt;
 using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.Communication.Modbus;
 using SydaRio.DtmManager.Communication.Modbus.ParameterMapping;
+using SydaRio.DtmManager.Communication.Modbus.Utils;
 using SydaRio.DtmManager.DtmUiMessages.Modbus;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model;
@@ -97,6 +98,15 @@ namespace SydaRio.DtmManager.Tests
             Assert.Equal(-123456, ModbusMappingConverters.ConvertToInt32(ModbusMappingConverters.ConvertFromInt32(-123456, 0, 32), 0, 32));
             Assert.Equal(2.5f, ModbusMappingConverters.ConvertToSingle(ModbusMappingConverters.ConvertFromSingle(2.5f, 0, 32), 0, 32));
             Assert.Equal((byte)0xAB, ModbusMappingConverters.ConvertToByte(new ushort[] { 0xAB00 }, 8, 8));
+        }
+
+        [Fact]
+        public void BitFieldsCrossingAByteBorderAreExtractedRightAligned()
+        {
+            // Bits 6..9 (MSB first) of 0x03 0xC0 are 1111; bits 4..15 of 0x0A 0xBC are 0xABC.
+            Assert.Equal(new byte[] { 0x0F }, BitOperations.ExtractByteData(new byte[] { 0x03, 0xC0 }, 6, 4));
+            Assert.Equal(15u, BitOperations.ConvertToUInt(BitOperations.Swap(BitOperations.ExtractByteData(new byte[] { 0x03, 0xC0 }, 6, 4))));
+            Assert.Equal(0xABCu, BitOperations.ConvertToUInt(BitOperations.Swap(BitOperations.ExtractByteData(new byte[] { 0x0A, 0xBC }, 4, 12))));
         }
 
         [Fact]
