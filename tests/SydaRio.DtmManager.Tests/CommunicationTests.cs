@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using Cynorix.Communication.Modbus;
 using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
@@ -6,6 +8,8 @@ using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.DataAccess;
 using Fdt;
 using SydaRio.DtmManager.Communication;
+using SydaRio.DtmManager.Communication.Modbus;
+using SydaRio.DtmManager.DtmUiMessages.Modbus;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using Xunit;
 
@@ -58,6 +62,22 @@ namespace SydaRio.DtmManager.Tests
             Assert.Equal(42u, read.Single().DataValue.Value);
             Assert.Null(written.Single().ErrorInfo);
             Assert.Equal(77, slave.Registers[11]);
+        }
+
+        [Fact]
+        public void ModbusServiceJobSendsEachQueuedRequestOnce()
+        {
+            var slave = new ModbusSlave();
+            var deviceModel = ModbusDeviceModel.Online(slave);
+            var job = new ModbusServiceCommunicationJob(deviceModel.CommunicationProvider, deviceModel.DtmComponent.DtmOperation);
+
+            job.AddModbusServiceRequest(new ModbusServiceRequest(Guid.NewGuid(), new ModbusWriteSingleRegisterRequest { Id = "first", OutputAddress = 20, SingleRegister = 1 }));
+            job.EndExecute(job.BeginExecute(null, null, null));
+            job.AddModbusServiceRequest(new ModbusServiceRequest(Guid.NewGuid(), new ModbusWriteSingleRegisterRequest { Id = "second", OutputAddress = 21, SingleRegister = 2 }));
+            var responses = job.EndExecute(job.BeginExecute(null, null, null));
+
+            Assert.Equal(new[] { "first", "second" }, slave.RequestIds);
+            Assert.Equal("second", responses.Single().ModbusResponse.Id);
         }
     }
 }
