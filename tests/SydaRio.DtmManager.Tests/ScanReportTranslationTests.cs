@@ -30,6 +30,19 @@ namespace SydaRio.DtmManager.Tests
             Assert.Equal(TestNetworkData.ModbusTcp, scanInfo.BusProtocolId);
         }
 
+        [Fact]
+        public void HardwareScanSendsNothingWhenTheConnectionFails()
+        {
+            // The DTM is not set online, so the connection is refused.
+            var slave = new ModbusSlave();
+            var deviceModel = new ModbusDeviceModel();
+            deviceModel.Initialize(TestDeviceModel.CreateComponent(new ParentChannel(slave)), DatasetState.NewInstance, null, null);
+            var hardwareInformation = (TestHardwareInformation)deviceModel.HardwareInformation;
+
+            Assert.ThrowsAny<Exception>(() => hardwareInformation.EndHardwareScan(hardwareInformation.BeginHardwareScan(TestNetworkData.ModbusTcp, null, null, null)));
+            Assert.Empty(slave.RequestIds);
+        }
+
         private class Reports : ReportingBase
         {
             public Reports(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
