@@ -481,10 +481,12 @@ namespace AppDomainExtension.LifetimeWrapper
 
         /// <summary>
         /// A new wrapper is created on every call, even for a roleId that was requested before.
+        /// A role the DTM does not support stays null.
         /// </summary>
         public Cynorix.Dtm.IDtmRoleAccess GetDtmRoleAccess(Guid roleId)
         {
-            return new DtmRoleAccessLifetimeWrapper((DtmRoleAccessProxy)this.Proxy.GetDtmRoleAccess(roleId));
+            var value = this.Proxy.GetDtmRoleAccess(roleId);
+            return value != null ? new DtmRoleAccessLifetimeWrapper((DtmRoleAccessProxy)value) : null;
         }
     }
 }
