@@ -46,10 +46,10 @@ public void Dispose() {
 Proxy.Dispose();
 }
 /// <summary>
-/// The result is always wrapped. The cast throws InvalidCastException if the proxy returns an
-/// object other than a DtmProxyRoleAccessProxy.
+/// A non-null result is wrapped; null stays null. The cast throws InvalidCastException if the
+/// proxy returns an object other than a DtmProxyRoleAccessProxy.
 /// </summary>
 public Fdt.Frame.IDtmProxyRoleAccess GetDtmProxyRoleAccess(System.Guid  roleId) {
-return new DtmProxyRoleAccessLifetimeWrapper((DtmProxyRoleAccessProxy)Proxy.GetDtmProxyRoleAccess(roleId));}
+var tempObj = Proxy.GetDtmProxyRoleAccess(roleId); if(tempObj != null) { return new DtmProxyRoleAccessLifetimeWrapper((DtmProxyRoleAccessProxy)tempObj); } return null;}
 }
 }
