@@ -114,9 +114,10 @@ namespace AppDomainExtension
 
         public IDtmProxyRoleAccessRemoteable GetDtmProxyRoleAccess(ParameterCarrier<Guid> roleId)
         {
-            // The role id is unwrapped before the real call. Unlike the property getters, the
-            // result is wrapped without a null check.
-            return new DtmProxyRoleAccessMarshaller(this.RealObject.GetDtmProxyRoleAccess(SafeGet<Guid>(roleId)));
+            // The role id is unwrapped before the real call. As in the property getters, a null
+            // result is passed as null.
+            var roleAccess = this.RealObject.GetDtmProxyRoleAccess(SafeGet<Guid>(roleId));
+            return roleAccess == null ? null : new DtmProxyRoleAccessMarshaller(roleAccess);
         }
 
     }
