@@ -105,6 +105,16 @@ namespace AppDomainExtension.Tests
         }
 
         [Fact]
+        public void ARoleTheDtmDoesNotOfferIsNull()
+        {
+            using (var manager = Manager(AppDomainCreationMode.SharedAppDomain))
+            {
+                IDtm dtm = Load(manager, Root);
+                Assert.Null(dtm.GetDtmRoleAccess(Guid.NewGuid()));
+            }
+        }
+
+        [Fact]
         public void DisposeUnloadsTheDomains()
         {
             IDtm dtm;
