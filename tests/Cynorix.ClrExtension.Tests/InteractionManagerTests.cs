@@ -91,6 +91,28 @@ namespace Cynorix.ClrExtension.Tests
         }
 
         [Fact]
+        public void AThrowingProgressCallbackLeavesTheDispatchThreadRunning()
+        {
+            using (IDisposable manager = new InteractionManager(new InteractionManagerConfiguration()))
+            {
+                IDtm dtm = ((IInteractionManager)manager).LoadDtm(DtmRoot, Reference(typeof(SampleDtm).FullName));
+                var callbackDone = new ManualResetEvent(false);
+                var eventDone = new ManualResetEvent(false);
+                dtm.OnlineStateChanged += (tag, state, error) => eventDone.Set();
+
+                IAsyncResult asyncResult = dtm.BeginConfiguration(
+                    (info, state) => { throw new InvalidOperationException("progress view closed"); },
+                    ar => callbackDone.Set(),
+                    null);
+                Assert.True(callbackDone.WaitOne(Wait));
+                dtm.EndConfiguration(asyncResult);
+                dtm.Run();
+                Assert.True(eventDone.WaitOne(Wait));
+                ((IDisposable)dtm).Dispose();
+            }
+        }
+
+        [Fact]
         public void LoadFailsForAMissingFileOrAClassThatIsNoDtm()
         {
             using (IDisposable manager = new InteractionManager(new InteractionManagerConfiguration()))
