@@ -33,6 +33,19 @@ namespace Cynorix.ClrExtension.Tests
         public List<Item> More { get; set; }
     }
 
+    [DataContract(IsReference = true)]
+    public class Node
+    {
+        [DataMember]
+        public Node Parent { get; set; }
+
+        [DataMember]
+        public List<Node> Children { get; set; }
+
+        [DataMember]
+        public Item Hidden { internal get; set; }
+    }
+
     public class MessageTests
     {
         // What the transport does with an envelope: binary serialization across the pipe.
@@ -98,6 +111,17 @@ namespace Cynorix.ClrExtension.Tests
             var copy = DataContractHelper.Deserialize<ItemHolder>(typeof(ItemHolder), knownTypes.ToArray(), xml);
             Assert.Equal(2, ((CountedItem)copy.More[0]).Count);
             Assert.Throws<SerializationException>(() => DataContractHelper.Serialize(holder));
+        }
+
+        [Fact]
+        public void KnownTypesOfATreeWithParentLinksAndAnInternalGetter()
+        {
+            var root = new Node { Children = new List<Node>(), Hidden = new CountedItem() };
+            root.Children.Add(new Node { Parent = root, Children = new List<Node>() });
+
+            var knownTypes = new KnownTypesAnalyzer().GetKnownTypes(root);
+
+            Assert.Contains(typeof(Node), knownTypes);
         }
     }
 }
