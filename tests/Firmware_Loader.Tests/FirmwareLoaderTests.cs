@@ -65,6 +65,19 @@ namespace Firmware_Loader.Tests
         }
 
         [Fact]
+        public void NewerDeviceFirmwareIsKeptWhenTheUserDeclines()
+        {
+            using(var loader = new Loader())
+            {
+                loader.Load(Wfi.Make("swi-0003536-h.bin", Image(100), "1.1.0"));
+                var validation = new VersionValidation();
+                validation.DeviceVersion.Add(new Version(2, 0, 0));
+                loader.Answer(System.Windows.Forms.DialogResult.No);
+                Assert.NotEqual(Resources.UpdatePossible, validation.CheckAllVersions());
+            }
+        }
+
+        [Fact]
         public void OnlyFtdiPortsAreOffered()
         {
             using(var device = new FirmwareTarget())

@@ -75,6 +75,24 @@ namespace Firmware_Loader.Tests
             return box != null;
         }
 
+        /// <summary>Presses the answer's button in the next message box the window's thread shows.</summary>
+        internal void Answer(DialogResult answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var button = Application.OpenForms.Cast<Form>().Where(form => form != Window)
+                    .SelectMany(form => form.Controls.OfType<Button>())
+                    .FirstOrDefault(b => b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString());
+                if(button != null)
+                {
+                    timer.Dispose();
+                    button.PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
         public void Dispose()
         {
             foreach(var name in new[] { "_restartTimeout", "_restartErrorTimeout", "_restartEraseTimeout" })
