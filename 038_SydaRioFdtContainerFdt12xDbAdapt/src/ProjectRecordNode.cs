@@ -43,6 +43,15 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 
         protected ProjectRecordNode(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
+        // Used by the base Clone, which creates the instance without arguments.
+        private ProjectRecordNode()
+        {
+            CollectionChangeEventHandler handler = new CollectionChangeEventHandler(this.SchemaChanged);
+
+            this.Tables.CollectionChanged += handler;
+            this.Relations.CollectionChanged += handler;
+        }
+
         public ProjectRecordNode(string projectName, bool passThrough, bool externalMode, DBAdapterRoot dbRoot, DataAccessModeEnum dataAccessMode)
         {
             m_dataAccessMode = dataAccessMode;
@@ -359,6 +368,12 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
         public override DataSet Clone()
         {
             ProjectRecordNode cln = ((ProjectRecordNode)(base.Clone()));
+            cln.m_projectID = m_projectID;
+            cln.m_projectName = m_projectName;
+            cln.m_passThroughMode = m_passThroughMode;
+            cln.m_externalMode = m_externalMode;
+            cln.m_dbRoot = m_dbRoot;
+            cln.m_dataAccessMode = m_dataAccessMode;
             cln.InitVars();
 
             return cln;
