@@ -493,8 +493,11 @@ namespace OEMFDTContainer.Controls
       try
       {
         UpdateProgressOfNodes(0, null, dtmID, m_networkView.Nodes);
-        NetworkViewTreeNode treeNode = FindTreeNode(dtmID, m_networkView.Nodes);
-        AssignNodeContextMenu(treeNode);
+        NetworkViewTreeNode treeNode = m_networkView.SelectedNode as NetworkViewTreeNode;
+        if (treeNode != null && treeNode.DtmId == dtmID)
+        {
+          AssignNodeContextMenu(treeNode);
+        }
       }
       catch (Exception exception)
       {
@@ -510,8 +513,11 @@ namespace OEMFDTContainer.Controls
                                                                                                                                           }));
       stringBuilder.Append(xmlScanResult);
       _envGui.ShowDialog(string.Empty, stringBuilder.ToString(), "Topology scan finished", DTMDialog.MessageButtonsEnum.msgButtonsOK, DTMDialog.MessageTypeEnum.msgInformation, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtonsOK1, null, null);
-      NetworkViewTreeNode node = FindTreeNode(dtmID, m_networkView.Nodes);
-      AssignNodeContextMenu(node);
+      NetworkViewTreeNode node = m_networkView.SelectedNode as NetworkViewTreeNode;
+      if (node != null && node.DtmId == dtmID)
+      {
+        AssignNodeContextMenu(node);
+      }
     }
 
     protected void dtmNodeMenuChannels_Click(object sender, System.EventArgs eventArgs)
