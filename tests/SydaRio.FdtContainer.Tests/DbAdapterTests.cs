@@ -92,6 +92,27 @@ namespace SydaRio.FdtContainer.Tests
         }
 
         [Fact]
+        public void DeleteLeftUnsavedIsDroppedWithTheClosedFile()
+        {
+            string file = Path.Combine(_dir, "plant.sdf");
+            using (var adapter = NewAdapter())
+            {
+                adapter.CreateProjectFile(file);
+                adapter.CreateProjectRecord("Plant", new UserInformation()).Dispose();
+                adapter.SaveProjectFile();
+                adapter.DeleteProjectRecord("Plant");
+                adapter.CloseProjectFile();
+
+                // Saving the file opened next must not run the delete that was never saved.
+                Assert.True(adapter.OpenProjectFile(file, DataAccessModeEnum.DataAccessModeReadWrite));
+                adapter.SaveProjectFile();
+                adapter.CloseProjectFile();
+                Assert.True(adapter.OpenProjectFile(file, DataAccessModeEnum.DataAccessModeReadWrite));
+                Assert.Equal(new[] { "Plant" }, adapter.ProjectNames);
+            }
+        }
+
+        [Fact]
         public void CatalogueIconsAndBitmapsAreWrittenAndReadBack()
         {
             var typeInfoId = Guid.NewGuid();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using OEMFDTContainer.Runtime;
 using SydaRio.FdtContainer.Fdt12xDbAdapter;
 using SydaRio.FdtContainer.Fdt12xDbAdapter.Callbacks;
@@ -62,6 +63,39 @@ namespace SydaRio.FdtContainer.Tests
                 Assert.Equal(new byte[] { 7, 7 }, project.DTMTable[dtmId].LoadDTMData(dtmId));
                 Assert.Equal("<dtm>x</dtm>", project.DTMTable[dtmId].LoadCustomAttributes(dtmId));
                 Assert.Equal(new byte[] { 5 }, project.TopologyTable[nodeId].LoadEngineeringData(nodeId));
+                project.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ProjectSavedShorterLeavesAWellFormedFile()
+        {
+            string file = Path.Combine(_dir, "plant.xml");
+            UserInformation lockedBy;
+            using (var root = new DBAdapterRoot(false, false, _dir))
+            {
+                IProjectRecord project = ((IDBAdapter)new SimpleDBAdapter(root)).CreateNewProjectRecord(file, _user);
+                project.Lock(_user, out lockedBy);
+                IDTMRecord big = project.DTMTable.Add("big");
+                big.Lock(_user, out lockedBy);
+                big.SaveDTMData("big", new byte[2000]);
+                big.Unlock();
+                project.DTMTable.Add("small");
+                root.SaveProject(project.ProjectID);
+                // The second save writes less than the first one did.
+                project.DTMTable.RemoveDTM("big");
+                root.SaveProject(project.ProjectID);
+                project.Dispose();
+            }
+
+            // No bytes of the longer first save may stay behind the document.
+            Assert.Equal(2, System.Xml.Linq.XDocument.Load(file).Root.Elements().Count());
+            using (var root = new DBAdapterRoot(false, false, _dir))
+            {
+                UserInformation[] others;
+                IProjectRecord project = ((IDBAdapter)new SimpleDBAdapter(root)).GetProjectRecord(file, _user, DataAccessModeEnum.DataAccessModeReadWrite, out others);
+                Assert.Equal(1, project.DTMTable.Count());
+                Assert.NotNull(project.DTMTable["small"]);
                 project.Dispose();
             }
         }
