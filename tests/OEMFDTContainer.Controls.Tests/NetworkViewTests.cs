@@ -164,6 +164,23 @@ namespace OEMFDTContainer.Controls.Tests
         }
 
         [Fact]
+        public void NodeMenuShowsTheStatesOfTheSelectedDtm()
+        {
+            Host.Run(() =>
+            {
+                var net = new Net().WithCbxAndMonitor();
+                net.Select(net.Root.Nodes[0].Nodes[0]);
+                net.ClickMenu("Connect");
+                Func<string, MenuItem> item = text => net.Tree.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
+                Assert.False(item("Connect").Enabled);
+                Assert.True(item("Disconnect").Enabled);
+                net.ClickMenu("Disconnect");
+                Assert.True(item("Connect").Enabled);
+                Assert.False(item("Disconnect").Enabled);
+            }, OkOnChannelDialog);
+        }
+
+        [Fact]
         public void SavesAndReopensTheProject()
         {
             Host.Run(() =>

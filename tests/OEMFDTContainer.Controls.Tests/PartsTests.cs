@@ -51,6 +51,21 @@ namespace OEMFDTContainer.Controls.Tests
         }
 
         [Fact]
+        public void FunctionMenuDropsTemplateEntriesTheDtmDoesNotOffer()
+        {
+            DTMCatalog catalog = Host.Catalog();
+            IDTMListItem monitor = new FrameProject(catalog, null).DTMs.AddDtm(TypeInfoProvider.Create(catalog.DeviceTypes[2]));
+            Host.Run(() =>
+            {
+                var ctrl = new DTMFunctionMenuCtrl();
+                ctrl.LoadMenuTemplate(Template.Replace("</MenuTemplate>",
+                    "<SubMenu appID='tools' caption='Tools'><StandardMenu appID='fdtDiagnosis'/></SubMenu></MenuTemplate>"));
+                ContextMenu menu = ctrl.BuildMenu(monitor.OpenDTM());
+                Assert.Equal(new[] { "Parameter...", "-", "More" }, menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+            });
+        }
+
+        [Fact]
         public void DevicePropertiesComeFromFdt12AndFdt2TypeXml()
         {
             DeviceTypeInfoEntry entry = Host.Catalog().DeviceTypes[2];
