@@ -246,6 +246,11 @@ namespace Telsarel.Core.Communications
                         }
                         //Get the resonse payload
                         var value = modbusFunction.GetValue(protocolEntries, response.Data.ToByteArray());
+                        if (value == null)
+                        {
+                            Logger.Error($"No matching value of {response.Id} in device response.", "ReadDataFromDevice");
+                            continue;
+                        }
                         // Modbus sends the most significant byte first; ConvertToType reads the least significant first.
                         if (cdp.Value.Property.PropertyType != typeof(string))
                             value = value.Reverse().ToArray();
@@ -333,7 +338,7 @@ namespace Telsarel.Core.Communications
                 {
                     a.cdp,
                     a.modbusFunction,
-                    scaledValue = a.cdp.Value.DataItem.DatatypeInfo == DataTypeInfo.NumericInt?Convert.ToSingle(p.Value).Multiply(Math.Max(a.cdp.Value.DataItem.Scale, 1)).ToString():p.Value
+                    scaledValue = a.cdp.Value.DataItem.DatatypeInfo == DataTypeInfo.NumericInt?Convert.ToSingle(p.Value).Multiply(a.cdp.Value.DataItem.Scale > 0 ? a.cdp.Value.DataItem.Scale : 1).ToString():p.Value
                 }).Select(a =>
                 {
                     var request = new CbxModbusTransactionRequest
