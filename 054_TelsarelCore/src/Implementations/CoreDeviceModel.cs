@@ -386,7 +386,7 @@ namespace Telsarel.Core.Implementations
             {
                 if (enabled)
                 {
-                    _disabledFunctions.Remove(functionId);
+                    _disabledFunctions.RemoveAll(id => id == functionId);
                 }
                 else
                 {
