@@ -2,17 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.Serialization;
+using System.Threading.Tasks;
 using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
+using Cynorix.Dtm.DataAccess;
 using Cynorix.Dtm.Network;
 using Cynorix.Dtm.Network.Modbus;
 using Fdt;
 using FieldDevices;
 using Telsarel.Core.Communications;
 using Telsarel.Core.DataAccess;
+using Telsarel.Core.Implementations;
 using Telsarel.Datatypes.Cbx.Communication;
 using Telsarel.Datatypes.URSystemBus;
 using Telsarel.Datatypes.URSystemBus.Communication;
@@ -53,6 +58,65 @@ namespace Telsarel.Core.Tests
         }
 
         [Fact]
+        public void ModbusTcpControllerGivesUpOnASlaveThatClosesMidReplyOrStaysBusy()
+        {
+            // Each slave answers a read request (12 bytes) with: part of the MBAP header, or the header
+            // and part of its frame, and then closes the connection; or "slave device busy" every time.
+            var answers = new (Func<byte[], byte[]> Reply, bool StaysOpen)[]
+            {
+                (request => request.Take(3).ToArray(), false),
+                (request => request.Take(8).ToArray(), false),
+                (request => request.Take(4).Concat(new byte[] { 0, 3, request[6], (byte)(request[7] | 0x80), 6 }).ToArray(), true),
+            };
+            foreach (var answer in answers)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                var slave = Task.Run(() =>
+                {
+                    using (var connection = listener.AcceptTcpClient())
+                    {
+                        var stream = connection.GetStream();
+                        var request = new byte[12];
+                        while (ReadFully(stream, request))
+                        {
+                            var reply = answer.Reply(request);
+                            stream.Write(reply, 0, reply.Length);
+                            if (!answer.StaysOpen)
+                                break;
+                        }
+                    }
+                });
+                var controller = new CoreModbusTcpCommunicationController { CommunicationRequestTimeOut = 2, CommunicationRetryCount = 2 };
+                var client = controller.TcpConnect(new ModbusDeviceTcpAddress("127.0.0.1") { TcpPort = ((IPEndPoint)listener.LocalEndpoint).Port });
+                var call = Task.Run(() =>
+                {
+                    ushort transactionId = 0;
+                    return controller.HandleCommunicationRequests(new ModbusReadHoldingRegistersRequest { StartAddress = 0x0100, Quantity = 1 }, client, 1, ref transactionId);
+                });
+
+                Assert.True(call.Wait(15000), "the request did not end");
+                Assert.Null(call.Result);
+                controller.TcpDisConnect(client);
+                slave.Wait(5000);
+                listener.Stop();
+            }
+        }
+
+        private static bool ReadFully(NetworkStream stream, byte[] buffer)
+        {
+            var count = 0;
+            while (count < buffer.Length)
+            {
+                var read = stream.Read(buffer, count, buffer.Length - count);
+                if (read == 0)
+                    return false;
+                count += read;
+            }
+            return true;
+        }
+
+        [Fact]
         public void SystemBusCommunicationUploadsAndDownloadsModuleParameters()
         {
             var station = new SystemBusStation { Slot = 3 };
@@ -77,6 +141,30 @@ namespace Telsarel.Core.Tests
             host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
             host.Download();
             Assert.Equal("11", station.ModuleData["Setpoint"]);
+        }
+
+        [Fact]
+        public void ADownloadTheModuleDoesNotTakeFailsAndLeavesTheDatasetUnequal()
+        {
+            var station = new SystemBusStation { Slot = 3 };
+            station.ModuleData["TypeCode"] = "100";
+            var systemBus = new BusCategory(SystemBusInfo.ProtocolId, SystemBusInfo.ProtocolName, BusCategory.CategoryType.Slave);
+            var moduleType = new DeviceTypeConfiguration(DeviceTypeCategory.Module,
+                new IdentityInfo(Guid.NewGuid().ToString(), "UR20 module", "Telsarel", "1.0"), new DatasetFormatId(Guid.NewGuid()),
+                systemBus, CommunicationCapability.Online, new DeviceClassification(DeviceClassification.ClassificationId.Measurement));
+            var host = new TestDtmHost(station, communication: new CoreURSystemBusCommunication(), deviceType: moduleType);
+            host.Model.NetworkData.ActiveProtocols = new FdtList<BusCategory>(systemBus);
+            var address = new AddressInfo(SystemBusInfo.ProtocolId);
+            address.DeviceAddresses.Add(new DeviceAddress<SystemBusDeviceAddress>(0, new SystemBusDeviceAddress(3)));
+            host.Model.NetworkData.SetAddressInfo(address);
+            Assert.True(host.GoOnline());
+
+            // The module drops the connection, so it answers the write with an error.
+            station.EndDisconnect(station.BeginDisconnect(null, host.Communication.DisconnectRequest, null, null, null));
+            host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
+
+            Assert.ThrowsAny<Exception>(() => host.Download());
+            Assert.NotEqual(ModificationInDevice.Datasetequal, ((CoreDeviceData)host.Model.DeviceData).ModifiedInDevice);
         }
 
         [Fact]

@@ -113,6 +113,19 @@ namespace Telsarel.Core.Tests
         }
 
         [Fact]
+        public void StopWithoutAStartEndsAndLeavesTheDtmOffline()
+        {
+            var host = new TestDtmHost(new CbxModbusAdapter(new ModbusRegisterDevice(1)));
+            var controller = (Cynorix.Dtm.CommonComponent.Contract.ICommunicationController)host.Communication;
+
+            var stop = controller.BeginStopCommunication(null, null, null);
+
+            Assert.True(stop.AsyncWaitHandle.WaitOne(5000), "the stop did not end");
+            controller.EndStopCommunication(stop);
+            Assert.False(host.Model.IsOnline);
+        }
+
+        [Fact]
         public void AnUnexpectedDeviceKeepsTheDtmOffline()
         {
             var device = new ModbusRegisterDevice(1);

@@ -64,5 +64,39 @@ namespace Telsarel.Core.Tests
             var moved = (DeviceAddress<SystemBusDeviceAddress>)modules[1].Model.NetworkData.GetAddressInfo(SystemBusInfo.ProtocolId).DeviceAddresses[0];
             Assert.Equal((byte)0, moved.ProtocolSpecificDeviceAddress.Address);
         }
+
+        [Fact]
+        public void ModulesAddressedInOneBatchGetDistinctSlotsAndTheChildListIsStored()
+        {
+            var systemBus = new BusCategory(SystemBusInfo.ProtocolId, SystemBusInfo.ProtocolName, BusCategory.CategoryType.Slave);
+            var moduleType = new DeviceTypeConfiguration(DeviceTypeCategory.Module,
+                new IdentityInfo(Guid.NewGuid().ToString(), "UR20 module", "Telsarel", "1.0"), new DatasetFormatId(Guid.NewGuid()),
+                systemBus, CommunicationCapability.Online, new DeviceClassification(DeviceClassification.ClassificationId.Measurement));
+            var topology = new ProjectTopology();
+            var gateway = new TestDtmHost(isGateway: true, frame: new FrameApplication(topology));
+            var subTopology = (CoreChildSubTopology)gateway.Model.CoreChildSubTopology;
+            var typeInfo = new TypeInfo(moduleType.Identity.Id, moduleType.BusCategories);
+            // Both modules are placed at slot 1.
+            var modules = Enumerable.Range(0, 2).Select(i => new TestDtmHost(deviceType: moduleType)).ToList();
+            foreach (var module in modules)
+            {
+                var address = new AddressInfo(SystemBusInfo.ProtocolId);
+                address.DeviceAddresses.Add(new DeviceAddress<SystemBusDeviceAddress>(0, new SystemBusDeviceAddress(1)));
+                module.Model.NetworkData.SetAddressInfo(address);
+                topology.Add(module.RuntimeInformation.DtmSystemTag, module.Model, "Module",
+                    new ChannelReference(gateway.RuntimeInformation.DtmSystemTag, "Channel 0"));
+                subTopology.EndChildAdded(subTopology.BeginChildAdded("Channel 0", typeInfo, module.RuntimeInformation.DtmSystemTag, Guid.Empty, null, null));
+            }
+
+            var result = subTopology.EndSetChildrenAddresses(subTopology.BeginSetChildrenAddresses("Channel 0",
+                new FdtList<DeviceAddressInfo>(modules.Select(m => new DeviceAddressInfo(m.RuntimeInformation.DtmSystemTag, SystemBusInfo.ProtocolId, null))),
+                SetDeviceAddressMethod.SetNext, null, null, null));
+
+            Assert.All(result, r => Assert.Equal(DeviceAddressSettingResult.Ok, r.SettingResultInformation));
+            Assert.Equal(new byte[] { 0, 1 }, modules.Select(m =>
+                ((DeviceAddress<SystemBusDeviceAddress>)m.Model.NetworkData.GetAddressInfo(SystemBusInfo.ProtocolId).DeviceAddresses[0]).ProtocolSpecificDeviceAddress.Address));
+            var stored = gateway.Model.InstanceDataSource.ReadChildDtmListInfo().Result;
+            Assert.Equal(new byte[] { 0, 1 }, stored.Select(c => ((SystemBusDeviceAddress)c.DeviceAddress).Address));
+        }
     }
 }

@@ -46,6 +46,19 @@ namespace Telsarel.GatewayDtms.Tests
         }
 
         [Fact]
+        public void StopWithoutAStartEndsAndLeavesTheDtmOffline()
+        {
+            var host = new DtmHost<DeviceModel>(new DtmConfiguration());
+            var controller = host.Model.CommunicationController;
+
+            var stop = controller.BeginStopCommunication(null, null, null);
+
+            Assert.True(stop.AsyncWaitHandle.WaitOne(5000), "the stop did not end");
+            controller.EndStopCommunication(stop);
+            Assert.False(host.Model.IsOnline);
+        }
+
+        [Fact]
         public void ScanFindsTheSlaveOnTheActiveRangeByItsIdentification()
         {
             var device = new ModbusRegisterDevice(0);
