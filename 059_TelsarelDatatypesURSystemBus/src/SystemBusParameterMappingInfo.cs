@@ -14,10 +14,17 @@ namespace Telsarel.Datatypes.URSystemBus
         public string Parameter { get; set; }
 
         /// <summary>
-        /// A Type member is serialized like any other, so both ends must be able to resolve it.
+        /// The type goes across by its assembly-qualified name, so both ends must be able to resolve it.
         /// </summary>
-        [DataMember]
+        [IgnoreDataMember]
         public Type ParameterType { get; set; }
+
+        [DataMember(Name = "ParameterType")]
+        private string ParameterTypeName
+        {
+            get { return ParameterType == null ? null : ParameterType.AssemblyQualifiedName; }
+            set { ParameterType = value == null ? null : Type.GetType(value, true); }
+        }
 
         [DataMember]
         public string DataGroup { get; set; }
