@@ -84,6 +84,26 @@ namespace Telsarel.CBX200.Tests
         }
 
         [Fact]
+        public void MultiTransactionKeepsEachReplyInItsRequestsPlace()
+        {
+            var device = new ModbusRegisterDevice(1);
+            device.HoldingRegisters[5] = 0x1234;
+            using (var adapter = new CbxAdapter(device))
+            {
+                var dtm = CreateDtmWithChild(adapter, new CbxDeviceAddress(), out var child);
+                var reference = Connect(dtm, new CbxConnectRequest(child, "cbx"));
+
+                // Read holding register 5 of unit 2 (no such device: no reply), then of unit 1.
+                var request = new CbxMultiTransactionRequest { Id = "1", Data = new[] { "0203000500019438", "010300050001940B" }, ResponseLength = 0, Timeout = 300 };
+                var response = (CbxMultiTransactionResponse)Transact(dtm, reference, request);
+
+                Assert.Equal(2, response.Data.Length);
+                Assert.Equal("", response.Data[0]);
+                Assert.StartsWith("0103021234", response.Data[1]);
+            }
+        }
+
+        [Fact]
         public void ModbusTransactionsGoThroughTheRtuMaster()
         {
             var device = new ModbusRegisterDevice(1);
@@ -120,6 +140,27 @@ namespace Telsarel.CBX200.Tests
         }
 
         [Fact]
+        public void ScanWhileConnectedLeavesTheConnectionOpen()
+        {
+            var device = new ModbusRegisterDevice(1);
+            device.HoldingRegisters[5] = 0x1234;
+            using (var adapter = new CbxAdapter(device))
+            {
+                var dtm = CreateDtmWithChild(adapter, new CbxDeviceAddress(), out var child);
+                var reference = Connect(dtm, new CbxConnectRequest(child, "cbx"));
+                var scanning = dtm.ChildCommunicationChannel.Scanning;
+
+                var found = scanning.EndScanRequest(scanning.BeginScanRequest(Constants.CbxChannelId,
+                    new ScanRequest { ProtocolId = Constants.CbxModbusProtocolId }, (p, s) => { }, null, null));
+
+                Assert.Null(found);
+                Assert.True(dtm.SerialPortAccessor.IsComPortOpen());
+                var response = (CbxTransactionResponse)Transact(dtm, reference, new CbxTransactionRequest { Id = "1", Data = "010300050001940B", ResponseLength = 7, Timeout = 1000 });
+                Assert.StartsWith("0103021234", response.Data);
+            }
+        }
+
+        [Fact]
         public void PortAvailabilityGoesToTheUiAndAnUnlistedStoredPortIsReplaced()
         {
             var dtm = Host.CreateDtm();
@@ -149,6 +190,28 @@ namespace Telsarel.CBX200.Tests
                 var report = System.IO.File.ReadAllText(System.IO.Path.Combine(folder.FullName, file));
                 Assert.Contains("<p>" + adapter.PortName + "</p>", report);
                 Assert.Contains("<p>MODBUS-RTU-DEVICE</p>", report);
+                folder.Delete(true);
+            }
+        }
+
+        [Fact]
+        public void ReportIsWellFormedXhtml()
+        {
+            using (var adapter = new CbxAdapter(new ModbusRegisterDevice(1)))
+            {
+                var dtm = CreateDtmWithChild(adapter, new CbxDeviceAddress(), out var child);
+                Connect(dtm, new CbxConnectRequest(child, "cbx"));
+                var folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+                var reporting = dtm.Reporting;
+
+                var file = reporting.EndGenerateReport(reporting.BeginGenerateReport(3, new Uri(folder.FullName), null, null, null));
+
+                var settings = new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Ignore };
+                using (var reader = System.Xml.XmlReader.Create(System.IO.Path.Combine(folder.FullName, file), settings))
+                {
+                    var report = System.Xml.Linq.XDocument.Load(reader);
+                    Assert.Equal("html", report.Root.Name.LocalName);
+                }
                 folder.Delete(true);
             }
         }
