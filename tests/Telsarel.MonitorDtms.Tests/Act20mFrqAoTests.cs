@@ -66,6 +66,19 @@ namespace Telsarel.MonitorDtms.Tests
         }
 
         [Fact]
+        public void InputFilterIsOfferedInSecondsOnceTheLowEndExceedsTheFilterPeriod()
+        {
+            var data = new Act20mFreqAoData();
+            data.CoreDataProperties["InputUnit"].Value = "2";
+            data.CoreDataProperties["InputRangeHi"].Value = "10";
+            Assert.False(data.CoreDataProperties["EnableInputFilter"].DataItem.Visible);
+
+            data.CoreDataProperties["InputRangeLo"].Value = "1";
+
+            Assert.True(data.CoreDataProperties["EnableInputFilter"].DataItem.Visible);
+        }
+
+        [Fact]
         public void UploadReadsTheConfigurationBlock()
         {
             var host = Host(Device());
