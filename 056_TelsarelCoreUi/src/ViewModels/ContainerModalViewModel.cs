@@ -45,12 +45,12 @@ namespace Telsarel.Core.Ui.ViewModels
                         return new CustomActionButton(b.IsVisibleFunc, b.IsEnabledFunc, (int)StandardActionId.Cancel, Resources.CloseButtonLabel, "");
                     case StandardActionId.Help:
                         return new CustomActionButton(b.IsVisibleFunc, b.IsEnabledFunc, (int)StandardActionId.Help, Resources.HelpButtonLabel, "");
-                    // Unknown action ids become null entries. The filter below would throw on a
-                    // null entry when it is evaluated.
+                    // Unknown action ids become null entries, which are dropped before they reach
+                    // the view.
                     default:
                         return null;
                 }
-            }));
+            }).Where(b => b != null));
             StandardActionsViewSource.Filter = o => ((CustomActionButton)o).IsVisibleFunc();
 
             CustomActionCommand = new RelayCommand(InvokeCustomAction);
