@@ -18,6 +18,11 @@ namespace Telsarel.Core.Ui
 		/// <returns>True if all fields are the same</returns>
 		public bool Equals(T A, T B)
 		{
+			if (B == null)
+			{
+				return false;
+			}
+
 			// The fields come from A's runtime type, and the same FieldInfo is read on B.
 			var fields = A.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			foreach (var fieldInfo in fields)
