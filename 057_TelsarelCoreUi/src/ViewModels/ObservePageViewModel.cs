@@ -118,7 +118,7 @@ namespace Telsarel.Core.Ui.ViewModels
             {
                 // With no parameter details, every value is marked uncertain, which makes the next
                 // RefreshPage fall back to a full device read.
-                if (dataSet.ParameterDetails != null)
+                if (dataSet?.ParameterDetails != null)
                 {
                     foreach (var parameter in dataSet.ParameterDetails)
                     {
