@@ -118,12 +118,14 @@ namespace Telsarel.Core.Ui.ViewModels
         }
 
         /// <summary>
-        /// The timer is stopped while a tick runs and restarted at the end, so a slow read does not
-        /// start a second tick on another thread.
+        /// The timer is stopped while a tick runs and restarted at the end, even when the tick
+        /// fails, so a slow read does not start a second tick on another thread.
         /// </summary>
         private void TimerOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
         {
             _timer.Stop();
+            try
+            {
 
             // A NaN sample leaves a gap in the line during a fault, and the gauge drops to 0.
             if (IsPageFault)
@@ -198,7 +200,11 @@ namespace Telsarel.Core.Ui.ViewModels
                     }
                 });
             }
+            }
+            finally
+            {
             _timer.Start();
+            }
         }
 
         public override bool WriteData()
@@ -215,7 +221,7 @@ namespace Telsarel.Core.Ui.ViewModels
 
             UserInterfaceFunctionComponent.DtmOperation.Execute((context, token) =>
             {
-                if (result.ParameterDetails != null)
+                if (result?.ParameterDetails != null)
                 {
                     foreach (var parameter in result.ParameterDetails)
                     {
