@@ -108,8 +108,8 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
             DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
             var gauge = (LinearRangeGauge)dependencyObject;
-            // All ticks are worked out before the old labels are cleared. Settings must be
-            // non-null, because GetTicks reads it directly.
+            // All ticks are worked out before the old labels are cleared. Null Settings give no
+            // ticks.
             var ticks = GetTicks(gauge.Settings).ToList();
             gauge.MainScale.CustomLabels.Clear();
             foreach (Tick tick in ticks)
@@ -161,7 +161,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
         {
             // With fewer than one interval, the spacing would divide by zero. With Minimum equal
             // to Maximum, the spacing is 0 and the extended loops would never end.
-            if (gaugeSettings.MajorIntervals < 1 || gaugeSettings.Minimum == gaugeSettings.Maximum)
+            if (gaugeSettings == null || gaugeSettings.MajorIntervals < 1 || gaugeSettings.Minimum == gaugeSettings.Maximum)
             {
                 yield break;
             }
