@@ -7,6 +7,7 @@ namespace Telsarel.Dtm.Act20cCM.Shared.Messages
     /// <summary>
     ///  Response of the SimulationFunctionRequest.
     /// </summary>
+    [DataContract]
     public class SimulationFunctionResponse
         : DtmResponseMessage
     {
