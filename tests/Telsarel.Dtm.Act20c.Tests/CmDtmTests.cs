@@ -126,6 +126,45 @@ namespace Telsarel.Dtm.Act20c.Tests
         }
 
         [Fact]
+        public void TheSimulationMessagesCrossTheUiBoundaryWithTheirData()
+        {
+            using (var module = new CmModule())
+            {
+                // Screens and business logic exchange their messages through the data contract serializer.
+                var serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(Cynorix.Dtm.DtmRequestMessage), module.Dtm.UserInterfaceConnector.KnownMessageTypes);
+                var stream = new System.IO.MemoryStream();
+                serializer.WriteObject(stream, new SimulationFunctionRequest(Guid.NewGuid(), new CmSimulationData { RelaySimulationActive = true, RelaySimulationValue = true }));
+                stream.Position = 0;
+
+                var request = (SimulationFunctionRequest)serializer.ReadObject(stream);
+
+                Assert.True(request.SimulationData.RelaySimulationActive);
+                Assert.True(request.SimulationData.RelaySimulationValue);
+
+                serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(Cynorix.Dtm.DtmResponseMessage), module.Dtm.UserInterfaceConnector.KnownMessageTypes);
+                stream = new System.IO.MemoryStream();
+                serializer.WriteObject(stream, new SimulationFunctionResponse(false, "relay failed"));
+                stream.Position = 0;
+                Assert.Equal("relay failed", ((SimulationFunctionResponse)serializer.ReadObject(stream)).ErrorMessage);
+            }
+        }
+
+        [Fact]
+        public void TheModbusTableMapsTheOperatingHoursToTheObjectTheDtmReads()
+        {
+            using (var module = new CmModule())
+            {
+                var connector = module.Dtm.DtmMessageConnector;
+                var table = (Telsarel.CANopen.DataTypes.PrivateMessages.GetBusMappingInfoResponse)connector.EndProcessMessages(connector.BeginProcessMessages(
+                    new[] { new Telsarel.CANopen.DataTypes.PrivateMessages.GetBusMappingInfoRequest { ProcessDataRangeEnd = 27648 } }, null, null, null)).Single();
+
+                dynamic operatingHours = CmModule.Mappings.CanOpenMappings["DeviceOperationTime"];
+                var entry = table.MappingInfos.Single(m => m.Index == (ushort)operatingHours.Index);
+                Assert.Equal((byte)operatingHours.SubIndex, entry.SubIndex);
+            }
+        }
+
+        [Fact]
         public void AnOpenDiagnosisIsUpdatedAfterTheFactoryDefaultsAreRestored()
         {
             using (var module = new CmModule())
