@@ -278,8 +278,18 @@ namespace SydaRio.DtmManager.Communication
                 if (_state == CommunicationManagerState.CommunicationAllowed)
                 {
                     ConnectRequest connectRequest = this.CreateConnectRequest();
-                    ((ICommunication)this.GetParentChannel()).BeginConnect(connectRequest, this.ConnectAbortCallback, null, this.ConnectCallback, null);
+                    // Set before BeginConnect, so a connect callback that runs at once is not
+                    // overwritten by Connecting.
                     this.SetState(CommunicationManagerState.Connecting);
+                    try
+                    {
+                        ((ICommunication)this.GetParentChannel()).BeginConnect(connectRequest, this.ConnectAbortCallback, null, this.ConnectCallback, null);
+                    }
+                    catch
+                    {
+                        this.SetState(CommunicationManagerState.CommunicationAllowed);
+                        throw;
+                    }
                 }
             }
 
@@ -505,8 +515,19 @@ namespace SydaRio.DtmManager.Communication
                 {
                     ConnectRequest connectRequest = this.CreateConnectRequest();
 
-                    ((ICommunication)this.GetParentChannel()).BeginConnect(connectRequest, this.ConnectAbortCallback, null, this.ConnectCallback, null);
+                    // Set before BeginConnect, so a connect callback that runs at once is not
+                    // overwritten by Connecting.
+                    CommunicationManagerState previousState = _state;
                     this.SetState(CommunicationManagerState.Connecting);
+                    try
+                    {
+                        ((ICommunication)this.GetParentChannel()).BeginConnect(connectRequest, this.ConnectAbortCallback, null, this.ConnectCallback, null);
+                    }
+                    catch
+                    {
+                        this.SetState(previousState);
+                        throw;
+                    }
                 }
             }
             else if (onlineConnectMode == ConnectMode.DtmNetworkParametersDialog)
