@@ -42,7 +42,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
                 var ent1 = tvalue1[i];
                 var ent2 = tvalue2[i];
 
-                if (!ReferenceEquals(ent1.Caption, ent2.Caption) || ent1.Value != ent2.Value)
+                if (!Equals(ent1.Caption, ent2.Caption) || ent1.Value != ent2.Value)
                 {
                     return false;
                 }
