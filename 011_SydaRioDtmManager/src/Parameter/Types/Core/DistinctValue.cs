@@ -62,7 +62,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
                 return false;
             }
 
-            var captionEquality = ReferenceEquals(other.Caption, Caption);
+            var captionEquality = Equals(other.Caption, Caption);
             if (!captionEquality)
             {
                 return false;
