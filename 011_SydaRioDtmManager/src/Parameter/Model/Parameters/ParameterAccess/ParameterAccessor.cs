@@ -92,11 +92,12 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess
         }
 
         /// <summary>
-        /// This removes only the stored data. The cached instance stays in _parameterCache.
+        /// This removes the stored data and the cached instance in _parameterCache.
         /// </summary>
         public void RemoveParameter(string id)
         {
             _dataModel.WriteAccess.Remove(PathFactory.CreatePartial(id));
+            _parameterCache.Remove(id);
         }
 
         #region Fields.
