@@ -42,7 +42,7 @@ namespace SydaRio.DtmManager.Utils
 			foreach (PropertyInfo property in objectType.GetProperties())
 			{
 				object[] customAttributes = property.GetCustomAttributes(typeof(DataMemberAttribute), true);
-				if (customAttributes.Length > 0)
+				if (customAttributes.Length > 0 && property.GetGetMethod() != null)
 				{
 					object valueToAdd = property.GetGetMethod().Invoke(objectToBeSerialized, null);
 					if (valueToAdd != null)
