@@ -65,7 +65,7 @@ namespace SydaRio.DtmManager.Custom
             // to serialize only properties which would be serialized
             foreach (var prop in type.GetProperties())
             {
-                if (prop.GetCustomAttributes(typeof(DataMemberAttribute), true).Length > 0)
+                if (prop.GetCustomAttributes(typeof(DataMemberAttribute), true).Length > 0 && prop.GetGetMethod() != null)
                 {
                     var value = prop.GetGetMethod().Invoke(objectToBeSerialized, null);
                     if (value != null)
