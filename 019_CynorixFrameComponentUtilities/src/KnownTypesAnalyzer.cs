@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 namespace Cynorix.FrameComponent.Utilities
@@ -29,7 +28,7 @@ namespace Cynorix.FrameComponent.Utilities
         public ReadOnlyCollection<Type> GetKnownTypes( object objectToBeSerialized )
         {
             this._knownTypes.Clear( );
-            this._visited.Clear( );
+            this._visited = new ObjectIDGenerator( );
 
             this.InnerGetKnownTypes( objectToBeSerialized, objectToBeSerialized.GetType() );
 
@@ -44,7 +43,9 @@ namespace Cynorix.FrameComponent.Utilities
             if ( type != declaredType )
                 this.AddKnownType( type );
 
-            if ( !this._visited.Add( objectToBeSerialized ) )
+            bool firstTime;
+            this._visited.GetId( objectToBeSerialized, out firstTime );
+            if ( !firstTime )
                 return;
 
             IEnumerable enumerable = objectToBeSerialized as IEnumerable;
@@ -171,20 +172,7 @@ namespace Cynorix.FrameComponent.Utilities
 
         private readonly List<Type> _knownTypes;
 
-        private readonly HashSet<object> _visited = new HashSet<object>( new ReferenceComparer() );
-
-        private sealed class ReferenceComparer : IEqualityComparer<object>
-        {
-            bool IEqualityComparer<object>.Equals( object x, object y )
-            {
-                return ReferenceEquals( x, y );
-            }
-
-            int IEqualityComparer<object>.GetHashCode( object obj )
-            {
-                return RuntimeHelpers.GetHashCode( obj );
-            }
-        }
+        private ObjectIDGenerator _visited = new ObjectIDGenerator( );
 
         #endregion
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 
@@ -13,7 +12,7 @@ namespace SydaRio.DtmManager.Utils {
   /// </summary>
   internal static class KnownTypesAnalyzer {
     [ThreadStatic]
-    private static HashSet<object> visitedObjects;
+    private static ObjectIDGenerator visitedObjects;
 
     #region Methods
 
@@ -23,8 +22,8 @@ namespace SydaRio.DtmManager.Utils {
     /// </summary>
     public static IEnumerable<Type> GetKnownTypes(object objectToBeSerialized) {
       var knowTypes = new List<Type>();
-      HashSet<object> previousVisitedObjects = visitedObjects;
-      visitedObjects = new HashSet<object>(new ReferenceComparer());
+      ObjectIDGenerator previousVisitedObjects = visitedObjects;
+      visitedObjects = new ObjectIDGenerator();
       try {
         InnerGetKnownTypes(knowTypes, objectToBeSerialized);
       } finally {
@@ -40,7 +39,11 @@ namespace SydaRio.DtmManager.Utils {
       AddKnownType(knowTypes, objectToBeSerializedType);
 
       // An object already walked is not walked again, so cycles in the graph end here.
-      if (visitedObjects != null && !visitedObjects.Add(objectToBeSerialized)) {
+      bool firstTime = true;
+      if (visitedObjects != null) {
+        visitedObjects.GetId(objectToBeSerialized, out firstTime);
+      }
+      if (!firstTime) {
         return;
       }
 
@@ -136,16 +139,6 @@ namespace SydaRio.DtmManager.Utils {
 
     private static bool IsKnownType(IList<Type> knowTypes, Type type) {
       return knowTypes.Contains(type);
-    }
-
-    private sealed class ReferenceComparer : IEqualityComparer<object> {
-      bool IEqualityComparer<object>.Equals(object x, object y) {
-        return ReferenceEquals(x, y);
-      }
-
-      int IEqualityComparer<object>.GetHashCode(object obj) {
-        return RuntimeHelpers.GetHashCode(obj);
-      }
     }
 
     #endregion

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 namespace SydaRio.DtmManager.Custom
@@ -14,13 +13,8 @@ namespace SydaRio.DtmManager.Custom
     public static class CustomKnownTypesAnalyzer
     {
         [ThreadStatic]
-        private static HashSet<object> visitedObjects;
+        private static ObjectIDGenerator visitedObjects;
 
-        private sealed class ReferenceComparer : IEqualityComparer<object>
-        {
-            public new bool Equals(object x, object y) { return ReferenceEquals(x, y); }
-            public int GetHashCode(object obj) { return RuntimeHelpers.GetHashCode(obj); }
-        }
         /// <summary>
         /// Gets the known types for a serialization of an object.
         /// </summary>
@@ -32,7 +26,7 @@ namespace SydaRio.DtmManager.Custom
         {
             var knownTypes = new List<Type>();
             var previousVisited = visitedObjects;
-            visitedObjects = new HashSet<object>(new ReferenceComparer());
+            visitedObjects = new ObjectIDGenerator();
             try
             {
                 InnerGetKnownTypes(knownTypes, objectToBeSerialized);
@@ -46,7 +40,12 @@ namespace SydaRio.DtmManager.Custom
 
         private static void InnerGetKnownTypes(IList<Type> knowTypes, object objectToBeSerialized)
         {
-            if (visitedObjects != null && !visitedObjects.Add(objectToBeSerialized))
+            bool firstTime = true;
+            if (visitedObjects != null)
+            {
+                visitedObjects.GetId(objectToBeSerialized, out firstTime);
+            }
+            if (!firstTime)
             {
                 return;
             }
