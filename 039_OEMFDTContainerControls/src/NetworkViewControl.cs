@@ -418,11 +418,7 @@ namespace OEMFDTContainer.Controls
       try
       {
         UpdateProgressOfNodes(0, null, dtmID, m_networkView.Nodes);
-        NetworkViewTreeNode treeNode = m_networkView.SelectedNode as NetworkViewTreeNode;
-        if (treeNode != null && treeNode.DtmId == dtmID)
-        {
-          AssignNodeContextMenu(treeNode);
-        }
+        AssignSelectedNodeContextMenu(dtmID);
       }
       catch (Exception exception)
       {
@@ -493,11 +489,7 @@ namespace OEMFDTContainer.Controls
       try
       {
         UpdateProgressOfNodes(0, null, dtmID, m_networkView.Nodes);
-        NetworkViewTreeNode treeNode = m_networkView.SelectedNode as NetworkViewTreeNode;
-        if (treeNode != null && treeNode.DtmId == dtmID)
-        {
-          AssignNodeContextMenu(treeNode);
-        }
+        AssignSelectedNodeContextMenu(dtmID);
       }
       catch (Exception exception)
       {
@@ -513,11 +505,7 @@ namespace OEMFDTContainer.Controls
                                                                                                                                           }));
       stringBuilder.Append(xmlScanResult);
       _envGui.ShowDialog(string.Empty, stringBuilder.ToString(), "Topology scan finished", DTMDialog.MessageButtonsEnum.msgButtonsOK, DTMDialog.MessageTypeEnum.msgInformation, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtonsOK1, null, null);
-      NetworkViewTreeNode node = m_networkView.SelectedNode as NetworkViewTreeNode;
-      if (node != null && node.DtmId == dtmID)
-      {
-        AssignNodeContextMenu(node);
-      }
+      AssignSelectedNodeContextMenu(dtmID);
     }
 
     protected void dtmNodeMenuChannels_Click(object sender, System.EventArgs eventArgs)
@@ -2095,23 +2083,17 @@ namespace OEMFDTContainer.Controls
       return false;
     }
 
-    private static NetworkViewTreeNode FindTreeNode(string dtmId, TreeNodeCollection nodes)
+    /// <summary>
+    /// The menu shows the selected node only, so it is rebuilt when that node shows the DTM whose
+    /// operation finished.
+    /// </summary>
+    private void AssignSelectedNodeContextMenu(string dtmId)
     {
-      foreach (TreeNode node in nodes)
+      NetworkViewTreeNode selectedNode = m_networkView.SelectedNode as NetworkViewTreeNode;
+      if (selectedNode != null && selectedNode.DtmId == dtmId)
       {
-        NetworkViewTreeNode networkNode = node as NetworkViewTreeNode;
-        if (networkNode != null && networkNode.DtmId == dtmId)
-        {
-          return networkNode;
-        }
-        TreeNodeCollection treeNodeChildren = node.Nodes;
-        NetworkViewTreeNode matchingNode = FindTreeNode(dtmId, treeNodeChildren);
-        if (matchingNode != null)
-        {
-          return matchingNode;
-        }
+        AssignNodeContextMenu(selectedNode);
       }
-      return null;
     }
 
     /// <summary>
