@@ -254,43 +254,37 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             }
             catch
             {
-                try
-                {
-                    await ParentCommunication.DisconnectAsync(new CanOpenDisconnectRequest(response.CommunicationReference, true), null).ConfigureAwait(false);
-                }
-                catch (Exception ex)
-                {
-                    _dtmComponent.Logger.LogError(this, ex, "Exception during disconnect after device type check error.");
-                }
-                finally
-                {
-                    _communicationReference = null;
-                }
-
+                await DisconnectAfterDeviceTypeCheckAsync("Exception during disconnect after device type check error.").ConfigureAwait(false);
                 throw;
             }
             
             if (deviceTypeCheckResult != DeviceTypeCheckResult.Supported)
             {
-                try
-                {
-                    // A device that fails the check is disconnected again; errors there are only
-                    // logged so the refusal still reaches the caller.
-                    await ParentCommunication.DisconnectAsync(new CanOpenDisconnectRequest(_communicationReference.Value, true), null).ConfigureAwait(false);
-                }
-                catch (Exception ex)
-                {
-                    _dtmComponent.Logger.LogError(this, ex, "Exception during disconnect after failed device type check.");
-                }
-                finally
-                {
-                    _communicationReference = null;
-                }
-
+                await DisconnectAfterDeviceTypeCheckAsync("Exception during disconnect after failed device type check.").ConfigureAwait(false);
                 throw new FdtConnectRefusedException("Device Type Check failed.");
             }
 
             CommunicationState = CommunicationState.Running;
+        }
+
+        /// <summary>
+        /// A device whose check fails or throws is disconnected again; errors there are only
+        /// logged so the refusal or the check's error still reaches the caller.
+        /// </summary>
+        private async Task DisconnectAfterDeviceTypeCheckAsync(string errorMessage)
+        {
+            try
+            {
+                await ParentCommunication.DisconnectAsync(new CanOpenDisconnectRequest(_communicationReference.Value, true), null).ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                _dtmComponent.Logger.LogError(this, ex, errorMessage);
+            }
+            finally
+            {
+                _communicationReference = null;
+            }
         }
 
         /// <summary>
