@@ -36,7 +36,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication.ActorMessages
         public bool TryGetValue(out T value)
         {
             value = _value;
-            return Exception != null;
+            return Exception == null;
         }
     }
 }
