@@ -120,7 +120,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
             };
 
             // Loading stored protocols last means a DTM instance with nothing stored keeps
-            // _activeProtocols as null, and CurrentProtocolId would then throw on first use.
+            // _activeProtocols as null, and CurrentProtocolId then yields Guid.Empty.
             this.LoadActiveProtocols();
         }
 
@@ -178,7 +178,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
             {
                 // Only the first category counts; an empty list yields Guid.Empty, which matches
                 // no protocol, so no address is reported.
-                return this._activeProtocols.Select(category => category.ProtocolId).FirstOrDefault();
+                return this._activeProtocols?.Select(category => category.ProtocolId).FirstOrDefault() ?? Guid.Empty;
             }
         }
         
