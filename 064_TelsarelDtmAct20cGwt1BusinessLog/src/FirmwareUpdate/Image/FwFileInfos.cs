@@ -162,15 +162,15 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Image
         /// <returns>Byte array containing the binary stream</returns>
         private static List<byte[]> GetFileContent(string fileName)
         {
+            var path = fileName;
             foreach (var currimage in Instance.ImageFileNames)
             {
-                // Substring match: the last path containing the name wins, so similar names can
-                // pick the wrong file.
-                if(currimage.Contains(fileName))
-                    fileName = currimage;
+                // The file name must equal the image name; the last matching path wins.
+                if (string.Equals(Path.GetFileName(currimage), fileName, StringComparison.Ordinal))
+                    path = currimage;
             }
 
-            var data = ReadFile(fileName);
+            var data = ReadFile(path);
             var fileContent = new List<byte[]>();
 
             // Example: 2500 bytes gives three blocks, and the last 452 bytes are padded to 1024
