@@ -7,6 +7,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
     using Fdt.Frame;
     using SydaRio.DtmManager.Communication;
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
     using Telsarel.CANopen.DataTypes;
@@ -22,6 +23,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         /// </summary>
         private readonly ChildList<CanOpenDeviceAddress, ChildDtmInfo<CanOpenDeviceAddress>> _childList;
         private readonly IDtmProxyProvider _proxyProvider;
+        private readonly Dictionary<Guid, CanOpenDeviceAddress> _addressesSetInPass = new Dictionary<Guid, CanOpenDeviceAddress>();
 
         public GwtChildSubTopology(ChildList<CanOpenDeviceAddress, ChildDtmInfo<CanOpenDeviceAddress>> childList, IDtmProxyProvider proxyProvider)
         {
@@ -90,6 +92,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         public async Task<FdtList<DeviceAddressInfo>> SetChildrenAddressesAsync(string channelId, FdtList<DeviceAddressInfo> addressList, SetDeviceAddressMethod setAddressMode, IProgress<ProgressInfo> progress)
         {
             progress.Report(new ProgressInfo(0));
+            _addressesSetInPass.Clear();
             var count = 0;
             var result = new FdtList<DeviceAddressInfo>();
             foreach (var addressInfo in addressList)
@@ -103,6 +106,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                     deviceAddressInfoResult.Address = childAddress;
                     progress.Report(new ProgressInfo((count * 100 + 50) / addressList.Count));
                     deviceAddressInfoResult.SettingResultInformation = await SetAddressToChildAsync(deviceAddressInfoResult).ConfigureAwait(false);
+                    if (deviceAddressInfoResult.SettingResultInformation == DeviceAddressSettingResult.Successful)
+                    {
+                        _addressesSetInPass[deviceAddressInfoResult.DtmSystemTag] = childAddress.ProtocolSpecificDeviceAddress;
+                    }
                 }
                 else
                 {
@@ -147,8 +154,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         private DeviceAddress<CanOpenDeviceAddress> FindNextValidAddress(DeviceAddressInfo addressInfo)
         {
             var allReservedAddresses = _childList.GetChildDtmInfos()
-                                                 .Where(info => info.SystemTag != addressInfo.DtmSystemTag)
-                                                 .Select(child => child.DeviceAddress.Address).ToArray();
+                                                 .Where(info => info.SystemTag != addressInfo.DtmSystemTag && !_addressesSetInPass.ContainsKey(info.SystemTag))
+                                                 .Select(child => child.DeviceAddress.Address)
+                                                 .Concat(_addressesSetInPass.Where(entry => entry.Key != addressInfo.DtmSystemTag).Select(entry => entry.Value.Address))
+                                                 .ToArray();
 
             // Node IDs start at 2 to match the scan, where slot 1 is node 2.
             byte startAddress = 2;
