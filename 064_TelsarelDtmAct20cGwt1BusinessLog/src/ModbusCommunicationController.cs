@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -46,8 +47,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         /// </summary>
         private readonly AsyncManualResetEvent _disconnectFromParentFinished = new AsyncManualResetEvent(true);
         private readonly AsyncManualResetEvent _highPrioFinished = new AsyncManualResetEvent(true);
-        // No thread safe dictionary required, because all commands are mutually exclusive
-        private readonly IDictionary<Guid, AbortCallback> _subConnections = new Dictionary<Guid, AbortCallback>();
+        // Thread safe dictionary required, because the abort callback runs outside the command locks
+        private readonly IDictionary<Guid, AbortCallback> _subConnections = new ConcurrentDictionary<Guid, AbortCallback>();
 
         private IParentCommunicationAsync _parentCommunicationAsync;
         private Guid? _communicationReference;
@@ -282,9 +283,12 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
 
         private async Task DisconnectLocked(Guid subCommunicationReference)
         {
-            // Waits for abort cleanup so it does not remove a sub-connection from a dictionary
-            // that is being cleared.
-            await _highPrioFinished.WaitAsync().ConfigureAwait(false);
+            // Fails while abort cleanup is pending so it does not remove a sub-connection from a
+            // dictionary that is being cleared.
+            if (!_highPrioFinished.IsSet)
+            {
+                throw new FdtConnectionAbortedException();
+            }
             var communicationReference = _communicationReference ?? Guid.Empty;
             if (communicationReference == Guid.Empty)
             {
