@@ -279,10 +279,12 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
         /// </summary>
         private void Close()
         {
-            // The timer is closed here; a later Start request in the same handler will only enable
-            // a closed timer.
+            // The timer is closed here and replaced by a new one, so a later Start request in the
+            // same handler can enable it again.
             this._progressbarTimer.Enabled = false;
             this._progressbarTimer.Close();
+            _progressbarTimer = new System.Timers.Timer(300);
+            _progressbarTimer.Elapsed += TimerCallback;
             this._progressUi?.Dispose();
         }
 
