@@ -79,6 +79,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
         private async Task<DtmResponseMessage> ProcessReadStationConfigurationRequest()
         {
+            _connectionHandle?.Dispose();
             // The stop callback closes this DTM's UI when communication is stopped from outside.
             _connectionHandle = await this._communication.OpenConnectionAsync(StopCommunicationCallback, null, CancellationToken.None, "Update Station Config").ConfigureAwait(false);
 
