@@ -100,6 +100,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
         {
           // Exceptions are only logged, and the user gets no message.
           UserInterfaceFunctionComponent.Logger.LogError(this, ex, "Updating the station configuration failed.");
+          UserInterfaceFunctionComponent.Function.SendCloseRequest();
         }
       });
     }
