@@ -42,9 +42,9 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
             set
             {
                 _showAbnormalModulesOnly = value;
-                // ModuleList is only set in Update, so setting this before the first Update throws
-                // a NullReferenceException.
-                ModuleList.Refresh();
+                // ModuleList is only set in Update, so there is nothing to refresh before the
+                // first Update.
+                ModuleList?.Refresh();
                 InvokePropertyChanged("ShowAbnormalModulesOnly");
             }
         }
