@@ -7,6 +7,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Shared.Messages
     /// <summary>
     /// Request for restoring factory defaults
     /// </summary>
+    [DataContract]
     public class RestoreFactoryDefaultsRequest : SydaRio.DtmManager.DtmUiMessages.RequestBase
     {
         /// <summary>
