@@ -22,8 +22,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
         /// <returns></returns>
         public ValidationResult ValidateStringLength(string text, byte minLength, byte maxLength)
         {
-            // Only the upper bound is checked; minLength is never compared, so a short or empty
-            // text always passes. A null text throws on the Length access.
+            // Both the lower and the upper bound are checked. A null text throws on the Length
+            // access.
             var validationResult = new ValidationResult(true, CF(string.Empty));
 
             if (text.Length > maxLength)
@@ -31,6 +31,12 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model
                 validationResult.IsValid = false;
                 validationResult.ValidationError = CF(string.Format(ValidationMessages.StringLengthValidation,
                                                                     maxLength));
+            }
+            else if (text.Length < minLength)
+            {
+                validationResult.IsValid = false;
+                validationResult.ValidationError = CF(string.Format(ValidationMessages.ParameterSpecificMinMaxValidation,
+                                                                    minLength, maxLength, string.Empty));
             }
 
             return validationResult;
