@@ -2,6 +2,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
 {
     using System;
     using System.Globalization;
+    using System.Runtime.InteropServices;
     using System.Windows.Data;
     using System.Windows.Interop;
     using System.Windows.Media.Imaging;
@@ -14,6 +15,10 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
     /// </summary>
     public class ParameterPairStateToImageConverter : IMultiValueConverter
     {
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject( IntPtr hObject );
+
         public object Convert( object[] values, Type targetType, object parameter, CultureInfo culture )
         {
             // Until both bound values are ParameterState, for example while a binding is
@@ -54,11 +59,19 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.ParameterPairTableControl
                 // Any other state combination leaves stateIcon null, so no image is returned.
                 if (stateIcon != null)
                 {
-                    return Imaging.CreateBitmapSourceFromHBitmap(
-                        stateIcon.GetHbitmap(),
-                        IntPtr.Zero,
-                        System.Windows.Int32Rect.Empty,
-                        BitmapSizeOptions.FromEmptyOptions());
+                    IntPtr hBitmap = stateIcon.GetHbitmap();
+                    try
+                    {
+                        return Imaging.CreateBitmapSourceFromHBitmap(
+                            hBitmap,
+                            IntPtr.Zero,
+                            System.Windows.Int32Rect.Empty,
+                            BitmapSizeOptions.FromEmptyOptions());
+                    }
+                    finally
+                    {
+                        DeleteObject(hBitmap);
+                    }
                 }
             }
             finally
