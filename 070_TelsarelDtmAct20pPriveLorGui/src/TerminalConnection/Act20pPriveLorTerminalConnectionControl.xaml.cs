@@ -8,13 +8,13 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.TerminalConnection
     public partial class Act20pPriveLorTerminalConnectionControl : UserControl, INotifyPropertyChanged, IComponentConnector
     {
         /// <summary>
-        /// The callback runs only when the value changes, so a host that supplies the default 0
-        /// never reaches the view model.
+        /// The callback runs only when the value changes, so the constructor passes the default 0
+        /// to the view model.
         /// </summary>
         public static readonly DependencyProperty SelectedInputProperty = DependencyProperty.Register("SelectedInput", typeof(int), typeof(Act20pPriveLorTerminalConnectionControl), new PropertyMetadata(0, new PropertyChangedCallback(OnSelectedInputPropertyChanged)));
 
         /// <summary>
-        /// The same rule applies here: only a change away from true is passed on to the view model.
+        /// The same rule applies here: the callback passes on only a change away from true; the constructor passes the default.
         /// </summary>
         public static readonly DependencyProperty ThreeWireSensingProperty = DependencyProperty.Register("ThreeWireSensing", typeof(bool), typeof(Act20pPriveLorTerminalConnectionControl), new PropertyMetadata(true, new PropertyChangedCallback(OnThreeWireSensingPropertyChanged)));
 
@@ -53,7 +53,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.TerminalConnection
             this.InitializeComponent();
 
             //sets the data context of this view.
-            this.LayoutRoot.DataContext = new Act20pPriveLorTerminalConnectionControlViewModel();
+            this.LayoutRoot.DataContext = new Act20pPriveLorTerminalConnectionControlViewModel { SelectedSensorType = this.SelectedInput, ThreeWireSensing = this.ThreeWireSensing };
 
             // The property callbacks are static, so this handler copies each changed value into
             // the view model held by LayoutRoot.
