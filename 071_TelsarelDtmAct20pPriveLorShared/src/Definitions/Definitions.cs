@@ -89,6 +89,16 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
             return (float)System.Math.Round(tempInC, 1);
         }
 
+        private static float ConvertCelsiusDifferenceToFahrenheit(float c)
+        {
+            return (float)System.Math.Round(1.8 * c, 1);
+        }
+
+        private static float ConvertFahrenheitDifferenceToCelsius(float f)
+        {
+            return (float)System.Math.Round(f / 1.8, 1);
+        }
+
         /// <summary>
         /// Function to change the CJCUnit in Dictionary Sensor Type mapping such that it matches it corresponding cjc values in Celsius or Fahrenheit
         /// </summary>
@@ -109,15 +119,15 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
                         // Convert sensor types with deg Celsius:
                         for (int i = 0; i < 10; i++)
                         {
-                            // MinSpan is a temperature difference but is converted like an
-                            // absolute temperature, so the offset of 32 is applied to it as well.
-                            // For example, a span of 80 °C becomes 176 °F, and 176 °F converts
+                            // MinSpan and the hysteresis limits are temperature differences, so
+                            // only the factor of 1.8 is applied to them.
+                            // For example, a span of 80 °C becomes 144 °F, and 144 °F converts
                             // back to 80 °C.
                             SensorTypeMappings[i].MinValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].MinValue);
                             SensorTypeMappings[i].MaxValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].MaxValue);
-                            SensorTypeMappings[i].MinSpan = ConvertFahrenheitToCelsius(SensorTypeMappings[i].MinSpan);
-                            SensorTypeMappings[i].HysteresisMinValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].HysteresisMinValue);
-                            SensorTypeMappings[i].HysteresisMaxValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].HysteresisMaxValue);
+                            SensorTypeMappings[i].MinSpan = ConvertFahrenheitDifferenceToCelsius(SensorTypeMappings[i].MinSpan);
+                            SensorTypeMappings[i].HysteresisMinValue = ConvertFahrenheitDifferenceToCelsius(SensorTypeMappings[i].HysteresisMinValue);
+                            SensorTypeMappings[i].HysteresisMaxValue = ConvertFahrenheitDifferenceToCelsius(SensorTypeMappings[i].HysteresisMaxValue);
                             SensorTypeMappings[i].Unit = Units.DegreeCelsius;
                         }
                         // Convert sensor types with deg Celsius or deg Fahrenheit:
@@ -127,9 +137,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
                             // hold no temperature entries and are never touched here.
                             SensorTypeMappings[i].MinValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].MinValue);
                             SensorTypeMappings[i].MaxValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].MaxValue);
-                            SensorTypeMappings[i].MinSpan = ConvertFahrenheitToCelsius(SensorTypeMappings[i].MinSpan);
-                            SensorTypeMappings[i].HysteresisMinValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].HysteresisMinValue);
-                            SensorTypeMappings[i].HysteresisMaxValue = ConvertFahrenheitToCelsius(SensorTypeMappings[i].HysteresisMaxValue);
+                            SensorTypeMappings[i].MinSpan = ConvertFahrenheitDifferenceToCelsius(SensorTypeMappings[i].MinSpan);
+                            SensorTypeMappings[i].HysteresisMinValue = ConvertFahrenheitDifferenceToCelsius(SensorTypeMappings[i].HysteresisMinValue);
+                            SensorTypeMappings[i].HysteresisMaxValue = ConvertFahrenheitDifferenceToCelsius(SensorTypeMappings[i].HysteresisMaxValue);
                             SensorTypeMappings[i].Unit = Units.DegreeCelsius;
                         }
                     }
@@ -143,9 +153,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
                         {
                             SensorTypeMappings[i].MinValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].MinValue);
                             SensorTypeMappings[i].MaxValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].MaxValue);
-                            SensorTypeMappings[i].MinSpan = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].MinSpan);
-                            SensorTypeMappings[i].HysteresisMinValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].HysteresisMinValue);
-                            SensorTypeMappings[i].HysteresisMaxValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].HysteresisMaxValue);
+                            SensorTypeMappings[i].MinSpan = ConvertCelsiusDifferenceToFahrenheit(SensorTypeMappings[i].MinSpan);
+                            SensorTypeMappings[i].HysteresisMinValue = ConvertCelsiusDifferenceToFahrenheit(SensorTypeMappings[i].HysteresisMinValue);
+                            SensorTypeMappings[i].HysteresisMaxValue = ConvertCelsiusDifferenceToFahrenheit(SensorTypeMappings[i].HysteresisMaxValue);
                             SensorTypeMappings[i].Unit = Units.DegreeFarenheit;
 
                         }
@@ -154,9 +164,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.Shared.Definitions
                         {
                             SensorTypeMappings[i].MinValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].MinValue);
                             SensorTypeMappings[i].MaxValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].MaxValue);
-                            SensorTypeMappings[i].MinSpan = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].MinSpan);
-                            SensorTypeMappings[i].HysteresisMinValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].HysteresisMinValue);
-                            SensorTypeMappings[i].HysteresisMaxValue = ConvertCelsiusToFahrenheit(SensorTypeMappings[i].HysteresisMaxValue);
+                            SensorTypeMappings[i].MinSpan = ConvertCelsiusDifferenceToFahrenheit(SensorTypeMappings[i].MinSpan);
+                            SensorTypeMappings[i].HysteresisMinValue = ConvertCelsiusDifferenceToFahrenheit(SensorTypeMappings[i].HysteresisMinValue);
+                            SensorTypeMappings[i].HysteresisMaxValue = ConvertCelsiusDifferenceToFahrenheit(SensorTypeMappings[i].HysteresisMaxValue);
                             SensorTypeMappings[i].Unit = Units.DegreeFarenheit;
                         }
                     }
