@@ -635,6 +635,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         {
             // The try/finally makes sure a transaction that was started is always closed, even
             // when a group's Save throws.
+            var saved = false;
             try
             {
                 if (useTransaction)
@@ -646,14 +647,16 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
                 {
                     parameterGroup.Save(dataset);
                 }
+
+                saved = true;
             }
             finally
             {
-                // The transaction is closed with true whether the loop finished or a Save threw
-                // part way through.
+                // The transaction is closed with true only when the loop finished, and with false
+                // when a Save threw part way through.
                 if (useTransaction)
                 {
-                    dataset.CloseTransaction(true);
+                    dataset.CloseTransaction(saved);
                 }
             }
         }
