@@ -82,9 +82,8 @@ public class ParameterReportBase
 
     protected virtual void WriteLabelValuePair(string label, string value)
     {
-        // Labels and values go into the HTML without escaping, so markup characters in them are
-        // copied as they stand.
-        _stringBuilder.AppendLine($"<tr><td>{label}</td><td></td><td>{value}</td></tr>");
+        // Labels and values are HTML-encoded before they go into the table.
+        _stringBuilder.AppendLine($"<tr><td>{System.Net.WebUtility.HtmlEncode(label)}</td><td></td><td>{System.Net.WebUtility.HtmlEncode(value)}</td></tr>");
     }
 
     protected virtual void WriteTerminalConnections()
