@@ -126,8 +126,13 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                 var format = "N0";
 
                 // Spacing is rounded to two decimals. Example: min 0, max 10, 3 ticks gives 3.33,
-                // so ticks fall at 0, 3.33, 6.66 and 9.99.
+                // so ticks fall at 0, 3.33, 6.66 and 9.99. A spacing that rounds to zero becomes
+                // 0.01, the smallest step at that precision, so the loops still advance.
                 var tickSpacing = Math.Round((this.Gauge.Maximum - this.Gauge.Minimum) / this.Gauge.MajorTicks, 2);
+                if (tickSpacing == 0)
+                {
+                    tickSpacing = 0.01;
+                }
 
                 // The loop counter is rounded to two places before the compare, so a sum that
                 // drifts just past Maximum still yields the last tick.
