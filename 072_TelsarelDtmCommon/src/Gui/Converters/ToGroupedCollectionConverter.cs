@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Data;
 
 namespace Telsarel.Dtm.Common.Gui.Converters
@@ -32,14 +33,15 @@ namespace Telsarel.Dtm.Common.Gui.Converters
 		/// <see cref="IValueConverter.Convert"/>
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			// GetDefaultView returns the same shared view for the same collection, so each
-			// conversion of that collection adds another group description to it; a null value
+			// GetDefaultView returns the same shared view for the same collection, so the group
+			// description is added only when that view is not yet grouped by Tag; a null value
 			// gives a null view, and the next line then throws.
 			var viewSource = CollectionViewSource.GetDefaultView(value);
 			// Items are grouped by their Tag property, mapped through the group label converter;
 			// the ordinal comparison treats labels differing only in case as separate groups.
-			viewSource.GroupDescriptions.Add(new PropertyGroupDescription(
-				"Tag", this._enumTagToGroupLabelConverter, StringComparison.Ordinal));
+			if (!viewSource.GroupDescriptions.OfType<PropertyGroupDescription>().Any(d => d.PropertyName == "Tag"))
+				viewSource.GroupDescriptions.Add(new PropertyGroupDescription(
+					"Tag", this._enumTagToGroupLabelConverter, StringComparison.Ordinal));
 			return viewSource;
 		}
 
