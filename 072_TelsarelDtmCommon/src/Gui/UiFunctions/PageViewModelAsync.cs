@@ -80,8 +80,8 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
             // ContainedParameterIds makes ToDictionary throw.
             _controlData = _screenDefinition.ContainedParameterIds.ToDictionary(parameterId => parameterId,
                 s => CreateControlViewModel(s, screenModelToViewModelMapping, parameterModel));
-            Parameters = CreateViewModelTree(screenModelToViewModelMapping);
             TemplateSelector = templateSelector;
+            Parameters = CreateViewModelTree(screenModelToViewModelMapping);
             HelpPaneDataTemplateSelector = guiFactory.CreateHelpPaneDataTemplateSelector();
             ReadOnlyDataTemplateSelector = readOnlyDataTemplateSelector;
         }
@@ -355,7 +355,10 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
                 ? Cynorix.Dtm.Ui.DataSource.DeviceLocked
                 : Cynorix.Dtm.Ui.DataSource.Online;
 
-            _userInterfaceFunctionComponent.Function.SetDataSource(dataSource);
+            if (_dataSource == ParameterExposure.DataSource.Online)
+            {
+                _userInterfaceFunctionComponent.Function.SetDataSource(dataSource);
+            }
 
             // Losing the lock while editing discards the pending changes, releases the lock and
             // leaves edit mode. Only a lock still held by this DTM keeps edit mode alive.
@@ -404,10 +407,21 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions
             var getControlDataRequestMessage = CreateGetControlDataRequest();
             messages.Add(getControlDataRequestMessage);
 
-            var responses = await _userInterfaceFunctionComponent.DtmUiMessaging.SendMessagesAsync(messages, cancellationToken: _cts.Token);
-            var response = (GetControlDataResponse)responses[1];
+            try
+            {
+                var responses = await _userInterfaceFunctionComponent.DtmUiMessaging.SendMessagesAsync(messages, cancellationToken: _cts.Token);
+                var response = (GetControlDataResponse)responses[1];
 
-            UpdateControlData(response.ParameterInfos);
+                UpdateControlData(response.ParameterInfos);
+            }
+            catch (OperationCanceledException)
+            {
+                // ignored, the page is closing
+            }
+            catch (Exception ex)
+            {
+                _userInterfaceFunctionComponent.Logger.LogError(GetType().Name, ex, ex.Message);
+            }
         }
 
         private async Task ApplyAsync(bool apply)
