@@ -169,13 +169,13 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication
         public static int ConvertToInt32(ushort[] rawData, int bitPosition, int bitLength)
         {
             return SydaRio.DtmManager.Communication.Modbus.ModbusMappingConverters.ConvertToInt32(
-                rawData, bitPosition, bitLength);
+                rawData.Reverse().ToArray(), bitPosition, bitLength);
         }
 
         public static ushort[] ConvertFromInt32(int value, int bitPosition, int bitLength)
         {
             return SydaRio.DtmManager.Communication.Modbus.ModbusMappingConverters.ConvertFromInt32(
-                value, bitPosition, bitLength);
+                value, bitPosition, bitLength).Reverse().ToArray();
         }
     
         public static ushort[] ConvertFromSingle(float value, int bitPosition, int bitLength)
