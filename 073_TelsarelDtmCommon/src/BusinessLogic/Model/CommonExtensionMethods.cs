@@ -59,7 +59,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
             var variances = new List<Variance>();
             // Only fields declared on val1's runtime type and its bases are read; a val2 of an
             // unrelated type makes GetValue throw.
-            foreach (FieldInfo fi in val1.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            foreach (FieldInfo fi in GetAllInstanceFields(val1.GetType()))
             {
                 var v = new Variance();
                 v.Prop = fi.Name;
@@ -72,6 +72,17 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
                 }
             }
             return variances;
+        }
+
+        private static IEnumerable<FieldInfo> GetAllInstanceFields(Type type)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                foreach (FieldInfo fi in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    yield return fi;
+                }
+            }
         }
     }
 
