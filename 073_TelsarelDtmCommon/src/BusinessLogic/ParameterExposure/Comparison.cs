@@ -114,7 +114,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                 }
 
                 // Float arrays are joined with the current culture, e.g. {1.5f, 2f} gives "1.5,2"
-                // in an English culture. A differing array adds a detail showing units only, and
+                // in an English culture. A differing array adds a detail showing the joined values with units, and
                 // then falls through to the general check below as well.
                 if (offValue.GetType() == typeof(float[]))
                 {
@@ -132,7 +132,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                         var onlineUnit = param.OnlineParameter.Unit.ConstantValue;
                         var offlineUnit = param.OfflineParameter.Unit.ConstantValue;
 
-                        comparisonDetailsList.Add(new ComparisonDetails(labelPath, $@" {offlineUnit}", $@" {onlineUnit}"));
+                        comparisonDetailsList.Add(new ComparisonDetails(labelPath, $@"{stringOffline} {offlineUnit}", $@"{stringOnline} {onlineUnit}"));
                     }
                 }
 
