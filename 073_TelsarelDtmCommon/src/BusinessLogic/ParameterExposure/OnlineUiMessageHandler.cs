@@ -94,7 +94,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         }
 
         /// <summary>
-        /// Any exception in setting a value becomes a plain success response carrying the same Id.
+        /// Any exception in setting a value is passed on to the caller.
         /// </summary>
         protected override DtmResponseMessage HandleSetControlDataRequest(SetControlDataRequest setControlDataRequest)
         {
@@ -104,7 +104,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             }
             catch (Exception)
             {
-                return new SetControlDataResponse { Id = setControlDataRequest.Id };
+                throw;
             }
         }
 
