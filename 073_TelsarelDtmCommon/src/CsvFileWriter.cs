@@ -58,7 +58,7 @@ namespace Telsarel.Dtm.Common
                 // Every field is enclosed in quotes so that a delimiter inside a value, such as
                 // 1;5 with ";" as delimiter, stays one field when TextFieldParser reads it back.
                 Writer.Write("\"");
-                Writer.Write(columns[i]);
+                Writer.Write(columns[i]?.Replace("\"", "\"\""));
                 Writer.Write("\"");
             }
             Writer.WriteLine();
