@@ -96,7 +96,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Chart
 
             if (ProcessDataCollection.Count > NumberOfTrendDataSamplesPer24Hours)
             {
-                ProcessDataCollection.RemoveAt(1);
+                ProcessDataCollection.RemoveAt(0);
             }
 
             ChartYAxisSettings = trendDataVm.ChartYAxisSettings;
