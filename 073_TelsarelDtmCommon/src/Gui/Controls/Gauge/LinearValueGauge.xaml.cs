@@ -38,8 +38,8 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
         private string _stringValue;
 
         /// <summary>
-        /// The marker starts visible and keeps that state until the first Value change evaluates
-        /// it.
+        /// The marker starts visible and keeps that state until the first Value or Settings change
+        /// evaluates it.
         /// </summary>
         private bool _markerVisible = true;
 
@@ -100,7 +100,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
             {
                 // ToList runs the lazy iterator in full, so an exception from GetTicks is thrown
                 // before the existing labels are cleared.
-                var ticks = GetTicks(linearValueGauge.Settings).ToList();
+                var ticks = linearValueGauge.Settings != null ? GetTicks(linearValueGauge.Settings).ToList() : new List<Tick>();
                 linearValueGauge.MainScale.CustomLabels.Clear();
                 foreach (var tick in ticks)
                 {
@@ -119,7 +119,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                     tickLabelCollection.Add(newTick);
                 }
             }
-            else if (dependencyPropertyChangedEventArgs.Property == ValueProperty)
+            if (dependencyPropertyChangedEventArgs.Property == ValueProperty || dependencyPropertyChangedEventArgs.Property == SettingsProperty)
             {
                 if (linearValueGauge.Settings != null)
                 {
