@@ -76,6 +76,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls
             if (newMax.EqualTo(newMin) || newMax < newMin)
             {
                 MajorIntervalSpacing = null;
+                return;
             }
 
             var significandMax = 0f;
@@ -154,7 +155,9 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 
 	        if (Math.Abs(remainder) > float.Epsilon)
 	        {
-	            ExtendedMaximum = significandMax + (MajorIntervalSpacing.Value - Math.Abs(remainder));
+	            ExtendedMaximum = remainder > 0f
+	                ? significandMax + (MajorIntervalSpacing.Value - remainder)
+	                : significandMax - remainder;
 	        }
 	        else
 	        {
@@ -168,14 +171,16 @@ namespace Telsarel.Dtm.Common.Gui.Controls
 	            return;
 	        }
 
-	        // The % result keeps the sign of the dividend. Subtracting the spacing minus the
-	        // absolute remainder moves both signs down to a multiple. For example, -15 with
-	        // spacing 20 becomes -20.
+	        // The % result keeps the sign of the dividend. For a negative value, subtracting the
+	        // spacing minus the absolute remainder moves it down to a multiple; a positive value
+	        // subtracts the remainder. For example, -15 with spacing 20 becomes -20.
 	        var minRemainder = significandMin % MajorIntervalSpacing.Value;
 
 	        if (Math.Abs(minRemainder) > float.Epsilon)
 	        {
-	            ExtendedMinimum = significandMin - (MajorIntervalSpacing.Value - Math.Abs(minRemainder));
+	            ExtendedMinimum = minRemainder < 0f
+	                ? significandMin - (MajorIntervalSpacing.Value - Math.Abs(minRemainder))
+	                : significandMin - minRemainder;
 	        }
 	        else
 	        {
