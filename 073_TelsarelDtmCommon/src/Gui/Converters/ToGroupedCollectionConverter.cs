@@ -4,6 +4,7 @@ namespace Telsarel.Dtm.Common.Gui.Converters
     using System.Collections;
     using System.ComponentModel;
     using System.Globalization;
+    using System.Linq;
     using System.Windows.Data;
 
     /// <summary>
@@ -40,9 +41,12 @@ namespace Telsarel.Dtm.Common.Gui.Converters
             // The default view is shared by every binding to the same collection, so the grouping
             // applies to all of them.
             var view = CollectionViewSource.GetDefaultView(value);
-            // A group description is added on every call, so converting the same collection again
-            // stacks duplicate groupings.
-            view.GroupDescriptions.Add(new PropertyGroupDescription("Tag", _enumTagToGroupLabelConverter, StringComparison.Ordinal));
+            // The group description is added only when the view is not already grouped by tag, so
+            // converting the same collection again does not stack duplicate groupings.
+            if (!view.GroupDescriptions.OfType<PropertyGroupDescription>().Any(g => g.PropertyName == "Tag"))
+            {
+                view.GroupDescriptions.Add(new PropertyGroupDescription("Tag", _enumTagToGroupLabelConverter, StringComparison.Ordinal));
+            }
             return view;
         }
 
