@@ -68,6 +68,12 @@ namespace Telsarel.Dtm.Common.Gui
                 return base.SelectTemplate(item, container);
             }
 
+            // Keys not found in the element tree or application resources are looked up in the
+            // dictionary loaded by the default constructor, when there is one.
+            if (_resourceDictionary != null && fe.TryFindResource(name) == null && _resourceDictionary.Contains(name)) {
+                return (DataTemplate)_resourceDictionary[name];
+            }
+
             return FindTemplate(fe, name);
         }
 
