@@ -263,7 +263,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
 
         /// <summary>
         /// Export runs in two steps. First the file dialog is shown on the UI thread. Then the CSV
-        /// is written as a background continuation. An empty saveFileName means the dialog was
+        /// is written as a continuation on the UI thread. An empty saveFileName means the dialog was
         /// cancelled.
         /// </summary>
         public void ExportChartData()
@@ -377,8 +377,8 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                                             valueRow.Add(ProcessDataControlViewModels[i].TrendChartViewModel.ProcessDataCollection[j].DateTime.ToString("HH:mm:ss", CultureInfo.CurrentUICulture));
                                         }
                                         
-                                        // A null sample adds no cell, so later values in that row
-                                        // shift one column to the left.
+                                        // A null sample adds an empty cell, so later values in that
+                                        // row keep their columns.
                                         if (ProcessDataControlViewModels[i].TrendChartViewModel.ProcessDataCollection[j].Value != null)
                                         {
                                             
@@ -404,6 +404,10 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                                                     .ProcessDataCollection[j].Value.Value.ToString(CultureInfo.CurrentUICulture));
                                             }
                                         }
+                                        else
+                                        {
+                                            valueRow.Add(string.Empty);
+                                        }
                                     }
                                     writer.WriteRow(valueRow);
                                 }
@@ -426,7 +430,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                             LogException("Export chart data", e);
                         }
                     },
-                    DtmOperationThreadType.BackgroundWork);
+                    DtmOperationThreadType.UiThread);
         }
              
         #endregion
