@@ -242,7 +242,6 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.OnlineParameterUi
         /// </summary>
         protected override void HandleDtmSpecificEvent(FdtList<DtmEventMessage> eventmessages)
         {
-            base.HandleDtmSpecificEvent(eventmessages);
             //This DTM event is triggered when the DTM goes offline
             //and the function is still running. The UI wants to close
             //the function.
