@@ -83,7 +83,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.CanOpen
             // BusMappingConfig.
             var transactionCreator = CanOpenBusMappingSettings.CreateCanOpenTransactionCreator(this);
 
-            if (this._prereadRequestsChecked)
+            if (!this._prereadRequestsChecked)
             {
                 // This flag is set before the pre-read round is returned, which keeps that round
                 // from being produced twice.
