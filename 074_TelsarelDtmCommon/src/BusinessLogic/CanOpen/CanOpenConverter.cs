@@ -178,8 +178,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic.CanOpen
         /// <returns>The result value after conversion.</returns>
         public static byte[] ConvertFromUInt8(byte value)
         {
-            // The byte is widened to short, so the result is 2 bytes long.
-            return BitConverter.GetBytes((short)value);
+            // The result is a single byte holding the value.
+            return new[] { value };
         }
 
         private static int ConvertToInt32(byte[] rawData)
