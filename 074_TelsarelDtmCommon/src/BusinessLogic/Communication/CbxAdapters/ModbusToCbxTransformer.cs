@@ -151,6 +151,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Communication.CbxAdapters
                 var errorResponse = new ModbusExceptionResponse
                     {
                         CommunicationReference = cbxTransactionResponse.CommunicationReference,
+                        Id = cbxTransactionResponse.Id,
                         ErrorInformation = cbxTransactionResponse.ErrorInformation
                     };
                 return errorResponse;
