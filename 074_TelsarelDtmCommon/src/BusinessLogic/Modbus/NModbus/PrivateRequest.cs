@@ -38,7 +38,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus
 				throw new FormatException("Message frame does not contain enough bytes.");
 			}
 
-			FunctionCode = (byte)IPAddress.NetworkToHostOrder(BitConverter.ToChar(frame, 1));
+			FunctionCode = frame[1];
 
 			// Data leaves out slave address, function code and the two CRC bytes, hence four bytes
 			// fewer than the frame.
