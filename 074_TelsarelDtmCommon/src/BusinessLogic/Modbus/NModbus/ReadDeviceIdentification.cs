@@ -76,8 +76,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Modbus.NModbus
 
 		protected override void InitializeUnique(byte[] frame)
 		{
-			ReadDeviceIdCode = frame[2];
-			ObjectId = frame[3];
+			ReadDeviceIdCode = frame[3];
+			ObjectId = frame[4];
 		}
 	}
 
