@@ -27,10 +27,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// </summary>
         private readonly ManualResetEventSlim _startAllowed = new ManualResetEventSlim(true);
         /// <summary>
-        /// Starts unsignalled; it is set only after an update cycle with parameters completes, so
-        /// Pause blocks until such a cycle finishes.
+        /// Starts signalled; it is reset while an update cycle reads the device, so Pause blocks
+        /// until such a cycle finishes.
         /// </summary>
-        private readonly ManualResetEventSlim _pauseReady = new ManualResetEventSlim();
+        private readonly ManualResetEventSlim _pauseReady = new ManualResetEventSlim(true);
         private Guid _connection;
         private bool _isInErrorState;
         private List<string> _parametersToUpdate;
@@ -122,8 +122,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         public void Pause(DtmOperationContext op)
         {
             _pause = true;
-            // Until a full update cycle has signalled this event, the pause operation does not
-            // complete; with no registered parameters no cycle sets it.
+            // While an update cycle is reading the device, the pause operation does not
+            // complete until that cycle ends.
             _pauseReady.Wait();//Block further actions until pausing has been completed.
         }
 
@@ -215,8 +215,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             }
 
             _startAllowed.Set();
-            // Reset after a stop so a later pause waits for a fresh update cycle.
-            _pauseReady.Reset();
+            // Set after a stop, as no update cycle is running any more.
+            _pauseReady.Set();
         }
 
         #endregion
@@ -252,8 +252,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             }
             catch(Exception exception)
             {
-                // If the read fails, _pauseReady stays reset, so a pending pause keeps waiting
-                // until a later cycle succeeds.
+                // If the read fails, _pauseReady is set again, so a pending pause completes.
+                _pauseReady.Set();
                 _isInErrorState = true;
                 UpdateErrorData(exception);
             }
