@@ -41,7 +41,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         public IAsyncResult BeginInstanceDataCompare(IDataset datasetToCompare, Fdt.ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
             var dtmOperation = new DtmOperation<ComparisonResult>(nameof(InstanceDataCompare), (context, token) => InstanceDataCompare(datasetToCompare, progress, context, token), callback, asyncState);
-            _dtmOperationController.Start(dtmOperation, DtmOperationExecutionType.Blocking);
+            _dtmOperationController.Start(dtmOperation, DtmOperationExecutionType.NonBlocking);
             return dtmOperation;
         }
 
