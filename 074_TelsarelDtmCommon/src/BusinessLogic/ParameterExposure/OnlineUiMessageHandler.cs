@@ -118,12 +118,12 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         {
             try
             {
-                // Every write exception is discarded here, so callers get no sign that a write
-                // failed.
+                // Write exceptions are passed on, so callers learn that a write failed.
                 this._deviceCommunication.WriteParametersToDevice(parameterDescriptions, description);
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
