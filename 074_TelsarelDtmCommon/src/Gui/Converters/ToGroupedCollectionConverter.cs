@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Data;
 
 namespace Telsarel.Dtm.Common.Gui.Converters
@@ -19,13 +20,14 @@ namespace Telsarel.Dtm.Common.Gui.Converters
         }
 
         /// <summary>
-        /// GetDefaultView returns the shared default view of the collection, so every conversion
-        /// adds another grouping level to that same view. Items need a "Tag" property.
+        /// GetDefaultView returns the shared default view of the collection, so the "Tag"
+        /// grouping is added to that same view only once. Items need a "Tag" property.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var view = CollectionViewSource.GetDefaultView(value);
-            view.GroupDescriptions.Add(new PropertyGroupDescription("Tag", _enumTagToGroupLabelConverter, StringComparison.Ordinal));
+            if (!view.GroupDescriptions.OfType<PropertyGroupDescription>().Any(g => g.PropertyName == "Tag"))
+                view.GroupDescriptions.Add(new PropertyGroupDescription("Tag", _enumTagToGroupLabelConverter, StringComparison.Ordinal));
             return view;
         }
 
