@@ -34,7 +34,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.CompareUi
             // Relies on CreateControl having run first; otherwise _view is null when the operation
             // executes.
             var dtmContextChangedOperation = new DtmOperation("CompareUi_OnControlLoaded",
-                context => { _view.DataContext = _viewModel; });
+                context => { _view.Dispatcher.Invoke(() => { _view.DataContext = _viewModel; }); });
 
             UserInterfaceFunctionComponent.DtmOperation.Start(dtmContextChangedOperation,
                 DtmOperationExecutionType.Asynchronous,
