@@ -307,8 +307,8 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                                     dataRow.Add(ProcessDataControlViewModels[processDataCount].TrendChartViewModel.ProcessDataCollection[dataPoints].DateTime.ToString("HH:mm:ss", CultureInfo.CurrentUICulture));
                                 }
 
-                                // A point without a value adds no cell, which moves the later
-                                // cells of that row one column to the left.
+                                // A point without a value adds an empty cell, so the later
+                                // cells of that row stay under their headers.
                                 if (ProcessDataControlViewModels[processDataCount].TrendChartViewModel.ProcessDataCollection[dataPoints].Value.HasValue)
                                 {
                                     //Write alarm data
@@ -330,6 +330,10 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                                         //Write process data
                                         dataRow.Add(ProcessDataControlViewModels[processDataCount].TrendChartViewModel.ProcessDataCollection[dataPoints].Value.Value.ToString(CultureInfo.CurrentUICulture));
                                     }
+                                }
+                                else
+                                {
+                                    dataRow.Add(string.Empty);
                                 }
                             }
 
