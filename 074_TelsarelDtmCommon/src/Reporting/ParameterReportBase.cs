@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
 
 using SydaRio.DtmManager.Globalization;
@@ -74,8 +75,8 @@ namespace Telsarel.Dtm.Common.Reporting
         protected virtual void WriteLabelValuePair(string label, string value)
         {
             // The middle cell is left empty on purpose to keep the three-column layout that group
-            // headers span with colspan 3. Label and value are inserted without HTML escaping.
-            this._stringBuilder.AppendLine($"<tr><td>{label}</td><td></td><td>{value}</td></tr>");
+            // headers span with colspan 3. Label and value are HTML-encoded before insertion.
+            this._stringBuilder.AppendLine($"<tr><td>{WebUtility.HtmlEncode(label)}</td><td></td><td>{WebUtility.HtmlEncode(value)}</td></tr>");
         }
 
         protected virtual void WriteTerminalConnections()
