@@ -34,10 +34,10 @@ namespace Telsarel.Dtm.Common.Reporting
         public static async Task ExtractFileResourceAsync(Assembly assembly, string resourceName, string fileName)
         {
             var fileDirectory = Path.GetDirectoryName(fileName);
-            if (!Directory.Exists(fileDirectory))
+            if (!string.IsNullOrEmpty(fileDirectory) && !Directory.Exists(fileDirectory))
             {
                 // CreateDirectory creates missing parents too. A bare file name yields an empty
-                // directory name, which makes CreateDirectory throw.
+                // directory name, so the current directory is used and nothing is created.
                 Directory.CreateDirectory(fileDirectory);
             }
             // The first manifest name containing resourceName is used, so a short name that
