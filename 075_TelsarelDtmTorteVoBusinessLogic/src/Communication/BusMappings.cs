@@ -676,11 +676,10 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
 
         private static ushort[] ScaleUpBy100(float value, int bitposition, int bitlength)
         {
-            // The float is multiplied by 100 and cast to ushort, which truncates any further
-            // decimals: 12.345 becomes 1234. The cast does not round, so 0.29f * 100f can land
-            // just under 29 and store 28. Values outside 0 to 655.35 do not fit in the 16-bit
-            // register.
-            return ModbusConversionFunctions.ConvertFromUInt16((ushort)(value * 100f), bitposition, bitlength);
+            // The float is multiplied by 100 and rounded to the nearest whole number before the
+            // cast to ushort: 12.346 becomes 1235, and 0.29 stores 29. Values outside 0 to 655.35
+            // do not fit in the 16-bit register.
+            return ModbusConversionFunctions.ConvertFromUInt16((ushort)Math.Round(value * 100f), bitposition, bitlength);
         }
 
         private static float ScaleDownBy100(ushort[] rawdata, int bitposition, int bitlength)
