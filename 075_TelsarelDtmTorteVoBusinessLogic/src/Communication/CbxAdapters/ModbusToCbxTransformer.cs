@@ -109,6 +109,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication.CbxAdapters
             {
                 var modbusExceptionResponse = new ModbusExceptionResponse();
                 modbusExceptionResponse.CommunicationReference = cbxTransactionResponse.CommunicationReference;
+                modbusExceptionResponse.Id = cbxTransactionResponse.Id;
                 modbusExceptionResponse.ErrorInformation = cbxTransactionResponse.ErrorInformation;
                 return modbusExceptionResponse;
             }
