@@ -60,6 +60,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.Controls.ViewModels
 
             // Initialize the input image.
             InputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/TerminalConnection/Current25mA_Input.png");
+            this.SetInputImage();
 
             // Initialize the output image.
             _outputImage = new Uri(@"pack://application:,,,/Telsarel.Dtm.TorteVo.Gui;component/Images/Act20PTerminalConnectionRealyOutputImage.png");
