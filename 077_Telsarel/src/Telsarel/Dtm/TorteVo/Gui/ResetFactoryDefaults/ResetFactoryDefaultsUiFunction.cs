@@ -39,7 +39,7 @@ namespace Telsarel.Dtm.TorteVo.Gui.ResetFactoryDefaults
             var controlLoadedOperation = new DtmOperation("ControlLoaded",
                 context =>
                 {
-                    _uiControl.DataContext = _viewModel;
+                    _uiControl.Dispatcher.Invoke(() => { _uiControl.DataContext = _viewModel; });
                 });
             UserInterfaceFunctionComponent.DtmOperation.Start(controlLoadedOperation,
                 Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Default, DtmOperationThreadType.Background);
