@@ -41,11 +41,11 @@ namespace Telsarel.Dtm.TorteVo.Gui.Simulation
             var controlLoadedOperation = new DtmOperation("ControlLoaded",
                 context =>
                 {
-                    _uiControl.DataContext = _viewModel;
+                    _uiControl.Dispatcher.Invoke(() => _uiControl.DataContext = _viewModel);
                 });
 
-            // Binds the view model after the control has loaded, on a GUI-independent operation
-            // thread.
+            // Binds the view model after the control has loaded; the operation runs on a
+            // GUI-independent thread and the binding is done on the control's dispatcher.
             UserInterfaceFunctionComponent.DtmOperation.Start(controlLoadedOperation, Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType.Default, DtmOperationThreadType.Background);
         }
 
