@@ -16,7 +16,7 @@ namespace Telsarel.Dtm.TorteVo.Shared
             uint referencedvalue = Definitions.Definitions.CalDataReferencePoints[mapping.CalibrationParameterId];
             // The reference point is multiplied by 1000 so the table voltages line up with the
             // calibration units; raw equals voltage times cal value over reference times 1000.
-            return (uint)Math.Round((currentVoltageValue * calValue) / (referencedvalue * 1000));
+            return unchecked((uint)(int)Math.Round((currentVoltageValue * calValue) / (referencedvalue * 1000)));
         }
 
         public float ScaleFromRawValue(uint rawValue, SignalTypes sensorType, uint calValue)
