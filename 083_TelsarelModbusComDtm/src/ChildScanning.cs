@@ -185,80 +185,90 @@ namespace Telsarel.ModbusCom.Dtm
                 // Cancellation is checked only after each connect attempt returns. A cancel
                 // request therefore takes effect after at most one more attempt and throws out of
                 // the whole scan.
-                cancellationToken.ThrowIfCancellationRequested();
-
-                if (tcpClient != null)
+                try
                 {
-                    ModbusDeviceScanInfo modbusDeviceScanInfo = new ModbusDeviceScanInfo();
-                    modbusDeviceScanInfo.Address = new ModbusDeviceTcpAddress(currentScanIpAddress);
-                    modbusDeviceScanInfo.BusProtocolId = ModbusTCPInfo.ProtocolId;
+                    cancellationToken.ThrowIfCancellationRequested();
 
-                    // The transaction identifier is passed by reference, so both identification
-                    // requests to one device share and advance the same counter. It starts again
-                    // at zero for each device.
-                    ushort transactionIdentifier = 0x0;
-
-                    // Issue Read Device Identification Multiple Objects
-                    for (byte readDeviceIdCode = 0x01; readDeviceIdCode <= 0x02; readDeviceIdCode++)
+                    if (tcpClient != null)
                     {
-                        ModbusReadDeviceIdentificationRequest readDeviceIdentification = new ModbusReadDeviceIdentificationRequest();
-                        // Object id 0x00 asks the device to start its answer from the first object
-                        // of the chosen category.
-                        readDeviceIdentification.ObjectId = 0x00;
-                        readDeviceIdentification.ReadDeviceIdCode = readDeviceIdCode;
+                        ModbusDeviceScanInfo modbusDeviceScanInfo = new ModbusDeviceScanInfo();
+                        modbusDeviceScanInfo.Address = new ModbusDeviceTcpAddress(currentScanIpAddress);
+                        modbusDeviceScanInfo.BusProtocolId = ModbusTCPInfo.ProtocolId;
 
-                        ModbusReadDeviceIdentificationResponse response =
-                            ((CoreModbusTcpCommunicationController)this.CoreDeviceModel.CoreDeviceCommunication).HandleCommunicationRequests(readDeviceIdentification, tcpClient, new int?(0), ref transactionIdentifier) as
-                            ModbusReadDeviceIdentificationResponse;
+                        // The transaction identifier is passed by reference, so both identification
+                        // requests to one device share and advance the same counter. It starts again
+                        // at zero for each device.
+                        ushort transactionIdentifier = 0x0;
 
-                        // A missing or differently typed response adds nothing for that category,
-                        // and the scan moves on to the next code.
-                        if (response != null)
+                        // Issue Read Device Identification Multiple Objects
+                        for (byte readDeviceIdCode = 0x01; readDeviceIdCode <= 0x02; readDeviceIdCode++)
                         {
-                            for (int i = 0; i < response.ModbusIdentificationObjects.Count; i++)
+                            ModbusReadDeviceIdentificationRequest readDeviceIdentification = new ModbusReadDeviceIdentificationRequest();
+                            // Object id 0x00 asks the device to start its answer from the first object
+                            // of the chosen category.
+                            readDeviceIdentification.ObjectId = 0x00;
+                            readDeviceIdentification.ReadDeviceIdCode = readDeviceIdCode;
+
+                            ModbusReadDeviceIdentificationResponse response =
+                                ((CoreModbusTcpCommunicationController)this.CoreDeviceModel.CoreDeviceCommunication).HandleCommunicationRequests(readDeviceIdentification, tcpClient, new int?(0), ref transactionIdentifier) as
+                                ModbusReadDeviceIdentificationResponse;
+
+                            // A missing or differently typed response adds nothing for that category,
+                            // and the scan moves on to the next code.
+                            if (response != null)
                             {
-                                ModbusIdentificationObject modbusIdentificationObject = response.ModbusIdentificationObjects[i];
-                                if (modbusIdentificationObject.ObjectId == 0x00)
+                                for (int i = 0; i < response.ModbusIdentificationObjects.Count; i++)
                                 {
-                                    // Identification values are decoded as ASCII, so bytes outside
-                                    // ASCII do not come through unchanged.
-                                    modbusDeviceScanInfo.VendorName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
-                                }
-                                else if (modbusIdentificationObject.ObjectId == 0x01)
-                                {
-                                    modbusDeviceScanInfo.ProductCode = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
-                                }
-                                else if (modbusIdentificationObject.ObjectId == 0x02)
-                                {
-                                    modbusDeviceScanInfo.MajorMinorRevision = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
-                                }
-                                else if (modbusIdentificationObject.ObjectId == 0x03)
-                                {
-                                    modbusDeviceScanInfo.VendorUrl = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
-                                }
-                                else if (modbusIdentificationObject.ObjectId == 0x04)
-                                {
-                                    modbusDeviceScanInfo.ProductName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
-                                }
-                                else if (modbusIdentificationObject.ObjectId == 0x05)
-                                {
-                                    modbusDeviceScanInfo.ModelName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
-                                }
-                                else if (modbusIdentificationObject.ObjectId == 0x06)
-                                {
-                                    modbusDeviceScanInfo.UserApplicationName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    ModbusIdentificationObject modbusIdentificationObject = response.ModbusIdentificationObjects[i];
+                                    if (modbusIdentificationObject.ObjectId == 0x00)
+                                    {
+                                        // Identification values are decoded as ASCII, so bytes outside
+                                        // ASCII do not come through unchanged.
+                                        modbusDeviceScanInfo.VendorName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
+                                    else if (modbusIdentificationObject.ObjectId == 0x01)
+                                    {
+                                        modbusDeviceScanInfo.ProductCode = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
+                                    else if (modbusIdentificationObject.ObjectId == 0x02)
+                                    {
+                                        modbusDeviceScanInfo.MajorMinorRevision = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
+                                    else if (modbusIdentificationObject.ObjectId == 0x03)
+                                    {
+                                        modbusDeviceScanInfo.VendorUrl = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
+                                    else if (modbusIdentificationObject.ObjectId == 0x04)
+                                    {
+                                        modbusDeviceScanInfo.ProductName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
+                                    else if (modbusIdentificationObject.ObjectId == 0x05)
+                                    {
+                                        modbusDeviceScanInfo.ModelName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
+                                    else if (modbusIdentificationObject.ObjectId == 0x06)
+                                    {
+                                        modbusDeviceScanInfo.UserApplicationName = System.Text.Encoding.ASCII.GetString(response.ModbusIdentificationObjects[i].ObjectValue);
+                                    }
                                 }
                             }
                         }
-                    }
 
-                    // Only devices whose UserApplicationName differs from string.Empty are
-                    // returned. That object only comes from the regular identification request, so
-                    // a device that accepts the TCP connection but answers only the basic request
-                    // is left out.
-                    if (modbusDeviceScanInfo.UserApplicationName != string.Empty)
+                        // Only devices whose UserApplicationName differs from string.Empty are
+                        // returned. That object only comes from the regular identification request, so
+                        // a device that accepts the TCP connection but answers only the basic request
+                        // is left out.
+                        if (modbusDeviceScanInfo.UserApplicationName != string.Empty)
+                        {
+                            modbusDeviceScanInfos.Add(modbusDeviceScanInfo);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (tcpClient != null)
                     {
-                        modbusDeviceScanInfos.Add(modbusDeviceScanInfo);
+                        tcpClient.Close();
                     }
                 }
 
