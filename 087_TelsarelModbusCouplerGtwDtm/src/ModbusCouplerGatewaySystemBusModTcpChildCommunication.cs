@@ -207,7 +207,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
                     if (modbusRegMapping.Address.HasValue)
                     {
                         var request = cmmFunction.CreateModbusRequest(modbusRegMapping.Address.Value, (ushort)modbusRegMapping.Quantity.Value,
-                                                                     Extensions.ConvertTo(para.Value, typeof(ushort)), CoreDeviceCommunication.DeviceDataFormat, modbusRegMapping.DataType);
+                                                                     Extensions.ConvertTo(para.Value, modbusRegMapping.DataType), CoreDeviceCommunication.DeviceDataFormat, modbusRegMapping.DataType);
 
                         // The write result is discarded, so the response reports no per-parameter
                         // failure.
