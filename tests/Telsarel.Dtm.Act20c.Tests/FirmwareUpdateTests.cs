@@ -22,7 +22,7 @@ namespace Telsarel.Dtm.Act20c.Tests
     {
         private static readonly byte[] Firmware = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7)).ToArray();
 
-        private static string WriteImage(byte[] firmware, int manifestSize)
+        private static string WriteImage(byte[] firmware, int manifestSize, params Tuple<string, byte[]>[] otherFiles)
         {
             var manifest = "<FirmwareLoader><FirmwareImages count=\"1\" version=\"1.0.7\" descriptor=\"ACT20C-GWT-100-MTCP\" parameterID=\"FW\">" +
                            "<FirmwareImage description=\"app\" name=\"swi-0003536.bin\" target=\"app\" version=\"1.0.7\" filesize=\"" + manifestSize +
@@ -30,7 +30,7 @@ namespace Telsarel.Dtm.Act20c.Tests
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".wfi");
             using (var tar = new TarOutputStream(new GZipOutputStream(File.Create(path)), Encoding.ASCII))
             {
-                foreach (var entry in new[] { Tuple.Create("image.xml", Encoding.UTF8.GetBytes(manifest)), Tuple.Create("swi-0003536.bin", firmware) })
+                foreach (var entry in new[] { Tuple.Create("image.xml", Encoding.UTF8.GetBytes(manifest)), Tuple.Create("swi-0003536.bin", firmware) }.Concat(otherFiles))
                 {
                     var header = TarEntry.CreateTarEntry(entry.Item1);
                     header.Size = entry.Item2.Length;
@@ -54,7 +54,9 @@ namespace Telsarel.Dtm.Act20c.Tests
                 var host = new GwtCbxHost(new CbxModbusAdapter(line.Answer));
                 var invokeId = host.OpenUi(104);
 
-                var loaded = Send(host, invokeId, FirmwareUpdateCommands.DownloadFilePath, WriteImage(Firmware, Firmware.Length));
+                // The image also carries a checksum file whose name contains the image's name; only the image is sent.
+                var loaded = Send(host, invokeId, FirmwareUpdateCommands.DownloadFilePath,
+                    WriteImage(Firmware, Firmware.Length, Tuple.Create("swi-0003536.bin.md5", Encoding.ASCII.GetBytes("0123456789abcdef0123456789abcdef"))));
                 var started = Send(host, invokeId, FirmwareUpdateCommands.StartUpdate);
                 // The progress bar is updated every 300 ms until the UI's Finish.
                 var ended = SpinWait.SpinUntil(() => { lock (host.Frame.Progress) return host.Frame.Progress.LastOrDefault() == 100; }, 5000);
