@@ -90,6 +90,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Parameter.Online
                     return (value2 == null);
                 }
                 if (value1 == value2) return true;
+                if (value2 == null) return false;
                 if (value1.GetType() != value2.GetType()) return false;
 
                 var data1 = value1 as float[];
