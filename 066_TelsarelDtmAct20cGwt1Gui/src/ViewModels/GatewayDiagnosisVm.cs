@@ -37,9 +37,9 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui.ViewModels
             set
             {
                 _showAbnormalDiagnosesOnly = value;
-                // DiagnosisList is null until the first Update, so this setter needs Update to
-                // have run.
-                DiagnosisList.Refresh();
+                // DiagnosisList is null until the first Update, so there is nothing to refresh
+                // before it.
+                DiagnosisList?.Refresh();
                 InvokePropertyChanged(nameof(ShowAbnormalDiagnosesOnly));
             }
         }
