@@ -18,7 +18,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ViewModels
 {
     /// <summary>
     /// View model for the device diagnosis screen. DiagnosisList stays null until Update has run,
-    /// so ShowAbnormalDiagnosesOnly must not be set before the first Update.
+    /// so ShowAbnormalDiagnosesOnly refreshes nothing before the first Update.
     /// </summary>
     internal class CmDeviceDiagnosisVm : ViewModelElement
     {
@@ -61,7 +61,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ViewModels
                 _showAbnormalDiagnosesOnly = value;
                 // The field is assigned before Refresh because the filter set in Update reads it
                 // while the view is refreshed.
-                DiagnosisList.Refresh();
+                DiagnosisList?.Refresh();
                 InvokePropertyChanged(nameof(ShowAbnormalDiagnosesOnly));
             }
         }
