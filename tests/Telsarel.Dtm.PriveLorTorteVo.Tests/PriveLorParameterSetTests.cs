@@ -28,5 +28,18 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             access.SetParameterValue("UserDefinedTransferFunctionInputArray", table);
             Assert.True(access.GetParameterProperty<bool>("UserDefinedTransferFunctionInputArray", ParameterProperty.Valid));
         }
+
+        [Fact]
+        public void FahrenheitInputRangeNeedsOnlyTheConvertedMinimumSpan()
+        {
+            var host = new PriveLorHost(PriveLorHost.NewDevice());
+            var access = host.Model.OfflineDataset.CreateWorkingCopy().ParameterAccess;
+            access.SetParameterValue("SensorType", 0);         // thermocouple K, minimum span 80 degC
+            access.SetParameterValue("CJCTemperatureUnit", 1); // Fahrenheit: the minimum span is 144 degF
+            access.SetParameterValue("InputLow", 32f);
+            access.SetParameterValue("InputHigh", 182f);
+
+            Assert.True(access.GetParameterProperty<bool>("InputLow", ParameterProperty.Valid));
+        }
     }
 }
