@@ -30,8 +30,14 @@ namespace Telsarel.Dtm.Act20c.Tests
                 var invokeId = Guid.NewGuid();
                 var handler = host.Part<IUiMessageHandlerFactory>("MessageHandlerFactory").CreateUiMessageHandler(103, invokeId);
 
+                // The screen's request reaches the business logic through the data contract serializer.
+                var serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(Cynorix.Dtm.DtmRequestMessage), host.Core.UserInterfaceConnector.KnownMessageTypes);
+                var stream = new System.IO.MemoryStream();
+                serializer.WriteObject(stream, new RestoreFactoryDefaultsRequest(invokeId, RestoreFactoryDefaultsOptions.AllSettingsExceptNetwork));
+                stream.Position = 0;
+
                 var response = (RestoreFactoryDefaultsResponse)handler.ProcessMessageAsync(
-                    new RestoreFactoryDefaultsRequest(invokeId, RestoreFactoryDefaultsOptions.AllSettingsExceptNetwork), CancellationToken.None).Result;
+                    (RestoreFactoryDefaultsRequest)serializer.ReadObject(stream), CancellationToken.None).Result;
 
                 Assert.Null(response.ErrorDescription);
                 Assert.Equal(1, restarts);
