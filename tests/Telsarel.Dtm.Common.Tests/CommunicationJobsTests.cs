@@ -57,6 +57,13 @@ namespace Telsarel.Dtm.Common.Tests
             Assert.Equal(9u, cbxRequest.ResponseLength);
             Assert.Equal(new ushort[] { 0x1234, 0x0001 }, modbusResponse.RegisterValues);
             Assert.Equal("r1", modbusResponse.Id);
+
+            // In a batch where one transaction fails, the failed one comes back without data and
+            // still answers its own request.
+            var failedResponse = new CbxTransactionResponse { Id = "r2", ErrorInformation = new Cynorix.Communication.CommunicationError { ErrorDescriptor = "Timeout" } };
+            var batch = transformer.TransformCommunicationResponse(new FdtList<Cynorix.Communication.TransactionResponse>(cbxResponse, failedResponse));
+            var failed = Assert.IsType<ModbusExceptionResponse>(batch[1]);
+            Assert.Equal("r2", failed.Id);
         }
     }
 }
