@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Text;
 using SydaRio.DtmManager.Globalization;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
@@ -78,10 +79,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
 
         protected virtual void WriteLabelValuePair(string label, string value)
         {
-            // Label and value are inserted without HTML escaping, and the middle cell is left
-            // empty to keep three columns.
+            // Label and value are HTML-encoded, and the middle cell is left empty to keep three
+            // columns.
             _stringBuilder.AppendLine(string.Format(CultureInfo.InvariantCulture,
-                                                    "<tr><td>{0}</td><td></td><td>{1}</td></tr>", label, value));
+                                                    "<tr><td>{0}</td><td></td><td>{1}</td></tr>", WebUtility.HtmlEncode(label), WebUtility.HtmlEncode(value)));
         }
 
         protected virtual void WriteTerminalConnections()
