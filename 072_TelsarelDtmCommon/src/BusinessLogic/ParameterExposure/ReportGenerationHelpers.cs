@@ -38,7 +38,7 @@ public static class ReportGenerationHelpers
     public static async Task ExtractFileResourceAsync(Assembly assembly, string resourceName, string fileName)
     {
         var folderName = Path.GetDirectoryName(fileName);
-        if (!Directory.Exists(folderName))
+        if (!string.IsNullOrEmpty(folderName) && !Directory.Exists(folderName))
         {
             Directory.CreateDirectory(folderName);
         }
