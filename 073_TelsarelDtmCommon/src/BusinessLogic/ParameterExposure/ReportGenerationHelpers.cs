@@ -38,10 +38,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         [SuppressMessage("ReSharper", "AssignNullToNotNullAttribute")]
         public static async Task ExtractFileResourceAsync(Assembly assembly, string resourceName, string fileName)
         {
-            // For a bare file name GetDirectoryName returns an empty string, and CreateDirectory
-            // then throws.
+            // For a bare file name GetDirectoryName returns an empty string; the current directory
+            // is used then and nothing is created.
             var targetPath = Path.GetDirectoryName(fileName);
-            if (!Directory.Exists(targetPath))
+            if (!string.IsNullOrEmpty(targetPath) && !Directory.Exists(targetPath))
             {
                 Directory.CreateDirectory(targetPath);
             }
