@@ -109,9 +109,13 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         public static List<Variance> DetailedCompare<T>(this T val1, T val2)
         {
             List<Variance> variances = new List<Variance>();
-            // Only fields declared on val1's runtime type and its own level are read; inherited
-            // private fields are not included.
-            FieldInfo[] fi = val1.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            // Fields declared on val1's runtime type and on each of its bases are read, including
+            // inherited private fields.
+            List<FieldInfo> fi = new List<FieldInfo>();
+            for (Type type = val1.GetType(); type != null; type = type.BaseType)
+            {
+                fi.AddRange(type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+            }
             foreach (FieldInfo f in fi)
             {
                 Variance v = new Variance();
