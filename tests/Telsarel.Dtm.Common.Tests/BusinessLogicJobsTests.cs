@@ -137,11 +137,13 @@ namespace Telsarel.Dtm.Common.Tests
                 using (var writer = new CsvFileWriter(path, ";"))
                 {
                     writer.WriteRow(new List<string> { "Speed", "1;5", "rpm" });
+                    writer.WriteRow(new List<string> { "Tag", "Pump \"A\"", "" });
                 }
 
                 using (var reader = new CsvFileReader(path, ";"))
                 {
                     Assert.Equal(new[] { "Speed", "1;5", "rpm" }, reader.ReadRow());
+                    Assert.Equal(new[] { "Tag", "Pump \"A\"", "" }, reader.ReadRow());
                     Assert.Null(reader.ReadRow());
                 }
             }
