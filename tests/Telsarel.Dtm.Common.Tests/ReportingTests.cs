@@ -1,12 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.CommonComponent.Infrastructure;
 using Cynorix.Dtm.Reporting;
 using Fdt;
+using SydaRio.DtmManager.Globalization;
+using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
+using Telsarel.Dtm.Common.Gui.PresentationModel;
 using Xunit;
 using TypeConfiguration = Cynorix.Dtm.CommonComponent.Contract.Configuration.TypeConfiguration;
 
@@ -57,6 +63,31 @@ namespace Telsarel.Dtm.Common.Tests
             finally
             {
                 Directory.Delete(directory, true);
+            }
+        }
+
+        [Fact]
+        public void ParameterReportShowsAStringValueWithMarkupCharactersAsText()
+        {
+            var model = new SpeedOfflineDataset();
+            model.AddStringParameter("Tag", new ResourceToken("Tag"), string.Empty, new ResourceToken(string.Empty), true);
+            var workingCopy = model.CreateWorkingCopy();
+            workingCopy.ParameterAccess.SetParameterValue("Tag", "Pump <A> & B");
+            var screen = new ScreenDefinition(new[] { new ScreenParameter("Tag") });
+            var builtCopy = new StringBuilder();
+            var linkedCopy = new StringBuilder();
+
+            new ParameterReportBase(builtCopy, workingCopy.ParameterAccess).WriteParameterReport("Tags", screen);
+            new Telsarel.Dtm.Common.Reporting.ParameterReportBase(linkedCopy, workingCopy.ParameterAccess).WriteParameterReport("Tags", screen);
+
+            foreach (var report in new[] { builtCopy.ToString(), linkedCopy.ToString() })
+            {
+                var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore };
+                using (var reader = XmlReader.Create(new StringReader(report), settings))
+                {
+                    var cells = XDocument.Load(reader).Descendants().Where(element => element.Name.LocalName == "td").Select(cell => cell.Value.Trim()).ToList();
+                    Assert.Equal(new[] { "Tag", string.Empty, "Pump <A> & B" }, cells);
+                }
             }
         }
     }
