@@ -253,9 +253,8 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Chart
             // when one value arrives per update.
             if (this.ProcessDataCollection.Count > NumberOfTrendDataSamplesPer24Hours)
             {
-                // Index 1 is removed, not 0, so the first sample stays and XMinRange stays at the
-                // first timestamp.
-                this.ProcessDataCollection.RemoveAt(1);
+                // The oldest sample is removed, so XMinRange follows the last 24 hours.
+                this.ProcessDataCollection.RemoveAt(0);
             }
 
             this.ChartYAxisSettings = trendDataVm.ChartYAxisSettings;
