@@ -188,7 +188,7 @@ namespace Telsarel.Dtm.Common.Gui.Controls.Gauge
                         instance.MainScale.CustomLabels.Add(newCustomLabel);
                     }
                 }
-                else if (dependencyPropertyChangedEventArgs.Property == ValueProperty)
+                if (dependencyPropertyChangedEventArgs.Property == ValueProperty || dependencyPropertyChangedEventArgs.Property == SettingsProperty)
                 {
                     if (instance.Settings != null)
                     {
