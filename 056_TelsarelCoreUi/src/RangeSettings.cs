@@ -63,6 +63,7 @@ namespace Telsarel.Core.Ui
             if (newMaxLimit.EqualTo(newMinLimit) || newMaxLimit < newMinLimit)
             {
                 MajorIntervalSpacing = null;
+                return;
             }
 
             // 1. calc minLimit and maxLimit
