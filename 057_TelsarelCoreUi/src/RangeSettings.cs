@@ -80,6 +80,7 @@ namespace Telsarel.Core.Ui
 			if (extendedMaximum.EqualTo(extendedMinimum) || extendedMaximum < extendedMinimum)
 			{
 				MajorIntervalSpacing = null;
+				return;
 			}
 			float tempMin = 0, tempMax = 0, numOfMajorIntervals;
 			// For positive ranges wider than about 1/6 of the maximum, the axis starts at 0.
