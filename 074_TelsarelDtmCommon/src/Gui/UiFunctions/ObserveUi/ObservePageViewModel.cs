@@ -211,8 +211,8 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
 
             DtmUiViewModel.UserInterfaceFunctionComponent.DtmOperation.Start(dtmInvokeOperation, DtmOperationExecutionType.NonBlockingAsync, DtmOperationThreadType.DtmGui);
 
-            // Writing runs after the dialog operation and on a non-specific thread, so the file
-            // write does not block the GUI.
+            // Writing runs after the dialog operation and on the DTM GUI thread, which also updates
+            // the trends, so they do not change while they are written.
             dtmInvokeOperation.ContinueWith(
             (nextoperation, previousOperation) =>
             {
@@ -350,7 +350,7 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
                     LogException("Export chart data", e);
                 }
             },
-                DtmOperationThreadType.NonSpecific);
+                DtmOperationThreadType.DtmGui);
         }
 
         /// <summary>
