@@ -19,6 +19,17 @@ namespace Telsarel.Dtm.TorteVo.Tests
         }
 
         [Fact]
+        public void ThermocoupleTemperatureBelowZeroGoesToRawAndBack()
+        {
+            var conversion = SensorDataConversionFactory.GetSensorTypeDataConversion(SignalTypes.Thermocouple_K);
+
+            uint raw = conversion.ScaleToRawValue(-100f, SignalTypes.Thermocouple_K, 150000);
+
+            Assert.InRange((int)raw, -3600, -3500); // about -3.55 mV at -100 degC, one count a microvolt
+            Assert.Equal(-100f, conversion.ScaleFromRawValue(raw, SignalTypes.Thermocouple_K, 150000), 0);
+        }
+
+        [Fact]
         public void ThermocoupleVoltageGoesToTemperature()
         {
             var conversion = SensorDataConversionFactory.GetSensorTypeDataConversion(SignalTypes.Thermocouple_K);
