@@ -33,9 +33,11 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             host.Upload();
 
             host.SetOffline("Alarm1TripDelay", (byte)9);
+            host.SetOffline("MaxPotValue", 2.09f);
             host.Download();
 
             Assert.Equal(9, device.HoldingRegisters[14] >> 8);
+            Assert.Equal(209, device.HoldingRegisters[16]); // hundredths of a kiloohm
             Assert.Contains(device.Received, frame => frame[0] == 6 && frame[1] == 0 && frame[2] == 5); // ReloadFromEEPROM written on its own
         }
 
