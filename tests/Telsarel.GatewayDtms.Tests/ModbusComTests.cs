@@ -81,6 +81,9 @@ namespace Telsarel.GatewayDtms.Tests
                 Assert.Equal("127.0.0.1", ((Cynorix.Dtm.Network.Modbus.ModbusDeviceTcpAddress)scanned.Address).TcpAddress);
                 Assert.Equal("1334930000", scanned.ProductCode);
                 Assert.Equal("0008210|0007674", scanned.UserApplicationName);
+                // The scan closes the connection it opened to the device.
+                Assert.DoesNotContain(System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections(),
+                    c => c.RemoteEndPoint.Port == 502 && c.State == System.Net.NetworkInformation.TcpState.Established);
             }
         }
 
