@@ -59,8 +59,13 @@ namespace WpfGaugeControl
                 }
                 // The span is split into twenty steps rounded to two decimals, so a span of 50
                 // gives 2.5 and 21 ticks. The rounded comparison keeps float drift from dropping
-                // the tick at Maximum.
+                // the tick at Maximum. A spacing that rounds to zero becomes 0.01, the smallest
+                // step at that precision, so the loop still advances.
                 double tickSpacing = Math.Round((Gauge.Maximum - Gauge.Minimum) / 20.0, 2);
+                if (tickSpacing == 0)
+                {
+                    tickSpacing = 0.01;
+                }
                 for (double tick = Gauge.Minimum; Math.Round(tick, 2) <= Gauge.Maximum; tick += tickSpacing)
                 {
                     yield return new Tick() { Position = ValueToWidth(tick - Gauge.Minimum), Label = tick.ToString(format) };
