@@ -31,11 +31,14 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             host.Upload();
             var workingCopy = host.Model.OfflineDataset.CreateWorkingCopy();
             workingCopy.ParameterAccess.SetParameterValue("OutputHigh", 19f);
+            workingCopy.ParameterAccess.SetParameterValue("OutputLow", 4.002f);
             workingCopy.CommitChanges();
 
             host.Download();
 
             Assert.Equal(19000, device.HoldingRegisters[11]);
+            // 4.002f * 1000 lands just under 4002 in float arithmetic; the register still gets 4002.
+            Assert.Equal(4002, device.HoldingRegisters[10]);
             // FC70 sub-function 6 switches the configuration mode on before the write and off after it.
             Assert.Equal(new[] { "6,1", "6,0" }, host.Fc70.PrivateRequests.Select(r => string.Join(",", r)).ToArray());
         }
