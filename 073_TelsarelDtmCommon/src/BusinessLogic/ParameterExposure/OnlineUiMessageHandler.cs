@@ -93,21 +93,6 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             }
         }
 
-        /// <summary>
-        /// Any exception in setting a value is passed on to the caller.
-        /// </summary>
-        protected override DtmResponseMessage HandleSetControlDataRequest(SetControlDataRequest setControlDataRequest)
-        {
-            try
-            {
-                return base.HandleSetControlDataRequest(setControlDataRequest);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
-        }
-
         protected override DtmResponseMessage HandleApplyChangesRequest(ApplyChangesRequest applyChangesRequest)
         {
             // The device data is marked Modified after every apply request, including one that

@@ -110,21 +110,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             this._deviceCommunication.ReadParametersFromDevice(parameterIds);
         }
 
-        [SuppressMessage(
-            "Microsoft.Design",
-            "CA1031:DoNotCatchGeneralExceptionTypes",
-            Justification = "Apparently no extra exception handling required.")]
         protected override void WriteParametersToDevice(IList<ParameterDescription> parameterDescriptions, ResourceToken description)
         {
-            try
-            {
-                // Write exceptions are passed on, so callers learn that a write failed.
-                this._deviceCommunication.WriteParametersToDevice(parameterDescriptions, description);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // Write exceptions are passed on, so callers learn that a write failed.
+            this._deviceCommunication.WriteParametersToDevice(parameterDescriptions, description);
         }
     }
 }
