@@ -95,38 +95,38 @@ namespace Act20cParameterUI.UiDiagnosis
 
                     var xml = new XmlEntityDeserializer();
 
-                    var text1 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var tiSynthStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParTiSynthesisStaus);
-                    var text2 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var moduleStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParModuleStatus);
-                    var text3 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var drValStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParDrValStatus);
-                    var text4 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var chValStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParChValStatus);
-                    var text5 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var ex1ValStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParEx1ValStatus);
-                    var text6 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var ex2ValStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParEx2ValStatus);
-                    var text7 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var ex3ValStatusDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_DIAGNOSIS, EParameterIdentifier.eParEx3ValStatus);
 
-                    string value1 = xml.ReadControlDataInfo(text1).Value;
-                    string value2 = xml.ReadControlDataInfo(text2).Value;
-                    string value3 = xml.ReadControlDataInfo(text3).Value;
-                    string value4 = xml.ReadControlDataInfo(text4).Value;
-                    string value5 = xml.ReadControlDataInfo(text5).Value;
-                    string value6 = xml.ReadControlDataInfo(text6).Value;
-                    string value7 = xml.ReadControlDataInfo(text7).Value;
+                    string tiSynthStatusText = xml.ReadControlDataInfo(tiSynthStatusDescription).Value;
+                    string moduleStatusText = xml.ReadControlDataInfo(moduleStatusDescription).Value;
+                    string drValStatusText = xml.ReadControlDataInfo(drValStatusDescription).Value;
+                    string chValStatusText = xml.ReadControlDataInfo(chValStatusDescription).Value;
+                    string ex1ValStatusText = xml.ReadControlDataInfo(ex1ValStatusDescription).Value;
+                    string ex2ValStatusText = xml.ReadControlDataInfo(ex2ValStatusDescription).Value;
+                    string ex3ValStatusText = xml.ReadControlDataInfo(ex3ValStatusDescription).Value;
 
                     // Each value must parse as a whole number from 0 to 65535. Anything else makes
                     // ushort.Parse throw, and the values after it are not shown.
-                    ushort tiSynthStatus = ushort.Parse(value1, DtmIntegration.Helper.CurrentCulture);
-                    ushort moduleStatus = ushort.Parse(value2, DtmIntegration.Helper.CurrentCulture);
-                    ushort drValStatus = ushort.Parse(value3, DtmIntegration.Helper.CurrentCulture);
-                    ushort chValStatus = ushort.Parse(value4, DtmIntegration.Helper.CurrentCulture);
-                    ushort ex1ValStatus = ushort.Parse(value5, DtmIntegration.Helper.CurrentCulture);
-                    ushort ex2ValStatus = ushort.Parse(value6, DtmIntegration.Helper.CurrentCulture);
-                    ushort ex3ValStatus = ushort.Parse(value7, DtmIntegration.Helper.CurrentCulture);
+                    ushort tiSynthStatus = ushort.Parse(tiSynthStatusText, DtmIntegration.Helper.CurrentCulture);
+                    ushort moduleStatus = ushort.Parse(moduleStatusText, DtmIntegration.Helper.CurrentCulture);
+                    ushort drValStatus = ushort.Parse(drValStatusText, DtmIntegration.Helper.CurrentCulture);
+                    ushort chValStatus = ushort.Parse(chValStatusText, DtmIntegration.Helper.CurrentCulture);
+                    ushort ex1ValStatus = ushort.Parse(ex1ValStatusText, DtmIntegration.Helper.CurrentCulture);
+                    ushort ex2ValStatus = ushort.Parse(ex2ValStatusText, DtmIntegration.Helper.CurrentCulture);
+                    ushort ex3ValStatus = ushort.Parse(ex3ValStatusText, DtmIntegration.Helper.CurrentCulture);
 
                     ViewModel.UpdateDiagnosisValues(
                         tiSynthStatus,
@@ -157,24 +157,24 @@ namespace Act20cParameterUI.UiDiagnosis
 
                     var xml = new XmlEntityDeserializer();
 
-                    var text1 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var ch1PVDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_PROCESS_DATA, EParameterIdentifier.eParCh1PV);
-                    var text2 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var ch2PVDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_PROCESS_DATA, EParameterIdentifier.eParCh2PV);
-                    var text3 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var digInBitFlagsDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_PROCESS_DATA, EParameterIdentifier.eParDigInputBitFlags);
-                    var text4 = DtmAccess.DtmParameters.GetParameterDescription(
+                    var digOutBitFlagsDescription = DtmAccess.DtmParameters.GetParameterDescription(
                         1, EViewId.eVIEW_ID_PROCESS_DATA, EParameterIdentifier.eParDigOutputBitFlags);
 
-                    var value1 = xml.ReadControlDataInfo(text1).Value;
-                    var value2 = xml.ReadControlDataInfo(text2).Value;
-                    var value3 = xml.ReadControlDataInfo(text3).Value;
-                    var value4 = xml.ReadControlDataInfo(text4).Value;
+                    var ch1PVText = xml.ReadControlDataInfo(ch1PVDescription).Value;
+                    var ch2PVText = xml.ReadControlDataInfo(ch2PVDescription).Value;
+                    var digInBitFlagsText = xml.ReadControlDataInfo(digInBitFlagsDescription).Value;
+                    var digOutBitFlagsText = xml.ReadControlDataInfo(digOutBitFlagsDescription).Value;
 
-                    var ch1PV = ushort.Parse(value1, DtmIntegration.Helper.CurrentCulture);
-                    var ch2PV = ushort.Parse(value2, DtmIntegration.Helper.CurrentCulture);
-                    var digInBitFlags = ushort.Parse(value3, DtmIntegration.Helper.CurrentCulture);
-                    var digOutBitFlags = ushort.Parse(value4, DtmIntegration.Helper.CurrentCulture);
+                    var ch1PV = ushort.Parse(ch1PVText, DtmIntegration.Helper.CurrentCulture);
+                    var ch2PV = ushort.Parse(ch2PVText, DtmIntegration.Helper.CurrentCulture);
+                    var digInBitFlags = ushort.Parse(digInBitFlagsText, DtmIntegration.Helper.CurrentCulture);
+                    var digOutBitFlags = ushort.Parse(digOutBitFlagsText, DtmIntegration.Helper.CurrentCulture);
 
                     ViewModel.UpdateParameterValues(ch1PV, ch2PV, digInBitFlags, digOutBitFlags);
                 }
