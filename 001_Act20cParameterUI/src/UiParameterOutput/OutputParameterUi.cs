@@ -678,54 +678,54 @@ namespace Act20cParameterUI.UiParameterOutput {
 
 		private void ReadAnalogOutputValues() {
 			AdditionalPageStates.IsRead = false;
-			bool allSucceed = false;
+			bool anyFailed = false;
 			int param;
-			var param1 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_SELECT_TYPE, out param);
-			if (param1 == ParameterState.Neutral) {
+			var outputTypeState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_SELECT_TYPE, out param);
+			if (outputTypeState == ParameterState.Neutral) {
 				DeviceValues.OutputType = param;
 			} else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			var param2 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_LOW_VAL, out param);
-			if (param2 == ParameterState.Neutral) {
+			var userDefinedLowState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_LOW_VAL, out param);
+			if (userDefinedLowState == ParameterState.Neutral) {
 				DeviceValues.UserdefinedLow = param;
 			} else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			var param3 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_HIGH_VAL, out param);
-			if (param3 == ParameterState.Neutral) {
+			var userDefinedHighState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_DEF_HIGH_VAL, out param);
+			if (userDefinedHighState == ParameterState.Neutral) {
 				DeviceValues.UserdefinedHigh = param;
 			} else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			var param4 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_MODE, out param);
-			if (param4 == ParameterState.Neutral) {
+			var actionState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_MODE, out param);
+			if (actionState == ParameterState.Neutral) {
 				DeviceValues.Action = param;
 			} else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			var action = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_MA, out param);
-			if (action == ParameterState.Neutral) {
+			var actionCurrentState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_MA, out param);
+			if (actionCurrentState == ParameterState.Neutral) {
 				DeviceValues.ActionCurrent = param;
 			}  else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			var param5 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_V, out param);
-			if (param5 == ParameterState.Neutral) {
+			var actionVoltageState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_FAIL_SAFE_VALUE_V, out param);
+			if (actionVoltageState == ParameterState.Neutral) {
 				DeviceValues.ActionVoltage = param;
 			} else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			var param7 = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, out param);
-			if (param7 == ParameterState.Neutral) {
+			var invertedState = TryGetParameter(ACT20CInterfacesLib.EViewId.VIEW_ID_ANALOG_OUTPUT, ACT20CInterfacesLib.EParameterIdentifier.ACT20C_PARAM_ANALOG_OUTPUT_INVERTED, out param);
+			if (invertedState == ParameterState.Neutral) {
 				DeviceValues.Inverted = param;
 			} else {
-				allSucceed = true;
+				anyFailed = true;
 			}
-			// allSucceed is set by any parameter that did not read as Valid. In that case the page
+			// anyFailed is set by any parameter that did not read as Valid. In that case the page
 			// goes to Updating and IsRead stays false, so later edits are not marked as modified.
 			// Values that failed to read keep what DeviceValues held before.
-			if (allSucceed) {
+			if (anyFailed) {
 				PageState = ParameterState.DynamicValue;
 			} else {
 				AdditionalPageStates.IsRead = true;
