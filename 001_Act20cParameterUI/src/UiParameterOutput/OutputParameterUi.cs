@@ -499,19 +499,19 @@ namespace Act20cParameterUI.UiParameterOutput {
 		/// equal limits of 4 and 4 fail with the low-smaller-high message on both fields.
 		/// </summary>
 		private void CheckLowHighConditions() {
-			double resultVal1;
-			double resultVal2;
+			double low;
+			double high;
 			string errorMessageHigh = string.Empty;
 			string errorMessageLow = string.Empty;
-			bool isParsedLow = double.TryParse(ModelCollection.UserDefinedLowViewModel.Value, NumberStyles.Float, Helper.CurrentCulture, out resultVal1);
-			bool isParsedHigh = double.TryParse(ModelCollection.UserDefinedHighViewModel.Value, NumberStyles.Float, Helper.CurrentCulture, out resultVal2);
+			bool isParsedLow = double.TryParse(ModelCollection.UserDefinedLowViewModel.Value, NumberStyles.Float, Helper.CurrentCulture, out low);
+			bool isParsedHigh = double.TryParse(ModelCollection.UserDefinedHighViewModel.Value, NumberStyles.Float, Helper.CurrentCulture, out high);
 			if (isParsedLow && isParsedHigh) {
-				isParsedLow = resultVal1 < resultVal2;
-				isParsedHigh = resultVal1 < resultVal2;
-				if (resultVal1 < resultVal2) {
+				isParsedLow = low < high;
+				isParsedHigh = low < high;
+				if (low < high) {
 					if (ModelCollection.OutputTypeViewModel.Value == "V") {
-						isParsedLow = 0.0 <= resultVal1 && resultVal1 <= 10.0;
-						isParsedHigh = 0.0 <= resultVal2 && resultVal2 <= 10.0;
+						isParsedLow = 0.0 <= low && low <= 10.0;
+						isParsedHigh = 0.0 <= high && high <= 10.0;
 						if (!isParsedLow) {
 							errorMessageLow = TextResources.TranslateText("TOOLTIP_OUTPUT_UI_VALIDATIONMESSAGE_OUT_OF_RANGE");
 						}
@@ -519,8 +519,8 @@ namespace Act20cParameterUI.UiParameterOutput {
 							errorMessageHigh = TextResources.TranslateText("TOOLTIP_OUTPUT_UI_VALIDATIONMESSAGE_OUT_OF_RANGE");
 						}
 					} else {
-						isParsedLow = 0.0 <= resultVal1 && resultVal1 <= 20.0;
-						isParsedHigh = 0.0 <= resultVal2 && resultVal2 <= 20.0;
+						isParsedLow = 0.0 <= low && low <= 20.0;
+						isParsedHigh = 0.0 <= high && high <= 20.0;
 						if (!isParsedLow) {
 							errorMessageLow = TextResources.TranslateText("TOOLTIP_OUTPUT_UI_VALIDATIONMESSAGE_OUT_OF_RANGE");
 						}
