@@ -552,9 +552,9 @@ namespace Act20cParameterUI
           AddPage(null, ViewType.Identification);
           AddPage(null, ViewType.Observe);
           AddPage(null, ViewType.Diagnosis);
-          TreeNode node5 = AddPage(null, ViewType.EmptyAdditionalFunctions);
-          AddPage(node5, ViewType.ConditionMonitoring);
-          AddPage(node5, ViewType.ProcessAlarms);
+          TreeNode additionalFunctionsNode = AddPage(null, ViewType.EmptyAdditionalFunctions);
+          AddPage(additionalFunctionsNode, ViewType.ConditionMonitoring);
+          AddPage(additionalFunctionsNode, ViewType.ProcessAlarms);
           foreach (var item in Pages)
           {
             item.Value.EnableView(false);
@@ -565,17 +565,17 @@ namespace Act20cParameterUI
           AddPage(null, ViewType.Information);
           AddPage(null, ViewType.Identification);
           AddPage(null, ViewType.CommunicationParameters);
-          TreeNode node = AddPage(null, ViewType.ParametersOffline);
-          AddPage(node, ViewType.ParametersOfflineInput);
-          AddPage(node, ViewType.ParametersOfflineOutput);
-          TreeNode node0 = AddPage(null, ViewType.ParametersOnline);
-          AddPage(node0, ViewType.ParametersOnlineInput);
-          AddPage(node0, ViewType.ParametersOnlineOutput);
+          TreeNode offlineParametersNode = AddPage(null, ViewType.ParametersOffline);
+          AddPage(offlineParametersNode, ViewType.ParametersOfflineInput);
+          AddPage(offlineParametersNode, ViewType.ParametersOfflineOutput);
+          TreeNode onlineParametersNode = AddPage(null, ViewType.ParametersOnline);
+          AddPage(onlineParametersNode, ViewType.ParametersOnlineInput);
+          AddPage(onlineParametersNode, ViewType.ParametersOnlineOutput);
           AddPage(null, ViewType.Observe);
           AddPage(null, ViewType.Diagnosis);
-          TreeNode node1 = AddPage(null, ViewType.EmptyAdditionalFunctions);
-          AddPage(node1, ViewType.ConditionMonitoring);
-          AddPage(node1, ViewType.ProcessAlarms);
+          TreeNode additionalFunctionsNode = AddPage(null, ViewType.EmptyAdditionalFunctions);
+          AddPage(additionalFunctionsNode, ViewType.ConditionMonitoring);
+          AddPage(additionalFunctionsNode, ViewType.ProcessAlarms);
           foreach (var item in Pages)
           {
             item.Value.EnableView(false);
@@ -586,17 +586,17 @@ namespace Act20cParameterUI
           AddPage(null, ViewType.Information);
           AddPage(null, ViewType.Identification);
           AddPage(null, ViewType.CommunicationParameters);
-          TreeNode node = AddPage(null, ViewType.ParametersOffline);
-          AddPage(node, ViewType.ParametersOfflineInput);
-          AddPage(node, ViewType.ParametersOfflineOutput);
-          TreeNode node1 = AddPage(null, ViewType.ParametersOnline);
-          AddPage(node1, ViewType.ParametersOnlineInput);
-          AddPage(node1, ViewType.ParametersOnlineOutput);
+          TreeNode offlineParametersNode = AddPage(null, ViewType.ParametersOffline);
+          AddPage(offlineParametersNode, ViewType.ParametersOfflineInput);
+          AddPage(offlineParametersNode, ViewType.ParametersOfflineOutput);
+          TreeNode onlineParametersNode = AddPage(null, ViewType.ParametersOnline);
+          AddPage(onlineParametersNode, ViewType.ParametersOnlineInput);
+          AddPage(onlineParametersNode, ViewType.ParametersOnlineOutput);
           AddPage(null, ViewType.Observe);
           AddPage(null, ViewType.Diagnosis);
-          TreeNode node2 = AddPage(null, ViewType.AdditionalFunctions);
-          AddPage(node2, ViewType.ConditionMonitoring);
-          AddPage(node2, ViewType.ProcessAlarms);
+          TreeNode additionalFunctionsNode = AddPage(null, ViewType.AdditionalFunctions);
+          AddPage(additionalFunctionsNode, ViewType.ConditionMonitoring);
+          AddPage(additionalFunctionsNode, ViewType.ProcessAlarms);
         }
       }
 
@@ -640,9 +640,9 @@ namespace Act20cParameterUI
           AddPage(null, ViewType.Information);
           AddPage(null, ViewType.Identification);
           AddPage(null, ViewType.CommunicationParameters);
-          TreeNode node0 = AddPage(null, ViewType.ParametersOffline);
-          AddPage(node0, ViewType.ParametersOfflineInput);
-          AddPage(node0, ViewType.ParametersOfflineOutput);
+          TreeNode offlineParametersNode = AddPage(null, ViewType.ParametersOffline);
+          AddPage(offlineParametersNode, ViewType.ParametersOfflineInput);
+          AddPage(offlineParametersNode, ViewType.ParametersOfflineOutput);
 
           if (isOperator != null && isOperator.Value)
           {
