@@ -540,13 +540,13 @@ namespace ACT20MParameterInput
 				// The connection state is sampled before and after the update. The navigation tree
 				// is rebuilt only when it actually flips. On a flip to offline, the online-only
 				// views are also closed.
-				bool arg = _dtmController.ViewModel.StatusArea.ConnectionState == ConnectionState.Online;
+				bool wasOnline = _dtmController.ViewModel.StatusArea.ConnectionState == ConnectionState.Online;
 				_dtmController.UpdateUi(updateUiArgs);
-				bool flag = _dtmController.ViewModel.StatusArea.ConnectionState == ConnectionState.Online;
-				if (!arg.Equals(flag))
+				bool isOnline = _dtmController.ViewModel.StatusArea.ConnectionState == ConnectionState.Online;
+				if (!wasOnline.Equals(isOnline))
 				{
 					updateNavigationViewModelElements();
-					if (!flag)
+					if (!isOnline)
 					{
 						_dtmController.CloseOnlineViews();
 					}
@@ -616,20 +616,20 @@ namespace ACT20MParameterInput
 		{
 			// An empty property name means every property may have changed, so every area is
 			// re-attached.
-			bool flag = string.IsNullOrEmpty(e.PropertyName);
-			if (flag || e.PropertyName == "ApplicationArea")
+			bool allProperties = string.IsNullOrEmpty(e.PropertyName);
+			if (allProperties || e.PropertyName == "ApplicationArea")
 			{
 				_advancedApplicationArea.ApplicationArea.AttachViewModelElement(ViewModel.ApplicationArea);
 			}
-			if (flag || e.PropertyName == "Navigation")
+			if (allProperties || e.PropertyName == "Navigation")
 			{
 				_advancedApplicationArea.NavigationArea.AttachViewModelElement(ViewModel.Navigation);
 			}
-			if (flag || e.PropertyName == "ActionArea")
+			if (allProperties || e.PropertyName == "ActionArea")
 			{
 				_actionArea.AttachViewModelElement(ViewModel.ActionArea);
 			}
-			if (flag || e.PropertyName == "StatusArea")
+			if (allProperties || e.PropertyName == "StatusArea")
 			{
 				_statusArea.AttachViewModelElement(ViewModel.StatusArea);
 			}
@@ -639,20 +639,20 @@ namespace ACT20MParameterInput
 		{
 			// This runs before the change, releasing the old element.
 			// HandleViewModelPropertyChanged then attaches the new one.
-			bool flag = string.IsNullOrEmpty(e.PropertyName);
-			if (flag || e.PropertyName == "ApplicationArea")
+			bool allProperties = string.IsNullOrEmpty(e.PropertyName);
+			if (allProperties || e.PropertyName == "ApplicationArea")
 			{
 				_advancedApplicationArea.ApplicationArea.ReleaseViewModelElement();
 			}
-			if (flag || e.PropertyName == "Navigation")
+			if (allProperties || e.PropertyName == "Navigation")
 			{
 				_advancedApplicationArea.NavigationArea.ReleaseViewModelElement();
 			}
-			if (flag || e.PropertyName == "ActionArea")
+			if (allProperties || e.PropertyName == "ActionArea")
 			{
 				_actionArea.ReleaseViewModelElement();
 			}
-			if (flag || e.PropertyName == "StatusArea")
+			if (allProperties || e.PropertyName == "StatusArea")
 			{
 				_statusArea.ReleaseViewModelElement();
 			}
