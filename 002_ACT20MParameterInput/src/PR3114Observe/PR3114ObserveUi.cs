@@ -291,28 +291,28 @@ namespace ACT20MParameterInput.PR3114Observe
 			// A "Value" change is routed by the sender's Tag, so a child view model maps to its
 			// tag name. Other property names, such as "Update", pass through unchanged. A non-text
 			// sender yields an empty name, which matches no branch.
-			string propertyName2 = "";
+			string propertyName = "";
 			if (e.PropertyName == "Value")
 			{
 				TextControlViewModel controlViewModel = sender as TextControlViewModel;
 				if (controlViewModel != null)
 				{
-					propertyName2 = controlViewModel.Tag;
+					propertyName = controlViewModel.Tag;
 				}
 			}
 			else
 			{
-				propertyName2 = e.PropertyName;
+				propertyName = e.PropertyName;
 			}
-			UpdateProperty(propertyName2);
+			UpdateProperty(propertyName);
 		}
 
 		private void UpdateProperty(string propertyName)
 		{
 			// A null name refreshes every live value but not units or ranges, since the "Update"
 			// branch needs the exact name.
-			bool flag = propertyName == null;
-			if (flag || propertyName == "errorStatus")
+			bool allProperties = propertyName == null;
+			if (allProperties || propertyName == "errorStatus")
 			{
 				// Bit 0x800 of errorStatus set means the device runs on configuration power only:
 				// the green light shows and the process-value panel is disabled. With the bit
@@ -321,16 +321,16 @@ namespace ACT20MParameterInput.PR3114Observe
 				mPBPowerMode.Image = processing ? (Image)Resources.wi_light_grey_off_22x22 : (Image)Resources.wi_light_green_on_22x22;
                 mPanelProcessvalues.Enabled = processing;
 			}
-            if (flag||propertyName == "outF")
+            if (allProperties||propertyName == "outF")
 			{
 				updateOutputValue();
 				updateOutputProgressBar();
 			}
-            if (flag||propertyName == "percentPVInt")
+            if (allProperties||propertyName == "percentPVInt")
 			{
 				updateInputProgressBar();
 			}
-            if (flag || propertyName == "displayValue")
+            if (allProperties || propertyName == "displayValue")
 			{
 				updateDisplayValue();
 			}
