@@ -343,8 +343,7 @@ namespace Act20cParameterUI.UiDiagnosis
             // Positions 0..15 give exact powers of two; for example, position 7 gives 128. Larger
             // positions do not fit a ushort.
             var bitValue = (ushort)Math.Pow(2, position);
-            var result = (source & bitValue) != 0;
-            return result;
+            return (source & bitValue) != 0;
         }
 
         /// <summary>

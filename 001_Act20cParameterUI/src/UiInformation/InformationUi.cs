@@ -66,8 +66,7 @@ namespace Act20cParameterUI.UiInformation
         {
             get
             {
-                string navigationText = TextResources.TranslateText("UI_TEXT_NAVIGATION_AREA_INFORMATION");
-                return navigationText;
+                return TextResources.TranslateText("UI_TEXT_NAVIGATION_AREA_INFORMATION");
             }
         }
 
