@@ -105,8 +105,7 @@ namespace ACT20MParameterInput.LimitsInputControl
         {
             get
             {
-                var result = unscaleValue(_lowLimitViewModel.Value);
-                return result;
+                return unscaleValue(_lowLimitViewModel.Value);
             }
             set
             {
@@ -122,8 +121,7 @@ namespace ACT20MParameterInput.LimitsInputControl
         {
             get
             {
-                var result = unscaleValue(_highLimitViewModel.Value);
-                return result;
+                return unscaleValue(_highLimitViewModel.Value);
             }
             set
             {

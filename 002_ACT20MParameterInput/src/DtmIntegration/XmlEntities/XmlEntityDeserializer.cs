@@ -41,8 +41,7 @@ namespace ACT20MParameterInput.DtmIntegration.XmlEntities
                     // Malformed XML or an unexpected root element makes Deserialize throw
                     // InvalidOperationException; the as cast gives null, not an exception, on a
                     // type mismatch.
-                    DtmInfo dtmStatus = dtmInfoSerializer.Deserialize(xmlReader) as DtmInfo;
-                    return dtmStatus;
+                    return dtmInfoSerializer.Deserialize(xmlReader) as DtmInfo;
                 }
             }
         }
@@ -68,8 +67,7 @@ namespace ACT20MParameterInput.DtmIntegration.XmlEntities
                     // Same reader settings as ReadDtmStatusInfo; keep all three readers in step.
                     xmlReader.DtdProcessing = DtdProcessing.Prohibit;
                     xmlReader.XmlResolver = null;
-                    UiLayoutDescriptionInfo layoutDescription = uiLayoutDescriptionSerializer.Deserialize(xmlReader) as UiLayoutDescriptionInfo;
-                    return layoutDescription;
+                    return uiLayoutDescriptionSerializer.Deserialize(xmlReader) as UiLayoutDescriptionInfo;
                 }
             }
         }
@@ -94,8 +92,7 @@ namespace ACT20MParameterInput.DtmIntegration.XmlEntities
                 {
                     xmlReader.DtdProcessing = DtdProcessing.Prohibit;
                     xmlReader.XmlResolver = null;
-                    ViewDataInfo dataInfo = viewDataSerializer.Deserialize(xmlReader) as ViewDataInfo;
-                    return dataInfo;
+                    return viewDataSerializer.Deserialize(xmlReader) as ViewDataInfo;
                 }
             }
         }
