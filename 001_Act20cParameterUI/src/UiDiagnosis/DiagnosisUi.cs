@@ -69,12 +69,12 @@ namespace Act20cParameterUI.UiDiagnosis
             // Replies that arrive while the page is inactive are ignored.
             if (IsActive)
             {
-                var x = DtmAccess.DtmCore as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
-                if (x != null)
+                var baseServices = DtmAccess.DtmCore as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
+                if (baseServices != null)
                 {
                     // Connected changes only when the core exposes IDTMBaseServices and the helper
                     // returns a value; otherwise it keeps its last state.
-                    var isOnline = DtmIntegration.Helper.IsDtmOnline(x.GetDTMInfo());
+                    var isOnline = DtmIntegration.Helper.IsDtmOnline(baseServices.GetDTMInfo());
                     if (isOnline.HasValue)
                         StatusPictureBox.Connected = isOnline.Value;
                 }
