@@ -104,7 +104,7 @@ namespace Act20cParameterUI.UiParameterInput
 
         internal double DeviceValueLowLow { get; set; }
 
-        internal double DeviceValueRang { get; set; }
+        internal double DeviceValueRange { get; set; }
 
         internal double DeviceValueLowLowHysteresis { get; set; }
         internal double DeviceValueLow { get; set; }

@@ -367,7 +367,7 @@ namespace Act20cParameterUI.UiParameterInput
             // Modified flag is cleared so the label set here is not shown as a user change.
             if (isUpdateFromDtm == true)
             {
-                this.ViewModels.DeviceValueRang = ConvertToDouble(this.ViewModels.RangeViewModel.Value);
+                this.ViewModels.DeviceValueRange = ConvertToDouble(this.ViewModels.RangeViewModel.Value);
                 this.ViewModels.RangeViewModel.Modified = false;
             }
 
@@ -640,7 +640,7 @@ namespace Act20cParameterUI.UiParameterInput
             this.ViewModels.DeviceValueHighHighHysteresis = this.ConvertToDouble(this.ViewModels.HighHighHysteresisViewModel.Value);
 
             this.ViewModels.DeviceValueInputType = this.ConvertToDouble(this.ViewModels.InputTypeViewModel.Value);
-            this.ViewModels.DeviceValueRang = this.ConvertToDouble(this.ViewModels.RangeViewModel.Value);
+            this.ViewModels.DeviceValueRange = this.ConvertToDouble(this.ViewModels.RangeViewModel.Value);
             this.ViewModels.DeviceValueUserDefinedLow = this.ConvertToDouble(this.ViewModels.UserDefinedLowViewModel.Value);
             this.ViewModels.DeviceValueUserDefinedHigh = this.ConvertToDouble(this.ViewModels.UserDefinedHighViewModel.Value);
             this.ViewModels.DeviceValueDisplayUnit = this.ConvertToDouble(this.ViewModels.DisplayUnitViewModel.Value);
@@ -1366,7 +1366,7 @@ namespace Act20cParameterUI.UiParameterInput
                     isModified = Math.Abs(this.ViewModels.DeviceValueHighHighOffDelay - value) > this.Epsilon;
                     break;
                 case ControlTag.Range:
-                    isModified = Math.Abs(this.ViewModels.DeviceValueRang - value) > this.Epsilon;
+                    isModified = Math.Abs(this.ViewModels.DeviceValueRange - value) > this.Epsilon;
                     break;
                 case ControlTag.ActivePassiveMode:
                     break;
