@@ -172,13 +172,13 @@ namespace ACT20MParameterInput
          /// </summary>
          private void RemoveFromNavigation(List<NavigationElementViewModel> itemList, string id)
             {
-            NavigationElementViewModel[] cache;
-            cache = ViewModel.Navigation.FindElementsByViewId(id);
-            if (cache.Length > 0)
+            NavigationElementViewModel[] foundElements;
+            foundElements = ViewModel.Navigation.FindElementsByViewId(id);
+            if (foundElements.Length > 0)
             {
                 if (itemList != null)
                 {
-                    itemList.Remove(cache[0]);
+                    itemList.Remove(foundElements[0]);
                 }
             }
 
@@ -243,8 +243,8 @@ namespace ACT20MParameterInput
 		private void updateNavigationViewModelElements()
 		{
 			// Online shows the full root list. Any other state shows the reduced offline list.
-			bool connectionState = _dtmController.ViewModel.StatusArea.ConnectionState == ConnectionState.Online;
-			ViewModel.Navigation.SetRootElements(connectionState ? navigationElements : navigationElementsOffline);
+			bool isOnline = _dtmController.ViewModel.StatusArea.ConnectionState == ConnectionState.Online;
+			ViewModel.Navigation.SetRootElements(isOnline ? navigationElements : navigationElementsOffline);
 			// The tree is expanded again after every swap because a new root set has just been
 			// installed.
 			_advancedApplicationArea.NavigationArea.ExpandAll();
@@ -490,10 +490,10 @@ namespace ACT20MParameterInput
 			if (ViewModel.Navigation != null && ViewModel.Navigation.RootElements.Count > 0)
 			{
 				NavigationElementViewModel navigationElementViewModel = ViewModel.Navigation.RootElements[0];
-				NavigationElementViewModel[] array = ViewModel.Navigation.FindElementsByViewId(calledFunctionId);
-				if (array != null && array.Length > 0)
+				NavigationElementViewModel[] foundElements = ViewModel.Navigation.FindElementsByViewId(calledFunctionId);
+				if (foundElements != null && foundElements.Length > 0)
 				{
-					navigationElementViewModel = array[0];
+					navigationElementViewModel = foundElements[0];
 				}
 				if (navigationElementViewModel != null)
 				{
