@@ -109,9 +109,7 @@ namespace ACT20MParameterInput
 				_dtmController.UpdateDtmInfo();
 				ViewModel.IdentificationArea.DeviceType = _dtmController.TranslateText(ResourceId.ID_FDT_CATALOG);
 
-				ReadOnlyCollection<NavigationElementViewModel> tempList = ViewModel.Navigation.RootElements;
-
-				TranslateNavigationElements(tempList);
+				TranslateNavigationElements(ViewModel.Navigation.RootElements);
 
 				foreach (ApplicationViewBaseViewModel applicationView in ViewModel.ApplicationArea.ApplicationViews)
 				{
@@ -191,7 +189,7 @@ namespace ACT20MParameterInput
         /// </summary>
         private void TranslateNavigationElements(ReadOnlyCollection<NavigationElementViewModel> navCollection)
 		{
-			foreach (NavigationElementViewModel navItem in (ICollection<NavigationElementViewModel>)navCollection)
+			foreach (NavigationElementViewModel navItem in navCollection)
 			{
 				if (navItem.Label == "Information")
 				{
