@@ -114,9 +114,9 @@ namespace ACT20MParameterInput
 				foreach (ApplicationViewBaseViewModel applicationView in ViewModel.ApplicationArea.ApplicationViews)
 				{
 					// Application view "2" is given help context 10100.
-					if (applicationView.ApplicationViewId == "2")
+					if (applicationView.ApplicationViewId == MyDtmController.ViewIdIdentification)
 					{
-						applicationView.HelpContextId = Convert.ToString(10100);
+						applicationView.HelpContextId = Convert.ToString(Convert.ToInt32(MyDtmController.HELP_ID.HELP_ID_IDENTIFICATION));
 					}
 
 					if (applicationView is PR3114ParameterInputViewModel)
