@@ -429,13 +429,13 @@ namespace Act20cParameterUI
         {
             try
             {
-                var dtmInfo = this.DtmAccess.DtmCore as IDTMBaseServices;
+                var baseServices = this.DtmAccess.DtmCore as IDTMBaseServices;
 
                 bool? isDtmOnline = false;
 
-                if (dtmInfo != null)
+                if (baseServices != null)
                 {
-                    isDtmOnline = DtmIntegration.Helper.IsDtmOnline(dtmInfo.GetDTMInfo());
+                    isDtmOnline = DtmIntegration.Helper.IsDtmOnline(baseServices.GetDTMInfo());
                 }
 
                 if (this.DataSetLockedByUs)
