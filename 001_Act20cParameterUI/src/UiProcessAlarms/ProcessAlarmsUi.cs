@@ -254,9 +254,9 @@ namespace Act20cParameterUI.UiProcessAlarms
             value = -1;
             try
             {
-                var parameterValueStr = DtmAccess.DtmParameters.GetParameterDescription(1, viewId, parameterId);
-                var cdeDesc = new XmlEntityDeserializer();
-                return long.TryParse(cdeDesc.ReadControlDataInfo(parameterValueStr).Value, NumberStyles.Integer,
+                var description = DtmAccess.DtmParameters.GetParameterDescription(1, viewId, parameterId);
+                var deserializer = new XmlEntityDeserializer();
+                return long.TryParse(deserializer.ReadControlDataInfo(description).Value, NumberStyles.Integer,
                     Helper.CurrentCulture, out value);
             }
             catch (COMException)
