@@ -276,7 +276,7 @@ namespace Act20cParameterUI.UIConditionMonitoring
         private void OnDtmAccessUpdateUi(object sender, UpdateUiEventArgs args)
         {
             var ui = args.UpdateUiArgs;
-            if (ui.Reason == 4211)
+            if (ui.Reason == ParameterView.TOGGLE_TEMPERATURE_ID)
             {
                 var unit = (bool)args.UpdateUiArgs.Details ? TemperatureTextControlViewModel.TemperatureUnit.Fahrenheit : TemperatureTextControlViewModel.TemperatureUnit.Celsius;
                 CtcCurrentDeviceTempModel.CurrentTemperatureUnit = unit;
