@@ -356,7 +356,7 @@ namespace Act20cParameterUI
 
     private void OnUpdateUi(UpdateUiEventArgs args)
     {
-      if (args.UpdateUiArgs.Reason == 1)
+      if (args.UpdateUiArgs.Reason == Constants.UpdateReason.DtmStatusChanged)
       {
         // online/offline mode changed
         var isOnline = Helper.IsDtmOnline(args.UpdateUiArgs.Details.ToString());

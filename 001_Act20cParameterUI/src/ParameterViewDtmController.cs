@@ -182,7 +182,7 @@ namespace Act20cParameterUI
         {
             // Reason 1 triggers the device type check before the base class sees the request, so
             // the check runs even when the base class handles this reason.
-            if (args.Reason == 1)
+            if (args.Reason == Constants.UpdateReason.DtmStatusChanged)
             {
                 PerformDeviceTypeCheck();
             }

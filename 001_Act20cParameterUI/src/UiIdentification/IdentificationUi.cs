@@ -323,7 +323,7 @@ namespace Act20cParameterUI.UiIdentification
             }
             // A general refresh, or reason 20000 (named IM data changed), reloads only while the
             // page is shown.
-            if (IsActive && (e.UpdateUiArgs.Reason == 1 || imDataChanged))
+            if (IsActive && (e.UpdateUiArgs.Reason == Constants.UpdateReason.DtmStatusChanged || imDataChanged))
             {
                 LoadData();
             }

@@ -316,7 +316,7 @@ namespace Act20cParameterUI.UiParameterCommunication
                 }
             }
 
-            if (args.UpdateUiArgs.Reason == 1)
+            if (args.UpdateUiArgs.Reason == Constants.UpdateReason.DtmStatusChanged)
             {
                 var isOnline = Helper.IsDtmOnline(args.UpdateUiArgs.Details.ToString());
                 if (isOnline.HasValue)

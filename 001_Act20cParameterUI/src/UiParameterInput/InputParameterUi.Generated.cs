@@ -446,7 +446,7 @@ namespace Act20cParameterUI.UiParameterInput
 
             // If the DTM's online state no longer matches this page's mode, the data is only
             // marked stale. The next Activate reloads it.
-            if (args.UpdateUiArgs.Reason == 1)
+            if (args.UpdateUiArgs.Reason == Constants.UpdateReason.DtmStatusChanged)
             {
                 var isDtmOnline = Helper.IsDtmOnline(args.UpdateUiArgs.Details.ToString());
                 if (isDtmOnline.HasValue && IsOnline != isDtmOnline.Value)

@@ -666,7 +666,7 @@ namespace Act20cParameterUI.UiParameterOutput {
 			}
 			// A change of the online state only marks the data as stale, so it is reloaded on the
 			// next Activate.
-			if (args.UpdateUiArgs.Reason == 1) {
+			if (args.UpdateUiArgs.Reason == Constants.UpdateReason.DtmStatusChanged) {
 				bool? isOnline = Helper.IsDtmOnline(args.UpdateUiArgs.Details.ToString());
 				if (isOnline.HasValue) {
 					if (AdditionalPageStates.IsOnline != isOnline.Value) {
