@@ -251,7 +251,7 @@ namespace ACT20MParameterInput
             if (base.OnUpdateUi(args))
             {
                 
-                if (args.Reason == 1)
+                if (args.Reason == Constants.UpdateReason.DtmStatusChanged)
                 {
                     if (ViewModel.StatusArea.ConnectionState != ConnectionState.Online)
                     {
