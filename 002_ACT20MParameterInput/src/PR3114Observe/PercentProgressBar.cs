@@ -103,12 +103,12 @@ namespace ACT20MParameterInput.PR3114Observe
             }
 
             // Calc size of bar.
-            var unit = (int)Math.Round(this.mRelativeValue * rect.Width);
+            var width = (int)Math.Round(this.mRelativeValue * rect.Width);
             // With inner width 100 and relative 0.25, the bar is 25 pixels wide.
             Rectangle barRect = new Rectangle(
                 rect.X,   // X         -- upper-left X coordinate of the rectangle.
                 rect.Y,   // Y         -- upper-left Y coordinate of the rectangle.
-                unit,     // Width     -- the rectangle width.
+                width,    // Width     -- the rectangle width.
                 rect.Height);   // Height    -- the rectangle height.
 
             // Paint bar using gradient.
