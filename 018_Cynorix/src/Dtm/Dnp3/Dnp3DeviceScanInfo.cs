@@ -64,27 +64,24 @@ namespace Cynorix.Dtm.Dnp3
 
         #region Protected Methods (9)
 
-        /// <summary>
-        /// Each label here matches the corresponding constant in Dnp3Constants.
-        /// </summary>
         protected override DeviceScanValue TransformManufacturerId()
         {
-            return new DeviceScanValue("Manufacturer ID", this.ManufacturerId);
+            return new DeviceScanValue(Dnp3Constants.ManufacturerIdLabel, this.ManufacturerId);
         }
 
         protected override DeviceScanValue TransformDeviceTypeId()
         {
-            return new DeviceScanValue("Device Type", this.DeviceTypeId);
+            return new DeviceScanValue(Dnp3Constants.DeviceTypeLabel, this.DeviceTypeId);
         }
 
         protected override DeviceScanValue TransformSoftwareRevision()
         {
-            return new DeviceScanValue("Software Revision", this.SoftwareRevision);
+            return new DeviceScanValue(Dnp3Constants.SoftwareRevisionLabel, this.SoftwareRevision);
         }
 
         protected override DeviceScanValue TransformHardwareRevision()
         {
-            return new DeviceScanValue("Hardware Revision", this.HardwareRevision);
+            return new DeviceScanValue(Dnp3Constants.HardwareRevisionLabel, this.HardwareRevision);
         }
 
         /// <summary>
@@ -97,7 +94,7 @@ namespace Cynorix.Dtm.Dnp3
 
         protected override DeviceScanValue TransformSerialNumber()
         {
-            return new DeviceScanValue("Serial Number", this.SerialNumber);
+            return new DeviceScanValue(Dnp3Constants.SerialNumberLabel, this.SerialNumber);
         }
 
         /// <summary>
@@ -115,9 +112,9 @@ namespace Cynorix.Dtm.Dnp3
         protected override FdtList<DeviceScanValue> TransformProtocolSpecificProperties()
         {
             FdtList<DeviceScanValue> list = new FdtList<DeviceScanValue>();
-            list.Add(new DeviceScanValue("user-assigned location", this.LocationName));
-            list.Add(new DeviceScanValue("user-assigned code/number", this.IdCodeNumber));
-            list.Add(new DeviceScanValue("user-assigned name", this.DeviceName));
+            list.Add(new DeviceScanValue(Dnp3Constants.LocationNameLabel, this.LocationName));
+            list.Add(new DeviceScanValue(Dnp3Constants.IdCodeNumberLabel, this.IdCodeNumber));
+            list.Add(new DeviceScanValue(Dnp3Constants.DeviceNameLabel, this.DeviceName));
             return list;
         }
 
