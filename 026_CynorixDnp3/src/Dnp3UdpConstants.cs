@@ -5,10 +5,9 @@ namespace Cynorix.Dnp3
     public class Dnp3UdpConstants
     {
         /// <summary>
-        /// Parsed once from the same text as ProtocolIdString; both must stay identical when
-        /// changing the identifier.
+        /// Parsed once from ProtocolIdString.
         /// </summary>
-        private static readonly Guid _protocolGUID = new Guid("B69D626B-BC52-400B-BE48-C3BBEFB59F52");
+        private static readonly Guid _protocolGUID = new Guid(ProtocolIdString);
         public const string ProtocolName = "Dnp3 UDP";
         public const string ProtocolIdString = "B69D626B-BC52-400B-BE48-C3BBEFB59F52";
 
