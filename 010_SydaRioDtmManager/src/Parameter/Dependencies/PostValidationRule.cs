@@ -10,6 +10,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
+using SydaRio.DtmManager.Parameter.Types.Core;
 
 namespace SydaRio.DtmManager.Parameter.Dependencies
 {
@@ -128,7 +129,7 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
                 // A fresh rule and accessor are built for each target, so the access exception
                 // granted to one target does not carry over to the next.
                 var rule = new RestrictedAccessRule();
-                rule.AddException(postValidationInfo.TargetParameterPath, new[] { 9, 11 });
+                rule.AddException(postValidationInfo.TargetParameterPath, new int[] { PropertyIds.IsValid, PropertyIds.ValidationError });
                 var accessor = new ParameterAccessor(new DataModelWorkflow(dataModel, new RulesCollection { rule }), null, _typeContext);
 
                 var targetParameter = accessor.GetParameter(postValidationInfo.TargetParameterPath) as ParameterCore;
