@@ -451,10 +451,10 @@ namespace SydaRio.DtmManager.ParameterExposure
             var readable = parameter.IsReadable;
 
             var displayFormat = string.Empty;
-            // Property id 6 holds the display format string. Without it, the format stays empty.
-            if (parameter.HasProperty(6))
+            // Without a display format property, the format stays empty.
+            if (parameter.HasProperty(PropertyIds.DisplayFormat))
             {
-                displayFormat = parameter.GetProperty<string>(6);
+                displayFormat = parameter.GetProperty<string>(PropertyIds.DisplayFormat);
             }
 
             var datatypeInfo = GetDatatypeInfo(parameter);

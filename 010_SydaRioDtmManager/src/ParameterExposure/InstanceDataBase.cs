@@ -456,9 +456,9 @@ namespace SydaRio.DtmManager.ParameterExposure
             string format = string.Empty;
 
             // The display format stays empty when the parameter has no such property.
-            if (parameter.HasProperty(6))
+            if (parameter.HasProperty(PropertyIds.DisplayFormat))
             {
-                format = parameter.GetProperty<string>(6);
+                format = parameter.GetProperty<string>(PropertyIds.DisplayFormat);
             }
 
             var datatypeInfo = GetDatatypeInfo(parameter);

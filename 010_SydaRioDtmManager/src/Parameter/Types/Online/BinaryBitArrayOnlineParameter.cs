@@ -22,10 +22,10 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<BitArray>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<BitArray>>>(19); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<BitArray>>>(PropertyIds.DistinctValues); }
 			// The sequence is copied into a list and wrapped read-only, so later changes to the
 			// caller's collection do not reach the stored value.
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<BitArray>>(value.ToList())); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<BitArray>>(value.ToList())); }
 		}
 
 		#endregion Properties

@@ -17,12 +17,11 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 		{
 			base.CreateProperties();
 
-			// Properties 14 and 18 use the bit array type, which handles copying and comparison of
+			// The value and default value use the bit array type, which handles copying and comparison of
 			// BitArray values.
-			AddProperty(14, null, StorageClass.Dynamic, new BinaryBitArrayType(), null);
-			AddProperty(18, null, StorageClass.Dynamic, new BinaryBitArrayType(), null);
-			// Property 19 holds the allowed values read by DistinctValues.
-			AddProperty(19, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+			AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new BinaryBitArrayType(), null);
+			AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new BinaryBitArrayType(), null);
+			AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
 		}
 
 

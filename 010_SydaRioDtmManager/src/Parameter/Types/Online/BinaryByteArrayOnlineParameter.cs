@@ -17,10 +17,10 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<byte[]>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<byte[]>>>(19); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<byte[]>>>(PropertyIds.DistinctValues); }
 			// The sequence is copied into a list so later changes to the caller's collection do
 			// not reach the stored value.
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<byte[]>>(value.ToList())); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<byte[]>>(value.ToList())); }
 		}
 
 		#endregion Properties

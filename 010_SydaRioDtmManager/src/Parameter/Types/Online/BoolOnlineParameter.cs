@@ -16,9 +16,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<bool>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<bool>>>(19); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<bool>>>(PropertyIds.DistinctValues); }
 			// The sequence is copied into a read-only list, so a null sequence throws here.
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<bool>>(value.ToList())); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<bool>>(value.ToList())); }
 		}
 
 		#endregion Properties

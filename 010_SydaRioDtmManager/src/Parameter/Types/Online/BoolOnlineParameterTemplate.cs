@@ -18,10 +18,9 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 		{
 			base.CreateProperties();
 
-			// Properties 14 and 18 hold bool values, and property 19 holds the allowed values.
-			AddProperty(14, null, StorageClass.Dynamic, new BoolType(), null);
-			AddProperty(18, null, StorageClass.Dynamic, new BoolType(), null);
-			AddProperty(19, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+			AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new BoolType(), null);
+			AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new BoolType(), null);
+			AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
 		}
 	}
 }

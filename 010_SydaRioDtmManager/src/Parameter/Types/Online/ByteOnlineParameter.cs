@@ -18,22 +18,22 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<byte>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<byte>>>(19); }
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<byte>>(value.ToList())); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<byte>>>(PropertyIds.DistinctValues); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<byte>>(value.ToList())); }
 		}
 
 		public string DisplayFormat
 		{
-			get { return GetInternalValue<string>(6); }
+			get { return GetInternalValue<string>(PropertyIds.DisplayFormat); }
 			// Formats are stored through SetValueByConstant, not SetInternalValue like the other
 			// properties.
-			set { SetValueByConstant(6, value, true); }
+			set { SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
 		}
 
 		public string EditFormat
 		{
-			get { return GetInternalValue<string>(22); }
-			set { SetValueByConstant(22, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.EditFormat); }
+			set { SetValueByConstant(PropertyIds.EditFormat, value, true); }
 		}
 
 		#endregion Properties
@@ -74,14 +74,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public byte MaximumValue
 		{
-			get { return GetInternalValue<byte>(15); }
-			set { SetInternalValue(15, value); }
+			get { return GetInternalValue<byte>(PropertyIds.MaximumValue); }
+			set { SetInternalValue(PropertyIds.MaximumValue, value); }
 		}
 
 		public byte MinimumValue
 		{
-			get { return GetInternalValue<byte>(16); }
-			set { SetInternalValue(16, value); }
+			get { return GetInternalValue<byte>(PropertyIds.MinimumValue); }
+			set { SetInternalValue(PropertyIds.MinimumValue, value); }
 		}
 
 		/// <summary>

@@ -18,18 +18,15 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 		{
 			base.CreateProperties();
 
-			AddProperty(14, null, StorageClass.Dynamic, new ByteType(), null);
+			AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new ByteType(), null);
 
-			AddProperty(18, null, StorageClass.Dynamic, new ByteType(), null);
-			AddProperty(18, null, StorageClass.Dynamic, new ByteType(), null);
-			AddProperty(19, null, StorageClass.Dynamic, new DistinctValuesType(), null);
-			// Property 15 is the maximum and property 16 is the minimum, as read by MaximumValue
-			// and MinimumValue.
-			AddProperty(15, null, StorageClass.Dynamic, new ByteType(), null);
-			AddProperty(16, null, StorageClass.Dynamic, new ByteType(), null);
-			// Property 6 is the display format and property 22 is the edit format.
-			AddProperty(6, null, StorageClass.Dynamic, new StringType(), null);
-			AddProperty(22, null, StorageClass.Dynamic, new StringType(), null);
+			AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new ByteType(), null);
+			AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new ByteType(), null);
+			AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+			AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new ByteType(), null);
+			AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new ByteType(), null);
+			AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+			AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
 		}
 	}
 }

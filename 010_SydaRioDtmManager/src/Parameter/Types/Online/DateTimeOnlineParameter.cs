@@ -18,20 +18,20 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<DateTime>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<DateTime>>>(19); }
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<DateTime>>(value.ToList())); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<DateTime>>>(PropertyIds.DistinctValues); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<DateTime>>(value.ToList())); }
 		}
 
 		public string DisplayFormat
 		{
-			get { return GetInternalValue<string>(6); }
-			set { SetValueByConstant(6, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.DisplayFormat); }
+			set { SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
 		}
 
 		public string EditFormat
 		{
-			get { return GetInternalValue<string>(22); }
-			set { SetValueByConstant(22, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.EditFormat); }
+			set { SetValueByConstant(PropertyIds.EditFormat, value, true); }
 		}
 
 		#endregion Properties
@@ -66,14 +66,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public DateTime MaximumValue
 		{
-			get { return GetInternalValue<DateTime>(15); }
-			set { SetInternalValue(15, value); }
+			get { return GetInternalValue<DateTime>(PropertyIds.MaximumValue); }
+			set { SetInternalValue(PropertyIds.MaximumValue, value); }
 		}
 
 		public DateTime MinimumValue
 		{
-			get { return GetInternalValue<DateTime>(16); }
-			set { SetInternalValue(16, value); }
+			get { return GetInternalValue<DateTime>(PropertyIds.MinimumValue); }
+			set { SetInternalValue(PropertyIds.MinimumValue, value); }
 		}
 
 		/// <summary>

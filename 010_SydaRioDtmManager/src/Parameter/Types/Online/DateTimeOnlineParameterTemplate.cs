@@ -20,14 +20,13 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 		{
 			base.CreateProperties();
 
-			AddProperty(14, null, StorageClass.Dynamic, new DateTimeType(), null);
-			AddProperty(18, null, StorageClass.Dynamic, new DateTimeType(), null);
-			AddProperty(19, null, StorageClass.Dynamic, new DistinctValuesType(), null);
-			// Property 15 is the maximum and property 16 is the minimum.
-			AddProperty(15, null, StorageClass.Dynamic, new DateTimeType(), null);
-			AddProperty(16, null, StorageClass.Dynamic, new DateTimeType(), null);
-			AddProperty(6, null, StorageClass.Dynamic, new StringType(), null);
-			AddProperty(22, null, StorageClass.Dynamic, new StringType(), null);
+			AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new DateTimeType(), null);
+			AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new DateTimeType(), null);
+			AddProperty(PropertyIds.DistinctValues, null, StorageClass.Dynamic, new DistinctValuesType(), null);
+			AddProperty(PropertyIds.MaximumValue, null, StorageClass.Dynamic, new DateTimeType(), null);
+			AddProperty(PropertyIds.MinimumValue, null, StorageClass.Dynamic, new DateTimeType(), null);
+			AddProperty(PropertyIds.DisplayFormat, null, StorageClass.Dynamic, new StringType(), null);
+			AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
 		}
 
 		/// <summary>

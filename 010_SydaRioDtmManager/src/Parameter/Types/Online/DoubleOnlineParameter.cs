@@ -17,20 +17,20 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<double>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<double>>>(19); }
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<double>>(value.ToList())); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<double>>>(PropertyIds.DistinctValues); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<double>>(value.ToList())); }
 		}
 
 		public string DisplayFormat
 		{
-			get { return GetInternalValue<string>(6); }
-			set { SetValueByConstant(6, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.DisplayFormat); }
+			set { SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
 		}
 
 		public string EditFormat
 		{
-			get { return GetInternalValue<string>(22); }
-			set { SetValueByConstant(22, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.EditFormat); }
+			set { SetValueByConstant(PropertyIds.EditFormat, value, true); }
 		}
 
 		#endregion Properties
@@ -66,14 +66,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public double MaximumValue
 		{
-			get { return GetInternalValue<double>(15); }
-			set { SetInternalValue(15, value); }
+			get { return GetInternalValue<double>(PropertyIds.MaximumValue); }
+			set { SetInternalValue(PropertyIds.MaximumValue, value); }
 		}
 
 		public double MinimumValue
 		{
-			get { return GetInternalValue<double>(16); }
-			set { SetInternalValue(16, value); }
+			get { return GetInternalValue<double>(PropertyIds.MinimumValue); }
+			set { SetInternalValue(PropertyIds.MinimumValue, value); }
 		}
 
 		/// <summary>

@@ -29,8 +29,8 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<EnumerationEntry> Entries
 		{
-			get { return GetInternalValue<ReadOnlyCollection<EnumerationEntry>>(17); }
-			set { SetInternalValue(17, new ReadOnlyCollection<EnumerationEntry>(value.ToList())); }
+			get { return GetInternalValue<ReadOnlyCollection<EnumerationEntry>>(PropertyIds.Entries); }
+			set { SetInternalValue(PropertyIds.Entries, new ReadOnlyCollection<EnumerationEntry>(value.ToList())); }
 		}
 
 		#endregion Properties

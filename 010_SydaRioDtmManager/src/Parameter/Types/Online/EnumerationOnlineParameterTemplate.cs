@@ -17,11 +17,11 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 		{
 			base.CreateProperties();
 
-			AddProperty(14, null, StorageClass.Dynamic, new IntType(), null);
-			AddProperty(18, null, StorageClass.Dynamic, new IntType(), null);
-			// Property 17 holds the entries, and is used in place of the allowed values property
+			AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType(), null);
+			AddProperty(PropertyIds.DefaultValue, null, StorageClass.Dynamic, new IntType(), null);
+			// The entries are used in place of the allowed values property
 			// that the other types use.
-			AddProperty(17, null, StorageClass.Dynamic, new EnumerationEntriesType(), null);
+			AddProperty(PropertyIds.Entries, null, StorageClass.Dynamic, new EnumerationEntriesType(), null);
 		}
 	}
 }

@@ -17,20 +17,20 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public IEnumerable<DistinctValue<float>> DistinctValues
 		{
-			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<float>>>(19); }
-			set { SetInternalValue(19, new ReadOnlyCollection<DistinctValue<float>>(value.ToList())); }
+			get { return GetInternalValue<ReadOnlyCollection<DistinctValue<float>>>(PropertyIds.DistinctValues); }
+			set { SetInternalValue(PropertyIds.DistinctValues, new ReadOnlyCollection<DistinctValue<float>>(value.ToList())); }
 		}
 
 		public string DisplayFormat
 		{
-			get { return GetInternalValue<string>(6); }
-			set { SetValueByConstant(6, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.DisplayFormat); }
+			set { SetValueByConstant(PropertyIds.DisplayFormat, value, true); }
 		}
 
 		public string EditFormat
 		{
-			get { return GetInternalValue<string>(22); }
-			set { SetValueByConstant(22, value, true); }
+			get { return GetInternalValue<string>(PropertyIds.EditFormat); }
+			set { SetValueByConstant(PropertyIds.EditFormat, value, true); }
 		}
 
 		#endregion Properties
@@ -66,14 +66,14 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 
 		public float MaximumValue
 		{
-			get { return GetInternalValue<float>(15); }
-			set { SetInternalValue(15, value); }
+			get { return GetInternalValue<float>(PropertyIds.MaximumValue); }
+			set { SetInternalValue(PropertyIds.MaximumValue, value); }
 		}
 
 		public float MinimumValue
 		{
-			get { return GetInternalValue<float>(16); }
-			set { SetInternalValue(16, value); }
+			get { return GetInternalValue<float>(PropertyIds.MinimumValue); }
+			set { SetInternalValue(PropertyIds.MinimumValue, value); }
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@ using SydaRio.DtmManager.Parameter.Exceptions;
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.ParameterGroups;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
+using SydaRio.DtmManager.Parameter.Types.Core;
 
 namespace SydaRio.DtmManager.Parameter.Model.Parameters.Parameter
 {
@@ -154,14 +155,14 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.Parameter
         {
             get
             {
-                // The primary group is stored as property 23 and throws when it has never been
+                // The primary group property throws when it has never been
                 // assigned.
-                return GetInternalValue<Guid>(23);
+                return GetInternalValue<Guid>(PropertyIds.PrimaryGroup);
             }
 
             private set
             {
-                SetInternalValue<Guid>(23, value);
+                SetInternalValue<Guid>(PropertyIds.PrimaryGroup, value);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Reflection;
 using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.Types;
+using SydaRio.DtmManager.Parameter.Types.Core;
 
 namespace SydaRio.DtmManager.Parameter.Model.Parameters.Parameter
 {
@@ -76,7 +77,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.Parameter
             var guidType = new GuidType();
 
             // Dynamic storage here, while CreateData creates the root node as Static.
-            AddProperty(23,
+            AddProperty(PropertyIds.PrimaryGroup,
                         null,
                         StorageClass.Dynamic,
                         guidType,
