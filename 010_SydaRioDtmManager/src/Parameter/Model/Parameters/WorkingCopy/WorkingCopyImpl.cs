@@ -135,14 +135,13 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy
             foreach (var param in ParameterAccess.AllParameters)
             {
                 // Parameters that are not ParameterCore count as valid, as do those without
-                // property id 9.
+                // an IsValid property.
                 var p = param as ParameterCore;
                 if (p != null)
                 {
-                    const ushort id = 9;
-                    if (p.HasProperty(id))
+                    if (p.HasProperty(PropertyIds.IsValid))
                     {
-                        var isValidProperty = p.GetProperty<bool>(id);
+                        var isValidProperty = p.GetProperty<bool>(PropertyIds.IsValid);
                         // Stops at the first false. An empty parameter set returns true.
                         if (!isValidProperty)  // return as soon as it has turned invalid
                         {
