@@ -119,7 +119,7 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
                     ParameterAccessor parameterAccessor = new ParameterAccessor(new DataModelWorkflow(dataModel, new RulesCollection() {restrictAccess}), null, _typeContext);
                     if (getValueOperation.Path.Id is ushort && getValueOperation.Path.Parent.Id is string)
                     {
-                        ElementPath parameterPath = (ElementPath) getValueOperation.Path.Parent;
+                        ElementPath parameterPath = getValueOperation.Path.Parent;
                         ushort propertyId = (ushort) getValueOperation.Path.Id;
                         // Only the first matching entry in list order is applied; later matches
                         // for the same path and property are skipped. A wildcard path or property

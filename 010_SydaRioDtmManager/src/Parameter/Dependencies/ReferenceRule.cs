@@ -125,7 +125,7 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
                 // without error.
                 if (setValueOperation.Path.Id is ushort && setValueOperation.Path.Parent.Id is string)
                 {
-                    ElementPath parameterPath = (ElementPath)setValueOperation.Path.Parent;
+                    ElementPath parameterPath = setValueOperation.Path.Parent;
                     ushort id = (ushort)setValueOperation.Path.Id;
                     ExecuteInternal(dataModel, parameterPath, id, setValueOperation.ValueSource);
                 }

@@ -93,7 +93,7 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
                 // ushort; a path whose id is not an int skips the check and is not restricted.
                 if (setValueOperation.Path.Id is int && setValueOperation.Path.Parent.Id is string)
                 {
-                    ElementPath parameterPath = (ElementPath)setValueOperation.Path.Parent;
+                    ElementPath parameterPath = setValueOperation.Path.Parent;
                     int propertyId = (int) setValueOperation.Path.Id;
                     bool exceptionFound = false;
                     // Exceptions for the same path are ORed: any matching entry with no ids, or

@@ -112,7 +112,7 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
                     // An empty rule collection means the lookup itself goes through no restriction
                     // rules.
                     ParameterAccessor parameterAccessor = new ParameterAccessor(new DataModelWorkflow(dataModel, new RulesCollection()), null, _typeContext);
-                    ElementPath parameterPath = (ElementPath) setValueOperation.Path.Parent;
+                    ElementPath parameterPath = setValueOperation.Path.Parent;
                     ushort propertyId = (ushort) setValueOperation.Path.Id;
                     Parameter.ParameterCore parameter = parameterAccessor.GetParameter(parameterPath) as Parameter.ParameterCore;
                     if (parameter != null)
