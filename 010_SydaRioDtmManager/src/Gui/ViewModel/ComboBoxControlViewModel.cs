@@ -169,9 +169,8 @@ namespace SydaRio.DtmManager.Gui.ViewModel
                         parameterUiInfo.EnumEntries.Select( enumEntry => new ComboBoxItemViewModel { Value = enumEntry.Index, Caption = enumEntry.Caption, Tag = enumEntry.Tag } ).ToList();
                     SetItems( newItems );
 
-                    // Value holds a boxed int here; when no entry matches, the selection is set to
-                    // null.
-                    ComboBoxItemViewModel selectedValue = newItems.FirstOrDefault( it => ( int ) it.Value == valueIndex );
+                    // When no entry matches, the selection is set to null.
+                    ComboBoxItemViewModel selectedValue = newItems.FirstOrDefault( it => it.Value == valueIndex );
                     UpdateSelectedValue( selectedValue );
                 }
                 else if ( parameterUiInfo.DistinctValues != null )
@@ -196,7 +195,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
                     // although the item list was replaced.
                     if ( valueIndex.HasValue )
                     {
-                        ComboBoxItemViewModel selectedValue = newItems.FirstOrDefault( it => ( int ) it.Value == valueIndex.Value );
+                        ComboBoxItemViewModel selectedValue = newItems.FirstOrDefault( it => it.Value == valueIndex.Value );
                         UpdateSelectedValue( selectedValue );
                     }
                 }
@@ -211,7 +210,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
         public override ParameterUiInfo GetParameterValue()
         {
             // Without a selection -1 is sent as the index.
-            int value = ( Value != null ) ? ( int ) Value.Value : -1;
+            int value = ( Value != null ) ? Value.Value : -1;
             // A tag holds the original serialized value for distinct-value lists; it is sent
             // instead of the index.
             SerializedValue tag = ( Value != null ) ? Value.Tag as SerializedValue : null;

@@ -248,7 +248,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
                         parameterUiInfo.SerializedValue.Serialize(dateTime);
                         break;
                     default:
-                        parameterUiInfo.SerializedValue.Serialize(Value as string);
+                        parameterUiInfo.SerializedValue.Serialize(Value);
                         break;
                 }
             }
