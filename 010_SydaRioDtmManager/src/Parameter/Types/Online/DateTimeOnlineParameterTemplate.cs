@@ -57,7 +57,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Online
 			public override object GetDefaultValue(object constraints)
 			{
 				// The default is DateTime.MinValue.
-				return ((DateTime)DateTime.MinValue);
+				return DateTime.MinValue;
 			}
 		}
 	}

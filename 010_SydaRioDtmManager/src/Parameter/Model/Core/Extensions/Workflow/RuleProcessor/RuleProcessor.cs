@@ -349,7 +349,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProces
 
 				// Only rules with EnableRules set get this processor, so their nested calls pass
 				// through the rules and the cycle check again.
-				var dataModelRule = rule.EnableRules ? (IDataModel)this : _dataModel;
+				var dataModelRule = rule.EnableRules ? this : _dataModel;
 
 				rule.Execute(operation, dataModelRule);
 			}
