@@ -138,7 +138,7 @@ namespace Cynorix.Dtm.Dnp3
         /// </summary>
         protected override Cynorix.Dtm.Network.DeviceAddress GetAddress()
         {
-            return new DeviceAddress<Dnp3DeviceAddress>((UInt16)0, this.DeviceAddress);
+            return new DeviceAddress<Dnp3DeviceAddress>(0, this.DeviceAddress);
         }
 
         #endregion Protected Methods
