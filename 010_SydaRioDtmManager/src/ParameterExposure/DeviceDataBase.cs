@@ -1117,9 +1117,7 @@ namespace SydaRio.DtmManager.ParameterExposure
 
             var description = DeviceModel.ResourceProvider.TranslateToken(onlineParameter.Label);
 
-            var parameterDescription = new ParameterDescription(name, value, unit) { Descriptor = description };
-
-            return parameterDescription;
+            return new ParameterDescription(name, value, unit) { Descriptor = description };
         }
 
         private void ReadDataProgress(ProgressInfo progressinfo, object asyncstate, ProgressCallback<FdtList<ResponseInfo>> progressCallback)

@@ -1034,12 +1034,10 @@ namespace SydaRio.DtmManager.ParameterExposure
             string unit = DeviceModel.ResourceProvider.TranslateToken(offlineParameter.Unit);
             var label = DeviceModel.ResourceProvider.TranslateToken(offlineParameter.Label);
 
-            var parameterDescription = new ParameterDescription(id, value, unit)
+            return new ParameterDescription(id, value, unit)
             {
                 Descriptor = label
             };
-
-            return parameterDescription;
         }
 
         private void LoadInstanceDataState()
