@@ -459,14 +459,12 @@ namespace SydaRio.DtmManager.ParameterExposure
 
             var datatypeInfo = GetDatatypeInfo(parameter);
 
-            var data = new Data(parameter.Id, parameter.Id, name, readable, writable, datatypeInfo)
+            return new Data(parameter.Id, parameter.Id, name, readable, writable, datatypeInfo)
             {
                 Descriptor = descriptor,
                 DisplayFormat = displayFormat,
                 IsChangeEnabled = true
             };
-
-            return data;
         }
 
         protected EnumInfo CreateEnumInfo(EnumerationOnlineParameter enumerationParameter)
