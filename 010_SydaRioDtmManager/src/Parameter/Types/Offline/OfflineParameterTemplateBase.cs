@@ -27,7 +27,7 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
         {
             base.CreateProperties();
 
-            var dateStringType = new StringType();
+            var stringType = new StringType();
             var boolType = new BoolType();
 
             // All common properties use dynamic storage and no default value; subclasses call this
@@ -36,11 +36,11 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             AddProperty((int)OfflinePropertyId.Visible, null, StorageClass.Dynamic, boolType, null);
             // Label, Description, Unit and ValidationError are registered with a string type even
             // though the parameter exposes them as ResourceToken.
-            AddProperty((int)OfflinePropertyId.Label, null, StorageClass.Dynamic, dateStringType, null);
-            AddProperty((int)OfflinePropertyId.Description, null, StorageClass.Dynamic, dateStringType, null);
-            AddProperty((int)OfflinePropertyId.Unit, null, StorageClass.Dynamic, dateStringType, null);
+            AddProperty((int)OfflinePropertyId.Label, null, StorageClass.Dynamic, stringType, null);
+            AddProperty((int)OfflinePropertyId.Description, null, StorageClass.Dynamic, stringType, null);
+            AddProperty((int)OfflinePropertyId.Unit, null, StorageClass.Dynamic, stringType, null);
             AddProperty((int)OfflinePropertyId.IsValid, null, StorageClass.Dynamic, boolType, null);
-            AddProperty((int)OfflinePropertyId.ValidationError, null, StorageClass.Dynamic, dateStringType, null);
+            AddProperty((int)OfflinePropertyId.ValidationError, null, StorageClass.Dynamic, stringType, null);
         }
     }
 }
