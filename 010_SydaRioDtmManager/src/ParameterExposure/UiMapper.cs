@@ -326,30 +326,30 @@ namespace SydaRio.DtmManager.ParameterExposure
             // Priority order: invalid, then modified, then unavailable, then refreshing. For
             // example, a modified parameter that is also refreshing shows only the modified text.
             // If none of these holds, the message is reset to empty.
-            var tempMsg = string.Empty;
+            var stateMessage = string.Empty;
             if (parameterUiInfo.Valid.HasValue && !parameterUiInfo.Valid.Value)
             {
-                tempMsg = parameterUiInfo.ValidationError;
+                stateMessage = parameterUiInfo.ValidationError;
             }
             else if (parameterUiInfo.Modified.HasValue && parameterUiInfo.Modified.Value)
             {
-                tempMsg = TranslateToken(new ResourceToken("dtmMANAGER3_Standard_Library", "ModifiedState"));
+                stateMessage = TranslateToken(new ResourceToken("dtmMANAGER3_Standard_Library", "ModifiedState"));
             } 
             else if (parameterUiInfo.Available.HasValue && !parameterUiInfo.Available.Value)
             {
                 // An unavailable parameter shows its semantic error when one exists and falls back
                 // to the generic translated state text otherwise.
-                tempMsg = string.IsNullOrEmpty(parameterUiInfo.SemanticError)
+                stateMessage = string.IsNullOrEmpty(parameterUiInfo.SemanticError)
                               ? TranslateToken(new ResourceToken("dtmMANAGER3_Standard_Library", "InSecureState"))
                               : parameterUiInfo.SemanticError;
             } 
             else if (parameterUiInfo.Refreshing.HasValue && parameterUiInfo.Refreshing.Value)
             {
-                tempMsg = TranslateToken(new ResourceToken("dtmMANAGER3_Standard_Library", "RefreshingState"));
+                stateMessage = TranslateToken(new ResourceToken("dtmMANAGER3_Standard_Library", "RefreshingState"));
             }            
 
             // reset a state message
-            parameterUiInfo.StateMessage = tempMsg;
+            parameterUiInfo.StateMessage = stateMessage;
         }
 
         #endregion
