@@ -32,7 +32,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 
             set
             {
-                TValue tempValue = this._value;
+                TValue oldValue = this._value;
                 this.SetProperty(ref _value, value, PropertyNames.Value);
 
                 if (this.IsInvalidInput(value))
@@ -45,7 +45,7 @@ namespace SydaRio.DtmManager.Gui.ViewModel
 
                     // No need to sync with DTM when synchronizing on edit and the value is unchanged
                     if ((this.SyncStrategy != SynchronizationStrategy.SynchronizeOnEdited)
-                        || (!this.AreValueEqual(tempValue, value)))
+                        || (!this.AreValueEqual(oldValue, value)))
                     {
                         this.SyncState = ControlSyncState.Edited;
                     }
