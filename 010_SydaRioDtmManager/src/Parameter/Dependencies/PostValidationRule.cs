@@ -119,10 +119,10 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
 
                 foreach (PostValidationInfo targetInfo in targetInfos)
                 {
-                    var sourceParameter2 = sourceAccessor.GetParameter(targetInfo.SourceParameterPath) as ParameterCore;
-                    if (sourceParameter2 != null)
+                    var targetSourceParameter = sourceAccessor.GetParameter(targetInfo.SourceParameterPath) as ParameterCore;
+                    if (targetSourceParameter != null)
                     {
-                        allParametersBySource.Add(sourceParameter2);
+                        allParametersBySource.Add(targetSourceParameter);
                     }
                 }
 
