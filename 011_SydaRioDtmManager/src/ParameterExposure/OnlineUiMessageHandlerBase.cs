@@ -361,11 +361,11 @@ namespace SydaRio.DtmManager.ParameterExposure
 			foreach (var kvp in initializeUploadRequest.ParameterIds)
 			{
 				//Get working copy
-				IWorkingCopy workingCopy2 = GetWorkingCopy(kvp.Key);
+				IWorkingCopy workingCopy = GetWorkingCopy(kvp.Key);
 				// Returns an error at the first unregistered page, after the device read has
 				// already run and dropping the pages already built; it only occurs once even the
 				// default copy is gone.
-				if (workingCopy2 == null)
+				if (workingCopy == null)
 				{
 					return new ErrorResponse(string.Format(CultureInfo.InvariantCulture, "A page with id {0} has not been registered.", kvp.Key));
 				}
@@ -374,7 +374,7 @@ namespace SydaRio.DtmManager.ParameterExposure
 				foreach (var parameterId in kvp.Value)
 				{
 					var mapper = new UiMapper(DeviceModel.ResourceProvider, CurrentUiCulture);
-					ParameterUiInfo parameterUiInfo = mapper.GetControlData(workingCopy2.ParameterAccess, parameterId);
+					ParameterUiInfo parameterUiInfo = mapper.GetControlData(workingCopy.ParameterAccess, parameterId);
 					page.Add(parameterId, parameterUiInfo);
 				}
 
