@@ -143,7 +143,7 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
 
             // The label and description are translated now, at registration, using the device
             // model's current culture.
-            ExecutableReport er = new ExecutableReport
+            ExecutableReport report = new ExecutableReport
             {
                 ReportId = reportId,
                 Label = DeviceModel.TranslateToken(label),
@@ -155,11 +155,11 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
 
             if (parent != null)
             {
-                parent.ReportItems.Add(er);
+                parent.ReportItems.Add(report);
             }
             else
             {
-                _reportInfo.AvailableReports.Add(er);
+                _reportInfo.AvailableReports.Add(report);
             }
 
             _reportDocuments[reportId] = reportDocument;
