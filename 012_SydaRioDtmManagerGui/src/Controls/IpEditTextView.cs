@@ -113,13 +113,13 @@ namespace SydaRio.DtmManager.Gui.Controls
                 for (int j = 0; j < s.Length; j++)
                 {
                     char c = s[j];
-                    FormattedText fivi = new FormattedText(c.ToString(CultureInfo.CurrentUICulture), CultureInfo.CurrentUICulture,
+                    FormattedText formattedCharacter = new FormattedText(c.ToString(CultureInfo.CurrentUICulture), CultureInfo.CurrentUICulture,
                                                            FlowDirection, mTypeface, FontSize, Foreground);
                     var character = new CharacterInfo();
-                    character.Character = fivi;
-                    character.Size = new Size(fivi.Width, fivi.Height);
-                    w += fivi.Width;
-                    h = Math.Max(h, fivi.Height);
+                    character.Character = formattedCharacter;
+                    character.Size = new Size(formattedCharacter.Width, formattedCharacter.Height);
+                    w += formattedCharacter.Width;
+                    h = Math.Max(h, formattedCharacter.Height);
                     sectionInfo.Text.Add(character);
                 }
 
@@ -160,14 +160,14 @@ namespace SydaRio.DtmManager.Gui.Controls
                 x += (itw - sectionInfo.Size.Width) / 2;
 
                 Rect sectionRect = new Rect(x, y, 0, 0);
-                foreach (var fivi in sectionInfo.Text)
+                foreach (var character in sectionInfo.Text)
                 {
                     Point p = new Point(x, y);
-                    drawingContext.DrawText(fivi.Character, p);
-                    fivi.RenderedRect = new Rect(p, fivi.Size);
-                    x += fivi.Size.Width;
-                    double sectionWidth = sectionRect.Width + fivi.RenderedRect.Width;
-                    double sectionHeight = Math.Max(sectionRect.Height, fivi.RenderedRect.Height);
+                    drawingContext.DrawText(character.Character, p);
+                    character.RenderedRect = new Rect(p, character.Size);
+                    x += character.Size.Width;
+                    double sectionWidth = sectionRect.Width + character.RenderedRect.Width;
+                    double sectionHeight = Math.Max(sectionRect.Height, character.RenderedRect.Height);
                     sectionRect = new Rect(sectionRect.Left, sectionRect.Top, sectionWidth, sectionHeight);
                 }
 
