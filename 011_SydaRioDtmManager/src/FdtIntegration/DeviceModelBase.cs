@@ -662,11 +662,11 @@ namespace SydaRio.DtmManager.FdtIntegration
         {
             // Copies the delegate so an unsubscribe between the null check and the call cannot
             // cause a NullReferenceException.
-            EventHandler tmp = CurrentCultureChanged;
+            EventHandler handler = CurrentCultureChanged;
 
-            if (tmp != null)
+            if (handler != null)
             {
-                tmp(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
         #endregion
