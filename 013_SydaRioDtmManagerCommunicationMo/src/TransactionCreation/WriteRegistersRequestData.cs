@@ -278,11 +278,11 @@ namespace SydaRio.DtmManager.Communication.Modbus.TransactionCreation
             var addedMappings = new List<ModbusParameterMappingBase>();
             foreach (var mapping in ContainedMappings)
             {
-                foreach (var tmp in BusMappingConfig.GetHoldingRegisterMappings())
+                foreach (var holdingRegisterMapping in BusMappingConfig.GetHoldingRegisterMappings())
                 {
-                    if (tmp.Address == mapping.Address && !ContainedMappings.Contains(tmp) && !addedMappings.Contains(tmp))
+                    if (holdingRegisterMapping.Address == mapping.Address && !ContainedMappings.Contains(holdingRegisterMapping) && !addedMappings.Contains(holdingRegisterMapping))
                     {
-                        addedMappings.Add(tmp);
+                        addedMappings.Add(holdingRegisterMapping);
                     }
                 }
             }
