@@ -187,29 +187,29 @@ namespace Cynorix.ClrExtension.Common.Messages
                 from it in AppDomain.CurrentDomain.GetAssemblies() where it.GetName().Name == assemblyName.Name select it);
 
             // Query loaded assemblies
-            Assembly ass;
+            Assembly assembly;
             if (assemblies.Count == 0)
             {
-                ass = null; // Unknown assembly
+                assembly = null; // Unknown assembly
             }
             else if (assemblies.Count == 1)
             {
-                ass = assemblies[0];
+                assembly = assemblies[0];
             }
             else
             {
                 // With several loaded copies the version must match exactly, otherwise no assembly
                 // is chosen and the result is null.
-                ass = assemblies.FirstOrDefault(it => it.GetName().Version == assemblyName.Version);
+                assembly = assemblies.FirstOrDefault(it => it.GetName().Version == assemblyName.Version);
             }
 
             // return null if assembly is unknown (all loaded assemblies have been iterated and could not retrieve a type with the right version);
-            if (ass == null)
+            if (assembly == null)
             {
                 return null;
             }
 
-            Type result = ass.GetType(FullName, false);
+            Type result = assembly.GetType(FullName, false);
 
             // return null as there is no type matching the provided name
             if (result == null)
