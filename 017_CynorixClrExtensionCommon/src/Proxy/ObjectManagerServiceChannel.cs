@@ -179,10 +179,10 @@ namespace Cynorix.ClrExtension.Common.Proxy
         case InvokeMethodRequest invokeMethodRequest:
           return HandleInvokeMethodRequest(invokeMethodRequest);
           
-        case DisposeRequest dispResp:
+        case DisposeRequest disposeRequest:
           // The helper disposes a reference it holds to a local object, so the local table can
           // release it.
-          _callback.InvokeDispose(dispResp.Target);
+          _callback.InvokeDispose(disposeRequest.Target);
           return new DisposeResponse();
           
         default:
