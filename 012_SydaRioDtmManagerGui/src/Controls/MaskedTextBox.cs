@@ -216,14 +216,14 @@ namespace SydaRio.DtmManager.Gui.Controls
         /// </summary>
         private static void MaskPropertyChangedCallback(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var sender1 = sender as MaskedTextBox;
-            if (sender1 == null)
+            var maskedTextBox = sender as MaskedTextBox;
+            if (maskedTextBox == null)
             {
                 return;
             }
 
             var mask = (string)e.NewValue;
-            sender1.CreateMaskedTextProvider(mask, sender1.Culture);
+            maskedTextBox.CreateMaskedTextProvider(mask, maskedTextBox.Culture);
         }
 
         /// <summary>
@@ -231,14 +231,14 @@ namespace SydaRio.DtmManager.Gui.Controls
         /// </summary>
         private static void MultilinePropertyChangedCallback(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var sender1 = sender as MaskedTextBox;
-            if (sender1 == null)
+            var maskedTextBox = sender as MaskedTextBox;
+            if (maskedTextBox == null)
             {
                 return;
             }
 
             var newValue = (bool)e.NewValue;
-            sender1.ChangeMultilineProperty(newValue);
+            maskedTextBox.ChangeMultilineProperty(newValue);
         }
 
         /// <summary>
@@ -246,14 +246,14 @@ namespace SydaRio.DtmManager.Gui.Controls
         /// </summary>
         private static void CulturePropertyChangedCallback(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var sender1 = sender as MaskedTextBox;
-            if (sender1 == null)
+            var maskedTextBox = sender as MaskedTextBox;
+            if (maskedTextBox == null)
             {
                 return;
             }
 
             var newCulture = (CultureInfo)e.NewValue;
-            sender1.CreateMaskedTextProvider(sender1.Mask, newCulture);
+            maskedTextBox.CreateMaskedTextProvider(maskedTextBox.Mask, newCulture);
         }
 
         /// <summary>
@@ -262,14 +262,14 @@ namespace SydaRio.DtmManager.Gui.Controls
         /// </summary>
         private static object OnValueChanged(DependencyObject sender, object baseValue)
         {
-            var sender1 = sender as MaskedTextBox;
-            if (sender1 == null)
+            var maskedTextBox = sender as MaskedTextBox;
+            if (maskedTextBox == null)
             {
                 return baseValue;
             }
 
             var newValue = (string)baseValue;
-            sender1.SetTextFromValue(newValue);
+            maskedTextBox.SetTextFromValue(newValue);
             return baseValue;
         }
 
