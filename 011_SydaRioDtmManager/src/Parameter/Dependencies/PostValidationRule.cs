@@ -133,16 +133,16 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
 
                 // this is a tricky one, but important, otherwise validation constraint which
                 // is dependend/refers to targetParameterPath will again result in wrong behaviour
-                var accessor2 = new ParameterAccessor(new DataModelWorkflow(dataModel, new RulesCollection { targetRestrictionRule }), _typeContext: _typeContext);
+                var targetAccessor = new ParameterAccessor(new DataModelWorkflow(dataModel, new RulesCollection { targetRestrictionRule }), _typeContext: _typeContext);
                 
                 // The target is matched by its Id cast to string, not by BasePath; the cast throws
                 // if the target path id is not a string. A missing target yields null.
-                var parameter2 = accessor2.AllParameters.FirstOrDefault(it => it.Id == (string)postValidationInfo.TargetParameterPath.Id) as Model.Parameters.Parameter.ParameterCore;
+                var targetParameter = targetAccessor.AllParameters.FirstOrDefault(it => it.Id == (string)postValidationInfo.TargetParameterPath.Id) as Model.Parameters.Parameter.ParameterCore;
 
                 var args = new PropertyChangedInfo(parameter, postValidationInfo.SourcePropertyId);
                 // Actions run in registration order. An action can throw, which stops the
                 // remaining infos for this edit.
-                postValidationInfo.Action(args, otherSources, parameter2, postValidationInfo.ActionState);
+                postValidationInfo.Action(args, otherSources, targetParameter, postValidationInfo.ActionState);
             }
         }
 

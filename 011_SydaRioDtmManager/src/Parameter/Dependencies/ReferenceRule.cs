@@ -133,18 +133,18 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
 
                 // this is a tricky one, but important, otherwise validation constraint which
                 // is dependend/refers to targetParameterPath will again result in wrong behaviour
-                var accessor2 = new ParameterAccessor(
+                var targetAccessor = new ParameterAccessor(
                         new DataModelWorkflow(dataModel, new RulesCollection { targetRestriction }),
                         _typeContext: _typeContext);
 
                 // The lookup is by string Id, not BasePath; a target path whose id is not a string
                 // makes the cast throw.
-                var parameter2 = accessor2.AllParameters.FirstOrDefault(it => it.Id == (string)referenceInfo.TargetParameterPath.Id) as Model.Parameters.Parameter.ParameterCore;
+                var targetParameter = targetAccessor.AllParameters.FirstOrDefault(it => it.Id == (string)referenceInfo.TargetParameterPath.Id) as Model.Parameters.Parameter.ParameterCore;
                 
                 var args = new PropertyChangedInfo(parameter, referenceInfo.SourcePropertyId);
                 // The target property id is passed as-is, so a 0 tells the action the whole target
                 // is meant.
-                referenceInfo.Action(args, otherSources, parameter2, referenceInfo.TargetPropertyId, referenceInfo.ActionState);
+                referenceInfo.Action(args, otherSources, targetParameter, referenceInfo.TargetPropertyId, referenceInfo.ActionState);
             }
         }
 
