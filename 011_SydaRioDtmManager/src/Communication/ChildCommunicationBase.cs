@@ -66,8 +66,7 @@ namespace SydaRio.DtmManager.Communication
             {
                 throw new ArgumentException("Could not interpret the asnyc result.", "asyncResult");
             }
-            ConnectResponse result = operation.GetResult();
-            return result;
+            return operation.GetResult();
         }
 
         /// <summary>
@@ -104,8 +103,7 @@ namespace SydaRio.DtmManager.Communication
             {
                 throw new ArgumentException("Could not interpret the asnyc result.", "asyncResult");
             }
-            FdtList<TransactionResponse> result = operation.GetResult();
-            return result;
+            return operation.GetResult();
         }
         protected abstract void Transaction(ManualDtmOperation<FdtList<TransactionResponse>> operation, DtmOperationCancellationToken cancellationToken, string channelId, FdtList<TransactionRequest> requests, Guid communicationReference, ProgressCallback<FdtList<TransactionResponse>> progress);
 
@@ -130,8 +128,7 @@ namespace SydaRio.DtmManager.Communication
             {
                 throw new ArgumentException("Could not interpret the asnyc result.", "asyncResult");
             }
-            DisconnectResponse result = operation.GetResult();
-            return result;
+            return operation.GetResult();
         }
 
         protected abstract void Disconnect(ManualDtmOperation<DisconnectResponse> operation, string channelId, DisconnectRequest request, ProgressCallback progress);
