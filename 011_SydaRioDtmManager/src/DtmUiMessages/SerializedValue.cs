@@ -71,8 +71,7 @@ namespace SydaRio.DtmManager.DtmUiMessages
             // Throws if Value is null, as it is on an instance that was never serialized.
             using (var stream = new MemoryStream(Value, false))
             {
-                var deserializedObject = (T)serializer.ReadObject(stream);
-                return deserializedObject;
+                return (T)serializer.ReadObject(stream);
             }
         }
 
