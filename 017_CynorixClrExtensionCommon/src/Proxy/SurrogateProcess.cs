@@ -103,9 +103,7 @@ namespace Cynorix.ClrExtension.Common.Proxy
       // The close handler stays local; the helper calls it through the registered reference.
       ObjectReference closeRequestReference = _managedObjectTable.AddLocalObject(closeRequestHandler);
 
-      HostWindowReference hostWindowReference = _surrogateManager.CreateHostWindow(hostWindowConfiguration, closeRequestReference, dtmUiFunctionProxy.ObjectReference, uiStatusReference);
-
-      return hostWindowReference;
+      return _surrogateManager.CreateHostWindow(hostWindowConfiguration, closeRequestReference, dtmUiFunctionProxy.ObjectReference, uiStatusReference);
     }
 
     public void ShowHostWindow(HostWindowReference hostWindowReference)
