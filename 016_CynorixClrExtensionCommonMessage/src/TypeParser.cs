@@ -173,23 +173,23 @@ namespace Cynorix.ClrExtension.Common.Messages
         {
             // The first ',' or '[' ends a plain type name; for a generic name the '[' comes first
             // and the real end lies past the argument list.
-            Int32 comaIndex = assemblyQualifiedName.IndexOfAny(new char[] { ',', '[' });
+            Int32 commaIndex = assemblyQualifiedName.IndexOfAny(new char[] { ',', '[' });
 
-            if (assemblyQualifiedName[comaIndex] == '[')
+            if (assemblyQualifiedName[commaIndex] == '[')
             {
                 // LastIndexOf(']') steps over nested argument brackets, so the comma found after
                 // it is the one before the assembly name of the outer type.
                 int endGenericDefineIndex = assemblyQualifiedName.LastIndexOf(']');
-                comaIndex = assemblyQualifiedName.IndexOf(',', endGenericDefineIndex);
+                commaIndex = assemblyQualifiedName.IndexOf(',', endGenericDefineIndex);
             }
 
             // The offset of two skips the comma and the space after it, as in "T, Asm" where the
             // assembly name begins with "Asm".
-            assemblyName = assemblyQualifiedName.Substring(comaIndex + 2, (assemblyQualifiedName.Length - comaIndex - 2));
+            assemblyName = assemblyQualifiedName.Substring(commaIndex + 2, (assemblyQualifiedName.Length - commaIndex - 2));
 
             // For "List`1[[X, A]], mscorlib" this gives "List`1[[X, A]]", keeping the argument
             // list in the name.
-            return assemblyQualifiedName.Substring(0, comaIndex);
+            return assemblyQualifiedName.Substring(0, commaIndex);
         }
 
         #endregion
