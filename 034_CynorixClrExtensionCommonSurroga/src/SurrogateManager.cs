@@ -730,10 +730,10 @@ namespace Cynorix.ClrExtension.Common.Surrogate
                 return this._managedObjectTable.AddLocalObject(dualModeUi);
             }
 
-            var nonModalTest = dtmUiFunction as IDtmUiFunctionNonModal;
-            if (nonModalTest != null)
+            var nonModalUi = dtmUiFunction as IDtmUiFunctionNonModal;
+            if (nonModalUi != null)
             {
-                return this._managedObjectTable.AddLocalObject(nonModalTest);
+                return this._managedObjectTable.AddLocalObject(nonModalUi);
             }
 
             var modalUi = dtmUiFunction as IDtmUiFunctionModal;
