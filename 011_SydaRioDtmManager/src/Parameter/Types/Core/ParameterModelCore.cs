@@ -116,21 +116,21 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
         protected void AddReferenceRule(string sourceParameterId, ushort sourcePropertyId, string targetParameterId,
             ushort targetPropertyId, ReferenceAction action, object actionState)
         {
-            var sourcePll = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == sourceParameterId) as ParameterCore;
-            if (sourcePll == null)
+            var source = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == sourceParameterId) as ParameterCore;
+            if (source == null)
             {
                 throw new ArgumentException("Invalid parameter id", "sourceParameterId");
             }
 
-            var targetPll = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == targetParameterId) as ParameterCore;
-            if (targetPll == null)
+            var target = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == targetParameterId) as ParameterCore;
+            if (target == null)
             {
                 throw new ArgumentException("Invalid parameter id", "targetParameterId");
             }
 
             var referenceInfo = new ReferenceInfo(
-                sourcePll.BasePath, sourcePropertyId,
-                targetPll.BasePath, targetPropertyId,
+                source.BasePath, sourcePropertyId,
+                target.BasePath, targetPropertyId,
                 action, actionState);
 
             _referenceRule.AddReferenceInfo(referenceInfo);
@@ -143,21 +143,21 @@ namespace SydaRio.DtmManager.Parameter.Types.Core
         protected void AddPostValidation(string sourceParameterId, ushort sourcePropertyId, string targetParameterId,
             PostValidateAction action, object actionState)
         {
-            var sourcePll = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == sourceParameterId) as ParameterCore;
-            if (sourcePll == null)
+            var source = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == sourceParameterId) as ParameterCore;
+            if (source == null)
             {
                 throw new ArgumentException("Invalid parameter id", "sourceParameterId");
             }
 
-            var targetPll = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == targetParameterId) as ParameterCore;
-            if (targetPll == null)
+            var target = ParameterAccess.AllParameters.FirstOrDefault(it => it.Id == targetParameterId) as ParameterCore;
+            if (target == null)
             {
                 throw new ArgumentException("Invalid parameter id", "targetParameterId");
             }
 
             var postValidationInfo = new PostValidationInfo(
-                sourcePll.BasePath, sourcePropertyId,
-                targetPll.BasePath,
+                source.BasePath, sourcePropertyId,
+                target.BasePath,
                 action, actionState);
 
             _postValidationRule.AddPostValidationInfo(postValidationInfo);
