@@ -436,12 +436,12 @@ namespace SydaRio.DtmManager.Communication
                                 busCategory.ProtocolId.ToString("D"));
 
                 // A missing key yields null, so absent protocols are skipped, not failed.
-                var devAddr = this.LoadPersistentObject<T>(id, typeList);
+                var persistentObject = this.LoadPersistentObject<T>(id, typeList);
 
-                if (devAddr != null)
+                if (persistentObject != null)
                 {
                     // Add to the result list.
-                    persistentList.Add(devAddr);
+                    persistentList.Add(persistentObject);
                 }
             }
 
