@@ -121,9 +121,9 @@ namespace Cynorix.FrameComponent.Utilities
 
         private static double GetScalingFactorX(IntPtr desktop)
         {
-            int LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.HORZRES);
+            int LogicalScreenWidth = GetDeviceCaps(desktop, (int)DeviceCap.HORZRES);
             // Physical desktop width divided by logical width; for example 2880 / 1920 = 1.5.
-            return ((double)GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPHORZRES) / (double)LogicalScreenHeight);
+            return ((double)GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPHORZRES) / (double)LogicalScreenWidth);
         }
 
         private static double GetScalingFactorY(IntPtr desktop)
