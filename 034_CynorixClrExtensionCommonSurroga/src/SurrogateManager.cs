@@ -401,7 +401,7 @@ namespace Cynorix.ClrExtension.Common.Surrogate
             // a window owned by the main application.
             var hwndSource = new HwndSource(new HwndSourceParameters("TODO") { WindowStyle = 0 });
             var hwnd = hwndSource.Handle;
-            NativeMethods.SetWindowLong(hwnd, GWL_STYLE, (uint)WS_CHILD | WS_CLIPCHILDREN);
+            NativeMethods.SetWindowLong(hwnd, GWL_STYLE, WS_CHILD | WS_CLIPCHILDREN);
             // SWP_FRAMECHANGED makes Windows apply the style change written above; the remaining
             // flags keep the position, size and Z order unchanged.
             NativeMethods.SetWindowPos(hwnd, IntPtr.Zero, 0, 0, 0, 0, SWP_FRAMECHANGED | SWP_NOMOVE | SWP_NOSIZE | SWP_NOZORDER);
