@@ -25,7 +25,7 @@ namespace Cynorix.ClrExtension.Common.HostProcess.App
                 return function();
             }
 
-            return (TResult)dispatcher.Invoke(function);
+            return dispatcher.Invoke(function);
         }
 
         public static TResult Send<T1, T2, T3, TResult>(Func<T1, T2, T3, TResult> function, T1 arg1, T2 arg2, T3 arg3)
