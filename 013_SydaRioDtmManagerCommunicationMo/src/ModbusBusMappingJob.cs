@@ -253,7 +253,7 @@ namespace SydaRio.DtmManager.Communication.Modbus
         {
             // A holding-register field narrower than 16 bits shares its register with other bits.
             // Writing it without mask write means rewriting the full register.
-            return mapping is HoldingRegisterParameterMappingBase && mapping.BitLength < 16;
+            return mapping is HoldingRegisterParameterMappingBase && mapping.BitLength < ModbusMappingConstants.BitCountOfOneRegister;
         }
 
         private IEnumerable<string> GetParametersNeedToReadFirst(ModbusParameterMappingBase parameterToWrite)

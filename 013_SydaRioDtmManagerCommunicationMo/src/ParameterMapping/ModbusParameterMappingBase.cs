@@ -349,7 +349,7 @@ namespace SydaRio.DtmManager.Communication.Modbus.ParameterMapping
         {
             // Example: bit position 8 with length 8 ends at 16 and fits; bit position 8 with
             // length 9 does not fit.
-            return ((bitPosition + bitLength) > 16);
+            return ((bitPosition + bitLength) > ModbusMappingConstants.BitCountOfOneRegister);
         }
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace SydaRio.DtmManager.Communication.Modbus.ParameterMapping
             {
                 return true;
             }
-            if ((bitPosition + bitLength) % 16 != 0)
+            if ((bitPosition + bitLength) % ModbusMappingConstants.BitCountOfOneRegister != 0)
             {
                 return true;
             }

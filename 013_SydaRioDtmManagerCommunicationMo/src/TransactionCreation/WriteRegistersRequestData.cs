@@ -45,7 +45,7 @@ namespace SydaRio.DtmManager.Communication.Modbus.TransactionCreation
                     // Example: mappings at bit 0 with length 8 and at bit 8 with length 8 sum to
                     // 16 and start at 0, so the register is rewritten whole. Bits 4 to 11 alone
                     // give 8, so a mask write keeps the other bits.
-                    if ((firstMapping.BitPosition == 0) && (occupiedBitLength == 16))
+                    if ((firstMapping.BitPosition == 0) && (occupiedBitLength == ModbusMappingConstants.BitCountOfOneRegister))
                     {
                         return RequestType.WriteSingleRegisterRequest;
                     }
@@ -89,19 +89,19 @@ namespace SydaRio.DtmManager.Communication.Modbus.TransactionCreation
                 // Registers touched by the mapping, rounded up. Example: bit position 4 with
                 // length 8 ends at bit 12, giving 1 register; bit position 0 with length 32 gives
                 // 2.
-                var fullyOccupiedRegisterCount = (mapping.BitPosition + mapping.BitLength) / 16;
-                if (((mapping.BitPosition + mapping.BitLength) % 16) > 0)
+                var fullyOccupiedRegisterCount = (mapping.BitPosition + mapping.BitLength) / ModbusMappingConstants.BitCountOfOneRegister;
+                if (((mapping.BitPosition + mapping.BitLength) % ModbusMappingConstants.BitCountOfOneRegister) > 0)
                 {
                     fullyOccupiedRegisterCount++;
                 }
                 // The bit offset of current mapping value in the whole memory block.
-                var offset = offsetAddress * 16;
+                var offset = offsetAddress * ModbusMappingConstants.BitCountOfOneRegister;
                 // Register values are placed from the high bit down, so the offset is counted from
                 // the top of the mapping's span. Example: bit position 4 with length 8 in one
                 // register gives 16 - 12 = 4 bits from the top.
-                offset += fullyOccupiedRegisterCount * 16 - (mapping.BitPosition + mapping.BitLength);
+                offset += fullyOccupiedRegisterCount * ModbusMappingConstants.BitCountOfOneRegister - (mapping.BitPosition + mapping.BitLength);
                 // The bit offset of current mapping value in the memory of current mapping.
-                var offset2 = fullyOccupiedRegisterCount * 16 - (mapping.BitPosition + mapping.BitLength);
+                var offset2 = fullyOccupiedRegisterCount * ModbusMappingConstants.BitCountOfOneRegister - (mapping.BitPosition + mapping.BitLength);
                 // The source offset is the same top-down distance inside the mapping's own value,
                 // so that only its bit field is copied into the block.
                 BitOperations.InsertByteData(DataTypeConverter.ConvertUshortArrayToByteArray(value), valueOfContainedMappings, offset2, offset, mapping.BitLength);
