@@ -101,10 +101,10 @@ namespace SydaRio.DtmManager.Communication.Modbus.TransactionCreation
                 // register gives 16 - 12 = 4 bits from the top.
                 offset += fullyOccupiedRegisterCount * ModbusMappingConstants.BitCountOfOneRegister - (mapping.BitPosition + mapping.BitLength);
                 // The bit offset of current mapping value in the memory of current mapping.
-                var offset2 = fullyOccupiedRegisterCount * ModbusMappingConstants.BitCountOfOneRegister - (mapping.BitPosition + mapping.BitLength);
+                var sourceStartBit = fullyOccupiedRegisterCount * ModbusMappingConstants.BitCountOfOneRegister - (mapping.BitPosition + mapping.BitLength);
                 // The source offset is the same top-down distance inside the mapping's own value,
                 // so that only its bit field is copied into the block.
-                BitOperations.InsertByteData(DataTypeConverter.ConvertUshortArrayToByteArray(value), valueOfContainedMappings, offset2, offset, mapping.BitLength);
+                BitOperations.InsertByteData(DataTypeConverter.ConvertUshortArrayToByteArray(value), valueOfContainedMappings, sourceStartBit, offset, mapping.BitLength);
             }
             return DataTypeConverter.ConvertByteArrayToUshortArray(valueOfContainedMappings);
         }
