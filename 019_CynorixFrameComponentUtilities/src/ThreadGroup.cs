@@ -20,17 +20,17 @@ namespace Cynorix.FrameComponent.Utilities
         public ThreadGroup(string groupName, int maxWorkerThreadCount = 0)
         {
             // Check the number of logical processors
-            var processCount = maxWorkerThreadCount != 0 ?
+            var workerThreadCount = maxWorkerThreadCount != 0 ?
                 maxWorkerThreadCount : Environment.ProcessorCount;
             // 4 is a magic number. (to show maximum performance when proccesss is quad core CPU)
             if (maxWorkerThreadCount == 0)
-                processCount = Math.Max(processCount, 4);
+                workerThreadCount = Math.Max(workerThreadCount, 4);
 
             // Create a coordinator thread to manage work items
             _workItemsLock = new object();
             _workitems = new Queue<WorkItem>();
             _newItemEvent = new AutoResetEvent(false);
-            _threadEvents = new EventArray(processCount);
+            _threadEvents = new EventArray(workerThreadCount);
             // Must be set before the coordinator starts, or the loop would exit at once.
             _run = true;
 
