@@ -190,68 +190,68 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnCheckBoxMinWidthChanged(DependencyObject dependencyObject,
                                                       DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
             // The type check keeps the unboxing cast from throwing. Setting a negative or NaN
             // width is rejected by the inner element's own validation and throws there.
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._checkBox.MinWidth = (double) args.NewValue;
+                parameterCheckBoxControl._checkBox.MinWidth = (double) args.NewValue;
             }
         }
 
         private static void OnCheckBoxMaxWidthChanged(DependencyObject dependencyObject,
                                                       DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._checkBox.MaxWidth = (double) args.NewValue;
+                parameterCheckBoxControl._checkBox.MaxWidth = (double) args.NewValue;
             }
         }
 
         private static void OnLabelMinWidthChanged(DependencyObject dependencyObject,
                                                    DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._label.MinWidth = (double) args.NewValue;
+                parameterCheckBoxControl._label.MinWidth = (double) args.NewValue;
             }
         }
 
         private static void OnLabelMaxWidthChanged(DependencyObject dependencyObject,
                                                    DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._label.MaxWidth = (double) args.NewValue;
+                parameterCheckBoxControl._label.MaxWidth = (double) args.NewValue;
             }
         }
 
         private static void OnUnitLabelMinWidthChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._unitLabel.MinWidth = (double) args.NewValue;
+                parameterCheckBoxControl._unitLabel.MinWidth = (double) args.NewValue;
             }
         }
 
         private static void OnUnitLabelMaxWidthChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._unitLabel.MaxWidth = (double) args.NewValue;
+                parameterCheckBoxControl._unitLabel.MaxWidth = (double) args.NewValue;
             }
         }
 
@@ -261,11 +261,11 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnCheckBoxHeightChanged(DependencyObject dependencyObject,
                                                     DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._checkBox.Height = (double) args.NewValue;
+                parameterCheckBoxControl._checkBox.Height = (double) args.NewValue;
             }
         }
 
@@ -276,44 +276,44 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnCheckBoxMarginChanged(DependencyObject dependencyObject,
                                                     DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is Thickness))
             {
-                m._checkBox.Margin = (Thickness) args.NewValue;
+                parameterCheckBoxControl._checkBox.Margin = (Thickness) args.NewValue;
             }
         }
 
         private static void OnLabelMarginChanged(DependencyObject dependencyObject,
                                                  DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is Thickness))
             {
-                m._label.Margin = (Thickness) args.NewValue;
+                parameterCheckBoxControl._label.Margin = (Thickness) args.NewValue;
             }
         }
 
         private static void OnStatusImageMarginChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is Thickness))
             {
-                m._statusImage.Margin = (Thickness) args.NewValue;
+                parameterCheckBoxControl._statusImage.Margin = (Thickness) args.NewValue;
             }
         }
 
         private static void OnUnitLabelMarginChanged(DependencyObject dependencyObject,
                                                      DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is Thickness))
             {
-                m._unitLabel.Margin = (Thickness) args.NewValue;
+                parameterCheckBoxControl._unitLabel.Margin = (Thickness) args.NewValue;
             }
         }
 
@@ -324,22 +324,22 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnStatusImageWidthChanged(DependencyObject dependencyObject,
                                                       DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._statusImage.Width = (double) args.NewValue;
+                parameterCheckBoxControl._statusImage.Width = (double) args.NewValue;
             }
         }
 
         private static void OnStatusImageHeightChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterCheckBoxControl m = dependencyObject as ParameterCheckBoxControl;
+            ParameterCheckBoxControl parameterCheckBoxControl = dependencyObject as ParameterCheckBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterCheckBoxControl) && (args.NewValue is double))
             {
-                m._statusImage.Height = (double) args.NewValue;
+                parameterCheckBoxControl._statusImage.Height = (double) args.NewValue;
             }
         }
     }

@@ -202,13 +202,13 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnComboBoxMinWidthChanged(DependencyObject dependencyObject,
                                                       DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
             // The type check keeps the unboxing cast from throwing. Out-of-range numbers, such as
             // a negative width, still reach the ComboBox and are rejected by its own validation.
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._comboBox.MinWidth = (double) args.NewValue;
+                parameterComboBoxControl._comboBox.MinWidth = (double) args.NewValue;
             }
         }
 
@@ -219,55 +219,55 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnComboBoxMaxWidthChanged(DependencyObject dependencyObject,
                                                       DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._comboBox.MaxWidth = (double) args.NewValue;
+                parameterComboBoxControl._comboBox.MaxWidth = (double) args.NewValue;
             }
         }
 
         private static void OnLabelMinWidthChanged(DependencyObject dependencyObject,
                                                    DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._label.MinWidth = (double) args.NewValue;
+                parameterComboBoxControl._label.MinWidth = (double) args.NewValue;
             }
         }
 
         private static void OnLabelMaxWidthChanged(DependencyObject dependencyObject,
                                                    DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._label.MaxWidth = (double) args.NewValue;
+                parameterComboBoxControl._label.MaxWidth = (double) args.NewValue;
             }
         }
 
         private static void OnUnitLabelMinWidthChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._unitLabel.MinWidth = (double) args.NewValue;
+                parameterComboBoxControl._unitLabel.MinWidth = (double) args.NewValue;
             }
         }
 
         private static void OnUnitLabelMaxWidthChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._unitLabel.MaxWidth = (double) args.NewValue;
+                parameterComboBoxControl._unitLabel.MaxWidth = (double) args.NewValue;
             }
         }
 
@@ -278,11 +278,11 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnComboBoxHeightChanged(DependencyObject dependencyObject,
                                                     DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._comboBox.Height = (double) args.NewValue;
+                parameterComboBoxControl._comboBox.Height = (double) args.NewValue;
             }
         }
 
@@ -293,44 +293,44 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnComboBoxMarginChanged(DependencyObject dependencyObject,
                                                     DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterComboBoxControl) && (args.NewValue is Thickness))
             {
-                m._comboBox.Margin = (Thickness) args.NewValue;
+                parameterComboBoxControl._comboBox.Margin = (Thickness) args.NewValue;
             }
         }
 
         private static void OnLabelMarginChanged(DependencyObject dependencyObject,
                                                  DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterComboBoxControl) && (args.NewValue is Thickness))
             {
-                m._label.Margin = (Thickness) args.NewValue;
+                parameterComboBoxControl._label.Margin = (Thickness) args.NewValue;
             }
         }
 
         private static void OnStatusImageMarginChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterComboBoxControl) && (args.NewValue is Thickness))
             {
-                m._statusImage.Margin = (Thickness) args.NewValue;
+                parameterComboBoxControl._statusImage.Margin = (Thickness) args.NewValue;
             }
         }
 
         private static void OnUnitLabelMarginChanged(DependencyObject dependencyObject,
                                                      DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is Thickness))
+            if ((null != parameterComboBoxControl) && (args.NewValue is Thickness))
             {
-                m._unitLabel.Margin = (Thickness) args.NewValue;
+                parameterComboBoxControl._unitLabel.Margin = (Thickness) args.NewValue;
             }
         }
 
@@ -341,11 +341,11 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnStatusImageWidthChanged(DependencyObject dependencyObject,
                                                       DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._statusImage.Width = (double) args.NewValue;
+                parameterComboBoxControl._statusImage.Width = (double) args.NewValue;
             }
         }
 
@@ -356,11 +356,11 @@ namespace SydaRio.DtmManager.Gui.Controls
         private static void OnStatusImageHeightChanged(DependencyObject dependencyObject,
                                                        DependencyPropertyChangedEventArgs args)
         {
-            ParameterComboBoxControl m = dependencyObject as ParameterComboBoxControl;
+            ParameterComboBoxControl parameterComboBoxControl = dependencyObject as ParameterComboBoxControl;
 
-            if ((null != m) && (args.NewValue is double))
+            if ((null != parameterComboBoxControl) && (args.NewValue is double))
             {
-                m._statusImage.Height = (double) args.NewValue;
+                parameterComboBoxControl._statusImage.Height = (double) args.NewValue;
             }
         }
     }
