@@ -153,12 +153,12 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
 
             foreach (var parameter in accessor.AllParameters)
             {
-                var p = parameter as Model.Parameters.Parameter.ParameterCore;
-                if (p != null)
+                var parameterCore = parameter as Model.Parameters.Parameter.ParameterCore;
+                if (parameterCore != null)
                 {
                     // Runs each parameter as a source with property id 0, so every registered info
                     // fires once per matching source path.
-                    ExecuteInternal(dataModel, p.BasePath, 0);
+                    ExecuteInternal(dataModel, parameterCore.BasePath, 0);
                 }
             }
         }

@@ -155,12 +155,12 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
 
             foreach (var parameter in accessor.AllParameters)
             {
-                var p = parameter as Model.Parameters.Parameter.ParameterCore;
-                if (p != null)
+                var parameterCore = parameter as Model.Parameters.Parameter.ParameterCore;
+                if (parameterCore != null)
                 {
                     // The full pass treats each parameter as an edited source with wildcard
                     // property 0.
-                    ExecuteInternal(dataModel, p.BasePath, 0);
+                    ExecuteInternal(dataModel, parameterCore.BasePath, 0);
                 }
             }
         }

@@ -99,12 +99,12 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
 
             foreach (var parameter in accessor.AllParameters)
             {
-                var p = parameter as Model.Parameters.Parameter.ParameterCore;
-                if(p != null)
+                var parameterCore = parameter as Model.Parameters.Parameter.ParameterCore;
+                if(parameterCore != null)
                 {
                     // Property id 0 is passed for every parameter in the full pass, instead of a
                     // single edited property.
-                    p.ValidateInternal(0);
+                    parameterCore.ValidateInternal(0);
                 }
             }
         }
