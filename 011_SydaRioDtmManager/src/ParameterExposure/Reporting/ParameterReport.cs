@@ -149,10 +149,10 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
 
             foreach (string parameterId in _parameterIds)
             {
-                ParameterCore p = newWorkingCopy.ParameterAccess.GetParameter(parameterId) as ParameterCore;
+                ParameterCore parameter = newWorkingCopy.ParameterAccess.GetParameter(parameterId) as ParameterCore;
                 // IDs that are unknown or not ParameterCore are left out silently, with no empty
                 // row.
-                if (p == null)
+                if (parameter == null)
                 {
                     continue;
                 }
@@ -163,7 +163,7 @@ namespace SydaRio.DtmManager.ParameterExposure.Reporting
                 // lined up under their headings.
                 foreach (KeyValuePair<UInt16, ResourceToken> keyValuePairProperty in _propertys)
                 {
-                    col.AppendLine(string.Format(ParameterItemFormat, _mapper.GetPropertyValue(p, keyValuePairProperty.Key)));
+                    col.AppendLine(string.Format(ParameterItemFormat, _mapper.GetPropertyValue(parameter, keyValuePairProperty.Key)));
                 }
 
                 sb.AppendLine(string.Format(ParameterFormat, col));
