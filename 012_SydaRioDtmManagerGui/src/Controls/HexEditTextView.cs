@@ -823,10 +823,10 @@ namespace SydaRio.DtmManager.Gui.Controls
 					// Lines between the first and last selected lines run to GetNibbleCount(line),
 					// whose rect lies one nibble past the last digit, so the highlight spans the
 					// whole line including the gap after the last byte.
-					int nibbleEnd2 = (line == selEnd.Line) ? selEnd.Nibble : GetNibbleCount(line);
+					int lineNibbleEnd = (line == selEnd.Line) ? selEnd.Nibble : GetNibbleCount(line);
 
 					Rect rectStart = GetNibbleRect(line, nibbleStart);
-					Rect rectEnd = GetNibbleRect(line, nibbleEnd2);
+					Rect rectEnd = GetNibbleRect(line, lineNibbleEnd);
 					// The rectangle runs from the top-left of the first nibble to the bottom-right
 					// of the last one, so both end nibbles are fully covered.
 					Rect combinedRect = new Rect(rectStart.TopLeft, rectEnd.BottomRight);
