@@ -482,14 +482,12 @@ namespace SydaRio.DtmManager.Gui.Controls
 
             // ResetOnSpace is false so a space is stored as a character rather than clearing the
             // position. The underscore prompt is also what the numeric code pads with and strips.
-            var tmpMaskedTextProvider =
+            _maskedTextProvider =
                 new MaskedTextProvider(mask, cultureInfo)
                     {
                         PromptChar = UnderScore,
                         ResetOnSpace = false
                     };
-
-            _maskedTextProvider = tmpMaskedTextProvider;
         }
 
         /// <summary>
