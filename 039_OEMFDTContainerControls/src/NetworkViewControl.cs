@@ -197,8 +197,7 @@ namespace OEMFDTContainer.Controls
                                           ImageIndex = ImageIndex,
                                           SelectedImageIndex = SelectedImageIndex
                                         };
-        object obj = clone;
-        return obj;
+        return clone;
       }
     }
 
