@@ -48,12 +48,12 @@ namespace SydaRio.FdtContainer.DbAdapter.Database.DataCache
     /// </summary>
     private static byte[] Merge(IList<byte[]> clips)
     {
-      var num = clips.Count;
+      var clipCount = clips.Count;
       var length = 0;
       byte[] buffer;
       int destinationIndex;
 
-      for (var i = 0; i < num; i++)
+      for (var i = 0; i < clipCount; i++)
       {
         var b = clips[i];
         length += b.Length;
@@ -67,7 +67,7 @@ namespace SydaRio.FdtContainer.DbAdapter.Database.DataCache
       buffer = new byte[length];
       destinationIndex = 0;
 
-      for (var i = 0; i < num; i++)
+      for (var i = 0; i < clipCount; i++)
       {
         var b = clips[i];
         b.CopyTo(buffer, destinationIndex);
