@@ -28,12 +28,12 @@ namespace WIManager.OEMLogic
 
         private void RetriveAllDefinedLanguagesInResourceFile()
         {
-            var r = typeof(OEMResources.Resources.Languages).GetProperties(
+            var languageProperties = typeof(OEMResources.Resources.Languages).GetProperties(
                 System.Reflection.BindingFlags.Public |
                 System.Reflection.BindingFlags.NonPublic |
                 System.Reflection.BindingFlags.Static);
 
-            foreach (var p in r)
+            foreach (var p in languageProperties)
             {
                 if (p.PropertyType == typeof(string))
                 {
