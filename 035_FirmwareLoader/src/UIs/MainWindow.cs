@@ -346,7 +346,7 @@ namespace Firmware_Loader.UIs
                     if(i % 15 == 0)
                         Text2ListProgress(1);
                     
-                    if (response == 0x06)
+                    if (response == XModem1K.Ack)
                         return true;
                 }
                 catch(Exception ex)
@@ -394,7 +394,7 @@ namespace Firmware_Loader.UIs
         /// </summary>
         private void SendEoT()
         {
-            var eotCommand = new List<byte> {0x04};
+            var eotCommand = new List<byte> {XModem1K.Eot};
 
             _serialPort.MySerialPort.Write(eotCommand.ToArray(), 0, eotCommand.Count);
 
