@@ -35,7 +35,7 @@ namespace Firmware_Loader.UIs
         public MainWindow()
         {
             InitializeComponent();
-            ToolMenuResearch.Image = (Image)Resources.dynamic_value.ToBitmap();
+            ToolMenuResearch.Image = Resources.dynamic_value.ToBitmap();
             SetText2ListBox(Resources.Init);
             InitTimer();
             InitSerialPort();
@@ -132,7 +132,7 @@ namespace Firmware_Loader.UIs
             }               
             // This cast assumes _serialPort is a CbxSerialPort. Any other ISerialPort would throw
             // InvalidCastException here. In Binary state this step does nothing.
-            if(((CbxSerialPort)(object)_serialPort).IntState == CbxSerialPort.State.Binary)
+            if(((CbxSerialPort)_serialPort).IntState == CbxSerialPort.State.Binary)
                 return;
 
             switch(_protocol.ResponseState)
@@ -452,7 +452,7 @@ namespace Firmware_Loader.UIs
                 _serialPort.MySerialPort = new SerialPort(portName);
                 _serialPort.MySerialPort.Open();
                 _serialPort.SetPortProperties();
-                ((CbxSerialPort)(object)_serialPort).OnChanged += new ChangedEventHandler(Test);
+                ((CbxSerialPort)_serialPort).OnChanged += new ChangedEventHandler(Test);
                 result = true;
             }
             catch(Exception e)
