@@ -73,9 +73,9 @@ namespace Firmware_Loader.UIs
 
         private void ButtonSelectPath_Click(object sender, EventArgs e)
         {
-            var zw = OFDFirmware.ShowDialog();
+            var dialogResult = OFDFirmware.ShowDialog();
 
-            if(zw == DialogResult.OK)
+            if(dialogResult == DialogResult.OK)
             {
                 Cursor.Current = Cursors.WaitCursor;
                 SetText2ListBox(Resources.FirmwareFile);
@@ -233,7 +233,7 @@ namespace Firmware_Loader.UIs
             _serialPort = new CbxSerialPort();
 
             var cbxports = _serialPort.CbxPorts;
-            var picZW = Resources.connected.ToBitmap();
+            var statusImage = Resources.connected.ToBitmap();
 
             SetText2ListBox(string.Format("Searching for CBX-200 ..."));
 
@@ -241,7 +241,7 @@ namespace Firmware_Loader.UIs
             if(cbxports.Count == 0) // Keine gefunden
             {
                 portname = NoPortsFound();
-                picZW = Resources.no_connection.ToBitmap();
+                statusImage = Resources.no_connection.ToBitmap();
                 SetText2ListBox(string.Format("No CBX-200 found ..."));
             }
 
@@ -261,7 +261,7 @@ namespace Firmware_Loader.UIs
             {
                 if(OpenSerialPort(portname))
                 {
-                    StatusCbx.Image = picZW; //picZW == connected
+                    StatusCbx.Image = statusImage; //statusImage == connected
                     StatusCbx.Text = portname;
                 }
             }
@@ -271,8 +271,8 @@ namespace Firmware_Loader.UIs
         {
             string response = string.Empty;
 
-            var zw = _protocol.GetCommand(command);
-            Console.WriteLine("Command: " + zw);
+            var commandText = _protocol.GetCommand(command);
+            Console.WriteLine("Command: " + commandText);
 
             // RestartIntoBootloaderModus does not use _protocol framing. A fixed frame is written,
             // whatever has arrived is dropped, and an empty string is returned.
@@ -292,7 +292,7 @@ namespace Firmware_Loader.UIs
                 {
                     // The exception is rethrown so that ButtonStart_Click can map a failed
                     // exchange to the Modbus state.
-                    response = _protocol.Response(_serialPort.Send2Port(zw));
+                    response = _protocol.Response(_serialPort.Send2Port(commandText));
                     Console.WriteLine("Received: " + response);
                 }
                 catch(Exception ex)
@@ -381,8 +381,8 @@ namespace Firmware_Loader.UIs
                 Console.WriteLine(ex.Message);
             }
 
-            var zw = Send(Commands.GetDeviceStatus);
-            Console.WriteLine("VerifyResult: " + zw);
+            var verifyResult = Send(Commands.GetDeviceStatus);
+            Console.WriteLine("VerifyResult: " + verifyResult);
             Text2ListProgress(100);
             SetText2ListBox("Update successfully, close the Firmware-Loader");
             Send(Commands.RestartBootloader);            
@@ -421,12 +421,12 @@ namespace Firmware_Loader.UIs
         /// </summary>
         private bool UnzipAndDeserialize(string file)
         {
-            var new_instance = FwFileInfos.Instance;
+            var fwFileInfos = FwFileInfos.Instance;
             var result = false;
             try
             {
                 _unzipFw = new UnzipFwImage(file);
-                new_instance.Deserialize(_unzipFw.XmlFileName);
+                fwFileInfos.Deserialize(_unzipFw.XmlFileName);
                 result = CheckFileSize();
             }
             catch(Exception e)
