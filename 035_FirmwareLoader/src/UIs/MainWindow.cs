@@ -180,7 +180,7 @@ namespace Firmware_Loader.UIs
                     _restartTimeout.Enabled = true;
                     break;
 
-                // No blocks are sent here. The transfer starts from Test when the port raises
+                // No blocks are sent here. The transfer starts from SerialPort_Changed when the port raises
                 // OnChanged after Switch2ProtocolType.
                 case MyResponse.ReadyForUpload:
                     SetText2ListBox("Change to XModem1K ... ");
@@ -441,7 +441,7 @@ namespace Firmware_Loader.UIs
 
         /// <summary>
         /// The previous port is closed before a new SerialPort is opened. Properties are applied
-        /// after Open, and only then is Test attached to OnChanged.
+        /// after Open, and only then is SerialPort_Changed attached to OnChanged.
         /// </summary>
         private bool OpenSerialPort(string portName)
         {
@@ -452,7 +452,7 @@ namespace Firmware_Loader.UIs
                 _serialPort.MySerialPort = new SerialPort(portName);
                 _serialPort.MySerialPort.Open();
                 _serialPort.SetPortProperties();
-                ((CbxSerialPort)_serialPort).OnChanged += new ChangedEventHandler(Test);
+                ((CbxSerialPort)_serialPort).OnChanged += new ChangedEventHandler(SerialPort_Changed);
                 result = true;
             }
             catch(Exception e)
@@ -468,7 +468,7 @@ namespace Firmware_Loader.UIs
         /// OnChanged handler. Once the state is Xmodem1K, further events return early so the
         /// transfer is not started twice.
         /// </summary>
-        public void Test(object sender, EventArgs e)
+        public void SerialPort_Changed(object sender, EventArgs e)
         {
             Console.WriteLine("Hallo Welt!");
 
@@ -515,7 +515,7 @@ namespace Firmware_Loader.UIs
         }
 
         /// <summary>
-        /// Called from serial event threads (Test, then SendPackage), so it marshals to the UI
+        /// Called from serial event threads (SerialPort_Changed, then SendPackage), so it marshals to the UI
         /// thread. The ClearListItems marker clears the list instead of being added. Selecting the
         /// last item keeps it scrolled into view.
         /// </summary>
