@@ -76,15 +76,15 @@ internal class XModem1K : IProtocol
     return commandMap;
   }
 
-  private List<byte[]> CreateCommandFromData(KeyValuePair<String, List<byte[]>> franky)
+  private List<byte[]> CreateCommandFromData(KeyValuePair<String, List<byte[]>> imageBlocks)
   {
     byte packageCounter = 1;
     var allCommands = new List<byte[]>();
     
-    foreach (var vers in franky.Value)
+    foreach (var block in imageBlocks.Value)
     {
       var message = new List<byte>();
-      var data = new List<byte>(vers);
+      var data = new List<byte>(block);
 
       // Packet numbers start at 1 and are stored in a byte, so after 255 the counter wraps to 0
       // and then keeps counting.
@@ -100,23 +100,23 @@ internal class XModem1K : IProtocol
     return allCommands;
   }
 
-  private void AddXmodemHeader(byte chopper, List<byte> sanji)
+  private void AddXmodemHeader(byte packetNumber, List<byte> message)
   {
-    sanji.Add(Stx);
-    sanji.Add(chopper);
+    message.Add(Stx);
+    message.Add(packetNumber);
     // The complement byte lets the receiver check the block number. For example, block 1 is sent
     // as 0x01 followed by 0xFE.
-    sanji.Add((byte)(0xff - chopper));
+    message.Add((byte)(0xff - packetNumber));
   }
 
-  private void AddCrc(List<byte> sanji)
+  private void AddCrc(List<byte> data)
   {
-    ushort cSum = Crc16Ccitt(sanji.ToArray());
+    ushort cSum = Crc16Ccitt(data.ToArray());
 
     // The low byte goes first, then the high byte. Changing this order changes what the device
     // receives.
-    sanji.Add((byte)cSum);
-    sanji.Add((byte)(cSum >> 8));
+    data.Add((byte)cSum);
+    data.Add((byte)(cSum >> 8));
   }
 
   /// <summary>
