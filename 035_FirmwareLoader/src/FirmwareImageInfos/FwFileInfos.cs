@@ -131,11 +131,11 @@ internal class FwFileInfos
   internal void ExtractImageCount(string xml)
   {
     var help = new XmlHelper();
-    var numd = help.ReadAttribute(xml, "/FirmwareLoader/FirmwareImages", "count");
+    var countText = help.ReadAttribute(xml, "/FirmwareLoader/FirmwareImages", "count");
     try
     {
       // This throws if count is not a number from 0 to 65535.
-      Count = Convert.ToUInt16(numd);
+      Count = Convert.ToUInt16(countText);
     }
     catch (Exception e)
     {
@@ -146,9 +146,9 @@ internal class FwFileInfos
 
   internal Dictionary<string, List<byte[]>> GetFirmwareContent()
   {
-    var formula = ImageInformation.Select(pair => pair.Value.Name);
+    var imageNames = ImageInformation.Select(pair => pair.Value.Name);
     // This throws if two images share the same Name.
-    return formula.ToDictionary(file => file, GetFileContent);
+    return imageNames.ToDictionary(file => file, GetFileContent);
   }
 
   private List<byte[]> GetFileContent(string fileName)
@@ -184,14 +184,14 @@ internal class FwFileInfos
       for (int i = 0; i < cPiece; i++)
       {
         // Skip over the whole buffer for each piece makes this quadratic in file size.
-        var temp = buffer.Skip(Maxdata * i).Take(Maxdata).ToArray();
+        var piece = buffer.Skip(Maxdata * i).Take(Maxdata).ToArray();
   		
-        if (temp.Length < Maxdata)
+        if (piece.Length < Maxdata)
         {
-          temp = Fillup(temp);
+          piece = Fillup(piece);
         }
 
-        pieces.Add(temp);
+        pieces.Add(piece);
       }
 
       return pieces;
