@@ -888,8 +888,7 @@ namespace SydaRio.FdtContainer.DbAdapter.Database
         {
             lock (_dbLock)
             {
-                List<DTM> savedDtms = (from dtm in _projectDatabase.DTMs where dtm.ProjectId == projectId select dtm).ToList();
-                return savedDtms;
+                return (from dtm in _projectDatabase.DTMs where dtm.ProjectId == projectId select dtm).ToList();
             }
         }
 
