@@ -139,8 +139,7 @@ namespace OEMFDTContainer.Controls
             // Widths are recomputed here because the constructor taking dtmItem never sets them.
             this.SetColumnWidths();
 
-            DialogResult result = base.ShowDialog(owner);
-            return result;
+            return base.ShowDialog(owner);
         }
         #endregion
 
