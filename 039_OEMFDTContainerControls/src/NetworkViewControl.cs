@@ -249,8 +249,7 @@ namespace OEMFDTContainer.Controls
         using (XmlReader xmlReader = XmlReader.Create(reader))
         {
           DataContractSerializer serializer = new DataContractSerializer(typeof (DtmNode), DtmNodeKnownTypes);
-          var node = (DtmNode) serializer.ReadObject(xmlReader);
-          return node;
+          return (DtmNode) serializer.ReadObject(xmlReader);
         }
       }
 
@@ -2253,8 +2252,7 @@ namespace OEMFDTContainer.Controls
       int numberLength = 1;
       for (; number >= Math.Pow(10, numberLength); numberLength++){}
       int maxBaseNameLength = Math.Min(baseName.Length + numberLength, maxLength);
-      string result = baseName.Substring(0, maxBaseNameLength - numberLength) + number.ToString("D");
-      return result;
+      return baseName.Substring(0, maxBaseNameLength - numberLength) + number.ToString("D");
     }
     /// <summary>
     /// Same rollback rule as the type-info overload, for a DtmNode from the clipboard or a
@@ -2761,8 +2759,7 @@ namespace OEMFDTContainer.Controls
       tmpNodePath = tmpNodePath.Replace(pathSeparator, "\n");
       char[] pathSeparators = new[] { '\n' };
       string[] pathComponents = tmpNodePath.Split(pathSeparators);
-      TreeNode node = FindNodeByIndex(pathComponents);
-      return node;
+      return FindNodeByIndex(pathComponents);
     }
 
     /// <summary>
