@@ -178,8 +178,7 @@ namespace OEMFDTContainer.Controls
         }
         DeviceTypeInfoEntry IDTMCatalogueControl.GetCurrentlySelectedDevice()
         {
-            DeviceTypeInfoEntry selectedEntry = this.GetSelectedDataInfo();
-            return selectedEntry;
+            return this.GetSelectedDataInfo();
         }
 
         void IDTMCatalogueControl.Initialise()
