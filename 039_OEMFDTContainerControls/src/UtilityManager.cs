@@ -58,9 +58,7 @@ namespace OEMFDTContainer.Controls
 
             // The control's Name is the only lookup key, so renaming a form changes which help
             // entry is found.
-            bool help = GetHelpData(controlRequiringHelp.Name, ref helpFile, ref helpContextId);
-
-            return help;
+            return GetHelpData(controlRequiringHelp.Name, ref helpFile, ref helpContextId);
         }
 
         /// <summary>
