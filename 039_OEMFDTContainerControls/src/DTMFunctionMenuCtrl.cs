@@ -415,8 +415,8 @@ namespace OEMFDTContainer.Controls
 						help = xmlAttribute.Value;
 					}
 
-					var element1 = new DtmStandardFunctionTemplate(appId, caption, help);
-					_stdNameList.Add(element1);
+					var functionTemplate = new DtmStandardFunctionTemplate(appId, caption, help);
+					_stdNameList.Add(functionTemplate);
 				}
 			}
 
