@@ -313,7 +313,7 @@ namespace SydaRio.FdtContainer.DbAdapter.Database
             }
 
             // Data segment limit = 8K = 8000B
-            remaining = remaining > 8000 ? 8000 : remaining;
+            remaining = remaining > DatabaseConstants.BinaryDataColumnMaxLength ? DatabaseConstants.BinaryDataColumnMaxLength : remaining;
             newData = new byte[remaining];
             Array.Copy(data, indexInSourceArray, newData, 0, remaining);
             indexInSourceArray += remaining;
@@ -336,7 +336,7 @@ namespace SydaRio.FdtContainer.DbAdapter.Database
             }
 
             // Data segment limit = 4K = 4000B
-            remaining = remaining > 4000 ? 4000 : remaining;
+            remaining = remaining > DatabaseConstants.XmlDataColumnMaxLength ? DatabaseConstants.XmlDataColumnMaxLength : remaining;
             newData = data.Substring(indexInSource, remaining);
             indexInSource += remaining;
 
