@@ -89,11 +89,11 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
                     // Rows.Find searches the primary key. A table without one throws
                     // MissingPrimaryKeyException, and the catch below turns that into
                     // KeyNotFoundException.
-                    DBRecordNode temp = (DBRecordNode)m_projectRecordTable.Rows.Find(dtmID);
+                    DBRecordNode recordNode = (DBRecordNode)m_projectRecordTable.Rows.Find(dtmID);
 
-                    if (temp != null)
+                    if (recordNode != null)
                     {
-                        return new DTMRecordHelper(temp);
+                        return new DTMRecordHelper(recordNode);
                     }
                     else
                     {
@@ -122,11 +122,11 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
                 {
                     // An index below 0 or at or above Count throws IndexOutOfRangeException, which
                     // is mapped to ArgumentOutOfRangeException.
-                    DBRecordNode temp = (DBRecordNode)m_projectRecordTable.Rows[index];
+                    DBRecordNode recordNode = (DBRecordNode)m_projectRecordTable.Rows[index];
 
-                    if (temp != null)
+                    if (recordNode != null)
                     {
-                        return new DTMRecordHelper(temp);
+                        return new DTMRecordHelper(recordNode);
                     }
                     else
                     {
