@@ -138,21 +138,21 @@ namespace AppDomainExtension.Proxy
 
         protected IAsyncResult InvokeBegin<TArg1>(System.Func<ParameterCarrier<TArg1>, CallerFdtProgressCallbackHolder, CallerAsyncCallbackHolder, ParameterCarrier<object>, CalleAsyncResultCarrier> beginMethod, TArg1 arg1, ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
-            var intArg1 = ParameterCarrierFactory.Create(arg1);
+            var carrier1 = ParameterCarrierFactory.Create(arg1);
             var fdtProgressCallbackCarrier = SafeConstruct(progress, asyncState);
             var asyncCallbackCarrier = SafeConstruct(callback);
-            var calleAsyncResult = beginMethod(intArg1, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
+            var calleAsyncResult = beginMethod(carrier1, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
 
             return SafeCreateAsyncResultCarrier(asyncCallbackCarrier, calleAsyncResult, asyncState);
         }
 
         protected IAsyncResult InvokeBegin<TArg1, TArg2>(AppDomainExtension.Marshaller.Func<ParameterCarrier<TArg1>, ParameterCarrier<TArg2>, CallerFdtProgressCallbackHolder, CallerAsyncCallbackHolder, ParameterCarrier<object>, CalleAsyncResultCarrier> beginMethod, TArg1 arg1, TArg2 arg2, ProgressCallback progress, System.AsyncCallback callback, object asyncState)
         {
-            var intArg1 = ParameterCarrierFactory.Create(arg1);
-            var intArg2 = ParameterCarrierFactory.Create(arg2);
+            var carrier1 = ParameterCarrierFactory.Create(arg1);
+            var carrier2 = ParameterCarrierFactory.Create(arg2);
             var fdtProgressCallbackCarrier = SafeConstruct(progress, asyncState);
             var asyncCallbackCarrier = SafeConstruct(callback);
-            var calleAsyncResult = beginMethod(intArg1, intArg2, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
+            var calleAsyncResult = beginMethod(carrier1, carrier2, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
 
             return SafeCreateAsyncResultCarrier(asyncCallbackCarrier, calleAsyncResult, asyncState);
         }
@@ -170,21 +170,21 @@ namespace AppDomainExtension.Proxy
 
         protected IAsyncResult InvokeBegin<TArg1, TProgressArg>(System.Func<ParameterCarrier<TArg1>, CallerFdtProgressCallbackHolder<TProgressArg>, CallerAsyncCallbackHolder, ParameterCarrier<object>, CalleAsyncResultCarrier> beginMethod, TArg1 arg1, ProgressCallback<TProgressArg> progress, System.AsyncCallback callback, object asyncState)
         {
-            var intArg1 = ParameterCarrierFactory.Create(arg1);
+            var carrier1 = ParameterCarrierFactory.Create(arg1);
             var fdtProgressCallbackCarrier = SafeConstruct(progress, asyncState);
             var asyncCallbackCarrier = SafeConstruct(callback);
-            var calleAsyncResult = beginMethod(intArg1, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
+            var calleAsyncResult = beginMethod(carrier1, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
 
             return SafeCreateAsyncResultCarrier(asyncCallbackCarrier, calleAsyncResult, asyncState);
         }
 
         protected IAsyncResult InvokeBegin<TArg1, TArg2, TProgressArg>(AppDomainExtension.Marshaller.Func<ParameterCarrier<TArg1>, ParameterCarrier<TArg2>, CallerFdtProgressCallbackHolder<TProgressArg>, CallerAsyncCallbackHolder, ParameterCarrier<object>, CalleAsyncResultCarrier> beginMethod, TArg1 arg1, TArg2 arg2, ProgressCallback<TProgressArg> progress, System.AsyncCallback callback, object asyncState)
         {
-            var intArg1 = ParameterCarrierFactory.Create(arg1);
-            var intArg2 = ParameterCarrierFactory.Create(arg2);
+            var carrier1 = ParameterCarrierFactory.Create(arg1);
+            var carrier2 = ParameterCarrierFactory.Create(arg2);
             var fdtProgressCallbackCarrier = SafeConstruct(progress, asyncState);
             var asyncCallbackCarrier = SafeConstruct(callback);
-            var calleAsyncResult = beginMethod(intArg1, intArg2, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
+            var calleAsyncResult = beginMethod(carrier1, carrier2, fdtProgressCallbackCarrier, asyncCallbackCarrier, null);
 
             return SafeCreateAsyncResultCarrier(asyncCallbackCarrier, calleAsyncResult, asyncState);
         }
