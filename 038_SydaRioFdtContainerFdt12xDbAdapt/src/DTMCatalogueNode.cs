@@ -229,8 +229,8 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
       if (tableDTMCatalogueTable.Rows.Count == 0)
       {
         //Project Node has to have one row!!!!
-        DBRecordNode darr = tableDTMCatalogueTable.NewProjectRecordTableRow();
-        tableDTMCatalogueTable.Rows.Add(darr);
+        DBRecordNode newRow = tableDTMCatalogueTable.NewProjectRecordTableRow();
+        tableDTMCatalogueTable.Rows.Add(newRow);
       }
     }
 		#region Collection Helper Methods
