@@ -15,7 +15,7 @@ namespace VoltageMonitor.Dtm.DataAccess
         private int _deviceAddress;
         private int _deviceId;
         private int _inputRange;
-        private float _lowerLimnit;
+        private float _lowerLimit;
         private int _outputSignalType;
         private float _softwareVersion;
         private float _upperLimit;
@@ -89,8 +89,8 @@ namespace VoltageMonitor.Dtm.DataAccess
         [DataItem("eep_range_min_adj")]
         public float LowerLimit
         {
-            get { return _lowerLimnit; }
-            set { this.OnPropertyChanged(ref _lowerLimnit, value); }
+            get { return _lowerLimit; }
+            set { this.OnPropertyChanged(ref _lowerLimit, value); }
         }
 
         [DataItem("eep_output_020")]
