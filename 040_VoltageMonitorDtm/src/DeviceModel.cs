@@ -16,15 +16,15 @@ namespace VoltageMonitor.Dtm
         {
 
             // Must set the value functions for Modbus function.
-            var bitFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)3);
+            var holdingRegisterFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)3);
             // The value starts after the first three response bytes, and its length is the byte
             // count at index 2. The base read turns the bytes into machine order.
-            bitFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2]).ToArray(); };
+            holdingRegisterFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2]).ToArray(); };
 
             // Function code 4 gets the same extraction as code 3, so both read paths decode values
             // alike.
-            var registerFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)4);
-            registerFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2]).ToArray(); };
+            var inputRegisterFunction = ((CoreCbxCommunication)base.CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == (byte)4);
+            inputRegisterFunction.GetValue = (map, data) => { return data.Skip(3).Take(data[2]).ToArray(); };
         }
     }
 }
