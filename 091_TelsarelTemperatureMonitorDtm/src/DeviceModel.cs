@@ -22,8 +22,8 @@ namespace Telsarel.TemperatureMonitor.Dtm
         /// </summary>
         public DeviceModel() : base(new TemperatureMonitorDataSet(), new TemperatureMonitorCommunication())
         {
-            ((CoreCbxCommunication)(object)CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == 3).GetValue = (dict, b) => b.Skip(3).Take(b[2]).ToArray();
-            ((CoreCbxCommunication)(object)CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == 4).GetValue = (dict, b) => b.Skip(3).Take(b[2]).ToArray();
+            ((CoreCbxCommunication)CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == 3).GetValue = (dict, b) => b.Skip(3).Take(b[2]).ToArray();
+            ((CoreCbxCommunication)CoreDeviceCommunication).ModbusFunctions.First(f => f.FunctionCode == 4).GetValue = (dict, b) => b.Skip(3).Take(b[2]).ToArray();
         }
         #endregion
     }
