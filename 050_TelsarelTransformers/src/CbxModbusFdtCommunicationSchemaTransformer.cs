@@ -261,7 +261,7 @@ namespace Telsarel.Transformers
             var connectRequest = CreateXElementWithCheck(xmlConnectRequest).Descendants(CbxModbusFdtCommunicationSchemaTransformer.NsModbusCommunication + "ConnectRequest").FirstOrDefault();
             if (connectRequest == null)
             {
-                throw new FdtXmlTransformationException(string.Format("The expected element '{0}' could not be found in the provided xml document.", (object)"ConnectRequest"));
+                throw new FdtXmlTransformationException(string.Format("The expected element '{0}' could not be found in the provided xml document.", "ConnectRequest"));
             }
 
             // The systemTag attribute in the data-type namespace must be present, but its value is
@@ -289,7 +289,7 @@ namespace Telsarel.Transformers
 
             if (modbusTcpElement == null)
             {
-                throw new FdtXmlTransformationException(string.Format("The xml document could not found the expected element either '{0}' or '{1}'.", (object)"ModbusSerial", (object)"ModbusTCP"));
+                throw new FdtXmlTransformationException(string.Format("The xml document could not found the expected element either '{0}' or '{1}'.", "ModbusSerial", "ModbusTCP"));
             }
 
             // The TCP address text is passed through unchanged; no format check is done here.
@@ -536,7 +536,7 @@ namespace Telsarel.Transformers
             var response = CreateXElementWithCheck(xmlDocument).Descendants(NsModbusCommunication + "DisconnectResponse").FirstOrDefault();
             if (response == null)
             {
-                throw new FdtXmlTransformationException(string.Format("The expected element '{0}' could not be found in the provided xml document.", (object)"DisconnectResponse"));
+                throw new FdtXmlTransformationException(string.Format("The expected element '{0}' could not be found in the provided xml document.", "DisconnectResponse"));
             }
 
             return new ModbusDisconnectResponse(GetCommunicationReferenceWithCheck(response));
@@ -4176,7 +4176,7 @@ namespace Telsarel.Transformers
 
                 if (root == null)
                 {
-                    throw new FdtXmlTransformationException(string.Format("The expected element '{0}' or 'Abort' could not be found in the provided xml document.", (object)"DisconnectRequest"));
+                    throw new FdtXmlTransformationException(string.Format("The expected element '{0}' or 'Abort' could not be found in the provided xml document.", "DisconnectRequest"));
                 }
             }
             
