@@ -348,11 +348,11 @@ namespace Telsarel.Transformers
                 // systemTag is written qualified in the data-type namespace.
                 // CreateConnectRequestFromXml checks it in that namespace, so an unqualified
                 // attribute would fail that check.
-                var attr1 = new XAttribute(
+                var attrSystemTag = new XAttribute(
                     NsFdtDataType + "systemTag",
                     request.DtmSystemTag);
 
-                cr.Add(attr1);
+                cr.Add(attrSystemTag);
 
                 var serial = new XElement(NsModbusAddress + "ModbusSerial");
                 
@@ -382,11 +382,11 @@ namespace Telsarel.Transformers
                 var cr = new XElement(
                     NsModbusCommunication + "ConnectRequest");
                
-                var attr1 = new XAttribute(
+                var attrSystemTag = new XAttribute(
                     NsFdtDataType + "systemTag",
                     request.DtmSystemTag);
 
-                cr.Add(attr1);
+                cr.Add(attrSystemTag);
 
                 var TCP = new XElement(NsModbusAddress + "ModbusTCP");
                 
@@ -466,11 +466,11 @@ namespace Telsarel.Transformers
             var cr = new XElement(
                 NsModbusCommunication + "ConnectResponse");
             
-            var attr1 = new XAttribute(
+            var attrCommReference = new XAttribute(
                 "communicationReference",
                 response.CommunicationReference.ToString());
 
-            cr.Add(attr1);
+            cr.Add(attrCommReference);
 
             docElement.Add(cr);
 
@@ -510,11 +510,11 @@ namespace Telsarel.Transformers
             var docElem = new XElement(
                 NsModbusCommunication + "DisconnectRequest");
             
-            var attr1 = new XAttribute(
+            var attrCommReference = new XAttribute(
                 "communicationReference",
                 request.CommunicationReference.ToString());
 
-            docElem.Add(attr1);
+            docElem.Add(attrCommReference);
 
             docElement.Add(docElem);
 
@@ -562,11 +562,11 @@ namespace Telsarel.Transformers
             var docElem = new XElement(
                 NsModbusCommunication + "DisconnectResponse");
             
-            var attr1 = new XAttribute(
+            var attrCommReference = new XAttribute(
                 "communicationReference",
                 response.CommunicationReference.ToString());
 
-            docElem.Add(attr1);
+            docElem.Add(attrCommReference);
 
             docElement.Add(docElem);
 
