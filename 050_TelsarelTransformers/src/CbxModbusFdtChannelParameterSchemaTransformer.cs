@@ -263,15 +263,15 @@ namespace Telsarel.Transformers
 
                 // The root's namespace selects the schema, and the reader dispatches on that
                 // namespace, so it must match NsBasicChannelParameters.
-                XElement root2 = new XElement(NsBasicChannelParameters + "FDT",
+                XElement root = new XElement(NsBasicChannelParameters + "FDT",
                     new XAttribute(XNamespace.Xmlns + "fdt", NsFdtDataType.ToString())
                 );
 
-                XElement fdtChannelType2 = new XElement(NsBasicChannelParameters + "FDTChannelType");
+                XElement fdtChannelType = new XElement(NsBasicChannelParameters + "FDTChannelType");
                 // Version information goes inside FDTChannelType before the channel element; the
                 // same layout is used for the Modbus branch below.
-                fdtChannelType2.Add(DtmParameterSchemaTransformer.CreateVersionInformationElement(deviceTypeInfo));
-                root2.Add(fdtChannelType2);
+                fdtChannelType.Add(DtmParameterSchemaTransformer.CreateVersionInformationElement(deviceTypeInfo));
+                root.Add(fdtChannelType);
 
                 XElement fdtCommChannel = new XElement(NsBasicChannelParameters + "FDTBasicChannel");
                 string idAttributeValue = communicationChannelInfo.Id;
@@ -283,9 +283,9 @@ namespace Telsarel.Transformers
                 fdtCommChannel.Add(new XAttribute(Fdt121Schema.NsFdt + "tag", nameAttributeValue));
                 fdtCommChannel.Add(new XAttribute(Fdt121Schema.NsFdt + "id", idAttributeValue));
 
-                root2.Add(fdtCommChannel);
+                root.Add(fdtCommChannel);
 
-                return root2.ToString();
+                return root.ToString();
 
             }
 
