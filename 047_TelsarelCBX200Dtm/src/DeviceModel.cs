@@ -116,10 +116,10 @@ namespace Telsarel.CBX200.Dtm
             var hardwareInformation = new Telsarel.CBX200.Dtm.Communication.HardwareInformation(this);
             SetHardwareInformation(hardwareInformation);
 
-            var instanceDatax = new Telsarel.CBX200.Dtm.ParameterExposure.InstanceData(this);
+            var instanceData = new Telsarel.CBX200.Dtm.ParameterExposure.InstanceData(this);
 
-            instanceDatax.SetInstanceDataState(Cynorix.Dtm.DataAccess.ModificationInDtm.ModificationInDtmSupported);
-            SetInstanceData(instanceDatax);
+            instanceData.SetInstanceDataState(Cynorix.Dtm.DataAccess.ModificationInDtm.ModificationInDtmSupported);
+            SetInstanceData(instanceData);
             var cbxReporting = new Telsarel.CBX200.Dtm.ParameterExposure.CbxReporting(this);
             SetReporting(cbxReporting);
         }
