@@ -389,14 +389,14 @@ namespace Telsarel.CBX200.Dtm.Communication
             // bytes.
             if (deviceInfo.GetVariantList().Any())
             {
-                var deviceInfo1 = deviceInfo.GetVariantList().FirstOrDefault(it => it.DeviceVersionInfo == productName);
-                var requestBytes = HelperFunctions.DecodeBytes(deviceInfo1.RequestBytes);
+                var deviceVariant = deviceInfo.GetVariantList().FirstOrDefault(it => it.DeviceVersionInfo == productName);
+                var requestBytes = HelperFunctions.DecodeBytes(deviceVariant.RequestBytes);
                 _serialPortAccessor.Write(requestBytes, 0, requestBytes.Length);
                 var response = HelperFunctions.ReadDataWithKnownLength(
-                    deviceInfo.TransactionTimeOut, (uint)(deviceInfo1.ResponseBytes.Length / 2),
+                    deviceInfo.TransactionTimeOut, (uint)(deviceVariant.ResponseBytes.Length / 2),
                     _deviceModel.SerialPortAccessor);
                 var responseString = HelperFunctions.EncodeBytes(response);
-                if (CompareResponse(responseString, deviceInfo1.ResponseBytes))
+                if (CompareResponse(responseString, deviceVariant.ResponseBytes))
                 {
                     return true;
                 }
