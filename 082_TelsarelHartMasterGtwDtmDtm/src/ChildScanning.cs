@@ -52,19 +52,19 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
             byte endAddress = Convert.ToByte(ReadInstanceModelData[$"Ch{ChannelNumber}ScanEndAddress"]);
 
             // 1. Try to trigger a scan process on the JB
-            var request1 = new SystemBusIoLinkCallAcyclicWriteRequest();
+            var scanRequest = new SystemBusIoLinkCallAcyclicWriteRequest();
             // The port sent on the bus is the channel number plus one, so channel 0 goes to port
             // 1; the status request below must use the same port.
-            request1.Port = (byte)(Convert.ToByte(channelId.Split(' ').Last()) + 1);                 // Device (not Master port) number to read from
-            request1.DevIndex = 255;                            // Index to read
-            request1.SubIndex = 0x00;                       // Sub-Index to read
-            request1.Data = new byte[] { startAddress, endAddress };  // PollingAddress Start, PollingAddress End
+            scanRequest.Port = (byte)(Convert.ToByte(channelId.Split(' ').Last()) + 1);                 // Device (not Master port) number to read from
+            scanRequest.DevIndex = 255;                            // Index to read
+            scanRequest.SubIndex = 0x00;                       // Sub-Index to read
+            scanRequest.Data = new byte[] { startAddress, endAddress };  // PollingAddress Start, PollingAddress End
 
             cancellationToken.ThrowIfCancellationRequested();
-            var response1 = CoreDeviceModel.CoreDeviceCommunication.HandleCommunicationRequests(new FdtList<Cynorix.Communication.TransactionRequest> { request1 }, true, 1).OfType<SystemBusIoLinkCallAcyclicWriteResponse>().FirstOrDefault();
+            var scanResponse = CoreDeviceModel.CoreDeviceCommunication.HandleCommunicationRequests(new FdtList<Cynorix.Communication.TransactionRequest> { scanRequest }, true, 1).OfType<SystemBusIoLinkCallAcyclicWriteResponse>().FirstOrDefault();
             // Polling starts only if the write response echoes the same port, index and sub-index;
             // otherwise the scan returns an empty list.
-            if (response1 != null && (response1.DevIndex == request1.DevIndex && response1.SubIndex == request1.SubIndex && response1.Port == request1.Port))
+            if (scanResponse != null && (scanResponse.DevIndex == scanRequest.DevIndex && scanResponse.SubIndex == scanRequest.SubIndex && scanResponse.Port == scanRequest.Port))
             {
                 var statusRequest = new SystemBusIoLinkCallAcyclicReadRequest();
                 statusRequest.Port = (byte)(Convert.ToByte(channelId.Split(' ').Last()) + 1);                // Device (not Master port) number to read from
