@@ -64,17 +64,17 @@ namespace Telsarel.ModbusCouplerGtw.Dtm
 
                         // A failed read adds no entry for this module, but the object id still
                         // advances so later modules keep their ids and addresses.
-                        if (deviceCommunication.HandleCommunicationRequests(new FdtList<TransactionRequest> { modbusDevicePIDRequest }, true, 1).OfType<ModbusTransactionResponse>().FirstOrDefault() is ModbusTransactionResponse modbusDevicePIDResponse2 && modbusDevicePIDResponse2.ErrorInformation == null)
+                        if (deviceCommunication.HandleCommunicationRequests(new FdtList<TransactionRequest> { modbusDevicePIDRequest }, true, 1).OfType<ModbusTransactionResponse>().FirstOrDefault() is ModbusTransactionResponse moduleResponse && moduleResponse.ErrorInformation == null)
                         {
-                            if (modbusDevicePIDResponse2 is ModbusReadDeviceIdentificationResponse modbusReadDeviceIdentification2)
+                            if (moduleResponse is ModbusReadDeviceIdentificationResponse moduleIdentification)
                             {
                                 SystemBusDeviceScanInfo systemBusDeviceScanInfo = new();
 
-                                if (modbusReadDeviceIdentification2.ModbusIdentificationObjects != null)
+                                if (moduleIdentification.ModbusIdentificationObjects != null)
                                 {
                                     // The value is comma-separated ASCII text; fewer than six
                                     // fields throws IndexOutOfRangeException.
-                                    string[] splittedValues = System.Text.Encoding.ASCII.GetString(modbusReadDeviceIdentification2.ModbusIdentificationObjects.First().ObjectValue).Split(',');
+                                    string[] splittedValues = System.Text.Encoding.ASCII.GetString(moduleIdentification.ModbusIdentificationObjects.First().ObjectValue).Split(',');
 
                                     // Addresses are 1-based positions on the backplane, so i = 0
                                     // gives address 1.
