@@ -41,8 +41,7 @@ namespace Telsarel.CBX200.Dtm.Communication
         /// <returns>Connect response.</returns>
         public ConnectResponse Connect(ConnectRequest request, ProgressCallback progress, AbortCallback abortCallback)
         {
-            CbxConnectResponse cbxConnectResponse = new CbxConnectResponse(request.DtmSystemTag);
-            return cbxConnectResponse;
+            return new CbxConnectResponse(request.DtmSystemTag);
         }
 
 
@@ -54,8 +53,7 @@ namespace Telsarel.CBX200.Dtm.Communication
         /// <returns>Disconnect response.</returns>
         public DisconnectResponse Disconnect(DisconnectRequest request, ProgressCallback progress)
         {
-            CbxDisconnectResponse cbxDisconnectResponse = new CbxDisconnectResponse(request.CommunicationReference);
-            return cbxDisconnectResponse;
+            return new CbxDisconnectResponse(request.CommunicationReference);
         }
 
 
