@@ -50,8 +50,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
             string Error = string.Empty;
             return await Task.Run(() =>
             {
-                var coreResponseMessage = new CoreResponseMessage(request.RequestId, request.Topic, _coreDeviceModel.CoreData.ActiveDeviceType, Error);
-                return coreResponseMessage;
+                return new CoreResponseMessage(request.RequestId, request.Topic, _coreDeviceModel.CoreData.ActiveDeviceType, Error);
             }
                 
 
