@@ -43,8 +43,7 @@ namespace Telsarel.ModbusCom.Dtm.Configuration
             deviceInfo.DeviceTypeCode = new DeviceIdentValue<string>("1334930000");
             deviceInfo.ProductName = new DeviceIdentValue<string>("MODBUS-TCP-COM-WI");
             deviceInfo.ModelName = new DeviceIdentValue<string>("MODBUS-TCP-COM-WI");
-            DeviceIdentInfo<ModbusDeviceIdentInfo> deviceSupportInfo = new DeviceIdentInfo<ModbusDeviceIdentInfo>(deviceSupportLevel, deviceInfo);
-            return deviceSupportInfo;
+            return new DeviceIdentInfo<ModbusDeviceIdentInfo>(deviceSupportLevel, deviceInfo);
         }
     }
 }
