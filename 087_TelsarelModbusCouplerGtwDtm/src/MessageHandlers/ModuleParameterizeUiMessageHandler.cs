@@ -47,7 +47,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.MessageHandlers
                     // Function 0x10 is the standard Modbus "write multiple registers" call. Count
                     // 2 covers the two 16-bit registers that hold one 32-bit uint written from
                     // 4412, in the device's own data format.
-                    var myData = CoreModbusCommunicationFunctions.GetFunction(0x10)
+                    var writeRequest = CoreModbusCommunicationFunctions.GetFunction(0x10)
                         .CreateModbusRequest(
                             4412,
                             2,
@@ -55,7 +55,7 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.MessageHandlers
                             this._coreDeviceModel.CoreDeviceCommunication.DeviceDataFormat, typeof(uint));
 
                     var result = this._coreDeviceModel.CoreDeviceCommunication.HandleCommunicationRequests(
-                            new FdtList<Cynorix.Communication.TransactionRequest> { myData }, true)
+                            new FdtList<Cynorix.Communication.TransactionRequest> { writeRequest }, true)
                         .OfType<Cynorix.Communication.Modbus.ModbusTransactionResponse>().FirstOrDefault();
                     // A missing Modbus response counts as a failure, just like a response that
                     // carries error information.
@@ -90,13 +90,13 @@ namespace Telsarel.ModbusCouplerGtw.Dtm.MessageHandlers
                 {
                     // Same write as the restore request, but to register 4414 with a different
                     // 32-bit command value.
-                    var myData = CoreModbusCommunicationFunctions.GetFunction(0x10)
+                    var writeRequest = CoreModbusCommunicationFunctions.GetFunction(0x10)
                         .CreateModbusRequest(4414, 2,
                             0x53415645u,
                             this._coreDeviceModel.CoreDeviceCommunication.DeviceDataFormat, typeof(uint));
 
                     var result = this._coreDeviceModel.CoreDeviceCommunication.HandleCommunicationRequests(
-                            new FdtList<Cynorix.Communication.TransactionRequest> { myData }, true)
+                            new FdtList<Cynorix.Communication.TransactionRequest> { writeRequest }, true)
                         .OfType<Cynorix.Communication.Modbus.ModbusTransactionResponse>().FirstOrDefault();
                     // This failure path sets the message without logging. Only exceptions are
                     // logged.
