@@ -275,12 +275,12 @@ namespace Telsarel.Act20mFrqAo.Dtm
 
             // Despite its name, this query keeps writable parameters. Unlike the read query, it is
             // evaluated once into a list.
-            var readOnlyparameters = parameter.CoreDataProperties
+            var writableParameters = parameter.CoreDataProperties
                                     .Where(o => parameterData.ParameterDetails.Keys.Contains(o.Key))
                                     .Where(o => o.Value.ProtocolInfo != null && o.Value.DataItem.IsWritable)
                                     .ToList();
 
-            var writeDataStructures = readOnlyparameters.SelectMany(o => o.Value.ProtocolInfo.CoreProtocolEntries)
+            var writeDataStructures = writableParameters.SelectMany(o => o.Value.ProtocolInfo.CoreProtocolEntries)
                                         .Where(e => e.Name == "DataStructure")
                                         .Select(e => e.Value);
 
@@ -308,7 +308,7 @@ namespace Telsarel.Act20mFrqAo.Dtm
                             if (readResponse.ErrorInformation == null && readResponse.Id == "ConfigurationData")
                             {
                                 object configDataStruct = readResponse.Data.ToByteArray().Skip(7).ToArray().ByteArrayToStruct<ConfigurationData>();
-                                readOnlyparameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "ConfigurationData")).ToList()
+                                writableParameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "ConfigurationData")).ToList()
                                     .ForEach(cdp => SetField(configDataStruct, cdp.Value, parameterData.ParameterDetails[cdp.Key]));
                                 // The struct gives 230 bytes. Resize drops the trailing 2-byte Crc
                                 // field, leaving 228 bytes. AppendCrc then puts a CRC computed
@@ -367,7 +367,7 @@ namespace Telsarel.Act20mFrqAo.Dtm
                         return;
 
                     case "SimulationValueData":
-                        var configDataToDevice = readOnlyparameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "SimulationValueData")).ToList();
+                        var configDataToDevice = writableParameters.Where(cdp => cdp.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "SimulationValueData")).ToList();
                         object configData = new SimulationData();
                         configDataToDevice.ForEach(cdp => SetField(configData, cdp.Value, parameterData.ParameterDetails[cdp.Key]));
 
