@@ -213,11 +213,11 @@ namespace Telsarel.Act20mFrqAo.Dtm
                             case "SimulationValueData":
                                 // A 28-byte reply leaves 21 bytes after the skip, which is exactly
                                 // the size of SimulationData.
-                                var readConfigData = readResponse.Data.ToByteArray().Skip(7).ToArray().ByteArrayToStruct<SimulationData>();
+                                var readSimulationData = readResponse.Data.ToByteArray().Skip(7).ToArray().ByteArrayToStruct<SimulationData>();
                                 foreach (var param in readableParameters.Where(c => c.Value.ProtocolInfo.CoreProtocolEntries.Any(e => e.Name == "DataStructure" && e.Value == "SimulationValueData")))
                                 {
                                     var property = typeof(SimulationData).GetField(param.Value.DataItem.Name);
-                                    var paramValue = property.GetValue(readConfigData);
+                                    var paramValue = property.GetValue(readSimulationData);
 
                                     if (property.FieldType.Name == "Char[]" && param.Value.DataItem.DatatypeInfo == DataTypeInfo.STRING)
                                     {
