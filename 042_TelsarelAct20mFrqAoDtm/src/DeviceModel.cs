@@ -25,8 +25,8 @@ namespace Telsarel.Act20mFrqAo.Dtm
             base.Initialize(coreDeviceModel);
             // Handlers are keyed by function number: 26 restores factory defaults and 27 handles
             // simulation.
-            FunctionMessageHandlers.Add(26, new RestoreFactoryDefaultsUiMessageHandler(this));
-            FunctionMessageHandlers.Add(27, new SimulationUiMessageHandler(this));
+            FunctionMessageHandlers.Add(Constant.ResetFactoryFunctionId, new RestoreFactoryDefaultsUiMessageHandler(this));
+            FunctionMessageHandlers.Add(Constant.SimulationPageFunctionId, new SimulationUiMessageHandler(this));
         }
     }
 }
