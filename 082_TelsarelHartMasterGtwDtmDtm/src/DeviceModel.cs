@@ -66,7 +66,7 @@ namespace Telsarel.HartMasterGtwDtm.Dtm
             }
 
             coreDeviceModel.DtmComponent.Channels.SetCommunicationChannels(channels);
-            this.FunctionMessageHandlers.Add(7, new HartDeviceDataMonitorMessageUiHandler(this));
+            this.FunctionMessageHandlers.Add(HartMasterGtwConstant.HartDeviceMonitorPageFunctionId, new HartDeviceDataMonitorMessageUiHandler(this));
         }
     }
 }
