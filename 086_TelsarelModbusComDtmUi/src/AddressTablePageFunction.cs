@@ -11,6 +11,7 @@ using Telsarel.Core.Ui.Functions;
 using Telsarel.Core.Ui;
 using Telsarel.ModbusCom.Dtm.Ui.ViewModel;
 using Telsarel.Core.Ui.Views;
+using Telsarel.Core.Shared;
 
 namespace Telsarel.ModbusCom.Dtm.Ui
 {
@@ -18,7 +19,7 @@ namespace Telsarel.ModbusCom.Dtm.Ui
 	/// Registered as user interface function 9 and shown modally. Each access to ViewModel or Data
 	/// builds a new instance, so the view gets its own data object.
 	/// </summary>
-	[DtmUserInterfaceFunction(9)]
+	[DtmUserInterfaceFunction(Constant.AddressTablePageFunctionId)]
     [DtmUserInterfaceFunctionControl(UiControlType.Modal, IsModal = true)]
     public class AddressTablePageFunction : CoreUserInterfaceFunction<AddressTablePageFunction>
     {

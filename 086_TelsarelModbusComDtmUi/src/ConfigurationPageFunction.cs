@@ -5,6 +5,7 @@ using Telsarel.Core.DataAccess.Interfaces;
 using Telsarel.ModbusCom.Dtm.Ui.ViewModel;
 using Telsarel.Core.Ui.Functions;
 using Telsarel.Core.Ui.ViewModels;
+using Telsarel.Core.Shared;
 
 namespace Telsarel.ModbusCom.Dtm.Ui
 {
@@ -12,7 +13,7 @@ namespace Telsarel.ModbusCom.Dtm.Ui
     /// Registered as user interface function 8 as an offline page; every read of Data and ViewModel
     /// creates a new instance.
     /// </summary>
-    [DtmUserInterfaceFunction(8)]
+    [DtmUserInterfaceFunction(Constant.ConfigurationPageFunctionId)]
     [DtmUserInterfaceFunctionControl(UiControlType.Modal)]
     public class ConfigurationPageFunction : CoreOfflinePageFunction<ConfigurationPageFunction>
     {

@@ -9,6 +9,7 @@ using Telsarel.Core.Ui.Functions;
 using Telsarel.Core.Ui;
 using Telsarel.ModbusCom.Dtm.Ui.ViewModel;
 using Telsarel.ModbusCom.Dtm.Ui.Views;
+using Telsarel.Core.Shared;
 
 namespace Telsarel.ModbusCom.Dtm.Ui
 {
@@ -16,7 +17,7 @@ namespace Telsarel.ModbusCom.Dtm.Ui
     /// Registered as user interface function 26 and shown modally with a view model over new DTM
     /// data.
     /// </summary>
-    [DtmUserInterfaceFunction(26)]
+    [DtmUserInterfaceFunction(Constant.ResetFactoryFunctionId)]
     [DtmUserInterfaceFunctionControl(UiControlType.Modal, IsModal = true)]
     public class ResetFactoryPageFunction : CoreUserInterfaceFunction<ResetFactoryPageFunction>
     {

@@ -5,6 +5,7 @@ using Telsarel.Core.Ui.Functions;
 using Telsarel.Core.Ui.Interfaces;
 using Telsarel.Core.Ui.Views;
 using Telsarel.Core.DataAccess.Interfaces;
+using Telsarel.Core.Shared;
 
 namespace Telsarel.ModbusCom.Dtm.Ui
 {
@@ -12,7 +13,7 @@ namespace Telsarel.ModbusCom.Dtm.Ui
     /// Registered as user interface function 4; only the container size differs from the base page
     /// function.
     /// </summary>
-    [DtmUserInterfaceFunction(4)]
+    [DtmUserInterfaceFunction(Constant.SetDeviceAddressPageFunctionId)]
     [DtmUserInterfaceFunctionControl(Fdt.Deployment.UiControlType.Modal, IsModal = true)]
     public class SetDeviceAddressPageFunction : CoreSetDeviceAddressPageFunction<SetDeviceAddressPageFunction>
     {
