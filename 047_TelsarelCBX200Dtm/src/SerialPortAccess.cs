@@ -135,8 +135,8 @@ namespace Telsarel.CBX200.Dtm
         /// <summary>
         /// Opens the serial port.
         /// </summary>
-        /// <param name="serialNumber">serial number</param>
-        public void OpenComPort(string serialNumber)
+        /// <param name="portName">Name of the port to open.</param>
+        public void OpenComPort(string portName)
         {
             try
             {
@@ -144,7 +144,7 @@ namespace Telsarel.CBX200.Dtm
                 {
                     // The port name can be set only while the port is closed, which this check
                     // guarantees.
-                    _serialPort.PortName = serialNumber;
+                    _serialPort.PortName = portName;
                     Thread.Sleep(100);
                     _serialPort.Open();
                 }
@@ -154,7 +154,7 @@ namespace Telsarel.CBX200.Dtm
                 // One retry after a failed open; a second failure propagates.
                 if (!_serialPort.IsOpen)
                 {
-                    _serialPort.PortName = serialNumber;
+                    _serialPort.PortName = portName;
                     Thread.Sleep(100);
                     _serialPort.Open();
                 }
