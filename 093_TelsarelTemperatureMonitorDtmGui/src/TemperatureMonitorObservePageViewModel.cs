@@ -64,7 +64,7 @@ namespace Telsarel.TemperatureMonitor.Dtm.Gui.ViewModels
                 new CustomActionButton(
                     () => true,
                     IsExportEnabled,
-                    13,
+                    Constant.CustomActionLogTrendData,
                     Resources.ObserveUiExport,
                     ""));
 
