@@ -62,7 +62,7 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.Gui.ViewModels
 
             ReadData();
 
-            uint oDelay = ((ICoreParameterData)this.Data).DataModel.ObserveDelay;
+            uint observeDelay = ((ICoreParameterData)this.Data).DataModel.ObserveDelay;
 
             // Initialize analog simulation view models
             (this.Data as ICoreParameterData).CoreDataProperties.ForEach(p =>
@@ -82,7 +82,7 @@ namespace Telsarel.Act20mFrqAoDtm.Dtm.Gui.ViewModels
             ShowPageBusyMessage = false;
             // ObserveDelay is in milliseconds and must be greater than zero, or the constructor
             // throws. The timer starts only after the first read and row setup.
-            _timer = new Timer(oDelay);
+            _timer = new Timer(observeDelay);
             _timer.Elapsed += TimerOnElapsed;
             _timer.Start();
         }
