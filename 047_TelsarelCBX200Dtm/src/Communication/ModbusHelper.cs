@@ -29,9 +29,9 @@ namespace Telsarel.CBX200.Dtm.Communication
         /// </summary>
         private uint ResponseBytesToRead(byte[] frameStart)
         {
-            var format = frameStart[1];
+            var functionCode = frameStart[1];
 
-            switch (format)
+            switch (functionCode)
             {
                 // TCP/RTU => 1) SlaveID 2) Function Code
                 // TCP     => 3) APDU Length
@@ -61,7 +61,7 @@ namespace Telsarel.CBX200.Dtm.Communication
                     // Function codes above 0x80 mark an exception reply, which has two more bytes
                     // after the start; any other unknown code throws rather than guessing a
                     // length.
-                    if (format > 0x80)
+                    if (functionCode > 0x80)
                     {
                         return 2;
                     }
@@ -69,7 +69,7 @@ namespace Telsarel.CBX200.Dtm.Communication
                         string.Format(
                             CultureInfo.InvariantCulture,
                             "Function code {0} not supported.",
-                            format));
+                            functionCode));
             }
         }
 
