@@ -65,14 +65,14 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
         {
             if (request is GetAvailableChildDtms)
             {
-                GetAvailableChildDtmResponse getAvailableFdmsResponse = new GetAvailableChildDtmResponse();
+                GetAvailableChildDtmResponse getAvailableChildDtmResponse = new GetAvailableChildDtmResponse();
                 // Returns the device model's current child list unchanged.
                 foreach (CustomChildDtmInfo<ProtocolDeviceAddress> item in _deviceModel.ChildList.GetChildDtmInfos())
                 {
-                    getAvailableFdmsResponse.ChildDtmInfos.Add(item);
+                    getAvailableChildDtmResponse.ChildDtmInfos.Add(item);
                 }
 
-                return getAvailableFdmsResponse;
+                return getAvailableChildDtmResponse;
             }
             else if (request is DtmSortOrderRequest)
             {

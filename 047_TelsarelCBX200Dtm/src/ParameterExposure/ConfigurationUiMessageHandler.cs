@@ -65,39 +65,39 @@ namespace Telsarel.CBX200.Dtm.ParameterExposure
             if (request is GetAvailableComPortsRequest)
             {
                 SerialPort serialPort = _serialPortAccessor.GetConfiguredSerialPort();
-                GetAvailableComPortsResponse getAvailableFdmsResponse = new GetAvailableComPortsResponse();
+                GetAvailableComPortsResponse getAvailableComPortsResponse = new GetAvailableComPortsResponse();
                 if (serialPort != null)
                 {
-                    getAvailableFdmsResponse.ComPortEntries = _serialPortAccessor.FindAvailableComPorts().ToList();
-                    getAvailableFdmsResponse.ComPortEntries.Add(serialPort.PortName);
+                    getAvailableComPortsResponse.ComPortEntries = _serialPortAccessor.FindAvailableComPorts().ToList();
+                    getAvailableComPortsResponse.ComPortEntries.Add(serialPort.PortName);
                 }
                 else
                 {
-                    getAvailableFdmsResponse.ComPortEntries = _serialPortAccessor.FindAvailableComPorts().ToList();
+                    getAvailableComPortsResponse.ComPortEntries = _serialPortAccessor.FindAvailableComPorts().ToList();
                     // With no port open, the stored COM port parameter decides the selection.
                     OfflineValueParameter selectedComPortParameter = (OfflineValueParameter)_deviceModel.OfflineDataset.ParameterAccess.GetParameter("COMPortNumber");
 
                     // With no free ports, the selection is left unset and nothing is saved.
-                    if (getAvailableFdmsResponse.ComPortEntries.Count > 0)
+                    if (getAvailableComPortsResponse.ComPortEntries.Count > 0)
                     {
                         // A stored port that is still available is kept as the selection.
-                        if (getAvailableFdmsResponse.ComPortEntries.Contains<object>(selectedComPortParameter.GetValue()))
+                        if (getAvailableComPortsResponse.ComPortEntries.Contains<object>(selectedComPortParameter.GetValue()))
                         {
-                            getAvailableFdmsResponse.SelectedComPort = selectedComPortParameter.GetValue().ToString();
+                            getAvailableComPortsResponse.SelectedComPort = selectedComPortParameter.GetValue().ToString();
                         }
                         else
                         {
                             // Otherwise the first free port is selected and stored, so the dataset
                             // always names an existing port after this call.
-                            getAvailableFdmsResponse.SelectedComPort = getAvailableFdmsResponse.ComPortEntries[0];
-                            selectedComPortParameter.SetValue(getAvailableFdmsResponse.SelectedComPort);
+                            getAvailableComPortsResponse.SelectedComPort = getAvailableComPortsResponse.ComPortEntries[0];
+                            selectedComPortParameter.SetValue(getAvailableComPortsResponse.SelectedComPort);
                             // The new selection is saved at once so it outlasts the dialog.
                             _deviceModel.SaveOfflineDatasetWithTransaction();
                         }
                     }
                 }
 
-                return getAvailableFdmsResponse;
+                return getAvailableComPortsResponse;
             }
             else if (request is GetDtmCommunicationStateRequest)
             {
