@@ -27,9 +27,9 @@ namespace Telsarel.Core.Communications
             get {
                 // Only the first active protocol and its first device address are used; an empty
                 // list throws.
-                var protocolId = ((List<BusCategory>) CoreDeviceModel.NetworkData.ActiveProtocols)[0].ProtocolId;
+                var protocolId = CoreDeviceModel.NetworkData.ActiveProtocols[0].ProtocolId;
                 var addrInfo = this.CoreDeviceModel.NetworkData.GetAddressInfo(protocolId);
-                var deviceAddress = new ModbusDeviceTcpAddress(((List<DeviceAddress>) addrInfo.DeviceAddresses)[0].Address);
+                var deviceAddress = new ModbusDeviceTcpAddress(addrInfo.DeviceAddresses[0].Address);
                 return new ModbusConnectRequest(this.CoreDeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, protocolId, deviceAddress);
             }
         }
@@ -49,7 +49,7 @@ namespace Telsarel.Core.Communications
             // request is built.
             var num = 100 / source.CoreDataProperties.Count;
             var transactionRequestList = new FdtList<TransactionRequest>();
-            foreach (var parameter in (IEnumerable<KeyValuePair<string, string>>) parameterData.ParameterDetails) {
+            foreach (var parameter in parameterData.ParameterDetails) {
                 // First() throws InvalidOperationException if a requested key has no matching data
                 // property.
                 var item = source.CoreDataProperties.Where(p => p.Key == parameter.Key).First();
@@ -57,7 +57,7 @@ namespace Telsarel.Core.Communications
                     continue;
                 }
                 var modbusFunction = this.GetModbusFunction(item.Value, FunctionMode.Read);
-                var dictionary = ((IEnumerable<CoreProtocolEntry>) item.Value.ProtocolInfo.CoreProtocolEntries).ToDictionary(k => k.Name, v => v.Value);
+                var dictionary = item.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value);
                 ModbusTransactionRequest modbusTransactionRequest;
                 // Function 43 is addressed by a hex ReadDeviceId and a decimal ObjectId instead of
                 // a register address and count.
@@ -76,7 +76,7 @@ namespace Telsarel.Core.Communications
             var commResults = this.HandleCommunicationRequests(transactionRequestList);
             if (commResults != null) {
                 var num2 = 0;
-                foreach (var parameter in (IEnumerable<KeyValuePair<string, string>>) parameterData.ParameterDetails) {
+                foreach (var parameter in parameterData.ParameterDetails) {
                     var source2 = source.CoreDataProperties.Where(p => p.Key == parameter.Key).First();
                     if (source2.Value.ProtocolInfo != null && source2.Value.DataItem.IsReadable) {
                         var modbusFunction2 = this.GetModbusFunction(source2.Value, FunctionMode.Read);
