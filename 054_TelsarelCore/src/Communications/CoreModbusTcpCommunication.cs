@@ -42,12 +42,12 @@ namespace Telsarel.Core.Communications
         public override void ReadDataFromDevice(ICoreParameterDataIdValue parameterData, bool frameInvoked, ProgressCallback progress)
         {
             var source = this.CoreDeviceModel.CoreData;
-            var key = new CoreParameterDataIdValue(new Dictionary<string, string>());
+            var readValues = new CoreParameterDataIdValue(new Dictionary<string, string>());
             var progressInfo = new ProgressInfo(0);
             // Integer division: with 3 properties each step is 33, and with more than 100
             // properties it is 0. An empty property set throws DivideByZeroException before any
             // request is built.
-            var num = 100 / source.CoreDataProperties.Count;
+            var progressStep = 100 / source.CoreDataProperties.Count;
             var transactionRequestList = new FdtList<TransactionRequest>();
             foreach (var parameter in parameterData.ParameterDetails) {
                 // First() throws InvalidOperationException if a requested key has no matching data
@@ -75,36 +75,36 @@ namespace Telsarel.Core.Communications
             }
             var commResults = this.HandleCommunicationRequests(transactionRequestList);
             if (commResults != null) {
-                var num2 = 0;
+                var responseIndex = 0;
                 foreach (var parameter in parameterData.ParameterDetails) {
-                    var source2 = source.CoreDataProperties.Where(p => p.Key == parameter.Key).First();
-                    if (source2.Value.ProtocolInfo != null && source2.Value.DataItem.IsReadable) {
-                        var modbusFunction2 = this.GetModbusFunction(source2.Value, FunctionMode.Read);
-                        // Responses are matched by position: num2 advances only for parameters
+                    var item = source.CoreDataProperties.Where(p => p.Key == parameter.Key).First();
+                    if (item.Value.ProtocolInfo != null && item.Value.DataItem.IsReadable) {
+                        var modbusFunction = this.GetModbusFunction(item.Value, FunctionMode.Read);
+                        // Responses are matched by position: responseIndex advances only for parameters
                         // that passed the same filter used when building requests, so this filter
                         // must stay identical to the one above or values land on the wrong
                         // parameter.
-                        var obj = modbusFunction2.GetModbusResponseValue(commResults[num2] as ModbusTransactionResponse, this.DeviceDataFormat, source2.Value.Property.PropertyType);
+                        var value = modbusFunction.GetModbusResponseValue(commResults[responseIndex] as ModbusTransactionResponse, this.DeviceDataFormat, item.Value.Property.PropertyType);
                         // A scale of 0 or below leaves the raw value unchanged, which avoids
                         // dividing by zero.
-                        if (source2.Value.DataItem.Scale > 0) {
-                            obj = Utilities.Divide(obj, source2.Value.DataItem.Scale);
+                        if (item.Value.DataItem.Scale > 0) {
+                            value = Utilities.Divide(value, item.Value.DataItem.Scale);
                         }
 
-                        Logger.Info($"Response: [{commResults[num2].Id}] = ({obj})");
-                        source2.Value.SetInternalValue(obj.ToString());
-                        key.ParameterDetails.Add(parameter.Key, obj.ToString());
-                        num2++;
+                        Logger.Info($"Response: [{commResults[responseIndex].Id}] = ({value})");
+                        item.Value.SetInternalValue(value.ToString());
+                        readValues.ParameterDetails.Add(parameter.Key, value.ToString());
+                        responseIndex++;
                     }
                 }
 
                 // Progress advances by a single step after all responses are handled, not once per
                 // parameter.
-                progressInfo.PercentComplete += num;
+                progressInfo.PercentComplete += progressStep;
                 progress?.Invoke(progressInfo, null);
                 // Read values are copied back only after the loop, so the caller's dictionary is
                 // not modified while it is being enumerated.
-                key.ParameterDetails.ForEach(a => parameterData.ParameterDetails[a.Key] = a.Value);
+                readValues.ParameterDetails.ForEach(a => parameterData.ParameterDetails[a.Key] = a.Value);
                 source.AcceptChanges();
             } else {
                 // A null ParameterDetails tells the caller that the communication returned no
@@ -114,7 +114,7 @@ namespace Telsarel.Core.Communications
 
             // The loop counter steps by 10 while PercentComplete steps by 1, so starting at 0 this
             // reports about 10 more ticks, not a climb to 100.
-            for (var num3 = progressInfo.PercentComplete; num3 < 100; num3 += 10) {
+            for (var percent = progressInfo.PercentComplete; percent < 100; percent += 10) {
                 progressInfo.PercentComplete++;
                 progress?.Invoke(progressInfo, null);
                 Thread.Sleep(10);
@@ -131,10 +131,10 @@ namespace Telsarel.Core.Communications
             parameterData.ParameterDetails.ForEach(p => requests.AddRange(source.CoreDataProperties.Where(c => c.Key == p.Key && c.Value.ProtocolInfo != null && c.Value.DataItem.IsWritable).Select(cdp => new { cdp, function = this.GetModbusFunction(cdp.Value, FunctionMode.Write) }).Select(a => new { protocolEntries = a.cdp.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value), a }).Select(a => a.a.function.CreateModbusRequest(Convert.ToUInt16(a.protocolEntries["RegisterAddress"], 16), Convert.ToUInt16(a.protocolEntries["RegisterCount"]), a.a.cdp.Value.GetRawTypedValue(p.Value), this.DeviceDataFormat, a.a.cdp.Value.Property.PropertyType)).Select(request => request)));
             progressInfo.PercentComplete += 10;
             progress?.Invoke(progressInfo, null);
-            var fdtList = this.HandleCommunicationRequests(requests);
+            var responses = this.HandleCommunicationRequests(requests);
             // A write is committed only when every response is free of Modbus exceptions, so a
             // single rejected register leaves all changes uncommitted.
-            if (fdtList != null && !fdtList.Any(r => r is ModbusExceptionResponse)) {
+            if (responses != null && !responses.Any(r => r is ModbusExceptionResponse)) {
                 source.AcceptChanges();
             } else {
                 parameterData.ParameterDetails = null;
@@ -142,7 +142,7 @@ namespace Telsarel.Core.Communications
             }
 
             // Progress is filled up to 100 one point at a time, with a 10 ms pause per step.
-            for (var i2 = progressInfo.PercentComplete; i2 < 100; i2++) {
+            for (var percent = progressInfo.PercentComplete; percent < 100; percent++) {
                 progressInfo.PercentComplete++;
                 progress?.Invoke(progressInfo, null);
                 Thread.Sleep(10);
