@@ -145,12 +145,12 @@ namespace Telsarel.Core.Ui
             MajorIntervalSpacing = (float)Math.Round(MajorIntervalSpacing.Value, DisplayFormat + 1);
 
             var tempMaxLimit = maxLimit;
-            float res = tempMaxLimit % MajorIntervalSpacing.Value;
+            float remainder = tempMaxLimit % MajorIntervalSpacing.Value;
             // A non-negative maxLimit rises to the next spacing multiple: 116 with spacing 20
             // gives 120.
-            if (Math.Abs(res) > float.Epsilon)
+            if (Math.Abs(remainder) > float.Epsilon)
             {
-                ExtendedMaximum = res > 0 ? maxLimit + (MajorIntervalSpacing.Value - res) : maxLimit - res;
+                ExtendedMaximum = remainder > 0 ? maxLimit + (MajorIntervalSpacing.Value - remainder) : maxLimit - remainder;
             }
             else
             {
@@ -162,10 +162,10 @@ namespace Telsarel.Core.Ui
                 var t = minLimit;
                 // C# % keeps the dividend's sign, hence Math.Abs: -16 % 20 is -16, so the limit
                 // drops to -20.
-                var res1 = t % MajorIntervalSpacing.Value;
-                if (Math.Abs(res1) > float.Epsilon)
+                var minRemainder = t % MajorIntervalSpacing.Value;
+                if (Math.Abs(minRemainder) > float.Epsilon)
                 {
-                    ExtendedMinimum = res1 < 0 ? minLimit - (MajorIntervalSpacing.Value - Math.Abs(res1)) : minLimit - res1;
+                    ExtendedMinimum = minRemainder < 0 ? minLimit - (MajorIntervalSpacing.Value - Math.Abs(minRemainder)) : minLimit - minRemainder;
                 }
                 else
                 {

@@ -162,11 +162,11 @@ namespace Telsarel.Core.Ui
 			var lastValueBeforeMax = tempMax;
 			// The maximum is raised to the next multiple of the spacing. For example, 116 with a
 			// spacing of 20 becomes 120.
-			var reminder = lastValueBeforeMax % MajorIntervalSpacing.Value;
+			var remainder = lastValueBeforeMax % MajorIntervalSpacing.Value;
 
-			if (System.Math.Abs(reminder) > float.Epsilon)
+			if (System.Math.Abs(remainder) > float.Epsilon)
 			{
-				ExtendedMaximum = (float)(lastValueBeforeMax + (reminder > 0 ? MajorIntervalSpacing.Value - reminder : -reminder));
+				ExtendedMaximum = (float)(lastValueBeforeMax + (remainder > 0 ? MajorIntervalSpacing.Value - remainder : -remainder));
 			}
 			else
 			{
@@ -179,11 +179,11 @@ namespace Telsarel.Core.Ui
 				var lastValueAfterMin = tempMin;
 				// C# % keeps the sign of the dividend, so -16 % 20 is -16, and the minimum moves
 				// down to -20.
-				var reminder2 = lastValueAfterMin % MajorIntervalSpacing.Value;
+				var minRemainder = lastValueAfterMin % MajorIntervalSpacing.Value;
 
-				if (Math.Abs(reminder2) > float.Epsilon)
+				if (Math.Abs(minRemainder) > float.Epsilon)
 				{
-					ExtendedMinimum = (float)(lastValueAfterMin - (reminder2 > 0 ? reminder2 : MajorIntervalSpacing.Value + reminder2));
+					ExtendedMinimum = (float)(lastValueAfterMin - (minRemainder > 0 ? minRemainder : MajorIntervalSpacing.Value + minRemainder));
 				}
 				else
 				{
