@@ -144,8 +144,7 @@ namespace Telsarel.Core.Ui
             // Math.Round throws unless DisplayFormat + 1 lies in 0..15.
             MajorIntervalSpacing = (float)Math.Round(MajorIntervalSpacing.Value, DisplayFormat + 1);
 
-            var tempMaxLimit = maxLimit;
-            float remainder = tempMaxLimit % MajorIntervalSpacing.Value;
+            float remainder = maxLimit % MajorIntervalSpacing.Value;
             // A non-negative maxLimit rises to the next spacing multiple: 116 with spacing 20
             // gives 120.
             if (Math.Abs(remainder) > float.Epsilon)
@@ -159,10 +158,9 @@ namespace Telsarel.Core.Ui
 
             if (Math.Abs(minLimit) > float.Epsilon)
             {
-                var t = minLimit;
                 // C# % keeps the dividend's sign, hence Math.Abs: -16 % 20 is -16, so the limit
                 // drops to -20.
-                var minRemainder = t % MajorIntervalSpacing.Value;
+                var minRemainder = minLimit % MajorIntervalSpacing.Value;
                 if (Math.Abs(minRemainder) > float.Epsilon)
                 {
                     ExtendedMinimum = minRemainder < 0 ? minLimit - (MajorIntervalSpacing.Value - Math.Abs(minRemainder)) : minLimit - minRemainder;
