@@ -103,7 +103,7 @@ namespace Telsarel.Core.MessageHandlers
 
             // Timeout and retry count are read back even after a failed write, so the
             // communication settings always follow what is stored.
-            var result1 =
+            var timeOutResult =
                 _coreDeviceModel.InstanceDataSource.ReadData(
                                                              new CoreParameterDataIdValue(
                                                                  new Dictionary<string, string>
@@ -114,7 +114,7 @@ namespace Telsarel.Core.MessageHandlers
                                                                          }
                                                                      })).Result;
 
-            var result2 =
+            var retryCountResult =
                 _coreDeviceModel.InstanceDataSource.ReadData(
                                                              new CoreParameterDataIdValue(
                                                                  new Dictionary<string, string>
@@ -128,9 +128,9 @@ namespace Telsarel.Core.MessageHandlers
             // Convert.ToUInt16 turns a null value into 0 and throws for text that is not a number
             // or lies outside 0 to 65535, for example "70000". Nothing here catches that.
             _coreDeviceModel.CoreDeviceCommunication.CommunicationRequestTimeOut =
-                Convert.ToUInt16(result1["DtmCommunicationTimeOut"]);
+                Convert.ToUInt16(timeOutResult["DtmCommunicationTimeOut"]);
             _coreDeviceModel.CoreDeviceCommunication.CommunicationRetryCount =
-                Convert.ToUInt16(result2["DtmCommunicationRetryCount"]);
+                Convert.ToUInt16(retryCountResult["DtmCommunicationRetryCount"]);
 
             return new CoreResponseMessage(
                                            request.RequestId,
@@ -253,7 +253,7 @@ namespace Telsarel.Core.MessageHandlers
             }
 
             // Timeout and retry count are reloaded because a reset may have changed them too.
-            var result1 =
+            var timeOutResult =
                 _coreDeviceModel.InstanceDataSource.ReadData(
                                                              new CoreParameterDataIdValue(
                                                                  new Dictionary<string, string>
@@ -264,7 +264,7 @@ namespace Telsarel.Core.MessageHandlers
                                                                          }
                                                                      })).Result;
 
-            var result2 =
+            var retryCountResult =
                 _coreDeviceModel.InstanceDataSource.ReadData(
                                                              new CoreParameterDataIdValue(
                                                                  new Dictionary<string, string>
@@ -276,9 +276,9 @@ namespace Telsarel.Core.MessageHandlers
                                                                      })).Result;
 
             _coreDeviceModel.CoreDeviceCommunication.CommunicationRequestTimeOut =
-                Convert.ToUInt16(result1["DtmCommunicationTimeOut"]);
+                Convert.ToUInt16(timeOutResult["DtmCommunicationTimeOut"]);
             _coreDeviceModel.CoreDeviceCommunication.CommunicationRetryCount =
-                Convert.ToUInt16(result2["DtmCommunicationRetryCount"]);
+                Convert.ToUInt16(retryCountResult["DtmCommunicationRetryCount"]);
 
             // Tells the UI that the dataset was loaded from the device so it refreshes its values;
             // this is sent even when the write failed.
