@@ -45,12 +45,12 @@ namespace Telsarel.Core.Implementations
                         c.SystemTag == childDtmSystemTag) != null)
                 {
                     // The child DTM reference is disposed at the end of this block.
-                    using (var dtm1 =
+                    using (var childDtm =
                         CoreDeviceModel.DtmComponent.FrameApplication.Topology.EndGetDtm(
                             CoreDeviceModel.DtmComponent.FrameApplication.Topology.BeginGetDtm(childDtmSystemTag, null, null))
                     )
                     {
-                        var addressInfo = dtm1.NetworkData.GetAddressInfo(protocolId);
+                        var addressInfo = childDtm.NetworkData.GetAddressInfo(protocolId);
                         if (addressInfo != null)
                         {
                             var childDtmInfo =
