@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Data.Modbus.Data.RegisterCollection (NModbus): 16-bit registers, big-endian on the wire (only what the parts call).
+// Stand-in for Modbus.Data.RegisterCollection (NModbus): 16-bit registers, big-endian on the wire (only what the parts call).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

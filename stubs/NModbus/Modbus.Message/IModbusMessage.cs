@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Message.Modbus.Message.IModbusMessage (NModbus): a Modbus message (only what the parts call).
+// Stand-in for Modbus.Message.IModbusMessage (NModbus): a Modbus message (only what the parts call).
 namespace Modbus.Message
 {
     public interface IModbusMessage

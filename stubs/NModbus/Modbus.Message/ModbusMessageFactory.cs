@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Message.Modbus.Message.ModbusMessageFactory (NModbus): builds a message of a given type from a received frame (only what the parts call).
+// Stand-in for Modbus.Message.ModbusMessageFactory (NModbus): builds a message of a given type from a received frame (only what the parts call).
 namespace Modbus.Message
 {
     public static class ModbusMessageFactory

@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Utility.Modbus.Utility.ModbusUtility (NModbus): the Modbus RTU CRC (only what the parts call).
+// Stand-in for Modbus.Utility.ModbusUtility (NModbus): the Modbus RTU CRC (only what the parts call).
 using System;
 
 namespace Modbus.Utility

@@ -1,4 +1,4 @@
-// Stand-in for Unme.Common.Unme.Common.SequenceUtility (shipped with NModbus): sequence helpers (only what the parts call).
+// Stand-in for Unme.Common.SequenceUtility (shipped with NModbus): sequence helpers (only what the parts call).
 using System;
 using System.Collections.Generic;
 using System.Linq;
