@@ -1,7 +1,3 @@
-using System;
-using Cynorix.Dtm;
-using Fdt;
-
 // Stand-in for the FDT 2 standard's Cynorix.Communication.IScanning interface.
 using System;
 using Cynorix.Dtm;
