@@ -2,7 +2,6 @@
 using System;
 using System.Runtime.Serialization;
 using Fdt;
-using System;
 
 namespace Cynorix.Communication
 {
