@@ -30,8 +30,8 @@ namespace Telsarel.Core.Communications
             {
                 // Only the first active protocol and its first device address are used, and that
                 // address must parse as a byte or the getter throws.
-                var addressIndo = CoreDeviceModel.NetworkData.GetAddressInfo(CoreDeviceModel.NetworkData.ActiveProtocols[0].ProtocolId);
-                return new SytemBusConnectRequest(CoreDeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, new SystemBusDeviceAddress(Byte.Parse(addressIndo.DeviceAddresses[0].Address)));
+                var addressInfo = CoreDeviceModel.NetworkData.GetAddressInfo(CoreDeviceModel.NetworkData.ActiveProtocols[0].ProtocolId);
+                return new SytemBusConnectRequest(CoreDeviceModel.DtmComponent.RuntimeInformation.DtmSystemTag, new SystemBusDeviceAddress(Byte.Parse(addressInfo.DeviceAddresses[0].Address)));
             }
         }
         public override DisconnectRequest DisconnectRequest => new SystemBusDisconnectRequest(CommunicationReference, true);
