@@ -39,11 +39,11 @@ namespace Telsarel.Core.Implementations
 
             // Prefers the device's master protocol; only when there is none does it fall back to
             // the first slave protocol, and First throws if neither exists.
-            var categoryProtocoll =
+            var masterCategory =
                 this.CoreDeviceModel.DtmComponent.RuntimeInformation.GetActiveDevice()
                     .BusCategories.FirstOrDefault(c => c.CommunicationType == BusCategory.CategoryType.Master);
 
-            var moduleProtocoll = categoryProtocoll != null ? categoryProtocoll.ProtocolId
+            var moduleProtocolId = masterCategory != null ? masterCategory.ProtocolId
                 : this.CoreDeviceModel.DtmComponent.RuntimeInformation.GetActiveDevice()
                     .BusCategories.First(c => c.CommunicationType == BusCategory.CategoryType.Slave)
                     .ProtocolId;
@@ -53,7 +53,7 @@ namespace Telsarel.Core.Implementations
             _addressInfos = new Dictionary<Guid, AddressInfo>
             {
                 {
-                    moduleProtocoll, new AddressInfo(moduleProtocoll)
+                    moduleProtocolId, new AddressInfo(moduleProtocolId)
                     {
                         DeviceAddresses = new FdtList<DeviceAddress>(){}
                     }
@@ -62,7 +62,7 @@ namespace Telsarel.Core.Implementations
 
             _networkDataInfos = new Dictionary<Guid, NetworkDataInfo>()
             {
-                {moduleProtocoll, new NetworkDataInfo(moduleProtocoll, false)}
+                {moduleProtocolId, new NetworkDataInfo(moduleProtocolId, false)}
             };
 
             _activeProtocols = new FdtList<BusCategory>();
