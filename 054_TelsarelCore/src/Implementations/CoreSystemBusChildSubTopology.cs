@@ -165,7 +165,7 @@ namespace Telsarel.Core.Implementations
 
             // The child being addressed is excluded so that its own current address can be handed
             // back to it.
-            var AddressList = ChildList
+            var usedAddresses = ChildList
                 .Where(i => i.ChannelId == channelId)
                 .Where(info => info.SystemTag != addressInfo.DtmSystemTag)
                 .Select(child => ((SystemBusDeviceAddress)child.DeviceAddress).Address)
@@ -174,7 +174,7 @@ namespace Telsarel.Core.Implementations
             byte newAddress = 0;
             // Assumes fewer than 256 addresses are taken; with all 256 in use the byte wraps and
             // the loop never ends.
-            while (AddressList.Contains(newAddress))
+            while (usedAddresses.Contains(newAddress))
             {
                 newAddress++;
             }
