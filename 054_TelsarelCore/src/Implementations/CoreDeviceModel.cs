@@ -358,14 +358,13 @@ namespace Telsarel.Core.Implementations
                     // take the new tag; unmatched children keep theirs.
                     if (DataSetState == DatasetState.Snippet)
                     {
-                        foreach( var cDtm in childTopology)
+                        foreach( var childDtm in childTopology)
                         {
-                            var tmpcDtm = cDtm;
                             // Device renamed?
-                            var tmpNode = newChildTopology.Find(a => a.OldTopologyNode.DtmSystemTag == tmpcDtm.SystemTag);
-                            if (tmpNode != null)
+                            var renamedNode = newChildTopology.Find(a => a.OldTopologyNode.DtmSystemTag == childDtm.SystemTag);
+                            if (renamedNode != null)
                             {
-                                cDtm.SystemTag = tmpNode.NewTopologyNode.DtmSystemTag;
+                                childDtm.SystemTag = renamedNode.NewTopologyNode.DtmSystemTag;
                             }
                         }
                     }
