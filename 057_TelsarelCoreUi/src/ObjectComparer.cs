@@ -27,13 +27,13 @@ namespace Telsarel.Core.Ui
 			var fields = A.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			foreach (var fieldInfo in fields)
 			{
-				var vari = new Variance();
-				vari.Prop = fieldInfo.Name;
-				vari.valA = fieldInfo.GetValue(A);
-				vari.valB = fieldInfo.GetValue(B);
+				var variance = new Variance();
+				variance.Prop = fieldInfo.Name;
+				variance.valA = fieldInfo.GetValue(A);
+				variance.valB = fieldInfo.GetValue(B);
 				// Boxed values are compared with object.Equals, so field types need a value-based
 				// Equals.
-				if (!object.Equals(vari.valA, vari.valB))
+				if (!object.Equals(variance.valA, variance.valB))
 				{
 					return false;
 				}
