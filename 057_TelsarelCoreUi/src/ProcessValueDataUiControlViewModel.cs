@@ -80,7 +80,7 @@ namespace Telsarel.Core.Ui
 
 			// Value, Min and Max must convert to float; non-numeric text makes Convert.ToSingle
 			// throw.
-			var minmaxval = Convert.ToSingle(cdp.Value);
+			var value = Convert.ToSingle(cdp.Value);
 			var min = Convert.ToSingle(cdp.DataItem.Min);
 			var max = Convert.ToSingle(cdp.DataItem.Max);
 
@@ -92,7 +92,7 @@ namespace Telsarel.Core.Ui
 			{
 				// Position within Min..Max in percent, to 2 decimals. For example, min 0, max 200
 				// and value 50 give 25.
-				var relativeGaugeValue = System.Math.Round((((minmaxval - min) / (max - min)) * 100), 2);
+				var relativeGaugeValue = System.Math.Round((((value - min) / (max - min)) * 100), 2);
 
 				// Values outside the range show as "< 0" or "> 100" instead of a number.
 				if (relativeGaugeValue < 0)
@@ -110,11 +110,11 @@ namespace Telsarel.Core.Ui
 			}
 
 			// The gauge is updated even in the error state, with the same raw value.
-			GaugeVm.Update(min, max, 0.1f, 1, minmaxval);
+			GaugeVm.Update(min, max, 0.1f, 1, value);
 
 			// A new TrendDataVm is built on every call and handed to the chart.
 			var trendData = new TrendDataVm();
-			trendData.Update(min, max, 0.1f, 1, minmaxval, cdp.DataItem.Unit);
+			trendData.Update(min, max, 0.1f, 1, value, cdp.DataItem.Unit);
 			TrendChartViewModel.Update(resetTrend, errorCondition, trendData, dateTime);
 		}
 	}
