@@ -286,8 +286,8 @@ namespace Telsarel.Core.Ui.ViewModels
                         // control; with trends of 120, 118 and 125 points, 118 rows are written.
                         // With no process controls Min throws, and the catch below reports it as a
                         // failed save.
-                        var miniumRowProcessData = countProcessData.Min();
-                        for (var i = 0; i < miniumRowProcessData; i++)
+                        var minimumRowProcessData = countProcessData.Min();
+                        for (var i = 0; i < minimumRowProcessData; i++)
                         {
                             dataList.Clear();
                             // Date and time come from the first control only. This relies on every
