@@ -265,14 +265,14 @@ namespace Telsarel.Core.Implementations
 
                 // The response is built by reading back the written ids, so the caller sees the
                 // values as stored after the device round trip rather than the requested values.
-                var fdtList = new FdtList<ReadRequest>();
-                fdtList.AddRange(writeRequests.Select(w => new ReadRequest(w.DataId)));
+                var readRequests = new FdtList<ReadRequest>();
+                readRequests.AddRange(writeRequests.Select(w => new ReadRequest(w.DataId)));
                 // The device is marked as changed before the read-back, so the flag is raised even
                 // if the following read fails and this method returns null.
                 ModifiedInDevice = ModificationInDevice.ToDevice;
                 // This read-back performs a second full device read, so one write costs a write
                 // and a read of the whole parameter set.
-                return Read(fdtList);
+                return Read(readRequests);
             }
             catch (Exception ex)
             {
