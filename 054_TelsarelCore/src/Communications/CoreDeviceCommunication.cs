@@ -566,7 +566,7 @@ namespace Telsarel.Core.Communications
 
                             // Example: a timeout of 5 gives 5000 ms. The ushort maximum of 65535 s
                             // still fits in an int once converted to milliseconds.
-                            if (!ar.AsyncWaitHandle.WaitOne((int) CommunicationRequestTimeOut * 1000))
+                            if (!ar.AsyncWaitHandle.WaitOne(CommunicationRequestTimeOut * 1000))
                             {
                                 throw new TimeoutException();
                             }

@@ -102,7 +102,7 @@ namespace Telsarel.Core.Communications
                         transactionResponse.ErrorInformation = null;
 
                         //Add to transaction response list
-                        ((List<TransactionResponse>)transactionResponses).Add(transactionResponse);
+                        transactionResponses.Add(transactionResponse);
                     }
                     else
                     {
@@ -127,7 +127,7 @@ namespace Telsarel.Core.Communications
         {
             ModbusDisconnectRequest modbusRequest = (ModbusDisconnectRequest)request;
 
-            ((CoreModbusTcpCommunicationController)this.CoreDeviceCommunication).TcpDisConnect(((CoreModbusTcpChildConnection)OpenChildConnections[((DisconnectRequest)modbusRequest).CommunicationReference].ConnectionDetails).TcpClientInstance);
+            ((CoreModbusTcpCommunicationController)this.CoreDeviceCommunication).TcpDisConnect(((CoreModbusTcpChildConnection)OpenChildConnections[modbusRequest.CommunicationReference].ConnectionDetails).TcpClientInstance);
 
             // The entry is removed only after its TCP client has been closed with the lookup
             // above.

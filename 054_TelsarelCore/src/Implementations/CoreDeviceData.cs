@@ -36,7 +36,7 @@ namespace Telsarel.Core.Implementations
         #region Public Methods
 
         public IAsyncResult BeginGetDataInfo(ProgressCallback progress, AsyncCallback callback, object asyncState)
-            => ((IData)_coreDeviceModel.InstanceData).BeginGetDataInfo(progress, callback, asyncState);
+            => _coreDeviceModel.InstanceData.BeginGetDataInfo(progress, callback, asyncState);
 
         public void CancelGetDataInfo(IAsyncResult asyncResult) => DtmOperation.Cancel(asyncResult);
 

@@ -131,7 +131,7 @@ namespace Telsarel.Core.Implementations
             using (IDtmProxy childDtm = CoreDeviceModel.DtmComponent.FrameApplication.Topology.EndGetDtm(CoreDeviceModel.DtmComponent.FrameApplication.Topology.BeginGetDtm(deviceAddressInfo.DtmSystemTag, null, null)))
             {
                 AddressInfo networkInformation = childDtm.NetworkData.GetAddressInfo(deviceAddressInfo.ProtocolId);
-                ((DeviceAddress<HartDeviceAddress>)networkInformation.DeviceAddresses[0]).ProtocolSpecificDeviceAddress.ShortAddress = (int)newAddress;
+                ((DeviceAddress<HartDeviceAddress>)networkInformation.DeviceAddresses[0]).ProtocolSpecificDeviceAddress.ShortAddress = newAddress;
                 // Writing back the info is needed; changing the fetched copy alone does not update
                 // the child.
                 childDtm.NetworkData.SetAddressInfo(networkInformation);
