@@ -122,7 +122,7 @@ namespace Telsarel.Core.Ui
             }
 
             // calculate hr_step_multiplier or spacing factor //for Y-axis  
-            MajorIntervalSpacing = (float)1;
+            MajorIntervalSpacing = 1f;
             // Thresholds keep roughly 4 to 10 intervals; 1.32 picks 0.2, scaled to 0.2 / 0.01 =
             // 20.
             if (finalRange >= 1.0 && finalRange < 1.9)

@@ -20,7 +20,7 @@ namespace Telsarel.Core.Ui.Controls
         private string _stringValue;
 
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value",
-            typeof(float), typeof(LinearRangeGauge), new PropertyMetadata((float) 0f, PropertyChangedCallback));
+            typeof(float), typeof(LinearRangeGauge), new PropertyMetadata(0f, PropertyChangedCallback));
 
         public static readonly DependencyProperty SettingsProperty =
             DependencyProperty.Register("Settings", typeof(RangeSettings), typeof(LinearRangeGauge),

@@ -34,8 +34,8 @@ namespace Telsarel.Core.Ui.ViewModels
             CustomActionButtons.Clear();
             // Ids 11 and 12 must match the cases in OnCustomActionInvoke. Both buttons are enabled
             // only when the data differs and the user has Write level.
-            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && ((UserLevel)UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, 11, Resources.LoadFromDeviceButtonLabel, ""));
-            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && ((UserLevel)UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, 12, Resources.StoreToDeviceButtonLabel, ""));
+            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && (UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, 11, Resources.LoadFromDeviceButtonLabel, ""));
+            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && (UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, 12, Resources.StoreToDeviceButtonLabel, ""));
 
             StandardActionButtons.Clear();
             StandardActionButtons.Add(new StandardActionButton(() => { return true; }, () => { return true; }, StandardActionId.CloseUserInterface));
