@@ -65,7 +65,7 @@ namespace Telsarel.Core.Implementations
         {
             // Data info is served by the instance data object, which must implement IData; the
             // cast throws otherwise.
-            return ((IData)_coreDeviceModel.InstanceData).BeginGetDataInfo(progress, callback, asyncState);
+            return _coreDeviceModel.InstanceData.BeginGetDataInfo(progress, callback, asyncState);
         }
 
         /// <summary>
