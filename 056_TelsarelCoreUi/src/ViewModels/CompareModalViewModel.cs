@@ -34,8 +34,8 @@ namespace Telsarel.Core.Ui.ViewModels
             CustomActionButtons.Clear();
             // Ids 11 and 12 must match the cases in OnCustomActionInvoke. Both buttons are enabled
             // only when the data differs and the user has Write level.
-            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && (UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, 11, Resources.LoadFromDeviceButtonLabel, ""));
-            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && (UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, 12, Resources.StoreToDeviceButtonLabel, ""));
+            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && (UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, Constant.CustomActionLoadFromDevice, Resources.LoadFromDeviceButtonLabel, ""));
+            CustomActionButtons.Add(new CustomActionButton(() => { return ((ComparisonData)Data).IsDifferent && (UserInterfaceFunctionComponent.GetUserInfo().Level == UserLevel.Write); }, () => { return true; }, Constant.CustomActionStoreToDevice, Resources.StoreToDeviceButtonLabel, ""));
 
             StandardActionButtons.Clear();
             StandardActionButtons.Add(new StandardActionButton(() => { return true; }, () => { return true; }, StandardActionId.CloseUserInterface));
@@ -128,7 +128,7 @@ namespace Telsarel.Core.Ui.ViewModels
             switch (actionId)
             {
                 // LOAD_FROM_DEVICE
-                case 11:
+                case Constant.CustomActionLoadFromDevice:
                     UserInterfaceFunctionComponent.DtmUiMessaging.SendTopics(new FdtList<DtmRequestMessage>() { new CoreRequestMessage(Topics.LoadDatasetFromDeviceTopic, UserInterfaceFunctionComponent) }, (ar) =>
                     {
                         RefreshPage();
@@ -137,7 +137,7 @@ namespace Telsarel.Core.Ui.ViewModels
                     break;
 
                 // STORE_TO_DEVICE
-                case 12:
+                case Constant.CustomActionStoreToDevice:
                     UserInterfaceFunctionComponent.DtmUiMessaging.SendTopics(new FdtList<DtmRequestMessage>() { new CoreRequestMessage(Topics.StoreDatasetToDeviceTopic, UserInterfaceFunctionComponent) }, (ar) =>
                     {
                         RefreshPage();
