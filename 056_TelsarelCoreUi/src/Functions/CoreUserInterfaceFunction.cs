@@ -239,7 +239,7 @@ namespace Telsarel.Core.Ui.Functions
         {
             // The flag is set on the calling thread before the operation is queued, so it is
             // already true when the view model handles the action.
-            if (actionId == 10)
+            if (actionId == Constant.CustomActionEdit)
             {
                 _viewModel.IsEditInvoked = true;
             }

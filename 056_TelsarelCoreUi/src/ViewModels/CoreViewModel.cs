@@ -82,7 +82,7 @@ namespace Telsarel.Core.Ui.ViewModels
             // implement ICoreParameterData, so the null-conditional only covers a null Data.
             CustomActionButtons = new List<CustomActionButton>
             {
-                new CustomActionButton(() => !IsPageFault && !IsEditInvoked && UserInterfaceFunctionComponent.GetUserInfo().Level == Fdt.UserInfo.UserLevel.Expert && ((ICoreParameterData)Data)?.HasUncertains != true , () => true, 10, Resources.EditButtonLabel, "")
+                new CustomActionButton(() => !IsPageFault && !IsEditInvoked && UserInterfaceFunctionComponent.GetUserInfo().Level == Fdt.UserInfo.UserLevel.Expert && ((ICoreParameterData)Data)?.HasUncertains != true , () => true, Constant.CustomActionEdit, Resources.EditButtonLabel, "")
             };
 
             _pageBusyMessage = Resources.PageBusyMessage;
