@@ -116,10 +116,10 @@ namespace Telsarel.Core.Implementations
                     var bus = coreBusCategories.Find(b => b.Id == coreDeviceIdentInfo.BusCategoryId);
                     if (bus != null)
                     {
-                        var d = new BusCategory(bus.Id, bus.Name, bus.CommunicationType.ToEnum<BusCategory.CategoryType>());
+                        var busCategory = new BusCategory(bus.Id, bus.Name, bus.CommunicationType.ToEnum<BusCategory.CategoryType>());
                         var device = GetDeviceIdentInfo(coreDeviceIdentInfo, typeConfig.Identity.Name);
                         if (device != null)
-                            typeConfig.AddDeviceIdentInfo(d, device);
+                            typeConfig.AddDeviceIdentInfo(busCategory, device);
                     }
                 }
 
