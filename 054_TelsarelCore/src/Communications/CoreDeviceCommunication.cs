@@ -318,9 +318,9 @@ namespace Telsarel.Core.Communications
                     // device.
                     if (frameInvoked && frameData.ParameterDetails != null)
                     {
-                        var d = CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.WritableOnly);
+                        var writableData = CoreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.WritableOnly);
 
-                        var task = CoreDeviceModel.InstanceDataSource.WriteData(d);
+                        var task = CoreDeviceModel.InstanceDataSource.WriteData(writableData);
 
                         task.Wait();
 
