@@ -57,16 +57,16 @@ namespace Telsarel.Core.Communications
                     continue;
                 }
                 var modbusFunction = this.GetModbusFunction(item.Value, FunctionMode.Read);
-                var dictionary = item.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value);
+                var protocolEntries = item.Value.ProtocolInfo.CoreProtocolEntries.ToDictionary(k => k.Name, v => v.Value);
                 ModbusTransactionRequest modbusTransactionRequest;
                 // Function 43 is addressed by a hex ReadDeviceId and a decimal ObjectId instead of
                 // a register address and count.
                 if (modbusFunction.FunctionCode == 43) {
-                    modbusTransactionRequest = modbusFunction.CreateModbusRequest(Convert.ToUInt16(dictionary["ReadDeviceId"], 16), Convert.ToUInt16(dictionary["ObjectId"]), null, this.DeviceDataFormat, null);
+                    modbusTransactionRequest = modbusFunction.CreateModbusRequest(Convert.ToUInt16(protocolEntries["ReadDeviceId"], 16), Convert.ToUInt16(protocolEntries["ObjectId"]), null, this.DeviceDataFormat, null);
                 } else {
                     // RegisterAddress is parsed as hex and RegisterCount as decimal, so "10" means
                     // address 16 but a count of 10.
-                    modbusTransactionRequest = modbusFunction.CreateModbusRequest(Convert.ToUInt16(dictionary["RegisterAddress"], 16), Convert.ToUInt16(dictionary["RegisterCount"]), null, this.DeviceDataFormat, null);
+                    modbusTransactionRequest = modbusFunction.CreateModbusRequest(Convert.ToUInt16(protocolEntries["RegisterAddress"], 16), Convert.ToUInt16(protocolEntries["RegisterCount"]), null, this.DeviceDataFormat, null);
                 }
 
                 modbusTransactionRequest.Id = parameter.Key;
