@@ -43,8 +43,7 @@ namespace Telsarel.Core
                 GetModbusResponseValue = (response, format, type) => {
                     // The write builders return the typed response itself, or null when the cast
                     // fails, rather than a decoded value.
-                    ModbusWriteSingleRegisterResponse modResponse = response as ModbusWriteSingleRegisterResponse;
-                    return modResponse;
+                    return response as ModbusWriteSingleRegisterResponse;
                 }
             },
             new ModbusCommunicationFunction()
@@ -67,8 +66,7 @@ namespace Telsarel.Core
                     return request;
                 },
                 GetModbusResponseValue = (response, format, type) => {
-                    ModbusWriteMultipleRegistersResponse modResponse = response as ModbusWriteMultipleRegistersResponse;
-                    return modResponse;
+                    return response as ModbusWriteMultipleRegistersResponse;
                 }
             },
 

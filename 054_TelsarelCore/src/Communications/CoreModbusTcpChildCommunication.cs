@@ -56,8 +56,7 @@ namespace Telsarel.Core.Communications
             // up by their communication reference.
             this.OpenChildConnections.Add(modbusRequest.DtmSystemTag, (channelId, childConnection));
 
-            ModbusConnectResponse modbusResponse = new ModbusConnectResponse(modbusRequest.DtmSystemTag, modbusRequest.Address);
-            return modbusResponse;
+            return new ModbusConnectResponse(modbusRequest.DtmSystemTag, modbusRequest.Address);
         }
 
         
@@ -142,8 +141,7 @@ namespace Telsarel.Core.Communications
                 this.CoreDeviceCommunication.Disconnect().Wait();
             }
 
-            ModbusDisconnectResponse modbusResponse = new ModbusDisconnectResponse(request.CommunicationReference);
-            return modbusResponse;
+            return new ModbusDisconnectResponse(request.CommunicationReference);
         }
 
     }

@@ -158,8 +158,7 @@ namespace Telsarel.Core.Implementations
                     // with an exception.
                     if (result.ResultParameters != null && result.ResultParameters.Any())
                     {
-                        var address = new ModbusDeviceTcpAddress(result.ResultParameters[0].Value);
-                        return address;
+                        return new ModbusDeviceTcpAddress(result.ResultParameters[0].Value);
                     }
                     else
                     {
