@@ -122,13 +122,13 @@ namespace Telsarel.Core.Communications
                         {
                             var id = b[i];
                             i++;
-                            var l = b.Skip(i).Take(1).First();
+                            var objectLength = b.Skip(i).Take(1).First();
                             i++;
                             if (id == d["ReturnObjectId"].ConvertToByteArray<byte>().First())
                             {
-                                return b.Skip(i).Take(l).ToArray();
+                                return b.Skip(i).Take(objectLength).ToArray();
                             }
-                            i = i + l;
+                            i = i + objectLength;
                         }
 
                         // Null means no object in the reply matched "ReturnObjectId".
