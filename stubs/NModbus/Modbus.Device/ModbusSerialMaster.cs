@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using Modbus.Message;
 using Modbus.Utility;
 
 namespace Modbus.Device
@@ -21,17 +22,17 @@ namespace Modbus.Device
         public static ModbusSerialMaster CreateRtu(SerialPort serialPort) => new ModbusSerialMaster(serialPort);
 
         public ushort[] ReadHoldingRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints) =>
-            ReadRegisters(slaveAddress, 3, startAddress, numberOfPoints);
+            ReadRegisters(slaveAddress, ModbusRequestFunctionCodes.ReadHoldingRegisters, startAddress, numberOfPoints);
 
         public ushort[] ReadInputRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints) =>
-            ReadRegisters(slaveAddress, 4, startAddress, numberOfPoints);
+            ReadRegisters(slaveAddress, ModbusRequestFunctionCodes.ReadInputRegisters, startAddress, numberOfPoints);
 
         public void WriteSingleRegister(byte slaveAddress, ushort registerAddress, ushort value) =>
-            Transact(slaveAddress, new byte[] { 6, Hi(registerAddress), Lo(registerAddress), Hi(value), Lo(value) });
+            Transact(slaveAddress, new byte[] { (byte)ModbusFunctionCodes.WriteSingleRegister, Hi(registerAddress), Lo(registerAddress), Hi(value), Lo(value) });
 
         public void WriteMultipleRegisters(byte slaveAddress, ushort startAddress, ushort[] data)
         {
-            var pdu = new byte[] { 16, Hi(startAddress), Lo(startAddress), 0, (byte)data.Length, (byte)(data.Length * 2) }
+            var pdu = new byte[] { (byte)ModbusFunctionCodes.WriteMultipleRegisters, Hi(startAddress), Lo(startAddress), 0, (byte)data.Length, (byte)(data.Length * 2) }
                 .Concat(data.SelectMany(v => new[] { Hi(v), Lo(v) })).ToArray();
             Transact(slaveAddress, pdu);
         }
@@ -51,7 +52,7 @@ namespace Modbus.Device
             _serialPort.Write(frame, 0, frame.Length);
 
             var answer = ReadExactly(2).ToList();
-            var more = (answer[1] & 0x80) != 0 ? 1 : answer[1] == 3 || answer[1] == 4 ? -1 : 4;
+            var more = (answer[1] & 0x80) != 0 ? 1 : answer[1] == ModbusRequestFunctionCodes.ReadHoldingRegisters || answer[1] == ModbusRequestFunctionCodes.ReadInputRegisters ? -1 : 4;
             if (more < 0)
             {
                 more = ReadExactly(1)[0];
