@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Message.the Modbus function codes NModbus names (only what the parts call).
+// Stand-in for Modbus.Message.ModbusFunctionCodes: the Modbus function codes NModbus names (only what the parts call).
 namespace Modbus.Message
 {
     public enum ModbusFunctionCodes : byte
