@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Data.the NModbus base of a Modbus message (frame = slave address + PDU; a derived class reads its own part of a received frame) (only what the parts call).
+// Stand-in for Modbus.Data.ModbusMessage, the NModbus base of a Modbus message (frame = slave address + PDU; a derived class reads its own part of a received frame) (only what the parts call).
 using System;
 using System.Linq;
 using Modbus.Message;

@@ -1,4 +1,4 @@
-// Stand-in for Modbus.Data.the fields of an NModbus Modbus message; ProtocolDataUnit writes the set fields in Modbus PDU order (only what the parts call).
+// Stand-in for Modbus.Data.ModbusMessageImpl, the fields of an NModbus Modbus message; ProtocolDataUnit writes the set fields in Modbus PDU order (only what the parts call).
 using System.Collections.Generic;
 
 namespace Modbus.Data
