@@ -1,4 +1,4 @@
-// Stand-in for Fdt.Transformers.the common part of the Fdt.Transformers framework's schema transformers: XML look-ups that fail with FdtXmlTransformationException, and tracing (only what the parts call).
+// Stand-in for Fdt.Transformers.SchemaTransformer, the common part of the Fdt.Transformers framework's schema transformers: XML look-ups that fail with FdtXmlTransformationException, and tracing (only what the parts call).
 using System;
 using System.Diagnostics;
 using System.Linq;
