@@ -162,8 +162,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
             {
                 if (eventitem is Telsarel.Dtm.Common.BusinessLogic.Messages.GetControlDataUpdateEventMessage)
                 {
-                    Telsarel.Dtm.Common.BusinessLogic.Messages.GetControlDataUpdateEventMessage uitmessage = (Telsarel.Dtm.Common.BusinessLogic.Messages.GetControlDataUpdateEventMessage)eventitem;
-                    UpdatePeriodicControlData(uitmessage.ParameterInfos);
+                    Telsarel.Dtm.Common.BusinessLogic.Messages.GetControlDataUpdateEventMessage updateMessage = (Telsarel.Dtm.Common.BusinessLogic.Messages.GetControlDataUpdateEventMessage)eventitem;
+                    UpdatePeriodicControlData(updateMessage.ParameterInfos);
                     // Cleared on every update message, not just the first; setting it again still
                     // raises a change notification.
                     Initializing = false;
@@ -171,8 +171,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
                 }
                 else if (eventitem is Telsarel.Dtm.Common.BusinessLogic.Messages.ErrorConditionEventMessage)
                 {
-                    Telsarel.Dtm.Common.BusinessLogic.Messages.ErrorConditionEventMessage errorhandlingmesage = (ErrorConditionEventMessage)eventitem;
-                    UpdateErrorData(errorhandlingmesage);
+                    Telsarel.Dtm.Common.BusinessLogic.Messages.ErrorConditionEventMessage errorMessage = (ErrorConditionEventMessage)eventitem;
+                    UpdateErrorData(errorMessage);
                 }
 
             }
