@@ -65,12 +65,12 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             // ExtendDependencies builds a second, separate list with its own ChangeInfo instance.
             // It does not read Dependencies, so it could be called before CreateDependencies
             // without changing the result.
-            var extenedDependencies = ExtendDependencies();
+            var extendedDependencies = ExtendDependencies();
             // Concat keeps every entry of both lists, including entries with the same target and
             // property. For example, Alarm1TripDelay gets a MaximumValue entry here and a
             // visibility entry from CreateDependencies. Both inputs are arrays, so the lazy
             // sequence has a fixed content and can be enumerated more than once.
-            Dependencies = Dependencies.Concat(extenedDependencies);
+            Dependencies = Dependencies.Concat(extendedDependencies);
             // The function list does not depend on the parameters or dependencies, so its position
             // in this sequence does not matter.
             Functions = CreateFunctionsDefinition();
