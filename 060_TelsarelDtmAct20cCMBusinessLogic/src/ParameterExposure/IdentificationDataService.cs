@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SystemConstants = Telsarel.Dtm.Act20cCM.Shared.Definitions.ParameterIds;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
@@ -32,7 +33,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             // with no primary third line.
             if (parameterCore is SydaRio.DtmManager.Parameter.Types.Online.OnlineParameter)
             {
-                var deviceTag = parameterCore.GetProperty<string>(14);
+                var deviceTag = parameterCore.GetProperty<string>(PropertyIds.Value);
                 returnValue.PrimaryAreaThirdLine = new KeyValuePair<string, string>(GeneratedResources.DeviceTag_Label, deviceTag);
             }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using Telsarel.Dtm.Act20cCM.BusinessLogic.Model;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
@@ -28,8 +29,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Reporting
 			// with the format string in property 6, instead of the base value.
 			if (ParameterModelDefinitions.IsScaledIntParameter(parameter.Id))
 			{
-				double scale = parameter.GetProperty<double>(100);
-				string formatString = parameter.GetProperty<string>(6);
+				double scale = parameter.GetProperty<double>(CmPropertyIds.ScaledValue);
+				string formatString = parameter.GetProperty<string>(PropertyIds.DisplayFormat);
 				return scale.ToString(formatString);
 			}
 
