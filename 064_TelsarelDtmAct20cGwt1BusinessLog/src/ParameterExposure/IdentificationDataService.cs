@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
 using Parameter = SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Online;
 using Telsarel.Dtm.Act20cGwt1.Shared.Resources;
 using Telsarel.Dtm.Common.BusinessLogic.ParameterExposure;
@@ -25,7 +26,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 			// is returned without a device tag line.
 			if (deviceTagParameter is OnlineParameter)
 			{
-				var deviceTag = deviceTagParameter.GetProperty<string>(14);
+				var deviceTag = deviceTagParameter.GetProperty<string>(PropertyIds.Value);
 				result.PrimaryAreaThirdLine = new KeyValuePair<string, string>(GeneratedResources.DeviceTag_Label, deviceTag);
 			}
 
