@@ -57,13 +57,13 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
 
             // Limits, distinct values, subtype, precision and units are volatile and start as
             // null, so they must be filled in at run time before use.
-            AddProperty(PropertyIds.MaximumValue, (object)null, StorageClass.Volatile, new IntType(), (object)null);
-            AddProperty(PropertyIds.MinimumValue, (object)null, StorageClass.Volatile, new IntType(), (object)null);
-            AddProperty(PropertyIds.DistinctValues, (object)null, StorageClass.Volatile, new DistinctValuesType(), (object)null);
-            AddProperty(CmPropertyIds.SubType, (object)null, StorageClass.Volatile, new IntType(), (object)null);
-            AddProperty(CmPropertyIds.Precision, (object)null, StorageClass.Volatile, new IntType(), (object)null);
-            AddProperty(PropertyIds.Unit, (object)null, StorageClass.Volatile, new StringType(), (object)null);
-            AddProperty(CmPropertyIds.LongUnit, (object)null, StorageClass.Volatile, new StringType(), (object)null);
+            AddProperty(PropertyIds.MaximumValue, null, StorageClass.Volatile, new IntType(), null);
+            AddProperty(PropertyIds.MinimumValue, null, StorageClass.Volatile, new IntType(), null);
+            AddProperty(PropertyIds.DistinctValues, null, StorageClass.Volatile, new DistinctValuesType(), null);
+            AddProperty(CmPropertyIds.SubType, null, StorageClass.Volatile, new IntType(), null);
+            AddProperty(CmPropertyIds.Precision, null, StorageClass.Volatile, new IntType(), null);
+            AddProperty(PropertyIds.Unit, null, StorageClass.Volatile, new StringType(), null);
+            AddProperty(CmPropertyIds.LongUnit, null, StorageClass.Volatile, new StringType(), null);
 
             // The value properties the integer parameter of this framework reads.
             AddProperty(PropertyIds.Value, null, StorageClass.Dynamic, new IntType(), null);
@@ -72,7 +72,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             AddProperty(PropertyIds.EditFormat, null, StorageClass.Dynamic, new StringType(), null);
 
             //Internal properties
-            AddProperty(CmPropertyIds.ScaledValue, (object)null, StorageClass.Volatile, new DoubleType(), (object)null);
+            AddProperty(CmPropertyIds.ScaledValue, null, StorageClass.Volatile, new DoubleType(), null);
         }
     }
 }
