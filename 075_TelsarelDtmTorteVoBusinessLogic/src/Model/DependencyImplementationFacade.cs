@@ -949,7 +949,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Model
             /// </summary>
             public virtual void Update_Alarm2Trip_Visible(PropertyChangedInfo propertychangedinfo, IList<ParameterCore> referencingparameters, ParameterCore targetparameter, ushort targetpropertyid, object state)
             {
-                var result = _dependencyImplementationCore.Update_Alarm2Trip_Visible((bool)referencingparameters.GetParameterValue<bool>("Alarm2SameAsAlarm1"), (AlarmTypes)referencingparameters.GetParameterValue<int>("Alarm2Type"));
+                var result = _dependencyImplementationCore.Update_Alarm2Trip_Visible(referencingparameters.GetParameterValue<bool>("Alarm2SameAsAlarm1"), (AlarmTypes)referencingparameters.GetParameterValue<int>("Alarm2Type"));
                 
                 if (result.ContainsValue)
                 {
