@@ -50,12 +50,12 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         /// Reset while a stop is pending so that no new low-priority operation passes the gate
         /// before the stop takes the inner lock.
         /// </summary>
-        private readonly AsyncManualResetEvent _mre1 = new AsyncManualResetEvent(true);
+        private readonly AsyncManualResetEvent _stopBarrier = new AsyncManualResetEvent(true);
         /// <summary>
         /// Reset while an abort is being handled so that the stop path and new operations wait
         /// until the connection reference has been cleared.
         /// </summary>
-        private readonly AsyncManualResetEvent _mre2 = new AsyncManualResetEvent(true);
+        private readonly AsyncManualResetEvent _abortBarrier = new AsyncManualResetEvent(true);
         private readonly AsyncManualResetEvent _internalSemaphoreExtension = new AsyncManualResetEvent(true);
         /// <summary>
         /// Open caller connections by reference; the shared parent connection stays open while at
@@ -149,9 +149,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         {
             // Reset before waiting on the abort event so no new operation slips through between
             // the two steps.
-            _mre1.Reset();
+            _stopBarrier.Reset();
 
-            await _mre2.WaitAsync().ConfigureAwait(false);
+            await _abortBarrier.WaitAsync().ConfigureAwait(false);
 
             IEnumerable<Task> callbackTasks = null;
 
@@ -159,7 +159,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             {
                 // Operations held at the gate can continue now, but they will see Stopped and be
                 // refused.
-                _mre1.Set();
+                _stopBarrier.Set();
                 CommunicationState = CommunicationState.Stopped;
                 // ToList starts every callback at once inside the lock; each catches its own error
                 // so one failure does not hide the others from WhenAll.
@@ -372,7 +372,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
         /// </summary>
         private void AbortCallback(AbortMessage abortmessage)
         {
-            _mre2.Reset();
+            _abortBarrier.Reset();
 
             _internalSemaphore.ExecuteWithSemaphoreAsync(() =>
             {
@@ -393,7 +393,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
                 }
                 finally
                 {
-                    _mre2.Set();
+                    _abortBarrier.Set();
                 }
             }).FireAndForget(null);
         }
@@ -408,8 +408,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             await _externalSemaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
             try
             {
-                await _mre1.WaitAsync().ConfigureAwait(false);
-                await _mre2.WaitAsync().ConfigureAwait(false);
+                await _stopBarrier.WaitAsync().ConfigureAwait(false);
+                await _abortBarrier.WaitAsync().ConfigureAwait(false);
                 await _internalSemaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
 
                 await _internalSemaphoreExtension.WaitAsync().ConfigureAwait(false);
@@ -437,8 +437,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             await _externalSemaphore.WaitAsync().ConfigureAwait(false);
             try
             {
-                await _mre1.WaitAsync().ConfigureAwait(false);
-                await _mre2.WaitAsync().ConfigureAwait(false);
+                await _stopBarrier.WaitAsync().ConfigureAwait(false);
+                await _abortBarrier.WaitAsync().ConfigureAwait(false);
                 await _internalSemaphore.WaitAsync().ConfigureAwait(false);
 
                 await _internalSemaphoreExtension.WaitAsync().ConfigureAwait(false);

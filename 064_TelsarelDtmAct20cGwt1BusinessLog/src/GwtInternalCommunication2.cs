@@ -46,12 +46,12 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         /// <summary>
         /// Reset by StopCommunicationAsync so that new operations wait before the inner lock.
         /// </summary>
-        private readonly AsyncManualResetEvent _mre1 = new AsyncManualResetEvent(true);
+        private readonly AsyncManualResetEvent _stopBarrier = new AsyncManualResetEvent(true);
         /// <summary>
         /// Reset by AbortCallback until the abort has been handled, so no transaction starts on a
         /// reference that is being cleared.
         /// </summary>
-        private readonly AsyncManualResetEvent _mre2 = new AsyncManualResetEvent(true);
+        private readonly AsyncManualResetEvent _abortBarrier = new AsyncManualResetEvent(true);
 
         private readonly AsyncManualResetEvent _internalSemaphoreExtension = new AsyncManualResetEvent(true);
 
@@ -139,8 +139,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         public async Task StopCommunicationAsync(IProgress<ProgressInfo> action)
         {
             //Prohibit new transactions immediately, wait for ongoing transactions.
-            _mre1.Reset();
-            await _mre2.WaitAsync().ConfigureAwait(false);
+            _stopBarrier.Reset();
+            await _abortBarrier.WaitAsync().ConfigureAwait(false);
             IEnumerable<Task> callbackTasks = null;
             // The stop callbacks are started inside the lock but awaited outside it, so a callback
             // that disconnects through this class can still get the lock.
@@ -148,7 +148,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
             {
                 // The barrier is set again while the lock is still held; operations that were
                 // waiting then find the state Stopping or Stopped.
-                _mre1.Set();
+                _stopBarrier.Set();
                 CommunicationState = CommunicationState.Stopping;
 
                 callbackTasks = _internalConnections.Values.Select(async connection =>
@@ -312,7 +312,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         private void AbortCallback(AbortMessage abortmessage)
         {
             //Barrier for every transaction.
-            this._mre2.Reset();
+            this._abortBarrier.Reset();
             this._internalSemaphore.ExecuteWithSemaphoreAsync(() =>
                 {
                     try
@@ -335,7 +335,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                     {
                         // Releases the transaction barrier even if handling throws, otherwise
                         // every later operation and stop would wait forever.
-                        this._mre2.Set();
+                        this._abortBarrier.Set();
                     }
                 }).FireAndForget(null);
         }
@@ -355,8 +355,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
             await _externalSemaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
             try
             {
-                await _mre1.WaitAsync().ConfigureAwait(false);
-                await _mre2.WaitAsync().ConfigureAwait(false);
+                await _stopBarrier.WaitAsync().ConfigureAwait(false);
+                await _abortBarrier.WaitAsync().ConfigureAwait(false);
                 await _internalSemaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
                 await _internalSemaphoreExtension.WaitAsync().ConfigureAwait(false);
                 try
@@ -384,8 +384,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
             await _externalSemaphore.WaitAsync().ConfigureAwait(false);
             try
             {
-                await _mre1.WaitAsync().ConfigureAwait(false);
-                await _mre2.WaitAsync().ConfigureAwait(false);
+                await _stopBarrier.WaitAsync().ConfigureAwait(false);
+                await _abortBarrier.WaitAsync().ConfigureAwait(false);
                 await _internalSemaphore.WaitAsync().ConfigureAwait(false);
                 await _internalSemaphoreExtension.WaitAsync().ConfigureAwait(false);
                 try
