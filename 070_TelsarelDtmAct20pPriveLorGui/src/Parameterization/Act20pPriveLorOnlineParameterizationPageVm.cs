@@ -130,10 +130,9 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
         /// </summary>
         void SensorTypeControlViewModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // First throws if no "ThreeWireSensing" control exists, and the cast to bool throws if
-            // its Value is null.
-            CheckBoxControlViewModel combox2 = this.ControlData.First(def => def.Id == "ThreeWireSensing") as CheckBoxControlViewModel;
-            ThreeWireSensingValue = (bool)combox2.Value;
+            // First throws if no "ThreeWireSensing" control exists.
+            CheckBoxControlViewModel threeWireSensingViewModel = this.ControlData.First(def => def.Id == "ThreeWireSensing") as CheckBoxControlViewModel;
+            ThreeWireSensingValue = threeWireSensingViewModel.Value;
             ComboBoxControlViewModel combobox = this.ControlData.First(def => def.Id == "SensorType") as ComboBoxControlViewModel;
             if (combobox.SelectedValue != null)
             {
@@ -143,7 +142,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
             {
                 // When no sensor type is selected, 0x31 (49) is used in its place so
                 // SelectedInputValue always holds a value.
-                SelectedInputValue = (int)0x31;
+                SelectedInputValue = 0x31;
             }
         }
         private void AttachEventHandler()
