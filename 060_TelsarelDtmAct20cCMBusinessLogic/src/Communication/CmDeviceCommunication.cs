@@ -244,9 +244,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
             // With zero bits set no reset request is sent at all.
             if (reset != 0)
             {
-                var request1 = new CanOpenSdoDownloadRequest(0x2090, 1, new[] { reset }, 0, 1, 0);
-                var response1 = await deviceConnection.CommunicationRequestAsync(request1).ConfigureAwait(false);
-                if (!(response1 is CanOpenSdoDownloadResponse downloadResp1) || downloadResp1.ErrorInformation != null)
+                var resetRequest = new CanOpenSdoDownloadRequest(0x2090, 1, new[] { reset }, 0, 1, 0);
+                var resetResponse = await deviceConnection.CommunicationRequestAsync(resetRequest).ConfigureAwait(false);
+                if (!(resetResponse is CanOpenSdoDownloadResponse resetDownloadResp) || resetDownloadResp.ErrorInformation != null)
                 {
                     throw new FdtCommunicationErrorException("Could not reset related statistics.");
                 }
