@@ -238,8 +238,8 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate
             if (response.Contains(Response.Error.GetStringValue()) || response.Contains(Response.ErrorCommand.GetStringValue()))
             {
                 request.Data = GetCommand();
-                var rawresponse3 = await _firmwareUpdateHandler.SendRequestAsync(Communication, Connection, request).ConfigureAwait(false);
-                response = ConvertFromHexString(rawresponse3);
+                var rawRetryResponse = await _firmwareUpdateHandler.SendRequestAsync(Communication, Connection, request).ConfigureAwait(false);
+                response = ConvertFromHexString(rawRetryResponse);
                 SetState(response);
             }
 
