@@ -361,8 +361,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                 await _internalSemaphoreExtension.WaitAsync().ConfigureAwait(false);
                 try
                 {
-                    var result = await operation().ConfigureAwait(false);
-                    return result;
+                    return await operation().ConfigureAwait(false);
                 }
                 finally
                 {

@@ -80,8 +80,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ChildCommunicationParts
     public static IEnumerable<PublishedRegisterMapping> CreateMappings()
     {
       // Currently returns an empty list, so no registers are published.
-      var mappings = new List<PublishedRegisterMapping>();
-      return mappings;
+      return new List<PublishedRegisterMapping>();
     }
   }
 }

@@ -36,8 +36,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication.CbxAdapters
 
       // Only the communication reference is carried back; other connect response fields are not
       // copied.
-      var modbusConnectResponse = new ModbusConnectResponse { CommunicationReference = cbxConnectResponse.CommunicationReference };
-      return modbusConnectResponse;
+      return new ModbusConnectResponse { CommunicationReference = cbxConnectResponse.CommunicationReference };
     }
     /// <inheritdoc />
     public FdtList<TransactionRequest> TransformCommunicationRequest(FdtList<TransactionRequest> request)

@@ -338,8 +338,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.NetworkDat
                 // from depending on that.
                 memoryStream.Position = 0;
                 var deserializer = new DataContractSerializer(toType);
-                var deserialized = deserializer.ReadObject(memoryStream);
-                return deserialized;
+                return deserializer.ReadObject(memoryStream);
             }
         }
 

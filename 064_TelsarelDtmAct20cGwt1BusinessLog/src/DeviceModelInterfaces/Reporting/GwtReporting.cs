@@ -147,8 +147,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.Reporting
                 LinkedFunctionId = OnlineParametersReportId,
             };
 
-            var reportInfo = new ReportInfo {AvailableReports = new FdtList<ReportItem> {offlineReport, onlineReport}};
-            return reportInfo;
+            return new ReportInfo {AvailableReports = new FdtList<ReportItem> {offlineReport, onlineReport}};
         }
 
         private async Task RefreshOnlineDatasetAsync()
