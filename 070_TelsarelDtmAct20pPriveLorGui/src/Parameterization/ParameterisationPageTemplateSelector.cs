@@ -30,8 +30,7 @@ namespace Telsarel.Dtm.Act20pPriveLor.Gui.Parameterization
             if (string.IsNullOrEmpty(resourceKey))
                 return base.SelectTemplate(item, container);
 
-            var template = FindTemplate(feContainer, resourceKey);
-            return template;
+            return FindTemplate(feContainer, resourceKey);
         }
 
         private static DataTemplate FindTemplate(FrameworkElement fe, object resourceKey)
