@@ -98,8 +98,7 @@ namespace Telsarel.Dtm.TorteVo.BusinessLogic.Communication
             {
                 var comparisonDetailsList = new FdtList<ComparisonDetails>();
                 comparisonDetailsList.AddRange(differences);
-                var comparisonResult = new ComparisonResult(true) { Details = comparisonDetailsList };
-                return comparisonResult;
+                return new ComparisonResult(true) { Details = comparisonDetailsList };
             }
             return new ComparisonResult(false);
         }
