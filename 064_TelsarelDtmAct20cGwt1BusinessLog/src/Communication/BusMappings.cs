@@ -124,10 +124,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.Communication
 
             // PhysicalAddress.ToString yields twelve hex digits without separators, e.g.
             // "001A2B3C4D5E".
-            string r = new PhysicalAddress(data).ToString();
+            string hexAddress = new PhysicalAddress(data).ToString();
 
             // "001A2B3C4D5E" becomes "00:1A:2B:3C:4D:5E".
-            return string.Join(":", SplitInChunks(r, 2));
+            return string.Join(":", SplitInChunks(hexAddress, 2));
         }
 
         /// <summary>
