@@ -86,7 +86,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
         /// Unregister sets this event and nothing resets it. Waits that start after Unregister
         /// therefore return at once.
         /// </summary>
-        private readonly ManualResetEventSlim _mre = new ManualResetEventSlim();
+        private readonly ManualResetEventSlim _unregistered = new ManualResetEventSlim();
 
         private readonly IIdentificationDataService _identificationDataService;
         private readonly IDeviceCommunicationAsync _deviceCommunication;
@@ -174,7 +174,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
             UnregisterEventHandler();
 
             _updateHandle.Dispose();
-            _mre.Set();
+            _unregistered.Set();
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
             if (newCommunicationState == CommunicationState.LongTimeConnected)
             {
-                _mre.Wait(0);
+                _unregistered.Wait(0);
             }
         }
 

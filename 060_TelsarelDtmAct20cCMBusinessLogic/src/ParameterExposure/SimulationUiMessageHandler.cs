@@ -37,7 +37,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
 
         private IDisposable _updateHandle;
         private readonly CmLockingService _lockingService;
-        private readonly AsyncManualResetEvent _mreNew = new AsyncManualResetEvent();
+        private readonly AsyncManualResetEvent _unregistered = new AsyncManualResetEvent();
         private bool _initialize = true;
 
         private IConnectionHandle<CanOpenTransactionRequest, CanOpenTransactionResponse> _connectionHandle;
@@ -138,7 +138,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                 _updateHandle = null;
             }
             _connectionHandle?.Dispose();
-            _mreNew.Set();
+            _unregistered.Set();
         }
 
         private void UnregisterEventHandler()
@@ -270,7 +270,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
         /// </summary>
         private Task StopCommunicationCallback()
         {
-            return _mreNew.WaitAsync();
+            return _unregistered.WaitAsync();
         }
 
         private SimulationData GetSimulationInfo()
