@@ -204,8 +204,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
             var parameterIdsArray = parameterIds as string[] ?? parameterIds.ToArray();
 
             ///1) First successfully write parameters to device
-            var testInList = await this._deviceCommunication.WriteParametersToDeviceAsync(deviceConnection, parameterIdsArray).ConfigureAwait(false);
-            var changes = testInList.ToList();
+            var changedIds = await this._deviceCommunication.WriteParametersToDeviceAsync(deviceConnection, parameterIdsArray).ConfigureAwait(false);
+            var changes = changedIds.ToList();
             ///2) Then store parameters to persistent memory
             var magicWord = BitConverter.GetBytes(StoreParametersMagicWord);
             // Sub-index 4 of object 0x1010 receives the four-byte signature; a failed or error
@@ -218,10 +218,10 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
             }
 
             ///3) Refresh application parameter hash (only necessary for device)
-            var testInList2 = await this.RefreshOnlineDatasetFromDeviceLockedAsync(deviceConnection, new[] { ModuleParameters.ApplicationParameterHash.Id }).ConfigureAwait(false);
+            var hashChangedIds = await this.RefreshOnlineDatasetFromDeviceLockedAsync(deviceConnection, new[] { ModuleParameters.ApplicationParameterHash.Id }).ConfigureAwait(false);
             // The hash changes after a store, so it is reread and reported to callers among the
             // changed parameters.
-            changes.AddRange(testInList2);
+            changes.AddRange(hashChangedIds);
 
             ///4) Reset related statistics (only necessary for device)
             byte reset = 0;
@@ -294,10 +294,10 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
             if (readApplicationHash)
             {
                 const string hashParameterId = ModuleParameters.ApplicationParameterHash.Id;
-                var testInList = await this._deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(deviceConnection, hashParameterId).ConfigureAwait(false);
+                var changedIds = await this._deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(deviceConnection, hashParameterId).ConfigureAwait(false);
                 // The hash counts as changed only when the underlying refresh reports its id among
                 // the changed ones.
-                applicationHashChangedOnDevice = testInList.Contains(hashParameterId);
+                applicationHashChangedOnDevice = changedIds.Contains(hashParameterId);
             }
 
             // Can hold duplicates when an id is both requested and part of the configuration set.
@@ -316,8 +316,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Communication
             // Skips the device round trip when nothing remains to be read.
             if (parametersToRefresh.Any())
             {
-                var testInList = await this._deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(deviceConnection, parametersToRefresh).ConfigureAwait(false);
-                changes.AddRange(testInList);
+                var changedIds = await this._deviceCommunication.RefreshOnlineDatasetFromDeviceAsync(deviceConnection, parametersToRefresh).ConfigureAwait(false);
+                changes.AddRange(changedIds);
             }
 
             return changes;
