@@ -56,8 +56,8 @@ namespace Telsarel.Dtm.Act20pPriveLor.Configuration
             DtmIdentity = new IdentityInfo(Constants.DtmId, DtmName, VendorName, DtmVersion);
             CompatibleDatasetFormats = null;
             
-            DeviceTypeConfiguration deviceTypeConfiguration1 = new DeviceTypeConfiguration(DeviceTypeCategory.Device, new IdentityInfo(Constants.DeviceTypeId, DeviceTypeName, VendorName, DeviceTypeVersion), new DatasetFormatId(Constants.DatasetFormatId), new BusCategory(new Guid(ProtocolId), ProtocolName), CommunicationCapability.None, new DeviceClassification() { DomainId = DeviceClassification.ClassificationDomainId.Controller, Id = DeviceClassification.ClassificationId.CBX_Node });
-            _typeConfigurations = new List<TypeConfiguration>() { deviceTypeConfiguration1 };
+            DeviceTypeConfiguration deviceTypeConfiguration = new DeviceTypeConfiguration(DeviceTypeCategory.Device, new IdentityInfo(Constants.DeviceTypeId, DeviceTypeName, VendorName, DeviceTypeVersion), new DatasetFormatId(Constants.DatasetFormatId), new BusCategory(new Guid(ProtocolId), ProtocolName), CommunicationCapability.None, new DeviceClassification() { DomainId = DeviceClassification.ClassificationDomainId.Controller, Id = DeviceClassification.ClassificationId.CBX_Node });
+            _typeConfigurations = new List<TypeConfiguration>() { deviceTypeConfiguration };
 
             // A device matches only if every value agrees. The software revision must start with 0
             // or 1, then a dot and digits, e.g. "1.12" matches but "2.0" and "1." do not. The
