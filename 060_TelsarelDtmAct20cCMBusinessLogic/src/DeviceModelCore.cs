@@ -249,7 +249,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
 		private static void ModifyParameterModel(IParameterAccess parameterAccess)
 		{
 			var deviceTagParameter = (ParameterCore)parameterAccess.GetParameter("DeviceTag");
-			deviceTagParameter.SetProperty<uint>(PropertyIds.MaximumLength, 32u);
+			deviceTagParameter.SetProperty<uint>(PropertyIds.MaximumLength, Constants.MaximumDeviceTagLength);
 		}
 
 		/// <summary>
