@@ -20,9 +20,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Protocol
                 attribs = value.GetType().GetField(value.ToString())
                         .GetCustomAttributes(typeof(StringValueAttribute), false) as StringValueAttribute[];
             }
-            catch (Exception here)
+            catch (Exception e)
             {
-                throw new Exception(here.Message);
+                throw new Exception(e.Message);
             }
 
             // Return the first if there was a match.
