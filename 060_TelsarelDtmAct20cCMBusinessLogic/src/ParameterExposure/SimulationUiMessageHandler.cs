@@ -11,6 +11,7 @@ using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.ParameterExposure;
 using Nito.AsyncEx;
 using Telsarel.CANopen.DataTypes.Communication;
+using Telsarel.Dtm.Act20cCM.BusinessLogic.Model;
 using Telsarel.Dtm.Act20cCM.Shared.Definitions.Enumerations;
 using Telsarel.Dtm.Act20cCM.Shared.Messages;
 using Telsarel.Dtm.Act20cCM.Shared.Resources;
@@ -206,8 +207,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                 // Simulation values are read and written through property 100 of the parameter
                 // instead of its plain value; GetSimulationInfo reads the same property, so both
                 // sides must use the same id.
-                parameterAccess.SetParameterProperty<double>("AISimulationValue", (ushort)100, data.AiSimulationValue);
-                parameterAccess.SetParameterProperty<double>("AOSimulationValue", (ushort)100, data.AoSimulationValue);
+                parameterAccess.SetParameterProperty<double>("AISimulationValue", CmPropertyIds.ScaledValue, data.AiSimulationValue);
+                parameterAccess.SetParameterProperty<double>("AOSimulationValue", CmPropertyIds.ScaledValue, data.AoSimulationValue);
 
                 // An unchanged request writes nothing and raises no change event, but still
                 // reports success.
@@ -288,8 +289,8 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
                         AiSimulationActive = parameterAccess.GetParameterValue<bool>("AISimulationActive"),
                         AoSimulationActive = parameterAccess.GetParameterValue<bool>("AOSimulationActive"),
                         RelaySimulationActive = parameterAccess.GetParameterValue<bool>("RelaySimulationActive"),
-                        AiSimulationValue = parameterAccess.GetParameterProperty<double>("AISimulationValue", (ushort)100),
-                        AoSimulationValue = parameterAccess.GetParameterProperty<double>("AOSimulationValue", (ushort)100),
+                        AiSimulationValue = parameterAccess.GetParameterProperty<double>("AISimulationValue", CmPropertyIds.ScaledValue),
+                        AoSimulationValue = parameterAccess.GetParameterProperty<double>("AOSimulationValue", CmPropertyIds.ScaledValue),
                         RelaySimulationValue = parameterAccess.GetParameterValue<bool>("RelaySimulationValue")
                     }
                 };
