@@ -40,7 +40,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
             IProgress<ProgressInfo> progress, CancellationToken cancellationToken)
         {
             // Only function 103 is handled.
-            if (functionId == 103)
+            if (functionId == ApplicationIds.ResetToFactoryDefaults)
             {
                 return ExecuteRestoreFactoryDefaults();
             }
