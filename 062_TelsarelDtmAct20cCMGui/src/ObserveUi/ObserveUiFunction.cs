@@ -68,7 +68,7 @@ namespace Telsarel.Dtm.Act20cCM.Gui.ObserveUi
             {
                var function = new UiFunction
                   {
-                     FunctionId = 104,
+                     FunctionId = Shared.Definitions.DefinedConstants.ResetConditionMonitoringDialogFunctionId,
                      Label = CmGuiResourceStrings.UiFunction_ResetConditionMonitoring_ShortLabel,
                   };
 
