@@ -642,7 +642,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
 
             var function = new UiFunction
             {
-               FunctionId = 101,
+               FunctionId = Shared.Definitions.DefinedConstants.UpdateStationConfigurationDialogFunctionId,
                Label = BusinessLogicResources.UiFunction_UpdateStationConfig_Label,
             };
 
