@@ -24,7 +24,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
         {
             switch (functionId)
             {
-                case 107:
+                case Shared.Definitions.DefinedConstants.ExportModbusTableCommandFunctionId:
                     {
                         await _modbusTableExporter.ExportAsync(progress, cancellationToken);
                         return new FunctionResult();

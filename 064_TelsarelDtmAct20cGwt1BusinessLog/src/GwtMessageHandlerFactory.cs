@@ -12,6 +12,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
     using SydaRio.DtmManager.Parameter.Model;
     using Telsarel.Dtm.Common.TapApm.TapDtmComponent;
     using Act20cGwt1.BusinessLogic.ParameterExposure;
+    using Act20cGwt1.Shared.Definitions;
     using static Fdt.UserInfo;
 
     /// <summary>
@@ -123,7 +124,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                         _lockingService,
                         _cyclicUpdatesController);
 
-                case 101:
+                case DefinedConstants.UpdateStationConfigurationDialogFunctionId:
                     return new UpdateStationConfigMessageHandler(
                         _deviceCommunication,
                         _internalCommunication,
@@ -132,7 +133,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                         _dtmComponent.FrameApplication.FrameUi,
                         invokeId);
 
-                case 103:
+                case DefinedConstants.RestoreFactoryDefaultsDialogFunctionId:
                     return new RestoreFactoryDefaultsMessageHandler(
                         _deviceCommunication,
                         _eventAggregator,
@@ -151,7 +152,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                         _onlineDataset,
                         invokeId);
 
-                case 104:
+                case DefinedConstants.FirmwareUpdateFunctionId:
                     // Takes the first active protocol only. An empty protocol list throws here,
                     // before the firmware handler is created, so network data must hold at least
                     // one active protocol whenever function 104 is opened.
@@ -163,7 +164,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic
                         protocolId,
                         _onlineDataset, _communicationControllerGetter());
 
-                case 105:
+                case DefinedConstants.LocalizeDeviceFunctionId:
                     return new LocalizeDeviceUiMessageHandler(
                         _internalCommunication,
                         _dtmComponent.Logger);
