@@ -16,7 +16,7 @@ using Telsarel.Dtm.Common.TapApm.TapGui;
 
 namespace Telsarel.Dtm.Act20cGwt1.Gui
 {
-    [DtmUserInterfaceFunction(104)]
+    [DtmUserInterfaceFunction(Shared.Definitions.DefinedConstants.FirmwareUpdateFunctionId)]
     [DtmUserInterfaceFunctionControl(UiControlType.UserControl, IsModal = true)]
     public class FirmwareUpdateUiFunction : UserInterfaceFunctionBase
     {

@@ -16,7 +16,7 @@ namespace Telsarel.Dtm.Act20cGwt1.Gui
     /// <summary>
     /// Modal, online-only window that closes itself as soon as communication goes offline.
     /// </summary>
-    [DtmUserInterfaceFunction(105)]
+    [DtmUserInterfaceFunction(Shared.Definitions.DefinedConstants.LocalizeDeviceFunctionId)]
     [DtmUserInterfaceFunctionControl(UiControlType.UserControl, IsModal = true)]
     public class LocalizationUiFunction : UserInterfaceFunctionBase
     {

@@ -14,7 +14,7 @@ using Telsarel.Dtm.Common.TapApm.TapGui;
 
 namespace Telsarel.Dtm.Act20cGwt1.Gui
 {
-  [DtmUserInterfaceFunction(103)]
+  [DtmUserInterfaceFunction(Shared.Definitions.DefinedConstants.RestoreFactoryDefaultsDialogFunctionId)]
   [DtmUserInterfaceFunctionControl(UiControlType.POPUP_DIALOG, IsModal = true)]
   public class RestoreFactoryDefaultsUiFunction : UserInterfaceFunctionBase
   {

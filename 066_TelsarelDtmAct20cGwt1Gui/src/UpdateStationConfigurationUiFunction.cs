@@ -16,7 +16,7 @@ using Telsarel.Dtm.Common.TapApm.TapGui;
 
 namespace Telsarel.Dtm.Act20cGwt1.Gui
 {
-  [DtmUserInterfaceFunction(101)]
+  [DtmUserInterfaceFunction(Shared.Definitions.DefinedConstants.UpdateStationConfigurationDialogFunctionId)]
   [DtmUserInterfaceFunctionControl(UiControlType.POPUP_DIALOG, IsModal = true)]
   public class UpdateStationConfigurationUiFunction : UserInterfaceFunctionBase
   {
