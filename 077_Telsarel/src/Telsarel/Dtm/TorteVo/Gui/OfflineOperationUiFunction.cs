@@ -20,7 +20,7 @@ using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 namespace Telsarel.Dtm.TorteVo.Gui
 {
     /// <summary>
-    /// These attributes tie this class to FunctionType.OfflineOperation and mark its control as
+    /// These attributes tie this class to MenuItemIds.OfflineOperation and mark its control as
     /// WPF.
     /// </summary>
     [DtmUserInterfaceFunction((int)MenuItemIds.OfflineOperation)]
