@@ -1,35 +1,19 @@
-using System.Collections.Generic;
-using System.Linq;
-using SydaRio.DtmManager.Parameter.Dependencies;
-using SydaRio.DtmManager.Parameter.Types.Core;
-
 namespace Telsarel.Dtm.Common.BusinessLogic.Model
 {
     /// <summary>
-    /// Describes the validation rule between two or more parameters.
+    /// Typed definition whose T decides the ParameterType. T must be one of the types listed in
+    /// LookUpTables.TypeMappings.
     /// </summary>
-    public class ValidationRule
-    {
-        public string TargetParameterId { get; set; }
-        public IEnumerable<string> SourceParameterIds { get; set; }
-        public PostValidateAction Action { get; set; }
-        public bool IsOnlineRule { get; set; }
-        public bool IsOfflineRule { get; set; }
-    }
-
-    /// <summary>
-    /// ParameterDefinition that has an Enum value.
-    /// </summary>
-    public class EnumParameterDefinition : ValueParameterDefinition<EnumerationEntry>
+    public class ValueParameterDefinition<T> : ParameterDefinition
     {
         /// <summary>
-        /// Gets or sets the enum entries.
+        /// Gets or sets the default value.
         /// </summary>
         /// <value>
-        /// The enum entries.
+        /// The default value.
         /// </value>
-        public IEnumerable<EnumerationEntry> EnumEntries { get; set; }
-
+        public T DefaultValue { get; set; }
+        
         /// <summary>
         /// Gets the type of the parameter.
         /// </summary>
@@ -38,31 +22,25 @@ namespace Telsarel.Dtm.Common.BusinessLogic.Model
         /// </value>
         public override ParameterType ParameterType
         {
-            get { return ParameterType.Enumeration; }
-        }
-
-        /// <summary>
-        /// Gets a value indicating whether the enum entries contain groups.
-        /// </summary>
-        /// <value>
-        /// <c>true</c> if the enum entries contain groups; otherwise, <c>false</c>.
-        /// </value>
-        public bool ContainsGroups
-        {
             get
             {
-                // Only the first entry's tag decides; the entries are assumed to be either all
-                // grouped or all ungrouped.
-                if (EnumEntries != null && EnumEntries.Any())
-                {
-                    var tag = EnumEntries.First().Tag as EnumerationTag;
-                    if (tag != null && !string.IsNullOrEmpty(tag.GroupLabel))
-                    {
-                        return true;
-                    }
-                }
-                return false;
+                // Recomputed on every read. It is not stored.
+                return DetermineParameterType<T>();
             }
+        }
+        
+        /// <summary>
+        /// Determines the type of the parameter.
+        /// </summary>
+        /// <typeparam name="TInner">The c# type.</typeparam>
+        /// <returns>The parameter type.</returns>
+        private static ParameterType DetermineParameterType<TInner>()
+        {
+            var csharpType = typeof(TInner);
+            // The dictionary indexer throws KeyNotFoundException when T has no entry, for example
+            // a ValueParameterDefinition<short>, unless the table maps short.
+            var parameterType = LookUpTables.TypeMappings[csharpType];
+            return parameterType;
         }
     }
 }
