@@ -1,115 +1,91 @@
-using System;
-using System.Windows;
-using System.Windows.Controls;
-using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Gauges;
-using DmSdk.Dtm.UnitTest.Samples.Dpv1.Business.Dpv1.Ui.Observe;
-using DmSdk.Dtm.UnitTest.Samples.Dpv1.Business.Dpv1.Ui.Parameterisation;
+using System.Linq;
 using Fdt;
 using Cynorix.Dtm;
-using Cynorix.Dtm.CommonComponent.Contract.UserInterface;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Cynorix.Dtm.Ui;
-using SydaRio.DtmManager;
 using SydaRio.DtmManager.DtmUiMessages;
 using SydaRio.DtmManager.Gui;
 using SydaRio.DtmManager.Gui.ViewModel;
-using Telsarel.Dtm.Common.Gui.Services;
-using Telsarel.Dtm.Common.Gui.WPF.Controls.Graph;
 using Telsarel.Dtm.Common.Resources;
 
 namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
-
-    {
-    /// <summary>
-    /// This class is used to display the configuration data if existing in the observedata
-    /// </summary>
-    public class ConfigurationData
-    {
-        /// <summary>
-        /// Holds the updater used to show configuration data when the observe data contains it.
-        /// </summary>
-        public ConfigurationData(Updater configurationDataUpdater)
-        {
-            ConfigurationDataUpdater = configurationDataUpdater;
-        }
-
-        public Updater ConfigurationDataUpdater { get; }
-    }
+{
+    using Cynorix.Dtm.Ui;
+    using SydaRio.DtmManager.ParameterExposure;
 
     /// <summary>
-    /// This class is used to map a view model to a data template name.
+    /// ViewModel of the user interface function
     /// </summary>
-    public class ObservePageDataTemplateMapping : IDataTemplateMapping
+    public class ObserveUiViewModel : UiFunctionViewModelBase
     {
         /// <summary>
-        /// Maps the two observe control view models to their template keys; the mode argument is
-        /// ignored.
+        /// This id ties the custom action button to the export handler, so both must use the same
+        /// value.
         /// </summary>
-        public string GetTemplateName(object viewModel, string mode)
-        {
-            var templateName = viewModel as ProcessAlarmDataUiControlViewModel;
-            if (templateName != null)
-                return "ProcessAlarmControlDataTemplate";
+        private const int ExportChartDataActionId = 28049;
+        public bool IsClosing { get; set; }
 
-            if (viewModel is ProcessValueDataUiControlViewModel)
-                return "ProcessValueControlDataTemplate";
-
-            // Any other view model type throws, so a new control type needs its own mapping here.
-            throw new Exception();
-        }
-    }
-
-    /// <summary>
-    /// This class is used to map the ObservePageVm to the data templates made in the xaml
-    /// </summary>
-    public class ObservePageDataTemplateSelector : TemplateSelector
-    {
-        private readonly IDataTemplateMapping _dataTemplateMapping;
-
-        public ObservePageDataTemplateSelector() : this(new ObservePageDataTemplateMapping())
+        public ObserveUiViewModel() : base(OperationMode.Edit)
         {
         }
-
-        public ObservePageDataTemplateSelector(IDataTemplateMapping dataTemplateMapping)
+        protected override void CustomInitialize()
         {
-            _dataTemplateMapping = dataTemplateMapping;
+            base.CustomInitialize();
+            // Observe pages read raw data from the device, matching the data source used by the
+            // refresh timer.
+            UserInterfaceFunctionComponent.Function.SetDataSource(Cynorix.Dtm.Ui.DataSource.RawData);
         }
 
-        /// <summary>
-        /// Selects a data template
-        /// </summary>
-        /// <param name="item">The item that the template should represent</param>
-        /// <param name="container">The containing DependenyObject</param>
-        /// <returns>The correct data tempate for the given item</returns>
-        public override DataTemplate SelectTemplate(object item, DependencyObject container)
+        #region protected members
+
+        public override void HandleCustomAction(int actionId)
         {
-            // The container is cast without a check, so a container that is not a FrameworkElement
-            // throws here.
-            FrameworkElement element = (FrameworkElement) container;
-            string resourceName = string.Empty;
-
-            //Inquire the corresponding data template name in order to find the relevant data template
-            resourceName = _dataTemplateMapping.GetTemplateName(item, "Read");
-            // An empty or null name from a custom mapping falls back to the base selector.
-            if (string.IsNullOrEmpty(resourceName)) //We can't find the relevant resource by name so get the default one instead
-                return base.SelectTemplate(item, container);
-
-            // FindTemplate returns null when the key is missing or the resource is not a
-            // DataTemplate, and WPF then uses no template for the item.
-            return FindTemplate(element, resourceName);
-        }
-
-        private static DataTemplate FindTemplate(FrameworkElement fe, string resourceKey)
-        {
-            try
+            // The export only runs when the selected page is an observe page. Any other page is
+            // silently ignored.
+            if (actionId == ExportChartDataActionId)
             {
-                return (DataTemplate) fe.FindResource(resourceKey);
-            }
-            catch (Exception)
-            {
-                return null;
+                (PageSelector.SelectedNode.PageViewModel as ObservePageViewModel)?.ExportChartData();
             }
         }
+        protected override void InitializeStandardActions()
+        {
+            base.InitializeStandardActions();
+            // Clearing ApplyState removes the apply action, because this screen only shows values.
+            StandardActions.ApplyState = null;
+        }
+
+        protected override void InitializeCustomActions()
+        {
+
+            
+            CustomActions.AddActionItem(ExportChartDataActionId, C(UserInterfaceLabels.ScreenText_ExportToFile), true,
+                UserInterfaceLabels.ScreenText_ExportToFileDescription);
+           
+
+
+        }
+        #endregion
+
+        #region handle events
+
+        protected override void HandleDtmSpecificEvent(Fdt.FdtList<DtmEventMessage> eventmessages)
+        {
+            base.HandleDtmSpecificEvent(eventmessages);
+            // Going offline closes the observe screen, because it can no longer read values.
+            if (eventmessages.Any(message => message is DtmGoOfflineEventData))
+            {
+                _processingGoOfflineEvent = true;
+                UserInterfaceFunctionComponent.Function.SendCloseRequest();
+            }
+        }
+
+        public override void PerformCloseOperation(ManualDtmOperation operation, ProgressCallback progress)
+        {
+            // Set before the base close, so page updates queued during closing return early.
+            IsClosing = true;
+            base.PerformCloseOperation(operation, progress);
+        }
+       
+        #endregion
     }
-}
+    
+}     
