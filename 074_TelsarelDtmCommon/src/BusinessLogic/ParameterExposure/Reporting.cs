@@ -6,6 +6,7 @@ using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.Reporting;
 using SydaRio.DtmManager.FdtIntegration;
+using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.ParameterExposure.Reporting;
 using DtmOperationExecutionType = Cynorix.Dtm.CommonComponent.Contract.DtmOperations.DtmOperationExecutionType;
 
@@ -49,11 +50,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                 DeviceModel.OfflineDataset.CreateWorkingCopy(),
                 DeviceModel);
 
-            // Column widths are relative weights: 4 for the name, 14 for the value, 5 for the
-            // unit.
-            currentValuesReport.AddColumn((ushort)4, C("Parameter"));
-            currentValuesReport.AddColumn((ushort)14, C("Value"));
-            currentValuesReport.AddColumn((ushort)5, C("Unit"));
+            // One column each for the label, value and unit property of the parameters.
+            currentValuesReport.AddColumn(PropertyIds.Label, C("Parameter"));
+            currentValuesReport.AddColumn(PropertyIds.Value, C("Value"));
+            currentValuesReport.AddColumn(PropertyIds.Unit, C("Unit"));
 
             //do not show parameters without a label in the report
             foreach (var parameter in DeviceModel.OfflineDataset.ParameterAccess.AllParameters.Where(
@@ -91,9 +91,9 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
                 DeviceModel);
 
             // Same column layout as the offline report so the two documents line up.
-            currentValuesReport.AddColumn((ushort)4, C("Parameter"));
-            currentValuesReport.AddColumn((ushort)14, C("Value"));
-            currentValuesReport.AddColumn((ushort)5, C("Unit"));
+            currentValuesReport.AddColumn(PropertyIds.Label, C("Parameter"));
+            currentValuesReport.AddColumn(PropertyIds.Value, C("Value"));
+            currentValuesReport.AddColumn(PropertyIds.Unit, C("Unit"));
 
             //do not show parameters without a label in the report
             foreach (var parameter in DeviceModel.OnlineDataset.ParameterAccess.AllParameters.Where(
