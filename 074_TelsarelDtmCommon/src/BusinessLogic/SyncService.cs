@@ -61,7 +61,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
                 // Only parameters the online dataset reports as readable are requested, so the
                 // device is never asked for a write-only value.
                 var readableParameterIds = _deviceModel.OnlineDataset.ParameterAccess.AllParameters.OfType<OnlineValueParameter>()
-                                                       .Where(parameter => ((OnlineParameter)parameter).IsReadable)
+                                                       .Where(parameter => parameter.IsReadable)
                                                        .Select(parameter => parameter.Id);
                 // The ids of the parameters actually changed by the read are kept and later
                 // published with the device as source.
