@@ -48,8 +48,8 @@ namespace Telsarel.Dtm.Common.Gui.UiFunctions.ObserveUi
         /// </summary>
         public string GetTemplateName(object viewModel, string mode)
         {
-            var templateName = viewModel as ProcessAlarmDataUiControlViewModel;
-            if (templateName != null)
+            var alarmViewModel = viewModel as ProcessAlarmDataUiControlViewModel;
+            if (alarmViewModel != null)
                 return "ProcessAlarmControlDataTemplate";
 
             if (viewModel is ProcessValueDataUiControlViewModel)
