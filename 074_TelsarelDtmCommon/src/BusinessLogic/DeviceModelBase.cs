@@ -13,7 +13,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
     using System.Diagnostics.CodeAnalysis;
     using System.IO.Packaging;
     using System.Windows;
-    using CEUnnMap = SydaRio.DtmManager.Communication;
+    using DtmManagerCommunication = SydaRio.DtmManager.Communication;
     using EMDTMCEPara = SydaRio.DtmManager.ParameterExposure;
     using SydaRio.DtmManager.ParameterExposure;
     using Model;
@@ -60,7 +60,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
         /// [Intentionally not documented]
         /// Changes the communication provider.
         /// </summary>
-        public void ChangeCommunicationProvider(CEUnnMap.ICommunicationProvider communicationProvider)
+        public void ChangeCommunicationProvider(DtmManagerCommunication.ICommunicationProvider communicationProvider)
         {
             SetCommunicationProvider(communicationProvider);
         }
@@ -87,8 +87,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic
             // No lifetime manager is given here, so each resolve creates a new instance, unlike
             // the singletons above.
             Container.RegisterTypeIfNotYetRegistered<IHardwareInformation, HardwareInformation>();
-            Container.RegisterTypeIfNotYetRegistered<CEUnnMap.BusMappingModelBase, Modbus.ModbusBusMappingModel>();
-            Container.RegisterTypeIfNotYetRegistered<CEUnnMap.OnlineOperationBase, OnlineOperation>();
+            Container.RegisterTypeIfNotYetRegistered<DtmManagerCommunication.BusMappingModelBase, Modbus.ModbusBusMappingModel>();
+            Container.RegisterTypeIfNotYetRegistered<DtmManagerCommunication.OnlineOperationBase, OnlineOperation>();
             Container.RegisterTypeIfNotYetRegistered<IDeviceCommunication, DeviceCommunication>(new ContainerControlledLifetimeManager());
             Container.RegisterTypeIfNotYetRegistered<IComparison, Comparison>();
             Container.RegisterTypeIfNotYetRegistered<Cynorix.Dtm.IReporting, Reporting>();
@@ -101,7 +101,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic
                     DtmComponent.Functions,
                     functionId => c.Resolve<UserInterfaceConnector>().HasUiFunctionExecuted(functionId),
                     c.Resolve<IDeviceModelDefinition>(),
-                    () => c.Resolve<CEUnnMap.CommunicationProviderBase>().IsDtmOnline() ? CommunicationState.Running : CommunicationState.Stopped,
+                    () => c.Resolve<DtmManagerCommunication.CommunicationProviderBase>().IsDtmOnline() ? CommunicationState.Running : CommunicationState.Stopped,
                     c.Resolve<IEventAggregator>(),
                     DtmComponent.RuntimeInformation.UserInfo.Level), new ContainerControlledLifetimeManager());
             Container.RegisterTypeIfNotYetRegistered<ICyclicUpdatesController, CyclicUpdatesController>(new ContainerControlledLifetimeManager());
