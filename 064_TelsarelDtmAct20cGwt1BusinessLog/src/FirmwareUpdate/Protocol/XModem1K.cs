@@ -108,18 +108,18 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.FirmwareUpdate.Protocol
         /// <summary>
         /// Adds the xmodem header and inverted sequence number to data.
         /// </summary>
-        /// <param name="chopper">Number of chopper iteration</param>
-        /// <param name="sanji">data</param>
-        private static void AddXmodemHeader(byte chopper, List<byte> sanji)
+        /// <param name="packetNumber">The packet number</param>
+        /// <param name="message">The message to add the header to</param>
+        private static void AddXmodemHeader(byte packetNumber, List<byte> message)
         {
             // Start Of Text = 0x02
-            sanji.Add(Stx);
+            message.Add(Stx);
 
             // Sequence number
-            sanji.Add(chopper);
+            message.Add(packetNumber);
 
-            // chopper inverted
-            sanji.Add((byte)(255 - chopper));
+            // packet number inverted
+            message.Add((byte)(255 - packetNumber));
         }
 
         /// <summary>
