@@ -8,6 +8,7 @@ using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Workflow.RuleProcessor.
 using SydaRio.DtmManager.Parameter.Model.Parameters.ParameterAccess;
 using SydaRio.DtmManager.Parameter.Model.Parameters.Parameter;
 using SydaRio.DtmManager.Parameter.Model.Parameters;
+using SydaRio.DtmManager.Parameter.Types.Core;
 
 namespace SydaRio.DtmManager.Parameter.Dependencies
 {
@@ -124,7 +125,7 @@ namespace SydaRio.DtmManager.Parameter.Dependencies
                 // if postValidationAction has a Level Mask set, we also need to have write access 
                 // to this target of a refernece.
                 //
-                targetRestrictionRule.AddException(postValidationInfo.TargetParameterPath, new[] { 9, 11 });
+                targetRestrictionRule.AddException(postValidationInfo.TargetParameterPath, new int[] { PropertyIds.IsValid, PropertyIds.ValidationError });
 
                 //
                 // Enable WriteAccess to the target parameter(s) ONLY, all other parameters are 

@@ -85,7 +85,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy
         if (parameter == null)
           continue;
 
-        if (parameter.HasProperty(9) && !parameter.GetProperty<bool>(9))
+        if (parameter.HasProperty(PropertyIds.IsValid) && !parameter.GetProperty<bool>(PropertyIds.IsValid))
           return false;
       }
 
