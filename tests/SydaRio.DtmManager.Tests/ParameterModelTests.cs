@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
 using SydaRio.DtmManager.Globalization;
@@ -70,6 +72,20 @@ namespace SydaRio.DtmManager.Tests
             Get(workingCopy, "Speed").Value = 101;
 
             Assert.False(workingCopy.AllParametersValid());
+        }
+
+        [Fact]
+        public void ValidationTokenReadsBackOnlyTheArgumentTypesParametersWrite()
+        {
+            Func<object, object[]> roundTrip = arg =>
+            {
+                var stream = new MemoryStream();
+                new ResourceToken(ResourceToken.StandardLibraryModule, "Validation_ValueOutOfRange", arg, 100).Serialize(new BinaryWriter(stream));
+                stream.Position = 0;
+                return ResourceToken.Deserialize(new BinaryReader(stream)).Args;
+            };
+            Assert.Equal(new object[] { TimeSpan.Zero, 100 }, roundTrip(TimeSpan.Zero));
+            Assert.Throws<SerializationException>(() => roundTrip(new Version(1, 0)));
         }
 
         [Fact]

@@ -173,7 +173,7 @@ namespace SydaRio.DtmManager.Globalization
         {
             using (var memoryStream = new MemoryStream(binaryData))
             {
-                var formatter = new BinaryFormatter();
+                var formatter = new BinaryFormatter { Binder = new ArgsTypesBinder() };
                 var length = (int)formatter.Deserialize(memoryStream);
                 var args = new object[length];
                 for (var i = 0; i < length; ++i)
@@ -194,6 +194,25 @@ namespace SydaRio.DtmManager.Globalization
                         throw new ArgumentException("Each element in args argument should be serializable.", "args");
                     }
                 }
+            }
+        }
+
+        // Admits only the count and the argument types that the parameters write; any other type
+        // stops the read. Returning null keeps the formatter's own resolution of an admitted type.
+        private sealed class ArgsTypesBinder : SerializationBinder
+        {
+            private static readonly string[] AllowedTypeNames =
+            {
+                "System.Byte", "System.Int32", "System.UInt32", "System.Int64", "System.UInt64",
+                "System.Single", "System.Double", "System.DateTime", "System.TimeSpan"
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (assemblyName == null || !assemblyName.StartsWith("mscorlib", StringComparison.Ordinal) ||
+                    Array.IndexOf(AllowedTypeNames, typeName) < 0)
+                    throw new SerializationException("Unexpected type in resource token arguments: " + typeName);
+                return null;
             }
         }
     }
