@@ -1,7 +1,16 @@
+using System.Collections.Generic;
+using System.Linq;
 using Cynorix.Datatypes;
 using Cynorix.Dtm.CommonComponent.Contract;
+using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
+using Cynorix.Dtm.CommonComponent.Infrastructure;
+using Cynorix.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Cynorix.Dtm.DataAccess;
+using Cynorix.Dtm.Functions;
 using Fdt;
+using Fdt.Frame;
+using Fdt.Frame.AuditTrail;
+using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using Xunit;
 
@@ -55,6 +64,49 @@ namespace SydaRio.DtmManager.Tests
             var loaded = (IntOfflineParameter)second.OfflineDataset.ParameterAccess.GetParameter("Speed");
             Assert.Equal("Belt speed", loaded.Label.ConstantValue);
             Assert.Equal("mm/s", loaded.Unit.ConstantValue);
+        }
+
+        [Fact]
+        public void CommandFunctionEndedInItsCallbackSendsStartThenEnd()
+        {
+            var trail = new AuditTrailLog();
+            var deviceModel = new AuditedDeviceModel();
+            deviceModel.Initialize(TestDeviceModel.CreateComponent(null, new FrameApplication(null) { AuditTrail = trail }), DatasetState.NewInstance, null, null);
+
+            deviceModel.CommandFunction.BeginExecute(1, null, null, r => deviceModel.CommandFunction.EndExecute(r), null);
+
+            Assert.Equal(new[] { "FunctionStartNotification", "FunctionEndNotification" }, trail.Names);
+        }
+
+        private class AuditTrailLog : IAuditTrail
+        {
+            public readonly List<string> Names = new List<string>();
+
+            public void Notify(FdtList<AuditTrailNotification> notifications, string description, bool isOnline)
+            {
+                Names.AddRange(notifications.Select(n => n.GetType().Name));
+            }
+        }
+
+        private class AuditedDeviceModel : TestDeviceModel
+        {
+            protected override void CreateCommandFunctions()
+            {
+                SetSupportedAuditTrail(SupportedAuditTrail.Supported);
+                AddSupportedAuditTrailFunction(1, false);
+                SetFunctionInfo(new FunctionInfo { FunctionItems = new FdtList<FunctionItem> { new ExecutableFunction(1, "Reset", true, false) { Descriptor = "Reset" } } });
+                SetCommandFunction(new SyncCommand(this));
+            }
+        }
+
+        private class SyncCommand : CommandFunctionBase
+        {
+            public SyncCommand(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
+
+            protected override void ExecuteCommand(ManualDtmOperation<FunctionResult> operation, DtmOperationCancellationToken token, int functionId, FdtList<FunctionArgument> parameters, ProgressCallback progress)
+            {
+                operation.SetResult(new FunctionResult());
+            }
         }
 
         [Fact]

@@ -32,10 +32,10 @@ namespace SydaRio.DtmManager.Tests
     {
         public readonly List<string> Steps = new List<string>();
 
-        public static DtmComponent CreateComponent(IParentCommunicationChannel parentChannel = null)
+        public static DtmComponent CreateComponent(IParentCommunicationChannel parentChannel = null, Fdt.Frame.IFrameApplication frame = null)
         {
             var deviceType = new TypeConfiguration(new IdentityInfo(Guid.NewGuid().ToString(), "Test device", "Test vendor", "1.0"), new DatasetFormatId(Guid.NewGuid()), new FdtList<BusCategory>());
-            return new DtmComponent(new DtmRuntimeInformation(null, new[] { deviceType }, deviceType.Identity.Id, null), parentChannel, null);
+            return new DtmComponent(new DtmRuntimeInformation(null, new[] { deviceType }, deviceType.Identity.Id, null), parentChannel, frame);
         }
 
         protected override void CreateUiAdapter() { Steps.Add("UiAdapter"); }

@@ -39,9 +39,9 @@ namespace SydaRio.DtmManager.FdtIntegration
             var operation = new ManualDtmOperation<FunctionResult>(OperationNamePrefix + functionId.ToString(System.Globalization.CultureInfo.InvariantCulture),
                                                                    (o, t) => ExecuteCommand(o, t, functionId, parameters, progress),
                                                                    callback, asyncState);
-            _deviceModel.DtmComponent.DtmOperation.Start(CommandFunctionGroup, operation, _operationExecutionType);
             AddExecutingFunction(functionId, operation);
             SendStartFunctionNotification(functionId);
+            _deviceModel.DtmComponent.DtmOperation.Start(CommandFunctionGroup, operation, _operationExecutionType);
             return operation;
         }
 
