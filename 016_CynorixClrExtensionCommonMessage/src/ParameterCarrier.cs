@@ -112,6 +112,19 @@ namespace Cynorix.ClrExtension.Common.Messages
         /// <returns>The instance of the resolved type.</returns>
 		public static object Resolve(ParameterCarrier parameterCarrier)
 		{
+			return Resolve(parameterCarrier, typeof(object));
+		}
+
+        /// <summary>
+        /// Resolves parameter represented by the specified <paramref name="parameterCarrier"/> instance,
+        /// building it only when its carried type is the <paramref name="expectedType"/> or derives from it.
+        /// </summary>
+        /// <param name="parameterCarrier">The carrier instance that represents the parameter to be resolved.</param>
+        /// <param name="expectedType">The type the receiver declares for the parameter.</param>
+        /// <returns>The instance of the resolved type.</returns>
+        /// <exception cref="SerializationException">The carried type is not the expected one.</exception>
+		public static object Resolve(ParameterCarrier parameterCarrier, Type expectedType)
+		{
 			if (parameterCarrier == null)
 			{
 				return null;
@@ -123,7 +136,7 @@ namespace Cynorix.ClrExtension.Common.Messages
 			}
 			else
 			{
-				return parameterCarrier.Resolve();
+				return parameterCarrier.Resolve(expectedType);
 			}
 		}
 
@@ -279,6 +292,11 @@ namespace Cynorix.ClrExtension.Common.Messages
 					{
 						return null;
 					}
+					else if (!Attribute.IsDefined(knownType, typeof(DataContractAttribute)))
+					{
+						// Only data contracts are written as known types (see KnownTypesAnalyzer).
+						throw new SerializationException("Unexpected known type " + typeName + ".");
+					}
 					else
 					{
 						knownTypes.Add(knownType);
@@ -378,12 +396,17 @@ namespace Cynorix.ClrExtension.Common.Messages
         /// <summary>
         /// Resolves this instance.
         /// </summary>
+        /// <param name="expectedType">The type the receiver declares for the parameter.</param>
         /// <returns>The resolved parameter.</returns>
-		private object Resolve()
+		private object Resolve(Type expectedType)
 		{
 			object result;
 
 			Type type = TypeParser.GetType(this.ParameterType);
+			if (!expectedType.IsAssignableFrom(type))
+			{
+				throw new SerializationException("The carried type " + this.ParameterType + " is not the expected " + expectedType + ".");
+			}
 
 			if (type == typeof(byte[]))
 			{

@@ -85,6 +85,20 @@ namespace Cynorix.ClrExtension.Tests
             }
         }
 
+        [Fact]
+        public void ACarriedValueIsBuiltOnlyAsTheParameterTypeItGoesTo()
+        {
+            var table = new ManagedObjectTable(null);
+            string received = null;
+            ObjectReference target = table.AddLocalObject<Action<string>>(text => received = text);
+
+            table.LocalInvocation.InvokeMethod(target, new MethodReference(MethodType.InvokeCallback), new[] { ParameterCarrier.Create("text") });
+            InvokeResult refused = table.LocalInvocation.InvokeMethod(target, new MethodReference(MethodType.InvokeCallback), new[] { ParameterCarrier.Create(new Item()) });
+
+            Assert.Equal("text", received);
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(ExceptionInfo.Resolve(refused.Exception));
+        }
+
         /// <summary>What SurrogateProcess is for its channel: the way to its own table.</summary>
         private class TableInvocation : IGenericInvocation
         {

@@ -473,7 +473,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
       }
       else if (call.Progress != null)
       {
-        call.Progress.DynamicInvoke(ParameterCarrier.Resolve(carriers[0]), call.AsyncState);
+        call.Progress.DynamicInvoke(ParameterCarrier.Resolve(carriers[0], call.Progress.GetType().GetMethod("Invoke").GetParameters()[0].ParameterType), call.AsyncState);
       }
     }
 
@@ -566,7 +566,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
         return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
       }
 
-      return carrier.IsObjectReference ? GetOrAddRemoteObject(carrier.ResolveObjectReference()) : ParameterCarrier.Resolve(carrier);
+      return carrier.IsObjectReference ? GetOrAddRemoteObject(carrier.ResolveObjectReference()) : ParameterCarrier.Resolve(carrier, type);
     }
 
     static void CopyByRefParameters(ParameterInfo[] parameters, object[] args, IList<ParameterCarrier> byRefParameters)
@@ -579,7 +579,7 @@ namespace Cynorix.ClrExtension.Common.ObjectManagement
       int index = 0;
       foreach (ParameterInfo parameter in parameters.Where(p => p.ParameterType.IsByRef))
       {
-        args[parameter.Position] = index < byRefParameters.Count ? ParameterCarrier.Resolve(byRefParameters[index]) : null;
+        args[parameter.Position] = index < byRefParameters.Count ? ParameterCarrier.Resolve(byRefParameters[index], parameter.ParameterType.GetElementType()) : null;
         index++;
       }
     }
