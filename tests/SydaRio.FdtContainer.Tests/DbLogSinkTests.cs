@@ -54,5 +54,20 @@ namespace SydaRio.FdtContainer.Tests
             var readStatic = read.OfType<LoadStaticFunctionLogEntry>().Single();
             Assert.Equal("Functions", readStatic.ClassName);
         }
+
+        [Fact]
+        public void StoredExceptionDataOfOtherTypesIsNotRebuilt()
+        {
+            var failure = new ExceptionLogEntry(1) { Exception = new InvalidOperationException("device gone") };
+            failure.Exception.Data["firmware"] = new Version(1, 2);
+            var sink = new DatabaseLogSink();
+            sink.Initialize(_file);
+            using (sink)
+            {
+                sink.Save(failure);
+            }
+
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => new LogEntryReader().Read(_file));
+        }
     }
 }
