@@ -710,7 +710,7 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
 	}
 
 	/// <summary>
-	/// Stored in LoadDtmLogEntryTable and shaped like LoadDtmInformationLogEntryData, with one
+	/// Stored in LoadStaticFunctionLogEntryTable and shaped like LoadDtmInformationLogEntryData, with one
 	/// record per log entry keyed by EntryIndex.
 	/// </summary>
 	[Table(Name="LoadStaticFunctionLogEntryTable")]
