@@ -108,7 +108,7 @@ namespace Act20cParameterUI.Tests
         {
             var dtm = new DtmStandIn();
             dtm.Set(EParameterIdentifier.eParNe107Failure, 0);
-            dtm.Set(EParameterIdentifier.eParNe107CheckFunction, 0);
+            dtm.Set(EParameterIdentifier.eParNe107CheckFunction, 1 << 14);   // overload at AO
             dtm.Set(EParameterIdentifier.eParNe107MaintenanceRequired, 1 << 7);
             dtm.Set(EParameterIdentifier.eParNe107OutOfSpecification, 0);
             using (var frame = new Frame(new ParameterView(), dtm, "2"))
@@ -116,6 +116,7 @@ namespace Act20cParameterUI.Tests
                 var page = frame.Open("UI_TEXT_NAVIGATION_AREA_PARAMETER_ONLINE");
                 var row = Frame.All(page).OfType<MultiRadioControl>().First(r => r.ViewModelElement.Tag == "AiCabelBreak");
                 Assert.Equal("MaintenanceRequired", row.ViewModelElement.Value);
+                Assert.Equal("None", Frame.All(page).OfType<MultiRadioControl>().First(r => r.ViewModelElement.Tag == "AoSignalDeviation").ViewModelElement.Value);
 
                 row.Controls.OfType<RadioButton>().First().PerformClick();   // the failure column
                 frame.Press("Apply");

@@ -109,7 +109,7 @@ namespace Act20cParameterUI.UiDiagnosis
         }
 
         /// <summary>
-        /// Returns the bit index to use in each category word. All indices lie in 0..14, so each
+        /// Returns the bit index to use in each category word. All indices lie in 0..15, so each
         /// mask fits a ushort, and bit 6 is never returned. A value outside the enum throws,
         /// because the out parameters must be assigned on every path that returns.
         /// </summary>
@@ -130,7 +130,7 @@ namespace Act20cParameterUI.UiDiagnosis
                 case DiagnosisParameter.OutOfParameterizedRange:
                     fb = cf = mr = oos = 10;
                     break;
-                // For the three AO conditions, the function-check index is one higher than the
+                // For the four AO conditions, the function-check index is one higher than the
                 // other three. Callers must take each index from its own output and not reuse fb
                 // for every word.
                 case DiagnosisParameter.AoCableBreak:
@@ -158,7 +158,8 @@ namespace Act20cParameterUI.UiDiagnosis
                     fb = cf = mr = oos = 2;
                     break;
                 case DiagnosisParameter.AoSignalDeviation:
-                    fb = cf = mr = oos = 14;
+                    fb = mr = oos = 14;
+                    cf = 15;
                     break;
                 case DiagnosisParameter.InternalCommunicationInterrupted:
                     fb = cf = mr = oos = 3;
