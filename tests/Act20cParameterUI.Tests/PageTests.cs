@@ -348,5 +348,13 @@ namespace Act20cParameterUI.Tests
                 Assert.Empty(dtm.Writes);
             }
         }
+
+        [Fact]
+        public void WholeNumberRangeAcceptsANegativeValueInside()
+        {
+            var type = typeof(ParameterView).Assembly.GetType("Act20cParameterUI.UiParameterInput.ValidatorNumericRangeFdtDouble");
+            var validator = (SydaRio.DtmManager.DtmUi.ViewModel.IValidator)System.Activator.CreateInstance(type, -10.0, 10.0, System.Globalization.CultureInfo.InvariantCulture, 0, null);
+            Assert.True(validator.IsValid("-5"));
+        }
     }
 }

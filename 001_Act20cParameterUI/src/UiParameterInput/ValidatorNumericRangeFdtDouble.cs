@@ -30,12 +30,12 @@ namespace Act20cParameterUI.UiParameterInput
             try
             {
                 double res;
-                uint someUINT;
+                long someLONG;
 
-                // With no decimal places allowed, the input must be a plain unsigned whole number
-                // in invariant culture before range checking, so "-3", "+3" and "3.0" are rejected
-                // here even when Min is negative.
-                if ((Scale == 0)&&(!uint.TryParse(parameterValue, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out someUINT)))
+                // With no decimal places allowed, the input must be a plain whole number, with an
+                // optional leading sign, in invariant culture before range checking, so "3.0" is
+                // rejected here and "-3" is left to the range check.
+                if ((Scale == 0)&&(!long.TryParse(parameterValue, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out someLONG)))
                 {
                     ErrorText = string.Format(CurrentCulture,TextResource.TranslateText("TOOLTIP_NUMERIC_VALIDATOR_NOT_A_NUMBER"), Min, Max);
                     return false;
