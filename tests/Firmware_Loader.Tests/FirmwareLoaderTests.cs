@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Devices.FirmwareTarget;
 using Firmware_Loader.FirmwareImageInfos;
 using Firmware_Loader.Properties;
 using Firmware_Loader.SerialPortDetection;
+using Firmware_Loader.UIs;
 using Firmware_Loader.Validation;
 using Microsoft.Win32;
 using Xunit;
@@ -145,6 +148,29 @@ namespace Firmware_Loader.Tests
                 Assert.True(loader.Pump(() => loader.Device.Commands.Count(c => c == "RBL") >= 3, 5000));
                 Assert.DoesNotContain("SEF", loader.Device.Commands);
                 Assert.Empty(loader.Device.Image);
+            }
+        }
+
+        [Fact]
+        public void RetryAfterNoDeviceWasFoundKeepsThePortItOpened()
+        {
+            FirmwareTarget device = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>   // plugs the device in, then presses Retry (and OK on an error)
+            {
+                device = device ?? new FirmwareTarget();
+                Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<Button>())
+                    .FirstOrDefault(b => b.Text.Replace("&", "") == "Retry" || b.Text == "OK")?.PerformClick();
+            };
+            timer.Start();
+            using(var window = new MainWindow())
+            using(device)
+            {
+                timer.Dispose();
+                var port = ((CbxSerialPort)typeof(MainWindow).GetField("_serialPort", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window)).MySerialPort;
+                Assert.Equal(device.PortName, port.PortName);
+                Assert.True(port.IsOpen);
+                port.Close();
             }
         }
     }

@@ -497,12 +497,12 @@ namespace Firmware_Loader.UIs
             var text = Resources.ErrorComPortTitle;
             var msg = Resources.ErrorComPortText;
 
-            // Retry runs a whole new search recursively. Cancel returns the NoConnection marker.
+            // Retry runs a whole new search recursively, which opens the port it finds itself.
+            // Both answers return the NoConnection marker, so the caller opens nothing more.
             var result = MessageBox.Show(msg, text, MessageBoxButtons.RetryCancel);
             if(result == DialogResult.Retry)
                 InitSerialPort();
-            else
-                msg = Resources.NoConnection;
+            msg = Resources.NoConnection;
             return msg;
         }
 
