@@ -82,8 +82,9 @@ namespace Firmware_Loader.UIs
                 SetText2ListBox(Resources.FaP + OFDFirmware.FileName);
                 FirmwarePath.Text = OFDFirmware.FileName;
                 var result = UnzipAndDeserialize(OFDFirmware.FileName);
-                // Start becomes available only when the package is valid and the port is open.
-                ButtonStart.Enabled = result && _serialPort.MySerialPort.IsOpen;
+                // Start becomes available only when the package is valid and the port is open
+                // (no port at all when the search found none).
+                ButtonStart.Enabled = result && _serialPort.MySerialPort != null && _serialPort.MySerialPort.IsOpen;
                 if(!result)
                 {
                     SetText2ListBox(Resources.FwCorruptText);
