@@ -275,8 +275,8 @@ namespace Cynorix.ClrExtension.Common.Surrogate
 
             // With any application domain isolation mode, window creation is delegated to the
             // application domain manager and the window is not recorded in _hostWindows.
-            // ShowHostWindow must take the same branch for the same mode, because the local list
-            // would not contain the reference.
+            // ShowHostWindow and CloseDtmUserInterface must take the same branch for the same mode,
+            // because the local list would not contain the reference.
             if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
             {
                 return this._appDomainLoader.CreateHostWindow(hostWindowConfiguration, HandleUiCloseRequest, dtmUiFunction, remoteStatus);
@@ -563,6 +563,12 @@ namespace Cynorix.ClrExtension.Common.Surrogate
 
         public void CloseDtmUserInterface(HostWindowReference hostWindowReference)
         {
+            if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
+            {
+                this._appDomainLoader.CloseDtmUserInterface(hostWindowReference);
+                return;
+            }
+
             // The reference is expected to exist. The code below uses hostWindowInfo without
             // checking it for null.
             var hostWindowInfo = this._hostWindows.FirstOrDefault(it => it.WindowReference.Reference == hostWindowReference.Reference);
