@@ -388,7 +388,7 @@ namespace OEMFDTContainer.Controls
                             msgDefaultButton = MessageBoxDefaultButton.Button2;
                             break;
                         case MessageButtonsEnum.msgButtonsYesNoCancel:
-                            msgDefaultButton = MessageBoxDefaultButton.Button3;
+                            msgDefaultButton = MessageBoxDefaultButton.Button2;
                             break;
                     }
                     break;

@@ -11,6 +11,7 @@ using Fdt;
 using OEMFDTContainer.Controls.ButtonlessUi;
 using OEMFDTContainer.Controls.Project_View;
 using OEMFDTContainer.Runtime;
+using OEMFDTContainer.Runtime.Callbacks;
 using OEMFDTContainer.Runtime.DTMCatalogData;
 using Xunit;
 
@@ -126,6 +127,16 @@ namespace OEMFDTContainer.Controls.Tests
             });
             string nl = Environment.NewLine;
             Assert.Equal("V 1.0" + nl + "first" + nl + nl + "V 1.0" + nl + "second" + nl, File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void SecondDefaultButtonOfYesNoCancelIsNo()
+        {
+            var result = DTMDialog.ResultMessageEnum.msgResultNone;
+            Host.Run(() => result = new ProjectViewDialog(null, false).ShowDialog("DTM1", "Save?", "DTM", DTMDialog.MessageButtonsEnum.msgButtonsYesNoCancel,
+                DTMDialog.MessageTypeEnum.msgQuestion, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtons2, null, null),
+                form => ((Button)form.ActiveControl).PerformClick()); // Enter presses the focused default button
+            Assert.Equal(DTMDialog.ResultMessageEnum.msgResultNo, result);
         }
 
         [Fact]
