@@ -597,6 +597,7 @@ namespace Telsarel.Transformers
             else if (transactionRequest as ModbusReadHoldingRegistersRequest != null) transactionResponse = new ModbusReadHoldingRegistersResponse(communicationReference, new ushort[1]);
             else if (transactionRequest as ModbusReadInputRegistersRequest != null) transactionResponse = new ModbusReadInputRegistersResponse(communicationReference, new ushort[1]);
             else if (transactionRequest as ModbusWriteSingleCoilRequest != null) transactionResponse = new ModbusWriteSingleCoilResponse(communicationReference);
+            else if (transactionRequest as ModbusWriteSingleRegisterRequest != null) transactionResponse = new ModbusWriteSingleRegisterResponse(communicationReference);
             else if (transactionRequest as ModbusReadExceptionStatusRequest != null) transactionResponse = new ModbusReadExceptionStatusResponse(communicationReference, 0);
             else if (transactionRequest as ModbusDiagnosticsRequest != null) transactionResponse = new ModbusDiagnosticsResponse(communicationReference, 0, new ushort[1]);
             else if (transactionRequest as ModbusGetCommEventCounterRequest != null) transactionResponse = new ModbusGetCommEventCounterResponse(communicationReference, 0, 0);

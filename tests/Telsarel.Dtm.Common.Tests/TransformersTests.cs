@@ -27,6 +27,12 @@ namespace Telsarel.Dtm.Common.Tests
         }
 
         [Fact]
+        public void AnEmptyResponseIsMadeForAWriteSingleRegisterRequest()
+        {
+            Assert.IsType<ModbusWriteSingleRegisterResponse>(_transformer.CreateEmptyTransactionResponse(new ModbusWriteSingleRegisterRequest(1, 2)));
+        }
+
+        [Fact]
         public void AModbusExceptionResponseKeepsTheServiceItAnswersAndAnUnknownServiceIsRefused()
         {
             foreach (var service in new[] { ModbusServiceEnum.WriteMultipleRegisters, ModbusServiceEnum.ReadCoils })
