@@ -137,6 +137,10 @@ namespace Telsarel.Core.Tests
             host.Upload();
             var stored = host.Model.InstanceDataSource.ReadData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", null } })).Result;
             Assert.Equal("6", stored["Setpoint"]);
+            var read = new TaskCompletionSource<object>();
+            host.Model.DeviceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, ar => read.SetResult(ar.AsyncState), "read");
+            Assert.True(read.Task.Wait(5000));
+            Assert.Equal("read", read.Task.Result);
 
             host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
             host.Download();

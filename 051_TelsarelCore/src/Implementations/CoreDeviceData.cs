@@ -103,9 +103,9 @@ namespace Telsarel.Core.Implementations
         /// </returns>
         public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // The progress, callback and asyncState arguments are not passed on; the request runs
-            // inside the component's operation queue.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests));
+            // The progress argument is not passed on; the request runs inside the component's
+            // operation queue.
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), callback, asyncState);
         }
 
         /// <summary>
@@ -142,8 +142,8 @@ namespace Telsarel.Core.Implementations
         /// </returns>
         public IAsyncResult BeginWrite(FdtList<WriteRequest> writeRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // As with BeginRead, progress, callback and asyncState are not forwarded to Execute.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests));
+            // As with BeginRead, progress is not forwarded to Execute.
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), callback, asyncState);
         }
 
         /// <summary>

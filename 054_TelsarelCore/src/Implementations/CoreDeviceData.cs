@@ -43,14 +43,14 @@ namespace Telsarel.Core.Implementations
         public DataInfo EndGetDataInfo(IAsyncResult asyncResult) => DtmOperation<DataInfo>.End(asyncResult);
 
         public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
-            => _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), executionType: DtmOperationExecutionType.Queued);
+            => _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), callback, asyncState, executionType: DtmOperationExecutionType.Queued);
 
         public void CancelRead(IAsyncResult asyncResult) => DtmOperation.Cancel(asyncResult);
 
         public FdtList<ResponseInfo> EndRead(IAsyncResult asyncResult) => DtmOperation<FdtList<ResponseInfo>>.End(asyncResult);
 
         public IAsyncResult BeginWrite(FdtList<WriteRequest> writeRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
-            => _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), executionType: DtmOperationExecutionType.Queued);
+            => _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), callback, asyncState, executionType: DtmOperationExecutionType.Queued);
 
         public void CancelWrite(IAsyncResult asyncResult) => DtmOperation.Cancel(asyncResult);
 
