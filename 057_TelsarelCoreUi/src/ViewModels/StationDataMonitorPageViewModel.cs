@@ -155,7 +155,7 @@ namespace Telsarel.Core.Ui.ViewModels
                 }
 
                 StationDataListViewSource.View.Refresh();
-            }, executionType: DtmOperationExecutionType.Immediate, threadType: DtmOperationThreadType.DtmThread,
+            }, executionType: DtmOperationExecutionType.Immediate, threadType: DtmOperationThreadType.UI,
             groupName: "ReadData", callerName: "ReadData").Wait();
 
         }
