@@ -189,6 +189,11 @@ namespace Telsarel.Core.Tests
             var write = RoundTrip(new SystemBusIoLinkCallAcyclicWriteRequest { Port = 2, DevIndex = 3, SubIndex = 4, Data = new byte[] { 9 } });
             Assert.Equal((byte)4, write.SubIndex);
             Assert.Equal("03", RoundTrip(new SystemBusDeviceAddress(3)).ToString());
+
+            var parameters = new List<KeyValuePair<string, (string, string)>> { new KeyValuePair<string, (string, string)>("Setpoint", ("6", "ModuleParameter")) };
+            var group = RoundTrip(new SystemBusCyclicModuleDataReadRequest { RequestParameterIdGroupValue = parameters.GroupBy(p => p.Value.Item2, (key, g) => new SystemBusParameterIdGroup(key, g)).ToList() }).RequestParameterIdGroupValue.Single();
+            Assert.Equal("ModuleParameter", group.Key);
+            Assert.Equal(("6", "ModuleParameter"), group.Single(p => p.Key == "Setpoint").Value);
         }
 
         private static T RoundTrip<T>(T value)

@@ -68,7 +68,7 @@ namespace Telsarel.GatewayDtms.Tests
                 channel.EndConnect(channel.BeginConnect(channelId, new SytemBusConnectRequest(tag, new SystemBusDeviceAddress(2)), null, null, null, null));
                 var request = new SystemBusCyclicModuleDataReadRequest
                 {
-                    RequestParameterIdGroupValue = new[] { new KeyValuePair<string, (string, string)>("Ch0DataFormat", (null, "ModuleParameter")) }.GroupBy(p => p.Value.Item2)
+                    RequestParameterIdGroupValue = new[] { new KeyValuePair<string, (string, string)>("Ch0DataFormat", (null, "ModuleParameter")) }.GroupBy(p => p.Value.Item2, (key, group) => new SystemBusParameterIdGroup(key, group)).ToList()
                 };
                 var response = (SystemBusCyclicModuleDataReadResponse)channel.EndCommunicationRequest(
                     channel.BeginCommunicationRequest(channelId, new FdtList<Cynorix.Communication.TransactionRequest>(request), tag, null, null, null)).Single();

@@ -62,7 +62,7 @@ namespace Telsarel.Core.Communications
                    {
                         // Grouping by data group lets one request carry every parameter of a
                         // group, for example three parameters in two groups give two groups.
-                        RequestParameterIdGroupValue = requestParameterIdGroupValue.GroupBy(g => g.Value.Item2)
+                        RequestParameterIdGroupValue = requestParameterIdGroupValue.GroupBy(g => g.Value.Item2, (key, group) => new SystemBusParameterIdGroup(key, group)).ToList()
                    }
                 });
 

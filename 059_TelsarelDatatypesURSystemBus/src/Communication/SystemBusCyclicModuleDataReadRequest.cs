@@ -23,10 +23,10 @@ namespace Telsarel.Datatypes.URSystemBus.Communication
         }
 
         /// <summary>
-        /// A grouping query result as a member; it must be a type the serializer can handle.
+        /// The parameters grouped by data group, each group a type the serializer can handle.
         /// </summary>
         [DataMember(IsRequired = true)]
-        public IEnumerable<IGrouping<String, KeyValuePair<String, (String, String)>>> RequestParameterIdGroupValue;
+        public List<SystemBusParameterIdGroup> RequestParameterIdGroupValue;
 
     }
 }
