@@ -17,6 +17,7 @@ namespace Telsarel.Dtm.Act20c.Tests
             using (var module = new CmModule())
             {
                 module.SetParameter("DeviceTag", "PUMP-7");
+                module.SetParameter("AORange", 2); // 0 to 5 V
                 module.GoOnline();
 
                 module.Upload();
@@ -25,6 +26,7 @@ namespace Telsarel.Dtm.Act20c.Tests
                 Assert.Contains("Report Offline Parameters", report);
                 Assert.Contains("<td>Device Tag</td><td></td><td>PUMP-7", report);
                 Assert.Contains("<td>Hardware Version</td><td></td><td>1.2.3", report);
+                Assert.Contains("Voltage_0_5V", report);
             }
         }
 

@@ -390,9 +390,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             // members.
             return aORange switch
             {
-                AORanges.Voltage_0_10V or AORanges.Current_4_20mA or AORanges.Current_0_20mA => 0,
+                AORanges.Voltage_0_10V or AORanges.Voltage_0_5V or AORanges.Current_4_20mA or AORanges.Current_0_20mA => 0,
                 AORanges.Voltage_2_10V => -6912,
-                AORanges.Voltage_m10_10V or AORanges.Current_m20_20mA => -31795,
+                AORanges.Voltage_m10_10V or AORanges.Voltage_m5_5V or AORanges.Current_m20_20mA => -31795,
                 AORanges.Voltage_1_5V => -5184,
                 _ => throw new ArgumentOutOfRangeException(nameof(aORange)),
             };

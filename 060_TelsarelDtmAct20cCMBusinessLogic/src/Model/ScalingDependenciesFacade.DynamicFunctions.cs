@@ -259,12 +259,14 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.Model
             switch (range)
             {
                 case AORanges.Voltage_0_10V:
+                case AORanges.Voltage_0_5V:
                 case AORanges.Current_4_20mA:
                 case AORanges.Current_0_20mA:
                     return (currentValue < 0) || (currentValue > 0x7C33);
                 case AORanges.Voltage_2_10V:
                     return (currentValue < -6912) || (currentValue > 0x7C33);
                 case AORanges.Voltage_m10_10V:
+                case AORanges.Voltage_m5_5V:
                 case AORanges.Current_m20_20mA:
                     // Bipolar ranges are symmetric: the lower limit -31795 mirrors the upper limit
                     // 0x7C33.
