@@ -396,10 +396,11 @@ namespace OEMFDTContainer.Controls
                     msgDefaultButton = MessageBoxDefaultButton.Button3;
                     break;
                 case DefaultMessageButtonsEnum.msgDefaultButtonsCancel:
-                    msgDefaultButton = MessageBoxDefaultButton.Button2;
+                    // Cancel is the third button of YesNoCancel and the second of the other sets.
+                    msgDefaultButton = buttons == MessageButtonsEnum.msgButtonsYesNoCancel ? MessageBoxDefaultButton.Button3 : MessageBoxDefaultButton.Button2;
                     break;
                 case DefaultMessageButtonsEnum.msgDefaultButtonsIgnore:
-                    msgDefaultButton = MessageBoxDefaultButton.Button1;
+                    msgDefaultButton = buttons == MessageButtonsEnum.msgButtonsAbortRetryIgnore ? MessageBoxDefaultButton.Button3 : MessageBoxDefaultButton.Button1;
                     break;
                 case DefaultMessageButtonsEnum.msgDefaultButtonsNo:
                     // RetryCancel has no No button, so its first button stays the default. Every

@@ -129,14 +129,17 @@ namespace OEMFDTContainer.Controls.Tests
             Assert.Equal("V 1.0" + nl + "first" + nl + nl + "V 1.0" + nl + "second" + nl, File.ReadAllText(log));
         }
 
-        [Fact]
-        public void SecondDefaultButtonOfYesNoCancelIsNo()
+        [Theory]
+        [InlineData(DTMDialog.MessageButtonsEnum.msgButtonsYesNoCancel, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtons2, DTMDialog.ResultMessageEnum.msgResultNo)]
+        [InlineData(DTMDialog.MessageButtonsEnum.msgButtonsYesNoCancel, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtonsCancel, DTMDialog.ResultMessageEnum.msgResultCancel)]
+        [InlineData(DTMDialog.MessageButtonsEnum.msgButtonsAbortRetryIgnore, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtonsIgnore, DTMDialog.ResultMessageEnum.msgResultIgnore)]
+        public void EnterAnswersTheDefaultButtonTheDtmAsksFor(DTMDialog.MessageButtonsEnum buttons, DTMDialog.DefaultMessageButtonsEnum defaultButton, DTMDialog.ResultMessageEnum expected)
         {
             var result = DTMDialog.ResultMessageEnum.msgResultNone;
-            Host.Run(() => result = new ProjectViewDialog(null, false).ShowDialog("DTM1", "Save?", "DTM", DTMDialog.MessageButtonsEnum.msgButtonsYesNoCancel,
-                DTMDialog.MessageTypeEnum.msgQuestion, DTMDialog.DefaultMessageButtonsEnum.msgDefaultButtons2, null, null),
+            Host.Run(() => result = new ProjectViewDialog(null, false).ShowDialog("DTM1", "Save?", "DTM", buttons,
+                DTMDialog.MessageTypeEnum.msgQuestion, defaultButton, null, null),
                 form => ((Button)form.ActiveControl).PerformClick()); // Enter presses the focused default button
-            Assert.Equal(DTMDialog.ResultMessageEnum.msgResultNo, result);
+            Assert.Equal(expected, result);
         }
 
         [Fact]
