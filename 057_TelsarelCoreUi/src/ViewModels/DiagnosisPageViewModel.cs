@@ -139,7 +139,7 @@ namespace Telsarel.Core.Ui.ViewModels
 
         public override void ReadData()
         {
-            // The read happens outside the operation. Only applying the values runs on the DTM
+            // The read happens outside the operation. Only applying the values runs on the UI
             // thread.
             var result = _dataContext.ReadData(Filter.Diagnosis, Data) as ICoreParameterDataIdValue;
             var parameterData = (Data as ICoreParameterData);
@@ -171,7 +171,7 @@ namespace Telsarel.Core.Ui.ViewModels
                 // values.
                 CoreDataPropertyListViewSource.View.Refresh();
             }
-            , executionType: DtmOperationExecutionType.Immediate, threadType: DtmOperationThreadType.DtmThread,
+            , executionType: DtmOperationExecutionType.Immediate, threadType: DtmOperationThreadType.UI,
             groupName: "Diagnosis", callerName: "ReadData").Wait();
 
         }
