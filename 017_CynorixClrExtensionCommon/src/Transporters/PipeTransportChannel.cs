@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using Cynorix.ClrExtension.Common.Messages;
@@ -76,7 +79,7 @@ namespace Cynorix.ClrExtension.Common.Transporters
       Stream stream = Stream;
       try
       {
-        var formatter = new BinaryFormatter();
+        var formatter = new BinaryFormatter { Binder = new EnvelopeBinder() };
         byte[] header = new byte[4];
         while (ReadExactly(stream, header))
         {
@@ -133,6 +136,23 @@ namespace Cynorix.ClrExtension.Common.Transporters
       }
 
       return true;
+    }
+
+    /// <summary>Admits only the envelope and the binary data it carries, as SendMessage writes them.</summary>
+    private sealed class EnvelopeBinder : SerializationBinder
+    {
+      private static readonly Type[] EnvelopeTypes = { typeof(TransporterEnvelope), typeof(BinaryManager), typeof(List<byte[]>), typeof(byte[][]), typeof(byte[]) };
+
+      public override Type BindToType(string assemblyName, string typeName)
+      {
+        Type type = EnvelopeTypes.FirstOrDefault(t => t.FullName == typeName);
+        if (type == null)
+        {
+          throw new SerializationException("Unexpected type in a transported message: " + typeName);
+        }
+
+        return type;
+      }
     }
   }
 }
