@@ -106,8 +106,15 @@ namespace Cynorix.ClrExtension.Common.Messages
         public TransporterMessage Unpackage()
         {
             // A type name that cannot be resolved leaves the serializer constructor with a null
-            // type, so unpackaging fails before any XML is read.
-            DataContractSerializer serializer = new DataContractSerializer(TypeParser.GetType(_messageType));
+            // type, and one that names no transporter message is refused, so unpackaging fails
+            // before any XML is read.
+            Type messageType = TypeParser.GetType(_messageType);
+            if (messageType != null && !typeof(TransporterMessage).IsAssignableFrom(messageType))
+            {
+                throw new SerializationException("The envelope carries no transporter message: " + _messageType);
+            }
+
+            DataContractSerializer serializer = new DataContractSerializer(messageType);
 
             StringReader stringReader = null;
 
