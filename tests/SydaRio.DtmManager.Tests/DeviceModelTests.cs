@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Cynorix.Datatypes;
+using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract;
 using Cynorix.Dtm.CommonComponent.Contract.DtmOperations;
 using Cynorix.Dtm.CommonComponent.Infrastructure;
@@ -10,6 +11,7 @@ using Cynorix.Dtm.Functions;
 using Fdt;
 using Fdt.Frame;
 using Fdt.Frame.AuditTrail;
+using SydaRio.DtmManager.Communication;
 using SydaRio.DtmManager.FdtIntegration;
 using SydaRio.DtmManager.Parameter.Types.Offline;
 using Xunit;
@@ -67,15 +69,16 @@ namespace SydaRio.DtmManager.Tests
         }
 
         [Fact]
-        public void CommandFunctionEndedInItsCallbackSendsStartThenEnd()
+        public void CommandAndUploadEndedInTheirCallbackSendStartThenEnd()
         {
             var trail = new AuditTrailLog();
             var deviceModel = new AuditedDeviceModel();
             deviceModel.Initialize(TestDeviceModel.CreateComponent(null, new FrameApplication(null) { AuditTrail = trail }), DatasetState.NewInstance, null, null);
 
             deviceModel.CommandFunction.BeginExecute(1, null, null, r => deviceModel.CommandFunction.EndExecute(r), null);
+            deviceModel.OnlineOperations.BeginReadDataFromDevice(null, r => deviceModel.OnlineOperations.EndReadDataFromDevice(r), null);
 
-            Assert.Equal(new[] { "FunctionStartNotification", "FunctionEndNotification" }, trail.Names);
+            Assert.Equal(new[] { "FunctionStartNotification", "FunctionEndNotification", "FunctionStartNotification", "FunctionEndNotification" }, trail.Names);
         }
 
         private class AuditTrailLog : IAuditTrail
@@ -97,6 +100,18 @@ namespace SydaRio.DtmManager.Tests
                 SetFunctionInfo(new FunctionInfo { FunctionItems = new FdtList<FunctionItem> { new ExecutableFunction(1, "Reset", true, false) { Descriptor = "Reset" } } });
                 SetCommandFunction(new SyncCommand(this));
             }
+
+            protected override void CreateCommunicationObjects() { SetOnlineOperations(new SyncUpload(this)); }
+        }
+
+        private class SyncUpload : OnlineOperationBase
+        {
+            public SyncUpload(DeviceModelBase deviceModel) : base(deviceModel, DtmOperationExecutionType.Synchronous) { }
+
+            protected override void ReadDataFromDevice(ManualDtmOperation operation, DtmOperationCancellationToken token, ProgressCallback progress) { operation.SetCompleted(); }
+            protected override void WriteDataToDevice(ManualDtmOperation operation, DtmOperationCancellationToken token, ProgressCallback progress) { }
+            protected override void ReadDeviceStatus(ManualDtmOperation<DeviceStatus> operation, ProgressCallback progress) { }
+            protected override SupportedTransfer GetSupportedTransfers() { return default(SupportedTransfer); }
         }
 
         private class SyncCommand : CommandFunctionBase

@@ -39,10 +39,10 @@ namespace SydaRio.DtmManager.Communication
                 (manualOperation, token) => ReadDataFromDevice(manualOperation, token, progress),
                 callback, asyncState);
 
+            SendStartFunctionNotification(UploadOperationName, T("UploadParameters"), false);
+
             _deviceModel.DtmComponent.DtmOperation.Start(OnlineOperationGroup, operation,
                                                         _operationExecutionType);
-
-            SendStartFunctionNotification(UploadOperationName, T("UploadParameters"), false);
 
             return operation;
         }
@@ -87,10 +87,10 @@ namespace SydaRio.DtmManager.Communication
                 (manualOperation, token) => WriteDataToDevice(manualOperation, token, progress),
                 callback, asyncState);
 
+            SendStartFunctionNotification(DownloadOperationName, T("DownloadParameters"), true);
+
             _deviceModel.DtmComponent.DtmOperation.Start(OnlineOperationGroup, operation,
                                                         _operationExecutionType);
-
-            SendStartFunctionNotification(DownloadOperationName, T("DownloadParameters"), true);
 
             return operation;
         }
