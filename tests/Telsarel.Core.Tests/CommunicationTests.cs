@@ -137,10 +137,15 @@ namespace Telsarel.Core.Tests
             host.Upload();
             var stored = host.Model.InstanceDataSource.ReadData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", null } })).Result;
             Assert.Equal("6", stored["Setpoint"]);
-            var read = new TaskCompletionSource<object>();
-            host.Model.DeviceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, ar => read.SetResult(ar.AsyncState), "read");
-            Assert.True(read.Task.Wait(5000));
-            Assert.Equal("read", read.Task.Result);
+            Func<Func<AsyncCallback, IAsyncResult>, object> stateOf = begin =>
+            {
+                var read = new TaskCompletionSource<object>();
+                begin(ar => read.SetResult(ar.AsyncState));
+                Assert.True(read.Task.Wait(5000));
+                return read.Task.Result;
+            };
+            Assert.Equal("device", stateOf(done => host.Model.DeviceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, done, "device")));
+            Assert.Equal("instance", stateOf(done => host.Model.InstanceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, done, "instance")));
 
             host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
             host.Download();

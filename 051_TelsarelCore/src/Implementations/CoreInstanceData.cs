@@ -41,7 +41,7 @@ namespace Telsarel.Core.Implementations
         {
             // Runs exclusively on a background thread, so it cannot overlap a read or write
             // started through this class.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute(GetDataInfo, callback, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginGetDataInfo", "BeginGetDataInfo");
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute(GetDataInfo, callback, asyncState, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginGetDataInfo", "BeginGetDataInfo");
         }
 
         /// <inheritdoc />
@@ -83,7 +83,7 @@ namespace Telsarel.Core.Implementations
         public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
             // The completion callback is passed on; the caller gets the result through EndRead.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), callback, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginRead", "BeginRead");
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Read(readRequests), callback, asyncState, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginRead", "BeginRead");
         }
 
         /// <inheritdoc />
@@ -136,7 +136,7 @@ namespace Telsarel.Core.Implementations
         {
             // The callback is passed on here too; the result is read through
             // EndWrite.
-            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), callback, null, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginWrite", "BeginWrite");
+            return _coreDeviceModel.DtmComponent.DtmOperation.Execute((context, token) => Write(writeRequests), callback, asyncState, DtmOperationExecutionType.ExclusiveSync, DtmOperationThreadType.Background, "BeginWrite", "BeginWrite");
         }
 
         /// <inheritdoc />

@@ -27,9 +27,8 @@ namespace Telsarel.Core.Implementations
 
         public IAsyncResult BeginGetDataInfo(ProgressCallback progress, AsyncCallback callback, object asyncState)
         {
-            // The caller's asyncState is not passed on; null goes to the operation instead.
             return _coreDeviceModel.DtmComponent.DtmOperation.Execute(
-                GetDataInfo, callback, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginGetDataInfo", "BeginGetDataInfo");
+                GetDataInfo, callback, asyncState, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginGetDataInfo", "BeginGetDataInfo");
         }
 
         public void CancelGetDataInfo(IAsyncResult asyncResult)
@@ -44,9 +43,8 @@ namespace Telsarel.Core.Implementations
 
         public IAsyncResult BeginRead(FdtList<ReadRequest> readRequests, ProgressCallback<FdtList<ResponseInfo>> progress, AsyncCallback callback, object asyncState)
         {
-            // asyncState is dropped and null passed in its place.
             return _coreDeviceModel.DtmComponent.DtmOperation.Execute(
-                (context, token) => Read(readRequests), callback, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginRead", "BeginRead");
+                (context, token) => Read(readRequests), callback, asyncState, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginRead", "BeginRead");
         }
 
         public void CancelRead(IAsyncResult asyncResult)
@@ -63,7 +61,7 @@ namespace Telsarel.Core.Implementations
         {
             // As for reads, progress is never reported.
             return _coreDeviceModel.DtmComponent.DtmOperation.Execute(
-                (context, token) => Write(writeRequests), callback, null, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginWrite", "BeginWrite");
+                (context, token) => Write(writeRequests), callback, asyncState, DtmOperationExecutionType.Thread, DtmOperationThreadType.ShortRunningThread, "BeginWrite", "BeginWrite");
         }
 
         public void CancelWrite(IAsyncResult asyncResult)
