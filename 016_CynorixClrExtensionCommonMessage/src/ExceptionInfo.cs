@@ -122,7 +122,7 @@ namespace Cynorix.ClrExtension.Common.Messages
 		/// <summary>
 		/// Restricts deserialization to exception types and the simple data they carry.
 		/// </summary>
-		private sealed class ExceptionBinder : SerializationBinder
+		public sealed class ExceptionBinder : SerializationBinder
 		{
 			public override Type BindToType(string assemblyName, string typeName)
 			{

@@ -11,6 +11,7 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
     using System.Linq;
     using System.Runtime.Serialization.Formatters.Binary;
 
+    using Cynorix.ClrExtension.Common.Messages;
     using Cynorix.InteractionManagement.Configuration;
     using Cynorix.InteractionManagement.Logging.LogEntries;
     using Cynorix.InteractionManagement.Logging.ParameterInfos;
@@ -903,36 +904,9 @@ namespace SydaRio.FdtContainer.DbLogSinks.Database
         {
             using (var memStream = new MemoryStream(data))
             {
-                var formatter = new BinaryFormatter { Binder = new ExceptionBinder() };
+                // Admits only exception types and the simple data they carry, as SerializeException writes them.
+                var formatter = new BinaryFormatter { Binder = new ExceptionInfo.ExceptionBinder() };
                 return (Exception)formatter.Deserialize(memStream);
-            }
-        }
-
-        /// <summary>
-        /// Admits only exception types and the simple data they carry, as <see cref="SerializeException"/> writes them.
-        /// </summary>
-        private sealed class ExceptionBinder : System.Runtime.Serialization.SerializationBinder
-        {
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                var type = Type.GetType(typeName + ", " + assemblyName, false);
-                var elementType = type;
-                while (elementType != null && elementType.IsArray)
-                {
-                    elementType = elementType.GetElementType();
-                }
-
-                if (elementType != null
-                    && (elementType.IsPrimitive || elementType.IsEnum || elementType == typeof(string)
-                        || elementType == typeof(decimal) || elementType == typeof(DateTime) || elementType == typeof(TimeSpan) || elementType == typeof(Guid)
-                        || typeof(Exception).IsAssignableFrom(elementType)
-                        || elementType.FullName == "System.Collections.ListDictionaryInternal"
-                        || elementType.FullName == "System.Collections.ListDictionaryInternal+DictionaryNode"))
-                {
-                    return type;
-                }
-
-                throw new System.Runtime.Serialization.SerializationException("Unexpected type in exception data: " + typeName);
             }
         }
     }
