@@ -1,4 +1,5 @@
 using System.Linq;
+using SydaRio.DtmManager.Parameter.Types.Online;
 using Telsarel.Dtm.Act20pPriveLor.BusinessLogic.Model;
 using Telsarel.Dtm.Common.BusinessLogic.Model;
 using Xunit;
@@ -20,6 +21,8 @@ namespace Telsarel.Dtm.PriveLorTorteVo.Tests
             host.Upload();
 
             Assert.Equal(19.5f, host.Offline<float>("OutputHigh"));
+            // The date registers were never set: the date reads as empty, not as a failed read.
+            Assert.False(((OnlineValueParameter)host.Model.OnlineDataset.ParameterAccess.GetParameter("LastConfigDate")).IsInsecure);
         }
     
         [Fact]
