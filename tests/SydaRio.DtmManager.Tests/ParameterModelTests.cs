@@ -10,6 +10,7 @@ using SydaRio.DtmManager.Parameter.Model.Core.Common;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Synchronization;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.Transaction;
 using SydaRio.DtmManager.Parameter.Model.Core.Extensions.WorkingCopy;
+using SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy;
 using SydaRio.DtmManager.Parameter.Model.Types;
 using SydaRio.DtmManager.Parameter.Types.Core;
 using SydaRio.DtmManager.Parameter.Types.Offline;
@@ -54,6 +55,9 @@ namespace SydaRio.DtmManager.Tests
         public void WorkingCopyCommitsItsValuesToTheModel()
         {
             var dataset = new Dataset(null);
+            var discarded = dataset.CreateWorkingCopy(WorkingCopyPolicy.PreventChangeIfDirty, ValueSource.Unspecified);
+            Get(discarded, "Speed").Value = 7;
+            ((IDisposable)discarded).Dispose();
             var workingCopy = dataset.CreateWorkingCopy();
 
             Get(workingCopy, "Speed").Value = 42;

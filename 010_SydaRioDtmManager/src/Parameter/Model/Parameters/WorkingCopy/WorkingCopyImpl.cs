@@ -12,7 +12,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy
     /// <summary>
     /// Working copy on top of a base parameter model.
     /// </summary>
-    class WorkingCopyImpl : ParameterModelBase, IWorkingCopy
+    class WorkingCopyImpl : ParameterModelBase, IWorkingCopy, IDisposable
     {
         #region Private Fields
         private readonly DataModelWorkingCopy _workingCopy;
@@ -153,6 +153,16 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy
             return true;
         }
 
+        #endregion
+
+        #region IDisposable Members
+        /// <summary>
+        /// Discards the working copy: the policy stops listening to the base model's events.
+        /// </summary>
+        public void Dispose()
+        {
+            _policyMediator.Terminate();
+        }
         #endregion
     }
 }

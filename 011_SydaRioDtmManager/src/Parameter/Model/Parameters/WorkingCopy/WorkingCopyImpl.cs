@@ -14,7 +14,7 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy
   /// A parameter model whose reads and writes go through a private working copy of the base data
   /// model until committed.
   /// </summary>
-  internal class WorkingCopyImpl : ParameterModelBase, IWorkingCopy
+  internal class WorkingCopyImpl : ParameterModelBase, IWorkingCopy, IDisposable
   {
     private readonly DataModelWorkingCopy _workingCopy;
     private readonly RulesCollection _rules;
@@ -90,6 +90,16 @@ namespace SydaRio.DtmManager.Parameter.Model.Parameters.WorkingCopy
       }
 
       return true;
+    }
+    #endregion
+
+    #region IDisposable Members
+    /// <summary>
+    /// Discards the working copy: the policy stops listening to the base model's events.
+    /// </summary>
+    public void Dispose()
+    {
+      _policyMediator.Terminate();
     }
     #endregion
   }
