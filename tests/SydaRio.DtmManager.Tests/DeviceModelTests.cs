@@ -57,6 +57,7 @@ namespace SydaRio.DtmManager.Tests
             var speed = (IntOfflineParameter)workingCopy.ParameterAccess.GetParameter("Speed");
             speed.Label = new SydaRio.DtmManager.Globalization.ResourceToken("Belt speed");
             speed.Unit = new SydaRio.DtmManager.Globalization.ResourceToken("mm/s");
+            speed.Description = null;
             workingCopy.CommitChanges();
             first.SaveOfflineDatasetWithTransaction();
 
@@ -66,6 +67,7 @@ namespace SydaRio.DtmManager.Tests
             var loaded = (IntOfflineParameter)second.OfflineDataset.ParameterAccess.GetParameter("Speed");
             Assert.Equal("Belt speed", loaded.Label.ConstantValue);
             Assert.Equal("mm/s", loaded.Unit.ConstantValue);
+            Assert.Equal(string.Empty, loaded.Description.ConstantValue);
         }
 
         [Fact]

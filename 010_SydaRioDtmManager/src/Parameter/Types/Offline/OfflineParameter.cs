@@ -189,11 +189,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
             binaryWriter.Write(IsEditable);
             binaryWriter.Write(IsValid);
             binaryWriter.Write(Visible);
-            // WriteToken throws ArgumentNullException for a null token, so Label, Unit and
-            // Description must be set before serializing; only ValidationError may be null.
+            // WriteToken throws ArgumentNullException for a null token, so Label must be set before
+            // serializing; a missing Unit or Description is written as an empty constant token,
+            // which ReadToken reads back. Only ValidationError is written as nullable.
             WriteToken(binaryWriter, Label);
-            WriteToken(binaryWriter, Unit);
-            WriteToken(binaryWriter, Description);
+            WriteToken(binaryWriter, Unit ?? new ResourceToken(string.Empty));
+            WriteToken(binaryWriter, Description ?? new ResourceToken(string.Empty));
             WriteNullableToken(binaryWriter, ValidationError);
         }
 

@@ -70,11 +70,12 @@ namespace SydaRio.DtmManager.Parameter.Types.Offline
 			binaryWriter.Write(IsValid);
 			binaryWriter.Write(Visible);
 
-			// WriteToken throws on null, so Label, Unit and Description must all be set before
-			// serializing, even though Unit and Description are documented as possibly null.
+			// WriteToken throws on null, so Label must be set before serializing; Unit and
+			// Description may be null and are then written as an empty constant token, which
+			// ReadToken reads back.
 			WriteToken(binaryWriter, Label);
-			WriteToken(binaryWriter, Unit);
-			WriteToken(binaryWriter, Description);
+			WriteToken(binaryWriter, Unit ?? new ResourceToken(string.Empty));
+			WriteToken(binaryWriter, Description ?? new ResourceToken(string.Empty));
 
 			WriteNullable(binaryWriter, ValidationError);
 		}
