@@ -86,6 +86,17 @@ namespace Telsarel.Dtm.Common.Tests
         }
 
         [Fact]
+        public void OnlineDataUpdatesStartAgainAfterAFailedConnect()
+        {
+            var communication = new FakeInternalCommunication { FailingConnects = 1 };
+            var service = new CommonOnlineDataUpdateService<ModbusTransactionRequest, ModbusTransactionResponse>(
+                communication, 10, new FakeDeviceCommunication(), new[] { "Speed" }, new EventAggregator(), new DtmLogger());
+
+            Assert.ThrowsAny<Exception>(() => service.StartAsync().Wait());
+            Assert.True(service.StartAsync().Wait(5000));
+        }
+
+        [Fact]
         public void OfflineUiApplyStoresTheWorkingCopyAndAnnouncesTheChange()
         {
             var offline = new SpeedOfflineDataset();

@@ -42,6 +42,9 @@ namespace Telsarel.Dtm.Common.Tests
     /// <summary>The internal communication of a DTM that is connected to its device.</summary>
     internal class FakeInternalCommunication : FakeModbusConnection, IInternalCommunicationAsync<ModbusTransactionRequest, ModbusTransactionResponse>
     {
+        /// <summary>This many connects fail before one succeeds.</summary>
+        public int FailingConnects;
+
         public FakeInternalCommunication()
             : base(request => null)
         {
@@ -51,6 +54,11 @@ namespace Telsarel.Dtm.Common.Tests
 
         public Task<Guid> ConnectAsync(Func<Task> stopCommunicationCallback, Action<CommunicationState> communicationStateChanged, CancellationToken cancellationToken)
         {
+            if (FailingConnects-- > 0)
+            {
+                return Task.FromException<Guid>(new TimeoutException("No answer from the device."));
+            }
+
             return Task.FromResult(Guid.NewGuid());
         }
 

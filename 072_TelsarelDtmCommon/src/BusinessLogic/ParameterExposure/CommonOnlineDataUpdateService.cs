@@ -60,9 +60,17 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             // end of StopAsync, so StopCommunicationCallback waits until the service has stopped.
             await _semaphore.WaitAsync().ConfigureAwait(false);
 
-            // The connection is opened before the semaphore is protected by a try block, so a
-            // failing connect leaves the semaphore held and the state NotRunning.
-            _connection = await _communication.ConnectAsync(StopCommunicationCallback, null, CancellationToken.None).ConfigureAwait(false);
+            // A failing connect releases the semaphore again and leaves the state NotRunning, so
+            // StartAsync can be called once more.
+            try
+            {
+                _connection = await _communication.ConnectAsync(StopCommunicationCallback, null, CancellationToken.None).ConfigureAwait(false);
+            }
+            catch (Exception)
+            {
+                _semaphore.Release();
+                throw;
+            }
 
             try
             {
