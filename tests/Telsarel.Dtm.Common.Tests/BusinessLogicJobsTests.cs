@@ -86,14 +86,22 @@ namespace Telsarel.Dtm.Common.Tests
         }
 
         [Fact]
-        public void OnlineDataUpdatesStartAgainAfterAFailedConnect()
+        public void OnlineDataUpdatesStartAgainAfterAFailedConnectAndStopAfterTheRunningRefresh()
         {
             var communication = new FakeInternalCommunication { FailingConnects = 1 };
+            var device = new FakeDeviceCommunication();
             var service = new CommonOnlineDataUpdateService<ModbusTransactionRequest, ModbusTransactionResponse>(
-                communication, 10, new FakeDeviceCommunication(), new[] { "Speed" }, new EventAggregator(), new DtmLogger());
+                communication, 10, device, new[] { "Speed" }, new EventAggregator(), new DtmLogger());
 
             Assert.ThrowsAny<Exception>(() => service.StartAsync().Wait());
             Assert.True(service.StartAsync().Wait(5000));
+            device.Answer = new TaskCompletionSource<bool>();
+            var refreshes = device.Refreshes;
+            Wait.Until(() => device.Refreshes > refreshes);
+            var stop = service.StopAsync();
+            Assert.False(stop.Wait(200));
+            device.Answer.SetResult(true);
+            Assert.True(stop.Wait(5000));
         }
 
         [Fact]

@@ -89,16 +89,26 @@ namespace Telsarel.Dtm.Common.Tests
     internal class FakeDeviceCommunication : IDeviceCommunicationAsync
     {
         public IDeviceConnection RefreshedOver;
+        public int Refreshes;
+
+        /// <summary>While set, a refresh waits for it, as one that waits for the device's answer.</summary>
+        public TaskCompletionSource<bool> Answer;
 
         public Task<IEnumerable<string>> WriteParametersToDeviceAsync(IDeviceConnection deviceConnection, IEnumerable<string> parameterIds)
         {
             return Task.FromResult(parameterIds);
         }
 
-        public Task<IEnumerable<string>> RefreshOnlineDatasetFromDeviceAsync(IDeviceConnection deviceConnection, IEnumerable<string> parameterIds)
+        public async Task<IEnumerable<string>> RefreshOnlineDatasetFromDeviceAsync(IDeviceConnection deviceConnection, IEnumerable<string> parameterIds)
         {
             RefreshedOver = deviceConnection;
-            return Task.FromResult(parameterIds);
+            Interlocked.Increment(ref Refreshes);
+            if (Answer != null)
+            {
+                await Answer.Task;
+            }
+
+            return parameterIds;
         }
 
         public Task<IEnumerable<string>> RefreshOnlineDatasetFromDeviceAsync(IDeviceConnection deviceConnection, string parameterId)

@@ -33,6 +33,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
         private Guid? _connection;
         private readonly SemaphoreSlim _semaphore = new SemaphoreSlim(1, 1);
         private Timer _updateTimer;
+        private Task _runningUpdate = Task.CompletedTask;
 
         public CommonOnlineDataUpdateService(
             IInternalCommunicationAsync<TRequest, TResponse> communication,
@@ -116,11 +117,13 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             _updateTimer.Change(Timeout.Infinite, Timeout.Infinite);
             using (var resetEvent = new ManualResetEvent(false))
             {
-                // Dispose with a wait handle signals once all queued callbacks have finished, so
-                // no tick runs after the disconnect below.
+                // Dispose with a wait handle signals once all queued callbacks have returned; a
+                // tick returns at its first await, so the refresh it started is awaited as well
+                // (its failure is logged by the tick), and no refresh runs after the disconnect below.
                 _updateTimer.Dispose(resetEvent);
                 await resetEvent.WaitOneAsync().ConfigureAwait(false);
             }
+            await Task.WhenAny(_runningUpdate).ConfigureAwait(false);
 
             await _communication.DisconnectAsync(_connection.Value).ConfigureAwait(false);
             // _connection is set to an empty Guid rather than null, so a later StopAsync would
@@ -147,7 +150,8 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             {
                 if (_communication.CommunicationState == CommunicationState.Running)
                 {
-                    await UpdateDataAsync().ConfigureAwait(false);
+                    _runningUpdate = UpdateDataAsync();
+                    await _runningUpdate.ConfigureAwait(false);
                 }
             }
             catch (FdtConnectionAbortedException)
