@@ -79,18 +79,10 @@ namespace Telsarel.Dtm.Common.BusinessLogic.ParameterExposure
             _deviceCommunication.ReadParametersFromDevice(parameterIds);
         }
 
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Apparently no extra exception handling required.")]
         protected override void WriteParametersToDevice(IEnumerable<string> parameterIds, IWorkingCopy onlineWorkingCopy)
         {
-            try
-            {
-                _deviceCommunication.WriteParametersToDevice(parameterIds, onlineWorkingCopy);
-            }
-            catch
-            {
-                // in some specific situations it is allowed that writing to the device fails.
-                // So catch all exceptions 
-            }
+            // Write exceptions are passed on, so callers learn that a write failed.
+            _deviceCommunication.WriteParametersToDevice(parameterIds, onlineWorkingCopy);
         }
 
         protected override DtmResponseMessage HandleApplyChangesRequest(ApplyChangesRequest applyChangesRequest)
