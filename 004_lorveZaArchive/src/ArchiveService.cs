@@ -138,6 +138,13 @@ namespace lorveZa.Archive
                         Directory.CreateDirectory(subDirectory);
                     }
 
+                    // A folder entry (its name ends in a separator) has no file to write; its
+                    // folder is made above.
+                    if (entry.Name.Length == 0)
+                    {
+                        continue;
+                    }
+
                     // ExtractToFile without the overwrite flag throws if the file already exists,
                     // so extracting twice into the same folder fails on the first existing file.
                     entry.ExtractToFile(

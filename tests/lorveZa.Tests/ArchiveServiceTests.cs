@@ -29,6 +29,7 @@ namespace lorveZa.Tests
 
             var zip = Path.Combine(_root, "out", "pkg.zip");
             var info = service.ArchiveDevicePackage(zip, package, new System.Collections.Generic.List<FileInfo> { new FileInfo(notes) }, setup);
+            using (var archive = ZipFile.Open(zip, ZipArchiveMode.Update)) archive.CreateEntry("docs/");
             var target = Path.Combine(_root, "x");
             service.ExtractDevicePackage(zip, target);
 
@@ -37,6 +38,7 @@ namespace lorveZa.Tests
             Assert.Equal("A", File.ReadAllText(Path.Combine(target, info.Files.Find(f => f.EndsWith("a.dll")))));
             Assert.Equal("S", File.ReadAllText(Path.Combine(target, info.SetupExecutable)));
             Assert.Equal("N", File.ReadAllText(Path.Combine(target, info.AdditionalFiles[0])));
+            Assert.True(Directory.Exists(Path.Combine(target, "docs")));
         }
 
         [Fact]
