@@ -166,6 +166,14 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal(12.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogIn", true)[0])));
                 Assert.Equal(8.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogOut", true)[0])));
                 Assert.Equal((5.0).ToString("F1"), page.Controls.Find("MainDisplay", true)[0].Controls.Find("ValueControl", true)[0].Text);
+
+                // After one failed reply the page keeps polling and shows the next value.
+                dtm.RequestReply = "Fail";
+                for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+                dtm.RequestReply = "Success";
+                dtm.Set(EParameterIdentifier.PAUXOBSERVE_Input, 16000);
+                for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+                Assert.Equal(16.0, double.Parse(Frame.TextOf(page.Controls.Find("FdtTextControlAnalogIn", true)[0])));
             }
         }
 
@@ -301,6 +309,14 @@ namespace Act20cParameterUI.Tests
                 Assert.Equal("RedOn", light("highSate"));
                 Assert.Equal("GreenOn", light("highHighSate"));
                 Assert.Equal("GreenOn", light("lowSate"));
+
+                // After one failed reply the page keeps polling and shows the next value.
+                dtm.RequestReply = "Fail";
+                for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+                dtm.RequestReply = "Success";
+                dtm.Set(EParameterIdentifier.EParameterIdentifierAiScaledValue, 19000);
+                for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+                Assert.Equal("RedOn", light("highHighSate"));
             }
 
             dtm = new DtmStandIn();   // the limits read, the process value does not

@@ -254,10 +254,10 @@ namespace Act20cParameterUI.UiObserve
             try
             {
                 // Each flag marks a request in flight. It is set when the request is sent and
-                // cleared only by a successful reply in OnDtmAccessUpdateUi, so the 200 ms timer
-                // sends a new request of a kind only after the previous one has been answered. If
-                // the call throws COMException or the reply reports Fail, the flag stays set and
-                // that kind is not requested again until Deactivate clears it.
+                // cleared by its reply in OnDtmAccessUpdateUi, so the 200 ms timer sends a new
+                // request of a kind only after the previous one has been answered. If the call
+                // throws COMException, the flag stays set and that kind is not requested again
+                // until Deactivate clears it.
                 if (HasReadInputData == false)
                 {
                     HasReadInputData = true;
@@ -302,6 +302,7 @@ namespace Act20cParameterUI.UiObserve
                 if (String.Compare(updateUiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     PageState = ParameterState.InvalidValue;
+                    HasReadInputData = false;
                 }
                 else
                 {
@@ -321,6 +322,7 @@ namespace Act20cParameterUI.UiObserve
                 if (String.Compare(updateUiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     PageState = ParameterState.InvalidValue;
+                    HasReadOutputData = false;
                 }
                 else
                 {
@@ -335,6 +337,7 @@ namespace Act20cParameterUI.UiObserve
                 if (String.Compare(updateUiArgs.Details.ToString(), "Fail", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     PageState = ParameterState.InvalidValue;
+                    HasReadObserveData = false;
                     return;
                 }
 

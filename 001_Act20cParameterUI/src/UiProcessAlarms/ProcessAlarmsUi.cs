@@ -112,9 +112,9 @@ namespace Act20cParameterUI.UiProcessAlarms
             try
             {
                 // Each flag stays set while its request is outstanding, so a 250 ms tick never
-                // queues a second request of the same kind. The flag is cleared only by a
-                // successful reply or by Deactivate, so after a "Fail" reply or a COMException
-                // that request is not sent again until the page is deactivated.
+                // queues a second request of the same kind. The flag is cleared by the reply or
+                // by Deactivate, so after a COMException that request is not sent again until
+                // the page is deactivated.
                 if (!HasReadInputData)
                 {
                     HasReadInputData = true;
@@ -223,6 +223,7 @@ namespace Act20cParameterUI.UiProcessAlarms
                 if (InputReplyFailed)
                 {
                     UpdateAvailabilty(false);
+                    HasReadInputData = false;
                     return;
                 }
 
@@ -239,6 +240,7 @@ namespace Act20cParameterUI.UiProcessAlarms
                 if (ObserveReplyFailed)
                 {
                     UpdateAvailabilty(false);
+                    HasReadObserveData = false;
                     return;
                 }
 
