@@ -68,6 +68,9 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 			// through lockedByUser.
 			try
 			{
+				// block this instance
+				m_lockAccessMutex.WaitOne();
+
 				// Check if record is already locked
 				if(this.LockId != Guid.Empty)
 				{
@@ -79,9 +82,6 @@ namespace SydaRio.FdtContainer.Fdt12xDbAdapter
 					
 					throw (new WriteLocksHeldException(message));
 				}
-
-				// block this instance
-				m_lockAccessMutex.WaitOne();
 
 				// A fresh Guid per acquisition, and ReleaseWriteLock accepts only this value.
 				lockId = Guid.NewGuid();

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using OEMFDTContainer.Runtime;
 using SydaRio.FdtContainer.Fdt12xDbAdapter;
 using SydaRio.FdtContainer.Fdt12xDbAdapter.Callbacks;
@@ -156,7 +158,24 @@ namespace SydaRio.FdtContainer.Tests
                 Assert.True(theirs.Lock(second, out lockedBy));
                 theirs.SaveEngineeringData("dtm", new byte[] { 2 });
                 Assert.Equal(new byte[] { 2 }, mine.LoadEngineeringData("dtm"));
+                root.SaveProject(project.ProjectID);
                 project.Dispose();
+
+                // Two users lock the unlocked project at the same time: only one of them gets it.
+                UserInformation[] others;
+                IProjectRecord one = adapter.GetProjectRecord(Path.Combine(_dir, "plant.xml"), _user, DataAccessModeEnum.DataAccessModeReadOnly, out others);
+                IProjectRecord two = adapter.GetProjectRecord(Path.Combine(_dir, "plant.xml"), second, DataAccessModeEnum.DataAccessModeReadOnly, out others);
+                for (int i = 0; i < 200; i++)
+                {
+                    var start = new Barrier(2);
+                    Task<bool> other = Task.Run(() => { start.SignalAndWait(); return two.Lock(second, out _); });
+                    start.SignalAndWait();
+                    Assert.NotEqual(one.Lock(_user, out lockedBy), other.Result);
+                    one.Unlock();
+                    two.Unlock();
+                }
+                one.Dispose();
+                two.Dispose();
             }
         }
     }
