@@ -276,10 +276,11 @@ namespace Cynorix.ClrExtension.Common.Surrogate
             // With any application domain isolation mode, window creation is delegated to the
             // application domain manager and the window is not recorded in _hostWindows.
             // ShowHostWindow and CloseDtmUserInterface must take the same branch for the same mode,
-            // because the local list would not contain the reference.
+            // because the local list would not contain the reference. For the same reason its close
+            // request is relayed straight to the given handler, not looked up by HandleUiCloseRequest.
             if (this._appDomainConfiguration.AppDomainCreationMode != AppDomainCreationMode.Off)
             {
-                return this._appDomainLoader.CreateHostWindow(hostWindowConfiguration, HandleUiCloseRequest, dtmUiFunction, remoteStatus);
+                return this._appDomainLoader.CreateHostWindow(hostWindowConfiguration, windowReference => this._remoteInvocation.InvokeMethod(closeRequestHandler, new MethodReference(MethodType.SynchronousMethod), new[] { ParameterCarrier.Create(windowReference) }), dtmUiFunction, remoteStatus);
             }
 
             IStandardActions standardActions = null;
