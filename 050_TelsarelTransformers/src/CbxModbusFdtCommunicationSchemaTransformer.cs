@@ -1477,6 +1477,12 @@ namespace Telsarel.Transformers
                     return TypeOfTransactionResponse.Normal;
                 }
 
+                var modbusExceptionResponse = rootElement.Descendants(NsModbusCommunication + "ModbusExceptionRsp").FirstOrDefault();
+                if (modbusExceptionResponse != null)
+                {
+                    return TypeOfTransactionResponse.Normal;
+                }
+
                 var privateModbusResponse = rootElement.Descendants(NsModbusCommunication + "PrivateModbusRsp").FirstOrDefault();
                 if (privateModbusResponse != null)
                 {

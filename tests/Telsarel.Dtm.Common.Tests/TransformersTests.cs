@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Cynorix.Communication.Modbus;
 using Cynorix.Dtm.Network.Modbus;
+using Fdt.Transformers;
 using Telsarel.Transformers;
 using Xunit;
 
@@ -41,6 +42,7 @@ namespace Telsarel.Dtm.Common.Tests
                 var response = Assert.IsType<ModbusExceptionResponse>(_transformer.CreateTransactionResponseFromXml(xml));
                 Assert.Equal(service, response.ModbusService);
                 Assert.Equal((byte)3, response.ModbusExceptionCode);
+                Assert.Equal(TypeOfTransactionResponse.Normal, _transformer.GetTypeOfTransactionResponse(xml));
             }
 
             var unknown = _transformer.CreateTransactionResponseXml(new ModbusExceptionResponse(Guid.NewGuid(), ModbusServiceEnum.ReadCoils, 3))
