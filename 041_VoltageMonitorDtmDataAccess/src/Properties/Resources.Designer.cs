@@ -104,7 +104,7 @@ namespace VoltageMonitor.Dtm.DataAccess.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The value „{0}“ must not be smaller than {1} as a limit difference to „{2}“ and „{3}“..
+        ///   Looks up a localized string similar to The value „{1}“ must not be smaller than {0} as a limit difference to „{2}“..
         /// </summary>
         internal static string UpperAndLowerLimitDifferenceValidationMessage {
             get {
