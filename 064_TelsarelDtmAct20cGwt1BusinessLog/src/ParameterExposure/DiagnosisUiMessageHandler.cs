@@ -507,10 +507,10 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
                return StatusFlag.Maintenance;
             case NE107PrimDiagStatus.Failure_Signal:
             case NE107PrimDiagStatus.Failure_NoSignal:
-               return StatusFlag.FunctionCheck;
+               return StatusFlag.Failure;
             case NE107PrimDiagStatus.FunctionCheck_Signal:
             case NE107PrimDiagStatus.FunctionCheck_NoSignal:
-               return StatusFlag.Failure;
+               return StatusFlag.FunctionCheck;
             case NE107PrimDiagStatus.OutOfSpecification_Signal:
             case NE107PrimDiagStatus.OutOfSpecification_NoSignal:
                return StatusFlag.OutOfSpecification;
