@@ -19,6 +19,13 @@ namespace Telsarel.Dtm.Act20c.Tests
                 module.SetParameter("DeviceTag", "PUMP-7");
                 module.SetParameter("AORange", 2); // 0 to 5 V
                 module.GoOnline();
+                // The frame sets the node id, an offline change not yet sent: closing the offline screen online offers to send it.
+                module.Dtm.NetworkData.SetAddressInfo(new Cynorix.Dtm.Network.AddressInfo(Telsarel.CANopen.DataTypes.CanOpenInfo.ProtocolGuid) { DeviceAddresses = new Fdt.FdtList<Cynorix.Dtm.Network.DeviceAddress>(
+                    new Cynorix.Dtm.Network.DeviceAddress<Telsarel.CANopen.DataTypes.Dtm.Network.CanOpenDeviceAddress>(0, new Telsarel.CANopen.DataTypes.Dtm.Network.CanOpenDeviceAddress(CmModule.NodeId))) });
+                var offlineUi = Guid.NewGuid();
+                module.Dtm.UserInterfaceConnector.RegisterUserInterface(8, offlineUi);
+                module.Dtm.UserInterfaceConnector.UnregisterUserInterface(offlineUi);
+                Assert.Contains(Telsarel.Dtm.Common.Resources.StyleGuideTextResources.ParameterizeMessageBox_DataSetChanged_Message, module.Frame.Messages);
 
                 module.Upload();
 

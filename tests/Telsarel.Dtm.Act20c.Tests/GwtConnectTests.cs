@@ -23,6 +23,9 @@ namespace Telsarel.Dtm.Act20c.Tests
                 host.Device.HoldingRegisters[0x802C] = 5020;     // TCP port
 
                 host.GoOnline();
+                // The address the frame set is an offline change not yet sent: closing the offline screen online offers to send it.
+                host.Part<Telsarel.Dtm.Common.BusinessLogic.ParameterExposure.IUiMessageHandlerFactory>("MessageHandlerFactory").CreateUiMessageHandler(8, Guid.NewGuid()).Unregister();
+                Assert.Contains(Telsarel.Dtm.Common.Resources.StyleGuideTextResources.ParameterizeMessageBox_DataSetChanged_Message, host.Frame.Messages);
                 Assert.True(host.Core.OnlineOperations.ReadDataFromDeviceAsync(new Progress<ProgressInfo>(), CancellationToken.None).Wait(TimeSpan.FromSeconds(30)));
 
                 var offline = host.Offline.ParameterAccess;

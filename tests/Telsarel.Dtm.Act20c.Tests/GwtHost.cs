@@ -20,7 +20,7 @@ namespace Telsarel.Dtm.Act20c.Tests
 {
     /// <summary>
     /// The gateway DTM as the runtime creates it, under the Modbus TCP communication DTM (its parent channel),
-    /// in front of a Modbus TCP slave on 127.0.0.1 that identifies as the gateway.
+    /// in front of a Modbus TCP slave on 127.0.0.1 that identifies as the gateway, in a frame that answers message boxes with OK.
     /// </summary>
     internal sealed class GwtHost : IDisposable
     {
@@ -46,7 +46,7 @@ namespace Telsarel.Dtm.Act20c.Tests
             var deviceTypes = DtmRuntime.GetDeviceTypes(configuration);
             RuntimeInformation = new DtmRuntimeInformation(((Telsarel.Dtm.Act20cGwt1.Configuration.DtmConfiguration)configuration).DtmIdentity, deviceTypes,
                 deviceTypes[0].Identity.Id, new UserInfo("user", UserLevel.Administrator));
-            Component = new DtmComponent(RuntimeInformation, new DtmDataset(), new FrameApplication(null));
+            Component = new DtmComponent(RuntimeInformation, new DtmDataset(), Frame);
             Model = new Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModel();
             Model.Initialize(Component, DatasetState.New, new FdtList<ChangedTopologyNodes>(), null);
             var modbusTcp = new BusCategory(ModbusTCPInfo.ProtocolId, "Modbus TCP", BusCategory.CategoryType.Slave);
@@ -65,6 +65,8 @@ namespace Telsarel.Dtm.Act20c.Tests
         public void GoOnline() => Core.CommunicationController.StartCommunication(Cynorix.Dtm.ConnectMode.Normal);
 
         public ModbusRegisterDevice Device { get; } = new ModbusRegisterDevice(0);
+
+        public MessageBoxFrame Frame { get; } = new MessageBoxFrame();
 
         public ModbusTcpSlave Slave { get; }
 

@@ -71,9 +71,9 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic.ParameterExposure
         {
             _commonOfflineUiMessageHandler.Unregister();
 
-            // The store prompt appears only when no communication is running and the instance data
+            // The store prompt appears only when communication is running and the instance data
             // is marked as modified; otherwise closing just unregisters.
-            if (_communicationStateGetter() == CommunicationState.Stopped
+            if (_communicationStateGetter() == CommunicationState.Running
                 && _instanceData.ModifiedInDtm == ModificationInDtm.Modified)
             {
                 try

@@ -98,9 +98,9 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
             // Unregister event handler
             _eventAggregator.ConnectionStateChanged -= HandleConnectionStateChanged;
 
-            // Only an offline session with unsent changes leads to the question; when online or
+            // Only an online session with unsent changes leads to the question; when offline or
             // unmodified, closing writes nothing.
-            if (_communicationStateGetter.Invoke() == CommunicationState.Stopped && _instanceData.ModifiedInDtm == Cynorix.Dtm.DataAccess.ModificationInDtm.Modified)
+            if (_communicationStateGetter.Invoke() == CommunicationState.Running && _instanceData.ModifiedInDtm == Cynorix.Dtm.DataAccess.ModificationInDtm.Modified)
             {
                 // Wait blocks the calling thread until the user answers and any transfer ends; a
                 // failure is logged and Unregister still returns normally.
