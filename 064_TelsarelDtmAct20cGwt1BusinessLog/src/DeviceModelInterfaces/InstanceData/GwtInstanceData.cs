@@ -60,7 +60,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.DeviceModelInterfaces.InstanceDa
                 }
 
                 this._modifiedInDtm = value;
-                // The flag sent is true only for YesOnline; every other state is sent as false.
+                // The flag sent is true only for Modified; every other state is sent as false.
                 this.ModifiedInDtmChanged?.Invoke(this._dtmSystemTag,
                     this._modifiedInDtm == ModificationInDtm.Modified);
             }
