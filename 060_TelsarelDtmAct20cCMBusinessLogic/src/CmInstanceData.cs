@@ -51,7 +51,7 @@ namespace Telsarel.Dtm.Act20cCM.BusinessLogic
                 }
 
                 _modificationInDtm = value;
-                // The event carries the system tag and true only for Changed; any other state
+                // The event carries the system tag and true only for Modified; any other state
                 // reports false.
                 ModifiedInDtmChanged?.Invoke(_dtmSystemTag, _modificationInDtm == ModificationInDtmEnum.Modified);
             }
