@@ -108,7 +108,7 @@ namespace Cynorix.ClrExtension.Common.Messages
 		/// <summary>
 		/// Restricts deserialization to the list of byte arrays written by this class.
 		/// </summary>
-		private sealed class ByteListBinder : SerializationBinder
+		public sealed class ByteListBinder : SerializationBinder
 		{
 			public override Type BindToType(string assemblyName, string typeName)
 			{

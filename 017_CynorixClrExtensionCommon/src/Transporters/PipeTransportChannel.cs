@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
@@ -138,20 +136,27 @@ namespace Cynorix.ClrExtension.Common.Transporters
       return true;
     }
 
-    /// <summary>Admits only the envelope and the binary data it carries, as SendMessage writes them.</summary>
+    /// <summary>
+    /// Admits only the envelope and its binary manager, as SendMessage writes them; the binary data they
+    /// carry is left to the binary manager's own binder.
+    /// </summary>
     private sealed class EnvelopeBinder : SerializationBinder
     {
-      private static readonly Type[] EnvelopeTypes = { typeof(TransporterEnvelope), typeof(BinaryManager), typeof(List<byte[]>), typeof(byte[][]), typeof(byte[]) };
+      private readonly SerializationBinder _binaryDataBinder = new BinaryManager.ByteListBinder();
 
       public override Type BindToType(string assemblyName, string typeName)
       {
-        Type type = EnvelopeTypes.FirstOrDefault(t => t.FullName == typeName);
-        if (type == null)
+        if (typeName == typeof(TransporterEnvelope).FullName)
         {
-          throw new SerializationException("Unexpected type in a transported message: " + typeName);
+          return typeof(TransporterEnvelope);
         }
 
-        return type;
+        if (typeName == typeof(BinaryManager).FullName)
+        {
+          return typeof(BinaryManager);
+        }
+
+        return _binaryDataBinder.BindToType(assemblyName, typeName);
       }
     }
   }
