@@ -12,7 +12,7 @@ namespace Telsarel.Dtm.Common.BusinessLogic.CanOpen.ParameterMapping
     /// This class is the base class used for providing 
     /// all sdo data information for behaviour describing automation component devices.
     /// </summary>
-    public partial class CanOpenParameterMappingBase : IComparer<CanOpenParameterMappingBase>, IEquatable<CanOpenParameterMappingBase>
+    public class CanOpenParameterMappingBase : IComparer<CanOpenParameterMappingBase>, IEquatable<CanOpenParameterMappingBase>
     {
         /// <summary>
         /// Initializes a new instance of the CanOpenParameterMappingBase class.
