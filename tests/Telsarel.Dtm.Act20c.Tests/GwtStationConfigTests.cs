@@ -24,6 +24,8 @@ namespace Telsarel.Dtm.Act20c.Tests
                 host.Device.HoldingRegisters[0x8050] = (ushort)NE107PrimDiagStatus.FunctionCheck_Signal;
                 host.GoOnline();
                 var invokeId = Guid.NewGuid();
+                // The diagnosis screen may be closed before its init request ran.
+                host.Part<IUiMessageHandlerFactory>("MessageHandlerFactory").CreateUiMessageHandler(4, invokeId).Unregister();
                 var diagnosis = host.Part<IUiMessageHandlerFactory>("MessageHandlerFactory").CreateUiMessageHandler(4, invokeId);
                 var items = ((DiagnosisInitResponse)diagnosis.ProcessMessageAsync(new DiagnosisInitRequest(invokeId), CancellationToken.None).Result)
                     .GwtDiagnosisData.DiagnosisInfo.DiagnosisItems.ToDictionary(i => i.Id, i => i.ConfiguredStatusFlag);

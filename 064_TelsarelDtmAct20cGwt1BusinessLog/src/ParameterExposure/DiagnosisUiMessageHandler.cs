@@ -321,7 +321,7 @@ namespace Telsarel.Dtm.Act20cGwt1.BusinessLogic.ParameterExposure
       {
          UnregisterEventHandler();
          _updateHandle.Dispose();
-         _communicationHandle.Dispose();
+         _communicationHandle?.Dispose();
       }
 
       private DeviceDiagnosisInfo GetDiagnosisInfo(IParameterAccess parameterAccess, StationDiagnosisInfo stationDiagnosisInfo)
