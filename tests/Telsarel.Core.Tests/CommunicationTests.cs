@@ -8,6 +8,7 @@ using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using Cynorix.Communication;
 using Cynorix.Communication.Modbus;
+using Cynorix.Datatypes;
 using Cynorix.Dtm;
 using Cynorix.Dtm.CommonComponent.Contract.Configuration;
 using Cynorix.Dtm.DataAccess;
@@ -146,6 +147,11 @@ namespace Telsarel.Core.Tests
             };
             Assert.Equal("device", stateOf(done => host.Model.DeviceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, done, "device")));
             Assert.Equal("instance", stateOf(done => host.Model.InstanceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, done, "instance")));
+
+            // A write with an unknown id after a known one fails and leaves the known value as it was.
+            var writeRequests = new FdtList<WriteRequest>(new WriteRequest("Setpoint", new StringValue("9")), new WriteRequest("Unknown", new StringValue("9")));
+            Assert.Null(host.Model.DeviceData.EndWrite(host.Model.DeviceData.BeginWrite(writeRequests, null, null, null)));
+            Assert.Equal("6", host.Model.CoreData.CoreDataProperties["Setpoint"].Value);
 
             host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
             host.Download();

@@ -249,11 +249,13 @@ namespace Telsarel.Core.Implementations
         /// <returns>FdtList&lt;ResponseInfo&gt;.</returns>
         private FdtList<ResponseInfo> Write(IReadOnlyCollection<WriteRequest> writeRequests)
         {
+            var earlierValues = new Dictionary<string, string>();
             try
             {
                 // Values are stored as strings through Convert.ToString before the device write,
-                // so the device receives the updated parameter set; an unknown DataId throws here
-                // and the whole write returns null with nothing sent.
+                // so the device receives the updated parameter set; an unknown DataId throws here,
+                // before any value is assigned, and the whole write returns null with nothing sent.
+                writeRequests.ForEach(w => earlierValues[w.DataId] = _coreDeviceModel.CoreData.CoreDataProperties[w.DataId].Value);
                 writeRequests.ForEach(w => _coreDeviceModel.CoreData.CoreDataProperties[w.DataId].Value = Convert.ToString(w.DataValue.Value));
 
                 // Write data to device.
@@ -277,6 +279,7 @@ namespace Telsarel.Core.Implementations
             catch (Exception ex)
             {
                 Logger.Error(ex, nameof(Write));
+                earlierValues.ForEach(e => _coreDeviceModel.CoreData.CoreDataProperties[e.Key].Value = e.Value);
                 return null;
             }
         }

@@ -114,11 +114,12 @@ namespace Telsarel.Core.Implementations
 
         private FdtList<ResponseInfo> Write(IReadOnlyCollection<WriteRequest> writeRequests)
         {
+            var earlierValues = new Dictionary<string, string>();
             try
             {
-                // Throws KeyNotFoundException for a DataId missing from CoreDataProperties; the
-                // catch then returns null, and values already assigned for earlier requests stay
-                // stored without being pushed to the device.
+                // Throws KeyNotFoundException for a DataId missing from CoreDataProperties before
+                // any value is assigned; on any failure the catch puts the earlier values back.
+                writeRequests.ForEach(w => earlierValues[w.DataId] = _coreDeviceModel.CoreData.CoreDataProperties[w.DataId].Value);
                 writeRequests.ForEach(w => _coreDeviceModel.CoreData.CoreDataProperties[w.DataId].Value = Convert.ToString(w.DataValue.Value));
 
                 var ioResources = _coreDeviceModel.OnlineOperations.BeginWriteDataToDevice((info, state) => { }, ar => { }, _coreDeviceModel.CoreData);
@@ -138,6 +139,7 @@ namespace Telsarel.Core.Implementations
             catch (Exception exception)
             {
                 Logger.Error(exception, nameof(Write));
+                earlierValues.ForEach(e => _coreDeviceModel.CoreData.CoreDataProperties[e.Key].Value = e.Value);
                 return null;
             }
         }
