@@ -176,6 +176,10 @@ namespace Telsarel.Core.Tests
 
             // The module drops the connection, so it answers the write with an error.
             station.EndDisconnect(station.BeginDisconnect(null, host.Communication.DisconnectRequest, null, null, null));
+            var setpoint = host.Model.CoreData.CoreDataProperties["Setpoint"].Value;
+            Assert.Null(host.Model.DeviceData.EndWrite(host.Model.DeviceData.BeginWrite(new FdtList<WriteRequest>(new WriteRequest("Setpoint", new StringValue("9"))), null, null, null)));
+            Assert.Equal(setpoint, host.Model.CoreData.CoreDataProperties["Setpoint"].Value);
+            Assert.Null(host.Model.DeviceData.EndRead(host.Model.DeviceData.BeginRead(new FdtList<ReadRequest>(new ReadRequest("Setpoint")), null, null, null)));
             host.Model.InstanceDataSource.WriteData(new CoreParameterDataIdValue(new Dictionary<string, string> { { "Setpoint", "11" } })).Wait();
 
             Assert.ThrowsAny<Exception>(() => host.Download());

@@ -90,10 +90,14 @@ namespace Telsarel.Core.Implementations
             {
                 var responses = new FdtList<ResponseInfo>();
 
-                var ioResources = _coreDeviceModel.OnlineOperations.BeginReadDataFromDevice((info, state) => { }, ar => { }, _coreDeviceModel.CoreData);
+                var frameData = _coreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.ReadableOnly);
+                var ioResources = _coreDeviceModel.OnlineOperations.BeginReadDataFromDevice((info, state) => { }, ar => { }, frameData);
                 // Blocks the queued operation's thread until the device read finishes, so the
                 // responses below are built from freshly refreshed values.
                 Task.Factory.FromAsync(ioResources, _coreDeviceModel.OnlineOperations.EndReadDataFromDevice).Wait();
+                // A failed device read leaves ParameterDetails null.
+                if (frameData.ParameterDetails == null)
+                    throw new Exception("Read data error");
 
                 // Requests whose DataId is not in CoreDataProperties are silently dropped, so the
                 // response list can be shorter than the request list; an empty request list still
@@ -122,8 +126,12 @@ namespace Telsarel.Core.Implementations
                 writeRequests.ForEach(w => earlierValues[w.DataId] = _coreDeviceModel.CoreData.CoreDataProperties[w.DataId].Value);
                 writeRequests.ForEach(w => _coreDeviceModel.CoreData.CoreDataProperties[w.DataId].Value = Convert.ToString(w.DataValue.Value));
 
-                var ioResources = _coreDeviceModel.OnlineOperations.BeginWriteDataToDevice((info, state) => { }, ar => { }, _coreDeviceModel.CoreData);
+                var frameData = _coreDeviceModel.CoreData.GetParameterDataIdAndValues(Filter.WritableOnly);
+                var ioResources = _coreDeviceModel.OnlineOperations.BeginWriteDataToDevice((info, state) => { }, ar => { }, frameData);
                 Task.Factory.FromAsync(ioResources, _coreDeviceModel.OnlineOperations.EndWriteDataToDevice).Wait();
+                // A failed device write leaves ParameterDetails null.
+                if (frameData.ParameterDetails == null)
+                    throw new Exception("Write data error");
 
                 var readRequests = new FdtList<ReadRequest>();
                 readRequests.AddRange(writeRequests.Select(w => new ReadRequest(w.DataId)));
