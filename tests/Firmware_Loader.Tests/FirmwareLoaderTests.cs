@@ -139,6 +139,22 @@ namespace Firmware_Loader.Tests
         }
 
         [Fact]
+        public void StatusQueryUnansweredAfterTheUploadIsShownAsAnError()
+        {
+            using(var loader = new Loader(device => device.Log += line => device.Silent |= line.StartsWith("EOT: ")))
+            {
+                Assert.True(loader.Load(Wfi.Make("swi-0003536-i.bin", Image(2500))));
+                loader.Call("ButtonStart_Click", null, null);
+                Assert.True(loader.Pump(loader.CloseMessageBox, 40000), string.Join(",", loader.Device.Commands)); // "Error! ..." after VNF and GDS time out
+                loader.Pump(() => false, 500);
+
+                Assert.Equal(new[] { "GDS", "GDSV", "SEF", "GDS", "SFU", "VNF", "GDS" }, loader.Device.Commands);
+                var status = (ListBox)typeof(MainWindow).GetField("ListBoxStatus", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader.Window);
+                Assert.DoesNotContain(status.Items.Cast<string>(), line => line.StartsWith("Update successfully"));
+            }
+        }
+
+        [Fact]
         public void DeviceInErrorIsRestartedAndNotErased()
         {
             using(var loader = new Loader(device => device.ErrorReplies = int.MaxValue))

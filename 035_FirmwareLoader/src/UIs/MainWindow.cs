@@ -364,8 +364,8 @@ namespace Firmware_Loader.UIs
         }
 
         /// <summary>
-        /// A failed verify command is only logged. The status query and restart after it are not
-        /// guarded.
+        /// A failed verify command is only logged. A failed status query or restart after it is
+        /// shown to the user.
         /// </summary>
         private void RestartDevice()
         {
@@ -382,11 +382,18 @@ namespace Firmware_Loader.UIs
                 Console.WriteLine(ex.Message);
             }
 
-            var verifyResult = Send(Commands.GetDeviceStatus);
-            Console.WriteLine("VerifyResult: " + verifyResult);
-            Text2ListProgress(100);
-            SetText2ListBox("Update successfully, close the Firmware-Loader");
-            Send(Commands.RestartBootloader);            
+            try
+            {
+                var verifyResult = Send(Commands.GetDeviceStatus);
+                Console.WriteLine("VerifyResult: " + verifyResult);
+                Text2ListProgress(100);
+                SetText2ListBox("Update successfully, close the Firmware-Loader");
+                Send(Commands.RestartBootloader);            
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show("Error! " + ex.Message, "Error");
+            }
         }
 
         /// <summary>

@@ -60,6 +60,9 @@ namespace Devices.FirmwareTarget
         /// <summary>A block number that is always refused with NAK (-1: none).</summary>
         public int RefusedBlock { get; set; } = -1;
 
+        /// <summary>When set, the boot loader records text commands but answers none.</summary>
+        public bool Silent { get; set; }
+
         /// <summary>Where each complete image is also written (optional).</summary>
         public string ImageFile { get; set; }
 
@@ -107,6 +110,8 @@ namespace Devices.FirmwareTarget
         {
             lock(_commands) _commands.Add(command);
             Log("<- " + command);
+            if(Silent)
+                return;
             string answer;
             switch(command)
             {
