@@ -141,11 +141,11 @@ namespace Firmware_Loader.Tests
         [Fact]
         public void StatusQueryUnansweredAfterTheUploadIsShownAsAnError()
         {
-            using(var loader = new Loader(device => device.Log += line => device.Silent |= line.StartsWith("EOT: ")))
+            using(var loader = new Loader(device => device.Log += line => device.Silent |= line == "-> DS:RFU"))
             {
                 Assert.True(loader.Load(Wfi.Make("swi-0003536-i.bin", Image(2500))));
                 loader.Call("ButtonStart_Click", null, null);
-                Assert.True(loader.Pump(loader.CloseMessageBox, 40000), string.Join(",", loader.Device.Commands)); // "Error! ..." after VNF and GDS time out
+                Assert.True(loader.Pump(loader.CloseMessageBox, 40000), string.Join(",", loader.Device.Commands)); // "Error! ..." after EOT, VNF and GDS time out
                 loader.Pump(() => false, 500);
 
                 Assert.Equal(new[] { "GDS", "GDSV", "SEF", "GDS", "SFU", "VNF", "GDS" }, loader.Device.Commands);

@@ -397,8 +397,8 @@ namespace Firmware_Loader.UIs
         }
 
         /// <summary>
-        /// 0x04 is XModem EOT. The reply byte is logged but not checked. ReadByte blocks until a
-        /// byte arrives or the port's read timeout expires.
+        /// 0x04 is XModem EOT. The reply byte, or its absence, is logged but not checked. ReadByte
+        /// blocks until a byte arrives or the port's read timeout expires.
         /// </summary>
         private void SendEoT()
         {
@@ -406,8 +406,15 @@ namespace Firmware_Loader.UIs
 
             _serialPort.MySerialPort.Write(eotCommand.ToArray(), 0, eotCommand.Count);
 
-            var response = _serialPort.MySerialPort.ReadByte();
-            Console.WriteLine("Result: " + response + " Frame : " + "EOT");
+            try
+            {
+                var response = _serialPort.MySerialPort.ReadByte();
+                Console.WriteLine("Result: " + response + " Frame : " + "EOT");
+            }
+            catch(Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
         }
 
         private void InitTimer()

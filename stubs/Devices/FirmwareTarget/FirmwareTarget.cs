@@ -60,7 +60,7 @@ namespace Devices.FirmwareTarget
         /// <summary>A block number that is always refused with NAK (-1: none).</summary>
         public int RefusedBlock { get; set; } = -1;
 
-        /// <summary>When set, the boot loader records text commands but answers none.</summary>
+        /// <summary>When set, the boot loader records text commands but answers none, nor EOT.</summary>
         public bool Silent { get; set; }
 
         /// <summary>Where each complete image is also written (optional).</summary>
@@ -199,7 +199,8 @@ namespace Devices.FirmwareTarget
                 if(first == Eot)
                 {
                     TransferComplete = true;
-                    _line.Write(Ack);
+                    if(!Silent)
+                        _line.Write(Ack);
                     Log("EOT: " + Image.Length + " bytes received");
                     if(ImageFile != null)
                         File.WriteAllBytes(ImageFile, Image);
